@@ -1,0 +1,8 @@
+namespace QuestTool.Map
+{
+    public enum AccessType
+    {
+        ENTER = 0,
+        EXIT
+    }
+}

@@ -1,0 +1,9 @@
+namespace QuestTool.Enum
+{
+    public enum ChallengeInitialState
+    {
+        ENABLE = 0,
+        DISABLE,
+        COOKING
+    }
+}

@@ -1,0 +1,9 @@
+namespace Prisaro.Type.Enum
+{
+    public enum InputStickMode
+    {
+        FREE = 0,
+        VERTICAL,
+        HORIZONTAL,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Prisaro.Type.Enum
+{
+    public enum NetworkRestfulVerb
+    {
+        GET = 0,
+        POST,
+        PUT,
+        DELETE,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Prisaro.Type.Enum
+{
+    public enum ObstacleType
+    {
+        BREAKABLE = 0,
+        HARD = 1
+    }
+}

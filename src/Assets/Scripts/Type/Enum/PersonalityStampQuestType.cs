@@ -1,0 +1,9 @@
+namespace QuestTool.Enum
+{
+    public enum PersonalityStampQuestType
+    {
+        FOLLOW = 0,
+        GATE,
+        SCARY
+    }
+}

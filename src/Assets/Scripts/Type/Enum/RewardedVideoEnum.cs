@@ -1,0 +1,8 @@
+namespace Prisaro.Type.Enum
+{
+    public enum RewardedVideoEnum
+    {
+        DAILY_REWARD = 0,
+        SHOP
+    }
+}

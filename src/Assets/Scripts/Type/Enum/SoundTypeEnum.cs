@@ -1,0 +1,8 @@
+namespace Prisaro.Type.Enum
+{
+    public enum SoundTypeEnum
+    {
+        SFX = 0,
+        MUSIC
+    }
+}

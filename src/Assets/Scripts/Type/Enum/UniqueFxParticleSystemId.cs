@@ -1,0 +1,12 @@
+namespace Prisaro.Type.Enum
+{
+    public enum UniqueFxParticleSystemId
+    {
+        NONE = 0,
+        PLAYER_AVATAR_DUST_SYSTEM,
+        PLAYER_AVATAR_WATER_SPLASH_SYSTEM,
+        PLAYER_AVATAR_WATERFALL_SPLASH_SYSTEM_0,
+        PLAYER_AVATAR_WATERFALL_SPLASH_SYSTEM_1,
+        PLAYER_AVATAR_WATERFALL_SPLASH_SYSTEM_2
+    }
+}

@@ -1,0 +1,39 @@
+namespace Prisaro.Type.Enum
+{
+    public enum UniqueTextId
+    {
+        COUNTER = 0,
+        TIMER,
+        CHALLENGE_FEEDBACK = 3,
+        COUNTDOWN,
+        COMPETITION_SUCCESS_FEEDBACK,
+        TIMER_ADDITIONAL_TIME,
+        TOTAL_TIME,
+        OUTSIDE_NAVMESH,
+        TOTAL_TIME_LABEL,
+        CLUES_LABEL,
+        GEMS_LABEL,
+        GATE_LABEL,
+        MASKS_LABEL,
+        COUNTER_MAX,
+        DISTANCE,
+        DISTANCE_LABEL,
+        OBSTACLES_LABEL,
+        GATES_LABEL,
+        COMPETITION_FAIL_FEEDBACK,
+        BEST_TIME_SUCCESS_LABEL,
+        BEST_TIME_SUCCESS,
+        BEST_TIME_FAIL_LABEL,
+        BEST_TIME_FAIL,
+        COMPETITION_GATES,
+        COMPETITION_GATE_ONE,
+        COMPETITION_GATE_TWO,
+        COMPETITION_GATE_THREE,
+        COMPETITION_ADDTIONAL_TIME,
+        GROOMING,
+        COMPETITION_TOTAL_TIME,
+        JUMP_SUCCESS,
+        JUMP_TOO_SOON,
+        JUMP_TOO_LATE
+    }
+}

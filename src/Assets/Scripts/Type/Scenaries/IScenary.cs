@@ -1,0 +1,8 @@
+namespace QuestTool.Scenaries
+{
+    public interface IScenary
+    {
+        int NumGrabLeft();
+        void GrabOne();
+    }
+}

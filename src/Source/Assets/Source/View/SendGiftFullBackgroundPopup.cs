@@ -1,0 +1,7 @@
+using UnityEngine;
+
+using UIManager.UIManager.Popup;
+
+public class SendGiftFullBackgroundPopup :  PopupGenericBackground
+{
+}

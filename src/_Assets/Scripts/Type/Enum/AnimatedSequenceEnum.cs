@@ -1,0 +1,8 @@
+namespace Prisaro.Type.Enum
+{
+    public enum AnimatedSequenceEnum
+    {
+        NONE = -1,
+        INTRO = 0,
+    }
+}
