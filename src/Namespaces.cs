@@ -1,0 +1,24 @@
+// Namespaces of the original project that first-commit files import while they use none of their types here.
+namespace Avocadow.Core.RootMotion
+{
+}
+
+namespace Ownion.Control
+{
+}
+
+namespace Ownion.Util.Logger
+{
+}
+
+namespace Prisaro.Model.Interface
+{
+}
+
+namespace Prisaro.Service.Data
+{
+}
+
+namespace Prisaro.State
+{
+}

@@ -1,0 +1,286 @@
+using System;
+using System.Collections.Generic;
+using Ownion.Controller;
+using Ownion.Event;
+using Ownion.EventDispatcher;
+using Ownion.Mediator;
+using Ownion.Model;
+using Ownion.Service;
+using Ownion.Type;
+using UnityEngine;
+
+namespace Ownion.Context
+{
+	/// <summary>
+	/// The root of a scene: on Awake it binds its extensions, models, controllers and services and starts the
+	/// services; on Start it dispatches its start events; each frame it updates services, timers and the
+	/// mediators that wait for models; on destroy it resets, stops and destroys what it bound.
+	/// Models bound as singletons are kept from one context to the next.
+	/// </summary>
+	public abstract class AbstractContext : MonoBehaviour
+	{
+		private static AbstractContext _current;
+		private static readonly Dictionary<System.Type, IModel> _singletons = new Dictionary<System.Type, IModel>();
+		private static readonly Dictionary<System.Type, IModel> _awaited = new Dictionary<System.Type, IModel>();
+		private static readonly List<AbstractMediator> _waitingMediators = new List<AbstractMediator>();
+
+		private readonly Dispatcher _dispatcher = new Dispatcher();
+		private readonly List<AbstractContextExtension> _extensions = new List<AbstractContextExtension>();
+		private readonly Dictionary<System.Type, IModel> _models = new Dictionary<System.Type, IModel>();
+		private readonly Dictionary<System.Type, AbstractController> _controllers = new Dictionary<System.Type, AbstractController>();
+		private readonly List<AbstractService> _services = new List<AbstractService>();
+
+		/// <summary>The running context, which the views' mediators reach.</summary>
+		public static AbstractContext current
+		{
+			get { return _current; }
+		}
+
+		public Dispatcher dispatcher
+		{
+			get { return _dispatcher; }
+		}
+
+		#region Unity messages
+		protected virtual void Awake()
+		{
+			_current = this;
+			Awaked();
+			Bind();
+			BindServices();
+			foreach (AbstractService service in _services.ToArray())
+			{
+				service.Start();
+			}
+		}
+
+		protected virtual void Start()
+		{
+			foreach (AbstractContextExtension extension in _extensions)
+			{
+				extension.DispatchStartEvents(_dispatcher);
+			}
+			DispatchStartEvents();
+		}
+
+		protected virtual void Update()
+		{
+			Timer.UpdateTimers(Time.deltaTime);
+			UpdateServices(ServiceUpdateMode.EVERY_TICK);
+			foreach (AbstractMediator mediator in _waitingMediators.ToArray())
+			{
+				if (mediator == null || mediator.TryModelsReady())
+				{
+					_waitingMediators.Remove(mediator);
+				}
+			}
+		}
+
+		protected virtual void FixedUpdate()
+		{
+			UpdateServices(ServiceUpdateMode.FIXE_UPDATE);
+		}
+
+		/// <summary>Services pause while the application has no focus.</summary>
+		public virtual void OnApplicationFocus(bool focusStatus)
+		{
+			foreach (AbstractService service in _services)
+			{
+				if (focusStatus)
+				{
+					service.Resume();
+				}
+				else
+				{
+					service.Pause();
+				}
+			}
+		}
+
+		protected virtual void OnDestroy()
+		{
+			DispatchDestroyEvents();
+			foreach (AbstractController controller in _controllers.Values)
+			{
+				controller.Reset();
+			}
+			foreach (AbstractService service in _services)
+			{
+				service.Stop();
+				service.Destroy();
+			}
+			foreach (KeyValuePair<System.Type, IModel> model in _models)
+			{
+				if (!_singletons.ContainsKey(model.Key))
+				{
+					model.Value.Destroy();
+				}
+			}
+			if (_current == this)
+			{
+				_current = null;
+			}
+		}
+		#endregion
+
+		#region What a context says
+		public virtual void Awaked()
+		{
+		}
+
+		public virtual void Bind()
+		{
+		}
+
+		public virtual void BindServices()
+		{
+		}
+
+		public virtual void DispatchStartEvents()
+		{
+		}
+
+		public virtual void DispatchDestroyEvents()
+		{
+		}
+		#endregion
+
+		#region Binding
+		public void PlugExtension(AbstractContextExtension extension)
+		{
+			_extensions.Add(extension);
+			extension.Plug(this);
+		}
+
+		public void BindModel<T>() where T : class, IModel, new()
+		{
+			System.Type type = typeof(T);
+			if (!_models.ContainsKey(type))
+			{
+				IModel model;
+				if (_awaited.TryGetValue(type, out model))
+				{
+					_awaited.Remove(type);
+				}
+				_models[type] = model ?? new T();
+			}
+		}
+
+		/// <summary>The same instance serves every context that binds it as a singleton.</summary>
+		public void BindModelAsSingleton<T>() where T : class, IModel, new()
+		{
+			System.Type type = typeof(T);
+			if (!_singletons.ContainsKey(type))
+			{
+				BindModel<T>();
+				_singletons[type] = _models[type];
+			}
+			_models[type] = _singletons[type];
+		}
+
+		public ControllerBinding BindController<T>(int eventId) where T : AbstractController, new()
+		{
+			ControllerBinding binding = new ControllerBinding();
+			_dispatcher.BindController(eventId, delegate(IEvent evt)
+			{
+				AbstractController controller;
+				if (!_controllers.TryGetValue(typeof(T), out controller))
+				{
+					controller = new T();
+					_controllers[typeof(T)] = controller;
+				}
+				controller.Run(this, evt);
+				binding.LoadHookedScenes(evt);
+			});
+			return binding;
+		}
+
+		public void RegisterService(AbstractService service)
+		{
+			service.context = this;
+			_services.Add(service);
+		}
+		#endregion
+
+		#region Lookup
+		public T GetModel<T>() where T : class, IModel
+		{
+			IModel model;
+			if (_models.TryGetValue(typeof(T), out model))
+			{
+				return (T)model;
+			}
+			foreach (IModel bound in _models.Values)
+			{
+				if (bound is T)
+				{
+					return (T)bound;
+				}
+			}
+			return null;
+		}
+
+		public bool ModelExists<T>() where T : class, IModel
+		{
+			return GetModel<T>() != null;
+		}
+
+		/// <summary>The running context's model, or the instance that will serve once a context binds it.</summary>
+		public static T WaitModel<T>() where T : class, IModel, new()
+		{
+			T model = _current != null ? _current.GetModel<T>() : null;
+			if (model == null)
+			{
+				IModel awaited;
+				if (!_awaited.TryGetValue(typeof(T), out awaited))
+				{
+					awaited = new T();
+					_awaited[typeof(T)] = awaited;
+				}
+				model = (T)awaited;
+			}
+			return model;
+		}
+
+		public T GetService<T>() where T : AbstractService
+		{
+			foreach (AbstractService service in _services)
+			{
+				if (service is T)
+				{
+					return (T)service;
+				}
+			}
+			return null;
+		}
+
+		internal bool IsBound(System.Type type)
+		{
+			foreach (System.Type bound in _models.Keys)
+			{
+				if (type.IsAssignableFrom(bound))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		internal static void WaitForModels(AbstractMediator mediator)
+		{
+			_waitingMediators.Add(mediator);
+		}
+		#endregion
+
+		private void UpdateServices(ServiceUpdateMode mode)
+		{
+			foreach (AbstractService service in _services.ToArray())
+			{
+				if (service.updateMode == mode && !service.paused)
+				{
+					service.Update();
+				}
+			}
+		}
+	}
+}

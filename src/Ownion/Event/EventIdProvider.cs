@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+
+namespace Ownion.Event
+{
+	/// <summary>
+	/// Gives each event constant its own id; the name is kept for logs.
+	/// </summary>
+	public static class EventIdProvider
+	{
+		private static readonly List<string> _names = new List<string>();
+
+		public static int GetNextId(string name)
+		{
+			_names.Add(name);
+			return _names.Count;
+		}
+
+		public static string GetName(int id)
+		{
+			return id > 0 && id <= _names.Count ? _names[id - 1] : id.ToString();
+		}
+	}
+}

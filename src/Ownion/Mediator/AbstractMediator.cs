@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using Ownion.Context;
+using Ownion.EventDispatcher;
+using Ownion.Model;
+using Ownion.Service;
+using UnityEngine;
+
+namespace Ownion.Mediator
+{
+	/// <summary>
+	/// The script on a view: on Start it runs Initialize, where it reads or waits for models of the running
+	/// context; ModelsReady follows once a running context binds every waited model. Destroy runs when the
+	/// view goes.
+	/// </summary>
+	public abstract class AbstractMediator : MonoBehaviour
+	{
+		private readonly List<System.Type> _waitedModels = new List<System.Type>();
+
+		protected virtual void Start()
+		{
+			Initialize();
+			if (!TryModelsReady())
+			{
+				AbstractContext.WaitForModels(this);
+			}
+		}
+
+		protected virtual void OnDestroy()
+		{
+			Destroy();
+		}
+
+		internal bool TryModelsReady()
+		{
+			if (AbstractContext.current == null)
+			{
+				return false;
+			}
+			foreach (System.Type type in _waitedModels)
+			{
+				if (!AbstractContext.current.IsBound(type))
+				{
+					return false;
+				}
+			}
+			ModelsReady();
+			return true;
+		}
+
+		public virtual void Initialize()
+		{
+		}
+
+		public virtual void ModelsReady()
+		{
+		}
+
+		public virtual void Destroy()
+		{
+		}
+
+		public Dispatcher Dispatcher
+		{
+			get { return AbstractContext.current.dispatcher; }
+		}
+
+		public T GetModel<T>() where T : class, IModel
+		{
+			return AbstractContext.current.GetModel<T>();
+		}
+
+		public bool ModelExists<T>() where T : class, IModel
+		{
+			return AbstractContext.current.ModelExists<T>();
+		}
+
+		/// <summary>The model, counted among those that ModelsReady waits for.</summary>
+		public T WaitModel<T>() where T : class, IModel, new()
+		{
+			_waitedModels.Add(typeof(T));
+			return AbstractContext.WaitModel<T>();
+		}
+
+		public T GetService<T>() where T : AbstractService
+		{
+			return AbstractContext.current.GetService<T>();
+		}
+	}
+}

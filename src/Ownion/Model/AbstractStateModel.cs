@@ -1,0 +1,40 @@
+using Signal;
+
+namespace Ownion.Model
+{
+	/// <summary>
+	/// A model with a state; stateChanged tells each change.
+	/// </summary>
+	public abstract class AbstractStateModel : IModel
+	{
+		private ModelState _state = ModelState.NOT_INITIALIZED;
+		private Signal<ModelState> _stateChanged = new Signal<ModelState>();
+
+		public ModelState state
+		{
+			get { return _state; }
+			set
+			{
+				if (_state != value)
+				{
+					_state = value;
+					_stateChanged.Execute(value);
+				}
+			}
+		}
+
+		public Signal<ModelState> stateChanged
+		{
+			get { return _stateChanged; }
+		}
+
+		public virtual void Reset()
+		{
+		}
+
+		public virtual void Destroy()
+		{
+			_stateChanged.Dispose();
+		}
+	}
+}

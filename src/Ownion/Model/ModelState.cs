@@ -1,0 +1,15 @@
+namespace Ownion.Model
+{
+	public enum ModelState
+	{
+		NOT_INITIALIZED,
+		NOT_READY,
+		CREATED,
+		INITIALIZED,
+		AVAILABLE,
+		READY,
+		OK,
+		DONE,
+		DESTROYED
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace Ownion.Type
+{
+	/// <summary>
+	/// What skipping the rest of a timer costs, in hard currency: one for each started period.
+	/// </summary>
+	public static class SkipTimer
+	{
+		private static int _secondsPerHardCurrency = 60;
+
+		public static int GetPrice(int remainingSeconds)
+		{
+			return Math.Max(1, (remainingSeconds + _secondsPerHardCurrency - 1) / _secondsPerHardCurrency);
+		}
+	}
+}

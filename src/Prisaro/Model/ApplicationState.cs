@@ -1,0 +1,36 @@
+namespace Prisaro.Model
+{
+	/// <summary>
+	/// What the application shows: each state has its scenes and its UI.
+	/// </summary>
+	public enum ApplicationState
+	{
+		PRELOADING,
+		IN_GAME,
+		NO_UI,
+		MAP,
+		WORLD_MAP,
+		VISIT_MAP,
+		PADDOCK,
+		STABLE,
+		ACHIEVEMENT,
+		CUSTOMIZATION,
+		FIRST_CUSTOMIZATION,
+		SELECT_GENDER,
+		GROOMING,
+		COMPETITION,
+		TRAINER_CHOICE,
+		TRAINING_CHOICE,
+		TRAINING_LEVEL_CHOICE,
+		STORE,
+		GIFT_BOX,
+		GIFT_FROM_INVENTORY,
+		GIFT_FROM_STORE,
+		ANIMATED_SEQUENCE,
+		CUT_SCENE,
+		PHOTO_CAMERA,
+		LOOK_PHOTO,
+		SCRATCH_TICKET_FIRST_STEP,
+		SCRATCH_TICKET_SECOND_STEP
+	}
+}

@@ -1,0 +1,9 @@
+namespace Prisaro.Model
+{
+	/// <summary>
+	/// Where a quest guides the player.
+	/// </summary>
+	public class Objective
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Prisaro.Type
+{
+	/// <summary>
+	/// A horse of the player.
+	/// </summary>
+	public class Horse
+	{
+	}
+}

@@ -1,0 +1,15 @@
+namespace Prisaro.Type
+{
+	/// <summary>
+	/// The tabs of the inventory and store panels.
+	/// </summary>
+	public enum InventoryUIMainState
+	{
+		HORSE_TAB,
+		HORSE_ITEM_TAB,
+		RIDER_ITEM_TAB,
+		CONSUMABLE_TAB,
+		PACK_TAB,
+		CYCLIC_SHOP_TAB
+	}
+}

@@ -1,0 +1,9 @@
+namespace Prisaro.Type
+{
+	/// <summary>
+	/// A trainer that trains a horse.
+	/// </summary>
+	public class Trainer
+	{
+	}
+}

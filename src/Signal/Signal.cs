@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+
+namespace Signal
+{
+	/// <summary>
+	/// A change notification with a value: Execute calls every bound callback with it, in binding order.
+	/// </summary>
+	public class Signal<T>
+	{
+		private readonly List<Action<T>> _callbacks = new List<Action<T>>();
+
+		public void Bind(Action<T> callback)
+		{
+			_callbacks.Add(callback);
+		}
+
+		public void Unbind(Action<T> callback)
+		{
+			_callbacks.Remove(callback);
+		}
+
+		public bool HasCallback(Action<T> callback)
+		{
+			return _callbacks.Contains(callback);
+		}
+
+		public void Execute(T value)
+		{
+			foreach (Action<T> callback in _callbacks.ToArray())
+			{
+				callback(value);
+			}
+		}
+
+		public void Dispose()
+		{
+			_callbacks.Clear();
+		}
+	}
+}

@@ -1,0 +1,16 @@
+// Stand-in for the Unity engine (not Unity's code): a label; it keeps its text, draws nothing.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+	public class Text : UIBehaviour
+	{
+		private string _text = string.Empty;
+
+		public string text
+		{
+			get { return _text; }
+			set { _text = value; }
+		}
+	}
+}

@@ -1,0 +1,128 @@
+// Stand-in for the Unity engine (not Unity's code, and no Unity API): what the player loop does. The example
+// and the tests run frames with Frame(); MonoBehaviour messages are found by name and called as Unity does.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public static class EngineLoop
+	{
+		private const BindingFlags FLAGS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+		private static readonly List<MonoBehaviour> _behaviours = new List<MonoBehaviour>();
+		private static readonly List<Coroutine> _coroutines = new List<Coroutine>();
+
+		internal static void Register(MonoBehaviour behaviour)
+		{
+			_behaviours.Add(behaviour);
+			Send(behaviour, "Awake");
+			if (behaviour.enabled && behaviour.gameObject.activeSelf)
+			{
+				Send(behaviour, "OnEnable");
+			}
+		}
+
+		internal static void Unregister(MonoBehaviour behaviour)
+		{
+			if (behaviour != null && _behaviours.Remove(behaviour))
+			{
+				StopCoroutines(behaviour);
+				Send(behaviour, "OnDisable");
+				Send(behaviour, "OnDestroy");
+			}
+		}
+
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+		{
+			Coroutine coroutine = new Coroutine(owner, routine);
+			if (coroutine.Step())
+			{
+				_coroutines.Add(coroutine);
+			}
+			return coroutine;
+		}
+
+		internal static void StopCoroutines(MonoBehaviour owner)
+		{
+			_coroutines.RemoveAll(c => c.owner == (object)owner);
+		}
+
+		/// <summary>Runs one frame: Start where not yet called, FixedUpdate, Update, coroutines, LateUpdate.</summary>
+		public static void Frame()
+		{
+			Time.Advance(1f / 30f);
+			SceneManagement.SceneManager.CompletePending();
+			foreach (MonoBehaviour behaviour in Live())
+			{
+				if (!behaviour.started)
+				{
+					behaviour.started = true;
+					Send(behaviour, "Start");
+				}
+			}
+			Broadcast("FixedUpdate");
+			Broadcast("Update");
+			foreach (Coroutine coroutine in _coroutines.ToArray())
+			{
+				if (!coroutine.Step())
+				{
+					_coroutines.Remove(coroutine);
+				}
+			}
+			Broadcast("LateUpdate");
+		}
+
+		/// <summary>Runs frames until the condition holds or the count is spent; says whether it holds.</summary>
+		public static bool RunUntil(Func<bool> condition, int maxFrames)
+		{
+			for (int i = 0; i < maxFrames && !condition(); i++)
+			{
+				Frame();
+			}
+			return condition();
+		}
+
+		/// <summary>The application gains or loses the focus.</summary>
+		public static void Focus(bool focus)
+		{
+			Broadcast("OnApplicationFocus", focus);
+		}
+
+		private static List<MonoBehaviour> Live()
+		{
+			return _behaviours.FindAll(b => b.enabled && b.gameObject.activeSelf);
+		}
+
+		private static void Broadcast(string message, params object[] args)
+		{
+			foreach (MonoBehaviour behaviour in Live())
+			{
+				if (_behaviours.Contains(behaviour) && (behaviour.started || args.Length > 0))
+				{
+					Send(behaviour, message, args);
+				}
+			}
+		}
+
+		internal static void Send(MonoBehaviour behaviour, string message, params object[] args)
+		{
+			for (System.Type type = behaviour.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
+			{
+				MethodInfo method = type.GetMethod(message, FLAGS | BindingFlags.DeclaredOnly, null, Array.ConvertAll(args, a => a.GetType()), null);
+				if (method != null)
+				{
+					try
+					{
+						method.Invoke(behaviour, args);
+					}
+					catch (TargetInvocationException e)
+					{
+						Debug.LogError(e.InnerException);
+					}
+					return;
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,114 @@
+// Stand-in for the Unity engine (not Unity's code): a game object holds components; no rendering.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public sealed class GameObject : Object
+	{
+		internal static readonly List<GameObject> all = new List<GameObject>();
+		private readonly List<Component> _components = new List<Component>();
+		private readonly Transform _transform;
+		private bool _active = true;
+		internal bool keptOnLoad;
+
+		public GameObject() : this("New Game Object")
+		{
+		}
+
+		public GameObject(string name)
+		{
+			this.name = name;
+			all.Add(this);
+			_transform = AddComponent<Transform>();
+		}
+
+		public Transform transform
+		{
+			get { return _transform; }
+		}
+
+		public GameObject gameObject
+		{
+			get { return this; }
+		}
+
+		public bool activeSelf
+		{
+			get { return _active; }
+		}
+
+		public void SetActive(bool value)
+		{
+			_active = value;
+		}
+
+		public T AddComponent<T>() where T : Component, new()
+		{
+			return (T)AddComponent(typeof(T));
+		}
+
+		public Component AddComponent(System.Type type)
+		{
+			Component component = (Component)Activator.CreateInstance(type);
+			component.Attach(this);
+			_components.Add(component);
+			MonoBehaviour behaviour = component as MonoBehaviour;
+			if (behaviour != null)
+			{
+				EngineLoop.Register(behaviour);
+			}
+			return component;
+		}
+
+		public T GetComponent<T>() where T : class
+		{
+			foreach (Component component in _components)
+			{
+				T found = component as T;
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+
+		public T[] GetComponents<T>() where T : class
+		{
+			List<T> found = new List<T>();
+			foreach (Component component in _components)
+			{
+				if (component is T)
+				{
+					found.Add(component as T);
+				}
+			}
+			return found.ToArray();
+		}
+
+		internal void RemoveComponent(Component component)
+		{
+			if (_components.Remove(component))
+			{
+				EngineLoop.Unregister(component as MonoBehaviour);
+				component.destroyed = true;
+			}
+		}
+
+		internal void DestroyAll()
+		{
+			foreach (Transform child in new List<Transform>(_transform.children))
+			{
+				child.gameObject.DestroyAll();
+			}
+			foreach (Component component in new List<Component>(_components))
+			{
+				RemoveComponent(component);
+			}
+			_transform.SetParent(null);
+			all.Remove(this);
+			destroyed = true;
+		}
+	}
+}

@@ -1,0 +1,95 @@
+// Stand-in for the Unity engine (not Unity's code): the base of engine objects.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Object
+	{
+		private string _name = string.Empty;
+		internal bool destroyed;
+
+		public string name
+		{
+			get { return _name; }
+			set { _name = value; }
+		}
+
+		public static void Destroy(Object obj)
+		{
+			if (obj == null)
+			{
+				return;
+			}
+			GameObject go = obj as GameObject;
+			if (go != null)
+			{
+				go.DestroyAll();
+				return;
+			}
+			Component component = obj as Component;
+			if (component != null)
+			{
+				component.gameObject.RemoveComponent(component);
+			}
+			obj.destroyed = true;
+		}
+
+		public static void DontDestroyOnLoad(Object obj)
+		{
+			GameObject go = obj as GameObject;
+			if (go == null && obj is Component)
+			{
+				go = ((Component)obj).gameObject;
+			}
+			if (go != null)
+			{
+				go.keptOnLoad = true;
+			}
+		}
+
+		public static T FindObjectOfType<T>() where T : Object
+		{
+			foreach (GameObject go in GameObject.all)
+			{
+				T found = go.GetComponent<T>();
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+
+		// A destroyed object compares equal to null, as in Unity.
+		public static bool operator ==(Object a, Object b)
+		{
+			bool aNull = ReferenceEquals(a, null) || a.destroyed;
+			bool bNull = ReferenceEquals(b, null) || b.destroyed;
+			if (aNull || bNull)
+			{
+				return aNull && bNull;
+			}
+			return ReferenceEquals(a, b);
+		}
+
+		public static bool operator !=(Object a, Object b)
+		{
+			return !(a == b);
+		}
+
+		public static implicit operator bool(Object obj)
+		{
+			return obj != null;
+		}
+
+		public override bool Equals(object other)
+		{
+			return ReferenceEquals(this, other);
+		}
+
+		public override int GetHashCode()
+		{
+			return base.GetHashCode();
+		}
+	}
+}

@@ -1,0 +1,30 @@
+// Stand-in for the Unity engine (not Unity's code): a game object's place in the hierarchy.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Transform : Component
+	{
+		internal readonly List<Transform> children = new List<Transform>();
+		private Transform _parent;
+
+		public Transform parent
+		{
+			get { return _parent; }
+			set { SetParent(value); }
+		}
+
+		public void SetParent(Transform newParent)
+		{
+			if (_parent != null)
+			{
+				_parent.children.Remove(this);
+			}
+			_parent = newParent;
+			if (newParent != null)
+			{
+				newParent.children.Add(this);
+			}
+		}
+	}
+}
