@@ -1,9 +1,31 @@
 namespace Prisaro.Helper
 {
 	/// <summary>
-	/// An identifier that may be missing.
+	/// An identifier that may be missing: isValid says whether id holds one.
 	/// </summary>
 	public class IdentifierWrapper
 	{
+		private uint _id;
+		private bool _isValid;
+
+		public IdentifierWrapper()
+		{
+		}
+
+		public IdentifierWrapper(uint id)
+		{
+			_id = id;
+			_isValid = true;
+		}
+
+		public uint id
+		{
+			get { return _id; }
+		}
+
+		public bool isValid
+		{
+			get { return _isValid; }
+		}
 	}
 }

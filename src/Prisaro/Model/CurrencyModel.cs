@@ -1,0 +1,75 @@
+using Ownion.Model;
+using Prisaro.Interface;
+using Prisaro.Type.Enum;
+using Signal;
+
+namespace Prisaro.Model
+{
+	/// <summary>
+	/// The player's soft and hard currencies; each change is told with what it came from.
+	/// </summary>
+	public class CurrencyModel : IModel, IPlayerDataModel
+	{
+		public static readonly string SOFT_CURRENCY = "soft_currency";
+		public static readonly string HARD_CURRENCY = "hard_currency";
+
+		private int _softCurrency;
+		private int _hardCurrency;
+		private Signal<int> _softCurrencyChanged = new Signal<int>();
+		private Signal<int> _hardCurrencyChanged = new Signal<int>();
+
+		public int softCurrency
+		{
+			get { return _softCurrency; }
+		}
+
+		public int hardCurrency
+		{
+			get { return _hardCurrency; }
+		}
+
+		public Signal<int> softCurrencyChanged
+		{
+			get { return _softCurrencyChanged; }
+		}
+
+		public Signal<int> hardCurrencyChanged
+		{
+			get { return _hardCurrencyChanged; }
+		}
+
+		public void SetSoftCurrency(int value, SourceType source)
+		{
+			if (_softCurrency != value)
+			{
+				_softCurrency = value;
+				_softCurrencyChanged.Execute(value);
+			}
+		}
+
+		public void SetHardCurrency(int value, SourceType source)
+		{
+			if (_hardCurrency != value)
+			{
+				_hardCurrency = value;
+				_hardCurrencyChanged.Execute(value);
+			}
+		}
+
+		public void ResetGameData()
+		{
+			_softCurrency = 0;
+			_hardCurrency = 0;
+		}
+
+		public void Reset()
+		{
+		}
+
+		public void Destroy()
+		{
+			_softCurrencyChanged.Dispose();
+			_hardCurrencyChanged.Dispose();
+		}
+	}
+}

@@ -1,0 +1,45 @@
+using Ownion.Model;
+using Signal;
+
+namespace Prisaro.Model
+{
+	/// <summary>
+	/// The Facebook connection: whether the player is connected, and the end of a sync with the server.
+	/// </summary>
+	public class FacebookModel : IModel
+	{
+		private bool _isConnected;
+		private Signal<bool> _connected = new Signal<bool>();
+		private Signal<bool> _facebookSyncEnded = new Signal<bool>();
+
+		public bool isConnected
+		{
+			get { return _isConnected; }
+			set
+			{
+				_isConnected = value;
+				_connected.Execute(value);
+			}
+		}
+
+		public Signal<bool> connected
+		{
+			get { return _connected; }
+		}
+
+		public Signal<bool> facebookSyncEnded
+		{
+			get { return _facebookSyncEnded; }
+		}
+
+		public void Reset()
+		{
+		}
+
+		public void Destroy()
+		{
+			_connected.Dispose();
+			_facebookSyncEnded.Dispose();
+		}
+	}
+}

@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using Ownion.Model;
+using Prisaro.Interface;
+using Prisaro.Type.Enum;
+using Signal;
+
+namespace Prisaro.Model
+{
+	/// <summary>
+	/// The player's metrics (counts of what they did); dirty while changes are not saved on the server.
+	/// </summary>
+	public class PlayerMetricModel : AbstractStateModel, IPlayerDataModel
+	{
+		private Dictionary<MetricEnum, int> _metrics = new Dictionary<MetricEnum, int>();
+		private List<MetricEnum> _dirtyMetrics = new List<MetricEnum>();
+		private bool _dirty;
+		private Signal<bool> _dirtyChanged = new Signal<bool>();
+
+		public Dictionary<MetricEnum, int> metrics
+		{
+			get { return _metrics; }
+		}
+
+		/// <summary>The metrics changed since the last save.</summary>
+		public List<MetricEnum> dirtyMetrics
+		{
+			get { return _dirtyMetrics; }
+		}
+
+		public bool dirty
+		{
+			get { return _dirty; }
+			set
+			{
+				if (_dirty != value)
+				{
+					_dirty = value;
+					_dirtyChanged.Execute(value);
+				}
+			}
+		}
+
+		public Signal<bool> dirtyChanged
+		{
+			get { return _dirtyChanged; }
+		}
+
+		public void ResetGameData()
+		{
+			_metrics.Clear();
+			_dirtyMetrics.Clear();
+			_dirty = false;
+			state = ModelState.NOT_INITIALIZED;
+		}
+	}
+}
