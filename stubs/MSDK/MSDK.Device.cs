@@ -1,0 +1,42 @@
+// Stand-in for the maker's mobile SDK (not its code): the device, its registration and the guest sign-in.
+// The device id is made once and kept in the SDK's store (see MSDK.Preferences.cs), as the SDK keeps it on
+// the device.
+using System;
+using System.Globalization;
+
+public static partial class MSDK
+{
+	private const string DEVICE_ID_KEY = "msdk_device_id";
+
+	/// <summary>Called when the device registration ends, with the guest user on success.</summary>
+	public delegate void msdk_RegistrationCallback(msdk_Result result, msdk_UserInfo userInfo);
+
+	/// <summary>The country the device is set to, as a two-letter code.</summary>
+	public static string DeviceCountryCode()
+	{
+		return RegionInfo.CurrentRegion.TwoLetterISORegionName;
+	}
+
+	/// <summary>This device's id: made on the first call, the same on every later call.</summary>
+	public static string DeviceId()
+	{
+		object deviceId;
+		if (!_storedValues.TryGetValue(DEVICE_ID_KEY, out deviceId))
+		{
+			deviceId = Guid.NewGuid().ToString("N");
+			_storedValues[DEVICE_ID_KEY] = deviceId;
+		}
+		return (string)deviceId;
+	}
+
+	/// <summary>
+	/// Registers the device and signs it in as a guest (no social network): the callback is called at once,
+	/// with success and a user whose id is the device id.
+	/// </summary>
+	public static void Registration_Register(msdk_RegistrationCallback callback)
+	{
+		msdk_UserInfo guest = new msdk_UserInfo();
+		guest.userId = DeviceId();
+		callback(new msdk_Result(msdk_Status.MSDK_SUCCESS), guest);
+	}
+}
