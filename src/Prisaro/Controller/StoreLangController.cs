@@ -1,0 +1,19 @@
+using Ownion.Controller;
+using OwnionLang.Constants;
+using OwnionLang.Event;
+using UnityEngine;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// Keeps the language the player switched to in the player preferences, where the next start reads it.
+	/// </summary>
+	public class StoreLangController : AbstractController
+	{
+		public override void Execute()
+		{
+			PlayerPrefs.SetString(LangConstants.LANG_PREFERENCE_KEY, GetEvent<LangEvent>().language.particles.ToString());
+			PlayerPrefs.Save();
+		}
+	}
+}
