@@ -6,7 +6,7 @@ namespace Prisaro.Model
 {
 	/// <summary>
 	/// What is loading behind the loading screen: each source says when it starts and when it is done;
-	/// allObjectLoaded tells when none is left.
+	/// allObjectLoaded tells when all is loaded.
 	/// </summary>
 	public class LoadingModel : IModel
 	{
@@ -33,10 +33,7 @@ namespace Prisaro.Model
 
 		public void EndLoading(object source)
 		{
-			if (_sources.Remove(source) && _sources.Count == 0)
-			{
-				_allObjectLoaded.Execute(true);
-			}
+			_sources.Remove(source);
 		}
 
 		public void Reset()

@@ -1,0 +1,39 @@
+using Ownion.Controller;
+using Prisaro.Event;
+using Prisaro.Model;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// Counts what loads behind the loading screen: ALL_LOADED follows the last LOADED.
+	/// </summary>
+	public class LoadingScreenController : AbstractController
+	{
+		private LoadingModel _loadingModel;
+
+		public override void CreationComplete()
+		{
+			_loadingModel = GetModel<LoadingModel>();
+		}
+
+		public override void Execute()
+		{
+			if (evt.id == LoadingScreenEvent.LOADING)
+			{
+				_loadingModel.StartLoading(GetEvent<LoadingScreenEvent>().source);
+			}
+			else if (evt.id == LoadingScreenEvent.LOADED)
+			{
+				_loadingModel.EndLoading(GetEvent<LoadingScreenEvent>().source);
+				if (!_loadingModel.isLoading)
+				{
+					Dispatcher.Dispatch(new LoadingScreenEvent(LoadingScreenEvent.ALL_LOADED));
+				}
+			}
+			else
+			{
+				_loadingModel.allObjectLoaded.Execute(true);
+			}
+		}
+	}
+}

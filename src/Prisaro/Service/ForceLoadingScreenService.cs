@@ -1,0 +1,34 @@
+using Ownion.Service;
+using Prisaro.Event;
+using UnityEngine;
+
+namespace Prisaro.Service
+{
+	/// <summary>
+	/// Counts down a forced loading screen, then ends it.
+	/// </summary>
+	public class ForceLoadingScreenService : AbstractService
+	{
+		private float _remaining;
+		private bool _forcing;
+
+		public void Force(float duration)
+		{
+			_remaining = duration;
+			_forcing = true;
+		}
+
+		public override void Update()
+		{
+			if (_forcing)
+			{
+				_remaining -= Time.deltaTime;
+				if (_remaining <= 0f)
+				{
+					_forcing = false;
+					Dispatcher.Dispatch(new ForceLoadingScreenEvent(ForceLoadingScreenEvent.FORCE_LOADING_ENDING));
+				}
+			}
+		}
+	}
+}

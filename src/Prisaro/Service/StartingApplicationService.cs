@@ -1,0 +1,32 @@
+using Ownion.Event;
+using Ownion.Service;
+using Prisaro.Event;
+using Prisaro.Model;
+
+namespace Prisaro.Service
+{
+	/// <summary>
+	/// Once everything is loaded, starts running the start events one after the other.
+	/// </summary>
+	public class StartingApplicationService : AbstractService
+	{
+		private LoadingModel _loadingModel;
+
+		public override void Start()
+		{
+			_loadingModel = GetModel<LoadingModel>();
+			_loadingModel.allObjectLoaded.Bind(AllObjectLoadedHandler);
+			ChangeUpdateMode(ServiceUpdateMode.NEVER);
+		}
+
+		private void AllObjectLoadedHandler(bool loaded)
+		{
+			Dispatcher.Dispatch(new MVCEvent(StartingApplicationEvent.DEQUEUE_START_EVENT));
+		}
+
+		public override void Stop()
+		{
+			_loadingModel.allObjectLoaded.Unbind(AllObjectLoadedHandler);
+		}
+	}
+}
