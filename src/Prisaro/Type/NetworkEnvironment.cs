@@ -1,0 +1,16 @@
+namespace Prisaro.Type
+{
+	/// <summary>
+	/// The game servers' environments. Each value is the hash of its upper-case name under Mono's
+	/// string.GetHashCode, which NetworkService.GetEnvironment matches against the environment preference.
+	/// </summary>
+	public enum NetworkEnvironment
+	{
+		NONE = 0,
+		DEVELOPMENT = 1713748177,
+		PRODUCTION = 1469684680,
+		STAGING = 1410720852,
+		APPLE = 1977401450,
+		BETA = -2001397056
+	}
+}

@@ -1,0 +1,21 @@
+// Stand-in for the game's server (not its code): an asset bundle the client loads.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+	/// <summary>An asset bundle: its path, version, checksum and the bundles it needs.</summary>
+	public class AssetBundleData
+	{
+		public string url;
+		public uint version;
+		public uint crc;
+		public List<string> dependencies = new List<string>();
+
+		public AssetBundleData(string url, uint version, uint crc)
+		{
+			this.url = url;
+			this.version = version;
+			this.crc = crc;
+		}
+	}
+}

@@ -1,0 +1,891 @@
+// Stand-in for the game's server (not its code): the players it keeps and its answer to each route the client
+// sends, computed from the call and the player's state.
+using System;
+using System.Collections.Generic;
+using System.Net;
+using Newtonsoft.Json.Linq;
+
+namespace GameServer
+{
+	/// <summary>
+	/// The server's game: its data, its players, and Answer, which runs a route's call against them. A refused
+	/// call throws ServerError (400 bad arguments or not enough currency, 401 another player's token, 404 no such
+	/// player, horse, trainer or training).
+	/// </summary>
+	public class Game
+	{
+		private GameData _data;
+		private List<Player> _players = new List<Player>();
+		private int _nextPlayerId = 1;
+		private uint _nextHorseId = 1;
+		private uint _nextTrainerId = 1;
+		private uint _nextTrainingId = 1;
+
+		public Game(GameData data)
+		{
+			_data = data;
+		}
+
+		public GameData data
+		{
+			get { return _data; }
+		}
+
+		public List<Player> players
+		{
+			get { return _players; }
+		}
+
+		/// <summary>Unix time in seconds.</summary>
+		public static int now
+		{
+			get { return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds; }
+		}
+
+		public Player GetPlayer(int id)
+		{
+			return _players.Find(delegate(Player p) { return p.id == id; });
+		}
+
+		public JObject Answer(Call call)
+		{
+			switch (call.route)
+			{
+				case "ASSETBUNDLE_INDEX": return AssetBundleIndex(call);
+				case "ASSETBUNDLE_URL": return AssetBundleUrl(call);
+				case "GAME_FIRSTCONNECTION": return GameFirstConnection(call);
+				case "GAME_FACEBOOK": return GameFacebook(call);
+				case "GAME_CUSTOMIZE": return GameCustomize(call);
+				case "PLAYER_UPDATE": return PlayerUpdate(call);
+				case "PLAYER_ITEM_INDEX": return PlayerItemIndex(call);
+				case "PLAYER_COMPLETESETS": return PlayerCompleteSets(call);
+				case "PLAYER_CUSTOMIZATION_UPDATE": return PlayerCustomizationUpdate(call);
+				case "PLAYER_ACTIVITYVISIBILITY_STORE": return PlayerActivityVisibilityStore(call);
+				case "PLAYER_CHALLENGE_SCORE_UPDATE": return PlayerChallengeScoreUpdate(call);
+				case "PLAYER_CHALLENGE_TIMER_UPDATE": return PlayerChallengeTimerUpdate(call);
+				case "PLAYER_CHALLENGE_TIMER_SKIP": return PlayerChallengeTimerSkip(call);
+				case "HORSE_CUSTOMIZATION_UPDATE": return HorseCustomizationUpdate(call);
+				case "HORSE_TRAINING": return HorseTraining(call);
+				case "HORSE_TRAINING_SKIP": return HorseTrainingSkip(call);
+				case "TRAINER_PURCHASE": return TrainerPurchase(call);
+				case "SHOP_INDEX": return ShopIndex(call);
+				case "SHOP_CYCLIC_INDEX": return CyclicShop(PlayerOf(call, 0), new JObject());
+				case "SHOP_VIDEO_SHOWN": return ShopVideoShown(call);
+				case "DAILY_VIDEO_SHOWN": return DailyVideoShown(call);
+				case "SHOPITEM_PURCHASE": return ShopItemPurchase(call);
+				case "SHOPITEM_PURCHASECYCLIC": return ShopItemPurchaseCyclic(call);
+				case "SHOPITEM_PURCHASETIMEDPACK": return ShopItemPurchaseTimedPack(call);
+				case "SHOPITEM_GETTIMEDPACK": return ShopItemGetTimedPack(call);
+				case "SHOPITEM_REFRESH": return ShopItemRefresh(call);
+				case "SHOPITEM_UNLOCK": return ShopItemUnlock(call);
+			}
+			throw new ServerError(HttpStatusCode.NotImplemented, "no answer for " + call.route);
+		}
+
+		#region game
+
+		private JObject AssetBundleIndex(Call call)
+		{
+			List<AssetBundleData> bundles;
+			_data.assetBundles.TryGetValue(call.parameters[0], out bundles);
+			JArray list = new JArray();
+			foreach (AssetBundleData bundle in bundles ?? new List<AssetBundleData>())
+			{
+				list.Add(new JObject(
+					new JProperty("url", bundle.url),
+					new JProperty("version", bundle.version),
+					new JProperty("crc", bundle.crc),
+					new JProperty("dependencies", new JArray(bundle.dependencies.ToArray()))));
+			}
+			return new JObject(new JProperty("version", _data.assetBundleVersion), new JProperty("bundles", list));
+		}
+
+		private JObject AssetBundleUrl(Call call)
+		{
+			int expiration = ArgInt(call, "expiration");
+			return new JObject(new JProperty("url", _data.assetBundleUrl), new JProperty("expires_at", now + expiration));
+		}
+
+		/// <summary>
+		/// Signs a player in by its federated id, making it on its first connection: the player, its horses,
+		/// trainers, trainings, challenges, visible activities, and the server's time.
+		/// </summary>
+		private JObject GameFirstConnection(Call call)
+		{
+			string federatedId = Arg(call, "federated_id");
+			Player player = FindByFederatedId(federatedId) ?? CreatePlayer(federatedId);
+			call.player = player;
+
+			JArray horses = new JArray();
+			foreach (Horse horse in player.horses)
+			{
+				horses.Add(new JObject(new JProperty("id", horse.id), new JProperty("name", horse.name), new JProperty("skillpoints", new JArray(horse.skillpoints))));
+			}
+			JArray trainers = new JArray();
+			foreach (Trainer trainer in player.trainers)
+			{
+				trainers.Add(new JObject(new JProperty("id", trainer.id), new JProperty("trainer_index", trainer.index)));
+			}
+			JArray trainings = new JArray();
+			foreach (Training training in player.trainings)
+			{
+				trainings.Add(new JObject(
+					new JProperty("id", training.id),
+					new JProperty("horse_id", training.horseId),
+					new JProperty("trainer_id", training.trainerId),
+					new JProperty("training_type", training.type),
+					new JProperty("created_at", training.start),
+					new JProperty("skillpoints", training.skillpoints)));
+			}
+			JArray challenges = new JArray();
+			foreach (Challenge challenge in player.challenges.Values)
+			{
+				challenges.Add(ChallengeJson(challenge));
+			}
+			JArray activities = new JArray();
+			foreach (KeyValuePair<int, List<int>> map in player.visibleActivities)
+			{
+				activities.Add(new JObject(new JProperty("map", map.Key), new JProperty("activities", new JArray(map.Value.ToArray()))));
+			}
+			return new JObject(
+				new JProperty("player", PlayerJson(player)),
+				new JProperty("horses", horses),
+				new JProperty("trainers", trainers),
+				new JProperty("trainings", trainings),
+				new JProperty("challenges", challenges),
+				new JProperty("visible_activities", activities),
+				new JProperty("timestamp", now));
+		}
+
+		/// <summary>
+		/// Links a Facebook account to a player, the one chosen (selected federated id) or else the device's (made
+		/// if there is none), and unlinks it from any other.
+		/// </summary>
+		private JObject GameFacebook(Call call)
+		{
+			string facebookId = Arg(call, "facebook_id");
+			string deviceFederatedId = Arg(call, "device_federated_id");
+			Player player = FindByFederatedId(OptionalArg(call, "selected_federated_id")) ?? FindByFederatedId(deviceFederatedId) ?? CreatePlayer(deviceFederatedId);
+			foreach (Player other in _players)
+			{
+				if (other.facebookId == facebookId)
+				{
+					other.facebookId = string.Empty;
+				}
+			}
+			player.facebookId = facebookId;
+			call.player = player;
+			return new JObject(new JProperty("player", PlayerJson(player)));
+		}
+
+		/// <summary>The player's first look: the rider's and the ridden horse's gear, the horse's name.</summary>
+		private JObject GameCustomize(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			Horse horse = player.GetHorse(ArgUInt(call, "horse_id"));
+			if (horse == null)
+			{
+				throw new ServerError(HttpStatusCode.NotFound, "no such horse");
+			}
+			List<uint> items = ItemList(call, "items");
+			horse.name = Arg(call, "horse_name");
+			horse.items = GearOf(items, ItemOwner.HORSE, false);
+			player.riderItems = GearOf(items, ItemOwner.RIDER, false);
+			player.activeHorseId = horse.id;
+			return new JObject(new JProperty("player", PlayerJson(player)));
+		}
+
+		#endregion
+
+		#region player
+
+		/// <summary>Sets the profile fields sent: "null" a null, numbers and booleans as such, else text.</summary>
+		private JObject PlayerUpdate(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			foreach (JProperty arg in call.args.Properties())
+			{
+				if (player.profile.Property(arg.Name) == null)
+				{
+					throw new ServerError(HttpStatusCode.BadRequest, "no player field " + arg.Name);
+				}
+				string text = (string)arg.Value;
+				int number;
+				bool flag;
+				if (text == "null")
+				{
+					player.profile[arg.Name] = JValue.CreateNull();
+				}
+				else if (int.TryParse(text, out number))
+				{
+					player.profile[arg.Name] = number;
+				}
+				else if (bool.TryParse(text, out flag))
+				{
+					player.profile[arg.Name] = flag;
+				}
+				else
+				{
+					player.profile[arg.Name] = text;
+				}
+			}
+			return new JObject(new JProperty("player", PlayerJson(player)));
+		}
+
+		private JObject PlayerItemIndex(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			JArray items = new JArray();
+			foreach (KeyValuePair<uint, int> item in player.items)
+			{
+				items.Add(new JObject(new JProperty("item_id", item.Key), new JProperty("quantity", item.Value)));
+			}
+			JArray horses = new JArray();
+			foreach (Horse horse in player.horses)
+			{
+				horses.Add(new JObject(new JProperty("id", horse.id), new JProperty("items", new JArray(horse.items.ToArray()))));
+			}
+			return new JObject(
+				new JProperty("player_items", items),
+				new JProperty("rider", new JObject(new JProperty("items", new JArray(player.riderItems.ToArray())))),
+				new JProperty("horses", horses));
+		}
+
+		/// <summary>The sets of which the player owns every item.</summary>
+		private JObject PlayerCompleteSets(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			Dictionary<int, bool> sets = new Dictionary<int, bool>();
+			foreach (KeyValuePair<uint, ItemData> item in _data.items)
+			{
+				if (item.Value.setId != 0)
+				{
+					bool complete;
+					if (!sets.TryGetValue(item.Value.setId, out complete))
+					{
+						complete = true;
+					}
+					int owned;
+					player.items.TryGetValue(item.Key, out owned);
+					sets[item.Value.setId] = complete && owned > 0;
+				}
+			}
+			JArray completeSets = new JArray();
+			foreach (KeyValuePair<int, bool> set in sets)
+			{
+				if (set.Value)
+				{
+					completeSets.Add(set.Key);
+				}
+			}
+			return new JObject(new JProperty("sets", completeSets));
+		}
+
+		private JObject PlayerCustomizationUpdate(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			player.riderItems = GearOf(ItemList(call, "items"), ItemOwner.RIDER, true);
+			return new JObject(new JProperty("items", new JArray(player.riderItems.ToArray())));
+		}
+
+		private JObject PlayerActivityVisibilityStore(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			int activityId = ArgInt(call, "activity_id");
+			int map = ArgInt(call, "map");
+			List<int> activities;
+			if (!player.visibleActivities.TryGetValue(map, out activities))
+			{
+				activities = new List<int>();
+				player.visibleActivities[map] = activities;
+			}
+			if (!activities.Contains(activityId))
+			{
+				activities.Add(activityId);
+			}
+			return new JObject(new JProperty("map", map), new JProperty("activities", new JArray(activities.ToArray())));
+		}
+
+		#endregion
+
+		#region challenges
+
+		/// <summary>A challenge won: its best score, and its reward (an item, or soft and hard currency).</summary>
+		private JObject PlayerChallengeScoreUpdate(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			Challenge challenge = ChallengeOf(call, player);
+			challenge.score = ArgInt(call, "score");
+			challenge.lastPlay = now;
+			if (call.args["item_reward_id"] != null)
+			{
+				player.AddItem(ArgUInt(call, "item_reward_id"), 1);
+			}
+			if (call.args["soft_currency"] != null)
+			{
+				player.softCurrency += ArgInt(call, "soft_currency");
+			}
+			if (call.args["hard_currency"] != null)
+			{
+				player.hardCurrency += ArgInt(call, "hard_currency");
+			}
+			JObject answer = Currencies(player);
+			answer["challenge"] = ChallengeJson(challenge);
+			return answer;
+		}
+
+		/// <summary>A challenge started, left or lost: its waiting time starts now.</summary>
+		private JObject PlayerChallengeTimerUpdate(Call call)
+		{
+			Challenge challenge = ChallengeOf(call, PlayerOf(call, 0));
+			challenge.lastPlay = now;
+			return new JObject(new JProperty("challenge", ChallengeJson(challenge)));
+		}
+
+		/// <summary>A challenge's waiting time skipped for hard currency.</summary>
+		private JObject PlayerChallengeTimerSkip(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			Challenge challenge = ChallengeOf(call, player);
+			Pay(player, 0, _data.challengeSkipCost);
+			challenge.lastPlay = 0;
+			return new JObject(new JProperty("hard_currency", player.hardCurrency), new JProperty("challenge", ChallengeJson(challenge)));
+		}
+
+		#endregion
+
+		#region horses
+
+		private JObject HorseCustomizationUpdate(Call call)
+		{
+			Horse horse;
+			PlayerOfHorse(call, out horse);
+			horse.items = GearOf(ItemList(call, "items"), ItemOwner.HORSE, true);
+			return new JObject(new JProperty("id", horse.id), new JProperty("items", new JArray(horse.items.ToArray())));
+		}
+
+		/// <summary>
+		/// A trainer starts training a horse's stat by some skill points, for soft currency (free in the tutorial).
+		/// A horse in training can't be ridden: if it was, the player rides another one that isn't training.
+		/// </summary>
+		private JObject HorseTraining(Call call)
+		{
+			Horse horse;
+			Player player = PlayerOfHorse(call, out horse);
+			uint trainerId = ParameterUInt(call, 1);
+			if (player.trainers.Find(delegate(Trainer t) { return t.id == trainerId; }) == null)
+			{
+				throw new ServerError(HttpStatusCode.NotFound, "no such trainer");
+			}
+			if (player.trainings.Exists(delegate(Training t) { return t.trainerId == trainerId || t.horseId == horse.id; }))
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "trainer or horse already training");
+			}
+			int skillpoints = ArgInt(call, "skillpoints");
+			int type = ArgInt(call, "type");
+			if (skillpoints <= 0 || type < 0 || type >= horse.skillpoints.Length)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "bad training");
+			}
+			bool tutorial = Flag(call, "tutorial");
+			Pay(player, tutorial ? 0 : (int)Math.Ceiling(skillpoints * _data.trainingSkillpointCost), 0);
+
+			Training training = new Training();
+			training.id = _nextTrainingId++;
+			training.horseId = horse.id;
+			training.trainerId = trainerId;
+			training.type = type;
+			training.skillpoints = skillpoints;
+			training.start = now;
+			training.duration = (int)Math.Ceiling(skillpoints * _data.trainingSkillpointDuration);
+			training.tutorial = tutorial;
+			player.trainings.Add(training);
+
+			if (player.activeHorseId == horse.id)
+			{
+				Horse free = player.horses.Find(delegate(Horse h) { return !player.trainings.Exists(delegate(Training t) { return t.horseId == h.id; }); });
+				if (free != null)
+				{
+					player.activeHorseId = free.id;
+				}
+			}
+			return new JObject(
+				new JProperty("horse_training_id", training.id),
+				new JProperty("trainer_id", trainerId),
+				new JProperty("soft_currency", player.softCurrency),
+				new JProperty("active_horse_id", player.activeHorseId));
+		}
+
+		/// <summary>
+		/// A training ends: over (skip 0, only once its time is up) or skipped (skip 1) for hard currency by the
+		/// minute left (free in the tutorial). The horse gets its skill points.
+		/// </summary>
+		private JObject HorseTrainingSkip(Call call)
+		{
+			Horse horse;
+			Player player = PlayerOfHorse(call, out horse);
+			uint trainingId = ParameterUInt(call, 1);
+			Training training = player.trainings.Find(delegate(Training t) { return t.id == trainingId && t.horseId == horse.id; });
+			if (training == null)
+			{
+				throw new ServerError(HttpStatusCode.NotFound, "no such training");
+			}
+			bool skip = Flag(call, "skip");
+			if (skip)
+			{
+				int minutesLeft = (int)Math.Ceiling(Math.Max(0, training.end - now) / 60f);
+				Pay(player, 0, Flag(call, "tutorial") ? 0 : minutesLeft * _data.trainingSkipMinuteCost);
+			}
+			else if (now < training.end)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "training not over");
+			}
+			horse.skillpoints[training.type] += training.skillpoints;
+			player.trainings.Remove(training);
+
+			JObject answer = new JObject(new JProperty("skillpoints", new JArray(horse.skillpoints)));
+			if (skip)
+			{
+				answer["hard_currency"] = player.hardCurrency;
+			}
+			return answer;
+		}
+
+		private JObject TrainerPurchase(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			int index = ArgInt(call, "trainer_index");
+			if (player.trainers.Exists(delegate(Trainer t) { return t.index == index; }))
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "trainer already bought");
+			}
+			Pay(player, 0, _data.trainerPurchaseCost);
+			Trainer trainer = new Trainer(_nextTrainerId++, index);
+			player.trainers.Add(trainer);
+			return new JObject(
+				new JProperty("trainer_id", trainer.id),
+				new JProperty("trainer_index", trainer.index),
+				new JProperty("hard_currency", player.hardCurrency));
+		}
+
+		#endregion
+
+		#region shop
+
+		/// <summary>The shop's items, the player's cyclic shop, and the seconds until the discounts end.</summary>
+		private JObject ShopIndex(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			JArray items = new JArray();
+			foreach (ShopItem item in _data.shopItems.Values)
+			{
+				if (!item.cyclic)
+				{
+					JObject json = new JObject(new JProperty("item_id", item.itemId), new JProperty("discount", item.discount));
+					if (!string.IsNullOrEmpty(item.identifier))
+					{
+						json["identifier"] = item.identifier;
+					}
+					items.Add(json);
+				}
+			}
+			JObject answer = new JObject(
+				new JProperty("shop_items", items),
+				new JProperty("sales_expiration_delay", Math.Max(0, _data.salesEndDate - now)));
+			return CyclicShop(player, answer);
+		}
+
+		private JObject ShopVideoShown(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			player.hardCurrency += _data.shopVideoHardCurrency;
+			player.videoRewardedShown++;
+			return new JObject(new JProperty("hard_currency", player.hardCurrency), new JProperty("video_rewarded_shown", player.videoRewardedShown));
+		}
+
+		private JObject DailyVideoShown(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			player.hardCurrency += _data.dailyVideoHardCurrency;
+			return Currencies(player);
+		}
+
+		/// <summary>Items of the shop bought with soft and hard currency (free in the tutorial).</summary>
+		private JObject ShopItemPurchase(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			List<uint> itemIds = ItemList(call, "item_ids");
+			int soft = 0;
+			int hard = 0;
+			foreach (uint itemId in itemIds)
+			{
+				ShopItem item;
+				if (!_data.shopItems.TryGetValue(itemId, out item) || item.cyclic || !string.IsNullOrEmpty(item.identifier))
+				{
+					throw new ServerError(HttpStatusCode.BadRequest, "item " + itemId + " not sold for currency");
+				}
+				soft += item.softCost;
+				hard += item.hardCost;
+			}
+			if (!Flag(call, "tutorial"))
+			{
+				Pay(player, soft, hard);
+			}
+			foreach (uint itemId in itemIds)
+			{
+				player.AddItem(itemId, 1);
+			}
+			return Currencies(player);
+		}
+
+		/// <summary>The item of an unlocked slot of the cyclic shop, once.</summary>
+		private JObject ShopItemPurchaseCyclic(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			int index = ArgInt(call, "index");
+			if (index < 0 || index >= player.cyclicSlots.Count || index > player.cyclicUnlocked || !player.cyclicSlots[index].available)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "slot " + index + " can't be bought");
+			}
+			CyclicSlot slot = player.cyclicSlots[index];
+			ShopItem item = _data.shopItems[slot.itemId];
+			Pay(player, item.softCost, item.hardCost);
+			player.AddItem(slot.itemId, 1);
+			slot.available = false;
+			return Currencies(player);
+		}
+
+		/// <summary>The player's timed pack, bought through the primary store: the player gets its item pack.</summary>
+		private JObject ShopItemPurchaseTimedPack(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			uint timedPackId = ArgUInt(call, "timed_pack_id");
+			string transactionId = Arg(call, "transaction_id");
+			if (timedPackId == 0 || timedPackId != player.timedPackId || now >= player.timedPackEndDate)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "timed pack " + timedPackId + " not offered");
+			}
+			TimedPackData pack = _data.timedPacks.Find(delegate(TimedPackData p) { return p.id == timedPackId; });
+			player.AddItem(pack.itemPackId, 1);
+			player.timedPackId = 0;
+			return new JObject(
+				new JProperty("timed_pack_id", timedPackId),
+				new JProperty("transaction_id", transactionId),
+				new JProperty("item_id", pack.itemPackId));
+		}
+
+		/// <summary>
+		/// The timed pack offered to the player: the current one while it lasts, else the first not yet offered
+		/// whose quest the player has done (its story quest is past it), from now for its duration.
+		/// </summary>
+		private JObject ShopItemGetTimedPack(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			if (player.timedPackId == 0 || now >= player.timedPackEndDate)
+			{
+				player.timedPackId = 0;
+				int storyQuestId = (int)player.profile["story_quest_id"];
+				TimedPackData pack = _data.timedPacks.Find(delegate(TimedPackData p) { return p.questId < storyQuestId && !player.timedPacksOffered.Contains(p.id); });
+				if (pack != null)
+				{
+					player.timedPackId = pack.id;
+					player.timedPackEndDate = now + pack.duration;
+					player.timedPacksOffered.Add(pack.id);
+				}
+			}
+			JObject answer = new JObject();
+			if (player.timedPackId != 0)
+			{
+				answer["timed_pack"] = new JObject(new JProperty("timed_pack_id", player.timedPackId), new JProperty("end_date", player.timedPackEndDate));
+			}
+			return answer;
+		}
+
+		/// <summary>A new offer of the cyclic shop, for hard currency.</summary>
+		private JObject ShopItemRefresh(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			Pay(player, 0, _data.cyclicShopRefreshCost);
+			NewCyclicOffer(player);
+			return CyclicShop(player, new JObject(new JProperty("hard_currency", player.hardCurrency)));
+		}
+
+		/// <summary>The cyclic shop's next slot unlocked, for hard currency.</summary>
+		private JObject ShopItemUnlock(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			if (player.cyclicUnlocked + 1 >= player.cyclicSlots.Count)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "no slot to unlock");
+			}
+			Pay(player, 0, _data.cyclicShopUnlockCost);
+			player.cyclicUnlocked++;
+			return new JObject(new JProperty("hard_currency", player.hardCurrency), new JProperty("unlocked", player.cyclicUnlocked));
+		}
+
+		/// <summary>
+		/// Adds the player's cyclic shop to answer: its slots (a new offer first when there is none or the last
+		/// one is over), the last unlocked slot, the offer's end (0: no end).
+		/// </summary>
+		private JObject CyclicShop(Player player, JObject answer)
+		{
+			if (player.cyclicSlots.Count == 0 || (_data.cyclicShopDuration > 0 && now >= player.cyclicEndDate))
+			{
+				NewCyclicOffer(player);
+			}
+			JArray slots = new JArray();
+			foreach (CyclicSlot slot in player.cyclicSlots)
+			{
+				slots.Add(new JObject(
+					new JProperty("item_id", slot.itemId),
+					new JProperty("discount", _data.shopItems[slot.itemId].discount),
+					new JProperty("available", slot.available)));
+			}
+			answer["cyclic_shop_items"] = slots;
+			answer["unlocked"] = player.cyclicUnlocked;
+			answer["end_date"] = player.cyclicEndDate;
+			return answer;
+		}
+
+		/// <summary>The next cyclicShopSlots items of the cyclic pool (by item id, going round), first slot unlocked.</summary>
+		private void NewCyclicOffer(Player player)
+		{
+			List<uint> pool = new List<uint>();
+			foreach (ShopItem item in _data.shopItems.Values)
+			{
+				if (item.cyclic)
+				{
+					pool.Add(item.itemId);
+				}
+			}
+			pool.Sort();
+			player.cyclicSlots.Clear();
+			int count = Math.Min(_data.cyclicShopSlots, pool.Count);
+			for (int i = 0; i < count; i++)
+			{
+				player.cyclicSlots.Add(new CyclicSlot(pool[(player.cyclicOffers * count + i) % pool.Count]));
+			}
+			player.cyclicOffers++;
+			player.cyclicUnlocked = 0;
+			player.cyclicEndDate = _data.cyclicShopDuration > 0 ? now + _data.cyclicShopDuration : 0;
+		}
+
+		#endregion
+
+		#region helpers
+
+		/// <summary>A new player: the start currencies and trainers, and a horse that it rides.</summary>
+		private Player CreatePlayer(string federatedId)
+		{
+			Player player = new Player(_nextPlayerId++, Guid.NewGuid().ToString("N"), federatedId);
+			player.softCurrency = _data.startSoftCurrency;
+			player.hardCurrency = _data.startHardCurrency;
+			Horse horse = new Horse(_nextHorseId++);
+			player.horses.Add(horse);
+			player.activeHorseId = horse.id;
+			for (int i = 0; i < _data.startTrainers; i++)
+			{
+				player.trainers.Add(new Trainer(_nextTrainerId++, i));
+			}
+			_players.Add(player);
+			return player;
+		}
+
+		private Player FindByFederatedId(string federatedId)
+		{
+			if (string.IsNullOrEmpty(federatedId))
+			{
+				return null;
+			}
+			return _players.Find(delegate(Player p) { return p.federatedId == federatedId; });
+		}
+
+		/// <summary>The player whose id is the url's parameter at index, if the call may act for it.</summary>
+		private Player PlayerOf(Call call, int index)
+		{
+			int id;
+			if (!int.TryParse(call.parameters[index], out id))
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "bad player id");
+			}
+			Player player = GetPlayer(id);
+			if (player == null)
+			{
+				throw new ServerError(HttpStatusCode.NotFound, "no such player");
+			}
+			return Authorize(call, player);
+		}
+
+		/// <summary>The owner of the horse whose id is the url's first parameter, if the call may act for it.</summary>
+		private Player PlayerOfHorse(Call call, out Horse horse)
+		{
+			uint horseId = ParameterUInt(call, 0);
+			foreach (Player player in _players)
+			{
+				horse = player.GetHorse(horseId);
+				if (horse != null)
+				{
+					return Authorize(call, player);
+				}
+			}
+			throw new ServerError(HttpStatusCode.NotFound, "no such horse");
+		}
+
+		/// <summary>Refuses a call that carries another player's token.</summary>
+		private static Player Authorize(Call call, Player player)
+		{
+			if (!string.IsNullOrEmpty(call.authorization) && call.authorization != player.token)
+			{
+				throw new ServerError(HttpStatusCode.Unauthorized, "not this player's token");
+			}
+			call.player = player;
+			return player;
+		}
+
+		private static Challenge ChallengeOf(Call call, Player player)
+		{
+			int id;
+			if (!int.TryParse(call.parameters[1], out id))
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "bad challenge id");
+			}
+			Challenge challenge;
+			if (!player.challenges.TryGetValue(id, out challenge))
+			{
+				challenge = new Challenge(id);
+				player.challenges[id] = challenge;
+			}
+			return challenge;
+		}
+
+		/// <summary>Takes the price from the player's currencies, or refuses when they are short.</summary>
+		private static void Pay(Player player, int soft, int hard)
+		{
+			if (player.softCurrency < soft || player.hardCurrency < hard)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "not enough currency");
+			}
+			player.softCurrency -= soft;
+			player.hardCurrency -= hard;
+		}
+
+		/// <summary>The items that are the owner's gear; any other is refused when strict, else left out.</summary>
+		private List<uint> GearOf(List<uint> itemIds, ItemOwner owner, bool strict)
+		{
+			List<uint> gear = new List<uint>();
+			foreach (uint itemId in itemIds)
+			{
+				ItemData item;
+				if (!_data.items.TryGetValue(itemId, out item) || (strict && item.owner != owner))
+				{
+					throw new ServerError(HttpStatusCode.BadRequest, "item " + itemId + " is no " + owner + " gear");
+				}
+				if (item.owner == owner)
+				{
+					gear.Add(itemId);
+				}
+			}
+			return gear;
+		}
+
+		private static JObject PlayerJson(Player player)
+		{
+			JObject json = new JObject(player.profile);
+			json["id"] = player.id;
+			json["active_horse_id"] = player.activeHorseId;
+			json["video_rewarded_shown"] = player.videoRewardedShown;
+			json["facebookId"] = player.facebookId;
+			json["reset_position"] = false;
+			json["soft_currency"] = player.softCurrency;
+			json["hard_currency"] = player.hardCurrency;
+			return json;
+		}
+
+		private static JObject ChallengeJson(Challenge challenge)
+		{
+			return new JObject(new JProperty("id", challenge.id), new JProperty("score", challenge.score), new JProperty("last_play", challenge.lastPlay));
+		}
+
+		private static JObject Currencies(Player player)
+		{
+			return new JObject(new JProperty("soft_currency", player.softCurrency), new JProperty("hard_currency", player.hardCurrency));
+		}
+
+		private static string OptionalArg(Call call, string key)
+		{
+			JToken value = call.args[key];
+			return value == null ? null : (string)value;
+		}
+
+		private static string Arg(Call call, string key)
+		{
+			string value = OptionalArg(call, key);
+			if (value == null)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "missing " + key);
+			}
+			return value;
+		}
+
+		private static int ArgInt(Call call, string key)
+		{
+			int value;
+			if (!int.TryParse(Arg(call, key), out value))
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "bad " + key);
+			}
+			return value;
+		}
+
+		private static uint ArgUInt(Call call, string key)
+		{
+			uint value;
+			if (!uint.TryParse(Arg(call, key), out value))
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "bad " + key);
+			}
+			return value;
+		}
+
+		/// <summary>"1" or "true" (any case) is true; anything else, or nothing, false.</summary>
+		private static bool Flag(Call call, string key)
+		{
+			string value = OptionalArg(call, key);
+			return value == "1" || string.Equals(value, "true", StringComparison.OrdinalIgnoreCase);
+		}
+
+		private static uint ParameterUInt(Call call, int index)
+		{
+			uint value;
+			if (!uint.TryParse(call.parameters[index], out value))
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "bad url parameter " + call.parameters[index]);
+			}
+			return value;
+		}
+
+		/// <summary>An argument that holds a JSON list of item ids, e.g. "[12,40]".</summary>
+		private static List<uint> ItemList(Call call, string key)
+		{
+			List<uint> itemIds = new List<uint>();
+			try
+			{
+				foreach (JToken itemId in JArray.Parse(Arg(call, key)))
+				{
+					itemIds.Add((uint)itemId);
+				}
+			}
+			catch (Exception e)
+			{
+				if (e is ServerError)
+				{
+					throw;
+				}
+				throw new ServerError(HttpStatusCode.BadRequest, "bad " + key);
+			}
+			return itemIds;
+		}
+
+		#endregion
+	}
+}

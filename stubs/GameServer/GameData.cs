@@ -1,0 +1,53 @@
+// Stand-in for the game's server (not its code): the game's settings and catalogue as the server knows them.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+	/// <summary>
+	/// What new players get, the items the server knows (gear of the rider or of a horse, in a set), what the
+	/// shops sell and at what price, what trainings, trainers and skips cost, the timed packs, the asset bundles.
+	/// The host fills it; it starts empty, every amount zero.
+	/// </summary>
+	public class GameData
+	{
+		public int startSoftCurrency;
+		public int startHardCurrency;
+		/// <summary>Trainers a new player has (indexes 0..n-1).</summary>
+		public int startTrainers;
+
+		public Dictionary<uint, ItemData> items = new Dictionary<uint, ItemData>();
+
+		/// <summary>What the shop sells, by item id; cyclic ones go through the cyclic shop's slots.</summary>
+		public Dictionary<uint, ShopItem> shopItems = new Dictionary<uint, ShopItem>();
+		/// <summary>Unix time the shop's discounts end (0: no end given).</summary>
+		public int salesEndDate;
+
+		public int cyclicShopSlots;
+		/// <summary>Seconds a cyclic shop's offer lasts before the next one.</summary>
+		public int cyclicShopDuration;
+		public int cyclicShopUnlockCost;
+		public int cyclicShopRefreshCost;
+
+		public int dailyVideoHardCurrency;
+		public int shopVideoHardCurrency;
+
+		/// <summary>Soft currency a skill point of training costs.</summary>
+		public float trainingSkillpointCost;
+		/// <summary>Seconds a skill point of training takes.</summary>
+		public float trainingSkillpointDuration;
+		/// <summary>Hard currency a minute left of a training costs to skip.</summary>
+		public int trainingSkipMinuteCost;
+		public int trainerPurchaseCost;
+
+		/// <summary>Hard currency to skip a challenge's waiting time.</summary>
+		public int challengeSkipCost;
+
+		public List<TimedPackData> timedPacks = new List<TimedPackData>();
+
+		public int assetBundleVersion;
+		/// <summary>The asset bundles by platform name (lower case, as the client sends it).</summary>
+		public Dictionary<string, List<AssetBundleData>> assetBundles = new Dictionary<string, List<AssetBundleData>>();
+		/// <summary>Where the bundles are downloaded from; "*" stands for the bundle's path.</summary>
+		public string assetBundleUrl = string.Empty;
+	}
+}

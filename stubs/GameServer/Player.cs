@@ -1,0 +1,79 @@
+// Stand-in for the game's server (not its code): what the server keeps of a player.
+using System.Collections.Generic;
+using Newtonsoft.Json.Linq;
+
+namespace GameServer
+{
+	/// <summary>
+	/// A player: found by the federated id it was made for; its token, linked Facebook id, currencies, profile
+	/// (the fields PLAYER_UPDATE sets), items and gear, horses, trainers and trainings, challenges, visible
+	/// activities, cyclic shop and timed pack.
+	/// </summary>
+	public class Player
+	{
+		public int id;
+		public string token;
+		public string federatedId;
+		public string facebookId = string.Empty;
+
+		public int softCurrency;
+		public int hardCurrency;
+		public uint activeHorseId;
+		public int videoRewardedShown;
+
+		/// <summary>The player's own fields, as the client reads and updates them.</summary>
+		public JObject profile = new JObject(
+			new JProperty("name", string.Empty),
+			new JProperty("gender", 0),
+			new JProperty("map", JValue.CreateNull()),
+			new JProperty("story_quest_id", 0),
+			new JProperty("story_quest_state", 0),
+			new JProperty("story_quest_objectives", 0),
+			new JProperty("contextual_quests", 0),
+			new JProperty("puzzle_treasure_collected", 0),
+			new JProperty("enable_notification", true),
+			new JProperty("item_wished_id", JValue.CreateNull()));
+
+		/// <summary>Quantity owned by item id.</summary>
+		public Dictionary<uint, int> items = new Dictionary<uint, int>();
+		/// <summary>The rider's gear.</summary>
+		public List<uint> riderItems = new List<uint>();
+		public List<Horse> horses = new List<Horse>();
+		public List<Trainer> trainers = new List<Trainer>();
+		public List<Training> trainings = new List<Training>();
+		public Dictionary<int, Challenge> challenges = new Dictionary<int, Challenge>();
+		/// <summary>Activities made visible, by map.</summary>
+		public Dictionary<int, List<int>> visibleActivities = new Dictionary<int, List<int>>();
+
+		public List<CyclicSlot> cyclicSlots = new List<CyclicSlot>();
+		/// <summary>Index of the last unlocked slot.</summary>
+		public int cyclicUnlocked;
+		/// <summary>Unix time the offer ends (0: no end).</summary>
+		public int cyclicEndDate;
+		/// <summary>How many offers the cyclic shop has made (the next one starts further in the pool).</summary>
+		public int cyclicOffers;
+
+		public uint timedPackId;
+		public int timedPackEndDate;
+		public List<uint> timedPacksOffered = new List<uint>();
+
+		public Player(int id, string token, string federatedId)
+		{
+			this.id = id;
+			this.token = token;
+			this.federatedId = federatedId;
+		}
+
+		public Horse GetHorse(uint horseId)
+		{
+			return horses.Find(delegate(Horse h) { return h.id == horseId; });
+		}
+
+		public void AddItem(uint itemId, int quantity)
+		{
+			int owned;
+			items.TryGetValue(itemId, out owned);
+			items[itemId] = owned + quantity;
+		}
+	}
+}

@@ -1,0 +1,22 @@
+// Stand-in for the game's server (not its code): a request the server refuses.
+using System;
+using System.Net;
+
+namespace GameServer
+{
+	/// <summary>Refuses the request being answered with a status and a message.</summary>
+	public class ServerError : Exception
+	{
+		private HttpStatusCode _status;
+
+		public ServerError(HttpStatusCode status, string message) : base(message)
+		{
+			_status = status;
+		}
+
+		public HttpStatusCode status
+		{
+			get { return _status; }
+		}
+	}
+}

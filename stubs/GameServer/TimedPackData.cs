@@ -1,0 +1,23 @@
+// Stand-in for the game's server (not its code): a timed pack of the game's database.
+namespace GameServer
+{
+	/// <summary>
+	/// A pack offered for a time once its quest is done: the item pack it gives and how long (seconds) the
+	/// offer lasts.
+	/// </summary>
+	public class TimedPackData
+	{
+		public uint id;
+		public int questId;
+		public int duration;
+		public uint itemPackId;
+
+		public TimedPackData(uint id, int questId, int duration, uint itemPackId)
+		{
+			this.id = id;
+			this.questId = questId;
+			this.duration = duration;
+			this.itemPackId = itemPackId;
+		}
+	}
+}

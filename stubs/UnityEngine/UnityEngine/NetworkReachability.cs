@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine (not Unity's code): how the device reaches the internet.
+namespace UnityEngine
+{
+	public enum NetworkReachability
+	{
+		NotReachable = 0,
+		ReachableViaCarrierDataNetwork = 1,
+		ReachableViaLocalAreaNetwork = 2
+	}
+}

@@ -1,0 +1,14 @@
+// Stand-in for the Unity engine (not Unity's code): what the device says of itself.
+using System;
+
+namespace UnityEngine
+{
+	public static partial class SystemInfo
+	{
+		/// <summary>The machine's name.</summary>
+		public static string deviceModel
+		{
+			get { return Environment.MachineName; }
+		}
+	}
+}
