@@ -1,32 +1,58 @@
-// Stand-in for the Unity engine (not Unity's code): the player's preferences, kept for as long as the program
-// runs.
+// Stand-in for the Unity engine (not Unity's code): preferences kept by key for the life of the process.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public static class PlayerPrefs
 	{
-		private static readonly Dictionary<string, string> _strings = new Dictionary<string, string>();
+		private static readonly Dictionary<string, object> _values = new Dictionary<string, object>();
+
+		public static int GetInt(string key, int defaultValue)
+		{
+			object value;
+			return _values.TryGetValue(key, out value) && value is int ? (int)value : defaultValue;
+		}
+
+		public static void SetInt(string key, int value)
+		{
+			_values[key] = value;
+		}
+
+		public static float GetFloat(string key, float defaultValue)
+		{
+			object value;
+			return _values.TryGetValue(key, out value) && value is float ? (float)value : defaultValue;
+		}
+
+		public static void SetFloat(string key, float value)
+		{
+			_values[key] = value;
+		}
 
 		public static bool HasKey(string key)
 		{
-			return _strings.ContainsKey(key);
+			return _values.ContainsKey(key);
 		}
 
 		public static string GetString(string key)
 		{
-			string value;
-			return _strings.TryGetValue(key, out value) ? value : string.Empty;
+			return GetString(key, string.Empty);
+		}
+
+		public static string GetString(string key, string defaultValue)
+		{
+			object value;
+			return _values.TryGetValue(key, out value) && value is string ? (string)value : defaultValue;
 		}
 
 		public static void SetString(string key, string value)
 		{
-			_strings[key] = value;
+			_values[key] = value;
 		}
 
 		public static void DeleteKey(string key)
 		{
-			_strings.Remove(key);
+			_values.Remove(key);
 		}
 
 		/// <summary>Unity writes the preferences to disk; here they live in memory.</summary>
