@@ -19,6 +19,10 @@ namespace Prisaro.Service.Data
 {
 }
 
+namespace Prisaro.View
+{
+}
+
 namespace Prisaro.State
 {
 }

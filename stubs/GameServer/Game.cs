@@ -57,6 +57,7 @@ namespace GameServer
 				case "GAME_FACEBOOK": return GameFacebook(call);
 				case "GAME_CUSTOMIZE": return GameCustomize(call);
 				case "PLAYER_UPDATE": return PlayerUpdate(call);
+				case "PLAYER_METRICS_UPDATE": return PlayerMetricsUpdate(call);
 				case "PLAYER_ITEM_INDEX": return PlayerItemIndex(call);
 				case "PLAYER_COMPLETESETS": return PlayerCompleteSets(call);
 				case "PLAYER_CUSTOMIZATION_UPDATE": return PlayerCustomizationUpdate(call);
@@ -113,7 +114,12 @@ namespace GameServer
 		private JObject GameFirstConnection(Call call)
 		{
 			string federatedId = Arg(call, "federated_id");
-			Player player = FindByFederatedId(federatedId) ?? CreatePlayer(federatedId);
+			Player player = FindByFederatedId(federatedId);
+			bool firstConnection = player == null;
+			if (firstConnection)
+			{
+				player = CreatePlayer(federatedId);
+			}
 			call.player = player;
 
 			JArray horses = new JArray();
@@ -147,8 +153,21 @@ namespace GameServer
 			{
 				activities.Add(new JObject(new JProperty("map", map.Key), new JProperty("activities", new JArray(map.Value.ToArray()))));
 			}
+			JArray metrics = new JArray();
+			foreach (KeyValuePair<int, int> metric in player.metrics)
+			{
+				metrics.Add(new JObject(new JProperty("metric", metric.Key), new JProperty("count", metric.Value)));
+			}
+			JArray achievements = new JArray();
+			foreach (KeyValuePair<int, int> achievement in player.achievementLevels)
+			{
+				achievements.Add(new JObject(new JProperty("achievement_id", achievement.Key), new JProperty("level", achievement.Value)));
+			}
 			return new JObject(
+				new JProperty("first_connection", firstConnection),
 				new JProperty("player", PlayerJson(player)),
+				new JProperty("metrics", metrics),
+				new JProperty("achievements", achievements),
 				new JProperty("horses", horses),
 				new JProperty("trainers", trainers),
 				new JProperty("trainings", trainings),
@@ -230,6 +249,23 @@ namespace GameServer
 				}
 			}
 			return new JObject(new JProperty("player", PlayerJson(player)));
+		}
+
+		/// <summary>Sets the metrics sent, each under its number.</summary>
+		private JObject PlayerMetricsUpdate(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			foreach (JProperty arg in call.args.Properties())
+			{
+				int metric;
+				int count;
+				if (!int.TryParse(arg.Name, out metric) || !int.TryParse((string)arg.Value, out count))
+				{
+					throw new ServerError(HttpStatusCode.BadRequest, "bad metric " + arg.Name);
+				}
+				player.metrics[metric] = count;
+			}
+			return new JObject();
 		}
 
 		private JObject PlayerItemIndex(Call call)

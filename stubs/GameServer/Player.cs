@@ -6,7 +6,7 @@ namespace GameServer
 {
 	/// <summary>
 	/// A player: found by the federated id it was made for; its token, linked Facebook id, currencies, profile
-	/// (the fields PLAYER_UPDATE sets), items and gear, horses, trainers and trainings, challenges, visible
+	/// (the fields PLAYER_UPDATE sets), metrics, achievement levels, items and gear, horses, trainers and trainings, challenges, visible
 	/// activities, cyclic shop and timed pack.
 	/// </summary>
 	public class Player
@@ -33,6 +33,11 @@ namespace GameServer
 			new JProperty("puzzle_treasure_collected", 0),
 			new JProperty("enable_notification", true),
 			new JProperty("item_wished_id", JValue.CreateNull()));
+
+		/// <summary>Counts of what the player did, by metric number.</summary>
+		public Dictionary<int, int> metrics = new Dictionary<int, int>();
+		/// <summary>The level reached, by achievement id.</summary>
+		public Dictionary<int, int> achievementLevels = new Dictionary<int, int>();
 
 		/// <summary>Quantity owned by item id.</summary>
 		public Dictionary<uint, int> items = new Dictionary<uint, int>();

@@ -20,7 +20,6 @@ namespace Ownion.Context
 	public abstract class AbstractContext : MonoBehaviour
 	{
 		private static AbstractContext _current;
-		private static readonly Dictionary<System.Type, IModel> _singletons = new Dictionary<System.Type, IModel>();
 		private static readonly Dictionary<System.Type, IModel> _awaited = new Dictionary<System.Type, IModel>();
 		private static readonly List<AbstractMediator> _waitingMediators = new List<AbstractMediator>();
 
@@ -111,7 +110,7 @@ namespace Ownion.Context
 			}
 			foreach (KeyValuePair<System.Type, IModel> model in _models)
 			{
-				if (!_singletons.ContainsKey(model.Key))
+				if (!ContextHandler.GetInstance().singletons.ContainsValue(model.Value))
 				{
 					model.Value.Destroy();
 				}
@@ -170,12 +169,14 @@ namespace Ownion.Context
 		public void BindModelAsSingleton<T>() where T : class, IModel, new()
 		{
 			System.Type type = typeof(T);
-			if (!_singletons.ContainsKey(type))
+			Dictionary<System.Type, IModel> singletons = ContextHandler.GetInstance().singletons;
+			if (!singletons.ContainsKey(type))
 			{
+				_models.Remove(type);
 				BindModel<T>();
-				_singletons[type] = _models[type];
+				singletons[type] = _models[type];
 			}
-			_models[type] = _singletons[type];
+			_models[type] = singletons[type];
 		}
 
 		public ControllerBinding BindController<T>(int eventId) where T : AbstractController, new()

@@ -10,6 +10,8 @@ namespace Prisaro.Model
 	/// </summary>
 	public class TrophyModel : IModel, IPlayerDataModel
 	{
+		public static readonly string TROPHY_JSON = "JSON/Player/Trophies";
+
 		private List<Trophy> _trophies = new List<Trophy>();
 		private int _trophyCurrency;
 

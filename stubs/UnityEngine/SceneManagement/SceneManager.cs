@@ -18,6 +18,12 @@ namespace UnityEngine.SceneManagement
 			LoadScene(sceneName, LoadSceneMode.Single);
 		}
 
+		/// <summary>Loads the scene at this place of the build's list; the scene is named by the number.</summary>
+		public static void LoadScene(int sceneBuildIndex)
+		{
+			LoadScene(sceneBuildIndex.ToString(), LoadSceneMode.Single);
+		}
+
 		public static void LoadScene(string sceneName, LoadSceneMode mode)
 		{
 			_pending.Add(new KeyValuePair<string, LoadSceneMode>(sceneName, mode));

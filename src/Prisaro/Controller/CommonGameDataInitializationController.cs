@@ -1,0 +1,67 @@
+using Json.Parser;
+using Ownion.Controller;
+using Ownion.Event;
+using Ownion.Model;
+using Prisaro.Event;
+using Prisaro.Model;
+using Prisaro.Service;
+using Prisaro.Type;
+using System.Collections.Generic;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// Connects the player to the server (made there on the first connection) and hands the answer on: user, currencies, metrics, trophies, achievements; then the map scene, when the player was not connected yet.
+	/// </summary>
+	public class CommonGameDataInitializationController : AbstractController
+	{
+		private static readonly string FEDERATED_ID = "federated_id";
+		private static readonly string FIRST_CONNECTION = "first_connection";
+		private static readonly string PLAYER = "player";
+		private static readonly string METRICS = "metrics";
+		private static readonly string ACHIEVEMENTS = "achievements";
+		private static readonly string TIMESTAMP = "timestamp";
+
+		/// <summary>What the loading screen waits for while the common data come.</summary>
+		public static readonly object loading = new object();
+
+		private NetworkService _networkService;
+		private UserModel _userModel;
+		private Dictionary<string, string> _parameters = new Dictionary<string, string>();
+
+		public override void CreationComplete()
+		{
+			_networkService = GetService<NetworkService>();
+			_userModel = GetModel<UserModel>();
+		}
+
+		public override void Execute()
+		{
+			UserEvent userEvent = GetEvent<UserEvent>();
+			if (userEvent != null && userEvent.sourceId == UserEvent.ID_FROM_FEDERATED_ID)
+			{
+				_userModel.federatedId = userEvent.identificationId;
+			}
+			_parameters[FEDERATED_ID] = _userModel.federatedId;
+			_networkService.SendRequest(NetworkRouteName.GAME_FIRSTCONNECTION, _parameters, ConnectionSucceedHandler);
+		}
+
+		private void ConnectionSucceedHandler(JSON json)
+		{
+			bool connected = _userModel.state == ModelState.AVAILABLE;
+			JSON player = json.ToJSON(PLAYER);
+			Timestamp.serverTimestamp = json.ToInt(TIMESTAMP);
+			_userModel.firstConnection = json.ToBoolean(FIRST_CONNECTION);
+			Dispatcher.Dispatch(new UserInfoEvent(UserInfoEvent.INIT_USER, player));
+			Dispatcher.Dispatch(new CurrencyEvent(CurrencyEvent.CHANGE, player.ToInt(CurrencyModel.SOFT_CURRENCY), player.ToInt(CurrencyModel.HARD_CURRENCY)));
+			Dispatcher.Dispatch(new MetricEvent(MetricEvent.RECEIVE_JSON, json.ToArray<JSON>(METRICS)));
+			Dispatcher.Dispatch(new MVCEvent(TrophyEvent.INITIALIZE));
+			Dispatcher.Dispatch(new MVCEvent<JSON[]>(AchievementEvent.INITIALIZE, json.ToArray<JSON>(ACHIEVEMENTS)));
+			Dispatcher.Dispatch(new LoadingScreenEvent(LoadingScreenEvent.LOADED, loading));
+			if (!connected)
+			{
+				Dispatcher.Dispatch(new LoadingSceneEvent(LoadingSceneEvent.LOAD_CURRENT_MAP_SCENE));
+			}
+		}
+	}
+}

@@ -1,0 +1,35 @@
+using Json.Parser;
+using Ownion.Controller;
+using Ownion.Model;
+using Prisaro.Event;
+using Prisaro.Model;
+using Prisaro.Type.Enum;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// Fills the player's metrics from the server's answer.
+	/// </summary>
+	public class InitializeMetricController : AbstractController
+	{
+		private static readonly string METRIC = "metric";
+		private static readonly string COUNT = "count";
+
+		private PlayerMetricModel _playerMetricModel;
+
+		public override void CreationComplete()
+		{
+			_playerMetricModel = GetModel<PlayerMetricModel>();
+		}
+
+		public override void Execute()
+		{
+			_playerMetricModel.metrics.Clear();
+			foreach (JSON metric in GetEvent<MetricEvent>().metricJson)
+			{
+				_playerMetricModel.metrics[(MetricEnum)metric.ToInt(METRIC)] = metric.ToInt(COUNT);
+			}
+			_playerMetricModel.state = ModelState.READY;
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using Ownion.Controller;
+using Prisaro.Event;
+using Prisaro.Model;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// Registers the device with the SDK and signs in with the id it gives (a guest's: the device's).
+	/// </summary>
+	public class MSDKDeviceRegistrationController : AbstractController
+	{
+		private UserModel _userModel;
+
+		public override void CreationComplete()
+		{
+			_userModel = GetModel<UserModel>();
+		}
+
+		public override void Execute()
+		{
+			MSDK.Registration_Register(RegistrationEndedHandler);
+		}
+
+		private void RegistrationEndedHandler(MSDK.msdk_Result result, MSDK.msdk_UserInfo userInfo)
+		{
+			if (result.status == MSDK.msdk_Status.MSDK_SUCCESS)
+			{
+				_userModel.tempDeviceFederatedId = userInfo.userId;
+				Dispatcher.Dispatch(new UserEvent(UserEvent.CONNECT, UserEvent.ID_FROM_FEDERATED_ID, userInfo.userId));
+			}
+		}
+	}
+}
