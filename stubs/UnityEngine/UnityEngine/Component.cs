@@ -1,4 +1,6 @@
 // Stand-in for the Unity engine (not Unity's code): a part of a game object.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public class Component : Object
@@ -24,6 +26,27 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : class
 		{
 			return _gameObject.GetComponent<T>();
+		}
+
+		/// <summary>The components of type T on this game object and those below it (inactive ones when asked).</summary>
+		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class
+		{
+			List<T> found = new List<T>();
+			AddComponentsInChildren(transform, includeInactive, found);
+			return found.ToArray();
+		}
+
+		private static void AddComponentsInChildren<T>(Transform node, bool includeInactive, List<T> found) where T : class
+		{
+			if (!includeInactive && !node.gameObject.activeSelf)
+			{
+				return;
+			}
+			found.AddRange(node.gameObject.GetComponents<T>());
+			foreach (Transform child in node.children)
+			{
+				AddComponentsInChildren(child, includeInactive, found);
+			}
 		}
 	}
 }

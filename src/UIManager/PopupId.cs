@@ -1,0 +1,19 @@
+using Prisaro.Type.Enum;
+
+namespace UIManager
+{
+	/// <summary>
+	/// Ids of popups shown with PopupManager, by the names some callers give them (the popups' own ids are
+	/// Prisaro.Type.Enum.PopUpNames).
+	/// </summary>
+	public static class PopupId
+	{
+		public const int INFORMATIVE_POPUP = (int)PopUpNames.INFORMATIVE;
+		public const int CHALLENGE_POPUP = (int)PopUpNames.START_CHALLENGE;
+		public const int PS_POPUP = (int)PopUpNames.PS_START;
+		public const int ASK_LEAVE_ACTIVITY_POPUP = (int)PopUpNames.LEAVE_ACTIVITIES;
+		public const int CUSTOM_PLACE_GUIDE_POPUP = (int)PopUpNames.CUSTOM_PLACE_GUIDE;
+		public const int TIMED_PACK_POPUP = (int)PopUpNames.TIMED_PACK;
+		public const int LOADING_POPUP = (int)PopUpNames.LOADING;
+	}
+}

@@ -1,0 +1,16 @@
+// Stand-in for the Unity engine (not Unity's code): a UI element with a colour; it draws nothing.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+	public class Graphic : UIBehaviour
+	{
+		private Color _color = Color.white;
+
+		public Color color
+		{
+			get { return _color; }
+			set { _color = value; }
+		}
+	}
+}
