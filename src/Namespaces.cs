@@ -7,6 +7,14 @@ namespace Ownion.Control
 {
 }
 
+namespace Ownion.Helper
+{
+}
+
+namespace Ownion.Output
+{
+}
+
 namespace Ownion.Util.Logger
 {
 }

@@ -1,0 +1,25 @@
+using Ownion.Event;
+using Prisaro.Type.Enum;
+
+namespace Prisaro.Event
+{
+	/// <summary>
+	/// An event of the UI: which animated part of it plays.
+	/// </summary>
+	public class UIEvent : MVCEvent
+	{
+		public static readonly int PLAY_ANIMATED_UI = EventIdProvider.GetNextId("UIEvent.PLAY_ANIMATED_UI");
+
+		private AnimatedUIEnum _target;
+
+		public UIEvent(int eventId, AnimatedUIEnum target) : base(eventId)
+		{
+			_target = target;
+		}
+
+		public AnimatedUIEnum target
+		{
+			get { return _target; }
+		}
+	}
+}
