@@ -499,8 +499,20 @@ namespace GameServer
 		{
 			Player player = PlayerOf(call, 0);
 			player.hardCurrency += _data.shopVideoHardCurrency;
-			player.videoRewardedShown++;
+			player.videoRewardedShown = VideoRewardedShownToday(player) + 1;
 			return new JObject(new JProperty("hard_currency", player.hardCurrency), new JProperty("video_rewarded_shown", player.videoRewardedShown));
+		}
+
+		/// <summary>The shop videos the player watched today: the count starts again each UTC day.</summary>
+		private static int VideoRewardedShownToday(Player player)
+		{
+			int today = now / 86400;
+			if (player.videoRewardedDay != today)
+			{
+				player.videoRewardedDay = today;
+				player.videoRewardedShown = 0;
+			}
+			return player.videoRewardedShown;
 		}
 
 		private JObject DailyVideoShown(Call call)
@@ -793,7 +805,7 @@ namespace GameServer
 			JObject json = new JObject(player.profile);
 			json["id"] = player.id;
 			json["active_horse_id"] = player.activeHorseId;
-			json["video_rewarded_shown"] = player.videoRewardedShown;
+			json["video_rewarded_shown"] = VideoRewardedShownToday(player);
 			json["facebookId"] = player.facebookId;
 			json["reset_position"] = false;
 			json["soft_currency"] = player.softCurrency;

@@ -19,7 +19,10 @@ namespace GameServer
 		public int softCurrency;
 		public int hardCurrency;
 		public uint activeHorseId;
+		/// <summary>Shop videos watched on videoRewardedDay.</summary>
 		public int videoRewardedShown;
+		/// <summary>UTC day (days since 1970) whose shop videos videoRewardedShown counts.</summary>
+		public int videoRewardedDay;
 
 		/// <summary>The player's own fields, as the client reads and updates them.</summary>
 		public JObject profile = new JObject(

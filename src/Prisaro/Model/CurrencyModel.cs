@@ -56,6 +56,11 @@ namespace Prisaro.Model
 			}
 		}
 
+		public void AddDeltaToHardCurrency(int delta, SourceType source)
+		{
+			SetHardCurrency(_hardCurrency + delta, source);
+		}
+
 		public void ResetGameData()
 		{
 			_softCurrency = 0;

@@ -1,0 +1,41 @@
+#region "Imports"
+using Prisaro.Controller;
+using Prisaro.Event;
+using Prisaro.Model;
+using Prisaro.Service;
+using Ownion.Context;
+#endregion
+
+namespace Prisaro.Context.Extension
+{
+	/// <summary>
+	/// Plugs the rewarded videos into a context: their model, the controllers of a shop video asked for and of a
+	/// daily or shop video watched, and the ad SDK's wrapper.
+	/// </summary>
+	public class VideoRewardedExtension : AbstractContextExtension
+	{
+		#region "Public methods"
+		public VideoRewardedExtension () : base()
+		{
+		}
+
+
+		public override void BindExtensionModels ()
+		{
+			this.BindModel<VideoRewardedModel>();
+		}
+
+		public override void BindExtensionControllers ()
+		{
+			this.BindController<VideoRewardedDemandController>( VideoRewardedEvent.DEMAND_VIDEO_REWARD );
+			this.BindController<VideoRewardedDailyShownController>( VideoRewardedEvent.DAILY_VIDEO_SHOWN );
+			this.BindController<VideoRewardedShopShownController>( VideoRewardedEvent.SHOP_VIDEO_SHOWN );
+		}
+
+		public override void BindExtensionServices ()
+		{
+			this.RegisterService( new VideoRewardedService() );
+		}
+		#endregion
+	}
+}

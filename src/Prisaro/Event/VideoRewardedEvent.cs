@@ -1,0 +1,19 @@
+using Ownion.Event;
+
+namespace Prisaro.Event
+{
+	/// <summary>
+	/// The rewarded videos' events: the shop's video asked for (is one left today?), and a daily or shop video
+	/// watched to its end (its reward is given).
+	/// </summary>
+	public class VideoRewardedEvent : MVCEvent
+	{
+		public static readonly int DEMAND_VIDEO_REWARD = EventIdProvider.GetNextId("VideoRewardedEvent.DEMAND_VIDEO_REWARD");
+		public static readonly int DAILY_VIDEO_SHOWN = EventIdProvider.GetNextId("VideoRewardedEvent.DAILY_VIDEO_SHOWN");
+		public static readonly int SHOP_VIDEO_SHOWN = EventIdProvider.GetNextId("VideoRewardedEvent.SHOP_VIDEO_SHOWN");
+
+		public VideoRewardedEvent(int eventId) : base(eventId)
+		{
+		}
+	}
+}
