@@ -34,3 +34,15 @@ namespace Prisaro.View
 namespace Prisaro.State
 {
 }
+
+namespace Prisaro.Constant
+{
+}
+
+namespace Prisaro.Core
+{
+}
+
+namespace Prisaro.Manager
+{
+}

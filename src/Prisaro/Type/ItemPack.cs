@@ -1,9 +1,53 @@
+using System.Collections.Generic;
+using Avocadow.Type;
+using Prisaro.Helper;
+
 namespace Prisaro.Type
 {
 	/// <summary>
-	/// Items and currencies given together.
+	/// Items and currencies given together: the items with their quantities (v0 item id, v1 quantity), soft
+	/// and hard currency, and a buyable horse if any.
 	/// </summary>
 	public class ItemPack
 	{
+		private uint _itemPackId;
+		private List<Tuple<uint, int>> _itemIds = new List<Tuple<uint, int>>();
+		private int _softCurrency;
+		private int _hardCurrency;
+		private IdentifierWrapper _horseIdWrapper = new IdentifierWrapper();
+
+		public ItemPack(uint itemPackId, List<Tuple<uint, int>> itemIds, int softCurrency, int hardCurrency, IdentifierWrapper horseIdWrapper)
+		{
+			_itemPackId = itemPackId;
+			_itemIds = itemIds;
+			_softCurrency = softCurrency;
+			_hardCurrency = hardCurrency;
+			_horseIdWrapper = horseIdWrapper;
+		}
+
+		public uint itemPackId
+		{
+			get { return _itemPackId; }
+		}
+
+		public List<Tuple<uint, int>> itemIds
+		{
+			get { return _itemIds; }
+		}
+
+		public int softCurrency
+		{
+			get { return _softCurrency; }
+		}
+
+		public int hardCurrency
+		{
+			get { return _hardCurrency; }
+		}
+
+		public IdentifierWrapper horseIdWrapper
+		{
+			get { return _horseIdWrapper; }
+		}
 	}
 }
