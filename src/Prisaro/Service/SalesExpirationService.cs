@@ -1,0 +1,62 @@
+using Ownion.Service;
+using Ownion.Type;
+using Prisaro.Model;
+
+namespace Prisaro.Service
+{
+	/// <summary>
+	/// Ends the store's discounts when their time is up: each time the store's items are loaded, counts down
+	/// the sales expiration delay the server gave (0: no end), then tells the store model the sales are over.
+	/// </summary>
+	public class SalesExpirationService : AbstractService
+	{
+		private StoreModel _storeModel;
+		private Timer _salesTimer;
+
+		public SalesExpirationService()
+		{
+			ChangeUpdateMode(ServiceUpdateMode.NONE);
+		}
+
+		public override void Start()
+		{
+			_storeModel = GetModel<StoreModel>();
+			_storeModel.initialized.Bind(StoreInitializedHandler);
+		}
+
+		private void StoreInitializedHandler(bool initialized)
+		{
+			if (_salesTimer != null)
+			{
+				_salesTimer.Dispose();
+				_salesTimer = null;
+			}
+			if (_storeModel.salesExpirationDelay > 0)
+			{
+				_salesTimer = new Timer(_storeModel.salesExpirationDelay, false);
+				_salesTimer.stopped.Bind(SalesTimerStoppedHandler);
+				_salesTimer.Start();
+			}
+		}
+
+		private void SalesTimerStoppedHandler(Timer timer)
+		{
+			_salesTimer.Dispose();
+			_salesTimer = null;
+			_storeModel.EndSales();
+		}
+
+		public override void Destroy()
+		{
+			if (_salesTimer != null)
+			{
+				_salesTimer.Dispose();
+				_salesTimer = null;
+			}
+			if (_storeModel != null)
+			{
+				_storeModel.initialized.Unbind(StoreInitializedHandler);
+			}
+		}
+	}
+}
