@@ -1,9 +1,31 @@
+using Ownion.Mediator;
+
 namespace Prisaro.Type.Customization
 {
 	/// <summary>
-	/// Who wears customization items: the rider or a horse.
+	/// Who wears customization items: the rider (InventoryModel.RIDER_OWNER_ID) or a horse (its id), as shown
+	/// by a view (source, the mediator that dresses it).
 	/// </summary>
 	public class CustomizationOwner
 	{
+		private AbstractMediator _source;
+		private uint _uniqueId;
+
+		public CustomizationOwner(AbstractMediator source, uint uniqueId)
+		{
+			_source = source;
+			_uniqueId = uniqueId;
+		}
+
+		public AbstractMediator source
+		{
+			get { return _source; }
+		}
+
+		public uint uniqueId
+		{
+			get { return _uniqueId; }
+			set { _uniqueId = value; }
+		}
 	}
 }

@@ -1,0 +1,50 @@
+using Ownion.Controller;
+using Prisaro.Event;
+using Prisaro.Model;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// Sets the tab (main state) or filter (sub state) the event chose on the inventory, store or gift box panel.
+	/// </summary>
+	public class ChangeInventoryUIStateController : AbstractController
+	{
+		private InventoryUIModel _inventoryUIModel;
+
+		public override void CreationComplete()
+		{
+			_inventoryUIModel = GetModel<InventoryUIModel>();
+		}
+
+		public override void Execute()
+		{
+			InventoryUIEvent inventoryUIEvent = GetEvent<InventoryUIEvent>();
+			int id = inventoryUIEvent.id;
+
+			if (id == InventoryUIEvent.CHANGE_GIFTBOX_MAIN_STATE)
+			{
+				_inventoryUIModel.giftBoxMainState = inventoryUIEvent.mainState;
+			}
+			else if (id == InventoryUIEvent.CHANGE_INVENTORY_MAIN_STATE)
+			{
+				_inventoryUIModel.inventoryMainState = inventoryUIEvent.mainState;
+			}
+			else if (id == InventoryUIEvent.CHANGE_STORE_MAIN_STATE)
+			{
+				_inventoryUIModel.storeMainState = inventoryUIEvent.mainState;
+			}
+			else if (id == InventoryUIEvent.CHANGE_GIFTBOX_SUB_STATE)
+			{
+				_inventoryUIModel.giftBoxSubState = inventoryUIEvent.subState;
+			}
+			else if (id == InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE)
+			{
+				_inventoryUIModel.inventorySubState = inventoryUIEvent.subState;
+			}
+			else if (id == InventoryUIEvent.CHANGE_STORE_SUB_STATE)
+			{
+				_inventoryUIModel.storeSubState = inventoryUIEvent.subState;
+			}
+		}
+	}
+}

@@ -1,0 +1,27 @@
+using Ownion.Controller;
+using Prisaro.Event;
+using Prisaro.Model;
+using Prisaro.Type.Enum;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// Sets the player's starting currencies to the amounts the event gives.
+	/// </summary>
+	public class CurrencyInitializationController : AbstractController
+	{
+		private CurrencyModel _currencyModel;
+
+		public override void CreationComplete()
+		{
+			_currencyModel = GetModel<CurrencyModel>();
+		}
+
+		public override void Execute()
+		{
+			CurrencyEvent currencyEvent = GetEvent<CurrencyEvent>();
+			_currencyModel.SetSoftCurrency(currencyEvent.softValue, SourceType.NONE);
+			_currencyModel.SetHardCurrency(currencyEvent.hardValue, SourceType.NONE);
+		}
+	}
+}

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using Ownion.Controller;
+using Prisaro.Event;
+using Prisaro.Model;
+using Prisaro.Type;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// Equips an item or a color variant on its owner (the rider or a horse) in place of the previous one of
+	/// its subcategory, or takes an item off.
+	/// </summary>
+	public class InventoryController : AbstractController
+	{
+		private InventoryModel _inventoryModel;
+
+		public override void CreationComplete()
+		{
+			_inventoryModel = GetModel<InventoryModel>();
+		}
+
+		public override void Execute()
+		{
+			InventoryEvent inventoryEvent = GetEvent<InventoryEvent>();
+			List<uint> itemIds = _inventoryModel.GetEquippedItemIds(inventoryEvent.ownerId);
+
+			if (inventoryEvent.id == InventoryEvent.UNEQUIP_ITEM)
+			{
+				itemIds.Remove(inventoryEvent.previousItemId);
+			}
+			else
+			{
+				Item newItem = _inventoryModel.GetItemById(inventoryEvent.newItemId);
+				itemIds.Remove(inventoryEvent.previousItemId);
+				itemIds.RemoveAll(delegate(uint itemId) { return _inventoryModel.GetItemById(itemId).subCategory == newItem.subCategory; });
+				itemIds.Add(newItem.uniqueId);
+			}
+
+			_inventoryModel.SetEquippedItems(inventoryEvent.ownerId, itemIds);
+		}
+	}
+}

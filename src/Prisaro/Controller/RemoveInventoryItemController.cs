@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using Ownion.Controller;
+using Prisaro.Event;
+using Prisaro.Model;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// Removes one of the event's item (or of each of its items) from the player's inventory.
+	/// </summary>
+	public class RemoveInventoryItemController : AbstractController
+	{
+		private InventoryModel _inventoryModel;
+
+		public override void CreationComplete()
+		{
+			_inventoryModel = GetModel<InventoryModel>();
+		}
+
+		public override void Execute()
+		{
+			PlayerItemEvent playerItemEvent = GetEvent<PlayerItemEvent>();
+			List<uint> items = playerItemEvent.items != null ? playerItemEvent.items : new List<uint> { playerItemEvent.item };
+			for (int i = 0; i < items.Count; i++)
+			{
+				_inventoryModel.RemovePlayerItem(items[i]);
+			}
+		}
+	}
+}

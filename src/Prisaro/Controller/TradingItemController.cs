@@ -1,0 +1,24 @@
+using Ownion.Controller;
+using Prisaro.Event;
+using Prisaro.Model;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// Locks item trading (buying, giving) while a trade is under way, and unlocks it after.
+	/// </summary>
+	public class TradingItemController : AbstractController
+	{
+		private InventoryModel _inventoryModel;
+
+		public override void CreationComplete()
+		{
+			_inventoryModel = GetModel<InventoryModel>();
+		}
+
+		public override void Execute()
+		{
+			_inventoryModel.isItemTradingLocked = evt.id == InventoryEvent.DISABLE_ITEM_TRADING;
+		}
+	}
+}

@@ -1,0 +1,26 @@
+using Ownion.Controller;
+using Ownion.Model;
+using Prisaro.Event;
+using Prisaro.Model;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// Sets the item the player wishes for, as the server keeps it.
+	/// </summary>
+	public class WishListInitializationController : AbstractController
+	{
+		private WishListModel _wishListModel;
+
+		public override void CreationComplete()
+		{
+			_wishListModel = GetModel<WishListModel>();
+		}
+
+		public override void Execute()
+		{
+			_wishListModel.wishedItemIdWrapper = GetEvent<WishListEvent>().wishedItemIdWrapper;
+			_wishListModel.state = ModelState.AVAILABLE;
+		}
+	}
+}

@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+
+namespace Prisaro.Type.Customization
+{
+	/// <summary>
+	/// The meshes an item puts on its owner, by id; two are the same when their ids are.
+	/// </summary>
+	public class MeshInfos : IComparable<MeshInfos>
+	{
+		private uint _uId;
+		private List<MeshChunk> _meshChunks;
+
+		public MeshInfos(uint uId, List<MeshChunk> meshChunks)
+		{
+			_uId = uId;
+			_meshChunks = meshChunks;
+		}
+
+		public uint uId
+		{
+			get { return _uId; }
+		}
+
+		public List<MeshChunk> meshChunks
+		{
+			get { return _meshChunks; }
+		}
+
+		public int CompareTo(MeshInfos other)
+		{
+			return other == null ? 1 : _uId.CompareTo(other._uId);
+		}
+	}
+}

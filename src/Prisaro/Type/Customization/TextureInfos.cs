@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+
+namespace Prisaro.Type.Customization
+{
+	/// <summary>
+	/// The textures an item paints, by id; two are the same when their ids are.
+	/// </summary>
+	public class TextureInfos : IComparable<TextureInfos>
+	{
+		private uint _uId;
+		private string _name;
+		private List<TextureChunk> _textureChunks;
+
+		public TextureInfos(uint uId, string name, List<TextureChunk> textureChunks)
+		{
+			_uId = uId;
+			_name = name;
+			_textureChunks = textureChunks;
+		}
+
+		public uint uId
+		{
+			get { return _uId; }
+		}
+
+		public string name
+		{
+			get { return _name; }
+		}
+
+		public List<TextureChunk> textureChunks
+		{
+			get { return _textureChunks; }
+		}
+
+		public int CompareTo(TextureInfos other)
+		{
+			return other == null ? 1 : _uId.CompareTo(other._uId);
+		}
+	}
+}
