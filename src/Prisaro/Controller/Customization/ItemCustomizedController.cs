@@ -1,0 +1,25 @@
+using Ownion.Controller;
+using Prisaro.Event;
+using Prisaro.Model.Customization;
+
+namespace Prisaro.Controller.Customization
+{
+	/// <summary>
+	/// The view has put the event's item on its owner: once all its items are on, the owner is customized.
+	/// </summary>
+	public class ItemCustomizedController : AbstractController
+	{
+		private CustomizationModel _customizationModel;
+
+		public override void CreationComplete()
+		{
+			_customizationModel = GetModel<CustomizationModel>();
+		}
+
+		public override void Execute()
+		{
+			CustomizationEvent customizationEvent = GetEvent<CustomizationEvent>();
+			_customizationModel.OnItemCustomized(customizationEvent.owner, customizationEvent.itemId);
+		}
+	}
+}

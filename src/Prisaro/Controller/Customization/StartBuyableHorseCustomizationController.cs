@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using Ownion.Controller;
+using Prisaro.Event;
+using Prisaro.Model;
+using Prisaro.Model.Customization;
+using Prisaro.Type;
+
+namespace Prisaro.Controller.Customization
+{
+	/// <summary>
+	/// Dresses a horse of the store (not the player's yet): with the event's items, or, when it gives none,
+	/// with the customization set of the event's horse item.
+	/// </summary>
+	public class StartBuyableHorseCustomizationController : AbstractController
+	{
+		private CustomizationModel _customizationModel;
+		private InventoryModel _inventoryModel;
+		private UserModel _userModel;
+
+		public override void CreationComplete()
+		{
+			_customizationModel = GetModel<CustomizationModel>();
+			_inventoryModel = GetModel<InventoryModel>();
+			_userModel = GetModel<UserModel>();
+		}
+
+		public override void Execute()
+		{
+			CustomizationEvent customizationEvent = GetEvent<CustomizationEvent>();
+			List<Item> items = customizationEvent.items;
+			if (items == null || items.Count == 0)
+			{
+				items = new List<Item>();
+				Item horseItem = _inventoryModel.GetItemById(customizationEvent.itemId);
+				List<uint> itemIds = _customizationModel.GetCustomizationSetItemIds(horseItem.setId);
+				for (int i = 0; i < itemIds.Count; i++)
+				{
+					items.Add(_inventoryModel.GetItemById(itemIds[i]));
+				}
+			}
+			_customizationModel.Customize(_userModel.genderId, customizationEvent.owner, customizationEvent.force, items);
+		}
+	}
+}

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using Ownion.Controller;
+using Prisaro.Event;
+using Prisaro.Model;
+using Prisaro.Model.Customization;
+using Prisaro.Type;
+
+namespace Prisaro.Controller.Customization
+{
+	/// <summary>
+	/// Dresses an owner (rider or horse) as a whole: with the event's items, or, when it gives none, with the
+	/// items the owner has equipped.
+	/// </summary>
+	public class StartCustomizationController : AbstractController
+	{
+		private CustomizationModel _customizationModel;
+		private InventoryModel _inventoryModel;
+		private UserModel _userModel;
+
+		public override void CreationComplete()
+		{
+			_customizationModel = GetModel<CustomizationModel>();
+			_inventoryModel = GetModel<InventoryModel>();
+			_userModel = GetModel<UserModel>();
+		}
+
+		public override void Execute()
+		{
+			CustomizationEvent customizationEvent = GetEvent<CustomizationEvent>();
+			List<Item> items = customizationEvent.items;
+			if (items == null || items.Count == 0)
+			{
+				items = _inventoryModel.GetEquippedItems(customizationEvent.owner.uniqueId);
+			}
+			_customizationModel.Customize(_userModel.genderId, customizationEvent.owner, customizationEvent.force, items);
+		}
+	}
+}
