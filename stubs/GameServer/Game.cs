@@ -58,6 +58,7 @@ namespace GameServer
 				case "GAME_CUSTOMIZE": return GameCustomize(call);
 				case "PLAYER_UPDATE": return PlayerUpdate(call);
 				case "PLAYER_METRICS_UPDATE": return PlayerMetricsUpdate(call);
+				case "PLAYER_ACHIEVEMENT_CLAIM": return PlayerAchievementClaim(call);
 				case "PLAYER_ITEM_INDEX": return PlayerItemIndex(call);
 				case "PLAYER_COMPLETESETS": return PlayerCompleteSets(call);
 				case "PLAYER_CUSTOMIZATION_UPDATE": return PlayerCustomizationUpdate(call);
@@ -285,6 +286,35 @@ namespace GameServer
 				new JProperty("player_items", items),
 				new JProperty("rider", new JObject(new JProperty("items", new JArray(player.riderItems.ToArray())))),
 				new JProperty("horses", horses));
+		}
+
+		/// <summary>
+		/// An achievement's next level claimed, once the player's count of its metric reaches the level's
+		/// requirement: the player gets the level's reward in hard currency.
+		/// </summary>
+		private JObject PlayerAchievementClaim(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			int achievementId = (int)ParameterUInt(call, 1);
+			AchievementData achievement;
+			if (!_data.achievements.TryGetValue(achievementId, out achievement))
+			{
+				throw new ServerError(HttpStatusCode.NotFound, "no achievement " + achievementId);
+			}
+			int level;
+			int nextLevel = player.achievementLevels.TryGetValue(achievementId, out level) ? level + 1 : 0;
+			int count;
+			player.metrics.TryGetValue(achievement.metric, out count);
+			if (nextLevel >= achievement.requirements.Length || count < achievement.requirements[nextLevel])
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "achievement " + achievementId + " has no level to claim");
+			}
+			player.achievementLevels[achievementId] = nextLevel;
+			player.hardCurrency += achievement.rewards[nextLevel];
+			return new JObject(
+				new JProperty("achievement_id", achievementId),
+				new JProperty("level", nextLevel),
+				new JProperty("hard_currency", player.hardCurrency));
 		}
 
 		/// <summary>The sets of which the player owns every item.</summary>

@@ -39,6 +39,9 @@ namespace GameServer
 		public int trainingSkipMinuteCost;
 		public int trainerPurchaseCost;
 
+		/// <summary>The achievements, by id: the metric each counts, and by level its requirement and reward.</summary>
+		public Dictionary<int, AchievementData> achievements = new Dictionary<int, AchievementData>();
+
 		/// <summary>Hard currency to skip a challenge's waiting time.</summary>
 		public int challengeSkipCost;
 
