@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using Ownion.Controller;
+using Prisaro.Event;
+using Prisaro.Model;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// Puts the event's power-ups in the player's two slots; for an activity, each chosen power-up can be used
+	/// once in it. Restoring ends the activity's power-ups.
+	/// </summary>
+	public class ChangePowerUpController : AbstractController
+	{
+		private PowerUpModel _powerUpModel;
+
+		public override void CreationComplete()
+		{
+			_powerUpModel = GetModel<PowerUpModel>();
+		}
+
+		public override void Execute()
+		{
+			if (evt.id == PowerUpEvent.RESTORE_POWER_UPS)
+			{
+				_powerUpModel.isInActivity = false;
+				_powerUpModel.activityPowerUpQuantities.Clear();
+				return;
+			}
+
+			List<PowerUpModel.POWER_UP_TYPE> powerUps = GetEvent<PowerUpEvent>().powerUpList;
+			_powerUpModel.powerUpOne = powerUps.Count > 0 ? powerUps[0] : PowerUpModel.POWER_UP_TYPE.NONE;
+			_powerUpModel.powerUpTwo = powerUps.Count > 1 ? powerUps[1] : PowerUpModel.POWER_UP_TYPE.NONE;
+
+			if (evt.id == PowerUpEvent.CHANGE_POWER_UPS_FOR_ACTIVITY)
+			{
+				_powerUpModel.isInActivity = true;
+				_powerUpModel.activityPowerUpQuantities.Clear();
+				_powerUpModel.activityPowerUpQuantities.Add(_powerUpModel.powerUpOne != PowerUpModel.POWER_UP_TYPE.NONE ? 1 : 0);
+				_powerUpModel.activityPowerUpQuantities.Add(_powerUpModel.powerUpTwo != PowerUpModel.POWER_UP_TYPE.NONE ? 1 : 0);
+			}
+		}
+	}
+}
