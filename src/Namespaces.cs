@@ -1,5 +1,37 @@
 // Namespaces of the original project that first-commit files import while they use none of their types here.
+namespace Assets.Source.Type.Signal
+{
+}
+
+namespace Avocadow.AI.Controller
+{
+}
+
+namespace Avocadow.AI.Core.Msa.Type
+{
+}
+
 namespace Avocadow.Core.RootMotion
+{
+}
+
+namespace Avocadow.Debug
+{
+}
+
+namespace Avocadow.DepthPhysic
+{
+}
+
+namespace AvocadowCore.Type.Condition
+{
+}
+
+namespace AvocadowCore.Type.Extension
+{
+}
+
+namespace AvocadowCore.Type.Regulator
 {
 }
 
@@ -7,7 +39,35 @@ namespace Ownion.Control
 {
 }
 
+namespace Ownion.ICommand
+{
+}
+
+namespace Ownion.State
+{
+}
+
+namespace Ownion.Type.Signal
+{
+}
+
 namespace Ownion.Util.Logger
+{
+}
+
+namespace OwnionPerf
+{
+}
+
+namespace Prisaro.Constant
+{
+}
+
+namespace Prisaro.Core
+{
+}
+
+namespace Prisaro.Manager
 {
 }
 
@@ -15,10 +75,42 @@ namespace Prisaro.Model.Interface
 {
 }
 
+namespace Prisaro.Model.Log
+{
+}
+
+namespace Prisaro.Model.RoadMap
+{
+}
+
 namespace Prisaro.Service.Data
 {
 }
 
+namespace Prisaro.Service.Matrix
+{
+}
+
 namespace Prisaro.State
+{
+}
+
+namespace Prisaro.Type.Signal
+{
+}
+
+namespace Prisaro.View.Component
+{
+}
+
+namespace QuestTool.Signal.Event
+{
+}
+
+namespace QuestTool.Signal.Type
+{
+}
+
+namespace QuestTool.Type.Step
 {
 }

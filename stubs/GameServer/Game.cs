@@ -20,6 +20,7 @@ namespace GameServer
 		private uint _nextHorseId = 1;
 		private uint _nextTrainerId = 1;
 		private uint _nextTrainingId = 1;
+		private List<string> _debugLog = new List<string>();
 
 		public Game(GameData data)
 		{
@@ -34,6 +35,12 @@ namespace GameServer
 		public List<Player> players
 		{
 			get { return _players; }
+		}
+
+		/// <summary>The lines of the game's log that clients sent (DEBUG_LOG), oldest first.</summary>
+		public List<string> debugLog
+		{
+			get { return _debugLog; }
 		}
 
 		/// <summary>Unix time in seconds.</summary>
@@ -78,11 +85,19 @@ namespace GameServer
 				case "SHOPITEM_GETTIMEDPACK": return ShopItemGetTimedPack(call);
 				case "SHOPITEM_REFRESH": return ShopItemRefresh(call);
 				case "SHOPITEM_UNLOCK": return ShopItemUnlock(call);
+				case "DEBUG_LOG": return DebugLog(call);
 			}
 			throw new ServerError(HttpStatusCode.NotImplemented, "no answer for " + call.route);
 		}
 
 		#region game
+
+		/// <summary>Keeps a line of a client's log; answers how many lines are kept.</summary>
+		private JObject DebugLog(Call call)
+		{
+			_debugLog.Add(Arg(call, "log"));
+			return new JObject(new JProperty("lines", _debugLog.Count));
+		}
 
 		private JObject AssetBundleIndex(Call call)
 		{

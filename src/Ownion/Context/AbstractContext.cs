@@ -23,10 +23,12 @@ namespace Ownion.Context
 		private static readonly Dictionary<System.Type, IModel> _singletons = new Dictionary<System.Type, IModel>();
 		private static readonly Dictionary<System.Type, IModel> _awaited = new Dictionary<System.Type, IModel>();
 		private static readonly List<AbstractMediator> _waitingMediators = new List<AbstractMediator>();
+		private static readonly Dictionary<System.Type, AbstractService> _singletonServices = new Dictionary<System.Type, AbstractService>();
 
 		private readonly Dispatcher _dispatcher = new Dispatcher();
 		private readonly List<AbstractContextExtension> _extensions = new List<AbstractContextExtension>();
 		private readonly Dictionary<System.Type, IModel> _models = new Dictionary<System.Type, IModel>();
+		private readonly Dictionary<System.Type, Dictionary<int, IModel>> _duplicates = new Dictionary<System.Type, Dictionary<int, IModel>>();
 		private readonly Dictionary<System.Type, AbstractController> _controllers = new Dictionary<System.Type, AbstractController>();
 		private readonly List<AbstractService> _services = new List<AbstractService>();
 
@@ -116,6 +118,13 @@ namespace Ownion.Context
 					model.Value.Destroy();
 				}
 			}
+			foreach (Dictionary<int, IModel> duplicates in _duplicates.Values)
+			{
+				foreach (IModel duplicate in duplicates.Values)
+				{
+					duplicate.Destroy();
+				}
+			}
 			if (_current == this)
 			{
 				_current = null;
@@ -178,6 +187,21 @@ namespace Ownion.Context
 			_models[type] = _singletons[type];
 		}
 
+		/// <summary>Binds one instance of the model for the id (a model kept once for each map, say).</summary>
+		public void BindDuplicate<T>(int id) where T : class, IModel, new()
+		{
+			Dictionary<int, IModel> duplicates;
+			if (!_duplicates.TryGetValue(typeof(T), out duplicates))
+			{
+				duplicates = new Dictionary<int, IModel>();
+				_duplicates[typeof(T)] = duplicates;
+			}
+			if (!duplicates.ContainsKey(id))
+			{
+				duplicates[id] = new T();
+			}
+		}
+
 		public ControllerBinding BindController<T>(int eventId) where T : AbstractController, new()
 		{
 			ControllerBinding binding = new ControllerBinding();
@@ -200,6 +224,17 @@ namespace Ownion.Context
 			service.context = this;
 			_services.Add(service);
 		}
+		/// <summary>The same instance serves every context that registers it as a singleton.</summary>
+		public void RegisterServiceAsSingleton<T>() where T : AbstractService, new()
+		{
+			AbstractService service;
+			if (!_singletonServices.TryGetValue(typeof(T), out service))
+			{
+				service = new T();
+				_singletonServices[typeof(T)] = service;
+			}
+			RegisterService(service);
+		}
 		#endregion
 
 		#region Lookup
@@ -216,6 +251,18 @@ namespace Ownion.Context
 				{
 					return (T)bound;
 				}
+			}
+			return null;
+		}
+
+		/// <summary>The instance of the model bound for the id, or null.</summary>
+		public T GetDuplicate<T>(int id) where T : class, IModel
+		{
+			Dictionary<int, IModel> duplicates;
+			IModel model;
+			if (_duplicates.TryGetValue(typeof(T), out duplicates) && duplicates.TryGetValue(id, out model))
+			{
+				return (T)model;
 			}
 			return null;
 		}

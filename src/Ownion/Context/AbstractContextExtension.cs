@@ -60,5 +60,10 @@ namespace Ownion.Context
 		{
 			_context.RegisterService(service);
 		}
+
+		protected void RegisterServiceAsSingleton<T>() where T : AbstractService, new()
+		{
+			_context.RegisterServiceAsSingleton<T>();
+		}
 	}
 }

@@ -10,6 +10,8 @@ namespace Ownion.Model
 		READY,
 		OK,
 		DONE,
-		DESTROYED
+		DESTROYED,
+		/// <summary>The same state as INITIALIZED, under the name some callers use.</summary>
+		Initialized = INITIALIZED
 	}
 }

@@ -45,6 +45,12 @@ namespace Ownion.Service
 			return _context.GetService<T>();
 		}
 
+		/// <summary>The instance of the model bound for the id (a map's, say), or null.</summary>
+		public T GetDuplicate<T>(int id) where T : class, IModel
+		{
+			return _context.GetDuplicate<T>(id);
+		}
+
 		public void ChangeUpdateMode(ServiceUpdateMode mode)
 		{
 			_updateMode = mode;

@@ -21,11 +21,13 @@ namespace Prisaro.Helper
 		public uint id
 		{
 			get { return _id; }
+			set { _id = value; }
 		}
 
 		public bool isValid
 		{
 			get { return _isValid; }
+			set { _isValid = value; }
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using Ownion.Model;
 using Prisaro.Interface;
+using Prisaro.Type;
 using Prisaro.Type.Enum;
 using Signal;
 
@@ -17,6 +18,7 @@ namespace Prisaro.Model
 		private int _hardCurrency;
 		private Signal<int> _softCurrencyChanged = new Signal<int>();
 		private Signal<int> _hardCurrencyChanged = new Signal<int>();
+		private Signal<CurrencyTransaction> _currencyTransactionDone = new Signal<CurrencyTransaction>();
 
 		public int softCurrency
 		{
@@ -38,12 +40,20 @@ namespace Prisaro.Model
 			get { return _hardCurrencyChanged; }
 		}
 
+		/// <summary>Each change of a currency, with its amount and what it came from.</summary>
+		public Signal<CurrencyTransaction> currencyTransactionDone
+		{
+			get { return _currencyTransactionDone; }
+		}
+
 		public void SetSoftCurrency(int value, SourceType source)
 		{
 			if (_softCurrency != value)
 			{
+				int amount = value - _softCurrency;
 				_softCurrency = value;
 				_softCurrencyChanged.Execute(value);
+				_currencyTransactionDone.Execute(new CurrencyTransaction(CurrencyEnum.SOFT, amount, source));
 			}
 		}
 
@@ -51,8 +61,10 @@ namespace Prisaro.Model
 		{
 			if (_hardCurrency != value)
 			{
+				int amount = value - _hardCurrency;
 				_hardCurrency = value;
 				_hardCurrencyChanged.Execute(value);
+				_currencyTransactionDone.Execute(new CurrencyTransaction(CurrencyEnum.HARD, amount, source));
 			}
 		}
 
@@ -70,6 +82,7 @@ namespace Prisaro.Model
 		{
 			_softCurrencyChanged.Dispose();
 			_hardCurrencyChanged.Dispose();
+			_currencyTransactionDone.Dispose();
 		}
 	}
 }

@@ -11,6 +11,7 @@ namespace Prisaro.Model
 		private bool _isConnected;
 		private Signal<bool> _connected = new Signal<bool>();
 		private Signal<bool> _facebookSyncEnded = new Signal<bool>();
+		private Signal<bool> _friendsUpdated = new Signal<bool>();
 
 		public bool isConnected
 		{
@@ -32,6 +33,12 @@ namespace Prisaro.Model
 			get { return _facebookSyncEnded; }
 		}
 
+		/// <summary>The player's Facebook friends were updated.</summary>
+		public Signal<bool> friendsUpdated
+		{
+			get { return _friendsUpdated; }
+		}
+
 		public void Reset()
 		{
 		}
@@ -40,6 +47,7 @@ namespace Prisaro.Model
 		{
 			_connected.Dispose();
 			_facebookSyncEnded.Dispose();
+			_friendsUpdated.Dispose();
 		}
 	}
 }

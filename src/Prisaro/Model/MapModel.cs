@@ -5,16 +5,29 @@ using Ownion.Model;
 namespace Prisaro.Model
 {
 	/// <summary>
-	/// The maps and the one the player is on.
+	/// The maps and the one the player is on; isCompetition says whether it is a competition's course.
 	/// </summary>
 	public class MapModel : IModel
 	{
+		private bool _isCompetition;
+
 		/// <summary>The scene of each map.</summary>
 		public static readonly Dictionary<MapEnum, string> MAP_NAMES = new Dictionary<MapEnum, string>()
 		{
 			{ MapEnum.TUTORIAL, "Tutorial" },
 			{ MapEnum.COAST, "Coast" }
 		};
+
+		public bool isCompetition
+		{
+			get { return _isCompetition; }
+			set { _isCompetition = value; }
+		}
+
+		public bool IsCurrentMapACompetition()
+		{
+			return _isCompetition;
+		}
 
 		public void Reset()
 		{

@@ -1,9 +1,10 @@
 namespace Prisaro.Type
 {
 	/// <summary>
-	/// Items and currencies given together.
+	/// Items and currencies given together, by its id.
 	/// </summary>
 	public class ItemPack
 	{
+		public uint itemPackId;
 	}
 }

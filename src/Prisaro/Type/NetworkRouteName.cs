@@ -4,6 +4,8 @@ namespace Prisaro.Type
 	/// The names of the game server's routes; the route file gives each its verb and url. GAME_FIRSTCONNECTION
 	/// (sign-in: the player of a federated id, made on its first connection) has no sender in the first commit,
 	/// whose connect controller is missing; its url is the one NetworkHttpService gives the first connection.
+	/// DEBUG_LOG (a line of the game's log, sent by DebugLogOnServerController) has no route of its own in the
+	/// first commit either.
 	/// </summary>
 	public enum NetworkRouteName
 	{
@@ -33,6 +35,7 @@ namespace Prisaro.Type
 		SHOPITEM_PURCHASETIMEDPACK,
 		SHOPITEM_GETTIMEDPACK,
 		SHOPITEM_REFRESH,
-		SHOPITEM_UNLOCK
+		SHOPITEM_UNLOCK,
+		DEBUG_LOG
 	}
 }

@@ -5,5 +5,6 @@ namespace QuestTool.Scenaries
 	/// </summary>
 	public class PuzzlePiece
 	{
+		public uint uid;
 	}
 }

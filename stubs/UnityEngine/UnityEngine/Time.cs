@@ -7,6 +7,7 @@ namespace UnityEngine
 		private static float _deltaTime = 1f / 30f;
 		private static float _timeScale = 1f;
 		private static int _frameCount;
+		private static readonly System.Diagnostics.Stopwatch _realtime = System.Diagnostics.Stopwatch.StartNew();
 
 		public static float time
 		{
@@ -27,6 +28,12 @@ namespace UnityEngine
 		public static int frameCount
 		{
 			get { return _frameCount; }
+		}
+
+		/// <summary>Real seconds since the game started, whatever the frames.</summary>
+		public static float realtimeSinceStartup
+		{
+			get { return (float)_realtime.Elapsed.TotalSeconds; }
 		}
 
 		internal static void Advance(float seconds)

@@ -7,11 +7,18 @@ namespace UnityEngine
 	{
 		internal readonly List<Transform> children = new List<Transform>();
 		private Transform _parent;
+		private Quaternion _rotation = Quaternion.identity;
 
 		public Transform parent
 		{
 			get { return _parent; }
 			set { SetParent(value); }
+		}
+
+		public Quaternion rotation
+		{
+			get { return _rotation; }
+			set { _rotation = value; }
 		}
 
 		public void SetParent(Transform newParent)

@@ -31,6 +31,18 @@ namespace UnityEngine
 			get { return (float)Math.Sqrt(x * x + y * y + z * z); }
 		}
 
+		/// <summary>The angle in degrees between two directions.</summary>
+		public static float Angle(Vector3 from, Vector3 to)
+		{
+			float magnitudes = from.magnitude * to.magnitude;
+			if (magnitudes == 0f)
+			{
+				return 0f;
+			}
+			float cos = (from.x * to.x + from.y * to.y + from.z * to.z) / magnitudes;
+			return (float)(System.Math.Acos(System.Math.Max(-1f, System.Math.Min(1f, cos))) * 180.0 / System.Math.PI);
+		}
+
 		public static float Distance(Vector3 a, Vector3 b)
 		{
 			return (a - b).magnitude;

@@ -1123,7 +1123,7 @@ namespace Prisaro.Service
 					sourceType = SourceType.SHOP;
 				}
 
-				AddParameter(TrackingConstants.ID_CURRENCY, TrackingConstants.KEY_CURRENCY_TYPE, (int)CurrencyEnum.REAL_CURRENCY);
+				AddParameter(TrackingConstants.ID_CURRENCY, TrackingConstants.KEY_CURRENCY_TYPE, (int)CurrencyEnum.REAL_MONEY);
 				AddParameter(TrackingConstants.ID_CURRENCY, TrackingConstants.KEY_CURRENCY_QTY, -inventoryTransaction.product.product.m_price);
 				AddParameter(TrackingConstants.ID_CURRENCY, TrackingConstants.KEY_PURCHASE_ORIGIN_ID, (int)sourceType);
 				AddParameter(TrackingConstants.ID_CURRENCY, TrackingConstants.KEY_EARNINGS_ORIGIN_ID, -1);

@@ -1,0 +1,9 @@
+namespace Avocadow.AI.Core.Msa
+{
+	/// <summary>
+	/// The simulation the agents live in.
+	/// </summary>
+	public class Environment
+	{
+	}
+}

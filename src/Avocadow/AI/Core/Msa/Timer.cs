@@ -1,0 +1,66 @@
+using Signal;
+
+namespace Avocadow.AI.Core.Msa
+{
+	/// <summary>
+	/// A timer of a simulation's environment, run in the game's time: it ticks when its time has run out, then
+	/// loops (looped) if it loops, else stops.
+	/// </summary>
+	public class Timer
+	{
+		private Ownion.Type.Timer _timer;
+		private Environment _environment;
+		private Signal<Timer> _ticked = new Signal<Timer>();
+		private Signal<Timer> _looped = new Signal<Timer>();
+
+		public Timer(float time, bool loop, Environment environment)
+		{
+			_environment = environment;
+			_timer = new Ownion.Type.Timer(time, loop);
+			_timer.ticked.Bind(TickedHandler);
+			_timer.looped.Bind(LoopedHandler);
+		}
+
+		public Environment environment
+		{
+			get { return _environment; }
+		}
+
+		public Signal<Timer> ticked
+		{
+			get { return _ticked; }
+		}
+
+		public Signal<Timer> looped
+		{
+			get { return _looped; }
+		}
+
+		public void Start()
+		{
+			_timer.Start();
+		}
+
+		public void Stop()
+		{
+			_timer.Stop();
+		}
+
+		public void Dispose()
+		{
+			_timer.Dispose();
+			_ticked.Dispose();
+			_looped.Dispose();
+		}
+
+		private void TickedHandler(Ownion.Type.Timer timer)
+		{
+			_ticked.Execute(this);
+		}
+
+		private void LoopedHandler(Ownion.Type.Timer timer)
+		{
+			_looped.Execute(this);
+		}
+	}
+}

@@ -1,0 +1,17 @@
+namespace Prisaro.Model
+{
+	/// <summary>
+	/// What an objective guides the player to.
+	/// </summary>
+	public enum ObjectiveType
+	{
+		NONE,
+		GUIDE,
+		GUIDE_TELEPORT,
+		CHALLENGE,
+		STORY_QUEST,
+		STORY_QUEST_DIRECTION,
+		PERSONNALITY_STAMPS,
+		END_OF_STORY
+	}
+}

@@ -1,0 +1,24 @@
+using Json.Parser;
+using UnityEngine;
+
+namespace Prisaro.Parser
+{
+	/// <summary>
+	/// Reads the application's bundle file (Resources/BundleIdentifier: { "identifier": .., "version": .. }):
+	/// Load(true) gives the version of the game, Load(false) its bundle identifier.
+	/// </summary>
+	public class BundleIdentifierParser
+	{
+		public static readonly string BUNDLE_FILE = "BundleIdentifier";
+
+		private static readonly string IDENTIFIER = "identifier";
+		private static readonly string VERSION = "version";
+
+		public static string Load(bool version)
+		{
+			JSON json = new JSON();
+			json.serialized = Resources.Load<TextAsset>(BUNDLE_FILE).text;
+			return json.ToString(version ? VERSION : IDENTIFIER);
+		}
+	}
+}

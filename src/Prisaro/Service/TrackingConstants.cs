@@ -1,0 +1,207 @@
+namespace Prisaro.Service
+{
+	/// <summary>
+	/// The names that TrackingService sends to the analytics: an event's id (ID_), a parameter's key (KEY_), and the
+	/// preference that keeps the play time of the sessions not yet told (SAVE_SESSION_TIME). Each value is its name
+	/// in lower case without the prefix, so that no two keys of one event are the same.
+	/// </summary>
+	public static class TrackingConstants
+	{
+		#region Events
+		public static readonly string ID_ACHIEVEMENTS = "achievements";
+		public static readonly string ID_CHALLENGES = "challenges";
+		public static readonly string ID_COLLECTIBLES = "collectibles";
+		public static readonly string ID_COMPETITIONS = "competitions";
+		public static readonly string ID_CONSUMABLES = "consumables";
+		public static readonly string ID_CROSS_REWARD = "cross_reward";
+		public static readonly string ID_CURRENCY = "currency";
+		public static readonly string ID_CUSTOMER_SUPPORT = "customer_support";
+		public static readonly string ID_CUSTOMIZATION = "customization";
+		public static readonly string ID_CUSTOMIZATION_EQUIPPED = "customization_equipped";
+		public static readonly string ID_END_SESSION = "end_session";
+		public static readonly string ID_FAST_TRAVEL = "fast_travel";
+		public static readonly string ID_GIFT_RECEIVED = "gift_received";
+		public static readonly string ID_GIFT_SENT = "gift_sent";
+		public static readonly string ID_IAP = "iap";
+		public static readonly string ID_LOOKING_FOR = "looking_for";
+		public static readonly string ID_MAP = "map";
+		public static readonly string ID_NEW_PERSONALITY_STAMP = "new_personality_stamp";
+		public static readonly string ID_PADDOCK_STABLES = "paddock_stables";
+		public static readonly string ID_PADDOCK_VISITED = "paddock_visited";
+		public static readonly string ID_PANORAMA_POINT = "panorama_point";
+		public static readonly string ID_PHOTO_MODE = "photo_mode";
+		public static readonly string ID_PLAYER_POSITION = "player_position";
+		public static readonly string ID_PUSH_IMPACT = "push_impact";
+		public static readonly string ID_REWARDED_VIDEO = "rewarded_video";
+		public static readonly string ID_REWARDED_VIDEO_BUTTON = "rewarded_video_button";
+		public static readonly string ID_REWARDED_VIDEO_STARTED = "rewarded_video_started";
+		public static readonly string ID_RIDDEN_HORSE = "ridden_horse";
+		public static readonly string ID_RODE_HORSE = "rode_horse";
+		public static readonly string ID_SETTINGS = "settings";
+		public static readonly string ID_SET_COMPLETION = "set_completion";
+		public static readonly string ID_SET_DELETED = "set_deleted";
+		public static readonly string ID_SET_IN_PROGRESS = "set_in_progress";
+		public static readonly string ID_START_SESSION = "start_session";
+		public static readonly string ID_STORE = "store";
+		public static readonly string ID_STORE_BOUGHT_ITEM = "store_bought_item";
+		public static readonly string ID_STORE_ITEM_FLAG = "store_item_flag";
+		public static readonly string ID_STORY_QUEST = "story_quest";
+		public static readonly string ID_TIMED_PACK = "timed_pack";
+		public static readonly string ID_TRAINING = "training";
+		public static readonly string ID_TROPHIES = "trophies";
+		public static readonly string ID_VIRALITY = "virality";
+		#endregion
+
+		#region Parameters
+		public static readonly string KEY_ACHIEVEMENT_ID = "achievement_id";
+		public static readonly string KEY_BUTTON_ID = "button_id";
+		public static readonly string KEY_CHALLENGE_DIFFICULTY = "challenge_difficulty";
+		public static readonly string KEY_CHALLENGE_ID = "challenge_id";
+		public static readonly string KEY_CHALLENGE_RESULT = "challenge_result";
+		public static readonly string KEY_CHALLENGE_REWARD_ID = "challenge_reward_id";
+		public static readonly string KEY_CHALLENGE_SCORE = "challenge_score";
+		public static readonly string KEY_CHALLENGE_STARS = "challenge_stars";
+		public static readonly string KEY_CHALLENGE_TIME = "challenge_time";
+		public static readonly string KEY_COLLECTIBLE_ID = "collectible_id";
+		public static readonly string KEY_COMPETITION_DIFFICULTY = "competition_difficulty";
+		public static readonly string KEY_COMPETITION_ID = "competition_id";
+		public static readonly string KEY_COMPETITION_REWARD_ID = "competition_reward_id";
+		public static readonly string KEY_COMPETITION_SPECIAL = "competition_special";
+		public static readonly string KEY_COMPETITION_STARS = "competition_stars";
+		public static readonly string KEY_COMPETITION_TIME = "competition_time";
+		public static readonly string KEY_CONNECTING_TYPE = "connecting_type";
+		public static readonly string KEY_CONNECTION_TYPE_ID = "connection_type_id";
+		public static readonly string KEY_CONSUMABLE_ID = "consumable_id";
+		public static readonly string KEY_CREDITS = "credits";
+		public static readonly string KEY_CURRENCY_QTY = "currency_qty";
+		public static readonly string KEY_CURRENCY_TYPE = "currency_type";
+		public static readonly string KEY_CURRENT_APPLICATION_STATE_ID = "current_application_state_id";
+		public static readonly string KEY_CURRENT_PHASE_ID = "current_phase_id";
+		public static readonly string KEY_CUSTO_BOOTS_EQUIPPED = "custo_boots_equipped";
+		public static readonly string KEY_CUSTO_COAT_EQUIPPED = "custo_coat_equipped";
+		public static readonly string KEY_CUSTO_GLOVES_EQUIPPED = "custo_gloves_equipped";
+		public static readonly string KEY_CUSTO_HAIR_EQUIPPED = "custo_hair_equipped";
+		public static readonly string KEY_CUSTO_HEAD_EQUIPPED = "custo_head_equipped";
+		public static readonly string KEY_CUSTO_ITEM_ID = "custo_item_id";
+		public static readonly string KEY_CUSTO_ITEM_ORIGIN_ID = "custo_item_origin_id";
+		public static readonly string KEY_CUSTO_LEG_PATTERN_EQUIPPED = "custo_leg_pattern_equipped";
+		public static readonly string KEY_CUSTO_MANE_EQUIPPED = "custo_mane_equipped";
+		public static readonly string KEY_CUSTO_MASK_EQUIPPED = "custo_mask_equipped";
+		public static readonly string KEY_CUSTO_PATTERN_EQUIPPED = "custo_pattern_equipped";
+		public static readonly string KEY_CUSTO_REINS_EQUIPPED = "custo_reins_equipped";
+		public static readonly string KEY_CUSTO_SADDLE_CLOTH_EQUIPPED = "custo_saddle_cloth_equipped";
+		public static readonly string KEY_CUSTO_SADDLE_EQUIPPED = "custo_saddle_equipped";
+		public static readonly string KEY_CUSTO_SET_ID = "custo_set_id";
+		public static readonly string KEY_CUSTO_SOCKS_EQUIPPED = "custo_socks_equipped";
+		public static readonly string KEY_CUSTO_TAIL_EQUIPPED = "custo_tail_equipped";
+		public static readonly string KEY_CUSTO_TOP_EQUIPPED = "custo_top_equipped";
+		public static readonly string KEY_CUSTO_TROUSERS_EQUIPPED = "custo_trousers_equipped";
+		public static readonly string KEY_DESTINATION_ID = "destination_id";
+		public static readonly string KEY_DESTINATION_TYPE = "destination_type";
+		public static readonly string KEY_DEVICE_MODEL = "device_model";
+		public static readonly string KEY_EARNINGS_ORIGIN_ID = "earnings_origin_id";
+		public static readonly string KEY_FACEBOOK_IS_LOGGED = "facebook_is_logged";
+		public static readonly string KEY_GAME_CENTER_IS_LOGGED = "game_center_is_logged";
+		public static readonly string KEY_GAME_LANGUAGE = "game_language";
+		public static readonly string KEY_GAME_VERSION = "game_version";
+		public static readonly string KEY_GIFT_GIVEN_ID = "gift_given_id";
+		public static readonly string KEY_GIFT_RECEIVED_ID = "gift_received_id";
+		public static readonly string KEY_GIVER_ID = "giver_id";
+		public static readonly string KEY_GLOBAL_PLAYTIME = "global_playtime";
+		public static readonly string KEY_GOOGLE_PLAY_IS_LOGGED = "google_play_is_logged";
+		public static readonly string KEY_GROOMING = "grooming";
+		public static readonly string KEY_HIDDEN_COLLECTIBLE_ID = "hidden_collectible_id";
+		public static readonly string KEY_HORSE_CONFIDENCE = "horse_confidence";
+		public static readonly string KEY_HORSE_DISTANCE = "horse_distance";
+		public static readonly string KEY_HORSE_ID = "horse_id";
+		public static readonly string KEY_HORSE_JUMP = "horse_jump";
+		public static readonly string KEY_HORSE_JUMP_STAT = "horse_jump_stat";
+		public static readonly string KEY_HORSE_PERSONALITY_STAMPS = "horse_personality_stamps";
+		public static readonly string KEY_HORSE_QTY = "horse_qty";
+		public static readonly string KEY_HORSE_SPEED_STAT = "horse_speed_stat";
+		public static readonly string KEY_HORSE_STAMINA_STAT = "horse_stamina_stat";
+		public static readonly string KEY_HORSE_STROKE = "horse_stroke";
+		public static readonly string KEY_HORSE_TIER = "horse_tier";
+		public static readonly string KEY_INTEREST_POINT_ID = "interest_point_id";
+		public static readonly string KEY_ITEM_ID = "item_id";
+		public static readonly string KEY_ITEM_IS_ON_CYCLIC_SHOP = "item_is_on_cyclic_shop";
+		public static readonly string KEY_ITEM_IS_ON_SALE = "item_is_on_sale";
+		public static readonly string KEY_LEGAL = "legal";
+		public static readonly string KEY_MONEY_CURRENCY = "money_currency";
+		public static readonly string KEY_MONEY_IAP = "money_iap";
+		public static readonly string KEY_MUSIC_VOLUME = "music_volume";
+		public static readonly string KEY_NOTIFICATION_ID = "notification_id";
+		public static readonly string KEY_NOTIFICATION_TYPE = "notification_type";
+		public static readonly string KEY_OBJECT_ID = "object_id";
+		public static readonly string KEY_OPERATING_SYSTEM = "operating_system";
+		public static readonly string KEY_ORIGIN_POSITION_X = "origin_position_x";
+		public static readonly string KEY_ORIGIN_POSITION_Z = "origin_position_z";
+		public static readonly string KEY_PACK_ORIGIN = "pack_origin";
+		public static readonly string KEY_PACK_TIME_REMAINING = "pack_time_remaining";
+		public static readonly string KEY_PADDOCK_VISITED_ID = "paddock_visited_id";
+		public static readonly string KEY_PANORAMA_ID = "panorama_id";
+		public static readonly string KEY_PERSONALITY_STAMP_ID = "personality_stamp_id";
+		public static readonly string KEY_PHOTO_TYPE_ID = "photo_type_id";
+		public static readonly string KEY_PLAYER_ID = "player_id";
+		public static readonly string KEY_PLAYER_POSTION_X = "player_postion_x";
+		public static readonly string KEY_PLAYER_POSTION_Z = "player_postion_z";
+		public static readonly string KEY_PURCHASE_ORIGIN_ID = "purchase_origin_id";
+		public static readonly string KEY_PUSH_NOTIFICATION = "push_notification";
+		public static readonly string KEY_PUZZLE_ID = "puzzle_id";
+		public static readonly string KEY_QUEST_ID = "quest_id";
+		public static readonly string KEY_QUEST_STATUS = "quest_status";
+		public static readonly string KEY_RECEIVER_ID = "receiver_id";
+		public static readonly string KEY_REWARD_BUTTON_TYPE = "reward_button_type";
+		public static readonly string KEY_REWARD_LOADING_TIME = "reward_loading_time";
+		public static readonly string KEY_REWARD_QTY = "reward_qty";
+		public static readonly string KEY_REWARD_TYPE = "reward_type";
+		public static readonly string KEY_RIDDEN_TIME = "ridden_time";
+		public static readonly string KEY_SEARCHED_ITEM_ID = "searched_item_id";
+		public static readonly string KEY_SET_ID = "set_id";
+		public static readonly string KEY_SFX_VOLUME = "sfx_volume";
+		public static readonly string KEY_SHARING_TYPE = "sharing_type";
+		public static readonly string KEY_SILENT_IS_LOGGED = "silent_is_logged";
+		public static readonly string KEY_SOCIAL_GROOM_NB = "social_groom_nb";
+		public static readonly string KEY_STORE_FILTER_BOOTS = "store_filter_boots";
+		public static readonly string KEY_STORE_FILTER_COAT = "store_filter_coat";
+		public static readonly string KEY_STORE_FILTER_COAT_PATTERN = "store_filter_coat_pattern";
+		public static readonly string KEY_STORE_FILTER_GAITERS = "store_filter_gaiters";
+		public static readonly string KEY_STORE_FILTER_GLOVES = "store_filter_gloves";
+		public static readonly string KEY_STORE_FILTER_HAIR = "store_filter_hair";
+		public static readonly string KEY_STORE_FILTER_HAT = "store_filter_hat";
+		public static readonly string KEY_STORE_FILTER_MANE = "store_filter_mane";
+		public static readonly string KEY_STORE_FILTER_MASK = "store_filter_mask";
+		public static readonly string KEY_STORE_FILTER_PANTS = "store_filter_pants";
+		public static readonly string KEY_STORE_FILTER_REINS = "store_filter_reins";
+		public static readonly string KEY_STORE_FILTER_SADDLE = "store_filter_saddle";
+		public static readonly string KEY_STORE_FILTER_SADDLE_CLOTH = "store_filter_saddle_cloth";
+		public static readonly string KEY_STORE_FILTER_SKIN = "store_filter_skin";
+		public static readonly string KEY_STORE_FILTER_SOCKS = "store_filter_socks";
+		public static readonly string KEY_STORE_FILTER_TAIL = "store_filter_tail";
+		public static readonly string KEY_STORE_FILTER_TORSO = "store_filter_torso";
+		public static readonly string KEY_STORE_GLOBAL_STORE_TIME = "store_global_store_time";
+		public static readonly string KEY_STORE_ITEM_FLAG_COUNT = "store_item_flag_count";
+		public static readonly string KEY_STORE_ITEM_FLAG_ID = "store_item_flag_id";
+		public static readonly string KEY_STORE_PURCHASE_NB = "store_purchase_nb";
+		public static readonly string KEY_STORE_PURCHASE_POPUP = "store_purchase_popup";
+		public static readonly string KEY_STORE_TAB_CONSUMABLE = "store_tab_consumable";
+		public static readonly string KEY_STORE_TAB_CYCLIC_SHOP = "store_tab_cyclic_shop";
+		public static readonly string KEY_STORE_TAB_HORSE = "store_tab_horse";
+		public static readonly string KEY_STORE_TAB_HORSE_ITEM = "store_tab_horse_item";
+		public static readonly string KEY_STORE_TAB_PACK = "store_tab_pack";
+		public static readonly string KEY_STORE_TAB_RIDER_ITEM = "store_tab_rider_item";
+		public static readonly string KEY_TRAINER_QTY = "trainer_qty";
+		public static readonly string KEY_TRAINING_ID = "training_id";
+		public static readonly string KEY_TRANSACTION_ID = "transaction_id";
+		public static readonly string KEY_TROPHIES_ORIGIN = "trophies_origin";
+		public static readonly string KEY_TROPHIES_QTY = "trophies_qty";
+		public static readonly string KEY_USER_COUNTRY = "user_country";
+		public static readonly string KEY_USER_LOCAL_TIME = "user_local_time";
+		public static readonly string KEY_ZONE_ID = "zone_id";
+		#endregion
+
+		#region Preferences
+		public static readonly string SAVE_SESSION_TIME = "tracking_save_session_time";
+		#endregion
+	}
+}

@@ -1,0 +1,51 @@
+using Prisaro.Type.Enum;
+
+namespace Prisaro.Type
+{
+	/// <summary>
+	/// A pace of the player's horse: its index (0 idle .. 5 sprint), its name, the range of speeds it covers
+	/// (speed, the lowest, to speedMax) and the animation that plays it.
+	/// </summary>
+	public class PlayerPace
+	{
+		private int _index;
+		private PaceNames _name;
+		private float _speed;
+		private float _speedMax;
+		private string _animation;
+
+		public PlayerPace(int index, PaceNames name, float speed, float speedMax, string animation)
+		{
+			_index = index;
+			_name = name;
+			_speed = speed;
+			_speedMax = speedMax;
+			_animation = animation;
+		}
+
+		public int index
+		{
+			get { return _index; }
+		}
+
+		public PaceNames name
+		{
+			get { return _name; }
+		}
+
+		public float speed
+		{
+			get { return _speed; }
+		}
+
+		public float speedMax
+		{
+			get { return _speedMax; }
+		}
+
+		public string animation
+		{
+			get { return _animation; }
+		}
+	}
+}

@@ -1,0 +1,29 @@
+using Prisaro.Type.Enum;
+
+namespace Prisaro.Type
+{
+	/// <summary>
+	/// What a rewarded video gave: the currency and how much of it.
+	/// </summary>
+	public class RewardedVideoResponse
+	{
+		private CurrencyEnum _rewardType;
+		private int _rewardQuantity;
+
+		public RewardedVideoResponse(CurrencyEnum rewardType, int rewardQuantity)
+		{
+			_rewardType = rewardType;
+			_rewardQuantity = rewardQuantity;
+		}
+
+		public CurrencyEnum rewardType
+		{
+			get { return _rewardType; }
+		}
+
+		public int rewardQuantity
+		{
+			get { return _rewardQuantity; }
+		}
+	}
+}
