@@ -43,6 +43,10 @@ namespace Ownion.ICommand
 {
 }
 
+namespace Ownion.Shared.Type
+{
+}
+
 namespace Ownion.State
 {
 }
@@ -112,5 +116,9 @@ namespace QuestTool.Signal.Type
 }
 
 namespace QuestTool.Type.Step
+{
+}
+
+namespace UIManager.Model
 {
 }
