@@ -11,7 +11,7 @@ using System.Threading;
 
 namespace UnityEngine
 {
-	public class WWW : IDisposable
+	public partial class WWW : IDisposable
 	{
 		public static readonly string SERVER_URL_SETTING = "PRISARO_SERVER_URL";
 

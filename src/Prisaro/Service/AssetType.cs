@@ -1,0 +1,10 @@
+namespace Prisaro.Service
+{
+	/// <summary>
+	/// What kind of asset an Asset holds.
+	/// </summary>
+	public enum AssetType
+	{
+		PREFAB_ASSET
+	}
+}

@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using Assets.Source.Service;
+using Ownion.Service;
+using UnityEngine;
+
+namespace Prisaro.Service
+{
+	/// <summary>
+	/// Loads the game's data assets by name: from their asset bundle when it is loaded and holds them, else from
+	/// Resources. An asset loaded again is the one already loaded, counted once more; DoneWith releases one use
+	/// and unloads the asset after the last.
+	/// </summary>
+	public class LoadAssetService : AbstractService
+	{
+		/// <summary>The bundle of the game's data (items, quests, settings, urls ...).</summary>
+		public static readonly string GAMEINFO_ASSETBUNDLE = "game_info";
+
+		private Dictionary<string, Asset<Object>> _assets = new Dictionary<string, Asset<Object>>();
+
+		#region ABSTRACTSERVICE_BEHAVIOUR
+		public override void Start()
+		{
+			ChangeUpdateMode(ServiceUpdateMode.NEVER);
+		}
+
+		public override void Destroy()
+		{
+			foreach (Asset<Object> asset in _assets.Values)
+			{
+				Resources.UnloadAsset(asset.resource);
+			}
+			_assets.Clear();
+		}
+		#endregion ABSTRACTSERVICE_BEHAVIOUR
+
+		/// <summary>The text asset of the game's data bundle, or of Resources, at that name.</summary>
+		public TextAsset LoadGameInfoTextAsset(string assetName)
+		{
+			return LoadTextAsset(GAMEINFO_ASSETBUNDLE, assetName);
+		}
+
+		/// <summary>The text asset of the bundle, or of Resources, at that name; null when neither has it.</summary>
+		public TextAsset LoadTextAsset(string assetBundleName, string assetName)
+		{
+			return Load<TextAsset>(assetBundleName, assetName);
+		}
+
+		/// <summary>Releases a use of the asset at that name; the last release unloads it.</summary>
+		public void DoneWith(string assetName)
+		{
+			Asset<Object> asset;
+			if (_assets.TryGetValue(assetName, out asset))
+			{
+				--asset.count;
+				if (asset.count <= 0)
+				{
+					_assets.Remove(assetName);
+					Resources.UnloadAsset(asset.resource);
+				}
+			}
+		}
+
+		private T Load<T>(string assetBundleName, string assetName) where T : Object
+		{
+			Asset<Object> asset;
+			if (!_assets.TryGetValue(assetName, out asset))
+			{
+				T resource = null;
+				AssetBundle assetBundle = AssetBundleService.GetAssetBundle(assetBundleName);
+				if (assetBundle != null)
+				{
+					resource = assetBundle.LoadAsset<T>(assetName);
+				}
+				if (resource == null)
+				{
+					resource = Resources.Load<T>(assetName);
+				}
+				if (resource == null)
+				{
+					return null;
+				}
+				asset = new Asset<Object>(resource);
+				_assets[assetName] = asset;
+			}
+			++asset.count;
+			return asset.resource as T;
+		}
+	}
+}
