@@ -11,6 +11,14 @@ namespace Ownion.Helper
 {
 }
 
+namespace Ownion.MVC
+{
+}
+
+namespace Ownion.Network
+{
+}
+
 namespace Ownion.Output
 {
 }

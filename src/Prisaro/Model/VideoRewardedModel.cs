@@ -1,4 +1,6 @@
+using Json.Parser;
 using Ownion.Model;
+using Prisaro.Service;
 using Prisaro.Type;
 using Signal;
 
@@ -11,6 +13,11 @@ namespace Prisaro.Model
 	/// </summary>
 	public class VideoRewardedModel : IModel
 	{
+		public static readonly string VIDEO_REWARDED_JSON = "JSON/Settings/VideoRewarded";
+		private static readonly string DAILY_HARD_CURRENCY_GAIN = "daily_hard_currency_gain";
+		private static readonly string SHOP_HARD_CURRENCY_GAIN = "shop_hard_currency_gain";
+		private static readonly string SHOP_VIDEO_AVAILABLE_BY_DAY = "shop_video_available_by_day";
+
 		private static int _dailyHardCurrencyGain;
 		private static int _shopHardCurrencyGain;
 		private static int _shopVideoAvailableByDay;
@@ -21,6 +28,16 @@ namespace Prisaro.Model
 		private Signal<bool> _videoRewardedOpened = new Signal<bool>();
 		private Signal<bool> _videoRewardedClosed = new Signal<bool>();
 		private Signal<RewardedVideoResponse> _videoRewardGained = new Signal<RewardedVideoResponse>();
+
+		/// <summary>Reads the rewarded videos' settings from the game data.</summary>
+		public static void InitVideoRewardedInfo(LoadAssetService loadAssetService)
+		{
+			JSON settings = new JSON() { serialized = loadAssetService.LoadGameInfoTextAsset(VIDEO_REWARDED_JSON).text };
+			loadAssetService.DoneWith(VIDEO_REWARDED_JSON);
+			_dailyHardCurrencyGain = settings.ToInt(DAILY_HARD_CURRENCY_GAIN);
+			_shopHardCurrencyGain = settings.ToInt(SHOP_HARD_CURRENCY_GAIN);
+			_shopVideoAvailableByDay = settings.ToInt(SHOP_VIDEO_AVAILABLE_BY_DAY);
+		}
 
 		#region Properties
 		public int dailyHardCurrencyGain

@@ -4,13 +4,15 @@ using Prisaro.Event;
 using Prisaro.Model;
 using Prisaro.Service;
 using Ownion.Context;
+using Ownion.Event;
+using Ownion.EventDispatcher;
 #endregion
 
 namespace Prisaro.Context.Extension
 {
 	/// <summary>
-	/// Plugs the rewarded videos into a context: their model, the controllers of a shop video asked for and of a
-	/// daily or shop video watched, and the ad SDK's wrapper.
+	/// Plugs the rewarded videos into a context: their model, the controllers of their settings, of a shop video
+	/// asked for and of a daily or shop video watched, and the ad SDK's wrapper.
 	/// </summary>
 	public class VideoRewardedExtension : AbstractContextExtension
 	{
@@ -27,6 +29,7 @@ namespace Prisaro.Context.Extension
 
 		public override void BindExtensionControllers ()
 		{
+			this.BindController<InitializeVideoRewardController>( VideoRewardedEvent.INITIALIZE );
 			this.BindController<VideoRewardedDemandController>( VideoRewardedEvent.DEMAND_VIDEO_REWARD );
 			this.BindController<VideoRewardedDailyShownController>( VideoRewardedEvent.DAILY_VIDEO_SHOWN );
 			this.BindController<VideoRewardedShopShownController>( VideoRewardedEvent.SHOP_VIDEO_SHOWN );
@@ -35,6 +38,11 @@ namespace Prisaro.Context.Extension
 		public override void BindExtensionServices ()
 		{
 			this.RegisterService( new VideoRewardedService() );
+		}
+
+		public override void DispatchStartEvents (Dispatcher dispatcher)
+		{
+			dispatcher.Dispatch( new MVCEvent( VideoRewardedEvent.INITIALIZE ) );
 		}
 		#endregion
 	}

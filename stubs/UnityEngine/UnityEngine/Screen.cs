@@ -1,0 +1,19 @@
+// Stand-in for the Unity engine (not Unity's code): the device's screen; its settings are kept, nothing turns.
+namespace UnityEngine
+{
+	public static class Screen
+	{
+		private static ScreenOrientation _orientation = ScreenOrientation.AutoRotation;
+
+		public static ScreenOrientation orientation
+		{
+			get { return _orientation; }
+			set { _orientation = value; }
+		}
+
+		public static bool autorotateToLandscapeLeft;
+		public static bool autorotateToLandscapeRight;
+		public static bool autorotateToPortrait;
+		public static bool autorotateToPortraitUpsideDown;
+	}
+}
