@@ -1,8 +1,7 @@
+using Assets.Source.Parser;
 using Assets.Source.Type;
-using Json.Parser;
 using Ownion.Controller;
 using Prisaro.Model;
-using Prisaro.Parser;
 using UnityEngine;
 
 namespace Prisaro.Controller
@@ -12,8 +11,6 @@ namespace Prisaro.Controller
 	/// </summary>
 	public class InitializeTrophyController : AbstractController
 	{
-		private static readonly string TROPHIES = "trophies";
-
 		private TrophyModel _trophyModel;
 		private PlayerMetricModel _playerMetricModel;
 
@@ -27,13 +24,9 @@ namespace Prisaro.Controller
 		{
 			if (_trophyModel.trophies.Count == 0)
 			{
-				JSON json = new JSON() { serialized = Resources.Load<TextAsset>(TrophyModel.TROPHY_JSON).text };
-				foreach (JSON serializedTrophy in json.ToArray<JSON>(TROPHIES))
-				{
-					_trophyModel.trophies.Add(TrophyParser.Parse(serializedTrophy));
-				}
+				_trophyModel.trophies.AddRange(new TrophyParser().Parse(Resources.Load<TextAsset>(TrophyModel.TROPHY_JSON).text));
 			}
-			int trophyCurrency = 0;
+			float trophyCurrency = 0f;
 			foreach (Trophy trophy in _trophyModel.trophies)
 			{
 				if (_playerMetricModel.metrics.ContainsKey(trophy.metric) && _playerMetricModel.metrics[trophy.metric] >= trophy.actionCount)
@@ -41,7 +34,7 @@ namespace Prisaro.Controller
 					trophyCurrency += trophy.value;
 				}
 			}
-			_trophyModel.trophyCurrency = trophyCurrency;
+			_trophyModel.trophyCurrency = (int)trophyCurrency;
 		}
 	}
 }

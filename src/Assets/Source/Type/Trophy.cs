@@ -7,11 +7,23 @@ namespace Assets.Source.Type
 	/// </summary>
 	public class Trophy
 	{
+		public int id;
+		public int actionCount;
+		public float value;
+		public MetricEnum metric;
 		public string name;
 		public string description;
-		public MetricEnum metric;
 		public string metricName;
-		public int actionCount;
-		public int value;
+
+		public Trophy(int id, int actionCount, float value, MetricEnum metric, string name, string description, string metricName)
+		{
+			this.id = id;
+			this.actionCount = actionCount;
+			this.value = value;
+			this.metric = metric;
+			this.name = name;
+			this.description = description;
+			this.metricName = metricName;
+		}
 	}
 }
