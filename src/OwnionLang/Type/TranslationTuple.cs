@@ -1,16 +1,11 @@
 namespace OwnionLang.Type
 {
 	/// <summary>
-	/// Where a text is: the translated file (its name under the language's folder) and the key in it.
+	/// Where a text is: the translated file (its name under the language's folder) and the key in it; the same
+	/// as the quest tool's.
 	/// </summary>
 	[System.Serializable]
-	public class TranslationTuple
+	public class TranslationTuple : QuestTool.Text.TranslationTuple
 	{
-		public string file = string.Empty;
-		public string key = string.Empty;
-
-		public TranslationTuple()
-		{
-		}
 	}
 }
