@@ -48,11 +48,12 @@ namespace UnityEngine
 			_coroutines.RemoveAll(c => c.owner == (object)owner);
 		}
 
-		/// <summary>Runs one frame: Start where not yet called, FixedUpdate, Update, coroutines, LateUpdate.</summary>
+		/// <summary>Runs one frame: messages from Java, Start where not yet called, FixedUpdate, Update, coroutines, animators, LateUpdate.</summary>
 		public static void Frame()
 		{
 			Time.Advance(1f / 30f);
 			SceneManagement.SceneManager.CompletePending();
+			AndroidDevice.DeliverMessages();
 			foreach (MonoBehaviour behaviour in Live())
 			{
 				if (!behaviour.started)
@@ -70,6 +71,7 @@ namespace UnityEngine
 					_coroutines.Remove(coroutine);
 				}
 			}
+			Animator.UpdateAll();
 			Broadcast("LateUpdate");
 		}
 

@@ -6,7 +6,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public static class Resources
+	public static partial class Resources
 	{
 		private const string ROOT_VARIABLE = "PRISARO_RESOURCES";
 		private static readonly string[] TEXT_EXTENSIONS = new string[] { ".json", ".txt", ".xml", ".csv" };
@@ -18,6 +18,10 @@ namespace UnityEngine
 			if (typeof(T).IsAssignableFrom(typeof(TextAsset)))
 			{
 				return LoadText(path) as T;
+			}
+			if (typeof(ScriptableObject).IsAssignableFrom(typeof(T)))
+			{
+				return LoadScriptableObject(typeof(T), path) as T;
 			}
 			return null;
 		}
