@@ -39,7 +39,23 @@ namespace Ownion.Control
 {
 }
 
+namespace Ownion.Helper
+{
+}
+
 namespace Ownion.ICommand
+{
+}
+
+namespace Ownion.MVC
+{
+}
+
+namespace Ownion.Network
+{
+}
+
+namespace Ownion.Output
 {
 }
 
@@ -100,6 +116,10 @@ namespace Prisaro.State
 }
 
 namespace Prisaro.Type.Signal
+{
+}
+
+namespace Prisaro.View
 {
 }
 

@@ -20,7 +20,6 @@ namespace Ownion.Context
 	public abstract class AbstractContext : MonoBehaviour
 	{
 		private static AbstractContext _current;
-		private static readonly Dictionary<System.Type, IModel> _singletons = new Dictionary<System.Type, IModel>();
 		private static readonly Dictionary<System.Type, IModel> _awaited = new Dictionary<System.Type, IModel>();
 		private static readonly List<AbstractMediator> _waitingMediators = new List<AbstractMediator>();
 		private static readonly Dictionary<System.Type, AbstractService> _singletonServices = new Dictionary<System.Type, AbstractService>();
@@ -113,7 +112,7 @@ namespace Ownion.Context
 			}
 			foreach (KeyValuePair<System.Type, IModel> model in _models)
 			{
-				if (!_singletons.ContainsKey(model.Key))
+				if (!ContextHandler.GetInstance().singletons.ContainsValue(model.Value))
 				{
 					model.Value.Destroy();
 				}
@@ -179,12 +178,14 @@ namespace Ownion.Context
 		public void BindModelAsSingleton<T>() where T : class, IModel, new()
 		{
 			System.Type type = typeof(T);
-			if (!_singletons.ContainsKey(type))
+			Dictionary<System.Type, IModel> singletons = ContextHandler.GetInstance().singletons;
+			if (!singletons.ContainsKey(type))
 			{
+				_models.Remove(type);
 				BindModel<T>();
-				_singletons[type] = _models[type];
+				singletons[type] = _models[type];
 			}
-			_models[type] = _singletons[type];
+			_models[type] = singletons[type];
 		}
 
 		/// <summary>Binds one instance of the model for the id (a model kept once for each map, say).</summary>

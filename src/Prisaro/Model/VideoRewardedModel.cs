@@ -1,24 +1,70 @@
+using Json.Parser;
 using Ownion.Model;
+using Prisaro.Service;
 using Prisaro.Type;
 using Signal;
 
 namespace Prisaro.Model
 {
 	/// <summary>
-	/// The rewarded videos: a video asked for (with the kind of button), shown, opened and closed, and the reward
-	/// it gave.
+	/// The rewarded videos: the hard currency a daily and a shop video give and how many shop videos a day a
+	/// player may watch (game settings, the same for every context), and the signals of a video's course:
+	/// asked for (of a RewardedVideoEnum type), authorized or not, shown, opened, closed, reward gained.
 	/// </summary>
 	public class VideoRewardedModel : IModel
 	{
+		public static readonly string VIDEO_REWARDED_JSON = "JSON/Settings/VideoRewarded";
+		private static readonly string DAILY_HARD_CURRENCY_GAIN = "daily_hard_currency_gain";
+		private static readonly string SHOP_HARD_CURRENCY_GAIN = "shop_hard_currency_gain";
+		private static readonly string SHOP_VIDEO_AVAILABLE_BY_DAY = "shop_video_available_by_day";
+
+		private static int _dailyHardCurrencyGain;
+		private static int _shopHardCurrencyGain;
+		private static int _shopVideoAvailableByDay;
+
 		private Signal<int> _videoRewardedRequested = new Signal<int>();
+		private Signal<bool> _videoRewardAuthorized = new Signal<bool>();
 		private Signal<bool> _videoRewardedShowned = new Signal<bool>();
 		private Signal<bool> _videoRewardedOpened = new Signal<bool>();
 		private Signal<bool> _videoRewardedClosed = new Signal<bool>();
 		private Signal<RewardedVideoResponse> _videoRewardGained = new Signal<RewardedVideoResponse>();
 
+		/// <summary>Reads the rewarded videos' settings from the game data.</summary>
+		public static void InitVideoRewardedInfo(LoadAssetService loadAssetService)
+		{
+			JSON settings = new JSON() { serialized = loadAssetService.LoadGameInfoTextAsset(VIDEO_REWARDED_JSON).text };
+			loadAssetService.DoneWith(VIDEO_REWARDED_JSON);
+			_dailyHardCurrencyGain = settings.ToInt(DAILY_HARD_CURRENCY_GAIN);
+			_shopHardCurrencyGain = settings.ToInt(SHOP_HARD_CURRENCY_GAIN);
+			_shopVideoAvailableByDay = settings.ToInt(SHOP_VIDEO_AVAILABLE_BY_DAY);
+		}
+
+		#region Properties
+		public int dailyHardCurrencyGain
+		{
+			get { return _dailyHardCurrencyGain; }
+		}
+
+		public int shopHardCurrencyGain
+		{
+			get { return _shopHardCurrencyGain; }
+		}
+
+		public int shopVideoAvailableByDay
+		{
+			get { return _shopVideoAvailableByDay; }
+		}
+
+		/// <summary>A video was asked for; the value is its RewardedVideoEnum type.</summary>
 		public Signal<int> videoRewardedRequested
 		{
 			get { return _videoRewardedRequested; }
+		}
+
+		/// <summary>Whether a shop video is left today for the player.</summary>
+		public Signal<bool> videoRewardAuthorized
+		{
+			get { return _videoRewardAuthorized; }
 		}
 
 		public Signal<bool> videoRewardedShowned
@@ -40,6 +86,7 @@ namespace Prisaro.Model
 		{
 			get { return _videoRewardGained; }
 		}
+		#endregion
 
 		public void Reset()
 		{
@@ -48,6 +95,7 @@ namespace Prisaro.Model
 		public void Destroy()
 		{
 			_videoRewardedRequested.Dispose();
+			_videoRewardAuthorized.Dispose();
 			_videoRewardedShowned.Dispose();
 			_videoRewardedOpened.Dispose();
 			_videoRewardedClosed.Dispose();

@@ -3,7 +3,7 @@ using Prisaro.Type.Enum;
 namespace Prisaro.Type
 {
 	/// <summary>
-	/// What a rewarded video gave: the currency and how much of it.
+	/// What a watched rewarded video gave: the currency and how much of it.
 	/// </summary>
 	public class RewardedVideoResponse
 	{

@@ -7,7 +7,6 @@ namespace UnityEngine
 		private static float _deltaTime = 1f / 30f;
 		private static float _timeScale = 1f;
 		private static int _frameCount;
-		private static readonly System.Diagnostics.Stopwatch _realtime = System.Diagnostics.Stopwatch.StartNew();
 
 		public static float time
 		{
@@ -25,15 +24,15 @@ namespace UnityEngine
 			set { _timeScale = value; }
 		}
 
+		/// <summary>Real seconds since the program started.</summary>
+		public static float realtimeSinceStartup
+		{
+			get { return (float)(System.DateTime.UtcNow - System.Diagnostics.Process.GetCurrentProcess().StartTime.ToUniversalTime()).TotalSeconds; }
+		}
+
 		public static int frameCount
 		{
 			get { return _frameCount; }
-		}
-
-		/// <summary>Real seconds since the game started, whatever the frames.</summary>
-		public static float realtimeSinceStartup
-		{
-			get { return (float)_realtime.Elapsed.TotalSeconds; }
 		}
 
 		internal static void Advance(float seconds)
