@@ -11,6 +11,10 @@ namespace Ownion.Helper
 {
 }
 
+namespace Ownion.Management
+{
+}
+
 namespace Ownion.MVC
 {
 }

@@ -50,6 +50,13 @@ namespace UnityEngine
 
 		public Component AddComponent(System.Type type)
 		{
+			foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
+			{
+				if (!_components.Exists(c => required.m_Type0.IsInstanceOfType(c)))
+				{
+					AddComponent(required.m_Type0);
+				}
+			}
 			Component component = (Component)Activator.CreateInstance(type);
 			component.Attach(this);
 			_components.Add(component);
