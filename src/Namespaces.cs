@@ -51,6 +51,10 @@ namespace Ownion.MVC
 {
 }
 
+namespace Ownion.Management
+{
+}
+
 namespace Ownion.Network
 {
 }
