@@ -34,6 +34,34 @@ namespace UnityEngine
 			obj.destroyed = true;
 		}
 
+		/// <summary>A copy: of a game object, a new one with components of the same types holding the same field
+		/// values (Awake and OnEnable run as they are added); of a component, that copy's component.</summary>
+		public static T Instantiate<T>(T original) where T : Object
+		{
+			GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
+			GameObject copy = new GameObject(source.name + "(Clone)");
+			foreach (Component component in source.GetComponents<Component>())
+			{
+				if (component is Transform)
+				{
+					continue;
+				}
+				Component added = copy.AddComponent(component.GetType());
+				for (System.Type type = component.GetType(); type != typeof(MonoBehaviour) && type != typeof(Component); type = type.BaseType)
+				{
+					foreach (System.Reflection.FieldInfo field in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+					{
+						field.SetValue(added, field.GetValue(component));
+					}
+				}
+			}
+			if (original is GameObject)
+			{
+				return (T)(Object)copy;
+			}
+			return (T)(Object)System.Array.Find(copy.GetComponents<Component>(), c => c.GetType() == original.GetType());
+		}
+
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			GameObject go = obj as GameObject;
