@@ -5,7 +5,7 @@ using Prisaro.Model;
 namespace Prisaro.Controller
 {
 	/// <summary>
-	/// Counts what loads behind the loading screen: ALL_LOADED follows the last LOADED.
+	/// Counts what loads behind the loading screen: ALL_LOADED follows the last LOADED, and ends the loading.
 	/// </summary>
 	public class LoadingScreenController : AbstractController
 	{
@@ -25,14 +25,14 @@ namespace Prisaro.Controller
 			else if (evt.id == LoadingScreenEvent.LOADED)
 			{
 				_loadingModel.EndLoading(GetEvent<LoadingScreenEvent>().source);
-				if (!_loadingModel.isLoading)
+				if (!_loadingModel.hasPendingSource)
 				{
 					Dispatcher.Dispatch(new LoadingScreenEvent(LoadingScreenEvent.ALL_LOADED));
 				}
 			}
 			else
 			{
-				_loadingModel.allObjectLoaded.Execute(true);
+				_loadingModel.AllLoaded();
 			}
 		}
 	}

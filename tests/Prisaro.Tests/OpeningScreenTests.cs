@@ -1,0 +1,192 @@
+using System.Collections.Generic;
+using System.Net;
+using Ownion.Context;
+using Ownion.Controller;
+using Ownion.Event;
+using OwnionLang.Event;
+using OwnionLang.Model;
+using OwnionLang.Type.Enum;
+using Prisaro.Context;
+using Prisaro.Event;
+using Prisaro.Model;
+using Prisaro.Type;
+using Prisaro.Type.Enum;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Prisaro.Tests
+{
+	[Collection("Engine")]
+	public class OpeningScreenTests
+	{
+		private static readonly List<NetworkEvent> _networkEvents = new List<NetworkEvent>();
+
+		private class NetworkEventController : AbstractController
+		{
+			public override void Execute()
+			{
+				_networkEvents.Add(GetEvent<NetworkEvent>());
+			}
+		}
+
+		/// <summary>Starts the opening screen, and runs until its start is over: the map scene is asked for when
+		/// the player was not signed in yet, and that scene's load ends the opening screen.</summary>
+		private static OpeningScreenContext StartOpeningScreen(GameHost host)
+		{
+			OpeningScreenContext context = host.Start<OpeningScreenContext>();
+			StartingApplicationModel start = context.GetModel<StartingApplicationModel>();
+			Assert.True(host.RunUntil(() => start.state == Ownion.Model.ModelState.READY));
+			EngineLoop.Frame();
+			return context;
+		}
+
+		/// <summary>Signs in, then starts again: the context of the second start is alive for the test.</summary>
+		private static OpeningScreenContext Connect(GameHost host)
+		{
+			StartOpeningScreen(host);
+			return StartOpeningScreen(host);
+		}
+
+		[Fact]
+		public void TheStartSignsInANewPlayerThatTheServerMakesAndAsksForItsMapScene()
+		{
+			List<string> scenes = new List<string>();
+			UnityEngine.Events.UnityAction<Scene, LoadSceneMode> loaded = delegate(Scene scene, LoadSceneMode mode) { scenes.Add(scene.name); };
+			SceneManager.sceneLoaded += loaded;
+			using (GameHost host = new GameHost())
+			{
+				OpeningScreenContext context = host.Start<OpeningScreenContext>();
+				UserModel user = context.GetModel<UserModel>();
+				CurrencyModel currency = context.GetModel<CurrencyModel>();
+				Assert.True(host.RunUntil(() => scenes.Contains(MapModel.MAP_NAMES[Assets.Source.Type.Enum.MapEnum.TUTORIAL])));
+
+				GameServer.Player player = Assert.Single(host.server.game.players);
+				Assert.Equal(MSDK.DeviceId(), player.federatedId);
+				Assert.Equal(player.id, user.playerId);
+				Assert.True(user.firstConnection);
+				Assert.Equal(300, currency.softCurrency);
+				Assert.Equal(12, currency.hardCurrency);
+			}
+			SceneManager.sceneLoaded -= loaded;
+		}
+
+		[Fact]
+		public void AReturningPlayerIsFoundAgainWithItsMetricsTrophiesAndAchievements()
+		{
+			using (GameHost host = new GameHost())
+			{
+				StartOpeningScreen(host);
+				GameServer.Player player = host.server.game.players[0];
+				player.profile["name"] = "Ada";
+				player.metrics[(int)MetricEnum.KM] = 30;
+				player.metrics[(int)MetricEnum.JUMPS] = 12;
+				player.achievementLevels[2] = 1;
+				player.hardCurrency = 40;
+				ContextHandler.GetInstance().ResetSingletonModel();
+
+				OpeningScreenContext context = StartOpeningScreen(host);
+				UserModel user = context.GetModel<UserModel>();
+				Assert.Single(host.server.game.players);
+				Assert.Equal(player.id, user.playerId);
+				Assert.False(user.firstConnection);
+				Assert.Equal("Ada", user.playerName);
+				Assert.Equal(40, context.GetModel<CurrencyModel>().hardCurrency);
+				Assert.Equal(30, context.GetModel<PlayerMetricModel>().metrics[MetricEnum.KM]);
+				Assert.Equal(2, context.GetModel<TrophyModel>().trophyCurrency);
+				AchievementModel achievements = context.GetModel<AchievementModel>();
+				Assert.True(achievements.isInitialized);
+				Assert.Equal(1, achievements.achievementToCurrentLevel[2]);
+				Assert.Equal(3, achievements.achievements.Count);
+			}
+		}
+
+		[Fact]
+		public void ResettingTheAccountForgetsThePlayerAndItsSingletonModels()
+		{
+			using (GameHost host = new GameHost())
+			{
+				OpeningScreenContext context = Connect(host);
+				UserModel user = context.GetModel<UserModel>();
+				bool reset = false;
+				user.accountReset.Bind(delegate(bool value) { reset = value; });
+
+				context.dispatcher.Dispatch(new MVCEvent(UserEvent.RESET_ACCOUNT));
+
+				Assert.True(reset);
+				Assert.Equal(-1, user.playerId);
+				Assert.NotSame(context.GetModel<CurrencyModel>(), host.Start<OpeningScreenContext>().GetModel<CurrencyModel>());
+			}
+		}
+
+		[Fact]
+		public void SwitchingTheLanguageReadsTheTextsAgainAndKeepsTheChoice()
+		{
+			using (GameHost host = new GameHost())
+			{
+				OpeningScreenContext context = host.Start<OpeningScreenContext>();
+				host.RunUntil(() => context.GetModel<LangModel>().GetLang() != null);
+				LangModel lang = context.GetModel<LangModel>();
+				int file = lang.LoadFileFromName("UI/VideoReward");
+				Assert.Equal("Free gems", lang.GetText(file, "OFFERWALL"));
+
+				context.dispatcher.Dispatch(new LangEvent(LangEvent.SWITCH_LANG, null, new Language(Language.LangParticles.FR_FR)));
+
+				Assert.Equal("Gemmes gratuites", lang.GetText(file, "OFFERWALL"));
+				Assert.Equal(Language.LangParticles.FR_FR.ToString(), UnityEngine.PlayerPrefs.GetString(OwnionLang.Constants.LangConstants.LANG_PREFERENCE_KEY));
+				UnityEngine.PlayerPrefs.DeleteKey(OwnionLang.Constants.LangConstants.LANG_PREFERENCE_KEY);
+			}
+		}
+
+		[Fact]
+		public void TurningNotificationsOffIsSavedOnTheServer()
+		{
+			using (GameHost host = new GameHost())
+			{
+				OpeningScreenContext context = Connect(host);
+				GameServer.Player player = host.server.game.players[0];
+
+				context.dispatcher.Dispatch(new MVCEvent<bool>(UserEvent.SET_ENABLE_NOTIFICATION, false));
+
+				Assert.False(context.GetModel<UserModel>().enableNotification);
+				Assert.True(host.RunUntil(() => !(bool)player.profile["enable_notification"]));
+			}
+		}
+
+		[Fact]
+		public void FacebookAndTheMobileNetworkAreNotConnected()
+		{
+			using (GameHost host = new GameHost())
+			{
+				OpeningScreenContext context = Connect(host);
+				FacebookModel facebook = context.GetModel<FacebookModel>();
+				bool? connected = null;
+				facebook.connected.Bind(delegate(bool value) { connected = value; });
+
+				context.dispatcher.Dispatch(new MVCEvent(FacebookEvent.FACEBOOK_EXTRACT));
+
+				Assert.False(connected.Value);
+				Assert.Null(context.GetModel<UserModel>().mobileNetworkUserInfo);
+				Assert.Equal(string.Empty, host.server.game.players[0].facebookId);
+			}
+		}
+
+		[Fact]
+		public void ARefusedRequestReachesTheExceptionHandler()
+		{
+			_networkEvents.Clear();
+			using (GameHost host = new GameHost())
+			{
+				OpeningScreenContext context = Connect(host);
+				context.BindController<NetworkEventController>(NetworkEvent.REMOVE_REQUEST);
+				Dictionary<string, string> unknownField = new Dictionary<string, string>();
+				unknownField["no_such_field"] = "1";
+
+				context.GetService<Prisaro.Service.NetworkService>().SendRequest(NetworkRouteName.PLAYER_UPDATE, new object[] { context.GetModel<UserModel>().playerId }, unknownField);
+
+				Assert.True(host.RunUntil(() => _networkEvents.Count > 0));
+				Assert.Equal(HttpStatusCode.BadRequest, _networkEvents[0].status);
+			}
+		}
+	}
+}
