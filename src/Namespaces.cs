@@ -1,5 +1,37 @@
 // Namespaces of the original project that first-commit files import while they use none of their types here.
+namespace Assets.Source.Type.Signal
+{
+}
+
+namespace Avocadow.AI.Controller
+{
+}
+
+namespace Avocadow.AI.Core.Msa.Type
+{
+}
+
 namespace Avocadow.Core.RootMotion
+{
+}
+
+namespace Avocadow.Debug
+{
+}
+
+namespace Avocadow.DepthPhysic
+{
+}
+
+namespace AvocadowCore.Type.Condition
+{
+}
+
+namespace AvocadowCore.Type.Extension
+{
+}
+
+namespace AvocadowCore.Type.Regulator
 {
 }
 
@@ -11,7 +43,35 @@ namespace Ownion.Helper
 {
 }
 
+namespace Ownion.ICommand
+{
+}
+
+namespace Ownion.MVC
+{
+}
+
+namespace Ownion.Management
+{
+}
+
+namespace Ownion.Network
+{
+}
+
 namespace Ownion.Output
+{
+}
+
+namespace Ownion.Shared.Type
+{
+}
+
+namespace Ownion.State
+{
+}
+
+namespace Ownion.Type.Signal
 {
 }
 
@@ -19,19 +79,7 @@ namespace Ownion.Util.Logger
 {
 }
 
-namespace Prisaro.Model.Interface
-{
-}
-
-namespace Prisaro.Service.Data
-{
-}
-
-namespace Prisaro.View
-{
-}
-
-namespace Prisaro.State
+namespace OwnionPerf
 {
 }
 
@@ -44,5 +92,57 @@ namespace Prisaro.Core
 }
 
 namespace Prisaro.Manager
+{
+}
+
+namespace Prisaro.Model.Interface
+{
+}
+
+namespace Prisaro.Model.Log
+{
+}
+
+namespace Prisaro.Model.RoadMap
+{
+}
+
+namespace Prisaro.Service.Data
+{
+}
+
+namespace Prisaro.Service.Matrix
+{
+}
+
+namespace Prisaro.State
+{
+}
+
+namespace Prisaro.Type.Signal
+{
+}
+
+namespace Prisaro.View
+{
+}
+
+namespace Prisaro.View.Component
+{
+}
+
+namespace QuestTool.Signal.Event
+{
+}
+
+namespace QuestTool.Signal.Type
+{
+}
+
+namespace QuestTool.Type.Step
+{
+}
+
+namespace UIManager.Model
 {
 }
