@@ -146,3 +146,7 @@ namespace QuestTool.Type.Step
 namespace UIManager.Model
 {
 }
+
+namespace Avocadow.Resource
+{
+}

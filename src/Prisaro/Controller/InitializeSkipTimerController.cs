@@ -1,24 +1,25 @@
-using Json.Parser;
 using Ownion.Controller;
 using Ownion.Type;
-using UnityEngine;
+using Prisaro.Parser;
+using Prisaro.Service;
 
 namespace Prisaro.Controller
 {
 	/// <summary>
-	/// Sets what skipping a timer costs (seconds of timer one hard currency skips) from the game's data.
+	/// Sets what skipping a timer costs (seconds of timer one hard currency skips) from the game's settings.
 	/// </summary>
 	public class InitializeSkipTimerController : AbstractController
 	{
-		public static readonly string SKIP_TIMER_ASSET_NAME = "JSON/SkipTimer";
-		private static readonly string SECONDS_PER_HARD_CURRENCY = "seconds_per_hard_currency";
+		private LoadAssetService _loadAssetService;
+
+		public override void CreationComplete()
+		{
+			_loadAssetService = GetService<LoadAssetService>();
+		}
 
 		public override void Execute()
 		{
-			TextAsset asset = Resources.Load<TextAsset>(SKIP_TIMER_ASSET_NAME);
-			JSON json = new JSON();
-			json.serialized = asset.text;
-			SkipTimer.secondsPerHardCurrency = json.ToInt(SECONDS_PER_HARD_CURRENCY);
+			SkipTimer.secondsPerHardCurrency = GameSettingsParser.GetInt(GameSettingsParser.FIELD_SKIP_TIMER_SECONDS_PER_HARD_CURRENCY, _loadAssetService);
 		}
 	}
 }

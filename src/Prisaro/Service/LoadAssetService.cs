@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using Assets.Source.Service;
+using Avocadow.Collections;
 using Ownion.Service;
+using Signal;
 using UnityEngine;
 
 namespace Prisaro.Service
@@ -43,6 +45,16 @@ namespace Prisaro.Service
 		public TextAsset LoadTextAsset(string assetBundleName, string assetName)
 		{
 			return Load<TextAsset>(assetBundleName, assetName);
+		}
+
+		/// <summary>
+		/// Loads the text asset of the bundle, or of Resources, at that name, puts it in Provider&lt;TextAsset&gt;
+		/// under its name, and tells loaded that name.
+		/// </summary>
+		public void LoadTextAssetCallback(string assetBundleName, string assetName, Signal<string> loaded)
+		{
+			Provider<TextAsset>.instance.Register(assetName, LoadTextAsset(assetBundleName, assetName));
+			loaded.Execute(assetName);
 		}
 
 		/// <summary>Releases a use of the asset at that name; the last release unloads it.</summary>
