@@ -1,13 +1,85 @@
+using System.Collections.Generic;
 using Ownion.Model;
+using Prisaro.Type;
+using Prisaro.Type.Enum;
+using Signal;
 
 namespace Prisaro.Model
 {
 	/// <summary>
-	/// The scratch tickets: IAP_IDENTIFIER is the store's product of the paid ticket.
+	/// The scratch tickets: the golden one (bought on the platform's store, IAP_IDENTIFIER) and the silver one
+	/// (bought with soft currency). Each reward, best first, is shown by its symbol combination; the timers
+	/// (index 0 golden, 1 silver; -1 none) are the start of the wait before the next free ticket of that kind,
+	/// timerDuration long. reward is the last ticket's.
 	/// </summary>
 	public class ScratchTicketModel : IModel
 	{
 		public static readonly string IAP_IDENTIFIER = "scratch_ticket";
+
+		public static readonly List<List<ScratchTicketSymbolType>> REWARD_SYMBOLS_COMBINATIONS = new List<List<ScratchTicketSymbolType>>
+		{
+			new List<ScratchTicketSymbolType> { ScratchTicketSymbolType.SAPHIR_MASK, ScratchTicketSymbolType.SAPHIR_MASK, ScratchTicketSymbolType.SAPHIR_MASK },
+			new List<ScratchTicketSymbolType> { ScratchTicketSymbolType.GOLD_MASK, ScratchTicketSymbolType.GOLD_MASK, ScratchTicketSymbolType.GOLD_MASK },
+			new List<ScratchTicketSymbolType> { ScratchTicketSymbolType.WOOD_MASK, ScratchTicketSymbolType.WOOD_MASK, ScratchTicketSymbolType.WOOD_MASK },
+			new List<ScratchTicketSymbolType> { ScratchTicketSymbolType.HORSE_SHOE, ScratchTicketSymbolType.HORSE_SHOE, ScratchTicketSymbolType.HORSE_SHOE }
+		};
+
+		private List<ScratchTicketReward> _rewards = new List<ScratchTicketReward>();
+		private ScratchTicketReward _reward;
+		private int _silverTicketSoftCurrencyPrice;
+		private int _timerDuration;
+		private int[] _timers = new int[] { -1, -1 };
+		private Signal<bool> _purchased = new Signal<bool>();
+		private Signal<bool> _allScratched = new Signal<bool>();
+		private Signal<bool> _timerSkipped = new Signal<bool>();
+
+		public List<ScratchTicketReward> rewards
+		{
+			get { return _rewards; }
+			set { _rewards = value; }
+		}
+
+		public ScratchTicketReward reward
+		{
+			get { return _reward; }
+			set { _reward = value; }
+		}
+
+		public int silverTicketSoftCurrencyPrice
+		{
+			get { return _silverTicketSoftCurrencyPrice; }
+			set { _silverTicketSoftCurrencyPrice = value; }
+		}
+
+		/// <summary>Seconds to wait for the next ticket of a kind.</summary>
+		public int timerDuration
+		{
+			get { return _timerDuration; }
+			set { _timerDuration = value; }
+		}
+
+		public int[] timers
+		{
+			get { return _timers; }
+		}
+
+		/// <summary>A ticket bought, true for the golden one.</summary>
+		public Signal<bool> purchased
+		{
+			get { return _purchased; }
+		}
+
+		/// <summary>The ticket has been scratched all over.</summary>
+		public Signal<bool> allScratched
+		{
+			get { return _allScratched; }
+		}
+
+		/// <summary>A wait skipped, true for the golden ticket's.</summary>
+		public Signal<bool> timerSkipped
+		{
+			get { return _timerSkipped; }
+		}
 
 		public void Reset()
 		{
@@ -15,6 +87,9 @@ namespace Prisaro.Model
 
 		public void Destroy()
 		{
+			_purchased.Dispose();
+			_allScratched.Dispose();
+			_timerSkipped.Dispose();
 		}
 	}
 }
