@@ -150,3 +150,15 @@ namespace UIManager.Model
 namespace Avocadow.Resource
 {
 }
+
+namespace Ownion.Log
+{
+}
+
+namespace Ownion.Notifier
+{
+}
+
+namespace Signal.Core
+{
+}
