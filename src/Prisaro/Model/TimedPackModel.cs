@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Ownion.Model;
 using Prisaro.Type;
 using Signal;
@@ -5,10 +6,14 @@ using Signal;
 namespace Prisaro.Model
 {
 	/// <summary>
-	/// The timed packs offered to the player.
+	/// The timed packs of the game (by id), the ones offered to the player (in the order the server offered
+	/// them) and the one shown now.
 	/// </summary>
-	public class TimedPackModel : IModel
+	public class TimedPackModel : AbstractStateModel
 	{
+		/// <summary>The timed packs' data asset.</summary>
+		public static readonly string TIMED_PACK_ASSETBUNDLE_NAME = "JSON/Items/TimedPacks";
+
 		/// <summary>What made a timed pack appear.</summary>
 		public enum TimedPackOrigin
 		{
@@ -19,6 +24,8 @@ namespace Prisaro.Model
 		private TimedPackOrigin _currentTimedPackOrigin;
 		private InventoryTransaction _currentInventoryTransaction;
 		private Signal<bool> _purchased = new Signal<bool>();
+		private Dictionary<uint, TimedPack> _timedPacks = new Dictionary<uint, TimedPack>();
+		private List<PlayerTimedPack> _playerTimedPacks = new List<PlayerTimedPack>();
 
 		/// <summary>The timed pack offered now.</summary>
 		public PlayerTimedPack currentPlayerTimedPack
@@ -46,12 +53,75 @@ namespace Prisaro.Model
 			get { return _purchased; }
 		}
 
-		public void Reset()
+		public void InitializeTimedPack(List<TimedPack> timedPacks)
 		{
+			_timedPacks.Clear();
+			for (int i = 0; i < timedPacks.Count; i++)
+			{
+				_timedPacks[timedPacks[i].id] = timedPacks[i];
+			}
 		}
 
-		public void Destroy()
+		public TimedPack GetTimedPackById(uint timedPackId)
 		{
+			TimedPack timedPack;
+			_timedPacks.TryGetValue(timedPackId, out timedPack);
+			return timedPack;
+		}
+
+		/// <summary>The timed pack offered after the main quest, null if none.</summary>
+		public TimedPack GetTimedPackByQuest(int questId)
+		{
+			foreach (TimedPack timedPack in _timedPacks.Values)
+			{
+				if (timedPack.questId == questId)
+				{
+					return timedPack;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>The server offers the player a timed pack until endDate (Unix time); a pack offered again gets the new end.</summary>
+		public void AddPlayerTimedPack(uint timedPackId, int endDate)
+		{
+			PlayerTimedPack playerTimedPack = _playerTimedPacks.Find(delegate(PlayerTimedPack p) { return p.timedPackId == timedPackId; });
+			if (playerTimedPack == null)
+			{
+				playerTimedPack = new PlayerTimedPack();
+				playerTimedPack.timedPackId = timedPackId;
+				_playerTimedPacks.Add(playerTimedPack);
+			}
+			playerTimedPack.serverEndDate = endDate;
+		}
+
+		/// <summary>The next timed pack to show the player, null if none (it stays offered).</summary>
+		public PlayerTimedPack PeekPlayerTimedPack()
+		{
+			return _playerTimedPacks.Count > 0 ? _playerTimedPacks[0] : null;
+		}
+
+		public void RemovePlayerTimedPackByTimedPackId(uint timedPackId)
+		{
+			_playerTimedPacks.RemoveAll(delegate(PlayerTimedPack p) { return p.timedPackId == timedPackId; });
+			if (_currentPlayerTimedPack != null && _currentPlayerTimedPack.timedPackId == timedPackId)
+			{
+				_currentPlayerTimedPack = null;
+			}
+		}
+
+		/// <summary>The pack shown now is no longer offered (bought).</summary>
+		public void RemoveCurrentPlayerTimedPack()
+		{
+			if (_currentPlayerTimedPack != null)
+			{
+				RemovePlayerTimedPackByTimedPackId(_currentPlayerTimedPack.timedPackId);
+			}
+		}
+
+		public override void Destroy()
+		{
+			base.Destroy();
 			_purchased.Dispose();
 		}
 	}

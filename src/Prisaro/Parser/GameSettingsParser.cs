@@ -14,6 +14,8 @@ namespace Prisaro.Parser
 		public static readonly string FIELD_METRIC_SYNC = "metric_sync";
 		/// <summary>Seconds of a timer that one hard currency skips.</summary>
 		public static readonly string FIELD_SKIP_TIMER_SECONDS_PER_HARD_CURRENCY = "skip_timer_seconds_per_hard_currency";
+		/// <summary>The story quest from which the timed packs are offered.</summary>
+		public static readonly string FIELD_TIMED_PACK_UNLOCK_QUEST = "timed_pack_unlock_quest";
 		/// <summary>Soft currency a skill point of training costs.</summary>
 		public static readonly string FIELD_TRAINING_SKILLPOINT_COST = "training_skillpoint_cost";
 		/// <summary>Seconds a skill point of training takes.</summary>
