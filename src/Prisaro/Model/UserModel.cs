@@ -28,12 +28,27 @@ namespace Prisaro.Model
 		private MSDK.msdk_UserInfo _mobileNetworkUserInfo;
 		private Signal<bool> _initialized = new Signal<bool>();
 		private Signal<bool> _accountReset = new Signal<bool>();
+		private Signal<int> _playerConnected = new Signal<int>();
 
 		#region Properties
+		/// <summary>The player's id on the server (-1 until connected); setting a valid one tells playerConnected.</summary>
 		public int playerId
 		{
 			get { return _playerId; }
-			set { _playerId = value; }
+			set
+			{
+				_playerId = value;
+				if (value > 0)
+				{
+					_playerConnected.Execute(value);
+				}
+			}
+		}
+
+		/// <summary>The player is connected, with their id.</summary>
+		public Signal<int> playerConnected
+		{
+			get { return _playerConnected; }
 		}
 
 		public string playerName

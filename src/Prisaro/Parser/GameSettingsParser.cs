@@ -12,6 +12,10 @@ namespace Prisaro.Parser
 
 		/// <summary>Seconds between two saves of the player's metrics.</summary>
 		public static readonly string FIELD_METRIC_SYNC = "metric_sync";
+		/// <summary>Hard currency a new offer of the cyclic shop costs.</summary>
+		public static readonly string FIELD_CYCLIC_SHOP_REFRESH_PRICE = "cyclic_shop_refresh_price";
+		/// <summary>Hard currency unlocking the next slot of the cyclic shop costs.</summary>
+		public static readonly string FIELD_CYCLIC_SHOP_UNLOCK_PRICE = "cyclic_shop_unlock_price";
 		/// <summary>Seconds of a timer that one hard currency skips.</summary>
 		public static readonly string FIELD_SKIP_TIMER_SECONDS_PER_HARD_CURRENCY = "skip_timer_seconds_per_hard_currency";
 		/// <summary>The story quest from which the timed packs are offered.</summary>
