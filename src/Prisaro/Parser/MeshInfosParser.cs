@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using Json.Parser;
+using Prisaro.Type.Customization;
+
+namespace Prisaro.Parser
+{
+	/// <summary>
+	/// Reads the items' mesh infos (JSON/Items/MeshInfos): each one's id and meshes (full name, asset bundle).
+	/// </summary>
+	public class MeshInfosParser : AbstractParser<MeshInfos>
+	{
+		public static readonly string MESH_INFO_ROOT = "meshInfos";
+		public static readonly string MESH_INFO_ID = "id";
+		public static readonly string MESH_CHUNK_ROOT = "meshChunks";
+		public static readonly string MESH_CHUNK_FULLNAME = "fullName";
+		public static readonly string MESH_CHUNK_ASSETBUNDLE_NAME = "assetBundleName";
+
+		public override List<MeshInfos> Parse(string meshInfosSerialized)
+		{
+			JSON json = new JSON();
+			json.serialized = meshInfosSerialized;
+			List<MeshInfos> meshInfosList = new List<MeshInfos>();
+			foreach (JSON meshInfosJSON in json.ToArray<JSON>(MESH_INFO_ROOT))
+			{
+				List<MeshChunk> meshChunks = new List<MeshChunk>();
+				foreach (JSON meshChunkJSON in meshInfosJSON.ToArray<JSON>(MESH_CHUNK_ROOT))
+				{
+					meshChunks.Add(new MeshChunk(meshChunkJSON.ToString(MESH_CHUNK_FULLNAME), meshChunkJSON.ToString(MESH_CHUNK_ASSETBUNDLE_NAME)));
+				}
+				meshInfosList.Add(new MeshInfos(meshInfosJSON.ToUInt32(MESH_INFO_ID), meshChunks));
+			}
+			return meshInfosList;
+		}
+	}
+}
