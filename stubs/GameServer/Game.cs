@@ -66,6 +66,10 @@ namespace GameServer
 				case "PLAYER_UPDATE": return PlayerUpdate(call);
 				case "PLAYER_METRICS_UPDATE": return PlayerMetricsUpdate(call);
 				case "PLAYER_ACHIEVEMENT_CLAIM": return PlayerAchievementClaim(call);
+				case "PLAYER_COMPETITION_INDEX": return PlayerCompetitionIndex(call);
+				case "PLAYER_COMPETITION_UNLOCK": return PlayerCompetitionUnlock(call);
+				case "PLAYER_COMPETITION_START": return PlayerCompetitionStart(call);
+				case "PLAYER_COMPETITION_TIMER_SKIP": return PlayerCompetitionTimerSkip(call);
 				case "PLAYER_ITEM_INDEX": return PlayerItemIndex(call);
 				case "PLAYER_COMPLETESETS": return PlayerCompleteSets(call);
 				case "PLAYER_CUSTOMIZATION_UPDATE": return PlayerCustomizationUpdate(call);
@@ -331,6 +335,99 @@ namespace GameServer
 				new JProperty("level", nextLevel),
 				new JProperty("hard_currency", player.hardCurrency));
 		}
+
+		#region competitions
+
+		/// <summary>The player's state in each competition: unlocked, last start.</summary>
+		private JObject PlayerCompetitionIndex(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			JArray competitions = new JArray();
+			foreach (KeyValuePair<int, PlayerCompetition> competition in player.competitions)
+			{
+				competitions.Add(new JObject(
+					new JProperty("competition_id", competition.Key),
+					new JProperty("unlocked", competition.Value.unlocked),
+					new JProperty("last_play", competition.Value.lastPlay)));
+			}
+			return new JObject(new JProperty("competitions", competitions));
+		}
+
+		/// <summary>A special competition unlocked for its price in hard currency.</summary>
+		private JObject PlayerCompetitionUnlock(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			CompetitionData competition = CompetitionOf(call);
+			PlayerCompetition state = PlayerCompetitionOf(player, (int)ParameterUInt(call, 1));
+			if (state.unlocked || competition.unlockCost <= 0)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "competition already open");
+			}
+			Pay(player, 0, competition.unlockCost);
+			state.unlocked = true;
+			return new JObject(new JProperty("hard_currency", player.hardCurrency));
+		}
+
+		/// <summary>A competition started: it must be open and its wait over; its wait starts now.</summary>
+		private JObject PlayerCompetitionStart(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			CompetitionData competition = CompetitionOf(call);
+			PlayerCompetition state = PlayerCompetitionOf(player, (int)ParameterUInt(call, 1));
+			if (competition.unlockCost > 0 && !state.unlocked)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "competition locked");
+			}
+			if (state.lastPlay > 0 && now < state.lastPlay + competition.retryDelay)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "competition still waiting");
+			}
+			state.lastPlay = now;
+			return new JObject(new JProperty("last_play", state.lastPlay));
+		}
+
+		/// <summary>
+		/// A competition's wait skipped for hard currency: one for each started period of
+		/// competitionSkipSecondsPerHardCurrency left, at least one.
+		/// </summary>
+		private JObject PlayerCompetitionTimerSkip(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			CompetitionData competition = CompetitionOf(call);
+			PlayerCompetition state = PlayerCompetitionOf(player, (int)ParameterUInt(call, 1));
+			int left = state.lastPlay + competition.retryDelay - now;
+			if (state.lastPlay <= 0 || left <= 0)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "no wait to skip");
+			}
+			int period = _data.competitionSkipSecondsPerHardCurrency;
+			Pay(player, 0, Math.Max(1, (left + period - 1) / period));
+			state.lastPlay = 0;
+			return new JObject(new JProperty("hard_currency", player.hardCurrency));
+		}
+
+		private CompetitionData CompetitionOf(Call call)
+		{
+			CompetitionData competition;
+			if (!_data.competitions.TryGetValue((int)ParameterUInt(call, 1), out competition))
+			{
+				throw new ServerError(HttpStatusCode.NotFound, "no such competition");
+			}
+			return competition;
+		}
+
+		private static PlayerCompetition PlayerCompetitionOf(Player player, int competitionId)
+		{
+			PlayerCompetition state;
+			if (!player.competitions.TryGetValue(competitionId, out state))
+			{
+				state = new PlayerCompetition();
+				player.competitions[competitionId] = state;
+			}
+			return state;
+		}
+
+		#endregion
 
 		/// <summary>The sets of which the player owns every item.</summary>
 		private JObject PlayerCompleteSets(Call call)

@@ -42,6 +42,11 @@ namespace GameServer
 		/// <summary>The achievements, by id: the metric each counts, and by level its requirement and reward.</summary>
 		public Dictionary<int, AchievementData> achievements = new Dictionary<int, AchievementData>();
 
+		/// <summary>The competitions, by id: unlock price and wait between starts.</summary>
+		public Dictionary<int, CompetitionData> competitions = new Dictionary<int, CompetitionData>();
+		/// <summary>Seconds of a competition's wait one hard currency skips.</summary>
+		public int competitionSkipSecondsPerHardCurrency;
+
 		/// <summary>Hard currency to skip a challenge's waiting time.</summary>
 		public int challengeSkipCost;
 

@@ -50,6 +50,8 @@ namespace GameServer
 		public List<Trainer> trainers = new List<Trainer>();
 		public List<Training> trainings = new List<Training>();
 		public Dictionary<int, Challenge> challenges = new Dictionary<int, Challenge>();
+		/// <summary>The player's state in the competitions, by competition id.</summary>
+		public Dictionary<int, PlayerCompetition> competitions = new Dictionary<int, PlayerCompetition>();
 		/// <summary>Activities made visible, by map.</summary>
 		public Dictionary<int, List<int>> visibleActivities = new Dictionary<int, List<int>>();
 

@@ -19,6 +19,12 @@ namespace Prisaro.Type
 		public int lastTime;
 		/// <summary>The best time run, in milliseconds (0: never run).</summary>
 		public int bestTime;
+		/// <summary>Whether the player has unlocked it (a competition with no unlock price is open to all).</summary>
+		public bool isUnlocked;
+		/// <summary>Seconds to wait after a start before starting it again.</summary>
+		public int retryDelay;
+		/// <summary>The Unix time of the player's last start (0: none, or its wait skipped).</summary>
+		public int lastPlay;
 
 		public int GetLastScoreStar()
 		{

@@ -1,0 +1,43 @@
+using Json.Parser;
+using Ownion.Controller;
+using Prisaro.Event;
+using Prisaro.Model;
+using Prisaro.Service;
+using Prisaro.Type;
+using Prisaro.Type.Enum;
+
+namespace Assets.Source.Controller.Competition
+{
+	/// <summary>
+	/// Skips the wait before the event's competition can start again, for hard currency (SkipTimer's price of
+	/// the time left, charged by the server).
+	/// </summary>
+	public class SkipCompetitionTimerController : AbstractController
+	{
+		private CompetitionModel _competitionModel;
+		private CurrencyModel _currencyModel;
+		private UserModel _userModel;
+		private NetworkService _networkService;
+		private int _competitionId;
+
+		public override void CreationComplete()
+		{
+			_competitionModel = GetModel<CompetitionModel>();
+			_currencyModel = GetModel<CurrencyModel>();
+			_userModel = GetModel<UserModel>();
+			_networkService = GetService<NetworkService>();
+		}
+
+		public override void Execute()
+		{
+			_competitionId = GetEvent<CompetitionEvent>().competitionId;
+			_networkService.SendRequest(NetworkRouteName.PLAYER_COMPETITION_TIMER_SKIP, new object[] { _userModel.playerId, _competitionId }, TimerSkippedHandler, null, string.Empty);
+		}
+
+		private void TimerSkippedHandler(JSON json)
+		{
+			_competitionModel.competitions[_competitionId].lastPlay = 0;
+			_currencyModel.SetHardCurrency(json.ToInt(CurrencyModel.HARD_CURRENCY), SourceType.COMPETITION_SKIP_TIMER);
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using Json.Parser;
+using Ownion.Controller;
+using Prisaro.Event;
+using Prisaro.Model;
+using Prisaro.Service;
+using Prisaro.Type;
+
+namespace Assets.Source.Controller.Competition
+{
+	/// <summary>
+	/// Starts the event's competition on the server: its wait before the next start begins.
+	/// </summary>
+	public class StartCompetitionController : AbstractController
+	{
+		private static readonly string LAST_PLAY = "last_play";
+
+		private CompetitionModel _competitionModel;
+		private UserModel _userModel;
+		private NetworkService _networkService;
+		private int _competitionId;
+
+		public override void CreationComplete()
+		{
+			_competitionModel = GetModel<CompetitionModel>();
+			_userModel = GetModel<UserModel>();
+			_networkService = GetService<NetworkService>();
+		}
+
+		public override void Execute()
+		{
+			_competitionId = GetEvent<CompetitionEvent>().competitionId;
+			_networkService.SendRequest(NetworkRouteName.PLAYER_COMPETITION_START, new object[] { _userModel.playerId, _competitionId }, CompetitionStartedHandler, null, string.Empty);
+		}
+
+		private void CompetitionStartedHandler(JSON json)
+		{
+			_competitionModel.competitions[_competitionId].lastPlay = json.ToInt(LAST_PLAY);
+		}
+	}
+}
