@@ -1,12 +1,11 @@
 // Stand-in for the maker's mobile SDK (not its code): the device, its registration and the guest sign-in.
-// The device id is made once and kept in the SDK's store (see MSDK.Preferences.cs), as the SDK keeps it on
-// the device.
+// The device id is made once and kept for the life of the process, as the SDK keeps it on the device.
 using System;
 using System.Globalization;
 
 public static partial class MSDK
 {
-	private const string DEVICE_ID_KEY = "msdk_device_id";
+	private static string _deviceId;
 
 	/// <summary>Called when the device registration ends, with the guest user on success.</summary>
 	public delegate void msdk_RegistrationCallback(msdk_Result result, msdk_UserInfo userInfo);
@@ -20,13 +19,11 @@ public static partial class MSDK
 	/// <summary>This device's id: made on the first call, the same on every later call.</summary>
 	public static string DeviceId()
 	{
-		object deviceId;
-		if (!_storedValues.TryGetValue(DEVICE_ID_KEY, out deviceId))
+		if (_deviceId == null)
 		{
-			deviceId = Guid.NewGuid().ToString("N");
-			_storedValues[DEVICE_ID_KEY] = deviceId;
+			_deviceId = Guid.NewGuid().ToString("N");
 		}
-		return (string)deviceId;
+		return _deviceId;
 	}
 
 	/// <summary>
