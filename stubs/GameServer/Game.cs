@@ -65,6 +65,7 @@ namespace GameServer
 				case "PLAYER_CHALLENGE_SCORE_UPDATE": return PlayerChallengeScoreUpdate(call);
 				case "PLAYER_CHALLENGE_TIMER_UPDATE": return PlayerChallengeTimerUpdate(call);
 				case "PLAYER_CHALLENGE_TIMER_SKIP": return PlayerChallengeTimerSkip(call);
+				case "HORSE_UPDATE": return HorseUpdate(call);
 				case "HORSE_CUSTOMIZATION_UPDATE": return HorseCustomizationUpdate(call);
 				case "HORSE_TRAINING": return HorseTraining(call);
 				case "HORSE_TRAINING_SKIP": return HorseTrainingSkip(call);
@@ -125,7 +126,7 @@ namespace GameServer
 			JArray horses = new JArray();
 			foreach (Horse horse in player.horses)
 			{
-				horses.Add(new JObject(new JProperty("id", horse.id), new JProperty("name", horse.name), new JProperty("skillpoints", new JArray(horse.skillpoints))));
+				horses.Add(HorseJson(horse));
 			}
 			JArray trainers = new JArray();
 			foreach (Trainer trainer in player.trainers)
@@ -391,6 +392,30 @@ namespace GameServer
 		#endregion
 
 		#region horses
+
+		/// <summary>
+		/// Sets the horse's fields sent: name, skillpoints (a JSON list: jump, speed, stamina), tier, stamp_mask,
+		/// confidence, in_paddock; answers the horse.
+		/// </summary>
+		private JObject HorseUpdate(Call call)
+		{
+			Horse horse;
+			PlayerOfHorse(call, out horse);
+			foreach (JProperty arg in call.args.Properties())
+			{
+				switch (arg.Name)
+				{
+					case "name": horse.name = (string)arg.Value; break;
+					case "skillpoints": horse.skillpoints = SkillPoints(call, arg.Name); break;
+					case "tier": horse.tier = ArgInt(call, arg.Name); break;
+					case "stamp_mask": horse.stampMask = ArgInt(call, arg.Name); break;
+					case "confidence": horse.confidence = ArgInt(call, arg.Name); break;
+					case "in_paddock": horse.inPaddock = Flag(call, arg.Name); break;
+					default: throw new ServerError(HttpStatusCode.BadRequest, "no horse field " + arg.Name);
+				}
+			}
+			return HorseJson(horse);
+		}
 
 		private JObject HorseCustomizationUpdate(Call call)
 		{
@@ -847,6 +872,44 @@ namespace GameServer
 			json["soft_currency"] = player.softCurrency;
 			json["hard_currency"] = player.hardCurrency;
 			return json;
+		}
+
+		private static JObject HorseJson(Horse horse)
+		{
+			return new JObject(
+				new JProperty("id", horse.id),
+				new JProperty("name", horse.name),
+				new JProperty("skillpoints", new JArray(horse.skillpoints)),
+				new JProperty("tier", horse.tier),
+				new JProperty("stamp_mask", horse.stampMask),
+				new JProperty("confidence", horse.confidence),
+				new JProperty("in_paddock", horse.inPaddock));
+		}
+
+		/// <summary>An argument that holds a JSON list of the three skill points, e.g. "[12,40,3]".</summary>
+		private static int[] SkillPoints(Call call, string key)
+		{
+			List<int> skillpoints = new List<int>();
+			try
+			{
+				foreach (JToken skillpoint in JArray.Parse(Arg(call, key)))
+				{
+					skillpoints.Add((int)skillpoint);
+				}
+			}
+			catch (Exception e)
+			{
+				if (e is ServerError)
+				{
+					throw;
+				}
+				throw new ServerError(HttpStatusCode.BadRequest, "bad " + key);
+			}
+			if (skillpoints.Count != 3)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "bad " + key);
+			}
+			return skillpoints.ToArray();
 		}
 
 		private static JObject ChallengeJson(Challenge challenge)

@@ -11,7 +11,7 @@ using System.Collections.Generic;
 namespace Prisaro.Controller
 {
 	/// <summary>
-	/// Connects the player to the server (made there on the first connection) and hands the answer on: user, currencies, metrics, trophies, achievements; then the map scene, when the player was not connected yet.
+	/// Connects the player to the server (made there on the first connection) and hands the answer on: user, horses, currencies, metrics, trophies, achievements; then the map scene, when the player was not connected yet.
 	/// </summary>
 	public class CommonGameDataInitializationController : AbstractController
 	{
@@ -53,6 +53,7 @@ namespace Prisaro.Controller
 			Timestamp.serverTimestamp = json.ToInt(TIMESTAMP);
 			_userModel.firstConnection = json.ToBoolean(FIRST_CONNECTION);
 			Dispatcher.Dispatch(new UserInfoEvent(UserInfoEvent.INIT_USER, player));
+			Dispatcher.Dispatch(new MVCEvent<JSON>(InitializationEvent.INIT_HORSES, json));
 			Dispatcher.Dispatch(new CurrencyEvent(CurrencyEvent.CHANGE, player.ToInt(CurrencyModel.SOFT_CURRENCY), player.ToInt(CurrencyModel.HARD_CURRENCY)));
 			Dispatcher.Dispatch(new MetricEvent(MetricEvent.RECEIVE_JSON, json.ToArray<JSON>(METRICS)));
 			Dispatcher.Dispatch(new MVCEvent(TrophyEvent.INITIALIZE));

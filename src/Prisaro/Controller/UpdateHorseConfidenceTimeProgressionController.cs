@@ -1,0 +1,33 @@
+using Ownion.Controller;
+using Ownion.Event;
+using Prisaro.Event;
+using Prisaro.Model;
+using Prisaro.Type;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// Counts the seconds the ridden horse spent in game; each CONFIDENCE_TIME_PROGRESSION_THRESHOLD seconds
+	/// earn it a confidence point.
+	/// </summary>
+	public class UpdateHorseConfidenceTimeProgressionController : AbstractController
+	{
+		private HorsesModel _horsesModel;
+
+		public override void CreationComplete()
+		{
+			_horsesModel = GetModel<HorsesModel>();
+		}
+
+		public override void Execute()
+		{
+			Horse horse = _horsesModel.GetCurrentHorse();
+			horse.confidenceTimeProgression += GetEvent<HorseEvent>().confidenceTimeProgression;
+			while (horse.confidenceTimeProgression >= Horse.CONFIDENCE_TIME_PROGRESSION_THRESHOLD)
+			{
+				horse.confidenceTimeProgression -= Horse.CONFIDENCE_TIME_PROGRESSION_THRESHOLD;
+				Dispatcher.Dispatch(new MVCEvent<bool>(HorseEvent.UPDATE_CONFIDENCE, true));
+			}
+		}
+	}
+}

@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using Ownion.Controller;
+using Prisaro.Model;
+using Prisaro.Parser;
+using Prisaro.Service;
+using Prisaro.Type;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// Raises the tier of the horse looked at in the paddock by one, up to the highest, and saves it on the
+	/// server: a higher tier lifts the stats' highest level and the personality stamp slots.
+	/// </summary>
+	public class UpgradeTierController : AbstractController
+	{
+		private NetworkService _networkService;
+		private HorsesModel _horsesModel;
+
+		public override void CreationComplete()
+		{
+			_networkService = GetService<NetworkService>();
+			_horsesModel = GetModel<HorsesModel>();
+		}
+
+		public override void Execute()
+		{
+			Horse horse = _horsesModel.GetCurrentPaddockHorse();
+			if (horse.tier < Horse.MAX_TIER)
+			{
+				horse.tier++;
+				Dictionary<string, string> parameters = new Dictionary<string, string>();
+				parameters[HorseParser.TIER] = horse.tier.ToString();
+				_networkService.SendRequest(NetworkRouteName.HORSE_UPDATE, new object[] { horse.id }, parameters);
+			}
+		}
+	}
+}
