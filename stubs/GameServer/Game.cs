@@ -219,12 +219,25 @@ namespace GameServer
 
 		#region player
 
-		/// <summary>Sets the profile fields sent: "null" a null, numbers and booleans as such, else text.</summary>
+		/// <summary>
+		/// Sets the profile fields sent: "null" a null, numbers and booleans as such, else text; and the ridden
+		/// horse (active_horse_id), one of the player's.
+		/// </summary>
 		private JObject PlayerUpdate(Call call)
 		{
 			Player player = PlayerOf(call, 0);
 			foreach (JProperty arg in call.args.Properties())
 			{
+				if (arg.Name == "active_horse_id")
+				{
+					Horse horse = player.GetHorse(ArgUInt(call, arg.Name));
+					if (horse == null)
+					{
+						throw new ServerError(HttpStatusCode.NotFound, "no such horse");
+					}
+					player.activeHorseId = horse.id;
+					continue;
+				}
 				if (player.profile.Property(arg.Name) == null)
 				{
 					throw new ServerError(HttpStatusCode.BadRequest, "no player field " + arg.Name);

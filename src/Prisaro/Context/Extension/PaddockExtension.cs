@@ -1,0 +1,36 @@
+#region "Imports"
+using Prisaro.Controller;
+using Prisaro.Event;
+using Ownion.Context;
+#endregion
+
+namespace Prisaro.Context.Extension
+{
+	/// <summary>
+	/// Plugs the paddock of a scene into its context: the controllers that look at another paddock horse and
+	/// ride another horse.
+	/// </summary>
+	public class PaddockExtension : AbstractContextExtension
+	{
+		private int _sceneId;
+
+		#region "Public methods"
+		public PaddockExtension (int sceneId) : base()
+		{
+			_sceneId = sceneId;
+		}
+
+		/// <summary>The scene whose paddock this is.</summary>
+		public int sceneId
+		{
+			get { return _sceneId; }
+		}
+
+		public override void BindExtensionControllers ()
+		{
+			this.BindController<SwitchPaddockHorseController>( PlayerEvent.SWITCH_PADDOCK_HORSE );
+			this.BindController<SwitchCurrentHorseController>( PlayerEvent.SWITCH_CURRENT_HORSE );
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,25 @@
+using Ownion.Controller;
+using Prisaro.Event;
+using Prisaro.Model;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// A zone of the horse brushed for some seconds.
+	/// </summary>
+	public class GroomingController : AbstractController
+	{
+		private GroomingModel _groomingModel;
+
+		public override void CreationComplete()
+		{
+			_groomingModel = GetModel<GroomingModel>();
+		}
+
+		public override void Execute()
+		{
+			GroomingEvent groomingEvent = GetEvent<GroomingEvent>();
+			_groomingModel.Clean(groomingEvent.colliderIdx, groomingEvent.cleaningTime);
+		}
+	}
+}
