@@ -4,12 +4,13 @@ using Signal;
 namespace Prisaro.Model
 {
 	/// <summary>
-	/// What the application shows (its state), the scene it runs and whether it has the focus.
+	/// What the application shows (its state), the scene it runs, the paddock it visits and whether it has the focus.
 	/// </summary>
 	public class ApplicationModel : IModel
 	{
 		private ApplicationState _applicationState = ApplicationState.PRELOADING;
 		private int _sceneId;
+		private int _visitedPlayerId = -1;
 		private Signal<ApplicationState> _applicationStateChanged = new Signal<ApplicationState>();
 		private Signal<bool> _applicationFocusChanged = new Signal<bool>();
 
@@ -30,6 +31,13 @@ namespace Prisaro.Model
 		{
 			get { return _sceneId; }
 			set { _sceneId = value; }
+		}
+
+		/// <summary>The player whose paddock is visited, -1 when none.</summary>
+		public int visitedPlayerId
+		{
+			get { return _visitedPlayerId; }
+			set { _visitedPlayerId = value; }
 		}
 
 		public Signal<ApplicationState> applicationStateChanged

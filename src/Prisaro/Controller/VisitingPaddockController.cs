@@ -1,0 +1,28 @@
+using Ownion.Controller;
+using Prisaro.Event;
+using Prisaro.Model;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// Visits another player's paddock: keeps whose it is and loads the visiting paddock scene, whose context
+	/// shows that player's horses.
+	/// </summary>
+	public class VisitingPaddockController : AbstractController
+	{
+		public static readonly string VISITING_PADDOCK_SCENE = "VisitingPaddock";
+
+		private ApplicationModel _applicationModel;
+
+		public override void CreationComplete()
+		{
+			_applicationModel = GetModel<ApplicationModel>();
+		}
+
+		public override void Execute()
+		{
+			_applicationModel.visitedPlayerId = GetEvent<VisitingPaddockEvent>().playerId;
+			Dispatcher.Dispatch(new LoadingSceneEvent(LoadingSceneEvent.LOAD_SCENE, VISITING_PADDOCK_SCENE));
+		}
+	}
+}
