@@ -98,7 +98,7 @@ namespace Prisaro.Model
 		#endregion
 
 		#region Filling
-		/// <summary>Holds these horses, rides the one of currentHorseId (else the first) and looks at it in the paddock.</summary>
+		/// <summary>Holds these horses, rides the one of currentHorseId and looks at it in the paddock.</summary>
 		public void Initialize(List<Horse> horses, uint currentHorseId)
 		{
 			_horses.Clear();
@@ -106,7 +106,7 @@ namespace Prisaro.Model
 			{
 				_horses[horses[i].id] = horses[i];
 			}
-			_currentHorseId = _horses.ContainsKey(currentHorseId) || horses.Count == 0 ? currentHorseId : horses[0].id;
+			_currentHorseId = currentHorseId;
 			_currentPaddockHorseId = _currentHorseId;
 			state = ModelState.READY;
 		}
@@ -220,10 +220,6 @@ namespace Prisaro.Model
 		private Horse GetPaddockHorse(int offset)
 		{
 			List<Horse> paddockHorses = GetPaddockHorses();
-			if (paddockHorses.Count == 0)
-			{
-				return null;
-			}
 			int index = paddockHorses.IndexOf(GetCurrentPaddockHorse());
 			return paddockHorses[(index + offset + paddockHorses.Count) % paddockHorses.Count];
 		}
