@@ -21,6 +21,8 @@ namespace Prisaro.Controller
 		private static readonly string METRICS = "metrics";
 		private static readonly string ACHIEVEMENTS = "achievements";
 		private static readonly string TIMESTAMP = "timestamp";
+		private static readonly string TRAINERS = "trainers";
+		private static readonly string TRAININGS = "trainings";
 
 		/// <summary>What the loading screen waits for while the common data come.</summary>
 		public static readonly object loading = new object();
@@ -54,6 +56,7 @@ namespace Prisaro.Controller
 			_userModel.firstConnection = json.ToBoolean(FIRST_CONNECTION);
 			Dispatcher.Dispatch(new UserInfoEvent(UserInfoEvent.INIT_USER, player));
 			Dispatcher.Dispatch(new MVCEvent<JSON>(InitializationEvent.INIT_HORSES, json));
+			Dispatcher.Dispatch(new TrainerEvent(TrainerEvent.CONFIGURE, json.ToArray<JSON>(TRAINERS), json.ToArray<JSON>(TRAININGS), null));
 			Dispatcher.Dispatch(new CurrencyEvent(CurrencyEvent.CHANGE, player.ToInt(CurrencyModel.SOFT_CURRENCY), player.ToInt(CurrencyModel.HARD_CURRENCY)));
 			Dispatcher.Dispatch(new MetricEvent(MetricEvent.RECEIVE_JSON, json.ToArray<JSON>(METRICS)));
 			Dispatcher.Dispatch(new MVCEvent(TrophyEvent.INITIALIZE));

@@ -12,6 +12,8 @@ namespace Prisaro.Parser
 
 		/// <summary>Seconds between two saves of the player's metrics.</summary>
 		public static readonly string FIELD_METRIC_SYNC = "metric_sync";
+		/// <summary>Hard currency a new trainer costs.</summary>
+		public static readonly string FIELD_TRAINER_PURCHASE_COST = "trainer_purchase_cost";
 		/// <summary>Soft currency a skill point of training costs.</summary>
 		public static readonly string FIELD_TRAINING_SKILLPOINT_COST = "training_skillpoint_cost";
 		/// <summary>Seconds a skill point of training takes.</summary>

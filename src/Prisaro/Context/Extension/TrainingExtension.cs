@@ -1,4 +1,6 @@
 #region "Imports"
+using Prisaro.Controller;
+using Prisaro.Event;
 using Prisaro.Model;
 using Ownion.Context;
 #endregion
@@ -6,7 +8,8 @@ using Ownion.Context;
 namespace Prisaro.Context.Extension
 {
 	/// <summary>
-	/// Plugs the horses' training into a context: the trainers and their trainings.
+	/// Plugs the horses' training into a context: the trainers and their trainings, the passive training, and
+	/// the training screen's choices.
 	/// </summary>
 	public class TrainingExtension : AbstractContextExtension
 	{
@@ -18,6 +21,19 @@ namespace Prisaro.Context.Extension
 		public override void BindExtensionModels ()
 		{
 			this.BindModelAsSingleton<TrainersModel>();
+			this.BindModelAsSingleton<PassiveTrainingModel>();
+		}
+
+		public override void BindExtensionControllers ()
+		{
+			this.BindController<InitializeTrainersController>( TrainerEvent.CONFIGURE );
+			this.BindController<TrainingUIController>( TrainerEvent.UI_SELECT );
+			this.BindController<TrainingUIController>( TrainerEvent.PURCHASE );
+			this.BindController<TrainingUIController>( TrainingEvent.UI_SELECT_TRAINING );
+			this.BindController<TrainingUIController>( TrainingEvent.UI_BACK );
+			this.BindController<TrainingUIController>( TrainingEvent.START );
+			this.BindController<TrainingUIController>( TrainingEvent.SKIP );
+			this.BindController<TrainingUIController>( TrainingEvent.END );
 		}
 		#endregion
 	}
