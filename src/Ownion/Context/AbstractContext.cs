@@ -107,8 +107,11 @@ namespace Ownion.Context
 			}
 			foreach (AbstractService service in _services)
 			{
-				service.Stop();
-				service.Destroy();
+				if (!_singletonServices.ContainsValue(service))
+				{
+					service.Stop();
+					service.Destroy();
+				}
 			}
 			foreach (KeyValuePair<System.Type, IModel> model in _models)
 			{
