@@ -13,11 +13,25 @@ namespace UnityEngine
 		private static readonly List<MonoBehaviour> _behaviours = new List<MonoBehaviour>();
 		private static readonly List<Coroutine> _coroutines = new List<Coroutine>();
 
+		/// <summary>A behaviour added: awoken now if its game object is active, else when it becomes active.</summary>
 		internal static void Register(MonoBehaviour behaviour)
 		{
 			_behaviours.Add(behaviour);
-			Send(behaviour, "Awake");
-			if (behaviour.enabled && behaviour.gameObject.activeSelf)
+			if (behaviour.gameObject.activeSelf)
+			{
+				Activate(behaviour);
+			}
+		}
+
+		/// <summary>Its game object became active: Awake the first time, then OnEnable.</summary>
+		internal static void Activate(MonoBehaviour behaviour)
+		{
+			if (!behaviour.awoken)
+			{
+				behaviour.awoken = true;
+				Send(behaviour, "Awake");
+			}
+			if (behaviour.enabled)
 			{
 				Send(behaviour, "OnEnable");
 			}
@@ -25,10 +39,13 @@ namespace UnityEngine
 
 		internal static void Unregister(MonoBehaviour behaviour)
 		{
-			if (behaviour != null && _behaviours.Remove(behaviour))
+			if (behaviour != null && _behaviours.Remove(behaviour) && behaviour.awoken)
 			{
 				StopCoroutines(behaviour);
-				Send(behaviour, "OnDisable");
+				if (behaviour.enabled && behaviour.gameObject.activeSelf)
+				{
+					Send(behaviour, "OnDisable");
+				}
 				Send(behaviour, "OnDestroy");
 			}
 		}

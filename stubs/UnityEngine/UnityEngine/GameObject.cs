@@ -38,9 +38,30 @@ namespace UnityEngine
 			get { return _active; }
 		}
 
+		/// <summary>Activating calls its behaviours' Awake (the first time) and OnEnable; deactivating, OnDisable.</summary>
 		public void SetActive(bool value)
 		{
+			if (_active == value)
+			{
+				return;
+			}
 			_active = value;
+			foreach (Component component in _components.ToArray())
+			{
+				MonoBehaviour behaviour = component as MonoBehaviour;
+				if (behaviour == null)
+				{
+					continue;
+				}
+				if (value)
+				{
+					EngineLoop.Activate(behaviour);
+				}
+				else if (behaviour.awoken && behaviour.enabled)
+				{
+					EngineLoop.Send(behaviour, "OnDisable");
+				}
+			}
 		}
 
 		public T AddComponent<T>() where T : Component, new()

@@ -6,6 +6,7 @@ namespace UnityEngine
 {
 	public class MonoBehaviour : Behaviour
 	{
+		internal bool awoken;
 		internal bool started;
 
 		public Coroutine StartCoroutine(IEnumerator routine)
