@@ -16,6 +16,15 @@ namespace Prisaro.Model
 			{ MapEnum.COAST, "Coast" }
 		};
 
+		private int _sceneId;
+
+		/// <summary>The map of the running scene (a MapEnum value).</summary>
+		public int sceneId
+		{
+			get { return _sceneId; }
+			set { _sceneId = value; }
+		}
+
 		public void Reset()
 		{
 		}

@@ -1,0 +1,21 @@
+using Ownion.Controller;
+using OwnionPerf.Type;
+using Prisaro.Model;
+using UnityEngine;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// Chooses the render parameters of this device from the scene's performance library (the default
+	/// parameters when the scene has none).
+	/// </summary>
+	public class SceneRenderingInitializationController : AbstractController
+	{
+		public override void Execute()
+		{
+			SceneRenderingModel sceneRenderingModel = GetModel<SceneRenderingModel>();
+			PerformanceParameterLibrary library = sceneRenderingModel.library;
+			sceneRenderingModel.parameters = library != null ? library.GetParameters(SystemInfo.deviceModel) : new PerformanceParameters();
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using Ownion.Controller;
+using Prisaro.Event;
+using Prisaro.Model;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// Keeps the event's particle system under its id for the effects.
+	/// </summary>
+	public class SetFxParticleSystemController : AbstractController
+	{
+		public override void Execute()
+		{
+			FxEvent fxEvent = GetEvent<FxEvent>();
+			GetModel<FxModel>().SetParticleSystem(fxEvent.particleSystemId, fxEvent.particleSystem);
+		}
+	}
+}

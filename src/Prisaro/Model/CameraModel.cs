@@ -1,0 +1,136 @@
+using System.Collections.Generic;
+using Ownion.Model;
+using Prisaro.Type.Enum;
+using Signal;
+using UnityEngine;
+
+namespace Prisaro.Model
+{
+	/// <summary>
+	/// The cameras of the scene by id, the one that renders, and the state of the main camera's rig: its
+	/// setting, frozen or not, on a bridge or not.
+	/// </summary>
+	public class CameraModel : IModel
+	{
+		private Dictionary<UniqueCameraId, Camera> _cameras = new Dictionary<UniqueCameraId, Camera>();
+		private uint _activeCameraId = (uint)UniqueCameraId.MAIN;
+		private UniqueCameraId _setting = UniqueCameraId.MAIN;
+		private bool _frozen;
+		private bool _onBridge;
+		private Signal<bool> _uiHiddenForPicture = new Signal<bool>();
+		private Signal<UniqueCameraId> _settingChanged = new Signal<UniqueCameraId>();
+		private Signal<bool> _frozenChanged = new Signal<bool>();
+		private Signal<bool> _onBridgeChanged = new Signal<bool>();
+		private Signal<bool> _reset = new Signal<bool>();
+
+		/// <summary>The id (a UniqueCameraId) of the camera that renders.</summary>
+		public uint activeCameraId
+		{
+			get { return _activeCameraId; }
+		}
+
+		public UniqueCameraId setting
+		{
+			get { return _setting; }
+			set
+			{
+				_setting = value;
+				_settingChanged.Execute(value);
+			}
+		}
+
+		public bool frozen
+		{
+			get { return _frozen; }
+			set
+			{
+				_frozen = value;
+				_frozenChanged.Execute(value);
+			}
+		}
+
+		public bool onBridge
+		{
+			get { return _onBridge; }
+			set
+			{
+				_onBridge = value;
+				_onBridgeChanged.Execute(value);
+			}
+		}
+
+		/// <summary>Tells true while the UI is hidden for a picture, false once it shows again.</summary>
+		public Signal<bool> uiHiddenForPicture
+		{
+			get { return _uiHiddenForPicture; }
+		}
+
+		public Signal<UniqueCameraId> settingChanged
+		{
+			get { return _settingChanged; }
+		}
+
+		public Signal<bool> frozenChanged
+		{
+			get { return _frozenChanged; }
+		}
+
+		public Signal<bool> onBridgeChanged
+		{
+			get { return _onBridgeChanged; }
+		}
+
+		/// <summary>Tells the rig to go back behind the player.</summary>
+		public Signal<bool> reset
+		{
+			get { return _reset; }
+		}
+
+		public void RegisterCamera(UniqueCameraId cameraId, Camera camera)
+		{
+			_cameras[cameraId] = camera;
+			if (camera != null)
+			{
+				camera.enabled = (uint)cameraId == _activeCameraId;
+			}
+		}
+
+		public Camera GetCamera(UniqueCameraId cameraId)
+		{
+			Camera camera;
+			return _cameras.TryGetValue(cameraId, out camera) ? camera : null;
+		}
+
+		/// <summary>Makes this camera render and the others stop.</summary>
+		public void ActivateCamera(UniqueCameraId cameraId)
+		{
+			_activeCameraId = (uint)cameraId;
+			foreach (KeyValuePair<UniqueCameraId, Camera> entry in _cameras)
+			{
+				if (entry.Value != null)
+				{
+					entry.Value.enabled = entry.Key == cameraId;
+				}
+			}
+		}
+
+		public void Reset()
+		{
+			_cameras.Clear();
+			_activeCameraId = (uint)UniqueCameraId.MAIN;
+			_setting = UniqueCameraId.MAIN;
+			_frozen = false;
+			_onBridge = false;
+		}
+
+		public void Destroy()
+		{
+			_cameras.Clear();
+			_uiHiddenForPicture.Dispose();
+			_settingChanged.Dispose();
+			_frozenChanged.Dispose();
+			_onBridgeChanged.Dispose();
+			_reset.Dispose();
+		}
+	}
+}

@@ -1,0 +1,57 @@
+using OwnionPerf.Type;
+using Prisaro.Asset;
+using Prisaro.Model;
+using UnityEngine;
+
+namespace Prisaro.Service
+{
+	/// <summary>
+	/// Renders the environment: sets the engine's fog to the environment's fog, and each frame moves the fog
+	/// blend toward its target.
+	/// </summary>
+	public class EnvironmnentRenderService : AbstractRenderService
+	{
+		private EnvironmentFxModel _environmentFxModel;
+
+		protected override bool IsEnabledBy(PerformanceParameters parameters)
+		{
+			return parameters.environment;
+		}
+
+		public override void Start()
+		{
+			base.Start();
+			_environmentFxModel = GetModel<EnvironmentFxModel>();
+			if (_environmentFxModel != null)
+			{
+				_environmentFxModel.fogChanged.Bind(FogChangedHandler);
+				if (_environmentFxModel.fog != null)
+				{
+					_environmentFxModel.fog.Apply();
+				}
+			}
+		}
+
+		public override void Update()
+		{
+			if (_environmentFxModel != null)
+			{
+				_environmentFxModel.Blend(Time.deltaTime);
+			}
+		}
+
+		public override void Destroy()
+		{
+			base.Destroy();
+			if (_environmentFxModel != null)
+			{
+				_environmentFxModel.fogChanged.Unbind(FogChangedHandler);
+			}
+		}
+
+		private void FogChangedHandler(FogParameters fog)
+		{
+			fog.Apply();
+		}
+	}
+}
