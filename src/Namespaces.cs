@@ -34,3 +34,15 @@ namespace Prisaro.View
 namespace Prisaro.State
 {
 }
+
+namespace OwnionPerf
+{
+}
+
+namespace Ownion.State
+{
+}
+
+namespace Ownion.Util
+{
+}

@@ -7,6 +7,22 @@ namespace UnityEngine
 	{
 		internal readonly List<Transform> children = new List<Transform>();
 		private Transform _parent;
+		private Vector3 _position = Vector3.zero;
+		private Quaternion _rotation = Quaternion.identity;
+
+		/// <summary>The place in the world, kept as set.</summary>
+		public Vector3 position
+		{
+			get { return _position; }
+			set { _position = value; }
+		}
+
+		/// <summary>The rotation in the world, kept as set.</summary>
+		public Quaternion rotation
+		{
+			get { return _rotation; }
+			set { _rotation = value; }
+		}
 
 		public Transform parent
 		{

@@ -36,6 +36,18 @@ namespace UnityEngine
 			return (a - b).magnitude;
 		}
 
+		/// <summary>The angle in degrees between two directions.</summary>
+		public static float Angle(Vector3 from, Vector3 to)
+		{
+			double lengths = from.magnitude * to.magnitude;
+			if (lengths == 0)
+			{
+				return 0f;
+			}
+			double cos = (from.x * to.x + from.y * to.y + from.z * to.z) / lengths;
+			return (float)(Math.Acos(Math.Max(-1.0, Math.Min(1.0, cos))) * 180.0 / Math.PI);
+		}
+
 		public static Vector3 operator +(Vector3 a, Vector3 b)
 		{
 			return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);

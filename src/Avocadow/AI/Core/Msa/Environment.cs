@@ -1,0 +1,9 @@
+namespace Avocadow.AI.Core.Msa
+{
+	/// <summary>
+	/// The world the agents live in.
+	/// </summary>
+	public class Environment
+	{
+	}
+}

@@ -1,0 +1,30 @@
+using Ownion.Controller;
+using Ownion.Event;
+using Prisaro.Model;
+using Prisaro.Type;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// Sets the player's stats from the horse ridden: its jump, and its stamina (STAMINA_STAT_VALUE a point
+	/// over STAMINA_BASE); when the event says so, the stamina is refilled.
+	/// </summary>
+	public class PlayerStatsController : AbstractController
+	{
+		public override void Execute()
+		{
+			PlayerModel playerModel = GetModel<PlayerModel>();
+			Horse horse = playerModel.currentHorse;
+			if (horse == null)
+			{
+				return;
+			}
+			playerModel.jump = horse.jump;
+			playerModel.maxStamina = PlayerModel.STAMINA_BASE + PlayerModel.STAMINA_STAT_VALUE * horse.stamina;
+			if (GetEvent<MVCEvent<bool>>().content || playerModel.stamina > playerModel.maxStamina)
+			{
+				playerModel.stamina = playerModel.maxStamina;
+			}
+		}
+	}
+}
