@@ -46,3 +46,7 @@ namespace Ownion.State
 namespace Ownion.Util
 {
 }
+
+namespace Avocadow.AI.Core.Msa.Updater
+{
+}
