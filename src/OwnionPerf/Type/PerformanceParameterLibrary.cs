@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace OwnionPerf.Type
 {
 	/// <summary>
 	/// The render parameters of the known devices, and those of any other device.
 	/// </summary>
-	[Serializable]
-	public class PerformanceParameterLibrary
+	public class PerformanceParameterLibrary : ScriptableObject
 	{
 		public PerformanceParameters defaultParameters = new PerformanceParameters();
 		public List<PerformanceParameters> deviceParameters = new List<PerformanceParameters>();

@@ -1,4 +1,5 @@
 using Avocadow.Type;
+using Ownion.Type;
 using Signal;
 using UnityEngine;
 
@@ -13,6 +14,10 @@ namespace Avocadow.AI.Core
 		private Engine _engine;
 		private Vector3 _direction = new Vector3(0f, 0f, 1f);
 		private Signal<IActor> _completeLookAt = new Signal<IActor>();
+		/// <summary>A turn takes a frame at least.</summary>
+		private static readonly float MIN_TURN_DURATION = 0.001f;
+		private Timer _turn;
+		private Vector3 _lookAtDirection;
 
 		public Actor(GameObject gameObject, Engine engine)
 		{
@@ -45,14 +50,28 @@ namespace Avocadow.AI.Core
 			get { return _completeLookAt; }
 		}
 
-		/// <summary>Turns the actor toward the target (at once: the turn is the engine's animation).</summary>
+		/// <summary>Turns the actor toward the target at its engine's angular speed (radians a second);
+		/// completeLookAt tells when it faces it.</summary>
 		public void LookAt(Vector3 target)
 		{
 			Vector3 toward = new Vector3(target.x - position.x, 0f, target.z - position.z);
-			if (toward.magnitude > 0f)
+			_lookAtDirection = toward.magnitude > 0f ? toward * (1f / toward.magnitude) : _direction;
+			float angle = Vector3.Angle(_direction, _lookAtDirection) * (float)System.Math.PI / 180f;
+			float duration = _engine.angularSpeed > 0f ? angle / _engine.angularSpeed : 0f;
+			if (_turn != null)
 			{
-				_direction = toward * (1f / toward.magnitude);
+				_turn.Dispose();
 			}
+			_turn = new Timer(System.Math.Max(duration, MIN_TURN_DURATION), false);
+			_turn.ticked.Bind(TurnedHandler);
+			_turn.Start();
+		}
+
+		private void TurnedHandler(Timer timer)
+		{
+			_turn.Dispose();
+			_turn = null;
+			_direction = _lookAtDirection;
 			_completeLookAt.Execute(this);
 		}
 	}
