@@ -27,6 +27,7 @@ namespace Prisaro.Model
 		public uint activeCameraId
 		{
 			get { return _activeCameraId; }
+			set { _activeCameraId = value; }
 		}
 
 		public UniqueCameraId setting

@@ -5,10 +5,13 @@ using Ownion.Model;
 namespace Prisaro.Model
 {
 	/// <summary>
-	/// The maps and the one the player is on.
+	/// The maps and the one the player is on; isCompetition says whether it is a competition's course.
 	/// </summary>
 	public class MapModel : IModel
 	{
+		private bool _isCompetition;
+		private int _sceneId;
+
 		/// <summary>The scene of each map.</summary>
 		public static readonly Dictionary<MapEnum, string> MAP_NAMES = new Dictionary<MapEnum, string>()
 		{
@@ -16,13 +19,22 @@ namespace Prisaro.Model
 			{ MapEnum.COAST, "Coast" }
 		};
 
-		private int _sceneId;
+		public bool isCompetition
+		{
+			get { return _isCompetition; }
+			set { _isCompetition = value; }
+		}
 
 		/// <summary>The map of the running scene (a MapEnum value).</summary>
 		public int sceneId
 		{
 			get { return _sceneId; }
 			set { _sceneId = value; }
+		}
+
+		public bool IsCurrentMapACompetition()
+		{
+			return _isCompetition;
 		}
 
 		public void Reset()

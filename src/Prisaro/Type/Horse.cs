@@ -1,33 +1,22 @@
 namespace Prisaro.Type
 {
 	/// <summary>
-	/// A horse of the player.
+	/// A horse of the player: its stats (speed, jump, stamina), tier, personality stamps (one bit each in
+	/// stampMask), confidence, the distance it has run, whether it is divine.
 	/// </summary>
 	public class Horse
 	{
-		private int _speed;
-		private int _stamina;
-		private int _jump;
+		/// <summary>Horses of other players to groom fully before the player's horse gains confidence.</summary>
+		public static readonly int CONFIDENCE_GROOM_THRESHOLD = 3;
 
-		/// <summary>The speed stat.</summary>
-		public int speed
-		{
-			get { return _speed; }
-			set { _speed = value; }
-		}
-
-		/// <summary>The stamina stat.</summary>
-		public int stamina
-		{
-			get { return _stamina; }
-			set { _stamina = value; }
-		}
-
-		/// <summary>The jump stat: the highest obstacle level the horse clears.</summary>
-		public int jump
-		{
-			get { return _jump; }
-			set { _jump = value; }
-		}
+		public uint id;
+		public int speed;
+		public int jump;
+		public int stamina;
+		public int stampMask;
+		public int tier;
+		public int confidence;
+		public float ranDistance;
+		public bool isDivine;
 	}
 }

@@ -3,25 +3,24 @@ using UnityEngine;
 namespace Prisaro.Type
 {
 	/// <summary>
-	/// An animation of the player's horse: its animator state, and for animations that move the horse, the
-	/// move and turn the animation makes.
+	/// An animation of the player that moves the horse (not in place): its animator state, and the move and turn
+	/// it ends with.
 	/// </summary>
 	public class PlayerAnimation
 	{
 		private string _state;
-		private Vector3 _deltaPosition = Vector3.zero;
-		private Quaternion _deltaRotation = Quaternion.identity;
+		private Vector3 _offset;
+		private Quaternion _rotation;
 
-		public PlayerAnimation(string state)
+		public PlayerAnimation(string state) : this(state, Vector3.zero, Quaternion.identity)
 		{
-			_state = state;
 		}
 
-		public PlayerAnimation(string state, Vector3 deltaPosition, Quaternion deltaRotation)
+		public PlayerAnimation(string state, Vector3 offset, Quaternion rotation)
 		{
 			_state = state;
-			_deltaPosition = deltaPosition;
-			_deltaRotation = deltaRotation;
+			_offset = offset;
+			_rotation = rotation;
 		}
 
 		public string state
@@ -29,14 +28,14 @@ namespace Prisaro.Type
 			get { return _state; }
 		}
 
-		public Vector3 deltaPosition
+		public Vector3 offset
 		{
-			get { return _deltaPosition; }
+			get { return _offset; }
 		}
 
-		public Quaternion deltaRotation
+		public Quaternion rotation
 		{
-			get { return _deltaRotation; }
+			get { return _rotation; }
 		}
 	}
 }

@@ -3,24 +3,24 @@ using Prisaro.Type.Enum;
 namespace Prisaro.Type
 {
 	/// <summary>
-	/// A pace of the player's horse: its rank, its speed range and its animation; its speed is the top of the
-	/// range.
+	/// A pace of the player's horse: its index (0 idle .. 5 sprint), its name, the range of speeds it covers
+	/// (speed, the lowest, to speedMax) and the animation that plays it.
 	/// </summary>
 	public class PlayerPace
 	{
 		private int _index;
 		private PaceNames _name;
-		private float _speedMin;
+		private float _speed;
 		private float _speedMax;
-		private string _animationName;
+		private string _animation;
 
-		public PlayerPace(int index, PaceNames name, float speedMin, float speedMax, string animationName)
+		public PlayerPace(int index, PaceNames name, float speed, float speedMax, string animation)
 		{
 			_index = index;
 			_name = name;
-			_speedMin = speedMin;
+			_speed = speed;
 			_speedMax = speedMax;
-			_animationName = animationName;
+			_animation = animation;
 		}
 
 		public int index
@@ -33,9 +33,9 @@ namespace Prisaro.Type
 			get { return _name; }
 		}
 
-		public float speedMin
+		public float speed
 		{
-			get { return _speedMin; }
+			get { return _speed; }
 		}
 
 		public float speedMax
@@ -43,14 +43,9 @@ namespace Prisaro.Type
 			get { return _speedMax; }
 		}
 
-		public float speed
+		public string animation
 		{
-			get { return _speedMax; }
-		}
-
-		public string animationName
-		{
-			get { return _animationName; }
+			get { return _animation; }
 		}
 	}
 }

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine (not Unity's code): the engine's random numbers (the game names the type).
+// Stand-in for the Unity engine (not Unity's code): random numbers. The game's files name it; none of them
+// draws a number yet.
 namespace UnityEngine
 {
 	public static class Random

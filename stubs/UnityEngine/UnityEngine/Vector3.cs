@@ -31,21 +31,21 @@ namespace UnityEngine
 			get { return (float)Math.Sqrt(x * x + y * y + z * z); }
 		}
 
-		public static float Distance(Vector3 a, Vector3 b)
-		{
-			return (a - b).magnitude;
-		}
-
 		/// <summary>The angle in degrees between two directions.</summary>
 		public static float Angle(Vector3 from, Vector3 to)
 		{
-			double lengths = from.magnitude * to.magnitude;
-			if (lengths == 0)
+			float magnitudes = from.magnitude * to.magnitude;
+			if (magnitudes == 0f)
 			{
 				return 0f;
 			}
-			double cos = (from.x * to.x + from.y * to.y + from.z * to.z) / lengths;
-			return (float)(Math.Acos(Math.Max(-1.0, Math.Min(1.0, cos))) * 180.0 / Math.PI);
+			float cos = (from.x * to.x + from.y * to.y + from.z * to.z) / magnitudes;
+			return (float)(System.Math.Acos(System.Math.Max(-1f, System.Math.Min(1f, cos))) * 180.0 / System.Math.PI);
+		}
+
+		public static float Distance(Vector3 a, Vector3 b)
+		{
+			return (a - b).magnitude;
 		}
 
 		public static Vector3 operator +(Vector3 a, Vector3 b)

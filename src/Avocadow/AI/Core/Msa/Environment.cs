@@ -1,7 +1,7 @@
 namespace Avocadow.AI.Core.Msa
 {
 	/// <summary>
-	/// The world the agents live in.
+	/// The simulation the agents live in.
 	/// </summary>
 	public class Environment
 	{

@@ -1,16 +1,9 @@
 namespace Avocadow.AI.Core.Msa.Module
 {
 	/// <summary>
-	/// An ability of an agent, added to it.
+	/// A part of an agent (its body, locomotion, animation, senses ...), added to it and found by its type.
 	/// </summary>
 	public abstract class AbstractModule
 	{
-		private Agent _owner;
-
-		public Agent Owner
-		{
-			get { return _owner; }
-			set { _owner = value; }
-		}
 	}
 }

@@ -7,9 +7,9 @@ using UnityEngine;
 namespace Avocadow.AI.Core.Msa.Module
 {
 	/// <summary>
-	/// Plays the agent's animations: a triggered animation parameter stays locked until its animation ends;
-	/// animatorStateChanged tells each state the animator leaves, and the callbacks bound to a state's end hear
-	/// it end (with the animator and the state's hash).
+	/// The agent's animations: an animation locked (playing and not to be cut) is told by IsLocked.
+	/// animatorStateChanged tells each state the animator leaves (the animator and the state's hash), and the
+	/// callbacks bound to a state's end hear that state end.
 	/// </summary>
 	public class AnimationModule : AbstractModule
 	{
@@ -17,22 +17,19 @@ namespace Avocadow.AI.Core.Msa.Module
 		private Dictionary<string, Signal<Tuple<Animator, int>>> _animationEnded = new Dictionary<string, Signal<Tuple<Animator, int>>>();
 		private Signal<Tuple<Animator, int>> _animatorStateChanged = new Signal<Tuple<Animator, int>>();
 
+		public List<string> locked
+		{
+			get { return _locked; }
+		}
+
 		public Signal<Tuple<Animator, int>> animatorStateChanged
 		{
 			get { return _animatorStateChanged; }
 		}
 
-		public void Trigger(string parameter)
+		public bool IsLocked(string animation)
 		{
-			if (!_locked.Contains(parameter))
-			{
-				_locked.Add(parameter);
-			}
-		}
-
-		public bool IsLocked(string parameter)
-		{
-			return _locked.Contains(parameter);
+			return _locked.Contains(animation);
 		}
 
 		public void BindAnimationEnded(string state, Action<Tuple<Animator, int>> callback)
@@ -46,11 +43,9 @@ namespace Avocadow.AI.Core.Msa.Module
 			ended.Bind(callback);
 		}
 
-		/// <summary>The animator left this state, whose animation was triggered by parameter: the parameter is
-		/// unlocked and the state's end is told.</summary>
-		public void EndAnimation(Animator animator, string state, string parameter)
+		/// <summary>The animator left this state: its end is told.</summary>
+		public void EndAnimation(Animator animator, string state)
 		{
-			_locked.Remove(parameter);
 			Tuple<Animator, int> info = new Tuple<Animator, int>(animator, state.GetHashCode());
 			_animatorStateChanged.Execute(info);
 			Signal<Tuple<Animator, int>> ended;

@@ -1,7 +1,7 @@
 namespace Avocadow.AI.Core.Msa.Module
 {
 	/// <summary>
-	/// What the agent hears around it.
+	/// What the agent hears.
 	/// </summary>
 	public class AuditionModule : AbstractModule
 	{

@@ -1,7 +1,7 @@
 namespace Avocadow.AI.Core.Msa.Module
 {
 	/// <summary>
-	/// The agent's body: its shape in the world.
+	/// The agent's body.
 	/// </summary>
 	public class BodyModule : AbstractModule
 	{

@@ -1,7 +1,7 @@
 namespace Avocadow.AI.Core.Msa.Module
 {
 	/// <summary>
-	/// Places the agent's limbs on the ground it walks.
+	/// The agent's limbs placed on what they touch (inverse kinematics).
 	/// </summary>
 	public class IKModule : AbstractModule
 	{

@@ -1,26 +1,40 @@
-using Avocadow.Type;
 using UnityEngine;
 
 namespace Avocadow.AI.Core.Msa.Module
 {
 	/// <summary>
-	/// Moves the agent: the engine of its actor, and turning it toward a position.
+	/// How the agent moves: its actor in the scene, its engine, and the point it turns to (LookAt).
 	/// </summary>
 	public class LocomotionModule : AbstractModule
 	{
-		public IActor Actor
+		private IActor _actor;
+		private LocomotionEngine _engine = new LocomotionEngine();
+		private Vector3 _lookAtTarget;
+
+		public LocomotionModule(IActor actor)
 		{
-			get { return Owner.actor; }
+			_actor = actor;
 		}
 
-		public Engine engine
+		public IActor Actor
 		{
-			get { return Owner.actor.engine; }
+			get { return _actor; }
+		}
+
+		public LocomotionEngine engine
+		{
+			get { return _engine; }
+		}
+
+		/// <summary>The point the agent turns to (LookAt); its actor tells completeLookAt once turned.</summary>
+		public Vector3 lookAtTarget
+		{
+			get { return _lookAtTarget; }
 		}
 
 		public void LookAt(Vector3 position)
 		{
-			Owner.actor.LookAt(position);
+			_lookAtTarget = position;
 		}
 	}
 }

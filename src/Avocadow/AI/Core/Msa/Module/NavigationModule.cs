@@ -1,7 +1,7 @@
 namespace Avocadow.AI.Core.Msa.Module
 {
 	/// <summary>
-	/// Finds the agent's way through the world.
+	/// How the agent finds its way.
 	/// </summary>
 	public class NavigationModule : AbstractModule
 	{

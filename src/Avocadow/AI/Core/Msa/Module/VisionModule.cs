@@ -1,7 +1,7 @@
 namespace Avocadow.AI.Core.Msa.Module
 {
 	/// <summary>
-	/// What the agent sees around it.
+	/// What the agent sees.
 	/// </summary>
 	public class VisionModule : AbstractModule
 	{

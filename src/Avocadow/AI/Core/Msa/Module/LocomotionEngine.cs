@@ -1,17 +1,16 @@
-namespace Avocadow.Type
+namespace Avocadow.AI.Core.Msa.Module
 {
 	/// <summary>
-	/// What moves an actor: its speed, the speed it goes toward, the most it may reach, how fast it turns, and
-	/// how hard it speeds up and slows down.
+	/// The motion of an agent: its speed and the speed it heads for (up to maxSpeed), how fast it turns, how fast
+	/// it slows down.
 	/// </summary>
-	public class Engine
+	public class LocomotionEngine
 	{
 		private float _speed;
 		private float _targetSpeed;
 		private float _maxSpeed;
 		private float _angularSpeed;
-		private float _accelerationFactor = 1f;
-		private float _deccelerationFactor = 1f;
+		private float _deccelerationFactor;
 
 		public float speed
 		{
@@ -35,12 +34,6 @@ namespace Avocadow.Type
 		{
 			get { return _angularSpeed; }
 			set { _angularSpeed = value; }
-		}
-
-		public float accelerationFactor
-		{
-			get { return _accelerationFactor; }
-			set { _accelerationFactor = value; }
 		}
 
 		public float deccelerationFactor
