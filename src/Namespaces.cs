@@ -150,3 +150,7 @@ namespace UIManager.Model
 namespace Avocadow.AI.Core.Msa.Updater
 {
 }
+
+namespace Ownion.Event.Responder
+{
+}

@@ -7,5 +7,7 @@ namespace Prisaro.Mediator
 	/// </summary>
 	public class ObstacleMediator : AbstractMediator
 	{
+		/// <summary>The jump stat a horse needs to clear the obstacle easily.</summary>
+		public int level;
 	}
 }

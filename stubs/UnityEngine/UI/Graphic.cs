@@ -12,5 +12,10 @@ namespace UnityEngine.UI
 			get { return _color; }
 			set { _color = value; }
 		}
+
+		/// <summary>Asks the engine to draw the element again (nothing is drawn here).</summary>
+		public virtual void SetAllDirty()
+		{
+		}
 	}
 }

@@ -8,6 +8,7 @@ namespace UnityEngine
 		internal readonly List<Transform> children = new List<Transform>();
 		private Transform _parent;
 		private Quaternion _rotation = Quaternion.identity;
+		private Vector3 _localScale = Vector3.one;
 
 		public Transform parent
 		{
@@ -19,6 +20,12 @@ namespace UnityEngine
 		{
 			get { return _rotation; }
 			set { _rotation = value; }
+		}
+
+		public Vector3 localScale
+		{
+			get { return _localScale; }
+			set { _localScale = value; }
 		}
 
 		public void SetParent(Transform newParent)

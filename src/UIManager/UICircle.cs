@@ -1,0 +1,29 @@
+using UnityEngine.UI;
+
+namespace UIManager
+{
+	/// <summary>
+	/// A ring drawn by the UI: its radius as a part of its rect (0 to 1) and its thickness; the engine draws it.
+	/// </summary>
+	public class UICircle : Graphic
+	{
+		private float _fillRatio = 1f;
+		private float _thickness = 1f;
+
+		public float fillRatio
+		{
+			get { return _fillRatio; }
+		}
+
+		public float thickness
+		{
+			get { return _thickness; }
+		}
+
+		public void SetUpCircle(float fillRatio, float thickness)
+		{
+			_fillRatio = fillRatio;
+			_thickness = thickness;
+		}
+	}
+}
