@@ -6,7 +6,7 @@ using Prisaro.Type;
 namespace Prisaro.Controller
 {
 	/// <summary>
-	/// Sets the player's stats from the horse ridden: its jump, and its stamina (STAMINA_STAT_VALUE a point
+	/// Sets the player's stats from the current horse: its jump, and its stamina (STAMINA_STAT_VALUE a point
 	/// over STAMINA_BASE); when the event says so, the stamina is refilled.
 	/// </summary>
 	public class PlayerStatsController : AbstractController
@@ -14,7 +14,7 @@ namespace Prisaro.Controller
 		public override void Execute()
 		{
 			PlayerModel playerModel = GetModel<PlayerModel>();
-			Horse horse = playerModel.currentHorse;
+			Horse horse = GetModel<HorsesModel>().GetCurrentHorse();
 			if (horse == null)
 			{
 				return;
