@@ -146,3 +146,11 @@ namespace QuestTool.Type.Step
 namespace UIManager.Model
 {
 }
+
+namespace Avocadow.AI.Core.Msa.Updater
+{
+}
+
+namespace Ownion.Event.Responder
+{
+}

@@ -10,6 +10,7 @@ namespace Prisaro.Model
 	public class MapModel : IModel
 	{
 		private bool _isCompetition;
+		private int _sceneId;
 
 		/// <summary>The scene of each map.</summary>
 		public static readonly Dictionary<MapEnum, string> MAP_NAMES = new Dictionary<MapEnum, string>()
@@ -22,6 +23,13 @@ namespace Prisaro.Model
 		{
 			get { return _isCompetition; }
 			set { _isCompetition = value; }
+		}
+
+		/// <summary>The map of the running scene (a MapEnum value).</summary>
+		public int sceneId
+		{
+			get { return _sceneId; }
+			set { _sceneId = value; }
 		}
 
 		public bool IsCurrentMapACompetition()
