@@ -30,24 +30,6 @@ namespace Prisaro.Tests
 			}
 		}
 
-		/// <summary>Starts the opening screen, and runs until its start is over: the map scene is asked for when
-		/// the player was not signed in yet, and that scene's load ends the opening screen.</summary>
-		private static OpeningScreenContext StartOpeningScreen(GameHost host)
-		{
-			OpeningScreenContext context = host.Start<OpeningScreenContext>();
-			StartingApplicationModel start = context.GetModel<StartingApplicationModel>();
-			Assert.True(host.RunUntil(() => start.state == Ownion.Model.ModelState.READY));
-			EngineLoop.Frame();
-			return context;
-		}
-
-		/// <summary>Signs in, then starts again: the context of the second start is alive for the test.</summary>
-		private static OpeningScreenContext Connect(GameHost host)
-		{
-			StartOpeningScreen(host);
-			return StartOpeningScreen(host);
-		}
-
 		[Fact]
 		public void TheStartSignsInANewPlayerThatTheServerMakesAndAsksForItsMapScene()
 		{
@@ -76,7 +58,7 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				StartOpeningScreen(host);
+				host.StartOpeningScreen();
 				GameServer.Player player = host.server.game.players[0];
 				player.profile["name"] = "Ada";
 				player.metrics[(int)MetricEnum.KM] = 30;
@@ -85,7 +67,7 @@ namespace Prisaro.Tests
 				player.hardCurrency = 40;
 				ContextHandler.GetInstance().ResetSingletonModel();
 
-				OpeningScreenContext context = StartOpeningScreen(host);
+				OpeningScreenContext context = host.StartOpeningScreen();
 				UserModel user = context.GetModel<UserModel>();
 				Assert.Single(host.server.game.players);
 				Assert.Equal(player.id, user.playerId);
@@ -106,7 +88,7 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				OpeningScreenContext context = Connect(host);
+				OpeningScreenContext context = host.SignIn();
 				UserModel user = context.GetModel<UserModel>();
 				bool reset = false;
 				user.accountReset.Bind(delegate(bool value) { reset = value; });
@@ -143,7 +125,7 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				OpeningScreenContext context = Connect(host);
+				OpeningScreenContext context = host.SignIn();
 				GameServer.Player player = host.server.game.players[0];
 
 				context.dispatcher.Dispatch(new MVCEvent<bool>(UserEvent.SET_ENABLE_NOTIFICATION, false));
@@ -158,7 +140,7 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				OpeningScreenContext context = Connect(host);
+				OpeningScreenContext context = host.SignIn();
 				FacebookModel facebook = context.GetModel<FacebookModel>();
 				bool? connected = null;
 				facebook.connected.Bind(delegate(bool value) { connected = value; });
@@ -177,7 +159,7 @@ namespace Prisaro.Tests
 			_networkEvents.Clear();
 			using (GameHost host = new GameHost())
 			{
-				OpeningScreenContext context = Connect(host);
+				OpeningScreenContext context = host.SignIn();
 				context.BindController<NetworkEventController>(NetworkEvent.REMOVE_REQUEST);
 				Dictionary<string, string> unknownField = new Dictionary<string, string>();
 				unknownField["no_such_field"] = "1";

@@ -1,0 +1,71 @@
+using System.Reflection;
+using Prisaro.Context;
+using Prisaro.Mediator;
+using Prisaro.Model;
+using Prisaro.Type.Enum;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Prisaro.Tests
+{
+	[Collection("Engine")]
+	public class SettingsTests
+	{
+		/// <summary>Sets a field as the scene would have saved it.</summary>
+		private static void SetSerialized(object target, string field, object value)
+		{
+			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+		}
+
+		[Fact]
+		public void TheVolumeSliderChangesTheMusicVolumeAndKeepsItOnRelease()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.Start<OpeningScreenContext>();
+				GameObject view = new GameObject("Music volume");
+				view.SetActive(false);
+				SliderSetVolumeMediator mediator = view.AddComponent<SliderSetVolumeMediator>();
+				SetSerialized(mediator, "_soundType", SoundTypeEnum.MUSIC);
+				view.SetActive(true);
+				EngineLoop.Frame();
+				Slider slider = view.GetComponent<Slider>();
+				Assert.Equal(1f, slider.value);
+
+				slider.value = 0.25f;
+				mediator.OnPointerUp(new PointerEventData());
+
+				Assert.Equal(0.25f, MSDKGamePreferences.GetFloat(MSDKGamePreferences.PREF_MUSIC_VOLUME, 1f));
+				Assert.Equal(1f, MSDKGamePreferences.GetFloat(MSDKGamePreferences.PREF_SFX_VOLUME, 1f));
+				MSDKGamePreferences.SetFloat(MSDKGamePreferences.PREF_MUSIC_VOLUME, 1f);
+			}
+		}
+
+		[Fact]
+		public void TheNotificationButtonSwitchesTheSettingAndItsLabels()
+		{
+			using (GameHost host = new GameHost())
+			{
+				UserModel user = host.SignIn().GetModel<UserModel>();
+				GameObject view = new GameObject("Notifications");
+				view.SetActive(false);
+				EnableNotificationButtonMediator mediator = view.AddComponent<EnableNotificationButtonMediator>();
+				Text yes = new GameObject("Yes").AddComponent<Text>();
+				Text no = new GameObject("No").AddComponent<Text>();
+				SetSerialized(mediator, "_yesOption", yes);
+				SetSerialized(mediator, "_noOption", no);
+				view.SetActive(true);
+				EngineLoop.Frame();
+				Assert.True(yes.gameObject.activeSelf);
+
+				view.GetComponent<Button>().onClick.Invoke();
+
+				Assert.False(user.enableNotification);
+				Assert.False(yes.gameObject.activeSelf);
+				Assert.True(no.gameObject.activeSelf);
+			}
+		}
+	}
+}
