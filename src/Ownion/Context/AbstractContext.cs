@@ -21,6 +21,7 @@ namespace Ownion.Context
 	{
 		private static AbstractContext _current;
 		private static readonly Dictionary<System.Type, IModel> _awaited = new Dictionary<System.Type, IModel>();
+		private static readonly Dictionary<System.Type, Dictionary<int, IModel>> _awaitedDuplicates = new Dictionary<System.Type, Dictionary<int, IModel>>();
 		private static readonly List<AbstractMediator> _waitingMediators = new List<AbstractMediator>();
 		private static readonly Dictionary<System.Type, AbstractService> _singletonServices = new Dictionary<System.Type, AbstractService>();
 
@@ -30,6 +31,7 @@ namespace Ownion.Context
 		private readonly Dictionary<System.Type, Dictionary<int, IModel>> _duplicates = new Dictionary<System.Type, Dictionary<int, IModel>>();
 		private readonly Dictionary<System.Type, AbstractController> _controllers = new Dictionary<System.Type, AbstractController>();
 		private readonly List<AbstractService> _services = new List<AbstractService>();
+		private readonly Dictionary<int, AbstractService> _servicesById = new Dictionary<int, AbstractService>();
 
 		/// <summary>The running context, which the views' mediators reach.</summary>
 		public static AbstractContext current
@@ -199,7 +201,13 @@ namespace Ownion.Context
 			}
 			if (!duplicates.ContainsKey(id))
 			{
-				duplicates[id] = new T();
+				IModel model = null;
+				Dictionary<int, IModel> awaited;
+				if (_awaitedDuplicates.TryGetValue(typeof(T), out awaited) && awaited.TryGetValue(id, out model))
+				{
+					awaited.Remove(id);
+				}
+				duplicates[id] = model ?? new T();
 			}
 		}
 
@@ -224,6 +232,13 @@ namespace Ownion.Context
 		{
 			service.context = this;
 			_services.Add(service);
+		}
+
+		/// <summary>Registers the service under an id, for services of one type registered more than once.</summary>
+		public void RegisterService(AbstractService service, int id)
+		{
+			RegisterService(service);
+			_servicesById[id] = service;
 		}
 		/// <summary>The same instance serves every context that registers it as a singleton.</summary>
 		public void RegisterServiceAsSingleton<T>() where T : AbstractService, new()
@@ -268,6 +283,29 @@ namespace Ownion.Context
 			return null;
 		}
 
+		/// <summary>The running context's instance of the model for the id, or the one that will serve once a context binds it.</summary>
+		public static T WaitDuplicate<T>(int id) where T : class, IModel, new()
+		{
+			T model = _current != null ? _current.GetDuplicate<T>(id) : null;
+			if (model == null)
+			{
+				Dictionary<int, IModel> awaited;
+				if (!_awaitedDuplicates.TryGetValue(typeof(T), out awaited))
+				{
+					awaited = new Dictionary<int, IModel>();
+					_awaitedDuplicates[typeof(T)] = awaited;
+				}
+				IModel waiting;
+				if (!awaited.TryGetValue(id, out waiting))
+				{
+					waiting = new T();
+					awaited[id] = waiting;
+				}
+				model = (T)waiting;
+			}
+			return model;
+		}
+
 		public bool ModelExists<T>() where T : class, IModel
 		{
 			return GetModel<T>() != null;
@@ -300,6 +338,23 @@ namespace Ownion.Context
 				}
 			}
 			return null;
+		}
+
+		/// <summary>The service registered under the id, or null.</summary>
+		public T GetServiceById<T>(int id) where T : AbstractService
+		{
+			AbstractService service;
+			if (_servicesById.TryGetValue(id, out service))
+			{
+				return service as T;
+			}
+			return null;
+		}
+
+		internal bool IsDuplicateBound(System.Type type, int id)
+		{
+			Dictionary<int, IModel> duplicates;
+			return _duplicates.TryGetValue(type, out duplicates) && duplicates.ContainsKey(id);
 		}
 
 		internal bool IsBound(System.Type type)

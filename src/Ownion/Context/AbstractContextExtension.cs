@@ -51,6 +51,11 @@ namespace Ownion.Context
 			_context.BindModelAsSingleton<T>();
 		}
 
+		protected void BindDuplicate<T>(int id) where T : class, IModel, new()
+		{
+			_context.BindDuplicate<T>(id);
+		}
+
 		protected ControllerBinding BindController<T>(int eventId) where T : AbstractController, new()
 		{
 			return _context.BindController<T>(eventId);
@@ -59,6 +64,11 @@ namespace Ownion.Context
 		protected void RegisterService(AbstractService service)
 		{
 			_context.RegisterService(service);
+		}
+
+		protected void RegisterService(AbstractService service, int id)
+		{
+			_context.RegisterService(service, id);
 		}
 
 		protected void RegisterServiceAsSingleton<T>() where T : AbstractService, new()

@@ -56,6 +56,18 @@ namespace Ownion.Controller
 			return _context.GetService<T>();
 		}
 
+		/// <summary>The service registered under the id, or null.</summary>
+		public T GetServiceById<T>(int id) where T : AbstractService
+		{
+			return _context.GetServiceById<T>(id);
+		}
+
+		/// <summary>The instance of the model bound for the id (a map's, say), or null.</summary>
+		public T GetDuplicate<T>(int id) where T : class, IModel
+		{
+			return _context.GetDuplicate<T>(id);
+		}
+
 		public virtual void CreationComplete()
 		{
 		}

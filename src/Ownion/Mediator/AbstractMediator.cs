@@ -15,6 +15,7 @@ namespace Ownion.Mediator
 	public abstract class AbstractMediator : MonoBehaviour
 	{
 		private readonly List<System.Type> _waitedModels = new List<System.Type>();
+		private readonly List<KeyValuePair<System.Type, int>> _waitedDuplicates = new List<KeyValuePair<System.Type, int>>();
 
 		protected virtual void Start()
 		{
@@ -39,6 +40,13 @@ namespace Ownion.Mediator
 			foreach (System.Type type in _waitedModels)
 			{
 				if (!AbstractContext.current.IsBound(type))
+				{
+					return false;
+				}
+			}
+			foreach (KeyValuePair<System.Type, int> duplicate in _waitedDuplicates)
+			{
+				if (!AbstractContext.current.IsDuplicateBound(duplicate.Key, duplicate.Value))
 				{
 					return false;
 				}
@@ -84,6 +92,25 @@ namespace Ownion.Mediator
 		public T GetService<T>() where T : AbstractService
 		{
 			return AbstractContext.current.GetService<T>();
+		}
+
+		/// <summary>The service registered under the id, or null.</summary>
+		public T GetServiceById<T>(int id) where T : AbstractService
+		{
+			return AbstractContext.current.GetServiceById<T>(id);
+		}
+
+		/// <summary>The instance of the model bound for the id (a map's, say), or null.</summary>
+		public T GetDuplicate<T>(int id) where T : class, IModel
+		{
+			return AbstractContext.current.GetDuplicate<T>(id);
+		}
+
+		/// <summary>The model for the id, counted among those that ModelsReady waits for.</summary>
+		public T WaitDuplicate<T>(int id) where T : class, IModel, new()
+		{
+			_waitedDuplicates.Add(new KeyValuePair<System.Type, int>(typeof(T), id));
+			return AbstractContext.WaitDuplicate<T>(id);
 		}
 	}
 }
