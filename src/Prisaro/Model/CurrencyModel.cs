@@ -68,6 +68,11 @@ namespace Prisaro.Model
 			}
 		}
 
+		public void AddDeltaToSoftCurrency(int delta, SourceType source)
+		{
+			SetSoftCurrency(_softCurrency + delta, source);
+		}
+
 		public void AddDeltaToHardCurrency(int delta, SourceType source)
 		{
 			SetHardCurrency(_hardCurrency + delta, source);

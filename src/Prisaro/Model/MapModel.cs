@@ -10,6 +10,7 @@ namespace Prisaro.Model
 	public class MapModel : IModel
 	{
 		private bool _isCompetition;
+		private int _sceneId;
 
 		/// <summary>The scene of each map.</summary>
 		public static readonly Dictionary<MapEnum, string> MAP_NAMES = new Dictionary<MapEnum, string>()
@@ -17,6 +18,13 @@ namespace Prisaro.Model
 			{ MapEnum.TUTORIAL, "Tutorial" },
 			{ MapEnum.COAST, "Coast" }
 		};
+
+		/// <summary>The map the player is on.</summary>
+		public int sceneId
+		{
+			get { return _sceneId; }
+			set { _sceneId = value; }
+		}
 
 		public bool isCompetition
 		{

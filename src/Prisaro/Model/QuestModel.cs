@@ -6,12 +6,16 @@ namespace Prisaro.Model
 {
 	/// <summary>
 	/// The quests of a map (one model for each map): the story quest running there; mainQuestActiveChanged tells
-	/// each change of it.
+	/// each change of it. The challenge being played (challengeActive; challengeActiveChanged tells whether one is);
+	/// challengeSkipped tells the id of a challenge whose waiting time was skipped.
 	/// </summary>
 	public class QuestModel : AbstractStateModel
 	{
 		private StoryQuest _mainQuestActive;
 		private Signal<bool> _mainQuestActiveChanged = new Signal<bool>();
+		private AbstractChallenge _challengeActive;
+		private Signal<bool> _challengeActiveChanged = new Signal<bool>();
+		private Signal<int> _challengeSkipped = new Signal<int>();
 
 		public StoryQuest mainQuestActive
 		{
@@ -28,10 +32,32 @@ namespace Prisaro.Model
 			get { return _mainQuestActiveChanged; }
 		}
 
+		public AbstractChallenge challengeActive
+		{
+			get { return _challengeActive; }
+			set
+			{
+				_challengeActive = value;
+				_challengeActiveChanged.Execute(value != null);
+			}
+		}
+
+		public Signal<bool> challengeActiveChanged
+		{
+			get { return _challengeActiveChanged; }
+		}
+
+		public Signal<int> challengeSkipped
+		{
+			get { return _challengeSkipped; }
+		}
+
 		public override void Destroy()
 		{
 			base.Destroy();
 			_mainQuestActiveChanged.Dispose();
+			_challengeActiveChanged.Dispose();
+			_challengeSkipped.Dispose();
 		}
 	}
 }

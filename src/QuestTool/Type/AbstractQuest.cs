@@ -5,12 +5,15 @@ namespace QuestTool.Type
 {
 	/// <summary>
 	/// A quest of the scenario engine: its id (uid) and its state; stateChanged tells each change of state.
+	/// objectivesCompleted holds a bit for each objective done; changed tells each change of it.
 	/// </summary>
 	public abstract class AbstractQuest
 	{
 		private int _uid;
 		private QuestState _state;
 		private Signal<QuestState> _stateChanged = new Signal<QuestState>();
+		private int _objectivesCompleted;
+		private Signal<int> _changed = new Signal<int>();
 
 		public int uid
 		{
@@ -34,6 +37,21 @@ namespace QuestTool.Type
 		public Signal<QuestState> stateChanged
 		{
 			get { return _stateChanged; }
+		}
+
+		public int objectivesCompleted
+		{
+			get { return _objectivesCompleted; }
+			set
+			{
+				_objectivesCompleted = value;
+				_changed.Execute(value);
+			}
+		}
+
+		public Signal<int> changed
+		{
+			get { return _changed; }
 		}
 	}
 }

@@ -1,0 +1,77 @@
+using Ownion.Service;
+using QuestTool.Enum;
+using QuestTool.Type;
+using Signal;
+
+namespace Assets.Source.Service
+{
+	/// <summary>
+	/// Runs the scenario of one quest at a time. A context registers one for each kind of quest, under the
+	/// kind's id (STORY_QUEST, CHALLENGE, PS_QUEST, CONTEXTUAL, RANDOM_EVENTS), so that a quest of each kind can
+	/// run beside the others. currentQuest is the quest whose scenario runs, null when none; terminate tells the
+	/// end of a scenario (true when its quest succeeded).
+	/// </summary>
+	public class ScenarioService : AbstractService
+	{
+		#region Ids
+		public static readonly int STORY_QUEST = 0;
+		public static readonly int CHALLENGE = 1;
+		public static readonly int PS_QUEST = 2;
+		public static readonly int CONTEXTUAL = 3;
+		public static readonly int RANDOM_EVENTS = 4;
+		#endregion
+
+		private AbstractQuest _currentQuest;
+		private Signal<bool> _terminate = new Signal<bool>();
+
+		public ScenarioService()
+		{
+		}
+
+		public AbstractQuest currentQuest
+		{
+			get { return _currentQuest; }
+		}
+
+		public bool isStarted
+		{
+			get { return _currentQuest != null; }
+		}
+
+		public Signal<bool> terminate
+		{
+			get { return _terminate; }
+		}
+
+		public override void Start()
+		{
+			ChangeUpdateMode(ServiceUpdateMode.NEVER);
+		}
+
+		/// <summary>
+		/// Stops the running scenario, its quest ending in the state given. An interrupted scenario (a cancelled
+		/// one) stops silently; else terminate tells its end.
+		/// </summary>
+		public void StopCurrentScenario(QuestState state, bool interrupted = false)
+		{
+			if (_currentQuest == null)
+			{
+				return;
+			}
+
+			AbstractQuest quest = _currentQuest;
+			_currentQuest = null;
+			quest.state = state;
+
+			if (!interrupted)
+			{
+				_terminate.Execute(state == QuestState.SUCCESS);
+			}
+		}
+
+		public override void Destroy()
+		{
+			_terminate.Dispose();
+		}
+	}
+}

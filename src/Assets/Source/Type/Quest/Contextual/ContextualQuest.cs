@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using Prisaro.Model;
+using Prisaro.Type.Enum;
+using QuestTool.Type;
+using UnityEngine;
+
+namespace Assets.Source.Type.Quest.Contextual
+{
+	/// <summary>
+	/// A quest played once, the first time the player meets its context: the application entering its
+	/// applicationState, or its popup (popupId) shown, as its mode says.
+	/// </summary>
+	public class ContextualQuest : AbstractQuest
+	{
+		private string _title;
+		private Vector3 _position;
+		private int _mapId;
+		private ContextualQuestMode _mode;
+		private ApplicationState _applicationState;
+		private PopUpNames _popupId;
+		private List<string> _textFiles = new List<string>();
+
+		public string title
+		{
+			get { return _title; }
+			set { _title = value; }
+		}
+
+		public Vector3 position
+		{
+			get { return _position; }
+			set { _position = value; }
+		}
+
+		public int mapId
+		{
+			get { return _mapId; }
+			set { _mapId = value; }
+		}
+
+		public ContextualQuestMode mode
+		{
+			get { return _mode; }
+			set { _mode = value; }
+		}
+
+		public ApplicationState applicationState
+		{
+			get { return _applicationState; }
+			set { _applicationState = value; }
+		}
+
+		public PopUpNames popupId
+		{
+			get { return _popupId; }
+			set { _popupId = value; }
+		}
+
+		public List<string> textFiles
+		{
+			get { return _textFiles; }
+			set { _textFiles = value; }
+		}
+	}
+}
