@@ -1,0 +1,82 @@
+#region "Imports"
+using System;
+using Assets.Source.Controller.Quest.Contextual;
+using Assets.Source.Service;
+using Assets.Source.Type.Enum;
+using Ownion.Context;
+using Ownion.EventDispatcher;
+using Prisaro.Event;
+using Prisaro.Model;
+#endregion
+
+namespace Prisaro.Context.Extension
+{
+	/// <summary>
+	/// Plugs the quests of a scene into its context: the quests and activities of each map (one model of each
+	/// for each map), the objectives, a scenario service for each kind of quest, and the controllers of the
+	/// challenges, the activities and the contextual quests. On start it asks for the challenges and the
+	/// quests of the scene, the story starting from startQuestId (-1: where the player is).
+	/// </summary>
+	public class QuestExtension : AbstractContextExtension
+	{
+		private int _startQuestId;
+		private MapEnum _sceneId;
+
+		#region "Public methods"
+		public QuestExtension (int startQuestId, MapEnum sceneId) : base()
+		{
+			_startQuestId = startQuestId;
+			_sceneId = sceneId;
+		}
+
+		public int startQuestId
+		{
+			get { return _startQuestId; }
+		}
+
+		public MapEnum sceneId
+		{
+			get { return _sceneId; }
+		}
+
+		public override void BindExtensionModels ()
+		{
+			foreach (MapEnum map in Enum.GetValues(typeof(MapEnum)))
+			{
+				this.BindDuplicate<QuestModel>( (int)map );
+				this.BindDuplicate<ActivityModel>( (int)map );
+			}
+			this.BindModel<NavigationModel>();
+		}
+
+		public override void BindExtensionControllers ()
+		{
+			this.BindController<ChangeChallengeController>( QuestEvent.CHANGE_CHALLENGE );
+			this.BindController<StartChallengeController>( QuestEvent.START_CHALLENGE );
+			this.BindController<TerminateChallengeController>( QuestEvent.TERMINATE_CHALLENGE );
+			this.BindController<CancelChallengeController>( QuestEvent.CANCEL_CHALLENGE );
+			this.BindController<SkipCookingTimeController>( QuestEvent.SKIP_COOKING_TIME );
+			this.BindController<EndContextualQuestController>( QuestEvent.END_CONTEXTUAL_QUEST );
+
+			this.BindController<SetVisibleActivityController>( ActivityEvent.SET_VISIBLE_ACTIVITY );
+			this.BindController<ActivityDoneController>( ActivityEvent.ACTIVITY_DONE );
+			this.BindController<CancelActivitiesController>( ActivityEvent.CANCEL_ACTIVITIES );
+		}
+
+		public override void BindExtensionServices ()
+		{
+			this.RegisterService( new ScenarioService(), ScenarioService.STORY_QUEST );
+			this.RegisterService( new ScenarioService(), ScenarioService.CHALLENGE );
+			this.RegisterService( new ScenarioService(), ScenarioService.PS_QUEST );
+			this.RegisterService( new ScenarioService(), ScenarioService.CONTEXTUAL );
+			this.RegisterService( new ScenarioService(), ScenarioService.RANDOM_EVENTS );
+		}
+
+		public override void DispatchStartEvents (Dispatcher dispatcher)
+		{
+			dispatcher.Dispatch( new QuestEvent(QuestEvent.INIT_CHALLENGE, _sceneId) );
+			dispatcher.Dispatch( new QuestEvent(QuestEvent.INIT_QUESTS, _sceneId, _startQuestId) );
+		}
+		#endregion
+	}
+}
