@@ -29,6 +29,12 @@ namespace UnityEngine.SceneManagement
 			_pending.Add(new KeyValuePair<string, LoadSceneMode>(sceneName, mode));
 		}
 
+		/// <summary>The scene loaded first (the others are added to it), or a scene with no name before any load.</summary>
+		public static Scene GetActiveScene()
+		{
+			return new Scene(_loaded.Count > 0 ? _loaded[0] : string.Empty);
+		}
+
 		/// <summary>The scenes loaded so far, in order (stand-in only, for the host).</summary>
 		public static List<string> loadedScenes
 		{
