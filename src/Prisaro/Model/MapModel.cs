@@ -19,6 +19,13 @@ namespace Prisaro.Model
 			{ MapEnum.COAST, "Coast" }
 		};
 
+		/// <summary>The map the player is on.</summary>
+		public int sceneId
+		{
+			get { return _sceneId; }
+			set { _sceneId = value; }
+		}
+
 		public bool isCompetition
 		{
 			get { return _isCompetition; }
