@@ -32,13 +32,6 @@ namespace Prisaro.Model
 			set { _isCompetition = value; }
 		}
 
-		/// <summary>The map of the running scene (a MapEnum value).</summary>
-		public int sceneId
-		{
-			get { return _sceneId; }
-			set { _sceneId = value; }
-		}
-
 		public bool IsCurrentMapACompetition()
 		{
 			return _isCompetition;
