@@ -11,6 +11,17 @@ namespace UnityEngine
 			set { _orientation = value; }
 		}
 
+		/// <summary>The screen's size in pixels: a landscape 1136 x 640 (the size the interface is laid out for).</summary>
+		public static int width
+		{
+			get { return 1136; }
+		}
+
+		public static int height
+		{
+			get { return 640; }
+		}
+
 		public static bool autorotateToLandscapeLeft;
 		public static bool autorotateToLandscapeRight;
 		public static bool autorotateToPortrait;

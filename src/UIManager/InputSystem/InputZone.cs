@@ -1,0 +1,79 @@
+using Signal;
+using UIManager.Shape;
+using UnityEngine;
+
+namespace UIManager.InputSystem
+{
+	/// <summary>
+	/// An area of the screen that takes the pointer: the input engine tells it when a press starts inside its shape
+	/// (inputPressed, the point), each move of that press (inputMoved, the new point, inside the shape or not) and its
+	/// end (inputReleased: whether the pointer left the screen inside the shape). Points are in screen pixels from the
+	/// bottom left corner. A disabled zone takes nothing.
+	/// </summary>
+	public class InputZone
+	{
+		private readonly int _id;
+		private readonly AbstractShape _shape;
+		private readonly int _captureType;
+		private readonly int _layer;
+		private bool _enabled;
+
+		private readonly Signal<Vector2> _inputPressed = new Signal<Vector2>();
+		private readonly Signal<Vector2> _inputMoved = new Signal<Vector2>();
+		private readonly Signal<bool> _inputReleased = new Signal<bool>();
+
+		public InputZone(int id, AbstractShape shape, int captureType, bool enabled, int layer)
+		{
+			_id = id;
+			_shape = shape;
+			_captureType = captureType;
+			_enabled = enabled;
+			_layer = layer;
+		}
+
+		public int id
+		{
+			get { return _id; }
+		}
+
+		public AbstractShape shape
+		{
+			get { return _shape; }
+		}
+
+		/// <summary>The kind of input the zone was registered for (ZoneCaptureType); every kind is told alike.</summary>
+		public int captureType
+		{
+			get { return _captureType; }
+		}
+
+		/// <summary>The zone's layer: a press inside zones of a higher layer doesn't reach the lower ones.</summary>
+		public int layer
+		{
+			get { return _layer; }
+		}
+
+		public bool enabled
+		{
+			get { return _enabled; }
+			internal set { _enabled = value; }
+		}
+
+		#region Signals
+		public Signal<Vector2> inputPressed
+		{
+			get { return _inputPressed; }
+		}
+
+		public Signal<Vector2> inputMoved
+		{
+			get { return _inputMoved; }
+		}
+
+		public Signal<bool> inputReleased
+		{
+			get { return _inputReleased; }
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,49 @@
+// Stand-in for the Unity engine (not Unity's code): an axis-aligned rectangle from its corner (x, y) and its size.
+namespace UnityEngine
+{
+	public struct Rect
+	{
+		private float _x;
+		private float _y;
+		private float _width;
+		private float _height;
+
+		public Rect(float x, float y, float width, float height)
+		{
+			_x = x;
+			_y = y;
+			_width = width;
+			_height = height;
+		}
+
+		public float x
+		{
+			get { return _x; }
+			set { _x = value; }
+		}
+
+		public float y
+		{
+			get { return _y; }
+			set { _y = value; }
+		}
+
+		public float width
+		{
+			get { return _width; }
+			set { _width = value; }
+		}
+
+		public float height
+		{
+			get { return _height; }
+			set { _height = value; }
+		}
+
+		/// <summary>Whether the point is inside: from the corner included to the far edges excluded.</summary>
+		public bool Contains(Vector2 point)
+		{
+			return point.x >= _x && point.x < _x + _width && point.y >= _y && point.y < _y + _height;
+		}
+	}
+}
