@@ -35,6 +35,10 @@ namespace AvocadowCore.Type.Regulator
 {
 }
 
+namespace Ownion.Common
+{
+}
+
 namespace Ownion.Control
 {
 }
@@ -67,6 +71,10 @@ namespace Ownion.Shared.Type
 {
 }
 
+namespace Ownion.Signal
+{
+}
+
 namespace Ownion.State
 {
 }
@@ -79,7 +87,15 @@ namespace Ownion.Util.Logger
 {
 }
 
+namespace Ownion.View
+{
+}
+
 namespace OwnionPerf
+{
+}
+
+namespace Prisaro.Command
 {
 }
 

@@ -13,6 +13,8 @@ namespace Prisaro.Model
 		private int _visitedPlayerId = -1;
 		private Signal<ApplicationState> _applicationStateChanged = new Signal<ApplicationState>();
 		private Signal<bool> _applicationFocusChanged = new Signal<bool>();
+		private ControlDirMode _controlDirMode = ControlDirMode.MODE_0;
+		private Signal<ControlDirMode> _controlDirModeChanged = new Signal<ControlDirMode>();
 
 		public ApplicationState applicationState
 		{
@@ -40,6 +42,20 @@ namespace Prisaro.Model
 			set { _visitedPlayerId = value; }
 		}
 
+		/// <summary>How the player steers; controlDirModeChanged tells each change.</summary>
+		public ControlDirMode controlDirMode
+		{
+			get { return _controlDirMode; }
+			set
+			{
+				if (_controlDirMode != value)
+				{
+					_controlDirMode = value;
+					_controlDirModeChanged.Execute(value);
+				}
+			}
+		}
+
 		public Signal<ApplicationState> applicationStateChanged
 		{
 			get { return _applicationStateChanged; }
@@ -50,6 +66,11 @@ namespace Prisaro.Model
 			get { return _applicationFocusChanged; }
 		}
 
+		public Signal<ControlDirMode> controlDirModeChanged
+		{
+			get { return _controlDirModeChanged; }
+		}
+
 		public void Reset()
 		{
 		}
@@ -58,6 +79,7 @@ namespace Prisaro.Model
 		{
 			_applicationStateChanged.Dispose();
 			_applicationFocusChanged.Dispose();
+			_controlDirModeChanged.Dispose();
 		}
 	}
 }

@@ -3,6 +3,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
+	[RequireComponent(typeof(RectTransform))]
 	public class Graphic : UIBehaviour
 	{
 		private Color _color = Color.white;
@@ -11,6 +12,12 @@ namespace UnityEngine.UI
 		{
 			get { return _color; }
 			set { _color = value; }
+		}
+
+		/// <summary>The element's place in the interface (added with the element).</summary>
+		public RectTransform rectTransform
+		{
+			get { return GetComponent<RectTransform>(); }
 		}
 
 		/// <summary>Asks the engine to draw the element again (nothing is drawn here).</summary>

@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-	public static class Mathf
+	public static partial class Mathf
 	{
 		public static int CeilToInt(float f)
 		{
