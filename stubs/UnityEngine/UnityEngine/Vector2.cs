@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not Unity's code): a 2D vector (screen points, UI sizes), computed for real.
+// Stand-in for the Unity engine (not Unity's code): a 2D vector.
 namespace UnityEngine
 {
 	public struct Vector2
