@@ -170,3 +170,19 @@ namespace Avocadow.AI.Core.Msa.Updater
 namespace Ownion.Event.Responder
 {
 }
+
+namespace Avocadow.Resource
+{
+}
+
+namespace Ownion.Log
+{
+}
+
+namespace Ownion.Notifier
+{
+}
+
+namespace Signal.Core
+{
+}

@@ -65,6 +65,11 @@ namespace GameServer
 				case "GAME_CUSTOMIZE": return GameCustomize(call);
 				case "PLAYER_UPDATE": return PlayerUpdate(call);
 				case "PLAYER_METRICS_UPDATE": return PlayerMetricsUpdate(call);
+				case "PLAYER_ACHIEVEMENT_CLAIM": return PlayerAchievementClaim(call);
+				case "PLAYER_COMPETITION_INDEX": return PlayerCompetitionIndex(call);
+				case "PLAYER_COMPETITION_UNLOCK": return PlayerCompetitionUnlock(call);
+				case "PLAYER_COMPETITION_START": return PlayerCompetitionStart(call);
+				case "PLAYER_COMPETITION_TIMER_SKIP": return PlayerCompetitionTimerSkip(call);
 				case "PLAYER_ITEM_INDEX": return PlayerItemIndex(call);
 				case "PLAYER_COMPLETESETS": return PlayerCompleteSets(call);
 				case "PLAYER_CUSTOMIZATION_UPDATE": return PlayerCustomizationUpdate(call);
@@ -315,6 +320,128 @@ namespace GameServer
 				new JProperty("rider", new JObject(new JProperty("items", new JArray(player.riderItems.ToArray())))),
 				new JProperty("horses", horses));
 		}
+
+		/// <summary>
+		/// An achievement's next level claimed, once the player's count of its metric reaches the level's
+		/// requirement: the player gets the level's reward in hard currency.
+		/// </summary>
+		private JObject PlayerAchievementClaim(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			int achievementId = (int)ParameterUInt(call, 1);
+			AchievementData achievement;
+			if (!_data.achievements.TryGetValue(achievementId, out achievement))
+			{
+				throw new ServerError(HttpStatusCode.NotFound, "no achievement " + achievementId);
+			}
+			int level;
+			int nextLevel = player.achievementLevels.TryGetValue(achievementId, out level) ? level + 1 : 0;
+			int count;
+			player.metrics.TryGetValue(achievement.metric, out count);
+			if (nextLevel >= achievement.requirements.Length || count < achievement.requirements[nextLevel])
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "achievement " + achievementId + " has no level to claim");
+			}
+			player.achievementLevels[achievementId] = nextLevel;
+			player.hardCurrency += achievement.rewards[nextLevel];
+			return new JObject(
+				new JProperty("achievement_id", achievementId),
+				new JProperty("level", nextLevel),
+				new JProperty("hard_currency", player.hardCurrency));
+		}
+
+		#region competitions
+
+		/// <summary>The player's state in each competition: unlocked, last start.</summary>
+		private JObject PlayerCompetitionIndex(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			JArray competitions = new JArray();
+			foreach (KeyValuePair<int, PlayerCompetition> competition in player.competitions)
+			{
+				competitions.Add(new JObject(
+					new JProperty("competition_id", competition.Key),
+					new JProperty("unlocked", competition.Value.unlocked),
+					new JProperty("last_play", competition.Value.lastPlay)));
+			}
+			return new JObject(new JProperty("competitions", competitions));
+		}
+
+		/// <summary>A special competition unlocked for its price in hard currency.</summary>
+		private JObject PlayerCompetitionUnlock(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			CompetitionData competition = CompetitionOf(call);
+			PlayerCompetition state = PlayerCompetitionOf(player, (int)ParameterUInt(call, 1));
+			if (state.unlocked || competition.unlockCost <= 0)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "competition already open");
+			}
+			Pay(player, 0, competition.unlockCost);
+			state.unlocked = true;
+			return new JObject(new JProperty("hard_currency", player.hardCurrency));
+		}
+
+		/// <summary>A competition started: it must be open and its wait over; its wait starts now.</summary>
+		private JObject PlayerCompetitionStart(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			CompetitionData competition = CompetitionOf(call);
+			PlayerCompetition state = PlayerCompetitionOf(player, (int)ParameterUInt(call, 1));
+			if (competition.unlockCost > 0 && !state.unlocked)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "competition locked");
+			}
+			if (state.lastPlay > 0 && now < state.lastPlay + competition.retryDelay)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "competition still waiting");
+			}
+			state.lastPlay = now;
+			return new JObject(new JProperty("last_play", state.lastPlay));
+		}
+
+		/// <summary>
+		/// A competition's wait skipped for hard currency: one for each started period of
+		/// competitionSkipSecondsPerHardCurrency left, at least one.
+		/// </summary>
+		private JObject PlayerCompetitionTimerSkip(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			CompetitionData competition = CompetitionOf(call);
+			PlayerCompetition state = PlayerCompetitionOf(player, (int)ParameterUInt(call, 1));
+			int left = state.lastPlay + competition.retryDelay - now;
+			if (state.lastPlay <= 0 || left <= 0)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "no wait to skip");
+			}
+			int period = _data.competitionSkipSecondsPerHardCurrency;
+			Pay(player, 0, Math.Max(1, (left + period - 1) / period));
+			state.lastPlay = 0;
+			return new JObject(new JProperty("hard_currency", player.hardCurrency));
+		}
+
+		private CompetitionData CompetitionOf(Call call)
+		{
+			CompetitionData competition;
+			if (!_data.competitions.TryGetValue((int)ParameterUInt(call, 1), out competition))
+			{
+				throw new ServerError(HttpStatusCode.NotFound, "no such competition");
+			}
+			return competition;
+		}
+
+		private static PlayerCompetition PlayerCompetitionOf(Player player, int competitionId)
+		{
+			PlayerCompetition state;
+			if (!player.competitions.TryGetValue(competitionId, out state))
+			{
+				state = new PlayerCompetition();
+				player.competitions[competitionId] = state;
+			}
+			return state;
+		}
+
+		#endregion
 
 		/// <summary>The sets of which the player owns every item.</summary>
 		private JObject PlayerCompleteSets(Call call)

@@ -39,6 +39,14 @@ namespace GameServer
 		public int trainingSkipMinuteCost;
 		public int trainerPurchaseCost;
 
+		/// <summary>The achievements, by id: the metric each counts, and by level its requirement and reward.</summary>
+		public Dictionary<int, AchievementData> achievements = new Dictionary<int, AchievementData>();
+
+		/// <summary>The competitions, by id: unlock price and wait between starts.</summary>
+		public Dictionary<int, CompetitionData> competitions = new Dictionary<int, CompetitionData>();
+		/// <summary>Seconds of a competition's wait one hard currency skips.</summary>
+		public int competitionSkipSecondsPerHardCurrency;
+
 		/// <summary>Hard currency to skip a challenge's waiting time.</summary>
 		public int challengeSkipCost;
 

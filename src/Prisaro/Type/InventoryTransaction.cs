@@ -1,14 +1,42 @@
 namespace Prisaro.Type
 {
 	/// <summary>
-	/// A purchase that changes the inventory and the currencies: the store's transaction (product), its id, price
-	/// and the money's currency code.
+	/// A real money purchase made on the platform's store: the store's transaction (its product), the
+	/// transaction's id, and the price paid in which currency.
 	/// </summary>
 	public class InventoryTransaction
 	{
-		public MSDK.msdk_Transaction product;
-		public string id;
-		public float price;
-		public string currency;
+		private MSDK.msdk_Transaction _product;
+		private string _id;
+		private float _price;
+		private string _currency;
+
+		public InventoryTransaction(MSDK.msdk_Transaction product, string id, float price, string currency)
+		{
+			_product = product;
+			_id = id;
+			_price = price;
+			_currency = currency;
+		}
+
+		public MSDK.msdk_Transaction product
+		{
+			get { return _product; }
+		}
+
+		public string id
+		{
+			get { return _id; }
+		}
+
+		public float price
+		{
+			get { return _price; }
+		}
+
+		public string currency
+		{
+			get { return _currency; }
+		}
 	}
 }

@@ -1,7 +1,7 @@
 namespace Prisaro.Type
 {
 	/// <summary>
-	/// A game item as the platform's store sells it: item holds the store's product and the game item's id.
+	/// A product of the platform's store as the game knows it: the store's item (its game item id and pack).
 	/// </summary>
 	public class MSDKPrimaryStoreItem
 	{

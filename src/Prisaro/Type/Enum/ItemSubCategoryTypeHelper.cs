@@ -3,12 +3,24 @@ using System.Collections.Generic;
 namespace Prisaro.Type.Enum
 {
 	/// <summary>
-	/// The item subcategories the rider wears and those a horse wears, and the color subcategory of an item's
-	/// subcategory.
+	/// Which item subcategories belong to the rider or to the horse, which are color variants, and the variant
+	/// subcategory of an item's subcategory.
 	/// </summary>
 	public static class ItemSubCategoryTypeHelper
 	{
-		public static readonly List<ItemSubCategoryType> RIDER_SUBCATEGORIES = new List<ItemSubCategoryType>()
+		public static readonly List<ItemSubCategoryType> RIDER_COLOR_VARIANT_SUBCATEGORIES = new List<ItemSubCategoryType>
+		{
+			ItemSubCategoryType.HAIR_COLOR,
+			ItemSubCategoryType.HAT_COLOR
+		};
+
+		public static readonly List<ItemSubCategoryType> HORSE_COLOR_VARIANT_SUBCATEGORIES = new List<ItemSubCategoryType>
+		{
+			ItemSubCategoryType.MANE_COLOR,
+			ItemSubCategoryType.TAIL_COLOR
+		};
+
+		public static readonly List<ItemSubCategoryType> RIDER_SUBCATEGORIES = new List<ItemSubCategoryType>
 		{
 			ItemSubCategoryType.BOOTS,
 			ItemSubCategoryType.FACE,
@@ -16,17 +28,18 @@ namespace Prisaro.Type.Enum
 			ItemSubCategoryType.HAIR_COLOR,
 			ItemSubCategoryType.HAIR_CUT,
 			ItemSubCategoryType.HAT,
+			ItemSubCategoryType.HAT_COLOR,
 			ItemSubCategoryType.PANT,
 			ItemSubCategoryType.SKIN,
-			ItemSubCategoryType.TORSO,
-			ItemSubCategoryType.HAT_COLOR
+			ItemSubCategoryType.TORSO
 		};
 
-		public static readonly List<ItemSubCategoryType> HORSE_SUBCATEGORIES = new List<ItemSubCategoryType>()
+		public static readonly List<ItemSubCategoryType> HORSE_SUBCATEGORIES = new List<ItemSubCategoryType>
 		{
 			ItemSubCategoryType.COAT_PATTERN,
 			ItemSubCategoryType.LEGS_PATTERN,
 			ItemSubCategoryType.MANE,
+			ItemSubCategoryType.MANE_COLOR,
 			ItemSubCategoryType.MASK,
 			ItemSubCategoryType.PRIMARY_COAT,
 			ItemSubCategoryType.REINS,
@@ -35,20 +48,25 @@ namespace Prisaro.Type.Enum
 			ItemSubCategoryType.SECONDARY_COAT,
 			ItemSubCategoryType.SOCKS,
 			ItemSubCategoryType.TAIL,
-			ItemSubCategoryType.TERTIARY_COAT,
-			ItemSubCategoryType.MANE_COLOR,
-			ItemSubCategoryType.TAIL_COLOR
+			ItemSubCategoryType.TAIL_COLOR,
+			ItemSubCategoryType.TERTIARY_COAT
 		};
 
-		/// <summary>The subcategory of the colors of an item of that subcategory (NONE: it has no colors).</summary>
+		/// <summary>The subcategory of the color variants of an item of subCategory, NONE if it has none.</summary>
 		public static ItemSubCategoryType GetVariantCategoryType(ItemSubCategoryType subCategory)
 		{
 			switch (subCategory)
 			{
-				case ItemSubCategoryType.HAT: return ItemSubCategoryType.HAT_COLOR;
-				case ItemSubCategoryType.MANE: return ItemSubCategoryType.MANE_COLOR;
-				case ItemSubCategoryType.TAIL: return ItemSubCategoryType.TAIL_COLOR;
-				default: return ItemSubCategoryType.NONE;
+				case ItemSubCategoryType.HAIR_CUT:
+					return ItemSubCategoryType.HAIR_COLOR;
+				case ItemSubCategoryType.HAT:
+					return ItemSubCategoryType.HAT_COLOR;
+				case ItemSubCategoryType.MANE:
+					return ItemSubCategoryType.MANE_COLOR;
+				case ItemSubCategoryType.TAIL:
+					return ItemSubCategoryType.TAIL_COLOR;
+				default:
+					return ItemSubCategoryType.NONE;
 			}
 		}
 	}
