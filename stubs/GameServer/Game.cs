@@ -81,6 +81,9 @@ namespace GameServer
 				case "SHOP_CYCLIC_INDEX": return CyclicShop(PlayerOf(call, 0), new JObject());
 				case "SHOP_VIDEO_SHOWN": return ShopVideoShown(call);
 				case "DAILY_VIDEO_SHOWN": return DailyVideoShown(call);
+				case "DAILY_REWARD_CLAIM": return DailyRewardClaim(call);
+				case "CROSS_REWARD_INDEX": return CrossRewardIndex(call);
+				case "CROSS_REWARD_CLAIM": return CrossRewardClaim(call);
 				case "SHOPITEM_PURCHASE": return ShopItemPurchase(call);
 				case "SHOPITEM_PURCHASECYCLIC": return ShopItemPurchaseCyclic(call);
 				case "SHOPITEM_PURCHASETIMEDPACK": return ShopItemPurchaseTimedPack(call);
@@ -609,6 +612,80 @@ namespace GameServer
 			Player player = PlayerOf(call, 0);
 			player.hardCurrency += _data.dailyVideoHardCurrency;
 			return Currencies(player);
+		}
+
+		/// <summary>
+		/// The daily reward, once a UTC day: the next day of the 7-day cycle when the last one was taken yesterday,
+		/// the first day otherwise (first time, a day missed, or the cycle done). Answers the day given (-1 when
+		/// today's was taken already) and the currencies.
+		/// </summary>
+		private JObject DailyRewardClaim(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			int today = now / 86400;
+			int day = -1;
+			if (player.dailyRewardDay != today)
+			{
+				int cycleLength = _data.dailyRewardSoftCurrency.Length;
+				bool following = player.dailyRewardDay == today - 1 && player.dailyRewardCycleDay < cycleLength - 1;
+				day = following ? player.dailyRewardCycleDay + 1 : 0;
+				player.dailyRewardDay = today;
+				player.dailyRewardCycleDay = day;
+				player.softCurrency += _data.dailyRewardSoftCurrency[day];
+				player.hardCurrency += _data.dailyRewardHardCurrency[day];
+			}
+			JObject answer = Currencies(player);
+			answer.Add("day", day);
+			return answer;
+		}
+
+		/// <summary>The partner games' rewards the player was given.</summary>
+		private JObject CrossRewardIndex(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			JArray rewards = new JArray();
+			foreach (PlayerCrossReward reward in player.crossRewards.Values)
+			{
+				rewards.Add(CrossRewardJson(reward));
+			}
+			return new JObject(new JProperty("cross_rewards", rewards));
+		}
+
+		/// <summary>
+		/// The partner game's reward of a quest (url parameter 1): its code is made the first time (from the
+		/// player and the quest) and lasts the reward's duration; a quest with no such reward answers none.
+		/// </summary>
+		private JObject CrossRewardClaim(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			int questId = (int)ParameterUInt(call, 1);
+			CrossRewardData data;
+			if (!_data.crossRewards.TryGetValue(questId, out data))
+			{
+				return new JObject(new JProperty("cross_rewards", new JArray()));
+			}
+			PlayerCrossReward reward;
+			if (!player.crossRewards.TryGetValue(questId, out reward))
+			{
+				reward = new PlayerCrossReward();
+				reward.questId = questId;
+				reward.code = string.Format("{0:X4}{1:X6}", questId, player.id);
+				reward.endDate = now + data.duration;
+				player.crossRewards[questId] = reward;
+			}
+			return new JObject(new JProperty("cross_rewards", new JArray(CrossRewardJson(reward))));
+		}
+
+		private JObject CrossRewardJson(PlayerCrossReward reward)
+		{
+			CrossRewardData data;
+			_data.crossRewards.TryGetValue(reward.questId, out data);
+			return new JObject(
+				new JProperty("quest_id", reward.questId),
+				new JProperty("code", reward.code),
+				new JProperty("timestamp", reward.endDate),
+				new JProperty("name_file", data != null ? data.nameFile : string.Empty),
+				new JProperty("name_key", data != null ? data.nameKey : string.Empty));
 		}
 
 		/// <summary>Items of the shop bought with soft and hard currency (free in the tutorial).</summary>

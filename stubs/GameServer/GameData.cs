@@ -5,7 +5,7 @@ namespace GameServer
 {
 	/// <summary>
 	/// What new players get, the items the server knows (gear of the rider or of a horse, in a set), what the
-	/// shops sell and at what price, what trainings, trainers and skips cost, the timed packs, the asset bundles.
+	/// shops sell and at what price, what trainings, trainers and skips cost, the daily rewards, the timed packs, the partner games' rewards, the asset bundles.
 	/// The host fills it; it starts empty, every amount zero.
 	/// </summary>
 	public class GameData
@@ -29,6 +29,9 @@ namespace GameServer
 		public int cyclicShopRefreshCost;
 
 		public int dailyVideoHardCurrency;
+		/// <summary>Soft and hard currency the daily reward gives on each day of its 7-day cycle (DAY_1 first).</summary>
+		public int[] dailyRewardSoftCurrency = new int[7];
+		public int[] dailyRewardHardCurrency = new int[7];
 		public int shopVideoHardCurrency;
 
 		/// <summary>Soft currency a skill point of training costs.</summary>
@@ -43,6 +46,9 @@ namespace GameServer
 		public int challengeSkipCost;
 
 		public List<TimedPackData> timedPacks = new List<TimedPackData>();
+
+		/// <summary>The partner games' rewards that quests give, by quest id.</summary>
+		public Dictionary<int, CrossRewardData> crossRewards = new Dictionary<int, CrossRewardData>();
 
 		public int assetBundleVersion;
 		/// <summary>The asset bundles by platform name (lower case, as the client sends it).</summary>

@@ -7,7 +7,7 @@ namespace GameServer
 	/// <summary>
 	/// A player: found by the federated id it was made for; its token, linked Facebook id, currencies, profile
 	/// (the fields PLAYER_UPDATE sets), metrics, achievement levels, items and gear, horses, trainers and trainings, challenges, visible
-	/// activities, cyclic shop and timed pack.
+	/// activities, cyclic shop, timed pack, daily reward and partner games' rewards.
 	/// </summary>
 	public class Player
 	{
@@ -23,6 +23,10 @@ namespace GameServer
 		public int videoRewardedShown;
 		/// <summary>UTC day (days since 1970) whose shop videos videoRewardedShown counts.</summary>
 		public int videoRewardedDay;
+		/// <summary>UTC day (days since 1970) of the last daily reward taken (-1: none yet).</summary>
+		public int dailyRewardDay = -1;
+		/// <summary>Day of the 7-day cycle (0..6) of the last daily reward taken.</summary>
+		public int dailyRewardCycleDay = -1;
 
 		/// <summary>The player's own fields, as the client reads and updates them.</summary>
 		public JObject profile = new JObject(
@@ -64,6 +68,9 @@ namespace GameServer
 		public uint timedPackId;
 		public int timedPackEndDate;
 		public List<uint> timedPacksOffered = new List<uint>();
+
+		/// <summary>The partner games' rewards given, by quest id.</summary>
+		public Dictionary<int, PlayerCrossReward> crossRewards = new Dictionary<int, PlayerCrossReward>();
 
 		public Player(int id, string token, string federatedId)
 		{

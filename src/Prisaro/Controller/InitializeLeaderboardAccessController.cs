@@ -1,0 +1,26 @@
+using Ownion.Controller;
+using Prisaro.Model;
+using Prisaro.Service;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// Tells the leaderboard whether the SDK's leaderboards can be reached.
+	/// </summary>
+	public class InitializeLeaderboardAccessController : AbstractController
+	{
+		private LeaderboardModel _leaderboardModel;
+		private MSDKLeaderboardService _msdkLeaderboardService;
+
+		public override void CreationComplete()
+		{
+			_leaderboardModel = GetModel<LeaderboardModel>();
+			_msdkLeaderboardService = GetService<MSDKLeaderboardService>();
+		}
+
+		public override void Execute()
+		{
+			_leaderboardModel.accessible = _msdkLeaderboardService != null && _msdkLeaderboardService.IsAvailable();
+		}
+	}
+}

@@ -1,0 +1,96 @@
+using System.Collections.Generic;
+using Ownion.Model;
+using Prisaro.Type;
+using Signal;
+
+namespace Prisaro.Model
+{
+	/// <summary>
+	/// The leaderboard shown: whether the leaderboards can be reached, the leaderboard asked for and the player
+	/// it focuses on, its scores (scoresChanged when they come or are reset), and whether it is shown to pick the
+	/// receiver of a duplicated item.
+	/// </summary>
+	public class LeaderboardModel : IModel
+	{
+		/// <summary>The key of the trophies' leaderboard.</summary>
+		public static readonly string TROPHY_LEADERBOARD_KEY = "trophies";
+
+		private bool _accessible;
+		private bool _duplicatedItemMode;
+		private string _leaderboardKey = string.Empty;
+		private int _focusPlayerId = -1;
+		private List<LeaderboardScore> _scores = new List<LeaderboardScore>();
+		private Signal<bool> _scoresChanged = new Signal<bool>();
+
+		#region Properties
+		public bool accessible
+		{
+			get { return _accessible; }
+			set { _accessible = value; }
+		}
+
+		public bool duplicatedItemMode
+		{
+			get { return _duplicatedItemMode; }
+			set { _duplicatedItemMode = value; }
+		}
+
+		public string leaderboardKey
+		{
+			get { return _leaderboardKey; }
+		}
+
+		public int focusPlayerId
+		{
+			get { return _focusPlayerId; }
+		}
+
+		public List<LeaderboardScore> scores
+		{
+			get { return _scores; }
+		}
+
+		/// <summary>The scores came (true) or were reset (false).</summary>
+		public Signal<bool> scoresChanged
+		{
+			get { return _scoresChanged; }
+		}
+		#endregion
+
+		public string GetTrophyLeaderboardKey()
+		{
+			return TROPHY_LEADERBOARD_KEY;
+		}
+
+		/// <summary>Holds the scores of a leaderboard, focused on a player.</summary>
+		public void SetScores(string leaderboardKey, int focusPlayerId, List<LeaderboardScore> scores)
+		{
+			_leaderboardKey = leaderboardKey;
+			_focusPlayerId = focusPlayerId;
+			_scores = scores;
+			_scoresChanged.Execute(true);
+		}
+
+		/// <summary>Forgets the scores shown.</summary>
+		public void ClearScores()
+		{
+			_leaderboardKey = string.Empty;
+			_focusPlayerId = -1;
+			_scores = new List<LeaderboardScore>();
+			_scoresChanged.Execute(false);
+		}
+
+		public void Reset()
+		{
+			_leaderboardKey = string.Empty;
+			_focusPlayerId = -1;
+			_scores = new List<LeaderboardScore>();
+			_duplicatedItemMode = false;
+		}
+
+		public void Destroy()
+		{
+			_scoresChanged.Dispose();
+		}
+	}
+}
