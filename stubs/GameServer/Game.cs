@@ -17,6 +17,7 @@ namespace GameServer
 		private GameData _data;
 		private List<Player> _players = new List<Player>();
 		private int _nextPlayerId = 1;
+		private int _nextGiftId = 1;
 		private uint _nextHorseId = 1;
 		private uint _nextTrainerId = 1;
 		private uint _nextTrainingId = 1;
@@ -83,6 +84,11 @@ namespace GameServer
 				case "DAILY_VIDEO_SHOWN": return DailyVideoShown(call);
 				case "DAILY_REWARD_CLAIM": return DailyRewardClaim(call);
 				case "CROSS_REWARD_INDEX": return CrossRewardIndex(call);
+				case "GIFT_INDEX": return GiftIndex(call);
+				case "GIFT_TAKE": return GiftTake(call);
+				case "GIFT_DISCARD": return GiftDiscard(call);
+				case "GIFT_OPTIONS": return GiftOptions(call);
+				case "GIFT_SEND": return GiftSend(call);
 				case "CROSS_REWARD_CLAIM": return CrossRewardClaim(call);
 				case "SHOPITEM_PURCHASE": return ShopItemPurchase(call);
 				case "SHOPITEM_PURCHASECYCLIC": return ShopItemPurchaseCyclic(call);
@@ -637,6 +643,153 @@ namespace GameServer
 			JObject answer = Currencies(player);
 			answer.Add("day", day);
 			return answer;
+		}
+
+		/// <summary>The player's gift box: its gifts and the categories it refuses.</summary>
+		private JObject GiftIndex(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			JArray gifts = new JArray();
+			foreach (Gift gift in player.gifts)
+			{
+				gifts.Add(GiftJson(gift));
+			}
+			return new JObject(new JProperty("gifts", gifts), new JProperty("options", player.giftBoxOptions));
+		}
+
+		/// <summary>A gift of the box (url parameter 1) taken: its item goes to the player.</summary>
+		private JObject GiftTake(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			Gift gift = GiftOf(call, player);
+			player.gifts.Remove(gift);
+			player.AddItem(gift.itemId, 1);
+			return new JObject(new JProperty("gift", GiftJson(gift)));
+		}
+
+		/// <summary>A gift of the box (url parameter 1) thrown away.</summary>
+		private JObject GiftDiscard(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			Gift gift = GiftOf(call, player);
+			player.gifts.Remove(gift);
+			return new JObject(new JProperty("gift", GiftJson(gift)));
+		}
+
+		/// <summary>The categories the player's box refuses (options: a mask of 1 &lt;&lt; ItemMainCategoryType).</summary>
+		private JObject GiftOptions(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			player.giftBoxOptions = ArgInt(call, "options");
+			return new JObject(new JProperty("options", player.giftBoxOptions));
+		}
+
+		/// <summary>
+		/// A gift to another player (receiver_id) of an item (item_id) from the sender's items (source
+		/// "inventory"), bought in the shop ("store") or in a slot of the cyclic shop ("cyclic", slot index).
+		/// Refused, with error BOX_FULL or UNALLOWED_CATEGORY and nothing changed, when the receiver's box is full
+		/// or refuses the item's category; else the gift is in the receiver's box. Answers the error (NONE when
+		/// sent), the gift's id and the sender's currencies.
+		/// </summary>
+		private JObject GiftSend(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			Player receiver = GetPlayer(ArgInt(call, "receiver_id"));
+			if (receiver == null || receiver == player)
+			{
+				throw new ServerError(HttpStatusCode.NotFound, "no such receiver");
+			}
+			string source = Arg(call, "source");
+			uint itemId = source == "cyclic" ? CyclicSlotOf(call, player).itemId : ArgUInt(call, "item_id");
+			ItemData itemData;
+			_data.items.TryGetValue(itemId, out itemData);
+			string error = "NONE";
+			if (_data.giftBoxCapacity > 0 && receiver.gifts.Count >= _data.giftBoxCapacity)
+			{
+				error = "BOX_FULL";
+			}
+			else if (itemData != null && (receiver.giftBoxOptions & (1 << itemData.mainCategory)) != 0)
+			{
+				error = "UNALLOWED_CATEGORY";
+			}
+			JObject answer = Currencies(player);
+			answer.Add("error", error);
+			if (error != "NONE")
+			{
+				return answer;
+			}
+			if (source == "inventory")
+			{
+				int owned;
+				player.items.TryGetValue(itemId, out owned);
+				if (owned <= 0)
+				{
+					throw new ServerError(HttpStatusCode.BadRequest, "item " + itemId + " not owned");
+				}
+				player.items[itemId] = owned - 1;
+			}
+			else if (source == "store")
+			{
+				ShopItem item;
+				if (!_data.shopItems.TryGetValue(itemId, out item) || item.cyclic || !string.IsNullOrEmpty(item.identifier))
+				{
+					throw new ServerError(HttpStatusCode.BadRequest, "item " + itemId + " not sold for currency");
+				}
+				Pay(player, item.softCost, item.hardCost);
+			}
+			else if (source == "cyclic")
+			{
+				CyclicSlot slot = CyclicSlotOf(call, player);
+				ShopItem item = _data.shopItems[slot.itemId];
+				Pay(player, item.softCost, item.hardCost);
+				slot.available = false;
+			}
+			else
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "bad source " + source);
+			}
+			Gift gift = new Gift();
+			gift.id = _nextGiftId++;
+			gift.senderId = player.id;
+			gift.senderName = (string)player.profile["name"];
+			gift.itemId = itemId;
+			receiver.gifts.Add(gift);
+			answer = Currencies(player);
+			answer.Add("error", error);
+			answer.Add("gift_id", gift.id);
+			return answer;
+		}
+
+		/// <summary>The unlocked, still available slot of the cyclic shop at the argument index.</summary>
+		private static CyclicSlot CyclicSlotOf(Call call, Player player)
+		{
+			int index = ArgInt(call, "index");
+			if (index < 0 || index >= player.cyclicSlots.Count || index > player.cyclicUnlocked || !player.cyclicSlots[index].available)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "slot " + index + " can't be bought");
+			}
+			return player.cyclicSlots[index];
+		}
+
+		/// <summary>The gift of the player's box whose id is the url's parameter 1.</summary>
+		private static Gift GiftOf(Call call, Player player)
+		{
+			int giftId = (int)ParameterUInt(call, 1);
+			Gift gift = player.gifts.Find(delegate(Gift g) { return g.id == giftId; });
+			if (gift == null)
+			{
+				throw new ServerError(HttpStatusCode.NotFound, "no such gift");
+			}
+			return gift;
+		}
+
+		private static JObject GiftJson(Gift gift)
+		{
+			return new JObject(
+				new JProperty("id", gift.id),
+				new JProperty("sender_id", gift.senderId),
+				new JProperty("sender_name", gift.senderName),
+				new JProperty("item_id", gift.itemId));
 		}
 
 		/// <summary>The partner games' rewards the player was given.</summary>

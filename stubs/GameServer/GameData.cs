@@ -5,7 +5,7 @@ namespace GameServer
 {
 	/// <summary>
 	/// What new players get, the items the server knows (gear of the rider or of a horse, in a set), what the
-	/// shops sell and at what price, what trainings, trainers and skips cost, the daily rewards, the timed packs, the partner games' rewards, the asset bundles.
+	/// shops sell and at what price, what trainings, trainers and skips cost, the daily rewards, the gift boxes' size, the timed packs, the partner games' rewards, the asset bundles.
 	/// The host fills it; it starts empty, every amount zero.
 	/// </summary>
 	public class GameData
@@ -27,6 +27,9 @@ namespace GameServer
 		public int cyclicShopDuration;
 		public int cyclicShopUnlockCost;
 		public int cyclicShopRefreshCost;
+
+		/// <summary>Gifts a gift box holds at most (0: no limit).</summary>
+		public int giftBoxCapacity;
 
 		public int dailyVideoHardCurrency;
 		/// <summary>Soft and hard currency the daily reward gives on each day of its 7-day cycle (DAY_1 first).</summary>

@@ -7,7 +7,7 @@ namespace GameServer
 	/// <summary>
 	/// A player: found by the federated id it was made for; its token, linked Facebook id, currencies, profile
 	/// (the fields PLAYER_UPDATE sets), metrics, achievement levels, items and gear, horses, trainers and trainings, challenges, visible
-	/// activities, cyclic shop, timed pack, daily reward and partner games' rewards.
+	/// activities, cyclic shop, timed pack, daily reward, gift box and partner games' rewards.
 	/// </summary>
 	public class Player
 	{
@@ -68,6 +68,11 @@ namespace GameServer
 		public uint timedPackId;
 		public int timedPackEndDate;
 		public List<uint> timedPacksOffered = new List<uint>();
+
+		/// <summary>The gifts waiting in the player's gift box, oldest first.</summary>
+		public List<Gift> gifts = new List<Gift>();
+		/// <summary>The main categories (bits 1 &lt;&lt; ItemMainCategoryType) whose gifts the player's box refuses.</summary>
+		public int giftBoxOptions;
 
 		/// <summary>The partner games' rewards given, by quest id.</summary>
 		public Dictionary<int, PlayerCrossReward> crossRewards = new Dictionary<int, PlayerCrossReward>();

@@ -1,16 +1,115 @@
+using System.Collections.Generic;
 using Ownion.Model;
 using Prisaro.Type;
+using Prisaro.Type.Enum;
 using Signal;
 
 namespace Prisaro.Model
 {
 	/// <summary>
-	/// The gift box: sendGiftSucceeded tells each gift sent, takeGiftSucceeded each gift taken.
+	/// The gift box and the sending of gifts. The box: the gifts waiting (giftsChanged when they change), the
+	/// main categories it refuses (options, a mask of 1 &lt;&lt; ItemMainCategoryType), takeGiftSucceeded for each
+	/// gift taken. The sending: the player it goes to (giftReceiver), the item offered (itemToOffer) and the
+	/// cyclic shop's slot it is bought in (slotToOffer, -1: none), whether it is a duplicated item's gift; its
+	/// course: sendGiftStarted, confirmSendGiftWanted (true: bought in the shop), sendGiftRequestEnded (the
+	/// server's answer), sendGiftSucceeded, giftFromItemsClosed (true: back to the gift), sendGiftStopped,
+	/// sendGiftEnded and sendGiftReleased once it is over.
 	/// </summary>
 	public class GiftBoxModel : IModel
 	{
+		private List<Gift> _gifts = new List<Gift>();
+		private int _options;
+		private PlayerData _giftReceiver;
+		private Item _itemToOffer;
+		private int _slotToOffer = -1;
+		private bool _isInDuplicatedItemFlow;
+
+		private Signal<bool> _giftsChanged = new Signal<bool>();
+		private Signal<bool> _sendGiftStarted = new Signal<bool>();
+		private Signal<bool> _confirmSendGiftWanted = new Signal<bool>();
+		private Signal<SendGiftErrorEnum> _sendGiftRequestEnded = new Signal<SendGiftErrorEnum>();
+		private Signal<bool> _giftFromItemsClosed = new Signal<bool>();
+		private Signal<bool> _sendGiftStopped = new Signal<bool>();
+		private Signal<bool> _sendGiftEnded = new Signal<bool>();
+		private Signal<bool> _sendGiftReleased = new Signal<bool>();
 		private Signal<GiftResponse> _sendGiftSucceeded = new Signal<GiftResponse>();
 		private Signal<GiftResponse> _takeGiftSucceeded = new Signal<GiftResponse>();
+
+		#region Properties
+		public List<Gift> gifts
+		{
+			get { return _gifts; }
+		}
+
+		public int options
+		{
+			get { return _options; }
+			set { _options = value; }
+		}
+
+		public PlayerData giftReceiver
+		{
+			get { return _giftReceiver; }
+			set { _giftReceiver = value; }
+		}
+
+		public Item itemToOffer
+		{
+			get { return _itemToOffer; }
+			set { _itemToOffer = value; }
+		}
+
+		public int slotToOffer
+		{
+			get { return _slotToOffer; }
+			set { _slotToOffer = value; }
+		}
+
+		public bool isInDuplicatedItemFlow
+		{
+			get { return _isInDuplicatedItemFlow; }
+			set { _isInDuplicatedItemFlow = value; }
+		}
+
+		public Signal<bool> giftsChanged
+		{
+			get { return _giftsChanged; }
+		}
+
+		public Signal<bool> sendGiftStarted
+		{
+			get { return _sendGiftStarted; }
+		}
+
+		public Signal<bool> confirmSendGiftWanted
+		{
+			get { return _confirmSendGiftWanted; }
+		}
+
+		public Signal<SendGiftErrorEnum> sendGiftRequestEnded
+		{
+			get { return _sendGiftRequestEnded; }
+		}
+
+		public Signal<bool> giftFromItemsClosed
+		{
+			get { return _giftFromItemsClosed; }
+		}
+
+		public Signal<bool> sendGiftStopped
+		{
+			get { return _sendGiftStopped; }
+		}
+
+		public Signal<bool> sendGiftEnded
+		{
+			get { return _sendGiftEnded; }
+		}
+
+		public Signal<bool> sendGiftReleased
+		{
+			get { return _sendGiftReleased; }
+		}
 
 		public Signal<GiftResponse> sendGiftSucceeded
 		{
@@ -21,13 +120,52 @@ namespace Prisaro.Model
 		{
 			get { return _takeGiftSucceeded; }
 		}
+		#endregion
+
+		public void SetGifts(List<Gift> gifts)
+		{
+			_gifts = gifts;
+			_giftsChanged.Execute(true);
+		}
+
+		/// <summary>The gift of that id in the box, or null.</summary>
+		public Gift GetGift(uint giftId)
+		{
+			return _gifts.Find(delegate(Gift gift) { return gift.id == giftId; });
+		}
+
+		public void RemoveGift(uint giftId)
+		{
+			if (_gifts.RemoveAll(delegate(Gift gift) { return gift.id == giftId; }) > 0)
+			{
+				_giftsChanged.Execute(true);
+			}
+		}
+
+		/// <summary>Forgets the gift being sent: receiver, item, slot, duplicated item's flow.</summary>
+		public void ClearSendGift()
+		{
+			_giftReceiver = null;
+			_itemToOffer = null;
+			_slotToOffer = -1;
+			_isInDuplicatedItemFlow = false;
+		}
 
 		public void Reset()
 		{
+			ClearSendGift();
 		}
 
 		public void Destroy()
 		{
+			_giftsChanged.Dispose();
+			_sendGiftStarted.Dispose();
+			_confirmSendGiftWanted.Dispose();
+			_sendGiftRequestEnded.Dispose();
+			_giftFromItemsClosed.Dispose();
+			_sendGiftStopped.Dispose();
+			_sendGiftEnded.Dispose();
+			_sendGiftReleased.Dispose();
 			_sendGiftSucceeded.Dispose();
 			_takeGiftSucceeded.Dispose();
 		}

@@ -1,0 +1,28 @@
+using Ownion.Controller;
+using Ownion.Event;
+using Prisaro.Event;
+using Prisaro.Model;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// The player hasn't the currency for the gift and goes to get some: the gift is given up (its popups close,
+	/// the player moves again) and the store opens.
+	/// </summary>
+	public class CancelSendGiftToBuyCurrencyController : AbstractController
+	{
+		private GiftBoxModel _giftBoxModel;
+
+		public override void CreationComplete()
+		{
+			_giftBoxModel = GetModel<GiftBoxModel>();
+		}
+
+		public override void Execute()
+		{
+			_giftBoxModel.ClearSendGift();
+			_giftBoxModel.sendGiftStopped.Execute(true);
+			Dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STORE));
+		}
+	}
+}

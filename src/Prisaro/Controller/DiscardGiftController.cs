@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using Json.Parser;
+using Ownion.Controller;
+using Prisaro.Event;
+using Prisaro.Model;
+using Prisaro.Service;
+using Prisaro.Type;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// Throws a gift of the box away (the event's gift id).
+	/// </summary>
+	public class DiscardGiftController : AbstractController
+	{
+		private GiftBoxModel _giftBoxModel;
+		private UserModel _userModel;
+		private NetworkService _networkService;
+		private Dictionary<string, string> _parameters = new Dictionary<string, string>();
+
+		public override void CreationComplete()
+		{
+			_giftBoxModel = GetModel<GiftBoxModel>();
+			_userModel = GetModel<UserModel>();
+			_networkService = GetService<NetworkService>();
+		}
+
+		public override void Execute()
+		{
+			uint giftId = GetEvent<GiftBoxEvent>().giftId;
+			_networkService.SendRequest(NetworkRouteName.GIFT_DISCARD, new object[] { _userModel.playerId, giftId }, _parameters, GiftDiscardedHandler);
+		}
+
+		private void GiftDiscardedHandler(JSON json)
+		{
+			_giftBoxModel.RemoveGift(GetGiftItemsController.ParseGift(json.ToJSON(GetGiftItemsController.GIFT)).id);
+		}
+	}
+}

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using Json.Parser;
+using Ownion.Controller;
+using Ownion.Event;
+using Prisaro.Model;
+using Prisaro.Service;
+using Prisaro.Type;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// Changes the gift box's options: the main categories whose gifts it refuses (the event's content, an
+	/// MVCEvent&lt;int&gt;: a mask of 1 &lt;&lt; ItemMainCategoryType), kept by the server.
+	/// </summary>
+	public class GiftboxOptionController : AbstractController
+	{
+		private static readonly string OPTIONS = "options";
+
+		private GiftBoxModel _giftBoxModel;
+		private UserModel _userModel;
+		private NetworkService _networkService;
+		private Dictionary<string, string> _parameters = new Dictionary<string, string>();
+
+		public override void CreationComplete()
+		{
+			_giftBoxModel = GetModel<GiftBoxModel>();
+			_userModel = GetModel<UserModel>();
+			_networkService = GetService<NetworkService>();
+		}
+
+		public override void Execute()
+		{
+			_parameters[OPTIONS] = GetEvent<MVCEvent<int>>().content.ToString();
+			_networkService.SendRequest(NetworkRouteName.GIFT_OPTIONS, new object[] { _userModel.playerId }, _parameters, OptionsChangedHandler);
+		}
+
+		private void OptionsChangedHandler(JSON json)
+		{
+			_giftBoxModel.options = json.ToInt(OPTIONS);
+		}
+	}
+}
