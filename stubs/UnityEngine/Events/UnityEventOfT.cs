@@ -12,6 +12,11 @@ namespace UnityEngine.Events
 			_listeners.Add(call);
 		}
 
+		public void RemoveAllListeners()
+		{
+			_listeners.Clear();
+		}
+
 		public void Invoke(T0 arg0)
 		{
 			foreach (UnityAction<T0> call in _listeners.ToArray())
