@@ -20,7 +20,7 @@ namespace Prisaro.Controller
 
 		public override void Execute()
 		{
-			_leaderboardModel.accessible = _msdkLeaderboardService != null && _msdkLeaderboardService.IsAvailable();
+			_leaderboardModel.accessible = _msdkLeaderboardService.IsAvailable();
 		}
 	}
 }
