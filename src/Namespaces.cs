@@ -186,3 +186,31 @@ namespace Ownion.Notifier
 namespace Signal.Core
 {
 }
+
+namespace Assets.Source.Controller.CompositingEvent
+{
+}
+
+namespace Assets.Source.Model.Customization
+{
+}
+
+namespace Assets.Source.Model.Inventory
+{
+}
+
+namespace Assets.Source.Service.UI
+{
+}
+
+namespace OwnionPerf.Service
+{
+}
+
+namespace Prisaro.Controller.Inventory
+{
+}
+
+namespace Prisaro.Utils
+{
+}
