@@ -214,3 +214,15 @@ namespace Prisaro.Controller.Inventory
 namespace Prisaro.Utils
 {
 }
+
+namespace Avocadow.Bind
+{
+}
+
+namespace Ownion.Perf
+{
+}
+
+namespace Ownion.Resource
+{
+}

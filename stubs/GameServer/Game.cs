@@ -99,6 +99,7 @@ namespace GameServer
 				case "SHOPITEM_PURCHASECYCLIC": return ShopItemPurchaseCyclic(call);
 				case "SHOPITEM_PURCHASETIMEDPACK": return ShopItemPurchaseTimedPack(call);
 				case "SHOPITEM_GETTIMEDPACK": return ShopItemGetTimedPack(call);
+				case "SHOPITEM_CONSUMEPACK": return ShopItemConsumePack(call);
 				case "SHOPITEM_REFRESH": return ShopItemRefresh(call);
 				case "SHOPITEM_UNLOCK": return ShopItemUnlock(call);
 				case "DEBUG_LOG": return DebugLog(call);
@@ -1300,6 +1301,28 @@ namespace GameServer
 		private static JObject ChallengeJson(Challenge challenge)
 		{
 			return new JObject(new JProperty("id", challenge.id), new JProperty("score", challenge.score), new JProperty("last_play", challenge.lastPlay));
+		}
+
+		/// <summary>An item pack the player owns is opened: the pack goes, its items and currencies come.</summary>
+		private JObject ShopItemConsumePack(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			uint packId = ArgUInt(call, "item_pack_id");
+			ItemPackData pack;
+			int owned;
+			player.items.TryGetValue(packId, out owned);
+			if (!_data.itemPacks.TryGetValue(packId, out pack) || owned < 1)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "item pack " + packId + " not owned");
+			}
+			player.items[packId] = owned - 1;
+			foreach (KeyValuePair<uint, int> item in pack.items)
+			{
+				player.AddItem(item.Key, item.Value);
+			}
+			player.softCurrency += pack.softCurrency;
+			player.hardCurrency += pack.hardCurrency;
+			return Currencies(player);
 		}
 
 		private static JObject Currencies(Player player)

@@ -57,6 +57,8 @@ namespace GameServer
 		public int challengeSkipCost;
 
 		public List<TimedPackData> timedPacks = new List<TimedPackData>();
+		/// <summary>The item packs, by their item id: what each gives once consumed.</summary>
+		public Dictionary<uint, ItemPackData> itemPacks = new Dictionary<uint, ItemPackData>();
 
 		/// <summary>The partner games' rewards that quests give, by quest id.</summary>
 		public Dictionary<int, CrossRewardData> crossRewards = new Dictionary<int, CrossRewardData>();

@@ -15,6 +15,7 @@ namespace Prisaro.Type.Enum
         HIDDEN_COLLECTIBLES,
         POWER_UP,
         DUPLICATION,
+        START_ITEM,
 
         // Cloud Code Enum => [Starting value = 100]
         DAILY_REWARD = 101,

@@ -1,0 +1,72 @@
+using System.Collections.Generic;
+using Json.Parser;
+using Ownion.Controller;
+using Prisaro.Event;
+using Prisaro.Model;
+using Prisaro.Service;
+using Prisaro.Type;
+using Prisaro.Type.Enum;
+
+namespace Prisaro.Controller
+{
+	/// <summary>
+	/// Consumes the event's item pack: the server opens it, then the pack leaves the inventory, its items come in
+	/// (from where the pack came from) and the currencies are the server's (a pack consumed). When the last pack bought is opened,
+	/// the store and the inventory's trading are unlocked again.
+	/// </summary>
+	public class ConsumeItemPackController : AbstractController
+	{
+		public static readonly string ITEM_PACK_ID = "item_pack_id";
+
+		private NetworkService _networkService;
+		private CurrencyModel _currencyModel;
+		private InventoryModel _inventoryModel;
+		private StoreModel _storeModel;
+		private UserModel _userModel;
+
+		public override void CreationComplete()
+		{
+			_networkService = GetService<NetworkService>();
+			_currencyModel = GetModel<CurrencyModel>();
+			_inventoryModel = GetModel<InventoryModel>();
+			_storeModel = GetModel<StoreModel>();
+			_userModel = GetModel<UserModel>();
+		}
+
+		public override void Execute()
+		{
+			ConsumeItemPackEvent packEvent = GetEvent<ConsumeItemPackEvent>();
+
+			Dictionary<string, string> parameters = new Dictionary<string, string>();
+			parameters[ITEM_PACK_ID] = packEvent.itemPack.itemPackId.ToString();
+
+			_networkService.SendRequest(NetworkRouteName.SHOPITEM_CONSUMEPACK, new object[] { _userModel.playerId }, parameters,
+				delegate(JSON json) { ItemPackConsumedHandler(packEvent, json); }, null, string.Empty);
+		}
+
+		private void ItemPackConsumedHandler(ConsumeItemPackEvent packEvent, JSON json)
+		{
+			ItemPack itemPack = packEvent.itemPack;
+
+			_currencyModel.SetSoftCurrency(json.ToInt(CurrencyModel.SOFT_CURRENCY), SourceType.CONSUME_PACK);
+			_currencyModel.SetHardCurrency(json.ToInt(CurrencyModel.HARD_CURRENCY), SourceType.CONSUME_PACK);
+
+			_inventoryModel.RemovePlayerItem(itemPack.itemPackId);
+			for (int i = 0; i < itemPack.itemIds.Count; i++)
+			{
+				_inventoryModel.AddPlayerItem(itemPack.itemIds[i].v0, packEvent.sourceType, itemPack.itemIds[i].v1);
+			}
+
+			if (_inventoryModel.countOfPackWaitingToBeConsumed > 0)
+			{
+				_inventoryModel.countOfPackWaitingToBeConsumed--;
+
+				if (_inventoryModel.countOfPackWaitingToBeConsumed == 0)
+				{
+					Dispatcher.Dispatch(new InventoryEvent(InventoryEvent.ENABLE_ITEM_TRADING));
+					_storeModel.areStoreItemsLocked = false;
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,243 @@
+using System.Collections.Generic;
+using Avocadow.Type;
+using Ownion.Event;
+using Ownion.Service;
+using OwnionLang.Model;
+using Prisaro.Event;
+using Prisaro.Model;
+using Prisaro.Type;
+using Prisaro.Type.Enum;
+using Signal;
+using UIManager;
+
+namespace Prisaro.Service
+{
+	/// <summary>
+	/// The duplicated items: a horse or rider item is owned once, each copy over the first is a duplicate that the
+	/// player gives to another player. The service counts them (duplicatedItemCount), at the start check and as
+	/// items come in; when its flow runs (isWorking) it shows each duplicate in its popup, then the trophy
+	/// leaderboard in its duplicated item mode to pick the player who gets it (giftSelected), and the gift goes
+	/// as a gift from the inventory (GiftBoxModel.isInDuplicatedItemFlow). Once no duplicate is left the flow
+	/// ends: allDuplicateItemsRemoved, with the count of the duplicates given. Duplicates won in a challenge
+	/// wait for the challenge's success popup to be hidden.
+	/// </summary>
+	public class DuplicatedItemsService : AbstractService
+	{
+		private InventoryModel _inventoryModel;
+		private GiftBoxModel _giftBoxModel;
+		private LangModel _langModel;
+
+		// One entry for each copy over the first
+		private List<uint> _duplicatedItemIds = new List<uint>();
+		private bool _isWorking;
+		private bool _popupShown;
+		private int _removedCount;
+
+		private Signal<int> _allDuplicateItemsRemoved = new Signal<int>();
+		private Signal<bool> _giftSelected = new Signal<bool>();
+
+		#region Properties
+		public int duplicatedItemCount
+		{
+			get { return _duplicatedItemIds.Count; }
+		}
+
+		/// <summary>The flow runs (or waits for a popup to be hidden to run): the duplicates are being given.</summary>
+		public bool isWorking
+		{
+			get { return _isWorking; }
+		}
+
+		/// <summary>No duplicate is left and the flow ends, with the count of the duplicates given.</summary>
+		public Signal<int> allDuplicateItemsRemoved
+		{
+			get { return _allDuplicateItemsRemoved; }
+		}
+
+		/// <summary>The player chose to give the duplicate: the trophy leaderboard opens to pick its receiver.</summary>
+		public Signal<bool> giftSelected
+		{
+			get { return _giftSelected; }
+		}
+		#endregion
+
+		public DuplicatedItemsService() : base()
+		{
+		}
+
+		public override void Start()
+		{
+			_inventoryModel = GetModel<InventoryModel>();
+			_giftBoxModel = GetModel<GiftBoxModel>();
+			_langModel = GetModel<LangModel>();
+
+			_inventoryModel.itemAdded.Bind(ItemAddedHandler);
+			_inventoryModel.itemRemoved.Bind(ItemRemovedHandler);
+
+			ChangeUpdateMode(ServiceUpdateMode.NEVER);
+		}
+
+		#region Public methods
+		/// <summary>Counts the duplicates of the inventory and, if any, runs the flow.</summary>
+		public void CheckDuplicatedItems()
+		{
+			_duplicatedItemIds.Clear();
+			AddDuplicates(_inventoryModel.GetPlayerItemIdsByItemMainCategoryType(ItemMainCategoryType.HORSE_ITEM));
+			AddDuplicates(_inventoryModel.GetPlayerItemIdsByItemMainCategoryType(ItemMainCategoryType.RIDER_ITEM));
+
+			if (_duplicatedItemIds.Count > 0 && !_isWorking)
+			{
+				StartFlow();
+			}
+		}
+
+		/// <summary>The challenge's success popup closes for a retry: the flow runs once it is hidden.</summary>
+		public void FinishChallengeRetry(int challengeId)
+		{
+			StartFlowWhenChallengePopupHidden();
+		}
+
+		/// <summary>The challenge's success popup closes: the duplicates it gave are given once it is hidden.</summary>
+		public void FinishChallengeSuccessPopupClosed()
+		{
+			StartFlowWhenChallengePopupHidden();
+		}
+
+		/// <summary>The trophy popup was closed without a receiver picked: the duplicate's popup comes back.</summary>
+		public void TrophyPopUpExternalClose()
+		{
+			if (_isWorking && !_popupShown && _duplicatedItemIds.Count > 0)
+			{
+				ShowNextDuplicate();
+			}
+		}
+		#endregion
+
+		#region Private methods
+		private void AddDuplicates(List<uint> itemIds)
+		{
+			for (int i = 0; i < itemIds.Count; i++)
+			{
+				for (int copy = 1; copy < _inventoryModel.GetItemQuantity(itemIds[i]); copy++)
+				{
+					_duplicatedItemIds.Add(itemIds[i]);
+				}
+			}
+		}
+
+		private bool IsUniqueItem(Item item)
+		{
+			return item.mainCategory == ItemMainCategoryType.HORSE_ITEM || item.mainCategory == ItemMainCategoryType.RIDER_ITEM;
+		}
+
+		private void ItemAddedHandler(Tuple<uint, SourceType> itemTuple)
+		{
+			Item item = _inventoryModel.GetItemById(itemTuple.v0);
+
+			if (IsUniqueItem(item) && _inventoryModel.GetItemQuantity(item.uniqueId) > 1)
+			{
+				_duplicatedItemIds.Add(item.uniqueId);
+			}
+		}
+
+		private void ItemRemovedHandler(uint itemId)
+		{
+			if (!_duplicatedItemIds.Remove(itemId) || !_isWorking)
+			{
+				return;
+			}
+
+			_removedCount++;
+
+			if (_duplicatedItemIds.Count == 0)
+			{
+				EndFlow();
+			}
+			else
+			{
+				_giftBoxModel.sendGiftReleased.Bind(GiftReleasedHandler);
+			}
+		}
+
+		private void GiftReleasedHandler(bool released)
+		{
+			_giftBoxModel.sendGiftReleased.Unbind(GiftReleasedHandler);
+			if (!_popupShown)
+			{
+				ShowNextDuplicate();
+			}
+		}
+
+		private void StartFlowWhenChallengePopupHidden()
+		{
+			if (_duplicatedItemIds.Count > 0 && !_isWorking)
+			{
+				_isWorking = true;
+				PopupManager.instance.popupHidden.Bind(ChallengePopupHiddenHandler);
+			}
+		}
+
+		private void ChallengePopupHiddenHandler(int popupId)
+		{
+			if (popupId == (int)PopUpNames.FINISH_CHALLENGE_SUCCESS || popupId == (int)PopUpNames.FINISH_COMPETITION_FAILURE)
+			{
+				PopupManager.instance.popupHidden.Unbind(ChallengePopupHiddenHandler);
+				StartFlow();
+			}
+		}
+
+		private void StartFlow()
+		{
+			_isWorking = true;
+			_removedCount = 0;
+			Dispatcher.Dispatch(new MVCEvent<bool>(GetScoresEvent.SET_DUPLICATED_MODE, true));
+			ShowNextDuplicate();
+		}
+
+		private void ShowNextDuplicate()
+		{
+			Item item = _inventoryModel.GetItemById(_duplicatedItemIds[0]);
+
+			_giftBoxModel.itemToOffer = item;
+			_giftBoxModel.isInDuplicatedItemFlow = true;
+
+			_popupShown = true;
+			AbstractPopupView popup = PopupManager.instance.PushView((int)PopUpNames.DUPLICATE_ITEM);
+			popup.UpdateText("ItemName", _langModel.GetText(_langModel.LoadFileFromName(item.translationFile), item.localizedNameId));
+			popup.validateSignal.Bind(GiveDuplicateHandler);
+		}
+
+		private void GiveDuplicateHandler(int popupId)
+		{
+			_popupShown = false;
+			PopupManager.instance.PopView();
+			_giftSelected.Execute(true);
+		}
+
+		private void EndFlow()
+		{
+			_isWorking = false;
+			_giftBoxModel.isInDuplicatedItemFlow = false;
+			Dispatcher.Dispatch(new MVCEvent<bool>(GetScoresEvent.SET_DUPLICATED_MODE, false));
+			_allDuplicateItemsRemoved.Execute(_removedCount);
+		}
+		#endregion
+
+		public override void Update()
+		{
+		}
+
+		public override void Stop()
+		{
+		}
+
+		public override void Destroy()
+		{
+			_inventoryModel.itemAdded.Unbind(ItemAddedHandler);
+			_inventoryModel.itemRemoved.Unbind(ItemRemovedHandler);
+			PopupManager.instance.popupHidden.Unbind(ChallengePopupHiddenHandler);
+			_allDuplicateItemsRemoved.Dispose();
+			_giftSelected.Dispose();
+		}
+	}
+}

@@ -1,0 +1,13 @@
+// Stand-in for the game's server (not its code): an item pack of the game's database.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+	/// <summary>What an item pack gives once consumed: items with their quantities, soft and hard currency.</summary>
+	public class ItemPackData
+	{
+		public Dictionary<uint, int> items = new Dictionary<uint, int>();
+		public int softCurrency;
+		public int hardCurrency;
+	}
+}
