@@ -134,9 +134,10 @@ namespace Prisaro.Service
 		{
 			Item item = _inventoryModel.GetItemById(itemTuple.v0);
 
-			if (IsUniqueItem(item) && _inventoryModel.GetItemQuantity(item.uniqueId) > 1)
+			if (IsUniqueItem(item))
 			{
-				_duplicatedItemIds.Add(item.uniqueId);
+				_duplicatedItemIds.RemoveAll(delegate(uint itemId) { return itemId == item.uniqueId; });
+				AddDuplicates(new List<uint> { item.uniqueId });
 			}
 		}
 
