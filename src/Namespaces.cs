@@ -35,6 +35,10 @@ namespace AvocadowCore.Type.Regulator
 {
 }
 
+namespace Ownion.Common
+{
+}
+
 namespace Ownion.Control
 {
 }
@@ -67,6 +71,10 @@ namespace Ownion.Shared.Type
 {
 }
 
+namespace Ownion.Signal
+{
+}
+
 namespace Ownion.State
 {
 }
@@ -79,7 +87,15 @@ namespace Ownion.Util.Logger
 {
 }
 
+namespace Ownion.View
+{
+}
+
 namespace OwnionPerf
+{
+}
+
+namespace Prisaro.Command
 {
 }
 
@@ -147,6 +163,14 @@ namespace UIManager.Model
 {
 }
 
+namespace Avocadow.AI.Core.Msa.Updater
+{
+}
+
+namespace Ownion.Event.Responder
+{
+}
+
 namespace Avocadow.Resource
 {
 }
@@ -160,5 +184,45 @@ namespace Ownion.Notifier
 }
 
 namespace Signal.Core
+{
+}
+
+namespace Assets.Source.Controller.CompositingEvent
+{
+}
+
+namespace Assets.Source.Model.Customization
+{
+}
+
+namespace Assets.Source.Model.Inventory
+{
+}
+
+namespace Assets.Source.Service.UI
+{
+}
+
+namespace OwnionPerf.Service
+{
+}
+
+namespace Prisaro.Controller.Inventory
+{
+}
+
+namespace Prisaro.Utils
+{
+}
+
+namespace Avocadow.Bind
+{
+}
+
+namespace Ownion.Perf
+{
+}
+
+namespace Ownion.Resource
 {
 }

@@ -17,6 +17,7 @@ namespace GameServer
 		private GameData _data;
 		private List<Player> _players = new List<Player>();
 		private int _nextPlayerId = 1;
+		private int _nextGiftId = 1;
 		private uint _nextHorseId = 1;
 		private uint _nextTrainerId = 1;
 		private uint _nextTrainingId = 1;
@@ -77,6 +78,7 @@ namespace GameServer
 				case "PLAYER_CHALLENGE_SCORE_UPDATE": return PlayerChallengeScoreUpdate(call);
 				case "PLAYER_CHALLENGE_TIMER_UPDATE": return PlayerChallengeTimerUpdate(call);
 				case "PLAYER_CHALLENGE_TIMER_SKIP": return PlayerChallengeTimerSkip(call);
+				case "HORSE_UPDATE": return HorseUpdate(call);
 				case "HORSE_CUSTOMIZATION_UPDATE": return HorseCustomizationUpdate(call);
 				case "HORSE_TRAINING": return HorseTraining(call);
 				case "HORSE_TRAINING_SKIP": return HorseTrainingSkip(call);
@@ -85,10 +87,19 @@ namespace GameServer
 				case "SHOP_CYCLIC_INDEX": return CyclicShop(PlayerOf(call, 0), new JObject());
 				case "SHOP_VIDEO_SHOWN": return ShopVideoShown(call);
 				case "DAILY_VIDEO_SHOWN": return DailyVideoShown(call);
+				case "DAILY_REWARD_CLAIM": return DailyRewardClaim(call);
+				case "CROSS_REWARD_INDEX": return CrossRewardIndex(call);
+				case "GIFT_INDEX": return GiftIndex(call);
+				case "GIFT_TAKE": return GiftTake(call);
+				case "GIFT_DISCARD": return GiftDiscard(call);
+				case "GIFT_OPTIONS": return GiftOptions(call);
+				case "GIFT_SEND": return GiftSend(call);
+				case "CROSS_REWARD_CLAIM": return CrossRewardClaim(call);
 				case "SHOPITEM_PURCHASE": return ShopItemPurchase(call);
 				case "SHOPITEM_PURCHASECYCLIC": return ShopItemPurchaseCyclic(call);
 				case "SHOPITEM_PURCHASETIMEDPACK": return ShopItemPurchaseTimedPack(call);
 				case "SHOPITEM_GETTIMEDPACK": return ShopItemGetTimedPack(call);
+				case "SHOPITEM_CONSUMEPACK": return ShopItemConsumePack(call);
 				case "SHOPITEM_REFRESH": return ShopItemRefresh(call);
 				case "SHOPITEM_UNLOCK": return ShopItemUnlock(call);
 				case "DEBUG_LOG": return DebugLog(call);
@@ -145,7 +156,7 @@ namespace GameServer
 			JArray horses = new JArray();
 			foreach (Horse horse in player.horses)
 			{
-				horses.Add(new JObject(new JProperty("id", horse.id), new JProperty("name", horse.name), new JProperty("skillpoints", new JArray(horse.skillpoints))));
+				horses.Add(HorseJson(horse));
 			}
 			JArray trainers = new JArray();
 			foreach (Trainer trainer in player.trainers)
@@ -238,12 +249,25 @@ namespace GameServer
 
 		#region player
 
-		/// <summary>Sets the profile fields sent: "null" a null, numbers and booleans as such, else text.</summary>
+		/// <summary>
+		/// Sets the profile fields sent: "null" a null, numbers and booleans as such, else text; and the ridden
+		/// horse (active_horse_id), one of the player's.
+		/// </summary>
 		private JObject PlayerUpdate(Call call)
 		{
 			Player player = PlayerOf(call, 0);
 			foreach (JProperty arg in call.args.Properties())
 			{
+				if (arg.Name == "active_horse_id")
+				{
+					Horse horse = player.GetHorse(ArgUInt(call, arg.Name));
+					if (horse == null)
+					{
+						throw new ServerError(HttpStatusCode.NotFound, "no such horse");
+					}
+					player.activeHorseId = horse.id;
+					continue;
+				}
 				if (player.profile.Property(arg.Name) == null)
 				{
 					throw new ServerError(HttpStatusCode.BadRequest, "no player field " + arg.Name);
@@ -534,6 +558,30 @@ namespace GameServer
 
 		#region horses
 
+		/// <summary>
+		/// Sets the horse's fields sent: name, skillpoints (a JSON list: jump, speed, stamina), tier, stamp_mask,
+		/// confidence, in_paddock; answers the horse.
+		/// </summary>
+		private JObject HorseUpdate(Call call)
+		{
+			Horse horse;
+			PlayerOfHorse(call, out horse);
+			foreach (JProperty arg in call.args.Properties())
+			{
+				switch (arg.Name)
+				{
+					case "name": horse.name = (string)arg.Value; break;
+					case "skillpoints": horse.skillpoints = SkillPoints(call, arg.Name); break;
+					case "tier": horse.tier = ArgInt(call, arg.Name); break;
+					case "stamp_mask": horse.stampMask = ArgInt(call, arg.Name); break;
+					case "confidence": horse.confidence = ArgInt(call, arg.Name); break;
+					case "in_paddock": horse.inPaddock = Flag(call, arg.Name); break;
+					default: throw new ServerError(HttpStatusCode.BadRequest, "no horse field " + arg.Name);
+				}
+			}
+			return HorseJson(horse);
+		}
+
 		private JObject HorseCustomizationUpdate(Call call)
 		{
 			Horse horse;
@@ -698,6 +746,227 @@ namespace GameServer
 			Player player = PlayerOf(call, 0);
 			player.hardCurrency += _data.dailyVideoHardCurrency;
 			return Currencies(player);
+		}
+
+		/// <summary>
+		/// The daily reward, once a UTC day: the next day of the 7-day cycle when the last one was taken yesterday,
+		/// the first day otherwise (first time, a day missed, or the cycle done). Answers the day given (-1 when
+		/// today's was taken already) and the currencies.
+		/// </summary>
+		private JObject DailyRewardClaim(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			int today = now / 86400;
+			int day = -1;
+			if (player.dailyRewardDay != today)
+			{
+				int cycleLength = _data.dailyRewardSoftCurrency.Length;
+				bool following = player.dailyRewardDay == today - 1 && player.dailyRewardCycleDay < cycleLength - 1;
+				day = following ? player.dailyRewardCycleDay + 1 : 0;
+				player.dailyRewardDay = today;
+				player.dailyRewardCycleDay = day;
+				player.softCurrency += _data.dailyRewardSoftCurrency[day];
+				player.hardCurrency += _data.dailyRewardHardCurrency[day];
+			}
+			JObject answer = Currencies(player);
+			answer.Add("day", day);
+			return answer;
+		}
+
+		/// <summary>The player's gift box: its gifts and the categories it refuses.</summary>
+		private JObject GiftIndex(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			JArray gifts = new JArray();
+			foreach (Gift gift in player.gifts)
+			{
+				gifts.Add(GiftJson(gift));
+			}
+			return new JObject(new JProperty("gifts", gifts), new JProperty("options", player.giftBoxOptions));
+		}
+
+		/// <summary>A gift of the box (url parameter 1) taken: its item goes to the player.</summary>
+		private JObject GiftTake(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			Gift gift = GiftOf(call, player);
+			player.gifts.Remove(gift);
+			player.AddItem(gift.itemId, 1);
+			return new JObject(new JProperty("gift", GiftJson(gift)));
+		}
+
+		/// <summary>A gift of the box (url parameter 1) thrown away.</summary>
+		private JObject GiftDiscard(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			Gift gift = GiftOf(call, player);
+			player.gifts.Remove(gift);
+			return new JObject(new JProperty("gift", GiftJson(gift)));
+		}
+
+		/// <summary>The categories the player's box refuses (options: a mask of 1 &lt;&lt; ItemMainCategoryType).</summary>
+		private JObject GiftOptions(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			player.giftBoxOptions = ArgInt(call, "options");
+			return new JObject(new JProperty("options", player.giftBoxOptions));
+		}
+
+		/// <summary>
+		/// A gift to another player (receiver_id) of an item (item_id) from the sender's items (source
+		/// "inventory"), bought in the shop ("store") or in a slot of the cyclic shop ("cyclic", slot index).
+		/// Refused, with error BOX_FULL or UNALLOWED_CATEGORY and nothing changed, when the receiver's box is full
+		/// or refuses the item's category; else the gift is in the receiver's box. Answers the error (NONE when
+		/// sent), the gift's id and the sender's currencies.
+		/// </summary>
+		private JObject GiftSend(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			Player receiver = GetPlayer(ArgInt(call, "receiver_id"));
+			if (receiver == null || receiver == player)
+			{
+				throw new ServerError(HttpStatusCode.NotFound, "no such receiver");
+			}
+			string source = Arg(call, "source");
+			uint itemId = source == "cyclic" ? CyclicSlotOf(call, player).itemId : ArgUInt(call, "item_id");
+			ItemData itemData;
+			_data.items.TryGetValue(itemId, out itemData);
+			string error = "NONE";
+			if (_data.giftBoxCapacity > 0 && receiver.gifts.Count >= _data.giftBoxCapacity)
+			{
+				error = "BOX_FULL";
+			}
+			else if (itemData != null && (receiver.giftBoxOptions & (1 << itemData.mainCategory)) != 0)
+			{
+				error = "UNALLOWED_CATEGORY";
+			}
+			JObject answer = Currencies(player);
+			answer.Add("error", error);
+			if (error != "NONE")
+			{
+				return answer;
+			}
+			if (source == "inventory")
+			{
+				int owned;
+				player.items.TryGetValue(itemId, out owned);
+				if (owned <= 0)
+				{
+					throw new ServerError(HttpStatusCode.BadRequest, "item " + itemId + " not owned");
+				}
+				player.items[itemId] = owned - 1;
+			}
+			else if (source == "store")
+			{
+				ShopItem item;
+				if (!_data.shopItems.TryGetValue(itemId, out item) || item.cyclic || !string.IsNullOrEmpty(item.identifier))
+				{
+					throw new ServerError(HttpStatusCode.BadRequest, "item " + itemId + " not sold for currency");
+				}
+				Pay(player, item.softCost, item.hardCost);
+			}
+			else if (source == "cyclic")
+			{
+				CyclicSlot slot = CyclicSlotOf(call, player);
+				ShopItem item = _data.shopItems[slot.itemId];
+				Pay(player, item.softCost, item.hardCost);
+				slot.available = false;
+			}
+			else
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "bad source " + source);
+			}
+			Gift gift = new Gift();
+			gift.id = _nextGiftId++;
+			gift.senderId = player.id;
+			gift.senderName = (string)player.profile["name"];
+			gift.itemId = itemId;
+			receiver.gifts.Add(gift);
+			answer = Currencies(player);
+			answer.Add("error", error);
+			answer.Add("gift_id", gift.id);
+			return answer;
+		}
+
+		/// <summary>The unlocked, still available slot of the cyclic shop at the argument index.</summary>
+		private static CyclicSlot CyclicSlotOf(Call call, Player player)
+		{
+			int index = ArgInt(call, "index");
+			if (index < 0 || index >= player.cyclicSlots.Count || index > player.cyclicUnlocked || !player.cyclicSlots[index].available)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "slot " + index + " can't be bought");
+			}
+			return player.cyclicSlots[index];
+		}
+
+		/// <summary>The gift of the player's box whose id is the url's parameter 1.</summary>
+		private static Gift GiftOf(Call call, Player player)
+		{
+			int giftId = (int)ParameterUInt(call, 1);
+			Gift gift = player.gifts.Find(delegate(Gift g) { return g.id == giftId; });
+			if (gift == null)
+			{
+				throw new ServerError(HttpStatusCode.NotFound, "no such gift");
+			}
+			return gift;
+		}
+
+		private static JObject GiftJson(Gift gift)
+		{
+			return new JObject(
+				new JProperty("id", gift.id),
+				new JProperty("sender_id", gift.senderId),
+				new JProperty("sender_name", gift.senderName),
+				new JProperty("item_id", gift.itemId));
+		}
+
+		/// <summary>The partner games' rewards the player was given.</summary>
+		private JObject CrossRewardIndex(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			JArray rewards = new JArray();
+			foreach (PlayerCrossReward reward in player.crossRewards.Values)
+			{
+				rewards.Add(CrossRewardJson(reward));
+			}
+			return new JObject(new JProperty("cross_rewards", rewards));
+		}
+
+		/// <summary>
+		/// The partner game's reward of a quest (url parameter 1): its code is made the first time (from the
+		/// player and the quest) and lasts the reward's duration; a quest with no such reward answers none.
+		/// </summary>
+		private JObject CrossRewardClaim(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			int questId = (int)ParameterUInt(call, 1);
+			CrossRewardData data;
+			if (!_data.crossRewards.TryGetValue(questId, out data))
+			{
+				return new JObject(new JProperty("cross_rewards", new JArray()));
+			}
+			PlayerCrossReward reward;
+			if (!player.crossRewards.TryGetValue(questId, out reward))
+			{
+				reward = new PlayerCrossReward();
+				reward.questId = questId;
+				reward.code = string.Format("{0:X4}{1:X6}", questId, player.id);
+				reward.endDate = now + data.duration;
+				player.crossRewards[questId] = reward;
+			}
+			return new JObject(new JProperty("cross_rewards", new JArray(CrossRewardJson(reward))));
+		}
+
+		private JObject CrossRewardJson(PlayerCrossReward reward)
+		{
+			CrossRewardData data;
+			_data.crossRewards.TryGetValue(reward.questId, out data);
+			return new JObject(
+				new JProperty("quest_id", reward.questId),
+				new JProperty("code", reward.code),
+				new JProperty("timestamp", reward.endDate),
+				new JProperty("name_file", data != null ? data.nameFile : string.Empty),
+				new JProperty("name_key", data != null ? data.nameKey : string.Empty));
 		}
 
 		/// <summary>Items of the shop bought with soft and hard currency (free in the tutorial).</summary>
@@ -991,9 +1260,69 @@ namespace GameServer
 			return json;
 		}
 
+		private static JObject HorseJson(Horse horse)
+		{
+			return new JObject(
+				new JProperty("id", horse.id),
+				new JProperty("name", horse.name),
+				new JProperty("skillpoints", new JArray(horse.skillpoints)),
+				new JProperty("tier", horse.tier),
+				new JProperty("stamp_mask", horse.stampMask),
+				new JProperty("confidence", horse.confidence),
+				new JProperty("in_paddock", horse.inPaddock));
+		}
+
+		/// <summary>An argument that holds a JSON list of the three skill points, e.g. "[12,40,3]".</summary>
+		private static int[] SkillPoints(Call call, string key)
+		{
+			List<int> skillpoints = new List<int>();
+			try
+			{
+				foreach (JToken skillpoint in JArray.Parse(Arg(call, key)))
+				{
+					skillpoints.Add((int)skillpoint);
+				}
+			}
+			catch (Exception e)
+			{
+				if (e is ServerError)
+				{
+					throw;
+				}
+				throw new ServerError(HttpStatusCode.BadRequest, "bad " + key);
+			}
+			if (skillpoints.Count != 3)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "bad " + key);
+			}
+			return skillpoints.ToArray();
+		}
+
 		private static JObject ChallengeJson(Challenge challenge)
 		{
 			return new JObject(new JProperty("id", challenge.id), new JProperty("score", challenge.score), new JProperty("last_play", challenge.lastPlay));
+		}
+
+		/// <summary>An item pack the player owns is opened: the pack goes, its items and currencies come.</summary>
+		private JObject ShopItemConsumePack(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			uint packId = ArgUInt(call, "item_pack_id");
+			ItemPackData pack;
+			int owned;
+			player.items.TryGetValue(packId, out owned);
+			if (!_data.itemPacks.TryGetValue(packId, out pack) || owned < 1)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "item pack " + packId + " not owned");
+			}
+			player.items[packId] = owned - 1;
+			foreach (KeyValuePair<uint, int> item in pack.items)
+			{
+				player.AddItem(item.Key, item.Value);
+			}
+			player.softCurrency += pack.softCurrency;
+			player.hardCurrency += pack.hardCurrency;
+			return Currencies(player);
 		}
 
 		private static JObject Currencies(Player player)

@@ -4,14 +4,17 @@ using Signal;
 namespace Prisaro.Model
 {
 	/// <summary>
-	/// What the application shows (its state), the scene it runs and whether it has the focus.
+	/// What the application shows (its state), the scene it runs, the paddock it visits and whether it has the focus.
 	/// </summary>
 	public class ApplicationModel : IModel
 	{
 		private ApplicationState _applicationState = ApplicationState.PRELOADING;
 		private int _sceneId;
+		private int _visitedPlayerId = -1;
 		private Signal<ApplicationState> _applicationStateChanged = new Signal<ApplicationState>();
 		private Signal<bool> _applicationFocusChanged = new Signal<bool>();
+		private ControlDirMode _controlDirMode = ControlDirMode.MODE_0;
+		private Signal<ControlDirMode> _controlDirModeChanged = new Signal<ControlDirMode>();
 
 		public ApplicationState applicationState
 		{
@@ -32,6 +35,27 @@ namespace Prisaro.Model
 			set { _sceneId = value; }
 		}
 
+		/// <summary>The player whose paddock is visited, -1 when none.</summary>
+		public int visitedPlayerId
+		{
+			get { return _visitedPlayerId; }
+			set { _visitedPlayerId = value; }
+		}
+
+		/// <summary>How the player steers; controlDirModeChanged tells each change.</summary>
+		public ControlDirMode controlDirMode
+		{
+			get { return _controlDirMode; }
+			set
+			{
+				if (_controlDirMode != value)
+				{
+					_controlDirMode = value;
+					_controlDirModeChanged.Execute(value);
+				}
+			}
+		}
+
 		public Signal<ApplicationState> applicationStateChanged
 		{
 			get { return _applicationStateChanged; }
@@ -42,6 +66,11 @@ namespace Prisaro.Model
 			get { return _applicationFocusChanged; }
 		}
 
+		public Signal<ControlDirMode> controlDirModeChanged
+		{
+			get { return _controlDirModeChanged; }
+		}
+
 		public void Reset()
 		{
 		}
@@ -50,6 +79,7 @@ namespace Prisaro.Model
 		{
 			_applicationStateChanged.Dispose();
 			_applicationFocusChanged.Dispose();
+			_controlDirModeChanged.Dispose();
 		}
 	}
 }

@@ -12,6 +12,8 @@ namespace Prisaro.Parser
 
 		/// <summary>Seconds between two saves of the player's metrics.</summary>
 		public static readonly string FIELD_METRIC_SYNC = "metric_sync";
+		/// <summary>Hard currency a new trainer costs.</summary>
+		public static readonly string FIELD_TRAINER_PURCHASE_COST = "trainer_purchase_cost";
 		/// <summary>Hard currency a new offer of the cyclic shop costs.</summary>
 		public static readonly string FIELD_CYCLIC_SHOP_REFRESH_PRICE = "cyclic_shop_refresh_price";
 		/// <summary>Hard currency unlocking the next slot of the cyclic shop costs.</summary>

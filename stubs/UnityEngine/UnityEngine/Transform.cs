@@ -3,11 +3,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component
+	public partial class Transform : Component
 	{
 		internal readonly List<Transform> children = new List<Transform>();
 		private Transform _parent;
 		private Quaternion _rotation = Quaternion.identity;
+		private Vector3 _localScale = Vector3.one;
 
 		public Transform parent
 		{
@@ -19,6 +20,12 @@ namespace UnityEngine
 		{
 			get { return _rotation; }
 			set { _rotation = value; }
+		}
+
+		public Vector3 localScale
+		{
+			get { return _localScale; }
+			set { _localScale = value; }
 		}
 
 		public void SetParent(Transform newParent)
