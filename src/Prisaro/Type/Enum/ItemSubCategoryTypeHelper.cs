@@ -53,7 +53,7 @@ namespace Prisaro.Type.Enum
 		};
 
 		/// <summary>The subcategory of the color variants of an item of subCategory, NONE if it has none.</summary>
-		public static ItemSubCategoryType GetVariantCategoryType(ItemSubCategoryType subCategory)
+		public static ItemSubCategoryType GetVariantCategoryType(this ItemSubCategoryType subCategory)
 		{
 			switch (subCategory)
 			{
