@@ -3,6 +3,10 @@ namespace Assets.Source.Type.Signal
 {
 }
 
+namespace Assets.Source.Type.Quest.Cookbook
+{
+}
+
 namespace Avocadow.AI.Controller
 {
 }
@@ -20,6 +24,10 @@ namespace Avocadow.Debug
 }
 
 namespace Avocadow.DepthPhysic
+{
+}
+
+namespace Avocadow.Type.Meta
 {
 }
 

@@ -1,5 +1,10 @@
+using System.Collections.Generic;
+using Avocadow.Collections;
+using Avocadow.NodalEditor;
+using Prisaro.Type;
 using Prisaro.Type.Enum;
 using QuestTool.Type;
+using UnityEngine;
 
 namespace Prisaro.Model
 {
@@ -8,7 +13,11 @@ namespace Prisaro.Model
 	/// higher the better). Its stars are the score thresholds reached by the last score (scoreThresholds, one for
 	/// each star, the first the easiest); itemsIdRewards holds the item won for each star. currentBestScore is the
 	/// best score yet (0 when none), the previous best kept for the stars it had; lastPlay the time it was last
-	/// played, its waiting time starting then.
+	/// played, its waiting time (repeatTime seconds) starting then. For each star: the time given (duration),
+	/// the currencies won (softCurrencyRewards, hardCurrencyRewards) and the item won (itemRewards, found from
+	/// itemsIdRewards). It stands at position on its map, shown by its marker (a prefab's path); the horse must
+	/// reach its stat requirements and hold the personality stamps of requirePSMask; its scenario is what is
+	/// played.
 	/// </summary>
 	public abstract class AbstractChallenge : AbstractQuest
 	{
@@ -20,6 +29,16 @@ namespace Prisaro.Model
 		private int _lastPlay;
 		private int[] _scoreThresholds = new int[0];
 		private int[] _itemsIdRewards = new int[0];
+		private List<Item> _itemRewards = new List<Item>();
+		private List<int> _softCurrencyRewards = new List<int>();
+		private List<int> _hardCurrencyRewards = new List<int>();
+		private List<float> _duration = new List<float>();
+		private int _repeatTime;
+		private Vector3 _position;
+		private string _marker;
+		private StatRequirements _requirements;
+		private int _requirePSMask;
+		private Graph<Nodable> _scenario;
 
 		public ChallengeDifficultyEnum difficulty
 		{
@@ -65,6 +84,66 @@ namespace Prisaro.Model
 		{
 			get { return _itemsIdRewards; }
 			set { _itemsIdRewards = value; }
+		}
+
+		public List<Item> itemRewards
+		{
+			get { return _itemRewards; }
+			set { _itemRewards = value; }
+		}
+
+		public List<int> softCurrencyRewards
+		{
+			get { return _softCurrencyRewards; }
+			set { _softCurrencyRewards = value; }
+		}
+
+		public List<int> hardCurrencyRewards
+		{
+			get { return _hardCurrencyRewards; }
+			set { _hardCurrencyRewards = value; }
+		}
+
+		public List<float> duration
+		{
+			get { return _duration; }
+			set { _duration = value; }
+		}
+
+		public int repeatTime
+		{
+			get { return _repeatTime; }
+			set { _repeatTime = value; }
+		}
+
+		public Vector3 position
+		{
+			get { return _position; }
+			set { _position = value; }
+		}
+
+		public string marker
+		{
+			get { return _marker; }
+			set { _marker = value; }
+		}
+
+		public StatRequirements requirements
+		{
+			get { return _requirements; }
+			set { _requirements = value; }
+		}
+
+		public int requirePSMask
+		{
+			get { return _requirePSMask; }
+			set { _requirePSMask = value; }
+		}
+
+		public Graph<Nodable> scenario
+		{
+			get { return _scenario; }
+			set { _scenario = value; }
 		}
 
 		/// <summary>The stars the last score earned, 0 when none.</summary>

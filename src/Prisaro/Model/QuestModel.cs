@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using Ownion.Model;
+using Prisaro.Type.Enum;
+using QuestTool.Enum;
 using QuestTool.Type;
 using Signal;
 
@@ -7,7 +10,8 @@ namespace Prisaro.Model
 	/// <summary>
 	/// The quests of a map (one model for each map): the story quest running there; mainQuestActiveChanged tells
 	/// each change of it. The challenge being played (challengeActive; challengeActiveChanged tells whether one is);
-	/// challengeSkipped tells the id of a challenge whose waiting time was skipped.
+	/// challengeSkipped tells the id of a challenge whose waiting time was skipped. challenges are the map's
+	/// challenges.
 	/// </summary>
 	public class QuestModel : AbstractStateModel
 	{
@@ -16,6 +20,7 @@ namespace Prisaro.Model
 		private AbstractChallenge _challengeActive;
 		private Signal<bool> _challengeActiveChanged = new Signal<bool>();
 		private Signal<int> _challengeSkipped = new Signal<int>();
+		private List<AbstractChallenge> _challenges = new List<AbstractChallenge>();
 
 		public StoryQuest mainQuestActive
 		{
@@ -50,6 +55,21 @@ namespace Prisaro.Model
 		public Signal<int> challengeSkipped
 		{
 			get { return _challengeSkipped; }
+		}
+
+		public List<AbstractChallenge> challenges
+		{
+			get { return _challenges; }
+		}
+
+		/// <summary>
+		/// Whether an activity of that kind can start beside what runs: no challenge is being played and the
+		/// story quest's scenario is not running.
+		/// </summary>
+		public bool CanDoParallelActivity(ParallelActivityType activityType)
+		{
+			return _challengeActive == null &&
+				(_mainQuestActive == null || _mainQuestActive.state != QuestState.RUNNING);
 		}
 
 		public override void Destroy()

@@ -1,24 +1,34 @@
+using Prisaro.Model;
 using QuestTool.Enum;
 using Signal;
 
 namespace QuestTool.Type
 {
 	/// <summary>
-	/// A quest of the scenario engine: its id (uid) and its state; stateChanged tells each change of state.
+	/// A quest of the scenario engine: its id (uid), its kind (type), its state (stateChanged tells each change of
+	/// state) and where it guides the player (objective).
 	/// objectivesCompleted holds a bit for each objective done; changed tells each change of it.
 	/// </summary>
 	public abstract class AbstractQuest
 	{
 		private int _uid;
+		private QuestType _type = QuestType.NONE;
 		private QuestState _state;
 		private Signal<QuestState> _stateChanged = new Signal<QuestState>();
 		private int _objectivesCompleted;
 		private Signal<int> _changed = new Signal<int>();
+		private Objective _objective;
 
 		public int uid
 		{
 			get { return _uid; }
 			set { _uid = value; }
+		}
+
+		public QuestType type
+		{
+			get { return _type; }
+			set { _type = value; }
 		}
 
 		public QuestState state
@@ -52,6 +62,12 @@ namespace QuestTool.Type
 		public Signal<int> changed
 		{
 			get { return _changed; }
+		}
+
+		public Objective objective
+		{
+			get { return _objective; }
+			set { _objective = value; }
 		}
 	}
 }

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (not Unity's code): a rotation.
 namespace UnityEngine
 {
-	public struct Quaternion
+	public partial struct Quaternion
 	{
 		public float x;
 		public float y;

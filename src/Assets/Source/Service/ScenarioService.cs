@@ -1,7 +1,10 @@
+using Avocadow.Collections;
+using Avocadow.NodalEditor;
 using Ownion.Service;
 using QuestTool.Enum;
 using QuestTool.Type;
 using Signal;
+using UnityEngine;
 
 namespace Assets.Source.Service
 {
@@ -9,7 +12,8 @@ namespace Assets.Source.Service
 	/// Runs the scenario of one quest at a time. A context registers one for each kind of quest, under the
 	/// kind's id (STORY_QUEST, CHALLENGE, PS_QUEST, CONTEXTUAL, RANDOM_EVENTS), so that a quest of each kind can
 	/// run beside the others. currentQuest is the quest whose scenario runs, null when none; terminate tells the
-	/// end of a scenario (true when its quest succeeded).
+	/// end of a scenario (true when its quest succeeded). root is the game object the running scenario plays
+	/// under.
 	/// </summary>
 	public class ScenarioService : AbstractService
 	{
@@ -22,6 +26,8 @@ namespace Assets.Source.Service
 		#endregion
 
 		private AbstractQuest _currentQuest;
+		private Graph<Nodable> _scenario;
+		private GameObject _root;
 		private Signal<bool> _terminate = new Signal<bool>();
 
 		public ScenarioService()
@@ -43,9 +49,29 @@ namespace Assets.Source.Service
 			get { return _terminate; }
 		}
 
+		/// <summary>The scenario running, null when none.</summary>
+		public Graph<Nodable> scenario
+		{
+			get { return _scenario; }
+		}
+
+		public GameObject root
+		{
+			get { return _root; }
+		}
+
 		public override void Start()
 		{
 			ChangeUpdateMode(ServiceUpdateMode.NEVER);
+		}
+
+		/// <summary>Starts the scenario of a quest, played under root: the quest runs.</summary>
+		public void StartScenario(Graph<Nodable> scenario, AbstractQuest quest, GameObject root)
+		{
+			_scenario = scenario;
+			_root = root;
+			_currentQuest = quest;
+			quest.state = QuestState.RUNNING;
 		}
 
 		/// <summary>
@@ -61,6 +87,7 @@ namespace Assets.Source.Service
 
 			AbstractQuest quest = _currentQuest;
 			_currentQuest = null;
+			_scenario = null;
 			quest.state = state;
 
 			if (!interrupted)

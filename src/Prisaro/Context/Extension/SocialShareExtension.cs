@@ -4,7 +4,7 @@ using Prisaro.Service;
 namespace Prisaro.Context.Extension
 {
 	/// <summary>
-	/// Plugs sharing on the social networks into a context: the SDK's sharing wrapper.
+	/// Plugs sharing on the social networks into a context: the SDK's sharing wrapper and the game's sharing.
 	/// </summary>
 	public class SocialShareExtension : AbstractContextExtension
 	{
@@ -15,6 +15,7 @@ namespace Prisaro.Context.Extension
 		public override void BindExtensionServices()
 		{
 			this.RegisterService(new MSDKSocialShareService());
+			this.RegisterService(new PrisaroSocialShareService());
 		}
 	}
 }

@@ -21,6 +21,15 @@ namespace Avocadow.AI.Core.Msa
 			_timer.looped.Bind(LoopedHandler);
 		}
 
+		/// <summary>A timer of the given seconds that ticks every tickDelay seconds.</summary>
+		public Timer(float time, float tickDelay, bool autoStart, Environment environment)
+		{
+			_environment = environment;
+			_timer = new Ownion.Type.Timer(time, tickDelay, autoStart);
+			_timer.ticked.Bind(TickedHandler);
+			_timer.looped.Bind(LoopedHandler);
+		}
+
 		public Environment environment
 		{
 			get { return _environment; }

@@ -1,9 +1,78 @@
+using System;
+using System.Collections.Generic;
+using Avocadow.Type;
+using Signal;
+using UnityEngine;
+
 namespace Avocadow.AI.Core.Msa.Module
 {
 	/// <summary>
-	/// What the agent sees.
+	/// What the agent sees: the agents within its vision sphere and field of view. The callbacks bound to an
+	/// agent's id (BindOnSight) hear that agent come into sight; Update looks again.
 	/// </summary>
 	public class VisionModule : AbstractModule
 	{
+		private Vision _vision;
+		private Dictionary<uint, Signal<Agent>> _onSight = new Dictionary<uint, Signal<Agent>>();
+		private Dictionary<uint, bool> _seen = new Dictionary<uint, bool>();
+
+		public VisionModule(Vision vision)
+		{
+			_vision = vision;
+		}
+
+		public void BindOnSight(uint agentId, Action<Agent> callback)
+		{
+			Signal<Agent> onSight;
+			if (!_onSight.TryGetValue(agentId, out onSight))
+			{
+				onSight = new Signal<Agent>();
+				_onSight[agentId] = onSight;
+				_seen[agentId] = false;
+			}
+			onSight.Bind(callback);
+		}
+
+		public void UnbindOnSight(uint agentId, Action<Agent> callback)
+		{
+			Signal<Agent> onSight;
+			if (_onSight.TryGetValue(agentId, out onSight))
+			{
+				onSight.Unbind(callback);
+			}
+		}
+
+		/// <summary>Looks at each watched agent of the environment: one that comes into sight is told.</summary>
+		public void Update(Environment environment)
+		{
+			foreach (uint agentId in new List<uint>(_onSight.Keys))
+			{
+				Agent agent = environment.GetAgentById(agentId);
+				bool seen = agent != null && Sees(agent);
+				bool wasSeen = _seen[agentId];
+				_seen[agentId] = seen;
+				if (seen && !wasSeen)
+				{
+					_onSight[agentId].Execute(agent);
+				}
+			}
+		}
+
+		private bool Sees(Agent agent)
+		{
+			Vector3 toAgent = agent.position - Owner.position;
+			float reach = _vision.visionSphereRadius;
+			BodyModule body = agent.GetModule<BodyModule>();
+			if (body != null)
+			{
+				reach += body.body.boundingSphereRadius;
+			}
+			if (toAgent.magnitude > reach)
+			{
+				return false;
+			}
+			return _vision.visionFieldOfView >= 360f || toAgent.magnitude == 0f ||
+				Vector3.Angle(Owner.direction, toAgent) <= _vision.visionFieldOfView * 0.5f;
+		}
 	}
 }

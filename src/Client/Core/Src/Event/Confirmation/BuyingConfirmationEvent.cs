@@ -40,6 +40,11 @@ namespace Prisaro.Event
 			this.price = new Prisaro.Type.Price(SkipTimer.GetPrice(price), 0);
 		}
 
+		public BuyingConfirmationEvent(int eventId, Timer timer, string title,
+			string content, Action<int> onValidated) : this(eventId, timer, title, content, onValidated, null)
+		{
+		}
+
 		public BuyingConfirmationEvent(int eventId, Prisaro.Type.StoreItem storeItem, string title,
 			string content, Prisaro.Type.Price price, int slotId, Action<int> onValidated, Action<int> onCancelled) : base(eventId)
 		{

@@ -1,0 +1,48 @@
+using Avocadow.Type;
+using Signal;
+using UnityEngine;
+
+namespace Avocadow.AI.Core
+{
+	/// <summary>
+	/// An agent's body in the scene: a game object, moved by its engine's settings; it stands where its game
+	/// object stands and faces where it faces.
+	/// </summary>
+	public class Actor : IActor
+	{
+		private GameObject _gameObject;
+		private Engine _engine;
+		private Signal<IActor> _completeLookAt = new Signal<IActor>();
+
+		public Actor(GameObject gameObject, Engine engine)
+		{
+			_gameObject = gameObject;
+			_engine = engine;
+		}
+
+		public Vector3 position
+		{
+			get { return _gameObject.transform.position; }
+		}
+
+		public Vector3 direction
+		{
+			get { return _gameObject.transform.rotation * new Vector3(0f, 0f, 1f); }
+		}
+
+		public GameObject gameObject
+		{
+			get { return _gameObject; }
+		}
+
+		public Engine engine
+		{
+			get { return _engine; }
+		}
+
+		public Signal<IActor> completeLookAt
+		{
+			get { return _completeLookAt; }
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using Avocadow.Enum;
+
+namespace Avocadow.Type
+{
+	/// <summary>
+	/// The settings of an agent's sight: how far it sees (visionSphereRadius), how wide (visionFieldOfView, in
+	/// degrees) and when its sight is brought up to date (visionType).
+	/// </summary>
+	public class Vision
+	{
+		private float _visionFieldOfView;
+		private float _visionSphereRadius;
+		private UpdateMethod _visionType;
+
+		public float visionFieldOfView
+		{
+			get { return _visionFieldOfView; }
+			set { _visionFieldOfView = value; }
+		}
+
+		public float visionSphereRadius
+		{
+			get { return _visionSphereRadius; }
+			set { _visionSphereRadius = value; }
+		}
+
+		public UpdateMethod visionType
+		{
+			get { return _visionType; }
+			set { _visionType = value; }
+		}
+	}
+}

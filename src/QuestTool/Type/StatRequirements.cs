@@ -1,0 +1,45 @@
+using Prisaro.Type;
+
+namespace QuestTool.Type
+{
+	/// <summary>
+	/// The stats a horse needs to play a quest: jump, speed and stamina (in HorseStatEnum's order).
+	/// </summary>
+	public class StatRequirements
+	{
+		private int _jump;
+		private int _speed;
+		private int _stamina;
+
+		public StatRequirements(int jump, int speed, int stamina)
+		{
+			_jump = jump;
+			_speed = speed;
+			_stamina = stamina;
+		}
+
+		public int jump
+		{
+			get { return _jump; }
+		}
+
+		public int speed
+		{
+			get { return _speed; }
+		}
+
+		public int stamina
+		{
+			get { return _stamina; }
+		}
+
+		/// <summary>
+		/// Whether the horse's stats reach each requirement. The callers' flag (true for a challenge, false for a
+		/// story quest's popup) is not told apart here.
+		/// </summary>
+		public bool IsHorseFitRequirements(Horse horse, bool flag)
+		{
+			return horse.jump >= _jump && horse.speed >= _speed && horse.stamina >= _stamina;
+		}
+	}
+}
