@@ -3,5 +3,6 @@ namespace UnityEngine.UI
 {
 	public class Image : Graphic
 	{
+		public Sprite sprite;
 	}
 }
