@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using Assets.Source.Type.Enum;
+using Ownion.Model;
 using System.Threading;
 using GameServer;
 using Prisaro.Context;
@@ -11,12 +14,13 @@ namespace Prisaro.Example
 	/// <summary>
 	/// Does Unity's part for the game: starts the server stand-in on a free loopback port and points the game at
 	/// it, puts the first scene's context on a game object, runs frames, and when the game loads a scene puts
-	/// that scene's context on a new game object. Stops once the map scene has started, or after a minute.
+	/// that scene's context on a new game object (the scene's objects are not written: a scene added to another
+	/// has no context). Stops once the map scene has filled its models, or after a minute.
 	/// </summary>
 	public static class Program
 	{
 		private const int MAX_FRAMES = 3000;
-		private static bool _mapStarted;
+		private static MainContext _mainContext;
 		private static UserModel _userModel;
 		private static CurrencyModel _currencyModel;
 
@@ -29,13 +33,19 @@ namespace Prisaro.Example
 
 			SceneManager.sceneLoaded += SceneLoadedHandler;
 			StartOpeningScreen();
-			for (int frame = 0; frame < MAX_FRAMES && !_mapStarted; frame++)
+			for (int frame = 0; frame < MAX_FRAMES && !MapFilled(); frame++)
 			{
 				EngineLoop.Frame();
 				Thread.Sleep(20);
 			}
 			server.Dispose();
-			return _mapStarted ? 0 : 1;
+			if (!MapFilled())
+			{
+				return 1;
+			}
+			HorsesModel horses = _mainContext.GetModel<HorsesModel>();
+			Console.WriteLine("map " + _mainContext.sceneId + ": " + horses.horses.Count + " horse(s), riding horse " + horses.GetCurrentHorse().id + "; " + _currencyModel.softCurrency + " soft, " + _currencyModel.hardCurrency + " hard currency; application state " + _mainContext.GetModel<ApplicationModel>().applicationState);
+			return 0;
 		}
 
 		private static void StartOpeningScreen()
@@ -43,6 +53,11 @@ namespace Prisaro.Example
 			OpeningScreenContext context = new GameObject("OpeningScreen").AddComponent<OpeningScreenContext>();
 			_userModel = context.GetModel<UserModel>();
 			_currencyModel = context.GetModel<CurrencyModel>();
+		}
+
+		private static bool MapFilled()
+		{
+			return _mainContext != null && _mainContext.GetModel<HorsesModel>().state == ModelState.READY;
 		}
 
 		private static void SceneLoadedHandler(Scene scene, LoadSceneMode mode)
@@ -54,9 +69,18 @@ namespace Prisaro.Example
 			}
 			else if (MapModel.MAP_NAMES.ContainsValue(scene.name))
 			{
-				Console.WriteLine("player " + _userModel.playerId + (_userModel.firstConnection ? " (new)" : "") + ": " + _currencyModel.softCurrency + " soft, " + _currencyModel.hardCurrency + " hard currency");
-				Console.WriteLine("map scene asked for; no context is written for it yet");
-				_mapStarted = true;
+				Console.WriteLine("player " + _userModel.playerId + (_userModel.firstConnection ? " (new)" : "") + " signed in");
+				GameObject root = new GameObject(scene.name);
+				root.SetActive(false);
+				_mainContext = root.AddComponent<MainContext>();
+				foreach (KeyValuePair<MapEnum, string> map in MapModel.MAP_NAMES)
+				{
+					if (map.Value == scene.name)
+					{
+						_mainContext.sceneId = map.Key;
+					}
+				}
+				root.SetActive(true);
 			}
 		}
 	}

@@ -11,7 +11,9 @@ using System.Collections.Generic;
 namespace Prisaro.Controller
 {
 	/// <summary>
-	/// Connects the player to the server (made there on the first connection) and hands the answer on: user, horses, currencies, metrics, trophies, achievements; then the map scene, when the player was not connected yet.
+	/// Connects the player to the server (made there on the first connection) and hands the answer on: user,
+	/// horses, inventory, trainers, currencies, metrics, trophies, achievements; then the map scene, when the
+	/// player was not connected yet.
 	/// </summary>
 	public class CommonGameDataInitializationController : AbstractController
 	{
@@ -56,6 +58,7 @@ namespace Prisaro.Controller
 			_userModel.firstConnection = json.ToBoolean(FIRST_CONNECTION);
 			Dispatcher.Dispatch(new UserInfoEvent(UserInfoEvent.INIT_USER, player));
 			Dispatcher.Dispatch(new MVCEvent<JSON>(InitializationEvent.INIT_HORSES, json));
+			Dispatcher.Dispatch(new MVCEvent<bool>(InitializationEvent.INIT_PLAYER_INVENTORY, false));
 			Dispatcher.Dispatch(new TrainerEvent(TrainerEvent.CONFIGURE, json.ToArray<JSON>(TRAINERS), json.ToArray<JSON>(TRAININGS), null));
 			Dispatcher.Dispatch(new CurrencyEvent(CurrencyEvent.CHANGE, player.ToInt(CurrencyModel.SOFT_CURRENCY), player.ToInt(CurrencyModel.HARD_CURRENCY)));
 			Dispatcher.Dispatch(new MetricEvent(MetricEvent.RECEIVE_JSON, json.ToArray<JSON>(METRICS)));

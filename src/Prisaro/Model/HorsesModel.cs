@@ -69,7 +69,7 @@ namespace Prisaro.Model
 		}
 
 		/// <summary>The player's own horses: never a visited paddock.</summary>
-		public bool isVisitingScene
+		public virtual bool isVisitingScene
 		{
 			get { return false; }
 		}

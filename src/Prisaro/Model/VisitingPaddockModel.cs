@@ -1,37 +1,28 @@
-using System;
-using Ownion.Model;
-using Prisaro.Type;
 using Signal;
 
 namespace Prisaro.Model
 {
 	/// <summary>
-	/// The paddock of another player being visited: paddockVisited tells the visited player's id, the paddock
-	/// horse's change is told to the callbacks bound to it.
+	/// The horses of another player's paddock being visited; paddockVisited tells the visited player's id.
 	/// </summary>
-	public class VisitingPaddockModel : IModel
+	public class VisitingPaddockModel : HorsesModel
 	{
 		private Signal<int> _paddockVisited = new Signal<int>();
-		private Signal<Horse> _paddockHorseChanged = new Signal<Horse>();
 
 		public Signal<int> paddockVisited
 		{
 			get { return _paddockVisited; }
 		}
 
-		public void BindPaddockHorseChangedCallback(Action<Horse> callback)
+		public override bool isVisitingScene
 		{
-			_paddockHorseChanged.Bind(callback);
+			get { return true; }
 		}
 
-		public void Reset()
+		public override void Destroy()
 		{
-		}
-
-		public void Destroy()
-		{
+			base.Destroy();
 			_paddockVisited.Dispose();
-			_paddockHorseChanged.Dispose();
 		}
 	}
 }

@@ -7,6 +7,7 @@ using Json.Parser;
 
 using Ownion;
 using Ownion.Controller;
+using Ownion.Event;
 using Ownion.Model;
 using Signal;
 

@@ -8,6 +8,7 @@ namespace Prisaro.Type.Enum
         CONSUMABLE,
         HORSE_AND_RIDER,
         HORSE_ONLY,
-        RIDER_ONLY
+        RIDER_ONLY,
+        PLAYER
     }
 }

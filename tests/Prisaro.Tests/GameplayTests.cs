@@ -1,0 +1,109 @@
+using System.Collections.Generic;
+using Ownion.Event;
+using Prisaro.Context;
+using Prisaro.Event;
+using Prisaro.Model;
+using Prisaro.Type;
+using Prisaro.Type.Enum;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Prisaro.Tests
+{
+	[Collection("Engine")]
+	public class GameplayTests
+	{
+		[Fact]
+		public void TheMapSceneStartsAfterTheOpeningScreenAndFillsItsModelsFromTheServer()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = host.CreatePlayer();
+				player.items[1001] = 1;
+				player.hardCurrency = 7;
+				player.achievementLevels[1] = 2;
+
+				MainContext context = host.EnterMap();
+
+				HorsesModel horses = context.GetModel<HorsesModel>();
+				Assert.Equal(player.horses[0].id, horses.GetCurrentHorse().id);
+				Assert.Equal(1, context.GetModel<InventoryModel>().GetItemQuantity(1001));
+				Assert.Equal(7, context.GetModel<CurrencyModel>().hardCurrency);
+				Assert.True(context.GetModel<StoreModel>().storeItems.ContainsKey(2001));
+				Assert.Equal(2, context.GetModel<AchievementModel>().achievementToCurrentLevel[1]);
+			}
+		}
+
+		[Fact]
+		public void ChangingTheApplicationStateLoadsItsScene()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STORE));
+				EngineLoop.Frame();
+
+				Assert.Equal(ApplicationState.STORE, context.GetModel<ApplicationModel>().applicationState);
+				Assert.Contains("StoreScene", SceneManager.loadedScenes);
+				Assert.DoesNotContain("StableScene", SceneManager.loadedScenes);
+			}
+		}
+
+		[Fact]
+		public void LosingTheFocusTellsTheApplicationAndPausesTheServices()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				List<bool> focus = new List<bool>();
+				context.GetModel<ApplicationModel>().applicationFocusChanged.Bind(focus.Add);
+
+				EngineLoop.Focus(false);
+
+				Assert.Equal(new[] { false }, focus);
+				Assert.True(context.GetService<Prisaro.Service.LoadAssetService>().paused);
+				EngineLoop.Focus(true);
+				Assert.False(context.GetService<Prisaro.Service.LoadAssetService>().paused);
+			}
+		}
+
+		[Fact]
+		public void ThePlayerNameTheHorseNameAndTheGenderAreSavedOnTheServer()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				GameServer.Player player = host.server.game.players[0];
+				Horse horse = context.GetModel<HorsesModel>().GetCurrentHorse();
+
+				context.dispatcher.Dispatch(new UserEvent(UserEvent.SET_PLAYER_NAME, "Ada"));
+				context.dispatcher.Dispatch(new HorseEvent(HorseEvent.SET_HORSE_NAME, horse, "Comet"));
+				context.dispatcher.Dispatch(new GenderEvent(GenderEvent.CHANGE_GENDER, 1));
+
+				Assert.True(host.RunUntil(() => (string)player.profile["name"] == "Ada" && player.horses[0].name == "Comet" && (int)player.profile["gender"] == 1));
+				UserModel user = context.GetModel<UserModel>();
+				Assert.Equal("Ada", user.playerName);
+				Assert.Equal(1, user.genderId);
+				Assert.Equal("Comet", horse.name);
+			}
+		}
+
+		[Fact]
+		public void AnAnimatedSequenceStartsAndStops()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				AnimatedSequenceModel sequence = context.GetModel<AnimatedSequenceModel>();
+
+				context.dispatcher.Dispatch(new MVCEvent<AnimatedSequenceEnum>(AnimatedSequenceEvent.START_SEQUENCE, AnimatedSequenceEnum.INTRO));
+				Assert.Equal(AnimatedSequenceEnum.INTRO, sequence.currentAnimation);
+
+				context.dispatcher.Dispatch(new MVCEvent(AnimatedSequenceEvent.STOP_SEQUENCE));
+				Assert.Equal(AnimatedSequenceEnum.NONE, sequence.currentAnimation);
+			}
+		}
+	}
+}
