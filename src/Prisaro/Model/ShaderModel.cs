@@ -9,6 +9,12 @@ namespace Prisaro.Model
 	/// </summary>
 	public class ShaderModel : IModel
 	{
+		/// <summary>The shader value of the wind's speed.</summary>
+		public static readonly string WIND_SPEED = "_WindSpeed";
+		/// <summary>The shader values of a sprite sheet: its columns and lines, and the frame shown.</summary>
+		public static readonly string SPRITESHEET_PROPERTIES = "_SpriteSheetProperties";
+		public static readonly string SPRITESHEET_CURRENT_FRAME = "_SpriteSheetCurrentFrame";
+
 		private bool _shadersInitialized;
 		private bool _lightProbesSupport;
 		private Signal<bool> _lightProbesSupportChanged = new Signal<bool>();
