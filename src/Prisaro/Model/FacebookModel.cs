@@ -9,6 +9,7 @@ namespace Prisaro.Model
 	public class FacebookModel : IModel
 	{
 		private bool _isConnected;
+		private bool _isSharing;
 		private Signal<bool> _connected = new Signal<bool>();
 		private Signal<bool> _facebookSyncEnded = new Signal<bool>();
 		private Signal<bool> _friendsUpdated = new Signal<bool>();
@@ -21,6 +22,13 @@ namespace Prisaro.Model
 				_isConnected = value;
 				_connected.Execute(value);
 			}
+		}
+
+		/// <summary>True while something is being shared on Facebook.</summary>
+		public bool isSharing
+		{
+			get { return _isSharing; }
+			set { _isSharing = value; }
 		}
 
 		public Signal<bool> connected

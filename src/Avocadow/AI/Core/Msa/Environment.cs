@@ -19,6 +19,12 @@ namespace Avocadow.AI.Core.Msa
 			set { _timeScale = value; }
 		}
 
+		/// <summary>True while the simulation's time runs (time scale above zero).</summary>
+		public bool running
+		{
+			get { return _timeScale > 0f; }
+		}
+
 		public List<Agent> agents
 		{
 			get { return _agents; }
