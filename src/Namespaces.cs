@@ -147,10 +147,6 @@ namespace Prisaro.Type.Signal
 {
 }
 
-namespace Prisaro.View
-{
-}
-
 namespace Prisaro.View.Component
 {
 }
