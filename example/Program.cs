@@ -11,12 +11,6 @@ using UnityEngine.SceneManagement;
 
 namespace Prisaro.Example
 {
-	/// <summary>
-	/// Does Unity's part for the game: starts the server stand-in on a free loopback port and points the game at
-	/// it, puts the first scene's context on a game object, runs frames, and when the game loads a scene puts
-	/// that scene's context on a new game object (the scene's objects are not written: a scene added to another
-	/// has no context). Stops once the map scene has filled its models, or after a minute.
-	/// </summary>
 	public static class Program
 	{
 		private const int MAX_FRAMES = 3000;

@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// The game's preferences, kept on the device by key (through PlayerPrefs), and the keys the game uses.
-/// </summary>
 public static class MSDKGamePreferences
 {
 	public static readonly string CONTEXTUAL = "contextual_";
@@ -51,13 +48,11 @@ public static class MSDKGamePreferences
 		PlayerPrefs.DeleteKey(key);
 	}
 
-	/// <summary>Remembers the signed-in player.</summary>
 	public static void setPlayerId(int playerId)
 	{
 		PlayerPrefs.SetInt(PLAYER_ID, playerId);
 	}
 
-	/// <summary>A remote setting of the game: the value set for key, else defaultValue.</summary>
 	public static string GetHoustonKey(string key, string defaultValue)
 	{
 		return PlayerPrefs.GetString(key, defaultValue);

@@ -11,11 +11,6 @@ using Prisaro.Type.Enum;
 
 namespace Prisaro
 {
-	/// <summary>
-	/// First of the start events: takes the daily reward from the server (given once a day, a day of the 7-day
-	/// cycle; none when today's was taken), keeps the day collected and the currencies it gives, then lets the
-	/// next start event run.
-	/// </summary>
 	public class DailyRewardCheckController : AbstractController
 	{
 		private static readonly string DAY = "day";

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 
 namespace Signal
 {
-	/// <summary>
-	/// A change notification with a value: Execute calls every bound callback with it, in binding order.
-	/// </summary>
 	public class Signal<T>
 	{
 		private readonly List<Action<T>> _callbacks = new List<Action<T>>();

@@ -2,10 +2,6 @@ using Prisaro.Type.Enum;
 
 namespace UIManager
 {
-	/// <summary>
-	/// Ids of popups shown with PopupManager, by the names some callers give them (the popups' own ids are
-	/// Prisaro.Type.Enum.PopUpNames).
-	/// </summary>
 	public static class PopupId
 	{
 		public const int INFORMATIVE_POPUP = (int)PopUpNames.INFORMATIVE;

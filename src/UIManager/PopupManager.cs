@@ -3,11 +3,6 @@ using Signal;
 
 namespace UIManager
 {
-	/// <summary>
-	/// Shows the popups by id, one over the other: PushView shows a popup over those already shown and makes it
-	/// the current one, PopView hides the current one and the one under it is current again. The popups add
-	/// themselves (AbstractPopupView), found by their id when asked for.
-	/// </summary>
 	public class PopupManager
 	{
 		private static PopupManager _instance;
@@ -20,19 +15,16 @@ namespace UIManager
 		private readonly Signal<int> _popupAppeared = new Signal<int>();
 		private readonly Signal<int> _popupHidden = new Signal<int>();
 
-		/// <summary>A popup was pushed and shown, with its id.</summary>
 		public Signal<int> popupShown
 		{
 			get { return _popupShown; }
 		}
 
-		/// <summary>A popup came on screen, with its id (raised after popupShown); each is followed by popupHidden.</summary>
 		public Signal<int> popupAppeared
 		{
 			get { return _popupAppeared; }
 		}
 
-		/// <summary>A popup was popped and hidden, with its id.</summary>
 		public Signal<int> popupHidden
 		{
 			get { return _popupHidden; }
@@ -51,13 +43,11 @@ namespace UIManager
 			}
 		}
 
-		/// <summary>Adds a popup, shown by its id from then on.</summary>
 		public void RegisterView(AbstractPopupView view)
 		{
 			_views.Add(view);
 		}
 
-		/// <summary>The popup of the id (null when none has it).</summary>
 		public AbstractPopupView GetView(int id)
 		{
 			foreach (AbstractPopupView view in _views)
@@ -70,13 +60,11 @@ namespace UIManager
 			return null;
 		}
 
-		/// <summary>The popup shown last and not popped yet (null when none is shown).</summary>
 		public AbstractPopupView GetCurrentView()
 		{
 			return _stack.Count > 0 ? _stack[_stack.Count - 1] : null;
 		}
 
-		/// <summary>Shows the popup of the id over the others and gives it; it is the current one.</summary>
 		public AbstractPopupView PushView(int id)
 		{
 			AbstractPopupView view = GetView(id);
@@ -87,7 +75,6 @@ namespace UIManager
 			return view;
 		}
 
-		/// <summary>Hides the current popup and gives it (null when none is shown); the one under it is current.</summary>
 		public AbstractPopupView PopView()
 		{
 			AbstractPopupView view = GetCurrentView();
@@ -100,7 +87,6 @@ namespace UIManager
 			return view;
 		}
 
-		/// <summary>Hides every shown popup, the current one first.</summary>
 		public void ClearStack()
 		{
 			while (_stack.Count > 0)
@@ -109,7 +95,6 @@ namespace UIManager
 			}
 		}
 
-		/// <summary>Forgets the popups and the shown ones and unbinds the listeners (the scene goes).</summary>
 		public void Dispose()
 		{
 			_views.Clear();

@@ -2,9 +2,6 @@ using UnityEngine.UI;
 
 namespace UIManager
 {
-	/// <summary>
-	/// A ring drawn by the UI: its radius as a part of its rect (0 to 1) and its thickness; the engine draws it.
-	/// </summary>
 	public class UICircle : Graphic
 	{
 		private float _fillRatio = 1f;

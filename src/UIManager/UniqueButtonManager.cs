@@ -5,11 +5,6 @@ using UnityEngine.UI;
 
 namespace UIManager
 {
-	/// <summary>
-	/// The buttons of the interface that exist once, each under its id (Prisaro.Type.Enum.UniqueButtonId): views
-	/// add them, anyone (quests' scenario nodes, mediators) shows them to listen to their clicks, hides or colours
-	/// them by id.
-	/// </summary>
 	public class UniqueButtonManager
 	{
 		private static UniqueButtonManager _instance;
@@ -19,7 +14,6 @@ namespace UIManager
 		#region Signals
 		private readonly Signal<uint> _uniqueButtonAdded = new Signal<uint>();
 
-		/// <summary>A button was added, with its id.</summary>
 		public Signal<uint> uniqueButtonAdded
 		{
 			get { return _uniqueButtonAdded; }
@@ -38,7 +32,6 @@ namespace UIManager
 			}
 		}
 
-		/// <summary>Keeps the button under the id and tells it with uniqueButtonAdded.</summary>
 		public void AddUniqueButton(uint id, Button button)
 		{
 			_buttons[id] = button;
@@ -50,10 +43,6 @@ namespace UIManager
 			return _buttons.ContainsKey(id);
 		}
 
-		/// <summary>
-		/// Shows the button of the id and gives it (null when none has the id); unless keepListeners, the
-		/// listeners that its clicks had are removed first, so the caller's are the only ones.
-		/// </summary>
 		public Button ShowUniqueButton(uint id, bool keepListeners = true)
 		{
 			Button button;
@@ -77,7 +66,6 @@ namespace UIManager
 			}
 		}
 
-		/// <summary>Colours the image of the button of the id.</summary>
 		public void ChangeColorUniqueButton(uint id, Color color)
 		{
 			Button button;
@@ -87,10 +75,6 @@ namespace UIManager
 			}
 		}
 
-		/// <summary>
-		/// Removes the click listeners of every button (they hold delegates of the going scene), forgets the
-		/// buttons and unbinds the listeners.
-		/// </summary>
 		public void Dispose()
 		{
 			foreach (Button button in _buttons.Values)

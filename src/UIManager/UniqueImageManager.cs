@@ -5,10 +5,6 @@ using UnityEngine.UI;
 
 namespace UIManager
 {
-	/// <summary>
-	/// The images of the interface that exist once, each under its id (Prisaro.Type.Enum.UniqueImageId): views
-	/// add them, anyone (quests' scenario nodes, mediators) shows, hides, reads or colours them by id.
-	/// </summary>
 	public class UniqueImageManager
 	{
 		private static UniqueImageManager _instance;
@@ -18,7 +14,6 @@ namespace UIManager
 		#region Signals
 		private readonly Signal<uint> _uniqueImageAdded = new Signal<uint>();
 
-		/// <summary>An image was added, with its id.</summary>
 		public Signal<uint> uniqueImageAdded
 		{
 			get { return _uniqueImageAdded; }
@@ -37,7 +32,6 @@ namespace UIManager
 			}
 		}
 
-		/// <summary>Keeps the image under the id and tells it with uniqueImageAdded.</summary>
 		public void AddUniqueImage(uint id, Image image)
 		{
 			_images[id] = image;
@@ -49,7 +43,6 @@ namespace UIManager
 			return _images.ContainsKey(id);
 		}
 
-		/// <summary>The image of the id, as it is (null when none has the id).</summary>
 		public Image GetUniqueImage(uint id)
 		{
 			Image image;
@@ -57,7 +50,6 @@ namespace UIManager
 			return image;
 		}
 
-		/// <summary>Shows the image of the id and gives it (null when none has the id).</summary>
 		public Image ShowUniqueImage(uint id)
 		{
 			Image image;
@@ -86,7 +78,6 @@ namespace UIManager
 			}
 		}
 
-		/// <summary>Forgets every image and unbinds the listeners (the scene goes).</summary>
 		public void Dispose()
 		{
 			_images.Clear();

@@ -5,10 +5,6 @@ using UnityEngine.UI;
 
 namespace UIManager
 {
-	/// <summary>
-	/// The texts of the interface that exist once, each under its id (Prisaro.Type.Enum.UniqueTextId): views
-	/// add them, anyone (quests' scenario nodes, mediators) shows, hides, writes or colours them by id.
-	/// </summary>
 	public class UniqueTextManager
 	{
 		private static UniqueTextManager _instance;
@@ -18,7 +14,6 @@ namespace UIManager
 		#region Signals
 		private readonly Signal<uint> _uniqueTextAdded = new Signal<uint>();
 
-		/// <summary>A text was added, with its id.</summary>
 		public Signal<uint> uniqueTextAdded
 		{
 			get { return _uniqueTextAdded; }
@@ -37,7 +32,6 @@ namespace UIManager
 			}
 		}
 
-		/// <summary>Keeps the text under the id and tells it with uniqueTextAdded.</summary>
 		public void AddUniqueText(uint id, Text text)
 		{
 			_texts[id] = text;
@@ -49,7 +43,6 @@ namespace UIManager
 			return _texts.ContainsKey(id);
 		}
 
-		/// <summary>Shows the text of the id and gives it (null when none has the id).</summary>
 		public Text ShowUniqueText(uint id)
 		{
 			Text text;
@@ -69,7 +62,6 @@ namespace UIManager
 			}
 		}
 
-		/// <summary>Writes the value in the text of the id.</summary>
 		public void UpdateUniqueText(uint id, string value)
 		{
 			Text text;
@@ -88,7 +80,6 @@ namespace UIManager
 			}
 		}
 
-		/// <summary>Forgets every text and unbinds the listeners (the scene goes).</summary>
 		public void Dispose()
 		{
 			_texts.Clear();

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 namespace GameServer
 {
-	/// <summary>An asset bundle: its path, version, checksum and the bundles it needs.</summary>
 	public class AssetBundleData
 	{
 		public string url;

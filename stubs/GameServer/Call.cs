@@ -3,10 +3,6 @@ using Newtonsoft.Json.Linq;
 
 namespace GameServer
 {
-	/// <summary>
-	/// A route's call: its name, the url's parameters, the body's arguments, the AUTHORIZATION the client sent;
-	/// once answered, the player it was about (its token goes back in the answer).
-	/// </summary>
 	public class Call
 	{
 		public string route;

@@ -7,11 +7,6 @@ using Newtonsoft.Json.Linq;
 
 namespace GameServer
 {
-	/// <summary>
-	/// The server's game: its data, its players, and Answer, which runs a route's call against them. A refused
-	/// call throws ServerError (400 bad arguments or not enough currency, 401 another player's token, 404 no such
-	/// player, horse, trainer or training).
-	/// </summary>
 	public class Game
 	{
 		private GameData _data;
@@ -38,13 +33,11 @@ namespace GameServer
 			get { return _players; }
 		}
 
-		/// <summary>The lines of the game's log that clients sent (DEBUG_LOG), oldest first.</summary>
 		public List<string> debugLog
 		{
 			get { return _debugLog; }
 		}
 
-		/// <summary>Unix time in seconds.</summary>
 		public static int now
 		{
 			get { return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds; }
@@ -109,7 +102,6 @@ namespace GameServer
 
 		#region game
 
-		/// <summary>Keeps a line of a client's log; answers how many lines are kept.</summary>
 		private JObject DebugLog(Call call)
 		{
 			_debugLog.Add(Arg(call, "log"));
@@ -138,10 +130,6 @@ namespace GameServer
 			return new JObject(new JProperty("url", _data.assetBundleUrl), new JProperty("expires_at", now + expiration));
 		}
 
-		/// <summary>
-		/// Signs a player in by its federated id, making it on its first connection: the player, its horses,
-		/// trainers, trainings, challenges, visible activities, and the server's time.
-		/// </summary>
 		private JObject GameFirstConnection(Call call)
 		{
 			string federatedId = Arg(call, "federated_id");
@@ -207,10 +195,6 @@ namespace GameServer
 				new JProperty("timestamp", now));
 		}
 
-		/// <summary>
-		/// Links a Facebook account to a player, the one chosen (selected federated id) or else the device's (made
-		/// if there is none), and unlinks it from any other.
-		/// </summary>
 		private JObject GameFacebook(Call call)
 		{
 			string facebookId = Arg(call, "facebook_id");
@@ -228,7 +212,6 @@ namespace GameServer
 			return new JObject(new JProperty("player", PlayerJson(player)));
 		}
 
-		/// <summary>The player's first look: the rider's and the ridden horse's gear, the horse's name.</summary>
 		private JObject GameCustomize(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -249,10 +232,6 @@ namespace GameServer
 
 		#region player
 
-		/// <summary>
-		/// Sets the profile fields sent: "null" a null, numbers and booleans as such, else text; and the ridden
-		/// horse (active_horse_id), one of the player's.
-		/// </summary>
 		private JObject PlayerUpdate(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -295,7 +274,6 @@ namespace GameServer
 			return new JObject(new JProperty("player", PlayerJson(player)));
 		}
 
-		/// <summary>Sets the metrics sent, each under its number.</summary>
 		private JObject PlayerMetricsUpdate(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -331,10 +309,6 @@ namespace GameServer
 				new JProperty("horses", horses));
 		}
 
-		/// <summary>
-		/// An achievement's next level claimed, once the player's count of its metric reaches the level's
-		/// requirement: the player gets the level's reward in hard currency.
-		/// </summary>
 		private JObject PlayerAchievementClaim(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -362,7 +336,6 @@ namespace GameServer
 
 		#region competitions
 
-		/// <summary>The player's state in each competition: unlocked, last start.</summary>
 		private JObject PlayerCompetitionIndex(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -377,7 +350,6 @@ namespace GameServer
 			return new JObject(new JProperty("competitions", competitions));
 		}
 
-		/// <summary>A special competition unlocked for its price in hard currency.</summary>
 		private JObject PlayerCompetitionUnlock(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -392,7 +364,6 @@ namespace GameServer
 			return new JObject(new JProperty("hard_currency", player.hardCurrency));
 		}
 
-		/// <summary>A competition started: it must be open and its wait over; its wait starts now.</summary>
 		private JObject PlayerCompetitionStart(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -410,10 +381,6 @@ namespace GameServer
 			return new JObject(new JProperty("last_play", state.lastPlay));
 		}
 
-		/// <summary>
-		/// A competition's wait skipped for hard currency: one for each started period of
-		/// competitionSkipSecondsPerHardCurrency left, at least one.
-		/// </summary>
 		private JObject PlayerCompetitionTimerSkip(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -453,7 +420,6 @@ namespace GameServer
 
 		#endregion
 
-		/// <summary>The sets of which the player owns every item.</summary>
 		private JObject PlayerCompleteSets(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -512,7 +478,6 @@ namespace GameServer
 
 		#region challenges
 
-		/// <summary>A challenge won: its best score, and its reward (an item, or soft and hard currency).</summary>
 		private JObject PlayerChallengeScoreUpdate(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -536,7 +501,6 @@ namespace GameServer
 			return answer;
 		}
 
-		/// <summary>A challenge started, left or lost: its waiting time starts now.</summary>
 		private JObject PlayerChallengeTimerUpdate(Call call)
 		{
 			Challenge challenge = ChallengeOf(call, PlayerOf(call, 0));
@@ -544,7 +508,6 @@ namespace GameServer
 			return new JObject(new JProperty("challenge", ChallengeJson(challenge)));
 		}
 
-		/// <summary>A challenge's waiting time skipped for hard currency.</summary>
 		private JObject PlayerChallengeTimerSkip(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -558,10 +521,6 @@ namespace GameServer
 
 		#region horses
 
-		/// <summary>
-		/// Sets the horse's fields sent: name, skillpoints (a JSON list: jump, speed, stamina), tier, stamp_mask,
-		/// confidence, in_paddock; answers the horse.
-		/// </summary>
 		private JObject HorseUpdate(Call call)
 		{
 			Horse horse;
@@ -590,10 +549,6 @@ namespace GameServer
 			return new JObject(new JProperty("id", horse.id), new JProperty("items", new JArray(horse.items.ToArray())));
 		}
 
-		/// <summary>
-		/// A trainer starts training a horse's stat by some skill points, for soft currency (free in the tutorial).
-		/// A horse in training can't be ridden: if it was, the player rides another one that isn't training.
-		/// </summary>
 		private JObject HorseTraining(Call call)
 		{
 			Horse horse;
@@ -642,10 +597,6 @@ namespace GameServer
 				new JProperty("active_horse_id", player.activeHorseId));
 		}
 
-		/// <summary>
-		/// A training ends: over (skip 0, only once its time is up) or skipped (skip 1) for hard currency by the
-		/// minute left (free in the tutorial). The horse gets its skill points.
-		/// </summary>
 		private JObject HorseTrainingSkip(Call call)
 		{
 			Horse horse;
@@ -698,7 +649,6 @@ namespace GameServer
 
 		#region shop
 
-		/// <summary>The shop's items, the player's cyclic shop, and the seconds until the discounts end.</summary>
 		private JObject ShopIndex(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -729,7 +679,6 @@ namespace GameServer
 			return new JObject(new JProperty("hard_currency", player.hardCurrency), new JProperty("video_rewarded_shown", player.videoRewardedShown));
 		}
 
-		/// <summary>The shop videos the player watched today: the count starts again each UTC day.</summary>
 		private static int VideoRewardedShownToday(Player player)
 		{
 			int today = now / 86400;
@@ -748,11 +697,6 @@ namespace GameServer
 			return Currencies(player);
 		}
 
-		/// <summary>
-		/// The daily reward, once a UTC day: the next day of the 7-day cycle when the last one was taken yesterday,
-		/// the first day otherwise (first time, a day missed, or the cycle done). Answers the day given (-1 when
-		/// today's was taken already) and the currencies.
-		/// </summary>
 		private JObject DailyRewardClaim(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -773,7 +717,6 @@ namespace GameServer
 			return answer;
 		}
 
-		/// <summary>The player's gift box: its gifts and the categories it refuses.</summary>
 		private JObject GiftIndex(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -785,7 +728,6 @@ namespace GameServer
 			return new JObject(new JProperty("gifts", gifts), new JProperty("options", player.giftBoxOptions));
 		}
 
-		/// <summary>A gift of the box (url parameter 1) taken: its item goes to the player.</summary>
 		private JObject GiftTake(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -795,7 +737,6 @@ namespace GameServer
 			return new JObject(new JProperty("gift", GiftJson(gift)));
 		}
 
-		/// <summary>A gift of the box (url parameter 1) thrown away.</summary>
 		private JObject GiftDiscard(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -804,7 +745,6 @@ namespace GameServer
 			return new JObject(new JProperty("gift", GiftJson(gift)));
 		}
 
-		/// <summary>The categories the player's box refuses (options: a mask of 1 &lt;&lt; ItemMainCategoryType).</summary>
 		private JObject GiftOptions(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -812,13 +752,6 @@ namespace GameServer
 			return new JObject(new JProperty("options", player.giftBoxOptions));
 		}
 
-		/// <summary>
-		/// A gift to another player (receiver_id) of an item (item_id) from the sender's items (source
-		/// "inventory"), bought in the shop ("store") or in a slot of the cyclic shop ("cyclic", slot index).
-		/// Refused, with error BOX_FULL or UNALLOWED_CATEGORY and nothing changed, when the receiver's box is full
-		/// or refuses the item's category; else the gift is in the receiver's box. Answers the error (NONE when
-		/// sent), the gift's id and the sender's currencies.
-		/// </summary>
 		private JObject GiftSend(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -888,7 +821,6 @@ namespace GameServer
 			return answer;
 		}
 
-		/// <summary>The unlocked, still available slot of the cyclic shop at the argument index.</summary>
 		private static CyclicSlot CyclicSlotOf(Call call, Player player)
 		{
 			int index = ArgInt(call, "index");
@@ -899,7 +831,6 @@ namespace GameServer
 			return player.cyclicSlots[index];
 		}
 
-		/// <summary>The gift of the player's box whose id is the url's parameter 1.</summary>
 		private static Gift GiftOf(Call call, Player player)
 		{
 			int giftId = (int)ParameterUInt(call, 1);
@@ -920,7 +851,6 @@ namespace GameServer
 				new JProperty("item_id", gift.itemId));
 		}
 
-		/// <summary>The partner games' rewards the player was given.</summary>
 		private JObject CrossRewardIndex(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -932,10 +862,6 @@ namespace GameServer
 			return new JObject(new JProperty("cross_rewards", rewards));
 		}
 
-		/// <summary>
-		/// The partner game's reward of a quest (url parameter 1): its code is made the first time (from the
-		/// player and the quest) and lasts the reward's duration; a quest with no such reward answers none.
-		/// </summary>
 		private JObject CrossRewardClaim(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -969,7 +895,6 @@ namespace GameServer
 				new JProperty("name_key", data != null ? data.nameKey : string.Empty));
 		}
 
-		/// <summary>Items of the shop bought with soft and hard currency (free in the tutorial).</summary>
 		private JObject ShopItemPurchase(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -997,7 +922,6 @@ namespace GameServer
 			return Currencies(player);
 		}
 
-		/// <summary>The item of an unlocked slot of the cyclic shop, once.</summary>
 		private JObject ShopItemPurchaseCyclic(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -1014,7 +938,6 @@ namespace GameServer
 			return Currencies(player);
 		}
 
-		/// <summary>The player's timed pack, bought through the primary store: the player gets its item pack.</summary>
 		private JObject ShopItemPurchaseTimedPack(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -1033,10 +956,6 @@ namespace GameServer
 				new JProperty("item_id", pack.itemPackId));
 		}
 
-		/// <summary>
-		/// The timed pack offered to the player: the current one while it lasts, else the first not yet offered
-		/// whose quest the player has done (its story quest is past it), from now for its duration.
-		/// </summary>
 		private JObject ShopItemGetTimedPack(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -1060,7 +979,6 @@ namespace GameServer
 			return answer;
 		}
 
-		/// <summary>A new offer of the cyclic shop, for hard currency.</summary>
 		private JObject ShopItemRefresh(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -1069,7 +987,6 @@ namespace GameServer
 			return CyclicShop(player, new JObject(new JProperty("hard_currency", player.hardCurrency)));
 		}
 
-		/// <summary>The cyclic shop's next slot unlocked, for hard currency.</summary>
 		private JObject ShopItemUnlock(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -1082,10 +999,6 @@ namespace GameServer
 			return new JObject(new JProperty("hard_currency", player.hardCurrency), new JProperty("unlocked", player.cyclicUnlocked));
 		}
 
-		/// <summary>
-		/// Adds the player's cyclic shop to answer: its slots (a new offer first when there is none or the last
-		/// one is over), the last unlocked slot, the offer's end (0: no end).
-		/// </summary>
 		private JObject CyclicShop(Player player, JObject answer)
 		{
 			if (player.cyclicSlots.Count == 0 || (_data.cyclicShopDuration > 0 && now >= player.cyclicEndDate))
@@ -1106,7 +1019,6 @@ namespace GameServer
 			return answer;
 		}
 
-		/// <summary>The next cyclicShopSlots items of the cyclic pool (by item id, going round), first slot unlocked.</summary>
 		private void NewCyclicOffer(Player player)
 		{
 			List<uint> pool = new List<uint>();
@@ -1133,7 +1045,6 @@ namespace GameServer
 
 		#region helpers
 
-		/// <summary>A new player: the start currencies and trainers, and a horse that it rides.</summary>
 		private Player CreatePlayer(string federatedId)
 		{
 			Player player = new Player(_nextPlayerId++, Guid.NewGuid().ToString("N"), federatedId);
@@ -1159,7 +1070,6 @@ namespace GameServer
 			return _players.Find(delegate(Player p) { return p.federatedId == federatedId; });
 		}
 
-		/// <summary>The player whose id is the url's parameter at index, if the call may act for it.</summary>
 		private Player PlayerOf(Call call, int index)
 		{
 			int id;
@@ -1175,7 +1085,6 @@ namespace GameServer
 			return Authorize(call, player);
 		}
 
-		/// <summary>The owner of the horse whose id is the url's first parameter, if the call may act for it.</summary>
 		private Player PlayerOfHorse(Call call, out Horse horse)
 		{
 			uint horseId = ParameterUInt(call, 0);
@@ -1190,7 +1099,6 @@ namespace GameServer
 			throw new ServerError(HttpStatusCode.NotFound, "no such horse");
 		}
 
-		/// <summary>Refuses a call that carries another player's token.</summary>
 		private static Player Authorize(Call call, Player player)
 		{
 			if (!string.IsNullOrEmpty(call.authorization) && call.authorization != player.token)
@@ -1217,7 +1125,6 @@ namespace GameServer
 			return challenge;
 		}
 
-		/// <summary>Takes the price from the player's currencies, or refuses when they are short.</summary>
 		private static void Pay(Player player, int soft, int hard)
 		{
 			if (player.softCurrency < soft || player.hardCurrency < hard)
@@ -1228,7 +1135,6 @@ namespace GameServer
 			player.hardCurrency -= hard;
 		}
 
-		/// <summary>The items that are the owner's gear; any other is refused when strict, else left out.</summary>
 		private List<uint> GearOf(List<uint> itemIds, ItemOwner owner, bool strict)
 		{
 			List<uint> gear = new List<uint>();
@@ -1272,7 +1178,6 @@ namespace GameServer
 				new JProperty("in_paddock", horse.inPaddock));
 		}
 
-		/// <summary>An argument that holds a JSON list of the three skill points, e.g. "[12,40,3]".</summary>
 		private static int[] SkillPoints(Call call, string key)
 		{
 			List<int> skillpoints = new List<int>();
@@ -1303,7 +1208,6 @@ namespace GameServer
 			return new JObject(new JProperty("id", challenge.id), new JProperty("score", challenge.score), new JProperty("last_play", challenge.lastPlay));
 		}
 
-		/// <summary>An item pack the player owns is opened: the pack goes, its items and currencies come.</summary>
 		private JObject ShopItemConsumePack(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -1366,7 +1270,6 @@ namespace GameServer
 			return value;
 		}
 
-		/// <summary>"1" or "true" (any case) is true; anything else, or nothing, false.</summary>
 		private static bool Flag(Call call, string key)
 		{
 			string value = OptionalArg(call, key);
@@ -1383,7 +1286,6 @@ namespace GameServer
 			return value;
 		}
 
-		/// <summary>An argument that holds a JSON list of item ids, e.g. "[12,40]".</summary>
 		private static List<uint> ItemList(Call call, string key)
 		{
 			List<uint> itemIds = new List<uint>();

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 
 namespace GameServer
 {
-	/// <summary>
-	/// A horse: its name, the gear it wears, its skill points (jump, speed, stamina), its tier, its personality
-	/// stamps (a mask), its confidence, whether it is in the paddock (else in the stable).
-	/// </summary>
 	public class Horse
 	{
 		public uint id;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 namespace GameServer
 {
-	/// <summary>What an item pack gives once consumed: items with their quantities, soft and hard currency.</summary>
 	public class ItemPackData
 	{
 		public Dictionary<uint, int> items = new Dictionary<uint, int>();

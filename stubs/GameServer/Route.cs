@@ -7,7 +7,6 @@ using Newtonsoft.Json.Linq;
 
 namespace GameServer
 {
-	/// <summary>A route: its name, verb, and its url format turned into a pattern whose groups are {0}, {1} ..</summary>
 	public class Route
 	{
 		public string name;
@@ -21,7 +20,6 @@ namespace GameServer
 			pattern = new Regex("^" + Regex.Replace(Regex.Escape(url), @"\\\{\d+}", "([^/]+)") + "$");
 		}
 
-		/// <summary>The url's parameters when verb and path are this route's, else null.</summary>
 		public string[] Match(string verb, string path)
 		{
 			Match match = pattern.Match(path);
@@ -37,7 +35,6 @@ namespace GameServer
 			return parameters;
 		}
 
-		/// <summary>The routes of the route file built into this assembly (the client's src/Resources/routes.json).</summary>
 		public static List<Route> Load()
 		{
 			List<Route> routes = new List<Route>();

@@ -12,12 +12,6 @@ using Newtonsoft.Json.Linq;
 
 namespace GameServer
 {
-	/// <summary>
-	/// Listens on 127.0.0.1 at a port; a request's verb is its X-HTTP-Method-Override header (else its method),
-	/// its arguments the JSON object of its body. The game computes the answer; the answer carries the JSON, the
-	/// player's token in "Authorization", and an error status with {"error": message} when refused (404 for an
-	/// unknown route).
-	/// </summary>
 	public class Server : IDisposable
 	{
 		public static readonly string METHOD_HEADER = "X-HTTP-Method-Override";
@@ -43,13 +37,11 @@ namespace GameServer
 			get { return _game; }
 		}
 
-		/// <summary>The server's url once started, e.g. http://127.0.0.1:5123/</summary>
 		public string url
 		{
 			get { return _url; }
 		}
 
-		/// <summary>A port of the loopback free at the moment.</summary>
 		public static int FreePort()
 		{
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
@@ -146,7 +138,6 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>The call the request makes: its route (404 when none matches) and arguments (400 when not JSON).</summary>
 		private Call Read(HttpListenerRequest request)
 		{
 			string verb = request.Headers[METHOD_HEADER] ?? request.HttpMethod;

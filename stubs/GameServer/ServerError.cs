@@ -4,7 +4,6 @@ using System.Net;
 
 namespace GameServer
 {
-	/// <summary>Refuses the request being answered with a status and a message.</summary>
 	public class ServerError : Exception
 	{
 		private HttpStatusCode _status;

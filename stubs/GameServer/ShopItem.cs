@@ -1,10 +1,6 @@
 // Stand-in for the game's server (not its code): an item the shop sells.
 namespace GameServer
 {
-	/// <summary>
-	/// An item on sale: its prices in soft and hard currency, its discount (percent), the primary store's
-	/// identifier when it is bought with real money, and whether it is offered by the cyclic shop.
-	/// </summary>
 	public class ShopItem
 	{
 		public uint itemId;

@@ -1,10 +1,6 @@
 // Stand-in for the game's server (not its code): a timed pack of the game's database.
 namespace GameServer
 {
-	/// <summary>
-	/// A pack offered for a time once its quest is done: the item pack it gives and how long (seconds) the
-	/// offer lasts.
-	/// </summary>
 	public class TimedPackData
 	{
 		public uint id;

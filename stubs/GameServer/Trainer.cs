@@ -1,7 +1,6 @@
 // Stand-in for the game's server (not its code): a trainer a player has.
 namespace GameServer
 {
-	/// <summary>A trainer and its place (index) in the player's stable.</summary>
 	public class Trainer
 	{
 		public uint id;

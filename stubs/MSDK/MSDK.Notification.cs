@@ -2,10 +2,8 @@
 // callback is never called.
 public static partial class MSDK
 {
-	/// <summary>Called when the game was opened from a push notification: its text and index.</summary>
 	public delegate void msdk_NotificationCallback(string notification, int index);
 
-	/// <summary>Registers the callback for the push notifications; none comes.</summary>
 	public static void Notification_RegisterCallback(msdk_NotificationCallback callback)
 	{
 	}

@@ -13,7 +13,6 @@ namespace Prisaro.Tests
 	[Collection("Engine")]
 	public class SettingsTests
 	{
-		/// <summary>Sets a field as the scene would have saved it.</summary>
 		private static void SetSerialized(object target, string field, object value)
 		{
 			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);

@@ -2,10 +2,6 @@ using System.Collections.Generic;
 
 namespace Avocadow.Collections
 {
-	/// <summary>
-	/// A shared store of values of type T by key: one instance for each T; Register sets a key's value, Get
-	/// gives it (T's default when the key has none).
-	/// </summary>
 	public class Provider<T>
 	{
 		private static Provider<T> _instance;

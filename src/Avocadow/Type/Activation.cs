@@ -1,8 +1,5 @@
 namespace Avocadow.Type
 {
-	/// <summary>
-	/// The settings of an agent's activation: the size of the zone around it in which an agent awakes it.
-	/// </summary>
 	public class Activation
 	{
 		private float _frustumSize;

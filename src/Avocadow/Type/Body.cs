@@ -1,8 +1,5 @@
 namespace Avocadow.Type
 {
-	/// <summary>
-	/// The settings of an agent's body: the radius of the sphere it fills.
-	/// </summary>
 	public class Body
 	{
 		private float _boundingSphereRadius;

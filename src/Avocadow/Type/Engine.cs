@@ -1,8 +1,5 @@
 namespace Avocadow.Type
 {
-	/// <summary>
-	/// The settings of how an actor follows its agent in the scene.
-	/// </summary>
 	public class Engine
 	{
 	}

@@ -1,8 +1,5 @@
 namespace Avocadow.Type
 {
-	/// <summary>
-	/// Two values in one.
-	/// </summary>
 	public class Tuple<T0, T1>
 	{
 		public T0 v0;

@@ -1,8 +1,5 @@
 namespace Avocadow.Type
 {
-	/// <summary>
-	/// Three values in one; Set changes them all.
-	/// </summary>
 	public class Tuple<T0, T1, T2>
 	{
 		public T0 v0;

@@ -2,10 +2,6 @@ using Avocadow.Enum;
 
 namespace Avocadow.Type
 {
-	/// <summary>
-	/// The settings of an agent's sight: how far it sees (visionSphereRadius), how wide (visionFieldOfView, in
-	/// degrees) and when its sight is brought up to date (visionType).
-	/// </summary>
 	public class Vision
 	{
 		private float _visionFieldOfView;

@@ -6,10 +6,6 @@ using Newtonsoft.Json.Linq;
 
 namespace Json.Parser
 {
-	/// <summary>
-	/// A JSON object: set serialized to parse a text, read its fields with the To* methods; a missing or null
-	/// field reads as the type's default. Objects nested in it are JSON, arrays object[].
-	/// </summary>
 	public class JSON
 	{
 		private Dictionary<string, object> _fields = new Dictionary<string, object>();

@@ -11,12 +11,6 @@ using UnityEngine;
 
 namespace Ownion.Context
 {
-	/// <summary>
-	/// The root of a scene: on Awake it binds its extensions, models, controllers and services and starts the
-	/// services; on Start it dispatches its start events; each frame it updates services, timers and the
-	/// mediators that wait for models; on destroy it resets, stops and destroys what it bound.
-	/// Models bound as singletons are kept from one context to the next.
-	/// </summary>
 	public abstract class AbstractContext : MonoBehaviour
 	{
 		private static AbstractContext _current;
@@ -33,7 +27,6 @@ namespace Ownion.Context
 		private readonly List<AbstractService> _services = new List<AbstractService>();
 		private readonly Dictionary<int, AbstractService> _servicesById = new Dictionary<int, AbstractService>();
 
-		/// <summary>The running context, which the views' mediators reach.</summary>
 		public static AbstractContext current
 		{
 			get { return _current; }
@@ -84,7 +77,6 @@ namespace Ownion.Context
 			UpdateServices(ServiceUpdateMode.FIXE_UPDATE);
 		}
 
-		/// <summary>Services pause while the application has no focus.</summary>
 		public virtual void OnApplicationFocus(bool focusStatus)
 		{
 			foreach (AbstractService service in _services)
@@ -179,7 +171,6 @@ namespace Ownion.Context
 			}
 		}
 
-		/// <summary>The same instance serves every context that binds it as a singleton.</summary>
 		public void BindModelAsSingleton<T>() where T : class, IModel, new()
 		{
 			System.Type type = typeof(T);
@@ -193,7 +184,6 @@ namespace Ownion.Context
 			_models[type] = singletons[type];
 		}
 
-		/// <summary>Binds one instance of the model for the id (a model kept once for each map, say).</summary>
 		public void BindDuplicate<T>(int id) where T : class, IModel, new()
 		{
 			Dictionary<int, IModel> duplicates;
@@ -237,13 +227,11 @@ namespace Ownion.Context
 			_services.Add(service);
 		}
 
-		/// <summary>Registers the service under an id, for services of one type registered more than once.</summary>
 		public void RegisterService(AbstractService service, int id)
 		{
 			RegisterService(service);
 			_servicesById[id] = service;
 		}
-		/// <summary>The same instance serves every context that registers it as a singleton.</summary>
 		public void RegisterServiceAsSingleton<T>() where T : AbstractService, new()
 		{
 			AbstractService service;
@@ -274,7 +262,6 @@ namespace Ownion.Context
 			return null;
 		}
 
-		/// <summary>The instance of the model bound for the id, or null.</summary>
 		public T GetDuplicate<T>(int id) where T : class, IModel
 		{
 			Dictionary<int, IModel> duplicates;
@@ -286,7 +273,6 @@ namespace Ownion.Context
 			return null;
 		}
 
-		/// <summary>The running context's instance of the model for the id, or the one that will serve once a context binds it.</summary>
 		public static T WaitDuplicate<T>(int id) where T : class, IModel, new()
 		{
 			T model = _current != null ? _current.GetDuplicate<T>(id) : null;
@@ -314,7 +300,6 @@ namespace Ownion.Context
 			return GetModel<T>() != null;
 		}
 
-		/// <summary>The running context's model, or the instance that will serve once a context binds it.</summary>
 		public static T WaitModel<T>() where T : class, IModel, new()
 		{
 			T model = _current != null ? _current.GetModel<T>() : null;
@@ -343,7 +328,6 @@ namespace Ownion.Context
 			return null;
 		}
 
-		/// <summary>The service registered under the id, or null.</summary>
 		public T GetServiceById<T>(int id) where T : AbstractService
 		{
 			AbstractService service;

@@ -5,9 +5,6 @@ using Ownion.Service;
 
 namespace Ownion.Context
 {
-	/// <summary>
-	/// A part of a context, plugged by it: binds its own models, controllers and services into that context.
-	/// </summary>
 	public abstract class AbstractContextExtension
 	{
 		private AbstractContext _context;

@@ -3,9 +3,6 @@ using Ownion.Model;
 
 namespace Ownion.Context
 {
-	/// <summary>
-	/// Keeps the models bound as singletons from one context to the next, until they are reset.
-	/// </summary>
 	public class ContextHandler
 	{
 		private static readonly ContextHandler _instance = new ContextHandler();
@@ -21,7 +18,6 @@ namespace Ownion.Context
 			get { return _singletons; }
 		}
 
-		/// <summary>Forgets the singleton models: the next context that binds one makes it anew.</summary>
 		public void ResetSingletonModel()
 		{
 			foreach (IModel model in _singletons.Values)

@@ -5,18 +5,12 @@ using UnityEngine.SceneManagement;
 
 namespace Ownion.Context
 {
-	/// <summary>
-	/// A controller bound to an event id; HookScene makes that event load a scene as well.
-	/// </summary>
 	public class ControllerBinding
 	{
 		private readonly List<string> _scenes = new List<string>();
 		private readonly List<bool> _additive = new List<bool>();
 		private readonly List<Func<IEvent, bool>> _conditions = new List<Func<IEvent, bool>>();
 
-		/// <summary>
-		/// When the event is dispatched and the condition (if any) holds, the scene is loaded.
-		/// </summary>
 		public ControllerBinding HookScene(string sceneName, bool additive, Func<IEvent, bool> condition = null)
 		{
 			_scenes.Add(sceneName);

@@ -6,10 +6,6 @@ using Ownion.Service;
 
 namespace Ownion.Controller
 {
-	/// <summary>
-	/// A controller, made once for its context when an event bound to it is first dispatched:
-	/// CreationComplete once, Execute for each event with evt set, Reset when its context goes.
-	/// </summary>
 	public abstract class AbstractController
 	{
 		private AbstractContext _context;
@@ -56,13 +52,11 @@ namespace Ownion.Controller
 			return _context.GetService<T>();
 		}
 
-		/// <summary>The service registered under the id, or null.</summary>
 		public T GetServiceById<T>(int id) where T : AbstractService
 		{
 			return _context.GetServiceById<T>(id);
 		}
 
-		/// <summary>The instance of the model bound for the id (a map's, say), or null.</summary>
 		public T GetDuplicate<T>(int id) where T : class, IModel
 		{
 			return _context.GetDuplicate<T>(id);

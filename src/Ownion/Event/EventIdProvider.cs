@@ -2,9 +2,6 @@ using System.Collections.Generic;
 
 namespace Ownion.Event
 {
-	/// <summary>
-	/// Gives each event constant its own id; the name is kept for logs.
-	/// </summary>
 	public static class EventIdProvider
 	{
 		private static readonly List<string> _names = new List<string>();

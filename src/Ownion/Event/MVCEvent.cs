@@ -1,8 +1,5 @@
 namespace Ownion.Event
 {
-	/// <summary>
-	/// An event with no content: dispatched, it runs every controller bound to its id.
-	/// </summary>
 	public class MVCEvent : IEvent
 	{
 		private int _id;

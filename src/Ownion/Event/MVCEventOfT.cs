@@ -1,8 +1,5 @@
 namespace Ownion.Event
 {
-	/// <summary>
-	/// An event that carries one value.
-	/// </summary>
 	public class MVCEvent<T> : MVCEvent
 	{
 		private T _content;

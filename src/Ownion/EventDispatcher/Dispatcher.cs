@@ -4,10 +4,6 @@ using Ownion.Event;
 
 namespace Ownion.EventDispatcher
 {
-	/// <summary>
-	/// Dispatch runs every controller bound to the event's id, in binding order; BroadcastDown hands an event
-	/// to the callbacks that views bound to its id.
-	/// </summary>
 	public class Dispatcher
 	{
 		private readonly Dictionary<int, List<Action<IEvent>>> _controllers = new Dictionary<int, List<Action<IEvent>>>();

@@ -7,11 +7,6 @@ using UnityEngine;
 
 namespace Ownion.Mediator
 {
-	/// <summary>
-	/// The script on a view: on Start it runs Initialize, where it reads or waits for models of the running
-	/// context; ModelsReady follows once a running context binds every waited model. Destroy runs when the
-	/// view goes.
-	/// </summary>
 	public abstract class AbstractMediator : MonoBehaviour
 	{
 		private readonly List<System.Type> _waitedModels = new List<System.Type>();
@@ -82,7 +77,6 @@ namespace Ownion.Mediator
 			return AbstractContext.current.ModelExists<T>();
 		}
 
-		/// <summary>The model, counted among those that ModelsReady waits for.</summary>
 		public T WaitModel<T>() where T : class, IModel, new()
 		{
 			_waitedModels.Add(typeof(T));
@@ -94,19 +88,16 @@ namespace Ownion.Mediator
 			return AbstractContext.current.GetService<T>();
 		}
 
-		/// <summary>The service registered under the id, or null.</summary>
 		public T GetServiceById<T>(int id) where T : AbstractService
 		{
 			return AbstractContext.current.GetServiceById<T>(id);
 		}
 
-		/// <summary>The instance of the model bound for the id (a map's, say), or null.</summary>
 		public T GetDuplicate<T>(int id) where T : class, IModel
 		{
 			return AbstractContext.current.GetDuplicate<T>(id);
 		}
 
-		/// <summary>The model for the id, counted among those that ModelsReady waits for.</summary>
 		public T WaitDuplicate<T>(int id) where T : class, IModel, new()
 		{
 			_waitedDuplicates.Add(new KeyValuePair<System.Type, int>(typeof(T), id));

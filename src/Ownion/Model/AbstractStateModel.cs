@@ -2,9 +2,6 @@ using Signal;
 
 namespace Ownion.Model
 {
-	/// <summary>
-	/// A model with a state; stateChanged tells each change.
-	/// </summary>
 	public abstract class AbstractStateModel : IModel
 	{
 		private ModelState _state = ModelState.NOT_INITIALIZED;

@@ -1,8 +1,5 @@
 namespace Ownion.Model
 {
-	/// <summary>
-	/// A model holds state; its context resets and destroys it.
-	/// </summary>
 	public interface IModel
 	{
 		void Reset();

@@ -11,7 +11,6 @@ namespace Ownion.Model
 		OK,
 		DONE,
 		DESTROYED,
-		/// <summary>The same state as INITIALIZED, under the name some callers use.</summary>
 		Initialized = INITIALIZED
 	}
 }

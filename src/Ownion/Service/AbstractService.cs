@@ -4,10 +4,6 @@ using Ownion.Model;
 
 namespace Ownion.Service
 {
-	/// <summary>
-	/// A service registered in a context: started once bound, updated as its mode says, paused while the
-	/// application has no focus, stopped and destroyed with its context.
-	/// </summary>
 	public abstract class AbstractService
 	{
 		private AbstractContext _context;
@@ -45,7 +41,6 @@ namespace Ownion.Service
 			return _context.GetService<T>();
 		}
 
-		/// <summary>The instance of the model bound for the id (a map's, say), or null.</summary>
 		public T GetDuplicate<T>(int id) where T : class, IModel
 		{
 			return _context.GetDuplicate<T>(id);

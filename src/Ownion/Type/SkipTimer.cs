@@ -2,14 +2,10 @@ using System;
 
 namespace Ownion.Type
 {
-	/// <summary>
-	/// What skipping the rest of a timer costs, in hard currency: one for each started period.
-	/// </summary>
 	public static class SkipTimer
 	{
 		private static int _secondsPerHardCurrency = 60;
 
-		/// <summary>Seconds of timer one hard currency skips (set from the game's data at start).</summary>
 		public static int secondsPerHardCurrency
 		{
 			get { return _secondsPerHardCurrency; }

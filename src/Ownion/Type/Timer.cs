@@ -3,10 +3,6 @@ using Signal;
 
 namespace Ownion.Type
 {
-	/// <summary>
-	/// A game-time timer, advanced by the running context each frame. It ticks every tickDelay seconds and,
-	/// once time has run out, loops (looped) or stops (stopped).
-	/// </summary>
 	public class Timer
 	{
 		private static readonly List<Timer> _running = new List<Timer>();
@@ -21,7 +17,6 @@ namespace Ownion.Type
 		private Signal<Timer> _looped = new Signal<Timer>();
 		private Signal<Timer> _stopped = new Signal<Timer>();
 
-		/// <summary>A timer of the given seconds that ticks once at its end, and starts again if looped.</summary>
 		public Timer(float time, bool looped)
 		{
 			_time = time;
@@ -29,7 +24,6 @@ namespace Ownion.Type
 			_loop = looped;
 		}
 
-		/// <summary>A timer of the given seconds that ticks every tickDelay seconds.</summary>
 		public Timer(float time, float tickDelay, bool autoStart)
 		{
 			_time = time;
@@ -45,7 +39,6 @@ namespace Ownion.Type
 			get { return _time; }
 		}
 
-		/// <summary>Seconds run since the start.</summary>
 		public float totalTime
 		{
 			get { return _totalTime; }
@@ -102,7 +95,6 @@ namespace Ownion.Type
 			}
 		}
 
-		/// <summary>Back to zero; runs again if restart.</summary>
 		public void Reset(bool restart)
 		{
 			Stop();

@@ -10,11 +10,6 @@ using LangParticles = OwnionLang.Type.Enum.Language.LangParticles;
 
 namespace OwnionLang.Context
 {
-	/// <summary>
-	/// Plugs the languages into a context: the LangModel (kept from one context to the next), the controllers
-	/// that set and switch its language, and at start the language event with the folder of the translated files
-	/// and the default language.
-	/// </summary>
 	public class LangContextExtension : AbstractContextExtension
 	{
 		private string _translatedFileRoot;
@@ -26,7 +21,6 @@ namespace OwnionLang.Context
 			_defaultLang = defaultLang;
 		}
 
-		/// <summary>The device's language.</summary>
 		public static LangParticles GetDefaultLang()
 		{
 			return LanguageParticlesUnityWrapper.GetLangParticle(Application.systemLanguage);

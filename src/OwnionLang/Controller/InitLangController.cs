@@ -7,10 +7,6 @@ using UnityEngine;
 
 namespace OwnionLang.Controller
 {
-	/// <summary>
-	/// Sets the language when a context starts, unless the model kept one from an earlier context: the language
-	/// the player chose (kept in the player preferences), or else the context's default.
-	/// </summary>
 	public class InitLangController : AbstractController
 	{
 		public override void Execute()

@@ -4,9 +4,6 @@ using OwnionLang.Model;
 
 namespace OwnionLang.Controller
 {
-	/// <summary>
-	/// Switches the texts to the language of the event: the loaded files are read again in it.
-	/// </summary>
 	public class SwitchLangController : AbstractController
 	{
 		public override void Execute()

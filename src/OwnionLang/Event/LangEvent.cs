@@ -3,10 +3,6 @@ using OwnionLang.Type.Enum;
 
 namespace OwnionLang.Event
 {
-	/// <summary>
-	/// Sets the language of the texts: INIT_LANG when a context starts, SWITCH_LANG when the player picks one.
-	/// translatedFileRoot is the folder of the translated files, null to keep the current one.
-	/// </summary>
 	public class LangEvent : MVCEvent
 	{
 		public static readonly int INIT_LANG = EventIdProvider.GetNextId("LangEvent.INIT_LANG");

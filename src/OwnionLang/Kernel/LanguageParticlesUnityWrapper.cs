@@ -3,9 +3,6 @@ using LangParticles = OwnionLang.Type.Enum.Language.LangParticles;
 
 namespace OwnionLang.Kernel
 {
-	/// <summary>
-	/// The language particles of the engine's device languages; a device language without texts reads as EN_US.
-	/// </summary>
 	public static class LanguageParticlesUnityWrapper
 	{
 		public static LangParticles GetLangParticle(SystemLanguage systemLanguage)

@@ -6,12 +6,6 @@ using UnityEngine;
 
 namespace OwnionLang.Model
 {
-	/// <summary>
-	/// The texts of the game in the current language. A translated file is a JSON object of texts by key, read
-	/// from the Resources at translatedFileRoot + language particles + "/" + file name; LoadFileFromName gives
-	/// each file an id that GetText reads it by. Setting another language reads the loaded files again in it,
-	/// under the same ids. The state is DONE once a language is set.
-	/// </summary>
 	public class LangModel : AbstractStateModel
 	{
 		private string _translatedFileRoot = string.Empty;
@@ -24,13 +18,11 @@ namespace OwnionLang.Model
 			get { return _translatedFileRoot; }
 		}
 
-		/// <summary>The current language, null until one is set.</summary>
 		public Language GetLang()
 		{
 			return _lang;
 		}
 
-		/// <summary>Texts are read from now on in lang, under translatedFileRoot; loaded files are read again.</summary>
 		public void SetLang(string translatedFileRoot, Language lang)
 		{
 			_translatedFileRoot = translatedFileRoot;
@@ -42,7 +34,6 @@ namespace OwnionLang.Model
 			state = ModelState.DONE;
 		}
 
-		/// <summary>The id of the file, read on its first call.</summary>
 		public int LoadFileFromName(string filename)
 		{
 			int fileId = GetFileIdFromFilename(filename);
@@ -55,13 +46,11 @@ namespace OwnionLang.Model
 			return fileId;
 		}
 
-		/// <summary>The id of a loaded file, -1 for a file not loaded.</summary>
 		public int GetFileIdFromFilename(string filename)
 		{
 			return _filenames.IndexOf(filename);
 		}
 
-		/// <summary>The text of key in the file; a text missing reads as its key.</summary>
 		public string GetText(int fileId, string key)
 		{
 			string text;

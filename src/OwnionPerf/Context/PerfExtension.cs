@@ -4,9 +4,6 @@ using Prisaro.Model;
 
 namespace OwnionPerf.Context
 {
-	/// <summary>
-	/// Gives the scene's performance library to the rendering model, which picks this device's parameters from it.
-	/// </summary>
 	public class PerfExtension : AbstractContextExtension
 	{
 		private PerformanceParameterLibrary _library;

@@ -3,10 +3,6 @@ using UnityEngine;
 
 namespace Prisaro.Asset
 {
-	/// <summary>
-	/// The names of the activities (quest, challenge, competition, bravery seal, winning scroll), put in the
-	/// place of ACTIVITY_VAR in the texts that speak of an activity.
-	/// </summary>
 	public class ActivityTranslations : ScriptableObject
 	{
 		public static readonly string ACTIVITY_VAR = "{:activity}";

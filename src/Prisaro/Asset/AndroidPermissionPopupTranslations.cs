@@ -3,10 +3,6 @@ using UnityEngine;
 
 namespace Prisaro.Asset
 {
-	/// <summary>
-	/// Where the texts of the popup that tells why the game asks for an Android permission are: its title and
-	/// its content for the storage and for the location.
-	/// </summary>
 	public class AndroidPermissionPopupTranslations : ScriptableObject
 	{
 		[Header("TITLE")]

@@ -3,9 +3,6 @@ using UnityEngine;
 
 namespace Prisaro.Asset
 {
-	/// <summary>
-	/// The texts of the buying confirmation popup: buying an item, skipping a timer, leaving an activity.
-	/// </summary>
 	public class BuyingConfirmationTranslations : ScriptableObject
 	{
 		[Header("BUYING_CONFIRMATION_TITLE_TUPLE")]

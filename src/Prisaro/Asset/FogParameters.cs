@@ -2,9 +2,6 @@ using UnityEngine;
 
 namespace Prisaro.Asset
 {
-	/// <summary>
-	/// The fog of a scene.
-	/// </summary>
 	public class FogParameters
 	{
 		public bool enabled = true;
@@ -13,7 +10,6 @@ namespace Prisaro.Asset
 		public float startDistance;
 		public float endDistance;
 
-		/// <summary>The fog between from (factor 0) and to (factor 1).</summary>
 		public static FogParameters Blend(FogParameters from, FogParameters to, float factor)
 		{
 			FogParameters blended = new FogParameters();
@@ -29,7 +25,6 @@ namespace Prisaro.Asset
 			return blended;
 		}
 
-		/// <summary>Sets the engine's fog to these parameters.</summary>
 		public void Apply()
 		{
 			RenderSettings.fog = enabled;

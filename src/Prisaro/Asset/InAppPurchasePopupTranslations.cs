@@ -3,9 +3,6 @@ using UnityEngine;
 
 namespace Prisaro.Asset
 {
-	/// <summary>
-	/// The texts of the in-app purchase popup: the purchase went through, failed, or was cancelled.
-	/// </summary>
 	public class InAppPurchasePopupTranslations : ScriptableObject
 	{
 		[Header("SUCCESS_TITLE_TUPLE")]

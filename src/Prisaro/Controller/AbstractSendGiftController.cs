@@ -8,12 +8,6 @@ using Prisaro.Type.Enum;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Sends a gift through the server: an item, from the player's items, bought in the shop or in a slot of
-	/// the cyclic shop, to another player. The answer gives the player's currencies and how the sending ended
-	/// (refused when the receiver's box is full or refuses the item's category); a gift sent is told by
-	/// sendGiftSucceeded, and every answer by sendGiftRequestEnded.
-	/// </summary>
 	public abstract class AbstractSendGiftController : AbstractController
 	{
 		public static readonly string SOURCE_INVENTORY = "inventory";
@@ -44,7 +38,6 @@ namespace Prisaro.Controller
 			_networkService = GetService<NetworkService>();
 		}
 
-		/// <summary>Sends the item to the receiver from the source; slotIndex: the cyclic shop's slot (-1: none).</summary>
 		protected void SendGift(PlayerData receiver, Item item, string source, int slotIndex)
 		{
 			_receiver = receiver;
@@ -60,7 +53,6 @@ namespace Prisaro.Controller
 			_networkService.SendRequest(NetworkRouteName.GIFT_SEND, new object[] { _userModel.playerId }, _parameters, GiftSentHandler);
 		}
 
-		/// <summary>What the sending changes on the player's side once the gift is sent (the item of the inventory given away ...).</summary>
 		protected virtual void GiftSent(Item item)
 		{
 		}

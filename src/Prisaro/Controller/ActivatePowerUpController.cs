@@ -6,10 +6,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// The player uses a power-up: its potion is taken from the inventory (in an activity, its use there too);
-	/// the booster ends after its duration.
-	/// </summary>
 	public class ActivatePowerUpController : AbstractController
 	{
 		private PowerUpModel _powerUpModel;

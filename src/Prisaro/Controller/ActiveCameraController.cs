@@ -4,9 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Makes the event's camera the one that renders.
-	/// </summary>
 	public class ActiveCameraController : AbstractController
 	{
 		public override void Execute()

@@ -9,10 +9,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Gives the player the horses the server sent (as in its connect answer): each goes to the paddock if it
-	/// has room, else to the stable, and the server is told where.
-	/// </summary>
 	public class AddHorsesController : AbstractController
 	{
 		private NetworkService _networkService;

@@ -5,9 +5,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Adds the event's item (or items) to the player's inventory, with where they came from.
-	/// </summary>
 	public class AddInventoryItemController : AbstractController
 	{
 		private InventoryModel _inventoryModel;

@@ -6,14 +6,8 @@ using UIManager;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Asks the player to confirm a purchase: the buying confirmation popup shows the event's title, content and
-	/// price (for a timer to skip, the price of the time left, kept up to date while the popup shows); its
-	/// validation or cancel button closes it and calls the event's matching callback with the popup's id.
-	/// </summary>
 	public class BuyingConfirmationController : AbstractController
 	{
-		/// <summary>Names of the popup's texts.</summary>
 		public static readonly string TITLE_TEXT = "Title";
 		public static readonly string CONTENT_TEXT = "Content";
 		public static readonly string PRICE_TEXT = "Price";

@@ -5,11 +5,6 @@ using Prisaro.Type.Enum;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Drives the main camera's rig: CHANGE_SETTING switches it to the event's camera setting, FREEZE stops it
-	/// following the player, RESET unfreezes it and puts it back behind the player on its main setting,
-	/// ON_BRIDGE and OFF_BRIDGE tell it the player enters or leaves a bridge.
-	/// </summary>
 	public class CameraController : AbstractController
 	{
 		private CameraModel _cameraModel;

@@ -3,9 +3,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// The player leaves the shop of gifts without choosing: the gift is given up (giftFromItemsClosed, false).
-	/// </summary>
 	public class CancelSendGiftFromStoreController : AbstractController
 	{
 		private GiftBoxModel _giftBoxModel;

@@ -5,10 +5,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// The player hasn't the currency for the gift and goes to get some: the gift is given up (its popups close,
-	/// the player moves again) and the store opens.
-	/// </summary>
 	public class CancelSendGiftToBuyCurrencyController : AbstractController
 	{
 		private GiftBoxModel _giftBoxModel;

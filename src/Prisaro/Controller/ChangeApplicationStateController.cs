@@ -4,9 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Sets what the application shows; its scenes are hooked to the event.
-	/// </summary>
 	public class ChangeApplicationStateController : AbstractController
 	{
 		private ApplicationModel _applicationModel;

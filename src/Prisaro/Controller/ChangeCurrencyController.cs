@@ -4,9 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Sets the player's currencies to the amounts the event gives.
-	/// </summary>
 	public class ChangeCurrencyController : AbstractController
 	{
 		private CurrencyModel _currencyModel;

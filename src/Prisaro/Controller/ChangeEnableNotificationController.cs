@@ -7,9 +7,6 @@ using System.Collections.Generic;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Turns the notifications on or off, and saves the choice on the server.
-	/// </summary>
 	public class ChangeEnableNotificationController : AbstractController
 	{
 		private static readonly string ENABLE_NOTIFICATION = "enable_notification";

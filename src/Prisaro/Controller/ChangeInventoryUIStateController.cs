@@ -4,9 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Sets the tab (main state) or filter (sub state) the event chose on the inventory, store or gift box panel.
-	/// </summary>
 	public class ChangeInventoryUIStateController : AbstractController
 	{
 		private InventoryUIModel _inventoryUIModel;

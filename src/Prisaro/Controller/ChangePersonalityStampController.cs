@@ -7,10 +7,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Gives a horse a personality stamp it hasn't got, when its tier leaves it a free slot, and saves its
-	/// stamps on the server.
-	/// </summary>
 	public class ChangePersonalityStampController : AbstractController
 	{
 		private NetworkService _networkService;

@@ -5,10 +5,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Puts the event's power-ups in the player's two slots; for an activity, each chosen power-up can be used
-	/// once in it. Restoring ends the activity's power-ups.
-	/// </summary>
 	public class ChangePowerUpController : AbstractController
 	{
 		private PowerUpModel _powerUpModel;

@@ -10,10 +10,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Start event: gets from the server the partner games' rewards the player was given, hands them to the
-	/// cross reward initialization, then lets the next start event run.
-	/// </summary>
 	public class CheckCrossRewardController : AbstractController
 	{
 		public static readonly string CROSS_REWARDS = "cross_rewards";

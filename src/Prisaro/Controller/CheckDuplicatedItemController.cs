@@ -7,10 +7,6 @@ using Prisaro.Service;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Start event: checks the inventory for duplicated items; when there are some, their flow runs first. Then
-	/// lets the next start event run.
-	/// </summary>
 	public class CheckDuplicatedItemController : AbstractController
 	{
 		private StartingApplicationModel _startingApplicationModel;

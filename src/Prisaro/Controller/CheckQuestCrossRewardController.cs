@@ -9,10 +9,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// A quest was done (the event's content, an MVCEvent&lt;int&gt;, is its id): asks the server for the partner
-	/// game's reward it gives, if any, and hands it to the cross reward initialization.
-	/// </summary>
 	public class CheckQuestCrossRewardController : AbstractController
 	{
 		private UserModel _userModel;

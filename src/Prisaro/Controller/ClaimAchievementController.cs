@@ -9,10 +9,6 @@ using Prisaro.Type.Enum;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Claims the next level of the event's achievement on the server: the player reaches it and gets its
-	/// reward in hard currency.
-	/// </summary>
 	public class ClaimAchievementController : AbstractController
 	{
 		private static readonly string ACHIEVEMENT_LEVEL = "level";

@@ -10,11 +10,6 @@ using System.Collections.Generic;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Connects the player to the server (made there on the first connection) and hands the answer on: user,
-	/// horses, inventory, trainers, currencies, metrics, trophies, achievements; then the map scene, when the
-	/// player was not connected yet.
-	/// </summary>
 	public class CommonGameDataInitializationController : AbstractController
 	{
 		private static readonly string FEDERATED_ID = "federated_id";
@@ -26,7 +21,6 @@ namespace Prisaro.Controller
 		private static readonly string TRAINERS = "trainers";
 		private static readonly string TRAININGS = "trainings";
 
-		/// <summary>What the loading screen waits for while the common data come.</summary>
 		public static readonly object loading = new object();
 
 		private NetworkService _networkService;

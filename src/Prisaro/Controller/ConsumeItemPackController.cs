@@ -9,11 +9,6 @@ using Prisaro.Type.Enum;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Consumes the event's item pack: the server opens it, then the pack leaves the inventory, its items come in
-	/// (from where the pack came from) and the currencies are the server's (a pack consumed). When the last pack bought is opened,
-	/// the store and the inventory's trading are unlocked again.
-	/// </summary>
 	public class ConsumeItemPackController : AbstractController
 	{
 		public static readonly string ITEM_PACK_ID = "item_pack_id";

@@ -5,9 +5,6 @@ using Prisaro.Type.Enum;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Sets the player's starting currencies to the amounts the event gives.
-	/// </summary>
 	public class CurrencyInitializationController : AbstractController
 	{
 		private CurrencyModel _currencyModel;

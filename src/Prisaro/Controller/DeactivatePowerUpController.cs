@@ -4,9 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// A power-up is over: in an activity, once its use there is spent, its slot is empty.
-	/// </summary>
 	public class DeactivatePowerUpController : AbstractController
 	{
 		private PowerUpModel _powerUpModel;

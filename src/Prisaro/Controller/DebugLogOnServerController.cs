@@ -6,10 +6,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Sends one line of the game's log (ApplicationEvent.DEBUG_LOG, queued by DebugLogOnServerService) to the
-	/// server's debug log.
-	/// </summary>
 	public class DebugLogOnServerController : AbstractController
 	{
 		public static readonly string LOG = "log";

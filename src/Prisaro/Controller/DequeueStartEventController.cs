@@ -5,9 +5,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Runs the next start event, in their order; once none is left, the start is READY.
-	/// </summary>
 	public class DequeueStartEventController : AbstractController
 	{
 		private StartingApplicationModel _startingApplicationModel;

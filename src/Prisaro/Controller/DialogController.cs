@@ -9,11 +9,6 @@ using UnityEngine;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Runs the dialogs: START_DIALOG plays the event's dialog (its file read from the game data the first time),
-	/// NEXT_LINE moves the dialog shown on, LAST_LINE_REACHED tells its last line is shown, END_DIALOG stops the
-	/// event's dialog.
-	/// </summary>
 	public class DialogController : AbstractController
 	{
 		public static readonly string DIALOGS_PATH = "JSON/Dialogs/";

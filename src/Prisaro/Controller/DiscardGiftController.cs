@@ -8,9 +8,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Throws a gift of the box away (the event's gift id).
-	/// </summary>
 	public class DiscardGiftController : AbstractController
 	{
 		private GiftBoxModel _giftBoxModel;

@@ -4,9 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Puts an event among those that run one after the other once the session has started.
-	/// </summary>
 	public class EnqueueStartEventController : AbstractController
 	{
 		private StartingApplicationModel _startingApplicationModel;

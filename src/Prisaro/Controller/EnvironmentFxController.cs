@@ -4,10 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Drives the environment effects: INITIALIZE gives the two fogs to blend and the blending duration, PAUSE
-	/// stops or resumes the blending, UPDATE_BLEND_FACTOR sets the blend to reach.
-	/// </summary>
 	public class EnvironmentFxController : AbstractController
 	{
 		private EnvironmentFxModel _environmentFxModel;

@@ -6,9 +6,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Syncs the chosen account with the connected Facebook account on the server.
-	/// </summary>
 	public class FacebookAccountSelectionController : AbstractController
 	{
 		private UserModel _userModel;

@@ -6,9 +6,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Finds the account to go on with once Facebook is connected; when it is not, the Facebook model says so.
-	/// </summary>
 	public class FacebookExtractController : AbstractController
 	{
 		private FacebookModel _facebookModel;

@@ -4,9 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Sets the scene's fog to the event's parameters.
-	/// </summary>
 	public class FogController : AbstractController
 	{
 		public override void Execute()

@@ -4,9 +4,6 @@ using Prisaro.Service;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Keeps the loading screen shown for the event's duration.
-	/// </summary>
 	public class ForceLoadingScreenController : AbstractController
 	{
 		private ForceLoadingScreenService _forceLoadingScreenService;

@@ -7,10 +7,6 @@ using Prisaro.Type.Enum;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// A color variant is let go by its owner's item (the next item of the subcategory has no variants): tells
-	/// which item let which variant go.
-	/// </summary>
 	public class FreeColorVariantController : AbstractController
 	{
 		private InventoryModel _inventoryModel;

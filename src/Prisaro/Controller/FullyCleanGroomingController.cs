@@ -3,9 +3,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Makes the horse clean all over at once.
-	/// </summary>
 	public class FullyCleanGroomingController : AbstractController
 	{
 		private GroomingModel _groomingModel;

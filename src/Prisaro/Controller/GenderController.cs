@@ -7,9 +7,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Sets the player's gender, and saves it on the server.
-	/// </summary>
 	public class GenderController : AbstractController
 	{
 		private static readonly string GENDER = "gender";

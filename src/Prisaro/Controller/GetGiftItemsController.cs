@@ -7,9 +7,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Gets the player's gift box from the server: the gifts waiting and the categories the box refuses.
-	/// </summary>
 	public class GetGiftItemsController : AbstractController
 	{
 		public static readonly string GIFTS = "gifts";
@@ -48,7 +45,6 @@ namespace Prisaro.Controller
 			_giftBoxModel.SetGifts(gifts);
 		}
 
-		/// <summary>A gift as the server gives it.</summary>
 		public static Gift ParseGift(JSON json)
 		{
 			Gift gift = new Gift();

@@ -7,10 +7,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Gets the world scores of the leaderboard the event names, focused on the event's player, into the
-	/// leaderboard model (no score when the leaderboards can't be reached).
-	/// </summary>
 	public class GetLeaderboardScoresController : AbstractController
 	{
 		private LeaderboardModel _leaderboardModel;

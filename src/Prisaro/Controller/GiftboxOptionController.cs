@@ -8,10 +8,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Changes the gift box's options: the main categories whose gifts it refuses (the event's content, an
-	/// MVCEvent&lt;int&gt;: a mask of 1 &lt;&lt; ItemMainCategoryType), kept by the server.
-	/// </summary>
 	public class GiftboxOptionController : AbstractController
 	{
 		private static readonly string OPTIONS = "options";

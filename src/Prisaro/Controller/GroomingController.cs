@@ -4,9 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// A zone of the horse brushed for some seconds.
-	/// </summary>
 	public class GroomingController : AbstractController
 	{
 		private GroomingModel _groomingModel;

@@ -7,9 +7,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Names a horse, and saves the name on the server.
-	/// </summary>
 	public class HorseNameController : AbstractController
 	{
 		private NetworkService _networkService;

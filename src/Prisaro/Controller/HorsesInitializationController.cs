@@ -9,10 +9,6 @@ using UnityEngine;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Fills the horses model from the server's connect answer (its horses, and the trainings that hold some of
-	/// them), rides the player's active horse, and loads the skill point table the stat levels follow.
-	/// </summary>
 	public class HorsesInitializationController : AbstractController
 	{
 		public static readonly string SKILLPOINT_TABLE = "JSON/Horse/SkillpointTable";

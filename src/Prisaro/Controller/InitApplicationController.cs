@@ -4,9 +4,6 @@ using Prisaro.Event;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Starts the application: asset bundles, urls, then the device registration that signs the player in.
-	/// </summary>
 	public class InitApplicationController : AbstractController
 	{
 		public override void Execute()

@@ -9,9 +9,6 @@ using UnityEngine;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Reads the actors of the dialogs from the game data into the dialog model.
-	/// </summary>
 	public class InitDialogController : AbstractController
 	{
 		public static readonly string ACTORS_ASSET_NAME = "JSON/Dialogs/Actors";

@@ -9,9 +9,6 @@ using UnityEngine;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Reads the achievements of the game and the levels the player has reached in them.
-	/// </summary>
 	public class InitializeAchievementController : AbstractController
 	{
 		private static readonly string ACHIEVEMENTS = "achievements";

@@ -6,10 +6,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Puts the partner games' rewards the server gave (the event's content: quest id, code, end time, name file
-	/// and key) in the cross reward model.
-	/// </summary>
 	public class InitializeCrossRewardController : AbstractController
 	{
 		private static readonly string QUEST_ID = "quest_id";

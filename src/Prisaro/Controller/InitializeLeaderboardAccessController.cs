@@ -4,9 +4,6 @@ using Prisaro.Service;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Tells the leaderboard whether the SDK's leaderboards can be reached.
-	/// </summary>
 	public class InitializeLeaderboardAccessController : AbstractController
 	{
 		private LeaderboardModel _leaderboardModel;

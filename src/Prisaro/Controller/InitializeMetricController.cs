@@ -7,9 +7,6 @@ using Prisaro.Type.Enum;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Fills the player's metrics from the server's answer.
-	/// </summary>
 	public class InitializeMetricController : AbstractController
 	{
 		private static readonly string METRIC = "metric";

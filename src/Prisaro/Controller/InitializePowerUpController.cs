@@ -6,10 +6,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Sets the player's two power-up slots from the event's list (NONE for a slot it doesn't fill), out of any
-	/// activity.
-	/// </summary>
 	public class InitializePowerUpController : AbstractController
 	{
 		private PowerUpModel _powerUpModel;

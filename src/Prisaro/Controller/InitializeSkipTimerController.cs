@@ -5,9 +5,6 @@ using Prisaro.Service;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Sets what skipping a timer costs (seconds of timer one hard currency skips) from the game's settings.
-	/// </summary>
 	public class InitializeSkipTimerController : AbstractController
 	{
 		private LoadAssetService _loadAssetService;

@@ -6,9 +6,6 @@ using UnityEngine;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Reads the trophies of the game and counts the trophy points that the player's metrics have won.
-	/// </summary>
 	public class InitializeTrophyController : AbstractController
 	{
 		private TrophyModel _trophyModel;

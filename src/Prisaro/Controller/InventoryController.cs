@@ -6,10 +6,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Equips an item or a color variant on its owner (the rider or a horse) in place of the previous one of
-	/// its subcategory, or takes an item off.
-	/// </summary>
 	public class InventoryController : AbstractController
 	{
 		private InventoryModel _inventoryModel;

@@ -5,9 +5,6 @@ using UnityEngine.SceneManagement;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Loads the scene of the map the player is on.
-	/// </summary>
 	public class LoadPlayerCurrentMapSceneController : AbstractController
 	{
 		private UserModel _userModel;

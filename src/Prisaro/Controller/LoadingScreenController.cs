@@ -4,9 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Counts what loads behind the loading screen: ALL_LOADED follows the last LOADED, and ends the loading.
-	/// </summary>
 	public class LoadingScreenController : AbstractController
 	{
 		private LoadingModel _loadingModel;

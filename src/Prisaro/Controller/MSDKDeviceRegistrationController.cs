@@ -4,9 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Registers the device with the SDK and signs in with the id it gives (a guest's: the device's).
-	/// </summary>
 	public class MSDKDeviceRegistrationController : AbstractController
 	{
 		private UserModel _userModel;

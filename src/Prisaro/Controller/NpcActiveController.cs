@@ -4,9 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Activates or deactivates the non-player characters of the scene.
-	/// </summary>
 	public class NpcActiveController : AbstractController
 	{
 		public override void Execute()

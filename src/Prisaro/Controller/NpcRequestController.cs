@@ -4,9 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Gives the player's answer (accepted or refused) to the request a non-player character made.
-	/// </summary>
 	public class NpcRequestController : AbstractController
 	{
 		public override void Execute()

@@ -6,10 +6,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Keeps the obstacles of the scene: ADD and REMOVE add or remove the event's obstacles, SET_CURRENT sets the
-	/// obstacle the player is about to jump (none when null).
-	/// </summary>
 	public class ObstacleEnvironmentController : AbstractController
 	{
 		private ObstacleModel _obstacleModel;

@@ -4,10 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// The player chose the item to give (the event's item, from the shop, one of its cyclic slots, or the
-	/// player's items): asks for the gift's confirmation.
-	/// </summary>
 	public class OpenSendGiftConfirmationPopupController : AbstractController
 	{
 		private GiftBoxModel _giftBoxModel;

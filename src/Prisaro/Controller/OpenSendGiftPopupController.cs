@@ -5,10 +5,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Starts a gift to the event's receiver (with the item the event offers, if any): the player stops while
-	/// the gift popup is open.
-	/// </summary>
 	public class OpenSendGiftPopupController : AbstractController
 	{
 		private GiftBoxModel _giftBoxModel;

@@ -7,9 +7,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Names the player, and saves the name on the server.
-	/// </summary>
 	public class PlayerNameController : AbstractController
 	{
 		private static readonly string NAME = "name";

@@ -5,9 +5,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Gives the player the agent it controls (the horse ridden in the scene).
-	/// </summary>
 	public class PlayerSetAgentController : AbstractController
 	{
 		public override void Execute()

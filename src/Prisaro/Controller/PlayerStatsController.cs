@@ -5,10 +5,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Sets the player's stats from the current horse: its jump, and its stamina (STAMINA_STAT_VALUE a point
-	/// over STAMINA_BASE); when the event says so, the stamina is refilled.
-	/// </summary>
 	public class PlayerStatsController : AbstractController
 	{
 		public override void Execute()

@@ -4,9 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Keeps the event's camera under its id.
-	/// </summary>
 	public class RegisterCameraController : AbstractController
 	{
 		public override void Execute()

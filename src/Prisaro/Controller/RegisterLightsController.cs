@@ -4,9 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Adds the event's lights to the set it names.
-	/// </summary>
 	public class RegisterLightsController : AbstractController
 	{
 		public override void Execute()

@@ -5,9 +5,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Removes one of the event's item (or of each of its items) from the player's inventory.
-	/// </summary>
 	public class RemoveInventoryItemController : AbstractController
 	{
 		private InventoryModel _inventoryModel;

@@ -7,9 +7,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Empties the player's game data, then connects again, as another player's account takes the device's place.
-	/// </summary>
 	public class ResetDataForNewPlayerController : AbstractController
 	{
 		private UserModel _userModel;

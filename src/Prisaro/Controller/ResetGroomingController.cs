@@ -3,9 +3,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Makes the horse dirty again, for a new grooming.
-	/// </summary>
 	public class ResetGroomingController : AbstractController
 	{
 		private GroomingModel _groomingModel;

@@ -3,9 +3,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Forgets the leaderboard's scores once it is closed, and leaves the duplicated item mode.
-	/// </summary>
 	public class ResetLeaderboardController : AbstractController
 	{
 		private LeaderboardModel _leaderboardModel;

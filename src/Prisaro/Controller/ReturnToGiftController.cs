@@ -3,10 +3,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// The player leaves the other items (the shop's or the inventory's) back to the gift popup
-	/// (giftFromItemsClosed, true).
-	/// </summary>
 	public class ReturnToGiftController : AbstractController
 	{
 		private GiftBoxModel _giftBoxModel;

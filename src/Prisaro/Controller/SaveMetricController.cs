@@ -7,9 +7,6 @@ using System.Collections.Generic;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Saves the changed metrics on the server.
-	/// </summary>
 	public class SaveMetricController : AbstractController
 	{
 		private NetworkService _networkService;

@@ -7,10 +7,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Saves where the player is: the map, position and rotation in the device's preferences (the player starts
-	/// there next time), and the map on the server.
-	/// </summary>
 	public class SavePlayerLocationController : AbstractController
 	{
 		public static readonly string SAVE_POSITION_X = "save_position_x";

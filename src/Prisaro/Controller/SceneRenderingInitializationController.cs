@@ -5,10 +5,6 @@ using UnityEngine;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Chooses the render parameters of this device from the scene's performance library (the default
-	/// parameters when the scene has none).
-	/// </summary>
 	public class SceneRenderingInitializationController : AbstractController
 	{
 		public override void Execute()

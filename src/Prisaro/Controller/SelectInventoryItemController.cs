@@ -5,10 +5,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Selects the item the event gives in the inventory, unless item selection is locked and the selection
-	/// isn't forced.
-	/// </summary>
 	public class SelectInventoryItemController : AbstractController
 	{
 		private InventoryModel _inventoryModel;

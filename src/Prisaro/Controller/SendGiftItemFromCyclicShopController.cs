@@ -2,10 +2,6 @@ using Prisaro.Event;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Buys the item of the event's slot of the cyclic shop (the server takes its price and closes the slot)
-	/// and sends it to the event's receiver.
-	/// </summary>
 	public class SendGiftItemFromCyclicShopController : AbstractSendGiftController
 	{
 		public override void Execute()

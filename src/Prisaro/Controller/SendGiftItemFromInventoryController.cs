@@ -4,10 +4,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Sends the event's item, from the player's items, to the event's receiver; once sent, the item leaves the
-	/// player's inventory.
-	/// </summary>
 	public class SendGiftItemFromInventoryController : AbstractSendGiftController
 	{
 		private InventoryModel _inventoryModel;

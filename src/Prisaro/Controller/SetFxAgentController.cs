@@ -4,9 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Gives the effects the agent they follow under the event's id.
-	/// </summary>
 	public class SetFxAgentController : AbstractController
 	{
 		public override void Execute()

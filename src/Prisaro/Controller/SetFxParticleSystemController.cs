@@ -4,9 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Keeps the event's particle system under its id for the effects.
-	/// </summary>
 	public class SetFxParticleSystemController : AbstractController
 	{
 		public override void Execute()

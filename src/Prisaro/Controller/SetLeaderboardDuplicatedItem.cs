@@ -4,10 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Puts the leaderboard in (or out of) the duplicated item mode, where it is shown to pick the player who
-	/// gets a duplicated item: the event's content (an MVCEvent&lt;bool&gt;; a plain event puts it in).
-	/// </summary>
 	public class SetLeaderboardDuplicatedItem : AbstractController
 	{
 		private LeaderboardModel _leaderboardModel;

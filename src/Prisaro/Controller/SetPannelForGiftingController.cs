@@ -5,10 +5,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Sets the panels the gift is chosen in (the inventory's and the shop's) on the tab of the item offered,
-	/// when the gift has one (of a category).
-	/// </summary>
 	public class SetPannelForGiftingController : AbstractController
 	{
 		private GiftBoxModel _giftBoxModel;

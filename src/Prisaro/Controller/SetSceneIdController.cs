@@ -4,9 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Sets the map of the running scene.
-	/// </summary>
 	public class SetSceneIdController : AbstractController
 	{
 		public override void Execute()

@@ -5,9 +5,6 @@ using UnityEngine;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Keeps the language the player switched to in the player preferences, where the next start reads it.
-	/// </summary>
 	public class StoreLangController : AbstractController
 	{
 		public override void Execute()

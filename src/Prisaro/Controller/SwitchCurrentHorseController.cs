@@ -7,9 +7,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Rides another horse, and saves it on the server as the player's active horse.
-	/// </summary>
 	public class SwitchCurrentHorseController : AbstractController
 	{
 		private static readonly string ACTIVE_HORSE_ID = "active_horse_id";

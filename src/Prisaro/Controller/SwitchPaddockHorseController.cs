@@ -4,9 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Looks at another horse of the paddock.
-	/// </summary>
 	public class SwitchPaddockHorseController : AbstractController
 	{
 		private HorsesModel _horsesModel;

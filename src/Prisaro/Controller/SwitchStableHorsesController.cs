@@ -8,10 +8,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Moves horses between the paddock and the stable (each to the other side) and saves where each is on the
-	/// server; may ride a new horse; then tells the stable updated.
-	/// </summary>
 	public class SwitchStableHorsesController : AbstractController
 	{
 		private NetworkService _networkService;

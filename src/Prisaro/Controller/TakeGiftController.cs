@@ -9,10 +9,6 @@ using Prisaro.Type.Enum;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Takes a gift of the box (the event's gift id): the server gives its item to the player, who gets it in
-	/// the inventory; the gift leaves the box.
-	/// </summary>
 	public class TakeGiftController : AbstractController
 	{
 		private GiftBoxModel _giftBoxModel;

@@ -4,9 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Locks item trading (buying, giving) while a trade is under way, and unlocks it after.
-	/// </summary>
 	public class TradingItemController : AbstractController
 	{
 		private InventoryModel _inventoryModel;

@@ -4,9 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Asks the color variant panel to show again the variants of the event's item.
-	/// </summary>
 	public class UpdateColorVariantController : AbstractController
 	{
 		private InventoryUIModel _inventoryUIModel;

@@ -5,9 +5,6 @@ using System;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Adds to a metric, or raises it to a value if greater; a change marks it to be saved.
-	/// </summary>
 	public class UpdateDirtyMetricController : AbstractController
 	{
 		private PlayerMetricModel _playerMetricModel;

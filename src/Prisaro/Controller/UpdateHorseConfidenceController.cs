@@ -8,10 +8,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// The ridden horse gains a confidence point (true) or loses one (false), within 0 and the highest, and the
-	/// server saves it.
-	/// </summary>
 	public class UpdateHorseConfidenceController : AbstractController
 	{
 		private NetworkService _networkService;

@@ -6,10 +6,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Counts the seconds the ridden horse spent in game; each CONFIDENCE_TIME_PROGRESSION_THRESHOLD seconds
-	/// earn it a confidence point.
-	/// </summary>
 	public class UpdateHorseConfidenceTimeProgressionController : AbstractController
 	{
 		private HorsesModel _horsesModel;

@@ -7,10 +7,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Adds the skill points earned (or given back) to a horse's speed, jump and stamina. Synchronized, the
-	/// horse's skill points are saved on the server; else the horse stays dirty until a synchronized update.
-	/// </summary>
 	public class UpdateHorseSkillPointController : AbstractController
 	{
 		private NetworkService _networkService;

@@ -4,9 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// An item equipped or selected has been seen: it is no longer new.
-	/// </summary>
 	public class UpdateInventoryItemsNewStatesController : AbstractController
 	{
 		private InventoryModel _inventoryModel;

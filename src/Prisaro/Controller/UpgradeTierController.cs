@@ -7,10 +7,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Raises the tier of the horse looked at in the paddock by one, up to the highest, and saves it on the
-	/// server: a higher tier lifts the stats' highest level and the personality stamp slots.
-	/// </summary>
 	public class UpgradeTierController : AbstractController
 	{
 		private NetworkService _networkService;

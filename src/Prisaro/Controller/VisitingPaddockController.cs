@@ -4,10 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Visits another player's paddock: keeps whose it is and loads the visiting paddock scene, whose context
-	/// shows that player's horses.
-	/// </summary>
 	public class VisitingPaddockController : AbstractController
 	{
 		public static readonly string VISITING_PADDOCK_SCENE = "VisitingPaddock";

@@ -5,9 +5,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
-	/// <summary>
-	/// Sets the item the player wishes for, as the server keeps it.
-	/// </summary>
 	public class WishListInitializationController : AbstractController
 	{
 		private WishListModel _wishListModel;

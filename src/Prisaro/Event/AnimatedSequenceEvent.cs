@@ -2,9 +2,6 @@ using Ownion.Event;
 
 namespace Prisaro.Event
 {
-	/// <summary>
-	/// An animated sequence to play (MVCEvent of its AnimatedSequenceEnum) or to stop.
-	/// </summary>
 	public class AnimatedSequenceEvent
 	{
 		public static readonly int START_SEQUENCE = EventIdProvider.GetNextId("AnimatedSequenceEvent.START_SEQUENCE");

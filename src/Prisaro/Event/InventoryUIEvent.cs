@@ -4,10 +4,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Event
 {
-	/// <summary>
-	/// Inventory, store and gift box panels: a tab (main state) or filter (sub state) chosen, an item selected,
-	/// the color variants of an item to show again.
-	/// </summary>
 	public class InventoryUIEvent : MVCEvent
 	{
 		public static readonly int CHANGE_GIFTBOX_MAIN_STATE = EventIdProvider.GetNextId("InventoryUIEvent.CHANGE_GIFTBOX_MAIN_STATE");

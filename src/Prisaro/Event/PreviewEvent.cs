@@ -4,10 +4,6 @@ using Prisaro.Type.Enum;
 
 namespace Prisaro.Event
 {
-	/// <summary>
-	/// The preview of items (store, inventory): the kind of preview shown, its navigation or rotation allowed
-	/// or not, the items previewed in an application state cleared (telling it or not).
-	/// </summary>
 	public class PreviewEvent : MVCEvent
 	{
 		public static readonly int CHANGE_PREVIEW_TYPE = EventIdProvider.GetNextId("PreviewEvent.CHANGE_PREVIEW_TYPE");

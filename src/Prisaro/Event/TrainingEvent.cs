@@ -4,10 +4,6 @@ using Prisaro.Type.Enum;
 
 namespace Prisaro.Event
 {
-	/// <summary>
-	/// A horse's training: a stat chosen in the training screen, back out of it, a training started (maybe the
-	/// tutorial's), a trainer's training skipped or ended.
-	/// </summary>
 	public class TrainingEvent : MVCEvent
 	{
 		public static readonly int UI_SELECT_TRAINING = EventIdProvider.GetNextId("TrainingEvent.UI_SELECT_TRAINING");
@@ -39,19 +35,16 @@ namespace Prisaro.Event
 			_trainer = trainer;
 		}
 
-		/// <summary>The stat chosen.</summary>
 		public HorseStatEnum type
 		{
 			get { return _type; }
 		}
 
-		/// <summary>True when the tutorial starts the training.</summary>
 		public bool tutorial
 		{
 			get { return _tutorial; }
 		}
 
-		/// <summary>The trainer whose training is skipped or ended.</summary>
 		public Trainer trainer
 		{
 			get { return _trainer; }

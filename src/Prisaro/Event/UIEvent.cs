@@ -3,9 +3,6 @@ using Prisaro.Type.Enum;
 
 namespace Prisaro.Event
 {
-	/// <summary>
-	/// An event of the UI: which animated part of it plays.
-	/// </summary>
 	public class UIEvent : MVCEvent
 	{
 		public static readonly int PLAY_ANIMATED_UI = EventIdProvider.GetNextId("UIEvent.PLAY_ANIMATED_UI");

@@ -2,10 +2,6 @@ using Ownion.Event;
 
 namespace Prisaro.Event
 {
-	/// <summary>
-	/// The rewarded videos' events: the shop's video asked for (is one left today?), and a daily or shop video
-	/// watched to its end (its reward is given).
-	/// </summary>
 	public class VideoRewardedEvent : MVCEvent
 	{
 		public static readonly int INITIALIZE = EventIdProvider.GetNextId("VideoRewardedEvent.INITIALIZE");

@@ -1,8 +1,5 @@
 namespace Prisaro.Helper
 {
-	/// <summary>
-	/// An identifier that may be missing: isValid says whether id holds one.
-	/// </summary>
 	public class IdentifierWrapper
 	{
 		private uint _id;

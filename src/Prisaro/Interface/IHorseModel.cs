@@ -4,10 +4,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Interface
 {
-	/// <summary>
-	/// The horses a scene shows: the player's own (HorsesModel) or a visited player's. The ridden horse, the
-	/// horse looked at in the paddock, the paddock and the stable, and signals when they change.
-	/// </summary>
 	public interface IHorseModel
 	{
 		bool isVisitingScene { get; }

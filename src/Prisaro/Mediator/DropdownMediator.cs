@@ -5,9 +5,6 @@ using UnityEngine.UI;
 
 namespace Prisaro.Mediator
 {
-	/// <summary>
-	/// The drop-down list of its game object: Fill gives it its options and the one chosen.
-	/// </summary>
 	[AddComponentMenu("Scripts/Prisaro/Mediator/GUI/DropdownMediator")]
 	[RequireComponent(typeof(Dropdown))]
 	public class DropdownMediator : AbstractMediator
@@ -19,7 +16,6 @@ namespace Prisaro.Mediator
 			_dropdown = GetComponent<Dropdown>();
 		}
 
-		/// <summary>Shows the options, the one at selectedIndex chosen.</summary>
 		public void Fill(List<string> options, int selectedIndex)
 		{
 			_dropdown.ClearOptions();

@@ -4,10 +4,6 @@ using UnityEngine;
 
 namespace Prisaro.Mediator
 {
-	/// <summary>
-	/// A wind trail of a group: shown when the group plays it, it runs its duration and tells the group it
-	/// ended. The trail itself is drawn by the engine.
-	/// </summary>
 	[RequireComponent(typeof(LineRenderer))]
 	public class WindTrailFxMediator : AbstractMediator
 	{
@@ -30,7 +26,6 @@ namespace Prisaro.Mediator
 			get { return GetComponent<LineRenderer>(); }
 		}
 
-		/// <summary>Whether the trail follows the wind's positions while it plays.</summary>
 		public bool updatePositions
 		{
 			get { return _updatePositions; }

@@ -8,17 +8,6 @@ using UnityEngine;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// A challenge: a quest played for a score, a time when timerBased (the lower the better), else points (the
-	/// higher the better). Its stars are the score thresholds reached by the last score (scoreThresholds, one for
-	/// each star, the first the easiest); itemsIdRewards holds the item won for each star. currentBestScore is the
-	/// best score yet (0 when none), the previous best kept for the stars it had; lastPlay the time it was last
-	/// played, its waiting time (repeatTime seconds) starting then. For each star: the time given (duration),
-	/// the currencies won (softCurrencyRewards, hardCurrencyRewards) and the item won (itemRewards, found from
-	/// itemsIdRewards). It stands at position on its map, shown by its marker (a prefab's path); the horse must
-	/// reach its stat requirements and hold the personality stamps of requirePSMask; its scenario is what is
-	/// played.
-	/// </summary>
 	public abstract class AbstractChallenge : AbstractQuest
 	{
 		private ChallengeDifficultyEnum _difficulty;
@@ -146,13 +135,11 @@ namespace Prisaro.Model
 			set { _scenario = value; }
 		}
 
-		/// <summary>The stars the last score earned, 0 when none.</summary>
 		public int GetLastScoreStar()
 		{
 			return StarsOf(_lastScore);
 		}
 
-		/// <summary>The stars the best score had before the current one, 0 when there was none.</summary>
 		public int GetPreviousBestScoreStar()
 		{
 			return _previousBestScore == 0 ? 0 : StarsOf(_previousBestScore);

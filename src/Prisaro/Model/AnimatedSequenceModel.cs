@@ -4,9 +4,6 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The animated sequence playing (NONE when none): started and ended tell when one starts and stops.
-	/// </summary>
 	public class AnimatedSequenceModel : IModel
 	{
 		private AnimatedSequenceEnum _currentAnimation = AnimatedSequenceEnum.NONE;

@@ -3,9 +3,6 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// What the application shows (its state), the scene it runs, the paddock it visits and whether it has the focus.
-	/// </summary>
 	public class ApplicationModel : IModel
 	{
 		private ApplicationState _applicationState = ApplicationState.PRELOADING;
@@ -35,14 +32,12 @@ namespace Prisaro.Model
 			set { _sceneId = value; }
 		}
 
-		/// <summary>The player whose paddock is visited, -1 when none.</summary>
 		public int visitedPlayerId
 		{
 			get { return _visitedPlayerId; }
 			set { _visitedPlayerId = value; }
 		}
 
-		/// <summary>How the player steers; controlDirModeChanged tells each change.</summary>
 		public ControlDirMode controlDirMode
 		{
 			get { return _controlDirMode; }

@@ -1,8 +1,5 @@
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// What the application shows: each state has its scenes and its UI.
-	/// </summary>
 	public enum ApplicationState
 	{
 		PRELOADING,

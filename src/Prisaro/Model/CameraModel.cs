@@ -6,10 +6,6 @@ using UnityEngine;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The cameras of the scene by id, the one that renders, and the state of the main camera's rig: its
-	/// setting, frozen or not, on a bridge or not.
-	/// </summary>
 	public class CameraModel : IModel
 	{
 		private Dictionary<UniqueCameraId, Camera> _cameras = new Dictionary<UniqueCameraId, Camera>();
@@ -23,7 +19,6 @@ namespace Prisaro.Model
 		private Signal<bool> _onBridgeChanged = new Signal<bool>();
 		private Signal<bool> _reset = new Signal<bool>();
 
-		/// <summary>The id (a UniqueCameraId) of the camera that renders.</summary>
 		public uint activeCameraId
 		{
 			get { return _activeCameraId; }
@@ -60,7 +55,6 @@ namespace Prisaro.Model
 			}
 		}
 
-		/// <summary>Tells true while the UI is hidden for a picture, false once it shows again.</summary>
 		public Signal<bool> uiHiddenForPicture
 		{
 			get { return _uiHiddenForPicture; }
@@ -81,7 +75,6 @@ namespace Prisaro.Model
 			get { return _onBridgeChanged; }
 		}
 
-		/// <summary>Tells the rig to go back behind the player.</summary>
 		public Signal<bool> reset
 		{
 			get { return _reset; }
@@ -102,7 +95,6 @@ namespace Prisaro.Model
 			return _cameras.TryGetValue(cameraId, out camera) ? camera : null;
 		}
 
-		/// <summary>Makes this camera render and the others stop.</summary>
 		public void ActivateCamera(UniqueCameraId cameraId)
 		{
 			_activeCameraId = (uint)cameraId;

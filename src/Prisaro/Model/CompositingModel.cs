@@ -2,9 +2,6 @@ using Ownion.Model;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The textures composited for the horses and riders of the scene.
-	/// </summary>
 	public class CompositingModel : IModel
 	{
 		public void Reset()

@@ -5,10 +5,6 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The partner games' rewards that the player's quests gave, by quest id; crossRewardAdded tells each one
-	/// added.
-	/// </summary>
 	public class CrossRewardModel : IModel
 	{
 		private Dictionary<int, CrossReward> _questIdCrossRewards = new Dictionary<int, CrossReward>();
@@ -24,7 +20,6 @@ namespace Prisaro.Model
 			get { return _crossRewardAdded; }
 		}
 
-		/// <summary>Keeps the reward of its quest (in place of the one known before).</summary>
 		public void AddCrossReward(CrossReward crossReward)
 		{
 			_questIdCrossRewards[crossReward.questId] = crossReward;

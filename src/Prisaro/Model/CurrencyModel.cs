@@ -6,9 +6,6 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The player's soft and hard currencies; each change is told with what it came from.
-	/// </summary>
 	public class CurrencyModel : IModel, IPlayerDataModel
 	{
 		public static readonly string SOFT_CURRENCY = "soft_currency";
@@ -40,7 +37,6 @@ namespace Prisaro.Model
 			get { return _hardCurrencyChanged; }
 		}
 
-		/// <summary>Each change of a currency, with its amount and what it came from.</summary>
 		public Signal<CurrencyTransaction> currencyTransactionDone
 		{
 			get { return _currencyTransactionDone; }

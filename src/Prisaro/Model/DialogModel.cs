@@ -6,15 +6,8 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The dialogs: the actors who speak in them, the dialog files read, and the dialogs playing (the last one
-	/// started is shown; playingDialogTuple: it and whether it may be closed, null when none plays). Signals:
-	/// dialogPlayed (a dialog starts), lineChanged (its current line; null once past the last), lastLineReached
-	/// and dialogEnded (a dialog's id).
-	/// </summary>
 	public class DialogModel : IModel
 	{
-		/// <summary>How a variable is written in a text: % stands for the variable's name.</summary>
 		public static readonly string TRANSLATE_KEY_DELIMITER = "{:%}";
 		public static readonly string TRANSLATE_KEY_PLAYER_NAME = "playerName";
 		public static readonly string TRANSLATE_KEY_CURRENT_HORSE_NAME = "currentHorseName";
@@ -29,13 +22,11 @@ namespace Prisaro.Model
 		private Signal<uint> _dialogEnded = new Signal<uint>();
 
 		#region Properties
-		/// <summary>The dialog shown and whether it may be closed; null when no dialog plays.</summary>
 		public Tuple<Dialog, bool> playingDialogTuple
 		{
 			get { return _playingDialogs.Count > 0 ? _playingDialogs[_playingDialogs.Count - 1] : null; }
 		}
 
-		/// <summary>The dialog shown; null when no dialog plays.</summary>
 		public Dialog currentDialog
 		{
 			get { return _playingDialogs.Count > 0 ? _playingDialogs[_playingDialogs.Count - 1].v0 : null; }
@@ -71,7 +62,6 @@ namespace Prisaro.Model
 			}
 		}
 
-		/// <summary>The actor of that id, or null.</summary>
 		public DialogActor GetActorById(int actorId)
 		{
 			DialogActor actor;
@@ -88,7 +78,6 @@ namespace Prisaro.Model
 			_dialogFiles[file] = dialogs;
 		}
 
-		/// <summary>The dialog of that id in a file read, or null.</summary>
 		public Dialog GetDialog(string file, uint dialogId)
 		{
 			Dictionary<uint, Dialog> dialogs;
@@ -100,7 +89,6 @@ namespace Prisaro.Model
 			return null;
 		}
 
-		/// <summary>The dialog of that id among the files read (the first file holding it), or null.</summary>
 		public Dialog GetDialog(uint dialogId)
 		{
 			foreach (Dictionary<uint, Dialog> dialogs in _dialogFiles.Values)
@@ -114,7 +102,6 @@ namespace Prisaro.Model
 			return null;
 		}
 
-		/// <summary>Starts a dialog from its first line, shown over those playing.</summary>
 		public void PlayDialog(Dialog dialog, bool closable)
 		{
 			dialog.Rewind();
@@ -123,7 +110,6 @@ namespace Prisaro.Model
 			_lineChanged.Execute(dialog.currentLine);
 		}
 
-		/// <summary>The dialog shown goes on to its next line.</summary>
 		public void NextLine()
 		{
 			Dialog dialog = currentDialog;
@@ -133,13 +119,11 @@ namespace Prisaro.Model
 			}
 		}
 
-		/// <summary>The dialog of that id shows its last line.</summary>
 		public void LastLineReached(uint dialogId)
 		{
 			_lastLineReached.Execute(dialogId);
 		}
 
-		/// <summary>Stops the dialog of that id (the last one started, if it plays twice); dialogEnded tells it unless notify is false.</summary>
 		public void StopDialog(uint dialogId, bool notify = true)
 		{
 			for (int i = _playingDialogs.Count - 1; i >= 0; i--)

@@ -4,10 +4,6 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The environment effects of the scene: the fog in force, and the blend between two fogs that moves toward
-	/// a targeted factor over the blending duration unless paused.
-	/// </summary>
 	public class EnvironmentFxModel : IModel
 	{
 		private FogParameters _fog;
@@ -20,7 +16,6 @@ namespace Prisaro.Model
 		private bool _isPaused;
 		private Signal<FogParameters> _fogChanged = new Signal<FogParameters>();
 
-		/// <summary>The fog in force; setting it tells fogChanged.</summary>
 		public FogParameters fog
 		{
 			get { return _fog; }
@@ -57,13 +52,11 @@ namespace Prisaro.Model
 			set { _isPaused = value; }
 		}
 
-		/// <summary>True once two fogs are given to blend.</summary>
 		public bool isBlending
 		{
 			get { return _fog0 != null && _fog1 != null; }
 		}
 
-		/// <summary>Blends from fog0 (factor 0) to fog1 (factor 1), starting on fog0.</summary>
 		public void Initialize(float blendingDuration, FogParameters fog0, FogParameters fog1)
 		{
 			_blendingDuration = blendingDuration;
@@ -83,7 +76,6 @@ namespace Prisaro.Model
 			_layerEffectName = layerEffectName;
 		}
 
-		/// <summary>Moves the blend factor toward its target by deltaTime and sets the blended fog.</summary>
 		public void Blend(float deltaTime)
 		{
 			if (_isPaused || !isBlending || _blendFactor == _targetedBlendFactor)

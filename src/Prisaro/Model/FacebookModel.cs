@@ -3,9 +3,6 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The Facebook connection: whether the player is connected, and the end of a sync with the server.
-	/// </summary>
 	public class FacebookModel : IModel
 	{
 		private bool _isConnected;
@@ -24,7 +21,6 @@ namespace Prisaro.Model
 			}
 		}
 
-		/// <summary>True while something is being shared on Facebook.</summary>
 		public bool isSharing
 		{
 			get { return _isSharing; }
@@ -41,7 +37,6 @@ namespace Prisaro.Model
 			get { return _facebookSyncEnded; }
 		}
 
-		/// <summary>The player's Facebook friends were updated.</summary>
 		public Signal<bool> friendsUpdated
 		{
 			get { return _friendsUpdated; }

@@ -7,9 +7,6 @@ using UnityEngine;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The agents and particle systems the effects follow, each under its id.
-	/// </summary>
 	public class FxModel : IModel
 	{
 		private Dictionary<UniqueFxAgentId, Agent> _agents = new Dictionary<UniqueFxAgentId, Agent>();

@@ -6,15 +6,6 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The gift box and the sending of gifts. The box: the gifts waiting (giftsChanged when they change), the
-	/// main categories it refuses (options, a mask of 1 &lt;&lt; ItemMainCategoryType), takeGiftSucceeded for each
-	/// gift taken. The sending: the player it goes to (giftReceiver), the item offered (itemToOffer) and the
-	/// cyclic shop's slot it is bought in (slotToOffer, -1: none), whether it is a duplicated item's gift; its
-	/// course: sendGiftStarted, confirmSendGiftWanted (true: bought in the shop), sendGiftRequestEnded (the
-	/// server's answer), sendGiftSucceeded, giftFromItemsClosed (true: back to the gift), sendGiftStopped,
-	/// sendGiftEnded and sendGiftReleased once it is over.
-	/// </summary>
 	public class GiftBoxModel : IModel
 	{
 		private List<Gift> _gifts = new List<Gift>();
@@ -128,7 +119,6 @@ namespace Prisaro.Model
 			_giftsChanged.Execute(true);
 		}
 
-		/// <summary>The gift of that id in the box, or null.</summary>
 		public Gift GetGift(uint giftId)
 		{
 			return _gifts.Find(delegate(Gift gift) { return gift.id == giftId; });
@@ -142,7 +132,6 @@ namespace Prisaro.Model
 			}
 		}
 
-		/// <summary>Forgets the gift being sent: receiver, item, slot, duplicated item's flow.</summary>
 		public void ClearSendGift()
 		{
 			_giftReceiver = null;

@@ -3,10 +3,6 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The grooming of a horse: its body is ZONE_COUNT zones (the grooming view's colliders, by index), each
-	/// clean once brushed ZONE_CLEANING_TIME seconds. horseFullyCleaned tells the horse clean all over.
-	/// </summary>
 	public class GroomingModel : IModel
 	{
 		public static readonly int ZONE_COUNT = 6;
@@ -26,7 +22,6 @@ namespace Prisaro.Model
 			get { return _horseFullyCleaned; }
 		}
 
-		/// <summary>A zone brushed for some seconds; the last zone cleaned makes the horse fully clean.</summary>
 		public void Clean(int zone, float cleaningTime)
 		{
 			_cleaningTimes[zone] += cleaningTime;
@@ -43,7 +38,6 @@ namespace Prisaro.Model
 			}
 		}
 
-		/// <summary>The horse clean all over at once.</summary>
 		public void CleanAll()
 		{
 			for (int i = 0; i < ZONE_COUNT; i++)
@@ -56,7 +50,6 @@ namespace Prisaro.Model
 			}
 		}
 
-		/// <summary>Every zone dirty again, for the next grooming.</summary>
 		public void ResetCleaning()
 		{
 			_cleaningTimes = new float[ZONE_COUNT];

@@ -7,18 +7,10 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The player's horses, by id: the one ridden (current horse), the one looked at in the paddock (current
-	/// paddock horse), the paddock (up to PADDOCK_CAPACITY horses) and the stable. READY once filled from the
-	/// server's data; signals tell a new ridden or paddock horse, a horse obtained, the stable changed, a horse
-	/// disguised by a quest.
-	/// </summary>
 	public class HorsesModel : AbstractStateModel, IHorseModel
 	{
 		#region Constants
-		/// <summary>Horses the paddock holds; the others wait in the stable.</summary>
 		public static readonly int PADDOCK_CAPACITY = 10;
-		/// <summary>Horses a player can own, paddock and stable together.</summary>
 		public static readonly int MAX_HORSE_COUNT = 20;
 		#endregion
 
@@ -40,7 +32,6 @@ namespace Prisaro.Model
 			get { return _horses; }
 		}
 
-		/// <summary>The ridden horse; a change raises currentHorseChanged.</summary>
 		public uint currentHorseId
 		{
 			get { return _currentHorseId; }
@@ -54,7 +45,6 @@ namespace Prisaro.Model
 			}
 		}
 
-		/// <summary>The horse looked at in the paddock; a change raises the paddock horse callbacks.</summary>
 		public uint currentPaddockHorseId
 		{
 			get { return _currentPaddockHorseId; }
@@ -68,7 +58,6 @@ namespace Prisaro.Model
 			}
 		}
 
-		/// <summary>The player's own horses: never a visited paddock.</summary>
 		public virtual bool isVisitingScene
 		{
 			get { return false; }
@@ -84,13 +73,11 @@ namespace Prisaro.Model
 			get { return _newHorseObtained; }
 		}
 
-		/// <summary>Raised when horses moved between the paddock and the stable.</summary>
 		public Signal<bool> stableUpdated
 		{
 			get { return _stableUpdated; }
 		}
 
-		/// <summary>Raised when a quest disguises the ridden horse (true) or gives it back (false).</summary>
 		public Signal<bool> horseDisguisedChanged
 		{
 			get { return _horseDisguisedChanged; }
@@ -98,7 +85,6 @@ namespace Prisaro.Model
 		#endregion
 
 		#region Filling
-		/// <summary>Holds these horses, rides the one of currentHorseId and looks at it in the paddock.</summary>
 		public void Initialize(List<Horse> horses, uint currentHorseId)
 		{
 			_horses.Clear();
@@ -111,7 +97,6 @@ namespace Prisaro.Model
 			state = ModelState.READY;
 		}
 
-		/// <summary>A horse obtained: in the paddock if it has room, else in the stable; raises newHorseObtained.</summary>
 		public void AddHorse(Horse horse)
 		{
 			horse.isInPaddock = GetPaddockHorses().Count < PADDOCK_CAPACITY;
@@ -138,7 +123,6 @@ namespace Prisaro.Model
 			return GetHorseById(_currentPaddockHorseId);
 		}
 
-		/// <summary>The horse a scene shows first: the one looked at in the paddock.</summary>
 		public Horse GetFirstVisibleHorse()
 		{
 			return GetCurrentPaddockHorse();
@@ -164,22 +148,16 @@ namespace Prisaro.Model
 			return GetHorses(false);
 		}
 
-		/// <summary>The paddock horse after the one looked at (the first after the last).</summary>
 		public Horse GetNextPaddockHorse()
 		{
 			return GetPaddockHorse(1);
 		}
 
-		/// <summary>The paddock horse before the one looked at (the last before the first).</summary>
 		public Horse GetPreviousPaddockHorse()
 		{
 			return GetPaddockHorse(-1);
 		}
 
-		/// <summary>
-		/// A horse to ride instead of the ridden one: the first other horse not in training, from the paddock
-		/// first, else the ridden one.
-		/// </summary>
 		public Horse GetNewHorseToRide()
 		{
 			List<Horse> candidates = GetPaddockHorses();

@@ -5,14 +5,8 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The leaderboard shown: whether the leaderboards can be reached, the leaderboard asked for and the player
-	/// it focuses on, its scores (scoresChanged when they come or are reset), and whether it is shown to pick the
-	/// receiver of a duplicated item.
-	/// </summary>
 	public class LeaderboardModel : IModel
 	{
-		/// <summary>The key of the trophies' leaderboard.</summary>
 		public static readonly string TROPHY_LEADERBOARD_KEY = "trophies";
 
 		private bool _accessible;
@@ -50,7 +44,6 @@ namespace Prisaro.Model
 			get { return _scores; }
 		}
 
-		/// <summary>The scores came (true) or were reset (false).</summary>
 		public Signal<bool> scoresChanged
 		{
 			get { return _scoresChanged; }
@@ -62,7 +55,6 @@ namespace Prisaro.Model
 			return TROPHY_LEADERBOARD_KEY;
 		}
 
-		/// <summary>Holds the scores of a leaderboard, focused on a player.</summary>
 		public void SetScores(string leaderboardKey, int focusPlayerId, List<LeaderboardScore> scores)
 		{
 			_leaderboardKey = leaderboardKey;
@@ -71,7 +63,6 @@ namespace Prisaro.Model
 			_scoresChanged.Execute(true);
 		}
 
-		/// <summary>Forgets the scores shown.</summary>
 		public void ClearScores()
 		{
 			_leaderboardKey = string.Empty;

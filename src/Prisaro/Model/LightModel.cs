@@ -6,9 +6,6 @@ using UnityEngine;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The lights of the scene by set, and the set that is lit: activating a set lights it and puts out the others.
-	/// </summary>
 	public class LightModel : IModel
 	{
 		private Dictionary<UniqueLightId, List<Light>> _lights = new Dictionary<UniqueLightId, List<Light>>();
@@ -31,7 +28,6 @@ namespace Prisaro.Model
 			return _lights.TryGetValue(lightId, out lights) ? lights : new List<Light>();
 		}
 
-		/// <summary>Adds lights to a set; they are lit only while their set is active.</summary>
 		public void RegisterLights(UniqueLightId lightId, List<Light> lights)
 		{
 			List<Light> registered;

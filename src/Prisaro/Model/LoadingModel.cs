@@ -4,10 +4,6 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The loading screen: shown from the start until all is loaded, and again while a source loads; each source
-	/// says when it starts and when it is done; allObjectLoaded tells when all is loaded.
-	/// </summary>
 	public class LoadingModel : IModel
 	{
 		private List<object> _sources = new List<object>();
@@ -19,7 +15,6 @@ namespace Prisaro.Model
 			get { return !_allLoaded; }
 		}
 
-		/// <summary>True while a source has not said it is done.</summary>
 		public bool hasPendingSource
 		{
 			get { return _sources.Count > 0; }

@@ -4,22 +4,17 @@ using Ownion.Model;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The maps and the one the player is on; isCompetition says whether it is a competition's course.
-	/// </summary>
 	public class MapModel : IModel
 	{
 		private bool _isCompetition;
 		private int _sceneId;
 
-		/// <summary>The scene of each map.</summary>
 		public static readonly Dictionary<MapEnum, string> MAP_NAMES = new Dictionary<MapEnum, string>()
 		{
 			{ MapEnum.TUTORIAL, "Tutorial" },
 			{ MapEnum.COAST, "Coast" }
 		};
 
-		/// <summary>The map the player is on.</summary>
 		public int sceneId
 		{
 			get { return _sceneId; }

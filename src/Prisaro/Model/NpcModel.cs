@@ -3,10 +3,6 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The non-player characters of the scene: whether they are active, and the player's answer to the request
-	/// one of them made.
-	/// </summary>
 	public class NpcModel : IModel
 	{
 		private bool _active = true;
@@ -28,7 +24,6 @@ namespace Prisaro.Model
 			get { return _activeChanged; }
 		}
 
-		/// <summary>Tells the player's answer: true accepted, false refused.</summary>
 		public Signal<bool> requestAnswered
 		{
 			get { return _requestAnswered; }

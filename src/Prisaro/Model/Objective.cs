@@ -3,10 +3,6 @@ using QuestTool.Type;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// Where a quest guides the player: what kind of place (type), the activity there if any (relatedActivity),
-	/// else the place of the map (guideToCustomPlace).
-	/// </summary>
 	public class Objective
 	{
 		private ObjectiveType _type;

@@ -1,8 +1,5 @@
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// What an objective guides the player to.
-	/// </summary>
 	public enum ObjectiveType
 	{
 		NONE,

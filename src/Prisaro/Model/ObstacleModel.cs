@@ -5,11 +5,6 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The obstacles of the scene, the one the player is about to jump, and whether each one jumped was cleared:
-	/// obstaclesLoaded tells when obstacles are added, obstacleActivatedSignal tells, for the current obstacle
-	/// once jumped, true when cleared and false when broken.
-	/// </summary>
 	public class ObstacleModel : IModel
 	{
 		private List<ObstacleMediator> _obstacleMediators;
@@ -19,7 +14,6 @@ namespace Prisaro.Model
 		private Signal<bool> _obstaclesLoaded = new Signal<bool>();
 		private Signal<bool> _obstacleActivatedSignal = new Signal<bool>();
 
-		/// <summary>The obstacles of the scene in course order; null until some are added.</summary>
 		public List<ObstacleMediator> obstacleMediators
 		{
 			get { return _obstacleMediators; }
@@ -85,7 +79,6 @@ namespace Prisaro.Model
 			return _disabled.Contains(obstacle);
 		}
 
-		/// <summary>The current obstacle is broken: its jump fails.</summary>
 		public void BreakCurrent()
 		{
 			if (_current != null && !_broken.Contains(_current))
@@ -94,7 +87,6 @@ namespace Prisaro.Model
 			}
 		}
 
-		/// <summary>The current obstacle is jumped: it can't be jumped again, and whether it was cleared is told.</summary>
 		public void DisableCurrent()
 		{
 			if (_current == null || _disabled.Contains(_current))

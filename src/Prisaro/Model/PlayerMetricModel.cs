@@ -6,9 +6,6 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The player's metrics (counts of what they did); dirty while changes are not saved on the server.
-	/// </summary>
 	public class PlayerMetricModel : AbstractStateModel, IPlayerDataModel
 	{
 		private Dictionary<MetricEnum, int> _metrics = new Dictionary<MetricEnum, int>();
@@ -21,7 +18,6 @@ namespace Prisaro.Model
 			get { return _metrics; }
 		}
 
-		/// <summary>The metrics changed since the last save.</summary>
 		public List<MetricEnum> dirtyMetrics
 		{
 			get { return _dirtyMetrics; }

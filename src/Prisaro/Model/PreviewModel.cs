@@ -6,11 +6,6 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The customization preview: what it shows (player, horse or rider alone, a buyable horse, a consumable),
-	/// the items tried on in each application state (store, gift box ...) by category, and the signals of its
-	/// navigation and rotation states.
-	/// </summary>
 	public class PreviewModel : IModel
 	{
 		private PreviewEnum _previewType = PreviewEnum.NONE;
@@ -27,13 +22,11 @@ namespace Prisaro.Model
 			get { return _previewType; }
 		}
 
-		/// <summary>Raised with the new preview type, unless it was set delayed.</summary>
 		public Signal<PreviewEnum> previewTypeUpdated
 		{
 			get { return _previewTypeUpdated; }
 		}
 
-		/// <summary>Raised with the application state whose previewed items were cleared.</summary>
 		public Signal<ApplicationState> itemPreviewedCleared
 		{
 			get { return _itemPreviewedCleared; }
@@ -50,10 +43,6 @@ namespace Prisaro.Model
 		}
 		#endregion
 
-		/// <summary>
-		/// Shows this type; forced, even when it is already the type shown. Delayed, the views that show it are
-		/// on their way and will read previewType: no signal.
-		/// </summary>
 		public void SetPreviewType(PreviewEnum previewType, bool force, bool delayed)
 		{
 			if (_previewType != previewType || force)
@@ -67,7 +56,6 @@ namespace Prisaro.Model
 		}
 
 		#region Previewed items
-		/// <summary>The item tried on in this state and category; an invalid wrapper when none.</summary>
 		public IdentifierWrapper GetPreviewedItemId(ApplicationState applicationState, ItemMainCategoryType mainCategory, ItemSubCategoryType subCategory)
 		{
 			Dictionary<ItemMainCategoryType, Dictionary<ItemSubCategoryType, IdentifierWrapper>> byMainCategory;
@@ -82,9 +70,6 @@ namespace Prisaro.Model
 			return new IdentifierWrapper();
 		}
 
-		/// <summary>
-		/// Tries this item on in its category; selected again without forcing, the item tried on is taken off.
-		/// </summary>
 		public void SetItemPreviewedId(ApplicationState applicationState, ItemMainCategoryType mainCategory, ItemSubCategoryType subCategory, IdentifierWrapper itemIdWrapper, bool forceSelection)
 		{
 			Dictionary<ItemMainCategoryType, Dictionary<ItemSubCategoryType, IdentifierWrapper>> byMainCategory;
@@ -110,7 +95,6 @@ namespace Prisaro.Model
 			}
 		}
 
-		/// <summary>Takes off every item tried on in this state; tells it when asked to.</summary>
 		public void ResetAllItemsPreviewed(ApplicationState applicationState, bool triggerSignal)
 		{
 			_previewedItems.Remove(applicationState);

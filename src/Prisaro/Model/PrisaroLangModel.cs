@@ -4,9 +4,6 @@ using LangParticles = OwnionLang.Type.Enum.Language.LangParticles;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The game's texts; LANGS are the languages the game has them in.
-	/// </summary>
 	public class PrisaroLangModel : LangModel
 	{
 		public static readonly List<LangParticles> LANGS = new List<LangParticles>()

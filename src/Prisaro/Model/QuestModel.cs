@@ -7,12 +7,6 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The quests of a map (one model for each map): the story quest running there; mainQuestActiveChanged tells
-	/// each change of it. The challenge being played (challengeActive; challengeActiveChanged tells whether one is);
-	/// challengeSkipped tells the id of a challenge whose waiting time was skipped. challenges are the map's
-	/// challenges.
-	/// </summary>
 	public class QuestModel : AbstractStateModel
 	{
 		private StoryQuest _mainQuestActive;
@@ -62,10 +56,6 @@ namespace Prisaro.Model
 			get { return _challenges; }
 		}
 
-		/// <summary>
-		/// Whether an activity of that kind can start beside what runs: no challenge is being played and the
-		/// story quest's scenario is not running.
-		/// </summary>
 		public bool CanDoParallelActivity(ParallelActivityType activityType)
 		{
 			return _challengeActive == null &&

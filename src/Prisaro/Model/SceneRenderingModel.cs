@@ -4,10 +4,6 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// How the scenes are rendered on this device: the performance library of the scene and the parameters
-	/// chosen from it.
-	/// </summary>
 	public class SceneRenderingModel : IModel
 	{
 		private PerformanceParameterLibrary _library;
@@ -20,7 +16,6 @@ namespace Prisaro.Model
 			set { _library = value; }
 		}
 
-		/// <summary>The render parameters in force; null until the rendering is initialized.</summary>
 		public PerformanceParameters parameters
 		{
 			get { return _parameters; }

@@ -6,12 +6,6 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The scratch tickets: the golden one (bought on the platform's store, IAP_IDENTIFIER) and the silver one
-	/// (bought with soft currency). Each reward, best first, is shown by its symbol combination; the timers
-	/// (index 0 golden, 1 silver; -1 none) are the start of the wait before the next free ticket of that kind,
-	/// timerDuration long. reward is the last ticket's.
-	/// </summary>
 	public class ScratchTicketModel : IModel
 	{
 		public static readonly string IAP_IDENTIFIER = "scratch_ticket";
@@ -51,7 +45,6 @@ namespace Prisaro.Model
 			set { _silverTicketSoftCurrencyPrice = value; }
 		}
 
-		/// <summary>Seconds to wait for the next ticket of a kind.</summary>
 		public int timerDuration
 		{
 			get { return _timerDuration; }
@@ -63,19 +56,16 @@ namespace Prisaro.Model
 			get { return _timers; }
 		}
 
-		/// <summary>A ticket bought, true for the golden one.</summary>
 		public Signal<bool> purchased
 		{
 			get { return _purchased; }
 		}
 
-		/// <summary>The ticket has been scratched all over.</summary>
 		public Signal<bool> allScratched
 		{
 			get { return _allScratched; }
 		}
 
-		/// <summary>A wait skipped, true for the golden ticket's.</summary>
 		public Signal<bool> timerSkipped
 		{
 			get { return _timerSkipped; }

@@ -3,15 +3,9 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The state of the game's shaders: whether the customization shaders are set up and whether the shaders
-	/// sample the light probes.
-	/// </summary>
 	public class ShaderModel : IModel
 	{
-		/// <summary>The shader value of the wind's speed.</summary>
 		public static readonly string WIND_SPEED = "_WindSpeed";
-		/// <summary>The shader values of a sprite sheet: its columns and lines, and the frame shown.</summary>
 		public static readonly string SPRITESHEET_PROPERTIES = "_SpriteSheetProperties";
 		public static readonly string SPRITESHEET_CURRENT_FRAME = "_SpriteSheetCurrentFrame";
 

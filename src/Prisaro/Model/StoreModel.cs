@@ -6,13 +6,8 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The store: the items it sells, the cyclic shop's offer and prices, which tabs and filters show sales and
-	/// for how long, and whether buying is locked (a purchase under way, or the platform's store not open yet).
-	/// </summary>
 	public class StoreModel : AbstractStateModel, IPlayerDataModel
 	{
-		/// <summary>Loading screen token: the store's items loading.</summary>
 		public static readonly object externalLoading = new object();
 
 		private Dictionary<uint, StoreItem> _storeItems = new Dictionary<uint, StoreItem>();
@@ -32,14 +27,12 @@ namespace Prisaro.Model
 
 		#region Accessors
 
-		/// <summary>The store's items by item id.</summary>
 		public Dictionary<uint, StoreItem> storeItems
 		{
 			get { return _storeItems; }
 			set { _storeItems = value; }
 		}
 
-		/// <summary>The cyclic shop's slots, in order.</summary>
 		public List<StoreItem> cyclicStoreItems
 		{
 			get { return _cyclicStoreItems; }
@@ -52,26 +45,22 @@ namespace Prisaro.Model
 			set { _cyclicStoreConfiguration = value; }
 		}
 
-		/// <summary>Seconds from the store's loading until its discounts end.</summary>
 		public int salesExpirationDelay
 		{
 			get { return _salesExpirationDelay; }
 			set { _salesExpirationDelay = value; }
 		}
 
-		/// <summary>Whether each store tab has an item on sale.</summary>
 		public Dictionary<InventoryUIMainState, bool> mainStateSales
 		{
 			get { return _mainStateSales; }
 		}
 
-		/// <summary>Whether each store filter has an item on sale.</summary>
 		public Dictionary<InventoryUISubState, bool> subStateSales
 		{
 			get { return _subStateSales; }
 		}
 
-		/// <summary>Whether buying is locked while a store request is under way.</summary>
 		public bool areStoreItemsLocked
 		{
 			get { return _areStoreItemsLocked; }
@@ -82,7 +71,6 @@ namespace Prisaro.Model
 			}
 		}
 
-		/// <summary>Whether real money purchases are locked (until the platform's store has opened).</summary>
 		public bool arePrimaryStoreItemsLocked
 		{
 			get { return _arePrimaryStoreItemsLocked; }
@@ -124,7 +112,6 @@ namespace Prisaro.Model
 
 		#endregion
 
-		/// <summary>The discounts are over: no item is on sale any more.</summary>
 		public void EndSales()
 		{
 			foreach (StoreItem storeItem in _storeItems.Values)

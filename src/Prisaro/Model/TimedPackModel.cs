@@ -5,16 +5,10 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The timed packs of the game (by id), the ones offered to the player (in the order the server offered
-	/// them) and the one shown now.
-	/// </summary>
 	public class TimedPackModel : AbstractStateModel
 	{
-		/// <summary>The timed packs' data asset.</summary>
 		public static readonly string TIMED_PACK_ASSETBUNDLE_NAME = "JSON/Items/TimedPacks";
 
-		/// <summary>What made a timed pack appear.</summary>
 		public enum TimedPackOrigin
 		{
 			QUEST_END
@@ -27,7 +21,6 @@ namespace Prisaro.Model
 		private Dictionary<uint, TimedPack> _timedPacks = new Dictionary<uint, TimedPack>();
 		private List<PlayerTimedPack> _playerTimedPacks = new List<PlayerTimedPack>();
 
-		/// <summary>The timed pack offered now.</summary>
 		public PlayerTimedPack currentPlayerTimedPack
 		{
 			get { return _currentPlayerTimedPack; }
@@ -40,14 +33,12 @@ namespace Prisaro.Model
 			set { _currentTimedPackOrigin = value; }
 		}
 
-		/// <summary>The store's purchase of the pack offered now.</summary>
 		public InventoryTransaction currentInventoryTransaction
 		{
 			get { return _currentInventoryTransaction; }
 			set { _currentInventoryTransaction = value; }
 		}
 
-		/// <summary>The pack offered now was bought.</summary>
 		public Signal<bool> purchased
 		{
 			get { return _purchased; }
@@ -69,7 +60,6 @@ namespace Prisaro.Model
 			return timedPack;
 		}
 
-		/// <summary>The timed pack offered after the main quest, null if none.</summary>
 		public TimedPack GetTimedPackByQuest(int questId)
 		{
 			foreach (TimedPack timedPack in _timedPacks.Values)
@@ -82,7 +72,6 @@ namespace Prisaro.Model
 			return null;
 		}
 
-		/// <summary>The server offers the player a timed pack until endDate (Unix time); a pack offered again gets the new end.</summary>
 		public void AddPlayerTimedPack(uint timedPackId, int endDate)
 		{
 			PlayerTimedPack playerTimedPack = _playerTimedPacks.Find(delegate(PlayerTimedPack p) { return p.timedPackId == timedPackId; });
@@ -95,7 +84,6 @@ namespace Prisaro.Model
 			playerTimedPack.serverEndDate = endDate;
 		}
 
-		/// <summary>The next timed pack to show the player, null if none (it stays offered).</summary>
 		public PlayerTimedPack PeekPlayerTimedPack()
 		{
 			return _playerTimedPacks.Count > 0 ? _playerTimedPacks[0] : null;
@@ -110,7 +98,6 @@ namespace Prisaro.Model
 			}
 		}
 
-		/// <summary>The pack shown now is no longer offered (bought).</summary>
 		public void RemoveCurrentPlayerTimedPack()
 		{
 			if (_currentPlayerTimedPack != null)

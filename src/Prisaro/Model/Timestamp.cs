@@ -3,10 +3,6 @@ using UnityEngine;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The server's time: the unix time the server last gave, advanced by the time run since; the device's
-	/// time before the server has given one.
-	/// </summary>
 	public static class Timestamp
 	{
 		private static readonly DateTime EPOCH = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);

@@ -5,10 +5,6 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The player's trainers by id, the trainings under way by id, the trainings asked of the server and not
-	/// answered yet, and the price of a new trainer. AVAILABLE once filled; modelIsReady tells it.
-	/// </summary>
 	public class TrainersModel : AbstractStateModel
 	{
 		private Dictionary<uint, Trainer> _trainers = new Dictionary<uint, Trainer>();
@@ -27,7 +23,6 @@ namespace Prisaro.Model
 			get { return _trainings; }
 		}
 
-		/// <summary>Trainings started here, waiting for the server's id.</summary>
 		public List<HorseTraining> unSyncTrainings
 		{
 			get { return _unSyncTrainings; }
@@ -63,7 +58,6 @@ namespace Prisaro.Model
 			return null;
 		}
 
-		/// <summary>Takes out the trainer's training that waited for the server's answer.</summary>
 		public HorseTraining GetUnsyncTrainingByTrainerId(uint trainerId)
 		{
 			HorseTraining training = _unSyncTrainings.Find(delegate(HorseTraining t) { return t.trainerId == trainerId; });
@@ -71,7 +65,6 @@ namespace Prisaro.Model
 			return training;
 		}
 
-		/// <summary>The trainer the server sold the player.</summary>
 		public Trainer PurchaseTrainer(uint trainerId, int trainerIndex)
 		{
 			Trainer trainer = new Trainer(trainerId, trainerIndex);

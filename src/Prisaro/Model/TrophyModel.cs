@@ -5,9 +5,6 @@ using Prisaro.Interface;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The trophies and the trophy points the player has won with them.
-	/// </summary>
 	public class TrophyModel : IModel, IPlayerDataModel
 	{
 		public static readonly string TROPHY_JSON = "JSON/Player/Trophies";

@@ -3,9 +3,6 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The player as the server knows them: ids, name, gender, progress and settings.
-	/// </summary>
 	public class UserModel : AbstractStateModel
 	{
 		private int _playerId = -1;
@@ -31,7 +28,6 @@ namespace Prisaro.Model
 		private Signal<int> _playerConnected = new Signal<int>();
 
 		#region Properties
-		/// <summary>The player's id on the server (-1 until connected); setting a valid one tells playerConnected.</summary>
 		public int playerId
 		{
 			get { return _playerId; }
@@ -45,7 +41,6 @@ namespace Prisaro.Model
 			}
 		}
 
-		/// <summary>The player is connected, with their id.</summary>
 		public Signal<int> playerConnected
 		{
 			get { return _playerConnected; }
@@ -123,7 +118,6 @@ namespace Prisaro.Model
 			set { _facebookId = value; }
 		}
 
-		/// <summary>The id the server knows the player by (the device's, as a guest).</summary>
 		public string federatedId
 		{
 			get { return _federatedId; }
@@ -136,7 +130,6 @@ namespace Prisaro.Model
 			set { _tempDeviceFederatedId = value; }
 		}
 
-		/// <summary>True when the server created the player at this connection.</summary>
 		public bool firstConnection
 		{
 			get { return _firstConnection; }
@@ -170,7 +163,6 @@ namespace Prisaro.Model
 		}
 		#endregion
 
-		/// <summary>Forgets the player, as a new account starts.</summary>
 		public void ResetData()
 		{
 			_playerId = -1;

@@ -6,11 +6,6 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The rewarded videos: the hard currency a daily and a shop video give and how many shop videos a day a
-	/// player may watch (game settings, the same for every context), and the signals of a video's course:
-	/// asked for (of a RewardedVideoEnum type), authorized or not, shown, opened, closed, reward gained.
-	/// </summary>
 	public class VideoRewardedModel : IModel
 	{
 		public static readonly string VIDEO_REWARDED_JSON = "JSON/Settings/VideoRewarded";
@@ -29,7 +24,6 @@ namespace Prisaro.Model
 		private Signal<bool> _videoRewardedClosed = new Signal<bool>();
 		private Signal<RewardedVideoResponse> _videoRewardGained = new Signal<RewardedVideoResponse>();
 
-		/// <summary>Reads the rewarded videos' settings from the game data.</summary>
 		public static void InitVideoRewardedInfo(LoadAssetService loadAssetService)
 		{
 			JSON settings = new JSON() { serialized = loadAssetService.LoadGameInfoTextAsset(VIDEO_REWARDED_JSON).text };
@@ -55,13 +49,11 @@ namespace Prisaro.Model
 			get { return _shopVideoAvailableByDay; }
 		}
 
-		/// <summary>A video was asked for; the value is its RewardedVideoEnum type.</summary>
 		public Signal<int> videoRewardedRequested
 		{
 			get { return _videoRewardedRequested; }
 		}
 
-		/// <summary>Whether a shop video is left today for the player.</summary>
 		public Signal<bool> videoRewardAuthorized
 		{
 			get { return _videoRewardAuthorized; }

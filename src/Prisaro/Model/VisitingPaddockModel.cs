@@ -2,9 +2,6 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The horses of another player's paddock being visited; paddockVisited tells the visited player's id.
-	/// </summary>
 	public class VisitingPaddockModel : HorsesModel
 	{
 		private Signal<int> _paddockVisited = new Signal<int>();

@@ -4,9 +4,6 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	/// <summary>
-	/// The item the player wishes for, if any.
-	/// </summary>
 	public class WishListModel : AbstractStateModel
 	{
 		private IdentifierWrapper _wishedItemIdWrapper = new IdentifierWrapper();

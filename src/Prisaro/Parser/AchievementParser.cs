@@ -4,9 +4,6 @@ using Prisaro.Type.Enum;
 
 namespace Prisaro.Parser
 {
-	/// <summary>
-	/// Reads an achievement of the game data.
-	/// </summary>
 	public class AchievementParser
 	{
 		private static readonly string ID = "id";

@@ -4,10 +4,6 @@ using Prisaro.Service;
 
 namespace Prisaro.Parser
 {
-	/// <summary>
-	/// Reads the server's list of asset bundles:
-	/// {"version": global version, "bundles": [{"url", "version", "crc", "dependencies": [url, ...]}]}.
-	/// </summary>
 	public class AssetBundleParser
 	{
 		private static readonly string VERSION = "version";
@@ -16,9 +12,6 @@ namespace Prisaro.Parser
 		private static readonly string CRC = "crc";
 		private static readonly string DEPENDENCIES = "dependencies";
 
-		/// <summary>
-		/// The bundles' references, or null when the text holds no bundle list; globalVersion gets the list's version.
-		/// </summary>
 		public static List<AssetBundleRef> Parse(string serialized, out int globalVersion)
 		{
 			JSON json = new JSON

@@ -3,10 +3,6 @@ using UnityEngine;
 
 namespace Prisaro.Parser
 {
-	/// <summary>
-	/// Reads the application's bundle file (Resources/BundleIdentifier: { "identifier": .., "version": .. }):
-	/// Load(true) gives the version of the game, Load(false) its bundle identifier.
-	/// </summary>
 	public class BundleIdentifierParser
 	{
 		public static readonly string BUNDLE_FILE = "BundleIdentifier";

@@ -4,9 +4,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Parser
 {
-	/// <summary>
-	/// Reads the horses the store sells (JSON/Items/Horses): id, name key, thumbnail.
-	/// </summary>
 	public class BuyableHorseParser : AbstractParser<BuyableHorse>
 	{
 		public static readonly string HORSES_ROOT = "horses";

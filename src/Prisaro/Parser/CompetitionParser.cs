@@ -5,10 +5,6 @@ using Prisaro.Type.Enum;
 
 namespace Prisaro.Parser
 {
-	/// <summary>
-	/// Reads the competitions (JSON/Competitions): id, difficulty, unlock price in hard currency (0: open to
-	/// all), seconds to wait between starts, medal times (ms, easiest first) and the item won for each medal.
-	/// </summary>
 	public class CompetitionParser : AbstractParser<Competition>
 	{
 		public static readonly string COMPETITIONS_ROOT = "competitions";

@@ -4,9 +4,6 @@ using Prisaro.Type.Customization;
 
 namespace Prisaro.Parser
 {
-	/// <summary>
-	/// Reads the customization sets (JSON/Items/CustomizationSets): each set's id and item ids.
-	/// </summary>
 	public class CustomizationSetParser : AbstractParser<CustomizationSet>
 	{
 		public static readonly string CUSTOMIZATION_SET_ROOT = "customizationSets";

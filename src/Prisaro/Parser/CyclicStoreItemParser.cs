@@ -5,11 +5,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Parser
 {
-	/// <summary>
-	/// Reads the cyclic shop from the server's answer: its slots in order (item, discount, still to buy), the
-	/// slots up to the last unlocked one are unlocked and the next one can be unlocked; and its prices, from the
-	/// game's settings (a new offer, each slot's unlocking).
-	/// </summary>
 	public class CyclicStoreItemParser
 	{
 		public static readonly string CYCLIC_SHOP_ITEMS_ROOT = "cyclic_shop_items";

@@ -5,10 +5,6 @@ using Json.Parser;
 
 namespace Prisaro.Parser
 {
-	/// <summary>
-	/// Reads the dialogs' data: the actors (id, name key, faces) and a dialog file's dialogs (id, layout, lines);
-	/// the text of the dialogs of a file is in the file's translation file.
-	/// </summary>
 	public class DialogParser
 	{
 		private static readonly string ID = "id";
@@ -43,7 +39,6 @@ namespace Prisaro.Parser
 			return actor;
 		}
 
-		/// <summary>The dialogs of a dialog file, by id.</summary>
 		public static Dictionary<uint, Dialog> ParseDialogFile(JSON json)
 		{
 			Dictionary<uint, Dialog> dialogs = new Dictionary<uint, Dialog>();

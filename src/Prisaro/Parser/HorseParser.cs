@@ -4,10 +4,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Parser
 {
-	/// <summary>
-	/// Reads horses as the server gives them: id, name, skillpoints (jump, speed, stamina), tier, stamp_mask,
-	/// confidence, in_paddock.
-	/// </summary>
 	public class HorseParser
 	{
 		public static readonly string ID = "id";
@@ -43,7 +39,6 @@ namespace Prisaro.Parser
 			return horse;
 		}
 
-		/// <summary>The skill points as the server takes them: a JSON list, jump, speed, stamina.</summary>
 		public static string WriteSkillPoints(Horse horse)
 		{
 			return "[" + horse.jumpSkillPoint + "," + horse.speedSkillPoint + "," + horse.staminaSkillPoint + "]";

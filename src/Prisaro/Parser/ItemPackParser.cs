@@ -6,10 +6,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Parser
 {
-	/// <summary>
-	/// Reads the item packs (JSON/Items/Packs): each pack's id (an item id), its items with their quantities, its
-	/// soft and hard currency, and its buyable horse if any.
-	/// </summary>
 	public class ItemPackParser : AbstractParser<ItemPack>
 	{
 		public static readonly string PACKS_ROOT = "packs";

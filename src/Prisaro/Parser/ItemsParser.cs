@@ -6,11 +6,6 @@ using UnityEngine;
 
 namespace Prisaro.Parser
 {
-	/// <summary>
-	/// Reads the game's items (JSON/Items/Items): ids, categories, set (-1 none), default flag, name and its
-	/// translation file, thumbnails, mesh, texture and material infos by gender (-1 none), price in hard or soft
-	/// currency, color variants (variant item, color and picker color as [r, g, b, a]).
-	/// </summary>
 	public class ItemsParser : AbstractParser<Item>
 	{
 		public static readonly string ITEMS_ROOT = "items";

@@ -4,9 +4,6 @@ using Prisaro.Type.Customization;
 
 namespace Prisaro.Parser
 {
-	/// <summary>
-	/// Reads the items' material infos (JSON/Items/MaterialInfos): each one's id.
-	/// </summary>
 	public class MaterialInfosParser : AbstractParser<MaterialInfos>
 	{
 		public static readonly string MATERIAL_INFO_ROOT = "materialInfos";

@@ -4,9 +4,6 @@ using Prisaro.Type.Customization;
 
 namespace Prisaro.Parser
 {
-	/// <summary>
-	/// Reads the items' mesh infos (JSON/Items/MeshInfos): each one's id and meshes (full name, asset bundle).
-	/// </summary>
 	public class MeshInfosParser : AbstractParser<MeshInfos>
 	{
 		public static readonly string MESH_INFO_ROOT = "meshInfos";

@@ -4,9 +4,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Parser
 {
-	/// <summary>
-	/// Reads the items the player owns from the server's answer (player_items: item id and quantity).
-	/// </summary>
 	public class PlayerItemParser
 	{
 		public static readonly string PLAYER_ITEMS_ROOT = "player_items";

@@ -4,10 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Service
 {
-	/// <summary>
-	/// A render feature of the scene, on or off as the device's render parameters say (on until they are
-	/// chosen); the drawing itself is the engine's.
-	/// </summary>
 	public abstract class AbstractRenderService : AbstractService
 	{
 		private SceneRenderingModel _sceneRenderingModel;
@@ -18,7 +14,6 @@ namespace Prisaro.Service
 			get { return _enabled; }
 		}
 
-		/// <summary>Whether these parameters let this feature render.</summary>
 		protected abstract bool IsEnabledBy(PerformanceParameters parameters);
 
 		public override void Start()

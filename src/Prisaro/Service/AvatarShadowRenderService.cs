@@ -2,9 +2,6 @@ using OwnionPerf.Type;
 
 namespace Prisaro.Service
 {
-	/// <summary>
-	/// Renders the shadow under the player's avatar.
-	/// </summary>
 	public class AvatarShadowRenderService : AbstractRenderService
 	{
 		protected override bool IsEnabledBy(PerformanceParameters parameters)

@@ -12,15 +12,6 @@ using UIManager;
 
 namespace Prisaro.Service
 {
-	/// <summary>
-	/// The duplicated items: a horse or rider item is owned once, each copy over the first is a duplicate that the
-	/// player gives to another player. The service counts them (duplicatedItemCount), at the start check and as
-	/// items come in; when its flow runs (isWorking) it shows each duplicate in its popup, then the trophy
-	/// leaderboard in its duplicated item mode to pick the player who gets it (giftSelected), and the gift goes
-	/// as a gift from the inventory (GiftBoxModel.isInDuplicatedItemFlow). Once no duplicate is left the flow
-	/// ends: allDuplicateItemsRemoved, with the count of the duplicates given. Duplicates won in a challenge
-	/// wait for the challenge's success popup to be hidden.
-	/// </summary>
 	public class DuplicatedItemsService : AbstractService
 	{
 		private InventoryModel _inventoryModel;
@@ -42,19 +33,16 @@ namespace Prisaro.Service
 			get { return _duplicatedItemIds.Count; }
 		}
 
-		/// <summary>The flow runs (or waits for a popup to be hidden to run): the duplicates are being given.</summary>
 		public bool isWorking
 		{
 			get { return _isWorking; }
 		}
 
-		/// <summary>No duplicate is left and the flow ends, with the count of the duplicates given.</summary>
 		public Signal<int> allDuplicateItemsRemoved
 		{
 			get { return _allDuplicateItemsRemoved; }
 		}
 
-		/// <summary>The player chose to give the duplicate: the trophy leaderboard opens to pick its receiver.</summary>
 		public Signal<bool> giftSelected
 		{
 			get { return _giftSelected; }
@@ -78,7 +66,6 @@ namespace Prisaro.Service
 		}
 
 		#region Public methods
-		/// <summary>Counts the duplicates of the inventory and, if any, runs the flow.</summary>
 		public void CheckDuplicatedItems()
 		{
 			_duplicatedItemIds.Clear();
@@ -91,19 +78,16 @@ namespace Prisaro.Service
 			}
 		}
 
-		/// <summary>The challenge's success popup closes for a retry: the flow runs once it is hidden.</summary>
 		public void FinishChallengeRetry(int challengeId)
 		{
 			StartFlowWhenChallengePopupHidden();
 		}
 
-		/// <summary>The challenge's success popup closes: the duplicates it gave are given once it is hidden.</summary>
 		public void FinishChallengeSuccessPopupClosed()
 		{
 			StartFlowWhenChallengePopupHidden();
 		}
 
-		/// <summary>The trophy popup was closed without a receiver picked: the duplicate's popup comes back.</summary>
 		public void TrophyPopUpExternalClose()
 		{
 			if (_isWorking && !_popupShown && _duplicatedItemIds.Count > 0)

@@ -5,10 +5,6 @@ using UnityEngine;
 
 namespace Prisaro.Service
 {
-	/// <summary>
-	/// Renders the environment: sets the engine's fog to the environment's fog, and each frame moves the fog
-	/// blend toward its target.
-	/// </summary>
 	public class EnvironmnentRenderService : AbstractRenderService
 	{
 		private EnvironmentFxModel _environmentFxModel;

@@ -4,9 +4,6 @@ using UnityEngine;
 
 namespace Prisaro.Service
 {
-	/// <summary>
-	/// Counts down a forced loading screen, then ends it.
-	/// </summary>
 	public class ForceLoadingScreenService : AbstractService
 	{
 		private float _remaining;

@@ -5,9 +5,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Service
 {
-	/// <summary>
-	/// Gets the player's gift box once the player is connected.
-	/// </summary>
 	public class GiftBoxService : AbstractService
 	{
 		private UserModel _userModel;

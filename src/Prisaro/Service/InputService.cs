@@ -4,10 +4,6 @@ using UIManager.InputSystem;
 
 namespace Prisaro.Service
 {
-	/// <summary>
-	/// Runs the input each frame: the input engine reads the device and tells its zones, and the input model's
-	/// stick follows the pointer (active while it is pressed, at its point).
-	/// </summary>
 	public class InputService : AbstractService
 	{
 		private InputModel _inputModel;

@@ -7,10 +7,6 @@ using Prisaro.Type.Enum;
 
 namespace Prisaro.Service
 {
-	/// <summary>
-	/// Opens the item packs that come into the inventory: an item added that is a pack is consumed
-	/// (ConsumeItemPackEvent.CONSUME_ITEM_PACK, with where it came from), its content taking its place.
-	/// </summary>
 	public class ItemPackService : AbstractService
 	{
 		private InventoryModel _inventoryModel;

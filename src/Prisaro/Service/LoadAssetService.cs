@@ -7,14 +7,8 @@ using UnityEngine;
 
 namespace Prisaro.Service
 {
-	/// <summary>
-	/// Loads the game's data assets by name: from their asset bundle when it is loaded and holds them, else from
-	/// Resources. An asset loaded again is the one already loaded, counted once more; DoneWith releases one use
-	/// and unloads the asset after the last.
-	/// </summary>
 	public class LoadAssetService : AbstractService
 	{
-		/// <summary>The bundle of the game's data (items, quests, settings, urls ...).</summary>
 		public static readonly string GAMEINFO_ASSETBUNDLE = "game_info";
 
 		private Dictionary<string, Asset<Object>> _assets = new Dictionary<string, Asset<Object>>();
@@ -35,29 +29,22 @@ namespace Prisaro.Service
 		}
 		#endregion ABSTRACTSERVICE_BEHAVIOUR
 
-		/// <summary>The text asset of the game's data bundle, or of Resources, at that name.</summary>
 		public TextAsset LoadGameInfoTextAsset(string assetName)
 		{
 			return LoadTextAsset(GAMEINFO_ASSETBUNDLE, assetName);
 		}
 
-		/// <summary>The text asset of the bundle, or of Resources, at that name; null when neither has it.</summary>
 		public TextAsset LoadTextAsset(string assetBundleName, string assetName)
 		{
 			return Load<TextAsset>(assetBundleName, assetName);
 		}
 
-		/// <summary>
-		/// Loads the text asset of the bundle, or of Resources, at that name, puts it in Provider&lt;TextAsset&gt;
-		/// under its name, and tells loaded that name.
-		/// </summary>
 		public void LoadTextAssetCallback(string assetBundleName, string assetName, Signal<string> loaded)
 		{
 			Provider<TextAsset>.instance.Register(assetName, LoadTextAsset(assetBundleName, assetName));
 			loaded.Execute(assetName);
 		}
 
-		/// <summary>Releases a use of the asset at that name; the last release unloads it.</summary>
 		public void DoneWith(string assetName)
 		{
 			Asset<Object> asset;

@@ -5,10 +5,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Service
 {
-	/// <summary>
-	/// The leaderboards of the maker's mobile SDK as a service of the game: whether they can be reached, and the
-	/// scores of a leaderboard (the SDK's leaderboards hold no score).
-	/// </summary>
 	public class MSDKLeaderboardService : AbstractService
 	{
 		public override void Start()
@@ -16,13 +12,11 @@ namespace Prisaro.Service
 			ChangeUpdateMode(ServiceUpdateMode.NEVER);
 		}
 
-		/// <summary>Whether the SDK's leaderboards can be reached.</summary>
 		public bool IsAvailable()
 		{
 			return MSDK.Leaderboard_IsAvailable() == MSDK.MSDK_TRUE;
 		}
 
-		/// <summary>Asks for the scores of a leaderboard; onScores gets them, by rank (none if the request fails).</summary>
 		public void GetScores(string leaderboardKey, Action<List<LeaderboardScore>> onScores)
 		{
 			MSDK.Leaderboard_GetScores(leaderboardKey, delegate(string key, MSDK.msdk_Result result, MSDK.msdk_LeaderboardScore[] msdkScores)

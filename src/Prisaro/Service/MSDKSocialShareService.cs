@@ -4,9 +4,6 @@ using Signal;
 
 namespace Prisaro.Service
 {
-	/// <summary>
-	/// Sharing on the social networks through the maker's SDK: stopSharing tells the end of each sharing.
-	/// </summary>
 	public class MSDKSocialShareService : AbstractService
 	{
 		private Signal<ShareResponse> _stopSharing = new Signal<ShareResponse>();

@@ -4,9 +4,6 @@ using UnityEngine;
 
 namespace Prisaro.Service
 {
-	/// <summary>
-	/// The player's profile on the mobile network (Google Play, Game Center): connects to it at start, and tells how it went.
-	/// </summary>
 	public class MSDKUserProfileService : AbstractService
 	{
 		public override void Start()

@@ -1,8 +1,5 @@
 namespace Prisaro.Service
 {
-	/// <summary>
-	/// The musics the MusicService plays; scenarios name them by number.
-	/// </summary>
 	public enum MusicEnum
 	{
 	}

@@ -3,10 +3,6 @@ using UnityEngine;
 
 namespace Prisaro.Service
 {
-	/// <summary>
-	/// Plays the game's music (one at a time, looping) and its sound effects, through two sound players on a game
-	/// object of its own, at the volumes the player chose (kept in the game's preferences).
-	/// </summary>
 	public class MusicService : AbstractService
 	{
 		private static readonly string MUSIC_PATH = "Sounds/Music/";
@@ -40,7 +36,6 @@ namespace Prisaro.Service
 		}
 		#endregion ABSTRACTSERVICE_BEHAVIOUR
 
-		/// <summary>Plays that music in place of the one playing.</summary>
 		public void SwitchMusic(MusicEnum music)
 		{
 			_musicSource.Stop();
@@ -53,7 +48,6 @@ namespace Prisaro.Service
 			_musicSource.Stop();
 		}
 
-		/// <summary>Plays the sound effect once, over what plays.</summary>
 		public void PlaySfx(SfxSoundEnum sfx)
 		{
 			_sfxSource.PlayOneShot(Resources.Load<AudioClip>(SFX_PATH + sfx));

@@ -5,16 +5,8 @@ using UnityEngine;
 
 namespace Prisaro.Service
 {
-	/// <summary>
-	/// NetworkService's handling of a request that failed for good (its answer was an error, or none came).
-	/// </summary>
 	public partial class NetworkService
 	{
-		/// <summary>
-		/// Refused by the server (a 4xx answer): the request is dropped and REMOVE_REQUEST tells the game. No
-		/// answer, a server error or a time-out: as when the device has no internet, the service closes, its
-		/// queue is emptied and SAVE_REQUEST (reset) sends the game back to its start.
-		/// </summary>
 		protected void ExceptionHandler(NetworkRequest request)
 		{
 			bool answered = false;

@@ -5,10 +5,6 @@ using Prisaro.Type.Enum;
 
 namespace Prisaro.Service
 {
-	/// <summary>
-	/// Shares the player's successes (a challenge won ...) on the social networks. The SDK here has no sharing:
-	/// nothing is shared, and the SDK's sharing service tells a sharing of that kind ended unsuccessfully.
-	/// </summary>
 	public class PrisaroSocialShareService : AbstractService
 	{
 		public void ShareChallengeSucceed(AbstractChallenge challenge)

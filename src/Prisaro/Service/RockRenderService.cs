@@ -2,9 +2,6 @@ using OwnionPerf.Type;
 
 namespace Prisaro.Service
 {
-	/// <summary>
-	/// Renders the rocks of the scene.
-	/// </summary>
 	public class RockRenderService : AbstractRenderService
 	{
 		protected override bool IsEnabledBy(PerformanceParameters parameters)

@@ -4,10 +4,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Service
 {
-	/// <summary>
-	/// Ends the store's discounts when their time is up: each time the store's items are loaded, counts down
-	/// the sales expiration delay the server gave (0: no end), then tells the store model the sales are over.
-	/// </summary>
 	public class SalesExpirationService : AbstractService
 	{
 		private StoreModel _storeModel;

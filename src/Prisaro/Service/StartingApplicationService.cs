@@ -5,9 +5,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Service
 {
-	/// <summary>
-	/// Once everything is loaded, starts running the start events one after the other.
-	/// </summary>
 	public class StartingApplicationService : AbstractService
 	{
 		private LoadingModel _loadingModel;

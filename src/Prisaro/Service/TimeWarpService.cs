@@ -3,10 +3,6 @@ using UnityEngine;
 
 namespace Prisaro.Service
 {
-	/// <summary>
-	/// Warps the game time: Warp sets the time scale for a while (in real seconds), after which time runs at
-	/// normal speed again; the time runs normally again when the service stops.
-	/// </summary>
 	public class TimeWarpService : AbstractService
 	{
 		private float _endTime = -1f;

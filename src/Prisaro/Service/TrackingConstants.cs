@@ -1,10 +1,5 @@
 namespace Prisaro.Service
 {
-	/// <summary>
-	/// The names that TrackingService sends to the analytics: an event's id (ID_), a parameter's key (KEY_), and the
-	/// preference that keeps the play time of the sessions not yet told (SAVE_SESSION_TIME). Each value is its name
-	/// in lower case without the prefix, so that no two keys of one event are the same.
-	/// </summary>
 	public static class TrackingConstants
 	{
 		#region Events

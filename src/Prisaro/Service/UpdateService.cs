@@ -4,10 +4,6 @@ using UnityEngine;
 
 namespace Prisaro.Service
 {
-	/// <summary>
-	/// Ticks each frame: updated tells the frame's delta time to whoever needs a frame update without being a
-	/// MonoBehaviour.
-	/// </summary>
 	public class UpdateService : AbstractService
 	{
 		private Signal<float> _updated = new Signal<float>();

@@ -2,10 +2,6 @@ using Prisaro.Helper;
 
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// A horse the store sells or a pack gives: its id, its name's key in the buyable horses' translations,
-	/// and its thumbnail.
-	/// </summary>
 	public class BuyableHorse
 	{
 		public static readonly string BUYABLE_HORSES_TRANSLATION_FILE = "BuyableHorses";

@@ -2,9 +2,6 @@ using UnityEngine;
 
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// A color an item may be worn with: the variant item, its color, and the color shown in the picker.
-	/// </summary>
 	public class ColorVariant
 	{
 		private uint _itemId;

@@ -2,10 +2,6 @@ using Prisaro.Type.Enum;
 
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// A change of one of the player's currencies: which currency, by how much (spent when negative), and what it
-	/// came from.
-	/// </summary>
 	public class CurrencyTransaction
 	{
 		private CurrencyEnum _currencyEnum;

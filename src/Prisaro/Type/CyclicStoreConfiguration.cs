@@ -1,9 +1,5 @@
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// The cyclic shop's prices in hard currency: a new offer (refresh), and each slot's unlocking, with
-	/// whether each is discounted.
-	/// </summary>
 	public class CyclicStoreConfiguration
 	{
 		private int _refreshPrice;

@@ -1,8 +1,5 @@
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// A family of divine horses, known by its unique id.
-	/// </summary>
 	public class DivineFamily
 	{
 		private uint _uniqueID;

@@ -4,29 +4,18 @@ using Signal;
 
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// A horse of the player: its name, its tier, its skill points in jump, speed and stamina (the stat levels
-	/// follow from them through the skill point table), its confidence, its personality stamps (a mask of
-	/// PersonalityStampEnum flags), whether it is in the paddock or in the stable, and the training it is in.
-	/// </summary>
 	public class Horse
 	{
 		#region Constants
-		/// <summary>Groomings of the ridden horse that earn it a confidence point.</summary>
 		public static readonly int CONFIDENCE_GROOM_THRESHOLD = 3;
-		/// <summary>Wheedlings of the ridden horse that earn it a confidence point.</summary>
 		public static readonly int CONFIDENCE_WHEEDLE_THRESHOLD = 5;
-		/// <summary>Seconds ridden in game that earn the ridden horse a confidence point.</summary>
 		public static readonly int CONFIDENCE_TIME_PROGRESSION_THRESHOLD = 1800;
 		public static readonly int MAX_CONFIDENCE = 5;
 
-		/// <summary>The highest level of each stat, by tier.</summary>
 		private static readonly int[] MAX_STAT_BY_TIER = new int[] { 10, 20, 30, 40, 50 };
-		/// <summary>The personality stamps a horse can hold, by tier.</summary>
 		private static readonly int[] MAX_PERSONALITY_STAMP_BY_TIER = new int[] { 3, 5, 7, 9, 11 };
 		public static readonly int MAX_TIER = MAX_STAT_BY_TIER.Length - 1;
 
-		/// <summary>Skill points that each level takes to pass to the next one (the last one serves beyond).</summary>
 		private static List<int> _skillPointLevels = new List<int>();
 		#endregion
 
@@ -75,25 +64,21 @@ namespace Prisaro.Type
 			set { _tier = value; }
 		}
 
-		/// <summary>Jump level.</summary>
 		public int jump
 		{
 			get { return GetLevel(_jumpSkillPoint); }
 		}
 
-		/// <summary>Speed level.</summary>
 		public int speed
 		{
 			get { return GetLevel(_speedSkillPoint); }
 		}
 
-		/// <summary>Stamina level.</summary>
 		public int stamina
 		{
 			get { return GetLevel(_staminaSkillPoint); }
 		}
 
-		/// <summary>Jump skill points; a level passed raises statEarned.</summary>
 		public int jumpSkillPoint
 		{
 			get { return _jumpSkillPoint; }
@@ -127,7 +112,6 @@ namespace Prisaro.Type
 			}
 		}
 
-		/// <summary>How far the jump skill points are on the way to the next level, from 0 to 1.</summary>
 		public float jumpCompletion
 		{
 			get { return GetCompletion(_jumpSkillPoint); }
@@ -143,7 +127,6 @@ namespace Prisaro.Type
 			get { return GetCompletion(_staminaSkillPoint); }
 		}
 
-		/// <summary>From 0 to MAX_CONFIDENCE; a change raises confidenceChanged.</summary>
 		public int confidence
 		{
 			get { return _confidence; }
@@ -157,14 +140,12 @@ namespace Prisaro.Type
 			}
 		}
 
-		/// <summary>Seconds ridden in game not yet turned into confidence.</summary>
 		public int confidenceTimeProgression
 		{
 			get { return _confidenceTimeProgression; }
 			set { _confidenceTimeProgression = value; }
 		}
 
-		/// <summary>The personality stamps earned, as PersonalityStampEnum flags; a change raises stampMaskChanged.</summary>
 		public int stampMask
 		{
 			get { return _stampMask; }
@@ -178,14 +159,12 @@ namespace Prisaro.Type
 			}
 		}
 
-		/// <summary>In the paddock, else in the stable.</summary>
 		public bool isInPaddock
 		{
 			get { return _isInPaddock; }
 			set { _isInPaddock = value; }
 		}
 
-		/// <summary>The training the horse is in, 0 when none.</summary>
 		public uint trainingId
 		{
 			get { return _trainingId; }
@@ -197,21 +176,18 @@ namespace Prisaro.Type
 			get { return _trainingId != 0; }
 		}
 
-		/// <summary>Kilometers ridden.</summary>
 		public float ranDistance
 		{
 			get { return _ranDistance; }
 			set { _ranDistance = value; }
 		}
 
-		/// <summary>True while skill points earned are not saved on the server yet.</summary>
 		public bool dirty
 		{
 			get { return _dirty; }
 			set { _dirty = value; }
 		}
 
-		/// <summary>True while a quest rides the horse with borrowed levels and looks.</summary>
 		public bool isDisguised
 		{
 			get { return _isDisguised; }
@@ -234,7 +210,6 @@ namespace Prisaro.Type
 			get { return _stampMaskChanged; }
 		}
 
-		/// <summary>Raised when a stat passes a level.</summary>
 		public Signal<StatEarned> statEarned
 		{
 			get { return _statEarned; }
@@ -274,14 +249,12 @@ namespace Prisaro.Type
 			return MAX_PERSONALITY_STAMP_BY_TIER[ClampTier(tier)];
 		}
 
-		/// <summary>The skill point table, as the database gives it.</summary>
 		public static List<int> skillPointLevels
 		{
 			get { return _skillPointLevels; }
 			set { _skillPointLevels = value; }
 		}
 
-		/// <summary>The skill points at which a level starts.</summary>
 		public static int GetSkillPointFromLevel(int level)
 		{
 			int skillPoint = 0;
@@ -292,7 +265,6 @@ namespace Prisaro.Type
 			return skillPoint;
 		}
 
-		/// <summary>The skill points still to earn, from skillPoint, to pass level.</summary>
 		public static int ComputeSkillPointToNextLevel(int level, int skillPoint)
 		{
 			return GetSkillPointFromLevel(level + 1) - skillPoint;

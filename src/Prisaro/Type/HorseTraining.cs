@@ -1,10 +1,5 @@
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// A trainer training a horse's stat (a HorseStatEnum) by some skill points: started at trainingStart (unix
-	/// seconds), lasting duration seconds, for cost soft currency (none in the tutorial); notified once its end
-	/// was told.
-	/// </summary>
 	public class HorseTraining
 	{
 		public uint id;

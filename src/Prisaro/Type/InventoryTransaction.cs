@@ -1,9 +1,5 @@
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// A real money purchase made on the platform's store: the store's transaction (its product), the
-	/// transaction's id, and the price paid in which currency.
-	/// </summary>
 	public class InventoryTransaction
 	{
 		private MSDK.msdk_Transaction _product;

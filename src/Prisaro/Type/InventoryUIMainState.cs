@@ -1,8 +1,5 @@
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// The tabs of the inventory and store panels.
-	/// </summary>
 	public enum InventoryUIMainState
 	{
 		HORSE_TAB,

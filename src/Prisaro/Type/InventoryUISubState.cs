@@ -1,8 +1,5 @@
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// The item kinds that an inventory or store tab filters on.
-	/// </summary>
 	public enum InventoryUISubState
 	{
 		NONE,

@@ -4,10 +4,6 @@ using Prisaro.Type.Enum;
 
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// An item of the game: horse and rider gear, consumables, horses and treasures. Its mesh, texture and
-	/// material infos are given by rider gender (index 0 men, 1 women; -1 none), as are its two thumbnails.
-	/// </summary>
 	public class Item : IComparable<Item>
 	{
 		private uint _uniqueId;
@@ -58,14 +54,12 @@ namespace Prisaro.Type
 			set { _subCategory = value; }
 		}
 
-		/// <summary>Whether the item is the one worn when no other of its subcategory is.</summary>
 		public bool defaultItem
 		{
 			get { return _defaultItem; }
 			set { _defaultItem = value; }
 		}
 
-		/// <summary>The set the item belongs to, -1 if none.</summary>
 		public int setId
 		{
 			get { return _setId; }
@@ -102,14 +96,12 @@ namespace Prisaro.Type
 			set { _materialInfosIds = value; }
 		}
 
-		/// <summary>The color variants the item may be worn with (items of the variant subcategory), or null.</summary>
 		public List<ColorVariant> colorVariants
 		{
 			get { return _colorVariants; }
 			set { _colorVariants = value; }
 		}
 
-		/// <summary>Items compare by their unique id: 0 is the same item.</summary>
 		public int CompareTo(Item other)
 		{
 			if (other == null)

@@ -4,10 +4,6 @@ using Prisaro.Helper;
 
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// Items and currencies given together: the items with their quantities (v0 item id, v1 quantity), soft
-	/// and hard currency, and a buyable horse if any.
-	/// </summary>
 	public class ItemPack
 	{
 		private uint _itemPackId;

@@ -1,9 +1,5 @@
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// The game servers' environments. Each value is the hash of its upper-case name under Mono's
-	/// string.GetHashCode, which NetworkService.GetEnvironment matches against the environment preference.
-	/// </summary>
 	public enum NetworkEnvironment
 	{
 		NONE = 0,

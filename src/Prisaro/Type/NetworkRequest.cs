@@ -8,11 +8,6 @@ using UnityEngine;
 
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// A request to the game server and its answer: the route's url (without the server), the arguments sent as
-	/// a JSON body (none: a GET), the headers. Send starts it on the environment's server (or debugServerURL);
-	/// done, success (the answer's JSON) and error say how it ended.
-	/// </summary>
 	public class NetworkRequest
 	{
 		private static readonly string METHOD_HEADER = "X-HTTP-Method-Override";
@@ -46,7 +41,6 @@ namespace Prisaro.Type
 			get { return _url; }
 		}
 
-		/// <summary>The web request of the last Send; null before.</summary>
 		public WWW www
 		{
 			get { return _www; }
@@ -57,7 +51,6 @@ namespace Prisaro.Type
 			get { return _resendCount; }
 		}
 
-		/// <summary>True when a caller handles the failure itself (it gave an error callback).</summary>
 		public bool handleManually
 		{
 			get { return _handleManually; }
@@ -68,7 +61,6 @@ namespace Prisaro.Type
 			get { return _www != null && _www.isDone; }
 		}
 
-		/// <summary>The answer's JSON (empty when the answer has no body).</summary>
 		public JSON response
 		{
 			get
@@ -127,16 +119,11 @@ namespace Prisaro.Type
 			Send();
 		}
 
-		/// <summary>True when the request sends no arguments.</summary>
 		public bool IsEmpty()
 		{
 			return _args.Count == 0;
 		}
 
-		/// <summary>
-		/// When request goes to the same url with the same verb, takes its arguments (theirs win) and its
-		/// callbacks into this one and says so.
-		/// </summary>
 		public bool MergeIfSameTarget(NetworkRequest request, Action<JSON> cbSuccess, Action<bool> cbError)
 		{
 			if (request._url != _url || Verb(request) != Verb(this))

@@ -3,10 +3,6 @@ using Signal;
 
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// The answer of a NetworkHttpService transaction, handed to the main thread: its fields, and the signals its
-	/// success (the "result" field) or error (a message) go to.
-	/// </summary>
 	public class NetworkResponse
 	{
 		private JSON _json;

@@ -2,9 +2,6 @@ using Prisaro.Type.Enum;
 
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// A route of the game server: its url format ({0}.. take the route parameters) and its verb.
-	/// </summary>
 	public class NetworkRoute
 	{
 		private string _url;

@@ -1,12 +1,5 @@
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// The names of the game server's routes; the route file gives each its verb and url. GAME_FIRSTCONNECTION
-	/// (sign-in: the player of a federated id, made on its first connection) has no sender in the first commit,
-	/// whose connect controller is missing; its url is the one NetworkHttpService gives the first connection.
-	/// DEBUG_LOG (a line of the game's log, sent by DebugLogOnServerController) has no route of its own in the
-	/// first commit either.
-	/// </summary>
 	public enum NetworkRouteName
 	{
 		ASSETBUNDLE_INDEX,

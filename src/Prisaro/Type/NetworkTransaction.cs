@@ -7,10 +7,6 @@ using Prisaro.Service;
 
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// An HTTP exchange of NetworkHttpService while it runs: the request, the answer and its stream, the text
-	/// read so far, the parsed answer, and the callbacks its outcome goes to.
-	/// </summary>
 	public class NetworkTransaction
 	{
 		private HttpWebRequest _httpRequest;

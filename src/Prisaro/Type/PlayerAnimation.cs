@@ -2,10 +2,6 @@ using UnityEngine;
 
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// An animation of the player that moves the horse (not in place): its animator state, and the move and turn
-	/// it ends with.
-	/// </summary>
 	public class PlayerAnimation
 	{
 		private string _state;

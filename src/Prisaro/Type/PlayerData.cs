@@ -1,9 +1,5 @@
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// Another player, as a gift goes to them: their id, name and gender (the index of an item's thumbnail
-	/// for them).
-	/// </summary>
 	public class PlayerData
 	{
 		public int playerId;

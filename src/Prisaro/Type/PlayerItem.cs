@@ -1,8 +1,5 @@
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// An item the player owns, and how many.
-	/// </summary>
 	public class PlayerItem
 	{
 		private uint _itemId;

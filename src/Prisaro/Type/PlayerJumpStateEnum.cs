@@ -1,8 +1,5 @@
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// The steps of a jump over an obstacle.
-	/// </summary>
 	public enum PlayerJumpStateEnum
 	{
 		NONE,

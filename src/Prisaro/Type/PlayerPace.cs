@@ -2,10 +2,6 @@ using Prisaro.Type.Enum;
 
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// A pace of the player's horse: its index (0 idle .. 5 sprint), its name, the range of speeds it covers
-	/// (speed, the lowest, to speedMax) and the animation that plays it.
-	/// </summary>
 	public class PlayerPace
 	{
 		private int _index;

@@ -1,8 +1,5 @@
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// What an item costs: hard or soft currency, or real money once the platform's store has priced it.
-	/// </summary>
 	public class Price
 	{
 		private int _hardCurrency;
@@ -27,7 +24,6 @@ namespace Prisaro.Type
 			get { return _softCurrency; }
 		}
 
-		/// <summary>The amount in the price's in-game currency: hard currency if any, else soft currency.</summary>
 		public int amount
 		{
 			get { return _hardCurrency > 0 ? _hardCurrency : _softCurrency; }
@@ -43,13 +39,11 @@ namespace Prisaro.Type
 			get { return _hardCurrency <= 0 && _softCurrency > 0; }
 		}
 
-		/// <summary>Whether the price is in real money (set by the platform's store).</summary>
 		public bool isRealCurrency
 		{
 			get { return _isRealCurrency; }
 		}
 
-		/// <summary>The price in real money; setting it makes the price a real money one.</summary>
 		public float realCurrency
 		{
 			get { return _realCurrency; }
@@ -60,7 +54,6 @@ namespace Prisaro.Type
 			}
 		}
 
-		/// <summary>The real money price as the platform's store writes it (with its currency).</summary>
 		public string formattedRealCurrency
 		{
 			get { return _formattedRealCurrency; }

@@ -2,9 +2,6 @@ using Prisaro.Type.Enum;
 
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// What a watched rewarded video gave: the currency and how much of it.
-	/// </summary>
 	public class RewardedVideoResponse
 	{
 		private CurrencyEnum _rewardType;

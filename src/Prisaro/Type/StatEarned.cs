@@ -2,9 +2,6 @@ using Prisaro.Type.Enum;
 
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// Levels a horse's stat has just passed: which stat, how many levels, the level reached.
-	/// </summary>
 	public class StatEarned
 	{
 		private HorseStatEnum _horseStatEnum;

@@ -2,9 +2,6 @@ using UnityEngine;
 
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// The touch stick: whether the player holds the pointer on the screen and where, in screen pixels.
-	/// </summary>
 	public class Stick
 	{
 		private bool _isActive;

@@ -1,10 +1,5 @@
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// An item as the store sells it: its discount (percent), its platform store product identifier when it is
-	/// sold for real money, and, in the cyclic shop, whether its slot is unlocked, can be unlocked next, and is
-	/// still to be bought.
-	/// </summary>
 	public class StoreItem
 	{
 		private uint _itemId;
@@ -24,7 +19,6 @@ namespace Prisaro.Type
 			get { return _itemId; }
 		}
 
-		/// <summary>The product identifier on the platform's store; null or empty for an in-game currency item.</summary>
 		public string identifier
 		{
 			get { return _identifier; }

@@ -1,11 +1,5 @@
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// A pack offered for a time on the platform's store (identifier): its item pack, how long the offer lasts
-	/// (seconds) and from when (startDate, -1 none), its priority, its discount shown (pourcent, 0..1), the main
-	/// quest after which it is offered (-1 none), its pictures and titles, and whether it shows the bonus panel.
-	/// The server's answers name a player's pack TIMED_PACK_ROOT, with TIMED_PACK_ID and END_DATE.
-	/// </summary>
 	public class TimedPack
 	{
 		public static readonly string TIMED_PACK_ROOT = "timed_pack";

@@ -1,9 +1,5 @@
 namespace Prisaro.Type
 {
-	/// <summary>
-	/// A trainer that trains a horse: its id, its place among the player's trainers, the training it gives
-	/// (0 when none).
-	/// </summary>
 	public class Trainer
 	{
 		private uint _id;

@@ -9,13 +9,6 @@ using UnityEngine.UI;
 
 namespace Prisaro.View
 {
-	/// <summary>
-	/// The popup of a challenge (its start, its success, its failure): its last and best scores, whether the
-	/// current horse can play it (the start's validation), and its waiting time (timer, counting down from the challenge's last play for
-	/// its repeat time) with the button that skips it. The leaderboard button raises showLeaderboard, the share
-	/// button shareSignal (with the popup's id). Hidden, it forgets the listeners of its signals so that the next
-	/// user binds its own.
-	/// </summary>
 	public class ChallengePopupView : StandardPopup
 	{
 		public SkipTimerButton skipButton;
@@ -26,7 +19,6 @@ namespace Prisaro.View
 		private readonly Signal<bool> _showLeaderboard = new Signal<bool>();
 		private readonly Signal<int> _shareSignal = new Signal<int>();
 
-		/// <summary>The challenge's waiting time before it can be played again.</summary>
 		public Timer timer
 		{
 			get { return _timer; }
@@ -58,7 +50,6 @@ namespace Prisaro.View
 			}
 		}
 
-		/// <summary>Shows the challenge: its scores, its waiting time, and whether the horse can play it now.</summary>
 		public void FillChallengePopup(AbstractChallenge challenge, Horse currentHorse, LangModel langModel,
 			NavigationModel navigationModel, UserModel userModel, LoadAssetService loadAssetService)
 		{

@@ -3,11 +3,6 @@ using UnityEngine.UI;
 
 namespace Prisaro.View
 {
-	/// <summary>
-	/// The popup that names a horse just obtained: the name's input field (nameInputChangedSignal with the text
-	/// typed), then ride it (rideSignal) or customize it in the store (customizeSignal). Hidden, it forgets the
-	/// listeners of its signals so that the next user binds its own.
-	/// </summary>
 	public class ChangeHorseNamePopupView : StandardPopup
 	{
 		public InputField nameInputField;

@@ -2,9 +2,6 @@ using Prisaro.Asset;
 
 namespace Prisaro.View
 {
-	/// <summary>
-	/// The popup that tells how an in-app purchase went: its title and content, from its translations.
-	/// </summary>
 	public class InAppPurchasePopup : StandardPopup
 	{
 		public InAppPurchasePopupTranslations translations;

@@ -4,11 +4,6 @@ using Signal;
 
 namespace Prisaro.View
 {
-	/// <summary>
-	/// The options popup (sound, notifications and language: their parts are mediators of their own): filled
-	/// with the application it pauses, it closes when the application changes state; newLanguageSelected tells
-	/// the language picked in it.
-	/// </summary>
 	public class OptionPopup : StandardPopup
 	{
 		private readonly Signal<Language> _newLanguageSelected = new Signal<Language>();

@@ -2,11 +2,6 @@ using Signal;
 
 namespace Prisaro.View
 {
-	/// <summary>
-	/// The popup of the power-ups the player takes along: isInActivity when it opens at an activity's start;
-	/// powerUpsValidateSignal tells that the power-ups chosen are confirmed. Hidden, it forgets the listeners of
-	/// its signal so that the next user binds its own.
-	/// </summary>
 	public class PowerUpsPopup : StandardPopup
 	{
 		private bool _isInActivity;

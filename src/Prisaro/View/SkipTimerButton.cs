@@ -5,9 +5,6 @@ using UnityEngine.UI;
 
 namespace Prisaro.View
 {
-	/// <summary>
-	/// A button that skips the rest of a timer for hard currency: clicked tells what skipping it costs now.
-	/// </summary>
 	public class SkipTimerButton : MonoBehaviour
 	{
 		public Button button;
@@ -15,7 +12,6 @@ namespace Prisaro.View
 		private Timer _timer;
 		private readonly Signal<int> _clicked = new Signal<int>();
 
-		/// <summary>The timer the button skips.</summary>
 		public Timer timer
 		{
 			get { return _timer; }

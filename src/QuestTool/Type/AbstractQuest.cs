@@ -4,11 +4,6 @@ using Signal;
 
 namespace QuestTool.Type
 {
-	/// <summary>
-	/// A quest of the scenario engine: its id (uid), its kind (type), its state (stateChanged tells each change of
-	/// state) and where it guides the player (objective).
-	/// objectivesCompleted holds a bit for each objective done; changed tells each change of it.
-	/// </summary>
 	public abstract class AbstractQuest
 	{
 		private int _uid;

@@ -2,9 +2,6 @@ using Prisaro.Type;
 
 namespace QuestTool.Type
 {
-	/// <summary>
-	/// The stats a horse needs to play a quest: jump, speed and stamina (in HorseStatEnum's order).
-	/// </summary>
 	public class StatRequirements
 	{
 		private int _jump;
@@ -33,10 +30,6 @@ namespace QuestTool.Type
 			get { return _stamina; }
 		}
 
-		/// <summary>
-		/// Whether the horse's stats reach each requirement. The callers' flag (true for a challenge, false for a
-		/// story quest's popup) is not told apart here.
-		/// </summary>
 		public bool IsHorseFitRequirements(Horse horse, bool flag)
 		{
 			return horse.jump >= _jump && horse.speed >= _speed && horse.stamina >= _stamina;

@@ -1,9 +1,5 @@
 namespace QuestTool.Type
 {
-	/// <summary>
-	/// A quest of the story: mainQuestId is its place in the main story; a mandatory quest (the tutorial's) can't
-	/// be cancelled.
-	/// </summary>
 	public class StoryQuest : AbstractQuest
 	{
 		private int _mainQuestId;

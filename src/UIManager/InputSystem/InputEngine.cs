@@ -4,13 +4,6 @@ using UnityEngine;
 
 namespace UIManager.InputSystem
 {
-	/// <summary>
-	/// Gives the pointer to the input zones. A press goes to the enabled zones whose shape holds its point, those of
-	/// the highest layer among them only (in the order they were registered); the same zones then get its moves and
-	/// its release, wherever the pointer goes, as long as they stay registered and enabled. Update reads the device
-	/// (the first finger on the screen, else the left mouse button) each frame; Press, Move and Release take a
-	/// pointer from elsewhere (a host, a test). Points are in screen pixels from the bottom left corner.
-	/// </summary>
 	public class InputEngine
 	{
 		private static InputEngine _instance;
@@ -36,23 +29,17 @@ namespace UIManager.InputSystem
 			}
 		}
 
-		/// <summary>Whether a press is going on.</summary>
 		public bool isPressed
 		{
 			get { return _isPressed; }
 		}
 
-		/// <summary>Where the pointer was last pressed, moved or released.</summary>
 		public Vector2 pointerPosition
 		{
 			get { return _pointerPosition; }
 		}
 
 		#region Zones
-		/// <summary>
-		/// Adds a zone under the id (in place of the zone that had it): its shape, the kind of input it is for
-		/// (ZoneCaptureType), whether it takes the pointer from now on, and its layer.
-		/// </summary>
 		public InputZone RegisterInputZone(int id, AbstractShape shape, int captureType = ZoneCaptureType.STATE, bool enabled = true, int layer = 0)
 		{
 			DeleteInputZone(id);
@@ -61,7 +48,6 @@ namespace UIManager.InputSystem
 			return zone;
 		}
 
-		/// <summary>The zone of the id, null when none has it.</summary>
 		public InputZone GetInputZone(int id)
 		{
 			for (int i = 0; i < _zones.Count; i++)
@@ -83,7 +69,6 @@ namespace UIManager.InputSystem
 			}
 		}
 
-		/// <summary>The zone takes nothing more, not even the rest of a press it had.</summary>
 		public void DisableInputZone(int id)
 		{
 			InputZone zone = GetInputZone(id);
@@ -106,7 +91,6 @@ namespace UIManager.InputSystem
 		#endregion
 
 		#region Pointer
-		/// <summary>Reads the device and passes on what changed since the last frame: a press, a move, a release.</summary>
 		public void Update()
 		{
 			bool down;
@@ -140,7 +124,6 @@ namespace UIManager.InputSystem
 			_devicePosition = position;
 		}
 
-		/// <summary>The pointer goes down at the point (a press going on is released first).</summary>
 		public void Press(Vector2 position)
 		{
 			if (_isPressed)
@@ -176,7 +159,6 @@ namespace UIManager.InputSystem
 			}
 		}
 
-		/// <summary>The pressed pointer moves to the point.</summary>
 		public void Move(Vector2 position)
 		{
 			if (!_isPressed)
@@ -194,7 +176,6 @@ namespace UIManager.InputSystem
 			}
 		}
 
-		/// <summary>The pointer leaves the screen at the point.</summary>
 		public void Release(Vector2 position)
 		{
 			if (!_isPressed)

@@ -4,12 +4,6 @@ using UnityEngine;
 
 namespace UIManager.InputSystem
 {
-	/// <summary>
-	/// An area of the screen that takes the pointer: the input engine tells it when a press starts inside its shape
-	/// (inputPressed, the point), each move of that press (inputMoved, the new point, inside the shape or not) and its
-	/// end (inputReleased: whether the pointer left the screen inside the shape). Points are in screen pixels from the
-	/// bottom left corner. A disabled zone takes nothing.
-	/// </summary>
 	public class InputZone
 	{
 		private readonly int _id;
@@ -41,13 +35,11 @@ namespace UIManager.InputSystem
 			get { return _shape; }
 		}
 
-		/// <summary>The kind of input the zone was registered for (ZoneCaptureType); every kind is told alike.</summary>
 		public int captureType
 		{
 			get { return _captureType; }
 		}
 
-		/// <summary>The zone's layer: a press inside zones of a higher layer doesn't reach the lower ones.</summary>
 		public int layer
 		{
 			get { return _layer; }

@@ -2,10 +2,6 @@ using UnityEngine;
 
 namespace UIManager.Shape
 {
-	/// <summary>
-	/// A rectangle of the screen: its corner (x, y) and its size. Given in parts of the screen, Scale turns it into
-	/// pixels; Set moves it along with the element it follows.
-	/// </summary>
 	public class RectShape : AbstractShape
 	{
 		private Rect _rect;
@@ -25,7 +21,6 @@ namespace UIManager.Shape
 			_rect = new Rect(x, y, width, height);
 		}
 
-		/// <summary>Multiplies the rectangle's x and width by scaleX, its y and height by scaleY.</summary>
 		public void Scale(float scaleX, float scaleY)
 		{
 			_rect = new Rect(_rect.x * scaleX, _rect.y * scaleY, _rect.width * scaleX, _rect.height * scaleY);

@@ -18,7 +18,6 @@ namespace UnityEngine.SceneManagement
 			LoadScene(sceneName, LoadSceneMode.Single);
 		}
 
-		/// <summary>Loads the scene at this place of the build's list; the scene is named by the number.</summary>
 		public static void LoadScene(int sceneBuildIndex)
 		{
 			LoadScene(sceneBuildIndex.ToString(), LoadSceneMode.Single);
@@ -29,13 +28,11 @@ namespace UnityEngine.SceneManagement
 			_pending.Add(new KeyValuePair<string, LoadSceneMode>(sceneName, mode));
 		}
 
-		/// <summary>The scene loaded first (the others are added to it), or a scene with no name before any load.</summary>
 		public static Scene GetActiveScene()
 		{
 			return new Scene(_loaded.Count > 0 ? _loaded[0] : string.Empty);
 		}
 
-		/// <summary>The scenes loaded so far, in order (stand-in only, for the host).</summary>
 		public static List<string> loadedScenes
 		{
 			get { return _loaded; }

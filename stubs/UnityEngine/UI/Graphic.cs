@@ -14,13 +14,11 @@ namespace UnityEngine.UI
 			set { _color = value; }
 		}
 
-		/// <summary>The element's place in the interface (added with the element).</summary>
 		public RectTransform rectTransform
 		{
 			get { return GetComponent<RectTransform>(); }
 		}
 
-		/// <summary>Asks the engine to draw the element again (nothing is drawn here).</summary>
 		public virtual void SetAllDirty()
 		{
 		}

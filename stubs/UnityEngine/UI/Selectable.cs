@@ -13,7 +13,6 @@ namespace UnityEngine.UI
 			set { _interactable = value; }
 		}
 
-		/// <summary>The image drawn for the element: the Image on its game object.</summary>
 		public Image image
 		{
 			get { return GetComponent<Image>(); }

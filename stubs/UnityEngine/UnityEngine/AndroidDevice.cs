@@ -49,13 +49,11 @@ namespace UnityEngine
 			throw new InvalidOperationException("java.lang.NoSuchMethodError: " + className + "." + methodName);
 		}
 
-		/// <summary>Java's UnityPlayer.UnitySendMessage: the method is called with the message on the next frame.</summary>
 		private static void UnitySendMessage(string gameObjectName, string methodName, string message)
 		{
 			_messages.Add(new string[] { gameObjectName, methodName, message });
 		}
 
-		/// <summary>Calls the methods sent since the last frame on the first active game object of the name (EngineLoop calls it once a frame).</summary>
 		internal static void DeliverMessages()
 		{
 			string[][] messages = _messages.ToArray();

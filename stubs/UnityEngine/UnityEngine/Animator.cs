@@ -18,7 +18,6 @@ namespace UnityEngine
 		private readonly List<string> _triggers = new List<string>();
 		private readonly List<StateMachineBehaviour> _behaviours = new List<StateMachineBehaviour>();
 
-		/// <summary>The animator goes through the trigger's state at its next update.</summary>
 		public void SetTrigger(string name)
 		{
 			if (!_triggers.Contains(name))
@@ -31,7 +30,6 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The behaviour of type T of the animator's state machine.</summary>
 		public T GetBehaviour<T>() where T : StateMachineBehaviour
 		{
 			foreach (StateMachineBehaviour behaviour in _behaviours)
@@ -47,7 +45,6 @@ namespace UnityEngine
 			return made;
 		}
 
-		/// <summary>Runs the triggers set since the last frame (EngineLoop calls it once a frame, after Update).</summary>
 		internal static void UpdateAll()
 		{
 			foreach (Animator animator in _triggered.ToArray())

@@ -10,7 +10,6 @@ namespace UnityEngine
 			_fullPath = fullPath;
 		}
 
-		/// <summary>Whether name is the state's, with its layer ("Base Layer.HideState") or without ("HideState").</summary>
 		public bool IsName(string name)
 		{
 			if (_fullPath == null)

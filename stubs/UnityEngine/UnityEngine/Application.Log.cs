@@ -4,10 +4,8 @@ namespace UnityEngine
 {
 	public static partial class Application
 	{
-		/// <summary>A console message: its text, the stack where it was written, its kind.</summary>
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
-		/// <summary>Each message that Debug writes.</summary>
 		public static event LogCallback logMessageReceived;
 
 		internal static void CallLogCallback(object message, LogType type)

@@ -5,13 +5,11 @@ namespace UnityEngine
 {
 	public static partial class Application
 	{
-		/// <summary>Always reachable through the local network: the game's server stand-in is on the loopback.</summary>
 		public static NetworkReachability internetReachability
 		{
 			get { return NetworkReachability.ReachableViaLocalAreaNetwork; }
 		}
 
-		/// <summary>The player of the operating system the program runs on.</summary>
 		public static RuntimePlatform platform
 		{
 			get

@@ -9,13 +9,11 @@ namespace UnityEngine
 			this.name = name;
 		}
 
-		/// <summary>The bundle's asset of that name and type; none here.</summary>
 		public T LoadAsset<T>(string name) where T : Object
 		{
 			return null;
 		}
 
-		/// <summary>Frees the bundle; the objects loaded from it too when unloadAllLoadedObjects.</summary>
 		public void Unload(bool unloadAllLoadedObjects)
 		{
 			destroyed = true;

@@ -14,7 +14,6 @@ namespace UnityEngine
 			set { _clip = value; }
 		}
 
-		/// <summary>From 0 to 1.</summary>
 		public float volume
 		{
 			get { return _volume; }
@@ -35,7 +34,6 @@ namespace UnityEngine
 		{
 		}
 
-		/// <summary>Plays the clip once over what is playing.</summary>
 		public void PlayOneShot(AudioClip clip)
 		{
 		}

@@ -9,13 +9,11 @@ namespace UnityEngine
 	{
 		private static readonly Dictionary<string, List<int>> _versions = new Dictionary<string, List<int>>();
 
-		/// <summary>The cache is ready at once.</summary>
 		public static bool ready
 		{
 			get { return true; }
 		}
 
-		/// <summary>Whether that version of the bundle at url is in the cache.</summary>
 		public static bool IsVersionCached(string url, int version)
 		{
 			lock (_versions)

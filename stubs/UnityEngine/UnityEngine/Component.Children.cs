@@ -3,7 +3,6 @@ namespace UnityEngine
 {
 	public partial class Component
 	{
-		/// <summary>The components of type T on this game object and the active ones below it.</summary>
 		public T[] GetComponentsInChildren<T>() where T : class
 		{
 			return GetComponentsInChildren<T>(false);

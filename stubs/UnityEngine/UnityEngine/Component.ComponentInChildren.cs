@@ -3,7 +3,6 @@ namespace UnityEngine
 {
 	public partial class Component
 	{
-		/// <summary>The first active component of type T on this game object or below it, null if none.</summary>
 		public T GetComponentInChildren<T>() where T : class
 		{
 			T[] found = GetComponentsInChildren<T>(false);

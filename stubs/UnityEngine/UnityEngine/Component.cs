@@ -28,7 +28,6 @@ namespace UnityEngine
 			return _gameObject.GetComponent<T>();
 		}
 
-		/// <summary>The components of type T on this game object and those below it (inactive ones when asked).</summary>
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class
 		{
 			List<T> found = new List<T>();

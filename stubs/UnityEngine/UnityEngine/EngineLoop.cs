@@ -13,7 +13,6 @@ namespace UnityEngine
 		private static readonly List<MonoBehaviour> _behaviours = new List<MonoBehaviour>();
 		private static readonly List<Coroutine> _coroutines = new List<Coroutine>();
 
-		/// <summary>A behaviour added: awoken now if its game object is active, else when it becomes active.</summary>
 		internal static void Register(MonoBehaviour behaviour)
 		{
 			_behaviours.Add(behaviour);
@@ -23,7 +22,6 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Its game object became active: Awake the first time, then OnEnable.</summary>
 		internal static void Activate(MonoBehaviour behaviour)
 		{
 			if (!behaviour.awoken)
@@ -65,7 +63,6 @@ namespace UnityEngine
 			_coroutines.RemoveAll(c => c.owner == (object)owner);
 		}
 
-		/// <summary>Runs one frame: messages from Java, Start where not yet called, FixedUpdate, Update, coroutines, animators, LateUpdate.</summary>
 		public static void Frame()
 		{
 			Time.Advance(1f / 30f);
@@ -92,7 +89,6 @@ namespace UnityEngine
 			Broadcast("LateUpdate");
 		}
 
-		/// <summary>Runs frames until the condition holds or the count is spent; says whether it holds.</summary>
 		public static bool RunUntil(Func<bool> condition, int maxFrames)
 		{
 			for (int i = 0; i < maxFrames && !condition(); i++)
@@ -102,7 +98,6 @@ namespace UnityEngine
 			return condition();
 		}
 
-		/// <summary>The application gains or loses the focus.</summary>
 		public static void Focus(bool focus)
 		{
 			Broadcast("OnApplicationFocus", focus);

@@ -38,7 +38,6 @@ namespace UnityEngine
 			get { return _active; }
 		}
 
-		/// <summary>Activating calls its behaviours' Awake (the first time) and OnEnable; deactivating, OnDisable.</summary>
 		public void SetActive(bool value)
 		{
 			if (_active == value)

@@ -34,8 +34,6 @@ namespace UnityEngine
 			obj.destroyed = true;
 		}
 
-		/// <summary>A copy: of a game object, a new one with components of the same types holding the same field
-		/// values (Awake and OnEnable run as they are added); of a component, that copy's component.</summary>
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;

@@ -55,7 +55,6 @@ namespace UnityEngine
 			_values.Remove(key);
 		}
 
-		/// <summary>Unity writes the preferences to disk; here they live in memory.</summary>
 		public static void Save()
 		{
 		}

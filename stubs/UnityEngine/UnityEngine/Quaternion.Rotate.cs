@@ -3,7 +3,6 @@ namespace UnityEngine
 {
 	public partial struct Quaternion
 	{
-		/// <summary>The point turned by the rotation.</summary>
 		public static Vector3 operator *(Quaternion rotation, Vector3 point)
 		{
 			float x2 = rotation.x * 2f;

@@ -5,13 +5,11 @@ namespace UnityEngine
 	{
 		private static readonly System.Random _random = new System.Random();
 
-		/// <summary>A number from min (included) to max (included).</summary>
 		public static float Range(float min, float max)
 		{
 			return min + (float)_random.NextDouble() * (max - min);
 		}
 
-		/// <summary>A whole number from min (included) to max (excluded), min when they are equal.</summary>
 		public static int Range(int min, int max)
 		{
 			return max > min ? _random.Next(min, max) : min;

@@ -40,7 +40,6 @@ namespace UnityEngine
 			set { _height = value; }
 		}
 
-		/// <summary>Whether the point is inside: from the corner included to the far edges excluded.</summary>
 		public bool Contains(Vector2 point)
 		{
 			return point.x >= _x && point.x < _x + _width && point.y >= _y && point.y < _y + _height;

@@ -5,7 +5,6 @@ namespace UnityEngine
 	{
 		private Vector2 _anchoredPosition = Vector2.zero;
 
-		/// <summary>Where the element is from its anchors, in pixels; kept as set.</summary>
 		public Vector2 anchoredPosition
 		{
 			get { return _anchoredPosition; }

@@ -12,7 +12,6 @@ namespace UnityEngine
 		private static readonly string[] TEXT_EXTENSIONS = new string[] { ".json", ".txt", ".xml", ".csv" };
 		private static string _root;
 
-		/// <summary>The asset at path, or null when the folder holds none of that type.</summary>
 		public static T Load<T>(string path) where T : Object
 		{
 			if (typeof(T).IsAssignableFrom(typeof(TextAsset)))
@@ -26,7 +25,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		/// <summary>Unity frees the asset's memory; here the garbage collector does.</summary>
 		public static void UnloadAsset(Object assetToUnload)
 		{
 		}
@@ -46,7 +44,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		/// <summary>The folder that stands for Resources.</summary>
 		private static string root
 		{
 			get

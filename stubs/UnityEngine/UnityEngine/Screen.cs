@@ -11,7 +11,6 @@ namespace UnityEngine
 			set { _orientation = value; }
 		}
 
-		/// <summary>The screen's size in pixels: a landscape 1136 x 640 (the size the interface is laid out for).</summary>
 		public static int width
 		{
 			get { return 1136; }

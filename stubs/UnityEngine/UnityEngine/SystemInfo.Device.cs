@@ -5,7 +5,6 @@ namespace UnityEngine
 {
 	public static partial class SystemInfo
 	{
-		/// <summary>The machine's name.</summary>
 		public static string deviceModel
 		{
 			get { return Environment.MachineName; }

@@ -5,7 +5,6 @@ namespace UnityEngine
 {
 	public static partial class SystemInfo
 	{
-		/// <summary>The operating system's name and version.</summary>
 		public static string operatingSystem
 		{
 			get { return Environment.OSVersion.ToString(); }

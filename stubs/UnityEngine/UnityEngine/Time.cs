@@ -24,7 +24,6 @@ namespace UnityEngine
 			set { _timeScale = value; }
 		}
 
-		/// <summary>Real seconds since the program started.</summary>
 		public static float realtimeSinceStartup
 		{
 			get { return (float)(System.DateTime.UtcNow - System.Diagnostics.Process.GetCurrentProcess().StartTime.ToUniversalTime()).TotalSeconds; }

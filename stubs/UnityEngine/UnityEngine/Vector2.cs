@@ -58,13 +58,11 @@ namespace UnityEngine
 			return new Vector2(a.x * d, a.y * d);
 		}
 
-		/// <summary>A 3D vector's x and y (z dropped), as Unity converts them.</summary>
 		public static implicit operator Vector2(Vector3 v)
 		{
 			return new Vector2(v.x, v.y);
 		}
 
-		/// <summary>The vector with z = 0.</summary>
 		public static implicit operator Vector3(Vector2 v)
 		{
 			return new Vector3(v.x, v.y, 0f);

@@ -31,7 +31,6 @@ namespace UnityEngine
 			get { return (float)Math.Sqrt(x * x + y * y + z * z); }
 		}
 
-		/// <summary>The angle in degrees between two directions.</summary>
 		public static float Angle(Vector3 from, Vector3 to)
 		{
 			float magnitudes = from.magnitude * to.magnitude;

@@ -11,7 +11,6 @@ namespace UnityEngine
 		private int _bundleVersion;
 		private AssetBundle _assetBundle;
 
-		/// <summary>A bundle found in the cache: done from the start.</summary>
 		private WWW(string url, int version)
 		{
 			_url = url;
@@ -20,7 +19,6 @@ namespace UnityEngine
 			_isDone = true;
 		}
 
-		/// <summary>The bundle at url from the cache when that version is there, else downloaded.</summary>
 		public static WWW LoadFromCacheOrDownload(string url, int version, uint crc)
 		{
 			if (Caching.IsVersionCached(url, version))
@@ -33,13 +31,11 @@ namespace UnityEngine
 			return www;
 		}
 
-		/// <summary>0 until the answer is in, then 1.</summary>
 		public float progress
 		{
 			get { return _isDone ? 1f : 0f; }
 		}
 
-		/// <summary>The bundle once done without error, put in the cache; null otherwise.</summary>
 		public AssetBundle assetBundle
 		{
 			get

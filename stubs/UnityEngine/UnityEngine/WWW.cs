@@ -24,7 +24,6 @@ namespace UnityEngine
 		private string _error;
 		private Dictionary<string, string> _responseHeaders = new Dictionary<string, string>();
 
-		/// <summary>A POST of postData to the url with the headers; a GET when postData is null.</summary>
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
 			_url = Redirect(url);
@@ -38,19 +37,16 @@ namespace UnityEngine
 			get { return _isDone; }
 		}
 
-		/// <summary>The answer's body as UTF-8 text; empty until done.</summary>
 		public string text
 		{
 			get { lock (_lock) { return Encoding.UTF8.GetString(_bytes); } }
 		}
 
-		/// <summary>Null on success; else the HTTP status ("404 Not Found") or why no answer came.</summary>
 		public string error
 		{
 			get { lock (_lock) { return _error; } }
 		}
 
-		/// <summary>The answer's headers, names upper-cased, with "STATUS" holding the status line.</summary>
 		public Dictionary<string, string> responseHeaders
 		{
 			get { lock (_lock) { return _responseHeaders; } }
@@ -68,7 +64,6 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The url with PRISARO_SERVER_URL's scheme, host and port when the setting is there.</summary>
 		private static string Redirect(string url)
 		{
 			string server = Environment.GetEnvironmentVariable(SERVER_URL_SETTING);

@@ -6,10 +6,6 @@ using Prisaro.Type.Enum;
 
 namespace Assets.Source.Parser
 {
-	/// <summary>
-	/// Reads the route file: { "routes": [ { "name": .., "verb": .., "url": .. }, .. ] }, name a NetworkRouteName,
-	/// verb a NetworkRestfulVerb, url a format whose {0}.. take the route parameters.
-	/// </summary>
 	public class NetworkRouteParser
 	{
 		public static readonly string ROUTE_FILE = "routes";

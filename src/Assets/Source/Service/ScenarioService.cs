@@ -8,13 +8,6 @@ using UnityEngine;
 
 namespace Assets.Source.Service
 {
-	/// <summary>
-	/// Runs the scenario of one quest at a time. A context registers one for each kind of quest, under the
-	/// kind's id (STORY_QUEST, CHALLENGE, PS_QUEST, CONTEXTUAL, RANDOM_EVENTS), so that a quest of each kind can
-	/// run beside the others. currentQuest is the quest whose scenario runs, null when none; terminate tells the
-	/// end of a scenario (true when its quest succeeded). root is the game object the running scenario plays
-	/// under.
-	/// </summary>
 	public class ScenarioService : AbstractService
 	{
 		#region Ids
@@ -49,7 +42,6 @@ namespace Assets.Source.Service
 			get { return _terminate; }
 		}
 
-		/// <summary>The scenario running, null when none.</summary>
 		public Graph<Nodable> scenario
 		{
 			get { return _scenario; }
@@ -65,7 +57,6 @@ namespace Assets.Source.Service
 			ChangeUpdateMode(ServiceUpdateMode.NEVER);
 		}
 
-		/// <summary>Starts the scenario of a quest, played under root: the quest runs.</summary>
 		public void StartScenario(Graph<Nodable> scenario, AbstractQuest quest, GameObject root)
 		{
 			_scenario = scenario;
@@ -74,10 +65,6 @@ namespace Assets.Source.Service
 			quest.state = QuestState.RUNNING;
 		}
 
-		/// <summary>
-		/// Stops the running scenario, its quest ending in the state given. An interrupted scenario (a cancelled
-		/// one) stops silently; else terminate tells its end.
-		/// </summary>
 		public void StopCurrentScenario(QuestState state, bool interrupted = false)
 		{
 			if (_currentQuest == null)

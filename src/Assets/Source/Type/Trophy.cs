@@ -2,9 +2,6 @@ using Prisaro.Type.Enum;
 
 namespace Assets.Source.Type
 {
-	/// <summary>
-	/// A trophy: won when the player's metric reaches its action count; it is worth value trophy points.
-	/// </summary>
 	public class Trophy
 	{
 		public int id;

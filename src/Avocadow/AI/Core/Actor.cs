@@ -4,10 +4,6 @@ using UnityEngine;
 
 namespace Avocadow.AI.Core
 {
-	/// <summary>
-	/// An agent's body in the scene: a game object, moved by its engine's settings; it stands where its game
-	/// object stands and faces where it faces.
-	/// </summary>
 	public class Actor : IActor
 	{
 		private GameObject _gameObject;

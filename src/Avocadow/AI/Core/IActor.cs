@@ -3,10 +3,6 @@ using UnityEngine;
 
 namespace Avocadow.AI.Core
 {
-	/// <summary>
-	/// The body of an agent in the scene: where it is, where it faces, its game object; completeLookAt tells
-	/// when it has turned to what it was asked to look at.
-	/// </summary>
 	public interface IActor
 	{
 		Vector3 position { get; }

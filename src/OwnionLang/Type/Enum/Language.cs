@@ -1,9 +1,5 @@
 namespace OwnionLang.Type.Enum
 {
-	/// <summary>
-	/// A language the texts are written in, named by its particles (language_COUNTRY): the folder of its
-	/// translated files bears that name.
-	/// </summary>
 	public class Language
 	{
 		public enum LangParticles

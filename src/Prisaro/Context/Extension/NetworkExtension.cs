@@ -3,9 +3,6 @@ using Prisaro.Service;
 
 namespace Prisaro.Context.Extension
 {
-	/// <summary>
-	/// The game server: the network services.
-	/// </summary>
 	public class NetworkExtension : AbstractContextExtension
 	{
 		public override void BindExtensionServices()

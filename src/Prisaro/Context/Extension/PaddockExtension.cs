@@ -6,10 +6,6 @@ using Ownion.Context;
 
 namespace Prisaro.Context.Extension
 {
-	/// <summary>
-	/// Plugs the paddock of a scene into its context: the controllers that look at another paddock horse and
-	/// ride another horse.
-	/// </summary>
 	public class PaddockExtension : AbstractContextExtension
 	{
 		private int _sceneId;
@@ -20,7 +16,6 @@ namespace Prisaro.Context.Extension
 			_sceneId = sceneId;
 		}
 
-		/// <summary>The scene whose paddock this is.</summary>
 		public int sceneId
 		{
 			get { return _sceneId; }

@@ -11,12 +11,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Context.Extension
 {
-	/// <summary>
-	/// Plugs the quests of a scene into its context: the quests and activities of each map (one model of each
-	/// for each map), the objectives, a scenario service for each kind of quest, and the controllers of the
-	/// challenges, the activities and the contextual quests. On start it asks for the challenges and the
-	/// quests of the scene, the story starting from startQuestId (-1: where the player is).
-	/// </summary>
 	public class QuestExtension : AbstractContextExtension
 	{
 		private int _startQuestId;

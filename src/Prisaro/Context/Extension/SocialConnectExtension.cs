@@ -5,9 +5,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Context.Extension
 {
-	/// <summary>
-	/// Social networks: Facebook and the mobile networks (Google Play, Game Center).
-	/// </summary>
 	public class SocialConnectExtension : AbstractContextExtension
 	{
 		public override void BindExtensionModels()

@@ -3,9 +3,6 @@ using Prisaro.Service;
 
 namespace Prisaro.Context.Extension
 {
-	/// <summary>
-	/// Plugs sharing on the social networks into a context: the SDK's sharing wrapper and the game's sharing.
-	/// </summary>
 	public class SocialShareExtension : AbstractContextExtension
 	{
 		public SocialShareExtension() : base()

@@ -8,11 +8,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Context.Extension
 {
-	/// <summary>
-	/// Plugs the timed packs into a context: their model, the controllers that read the game's timed packs, ask
-	/// the server for the pack offered to the player (now, or after a main quest), and report a pack bought on
-	/// the platform's store to the server; at start, the timed packs are read.
-	/// </summary>
 	public class TimedPackExtension : AbstractContextExtension
 	{
 		public TimedPackExtension() : base()

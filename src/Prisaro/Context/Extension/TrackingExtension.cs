@@ -5,10 +5,6 @@ using Ownion.Context;
 
 namespace Prisaro.Context.Extension
 {
-	/// <summary>
-	/// The analytics of the application: TrackingService, which sends the sessions and what the player does to
-	/// the maker's SDK analytics.
-	/// </summary>
 	public class TrackingExtension : AbstractContextExtension
 	{
 		#region "Public methods"

@@ -5,11 +5,6 @@ using Ownion.Context;
 
 namespace Prisaro.Context.Extension
 {
-	/// <summary>
-	/// The tracking of the gameplay: TrackingPlayerService, which counts what the player does in the game (quests,
-	/// gifts, grooming, competitions ...) into the player's metrics and syncs them. The horses' tracking
-	/// (TrackingHorseService) is not bound: it needs the player's locomotion, which is not written yet.
-	/// </summary>
 	public class TrackingGameplayExtension : AbstractContextExtension
 	{
 		#region "Public methods"

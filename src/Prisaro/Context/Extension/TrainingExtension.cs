@@ -7,10 +7,6 @@ using Ownion.Context;
 
 namespace Prisaro.Context.Extension
 {
-	/// <summary>
-	/// Plugs the horses' training into a context: the trainers and their trainings, the passive training, and
-	/// the training screen's choices.
-	/// </summary>
 	public class TrainingExtension : AbstractContextExtension
 	{
 		#region "Public methods"

@@ -5,9 +5,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Context.Extension
 {
-	/// <summary>
-	/// The UI: its parts and their animations.
-	/// </summary>
 	public class UIContextExtension : AbstractContextExtension
 	{
 		public override void BindExtensionModels()

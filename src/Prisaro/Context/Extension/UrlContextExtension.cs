@@ -5,10 +5,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Context.Extension
 {
-	/// <summary>
-	/// Plugs the game's web addresses into a context: their models, kept from one context to the next, and the
-	/// controller that reads them on ApplicationEvent.INITIALIZE_URL.
-	/// </summary>
 	public class UrlContextExtension : AbstractContextExtension
 	{
 		public override void BindExtensionModels()

@@ -10,10 +10,6 @@ using Ownion.EventDispatcher;
 
 namespace Prisaro.Context.Extension
 {
-	/// <summary>
-	/// Plugs the rewarded videos into a context: their model, the controllers of their settings, of a shop video
-	/// asked for and of a daily or shop video watched, and the ad SDK's wrapper.
-	/// </summary>
 	public class VideoRewardedExtension : AbstractContextExtension
 	{
 		#region "Public methods"

@@ -7,10 +7,6 @@ using UnityEngine;
 
 namespace Prisaro.Controller.Customization
 {
-	/// <summary>
-	/// Reads the customization data the event names from the customization bundle: the customization sets, or
-	/// the items' mesh, texture or material infos.
-	/// </summary>
 	public class CustomizationInitializationController : AbstractController
 	{
 		private CustomizationModel _customizationModel;

@@ -3,9 +3,6 @@ using Prisaro.Model;
 
 namespace Prisaro.Controller.Customization
 {
-	/// <summary>
-	/// Sets up the customization shaders once for the scene.
-	/// </summary>
 	public class CustomizationShadersInitializationController : AbstractController
 	{
 		public override void Execute()

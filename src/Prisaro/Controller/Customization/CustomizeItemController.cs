@@ -8,9 +8,6 @@ using Prisaro.Type.Customization;
 
 namespace Prisaro.Controller.Customization
 {
-	/// <summary>
-	/// Puts the event's item on its owner, in place of the item of the same subcategory it wore.
-	/// </summary>
 	public class CustomizeItemController : AbstractController
 	{
 		private CustomizationModel _customizationModel;

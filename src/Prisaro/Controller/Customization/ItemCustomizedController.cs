@@ -4,9 +4,6 @@ using Prisaro.Model.Customization;
 
 namespace Prisaro.Controller.Customization
 {
-	/// <summary>
-	/// The view has put the event's item on its owner: once all its items are on, the owner is customized.
-	/// </summary>
 	public class ItemCustomizedController : AbstractController
 	{
 		private CustomizationModel _customizationModel;

@@ -7,10 +7,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller.Customization
 {
-	/// <summary>
-	/// Dresses a horse of the store (not the player's yet): with the event's items, or, when it gives none,
-	/// with the customization set of the event's horse item.
-	/// </summary>
 	public class StartBuyableHorseCustomizationController : AbstractController
 	{
 		private CustomizationModel _customizationModel;

@@ -7,10 +7,6 @@ using Prisaro.Type;
 
 namespace Prisaro.Controller.Customization
 {
-	/// <summary>
-	/// Dresses an owner (rider or horse) as a whole: with the event's items, or, when it gives none, with the
-	/// items the owner has equipped.
-	/// </summary>
 	public class StartCustomizationController : AbstractController
 	{
 		private CustomizationModel _customizationModel;

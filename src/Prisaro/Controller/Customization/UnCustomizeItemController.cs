@@ -5,9 +5,6 @@ using Prisaro.Model.Customization;
 
 namespace Prisaro.Controller.Customization
 {
-	/// <summary>
-	/// Takes the event's item off its owner.
-	/// </summary>
 	public class UnCustomizeItemController : AbstractController
 	{
 		private CustomizationModel _customizationModel;

@@ -2,10 +2,6 @@ using Ownion.Mediator;
 
 namespace Prisaro.Type.Customization
 {
-	/// <summary>
-	/// Who wears customization items: the rider (InventoryModel.RIDER_OWNER_ID) or a horse (its id), as shown
-	/// by a view (source, the mediator that dresses it).
-	/// </summary>
 	public class CustomizationOwner
 	{
 		private AbstractMediator _source;

@@ -2,9 +2,6 @@ using System.Collections.Generic;
 
 namespace Prisaro.Type.Customization
 {
-	/// <summary>
-	/// A set of items worn together.
-	/// </summary>
 	public class CustomizationSet
 	{
 		private int _uniqueId;

@@ -1,8 +1,5 @@
 namespace Prisaro.Type.Customization
 {
-	/// <summary>
-	/// An item to take off its owner: which of its meshes, textures and materials to destroy.
-	/// </summary>
 	public class DestroyItemParameters
 	{
 		public CustomizationOwner owner;

@@ -1,8 +1,5 @@
 namespace Prisaro.Type.Customization
 {
-	/// <summary>
-	/// An item to put on its owner: which of its meshes, textures and materials to instanciate.
-	/// </summary>
 	public class InstanciateItemParameters
 	{
 		public CustomizationOwner owner;

@@ -4,10 +4,6 @@ using UnityEngine;
 
 namespace Prisaro.Type.Customization
 {
-	/// <summary>
-	/// An item being put on its owner: its mesh, texture and material infos for the owner's gender, and the
-	/// meshes and textures loaded for them by name (null until loaded).
-	/// </summary>
 	public class LoadingItemAsset
 	{
 		public uint itemId;

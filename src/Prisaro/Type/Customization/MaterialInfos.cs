@@ -1,8 +1,5 @@
 namespace Prisaro.Type.Customization
 {
-	/// <summary>
-	/// The materials an item sets on its owner, by id.
-	/// </summary>
 	public class MaterialInfos
 	{
 		private uint _uId;

@@ -1,8 +1,5 @@
 namespace Prisaro.Type.Customization
 {
-	/// <summary>
-	/// A mesh of an item: its asset and bundle.
-	/// </summary>
 	public class MeshChunk
 	{
 		private string _meshFullName;

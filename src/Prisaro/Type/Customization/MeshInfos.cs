@@ -3,9 +3,6 @@ using System.Collections.Generic;
 
 namespace Prisaro.Type.Customization
 {
-	/// <summary>
-	/// The meshes an item puts on its owner, by id; two are the same when their ids are.
-	/// </summary>
 	public class MeshInfos : IComparable<MeshInfos>
 	{
 		private uint _uId;

@@ -3,10 +3,6 @@ using UnityEngine;
 
 namespace Prisaro.Type.Customization
 {
-	/// <summary>
-	/// A texture of an item: its asset and bundle, the subcategory chunk it paints, whether it is a color ramp,
-	/// and where it goes on the target texture (coordinates and size, in 0..1).
-	/// </summary>
 	public class TextureChunk
 	{
 		private string _textureFullName;

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 
 namespace Prisaro.Type.Customization
 {
-	/// <summary>
-	/// The textures an item paints, by id; two are the same when their ids are.
-	/// </summary>
 	public class TextureInfos : IComparable<TextureInfos>
 	{
 		private uint _uId;

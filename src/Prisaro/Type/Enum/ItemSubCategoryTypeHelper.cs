@@ -2,10 +2,6 @@ using System.Collections.Generic;
 
 namespace Prisaro.Type.Enum
 {
-	/// <summary>
-	/// Which item subcategories belong to the rider or to the horse, which are color variants, and the variant
-	/// subcategory of an item's subcategory.
-	/// </summary>
 	public static class ItemSubCategoryTypeHelper
 	{
 		public static readonly List<ItemSubCategoryType> RIDER_COLOR_VARIANT_SUBCATEGORIES = new List<ItemSubCategoryType>
@@ -52,7 +48,6 @@ namespace Prisaro.Type.Enum
 			ItemSubCategoryType.TERTIARY_COAT
 		};
 
-		/// <summary>The subcategory of the color variants of an item of subCategory, NONE if it has none.</summary>
 		public static ItemSubCategoryType GetVariantCategoryType(this ItemSubCategoryType subCategory)
 		{
 			switch (subCategory)

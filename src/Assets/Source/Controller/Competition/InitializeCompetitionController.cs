@@ -8,9 +8,6 @@ using Prisaro.Type;
 
 namespace Assets.Source.Controller.Competition
 {
-	/// <summary>
-	/// Reads the game's competitions, then the player's state in them from the server (unlocked, last start).
-	/// </summary>
 	public class InitializeCompetitionController : AbstractController
 	{
 		private static readonly string COMPETITIONS = "competitions";

@@ -8,10 +8,6 @@ using Prisaro.Type.Enum;
 
 namespace Assets.Source.Controller.Competition
 {
-	/// <summary>
-	/// Skips the wait before the event's competition can start again, for hard currency (SkipTimer's price of
-	/// the time left, charged by the server).
-	/// </summary>
 	public class SkipCompetitionTimerController : AbstractController
 	{
 		private CompetitionModel _competitionModel;

@@ -7,9 +7,6 @@ using Prisaro.Type;
 
 namespace Assets.Source.Controller.Competition
 {
-	/// <summary>
-	/// Starts the event's competition on the server: its wait before the next start begins.
-	/// </summary>
 	public class StartCompetitionController : AbstractController
 	{
 		private static readonly string LAST_PLAY = "last_play";

@@ -8,9 +8,6 @@ using Prisaro.Type.Enum;
 
 namespace Assets.Source.Controller.Competition
 {
-	/// <summary>
-	/// Unlocks the event's special competition on the server, for its price in hard currency.
-	/// </summary>
 	public class UnlockCompetitionController : AbstractController
 	{
 		private CompetitionModel _competitionModel;

@@ -1,8 +1,5 @@
 namespace Assets.Source.Type.Enum
 {
-	/// <summary>
-	/// The places of a map that are not quests.
-	/// </summary>
 	public enum CustomPlaceEnum
 	{
 		NONE,

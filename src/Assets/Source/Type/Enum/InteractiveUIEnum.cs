@@ -1,8 +1,5 @@
 namespace Assets.Source.Type.Enum
 {
-	/// <summary>
-	/// The parts of the UI that quests lock, highlight or activate.
-	/// </summary>
 	public enum InteractiveUIEnum
 	{
 		NONE,

@@ -1,8 +1,5 @@
 namespace Assets.Source.View.Map
 {
-	/// <summary>
-	/// What a marker on the map shows.
-	/// </summary>
 	public enum IconViewEnum
 	{
 		STORY,

@@ -4,10 +4,6 @@ using UnityEngine;
 
 namespace Avocadow.AI.Core.Msa
 {
-	/// <summary>
-	/// A character of the simulation: the player, a horse, an NPC. Its body in the scene is its actor; what it
-	/// can do are its modules, found by type. Each agent has its own id, given when it is made.
-	/// </summary>
 	public class Agent
 	{
 		private static uint _nextId = 1;
@@ -39,14 +35,12 @@ namespace Avocadow.AI.Core.Msa
 			set { _actor = value; }
 		}
 
-		/// <summary>The environment the agent was added to (Environment.AddAgent).</summary>
 		public Environment environment
 		{
 			get { return _environment; }
 			set { _environment = value; }
 		}
 
-		/// <summary>Where the agent stands: its actor's place in the scene, else its body's origin.</summary>
 		public Vector3 position
 		{
 			get
@@ -60,7 +54,6 @@ namespace Avocadow.AI.Core.Msa
 			}
 		}
 
-		/// <summary>Where the agent faces: its actor's direction in the scene, else its body's.</summary>
 		public Vector3 direction
 		{
 			get
@@ -85,7 +78,6 @@ namespace Avocadow.AI.Core.Msa
 			AddModule((AbstractModule)module);
 		}
 
-		/// <summary>The agent's module of that type, or null.</summary>
 		public T GetModule<T>() where T : AbstractModule
 		{
 			foreach (AbstractModule module in _modules)

@@ -3,10 +3,6 @@ using Avocadow.AI.Core.Msa.Module;
 
 namespace Avocadow.AI.Core.Msa
 {
-	/// <summary>
-	/// The simulation the agents live in: its agents (found by id), its teams (found by name); timeScale slows
-	/// or speeds its time (1: normal). Update brings the agents' sight up to date.
-	/// </summary>
 	public class Environment
 	{
 		private float _timeScale = 1f;
@@ -19,7 +15,6 @@ namespace Avocadow.AI.Core.Msa
 			set { _timeScale = value; }
 		}
 
-		/// <summary>True while the simulation's time runs (time scale above zero).</summary>
 		public bool running
 		{
 			get { return _timeScale > 0f; }
@@ -36,7 +31,6 @@ namespace Avocadow.AI.Core.Msa
 			_agents.Add(agent);
 		}
 
-		/// <summary>The agent of that id in the environment, or null.</summary>
 		public Agent GetAgentById(uint id)
 		{
 			foreach (Agent agent in _agents)
@@ -49,7 +43,6 @@ namespace Avocadow.AI.Core.Msa
 			return null;
 		}
 
-		/// <summary>The team of that name, made the first time it is asked for.</summary>
 		public Team GetTeamByName(string name)
 		{
 			Team team;
@@ -61,7 +54,6 @@ namespace Avocadow.AI.Core.Msa
 			return team;
 		}
 
-		/// <summary>A step of the simulation: each agent's vision looks at the agents it watches.</summary>
 		public void Update()
 		{
 			foreach (Agent agent in _agents.ToArray())

@@ -2,9 +2,6 @@ using System.Collections.Generic;
 
 namespace Avocadow.AI.Core.Msa
 {
-	/// <summary>
-	/// A named group of agents of an environment (the NPCs ...).
-	/// </summary>
 	public class Team
 	{
 		private string _name;

@@ -2,10 +2,6 @@ using Signal;
 
 namespace Avocadow.AI.Core.Msa
 {
-	/// <summary>
-	/// A timer of a simulation's environment, run in the game's time: it ticks when its time has run out, then
-	/// loops (looped) if it loops, else stops.
-	/// </summary>
 	public class Timer
 	{
 		private Ownion.Type.Timer _timer;
@@ -21,7 +17,6 @@ namespace Avocadow.AI.Core.Msa
 			_timer.looped.Bind(LoopedHandler);
 		}
 
-		/// <summary>A timer of the given seconds that ticks every tickDelay seconds.</summary>
 		public Timer(float time, float tickDelay, bool autoStart, Environment environment)
 		{
 			_environment = environment;

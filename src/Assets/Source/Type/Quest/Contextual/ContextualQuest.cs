@@ -6,10 +6,6 @@ using UnityEngine;
 
 namespace Assets.Source.Type.Quest.Contextual
 {
-	/// <summary>
-	/// A quest played once, the first time the player meets its context: the application entering its
-	/// applicationState, or its popup (popupId) shown, as its mode says.
-	/// </summary>
 	public class ContextualQuest : AbstractQuest
 	{
 		private string _title;

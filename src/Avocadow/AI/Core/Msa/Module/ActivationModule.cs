@@ -3,11 +3,6 @@ using Signal;
 
 namespace Avocadow.AI.Core.Msa.Module
 {
-	/// <summary>
-	/// The agent's waking: an agent starts asleep and is resumed (resumed tells it) when an agent comes within
-	/// its zone (Activation.frustumSize). Update wakes the agents of the environment whose zone holds this
-	/// module's agent.
-	/// </summary>
 	public class ActivationModule : AbstractModule
 	{
 		private Activation _activation;
@@ -24,7 +19,6 @@ namespace Avocadow.AI.Core.Msa.Module
 			get { return _resumed; }
 		}
 
-		/// <summary>Wakes each sleeping agent of the environment whose zone holds this module's agent.</summary>
 		public void Update(Environment environment)
 		{
 			foreach (Agent agent in environment.agents.ToArray())

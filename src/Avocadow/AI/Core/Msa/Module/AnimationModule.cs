@@ -6,11 +6,6 @@ using UnityEngine;
 
 namespace Avocadow.AI.Core.Msa.Module
 {
-	/// <summary>
-	/// The agent's animations: an animation locked (playing and not to be cut) is told by IsLocked.
-	/// animatorStateChanged tells each state the animator leaves (the animator and the state's hash), and the
-	/// callbacks bound to a state's end hear that state end.
-	/// </summary>
 	public class AnimationModule : AbstractModule
 	{
 		private List<string> _locked = new List<string>();
@@ -43,7 +38,6 @@ namespace Avocadow.AI.Core.Msa.Module
 			ended.Bind(callback);
 		}
 
-		/// <summary>The animator left this state: its end is told.</summary>
 		public void EndAnimation(Animator animator, string state)
 		{
 			Tuple<Animator, int> info = new Tuple<Animator, int>(animator, state.GetHashCode());

@@ -3,9 +3,6 @@ using UnityEngine;
 
 namespace Avocadow.AI.Core.Msa.Module
 {
-	/// <summary>
-	/// The agent's body: where it stands, where it faces, and its settings (the sphere it fills).
-	/// </summary>
 	public class BodyModule : AbstractModule
 	{
 		private Vector3 _position;
@@ -19,13 +16,11 @@ namespace Avocadow.AI.Core.Msa.Module
 			_body = body;
 		}
 
-		/// <summary>Where the body stands.</summary>
 		public Vector3 Origin
 		{
 			get { return _position; }
 		}
 
-		/// <summary>Where the body faces.</summary>
 		public Quaternion Rotation
 		{
 			get { return _rotation; }

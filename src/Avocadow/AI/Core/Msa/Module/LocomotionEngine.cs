@@ -1,9 +1,5 @@
 namespace Avocadow.AI.Core.Msa.Module
 {
-	/// <summary>
-	/// The motion of an agent: its speed and the speed it heads for (up to maxSpeed), how fast it turns, how fast
-	/// it slows down.
-	/// </summary>
 	public class LocomotionEngine
 	{
 		private float _speed;

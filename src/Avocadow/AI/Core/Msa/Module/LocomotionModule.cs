@@ -2,9 +2,6 @@ using UnityEngine;
 
 namespace Avocadow.AI.Core.Msa.Module
 {
-	/// <summary>
-	/// How the agent moves: its actor in the scene, its engine, and the point it turns to (LookAt).
-	/// </summary>
 	public class LocomotionModule : AbstractModule
 	{
 		private IActor _actor;
@@ -26,7 +23,6 @@ namespace Avocadow.AI.Core.Msa.Module
 			get { return _engine; }
 		}
 
-		/// <summary>The point the agent turns to (LookAt); its actor tells completeLookAt once turned.</summary>
 		public Vector3 lookAtTarget
 		{
 			get { return _lookAtTarget; }

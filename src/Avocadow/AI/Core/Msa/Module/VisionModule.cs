@@ -6,10 +6,6 @@ using UnityEngine;
 
 namespace Avocadow.AI.Core.Msa.Module
 {
-	/// <summary>
-	/// What the agent sees: the agents within its vision sphere and field of view. The callbacks bound to an
-	/// agent's id (BindOnSight) hear that agent come into sight; Update looks again.
-	/// </summary>
 	public class VisionModule : AbstractModule
 	{
 		private Vision _vision;
@@ -42,7 +38,6 @@ namespace Avocadow.AI.Core.Msa.Module
 			}
 		}
 
-		/// <summary>Looks at each watched agent of the environment: one that comes into sight is told.</summary>
 		public void Update(Environment environment)
 		{
 			foreach (uint agentId in new List<uint>(_onSight.Keys))
