@@ -230,3 +230,19 @@ namespace Ownion.Perf
 namespace Ownion.Resource
 {
 }
+
+namespace Avocadow.Measure
+{
+}
+
+namespace Assets.Source.AI.Core
+{
+}
+
+namespace Assets.Source.Type.QuestTool.Type.Condition
+{
+}
+
+namespace Ownion.Behaviourcore.base_graph.element
+{
+}

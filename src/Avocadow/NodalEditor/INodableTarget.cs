@@ -1,0 +1,6 @@
+namespace Avocadow.NodalEditor
+{
+	public interface INodableTarget
+	{
+	}
+}
