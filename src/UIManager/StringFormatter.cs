@@ -49,5 +49,10 @@ namespace UIManager
 			}
 			return string.Format("{0}s", seconds);
 		}
+
+		public static string GetHMFormatedTime(int seconds)
+		{
+			return string.Format("{0}h {1:00}m", seconds / HOUR, (seconds % HOUR) / MINUTE);
+		}
 	}
 }

@@ -182,6 +182,11 @@ namespace GameServer
 			{
 				achievements.Add(new JObject(new JProperty("achievement_id", achievement.Key), new JProperty("level", achievement.Value)));
 			}
+			JArray hiddenCollectibles = new JArray();
+			foreach (KeyValuePair<int, int> hiddenCollectible in player.hiddenCollectibles)
+			{
+				hiddenCollectibles.Add(new JObject(new JProperty("hidden_collectible_id", hiddenCollectible.Key), new JProperty("collected_at", hiddenCollectible.Value)));
+			}
 			return new JObject(
 				new JProperty("first_connection", firstConnection),
 				new JProperty("player", PlayerJson(player)),
@@ -192,6 +197,8 @@ namespace GameServer
 				new JProperty("trainings", trainings),
 				new JProperty("challenges", challenges),
 				new JProperty("visible_activities", activities),
+				new JProperty("hidden_collectible_timers", hiddenCollectibles),
+				new JProperty("hidden_collectible_reset_timestamp", now - now % 86400),
 				new JProperty("timestamp", now));
 		}
 

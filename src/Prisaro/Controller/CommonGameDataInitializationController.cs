@@ -20,6 +20,8 @@ namespace Prisaro.Controller
 		private static readonly string TIMESTAMP = "timestamp";
 		private static readonly string TRAINERS = "trainers";
 		private static readonly string TRAININGS = "trainings";
+		private static readonly string HIDDEN_COLLECTIBLE_TIMERS = "hidden_collectible_timers";
+		private static readonly string HIDDEN_COLLECTIBLE_RESET_TIMESTAMP = "hidden_collectible_reset_timestamp";
 
 		public static readonly object loading = new object();
 
@@ -58,6 +60,7 @@ namespace Prisaro.Controller
 			Dispatcher.Dispatch(new MetricEvent(MetricEvent.RECEIVE_JSON, json.ToArray<JSON>(METRICS)));
 			Dispatcher.Dispatch(new MVCEvent(TrophyEvent.INITIALIZE));
 			Dispatcher.Dispatch(new MVCEvent<JSON[]>(AchievementEvent.INITIALIZE, json.ToArray<JSON>(ACHIEVEMENTS)));
+			Dispatcher.Dispatch(new InitHiddenCollectibleEvent(InitHiddenCollectibleEvent.INIT, json.ToArray<JSON>(HIDDEN_COLLECTIBLE_TIMERS), json.ToInt(HIDDEN_COLLECTIBLE_RESET_TIMESTAMP)));
 			Dispatcher.Dispatch(new LoadingScreenEvent(LoadingScreenEvent.LOADED, loading));
 			if (!connected)
 			{

@@ -8,6 +8,7 @@ namespace Prisaro.Model
 	{
 		private bool _isCompetition;
 		private int _sceneId;
+		private int _previewSceneId;
 
 		public static readonly Dictionary<MapEnum, string> MAP_NAMES = new Dictionary<MapEnum, string>()
 		{
@@ -19,6 +20,12 @@ namespace Prisaro.Model
 		{
 			get { return _sceneId; }
 			set { _sceneId = value; }
+		}
+
+		public int previewSceneId
+		{
+			get { return _previewSceneId; }
+			set { _previewSceneId = value; }
 		}
 
 		public bool isCompetition

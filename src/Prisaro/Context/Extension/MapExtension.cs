@@ -1,4 +1,6 @@
 using Ownion.Context;
+using Prisaro.Controller;
+using Prisaro.Event;
 using Prisaro.Model;
 
 namespace Prisaro.Context.Extension
@@ -8,6 +10,12 @@ namespace Prisaro.Context.Extension
 		public override void BindExtensionModels()
 		{
 			BindModel<MapModel>();
+			BindModel<HiddenCollectibleModel>();
+		}
+
+		public override void BindExtensionControllers()
+		{
+			BindController<InitializeHiddenCollectibleController>(InitHiddenCollectibleEvent.INIT);
 		}
 	}
 }

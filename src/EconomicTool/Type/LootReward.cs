@@ -1,0 +1,8 @@
+namespace EconomicTool.Type
+{
+	public class LootReward
+	{
+		public int softCurrency;
+		public int hardCurrency;
+	}
+}
