@@ -5,7 +5,9 @@ using Ownion.Model;
 using System.Threading;
 using GameServer;
 using Prisaro.Context;
+using Prisaro.Mediator;
 using Prisaro.Model;
+using Prisaro.Service;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -27,18 +29,19 @@ namespace Prisaro.Example
 
 			SceneManager.sceneLoaded += SceneLoadedHandler;
 			StartOpeningScreen();
-			for (int frame = 0; frame < MAX_FRAMES && !MapFilled(); frame++)
+			for (int frame = 0; frame < MAX_FRAMES && !StartQueueDone(); frame++)
 			{
 				EngineLoop.Frame();
 				Thread.Sleep(20);
 			}
 			server.Dispose();
-			if (!MapFilled())
+			if (!StartQueueDone())
 			{
 				return 1;
 			}
 			HorsesModel horses = _mainContext.GetModel<HorsesModel>();
 			Console.WriteLine("map " + _mainContext.sceneId + ": " + horses.horses.Count + " horse(s), riding horse " + horses.GetCurrentHorse().id + "; " + _currencyModel.softCurrency + " soft, " + _currencyModel.hardCurrency + " hard currency; application state " + _mainContext.GetModel<ApplicationModel>().applicationState);
+			Console.WriteLine("start queue done: daily reward day " + _mainContext.GetModel<DailyRewardModel>().dailyRewardCollectedDay + " collected, " + _mainContext.GetModel<CrossRewardModel>().questIdCrossRewards.Count + " cross reward(s), " + _mainContext.GetService<DuplicatedItemsService>().duplicatedItemCount + " duplicated item(s)");
 			return 0;
 		}
 
@@ -52,6 +55,11 @@ namespace Prisaro.Example
 		private static bool MapFilled()
 		{
 			return _mainContext != null && _mainContext.GetModel<HorsesModel>().state == ModelState.READY;
+		}
+
+		private static bool StartQueueDone()
+		{
+			return MapFilled() && _mainContext.GetModel<StartingApplicationModel>().state == ModelState.READY;
 		}
 
 		private static void SceneLoadedHandler(Scene scene, LoadSceneMode mode)
@@ -75,6 +83,12 @@ namespace Prisaro.Example
 					}
 				}
 				root.SetActive(true);
+			}
+			else if (scene.name == "UIScene")
+			{
+				ChallengeManagerMediator challenges = new GameObject("Challenges").AddComponent<ChallengeManagerMediator>();
+				challenges.challengeHalo = new GameObject("Challenge halo");
+				new GameObject("Puzzle pieces").AddComponent<PuzzlePieceManagerMediator>();
 			}
 		}
 	}

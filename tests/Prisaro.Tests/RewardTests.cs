@@ -2,6 +2,7 @@ using System;
 using System.Reflection;
 using Assets.Source.Type.Enum;
 using Ownion.Event;
+using Ownion.Model;
 using Prisaro.Context;
 using Prisaro.Event;
 using Prisaro.Mediator;
@@ -54,6 +55,38 @@ namespace Prisaro.Tests
 		{
 			context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, state));
 			EngineLoop.Frame();
+		}
+
+		// The map's scenes hold the challenge and puzzle-piece managers, which end the loading.
+		private static MainContext LoadMapScenes(GameHost host)
+		{
+			typeof(Prisaro.Context.Extension.CrossRewardExtention).GetField("_alreadyDispatchAtStart", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+			MainContext context = host.EnterMap();
+			Put<ChallengeManagerMediator>(new GameObject("Challenges"));
+			new GameObject("Puzzle pieces").AddComponent<PuzzlePieceManagerMediator>();
+			Assert.True(host.RunUntil(() => context.GetModel<StartingApplicationModel>().state == ModelState.READY));
+			return context;
+		}
+
+		[Fact]
+		public void OnceTheMapIsLoadedTheStartQueueGivesTheDailyRewardTheCrossRewardsAndCountsTheDuplicatedItems()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.server.game.data.dailyRewardSoftCurrency[0] = 40;
+				host.server.game.data.crossRewards[7] = new GameServer.CrossRewardData();
+				GameServer.Player player = host.CreatePlayer();
+				player.crossRewards[7] = new GameServer.PlayerCrossReward() { questId = 7, code = "A1", endDate = GameServer.Game.now + 3600 };
+				player.items[2001] = 3;
+
+				MainContext context = LoadMapScenes(host);
+
+				Assert.Equal(340, player.softCurrency);
+				Assert.Equal(340, context.GetModel<CurrencyModel>().softCurrency);
+				Assert.Equal(0, context.GetModel<DailyRewardModel>().dailyRewardCollectedDay);
+				Assert.Equal("A1", context.GetModel<CrossRewardModel>().questIdCrossRewards[7].code);
+				Assert.Equal(2, context.GetService<Prisaro.Service.DuplicatedItemsService>().duplicatedItemCount);
+			}
 		}
 
 		[Fact]
