@@ -246,3 +246,11 @@ namespace Assets.Source.Type.QuestTool.Type.Condition
 namespace Ownion.Behaviourcore.base_graph.element
 {
 }
+
+namespace Prisaro.Model.Module.Reward
+{
+}
+
+namespace System.Diagnostics.Contracts
+{
+}
