@@ -1,3 +1,4 @@
+using OwnionLang.Type;
 using UnityEngine;
 
 namespace Prisaro.Asset
@@ -6,5 +7,11 @@ namespace Prisaro.Asset
 	{
 		public static readonly string TITLE = "Title";
 		public static readonly string CONTENT = "ContentText";
+
+		[Header("REACH_HORSES_COUNT_LIMIT_TITLE_TUPLE")]
+		public TranslationTuple REACH_HORSES_COUNT_LIMIT_TITLE_TUPLE = new TranslationTuple();
+
+		[Header("REACH_HORSES_COUNT_LIMIT_CONTENT_TUPLE")]
+		public TranslationTuple REACH_HORSES_COUNT_LIMIT_CONTENT_TUPLE = new TranslationTuple();
 	}
 }

@@ -26,6 +26,7 @@ namespace Prisaro.Model
 		private Signal<bool> _initialized = new Signal<bool>();
 		private Signal<bool> _accountReset = new Signal<bool>();
 		private Signal<int> _playerConnected = new Signal<int>();
+		private Signal<int> _genderChanged = new Signal<int>();
 
 		#region Properties
 		public int playerId
@@ -55,7 +56,16 @@ namespace Prisaro.Model
 		public int genderId
 		{
 			get { return _genderId; }
-			set { _genderId = value; }
+			set
+			{
+				_genderId = value;
+				_genderChanged.Execute(value);
+			}
+		}
+
+		public Signal<int> genderChanged
+		{
+			get { return _genderChanged; }
 		}
 
 		public int activeHorseId

@@ -45,6 +45,11 @@ namespace Prisaro.Service
 			loaded.Execute(assetName);
 		}
 
+		public Sprite LoadSpriteAsset(string assetName)
+		{
+			return Load<Sprite>(string.Empty, assetName);
+		}
+
 		public void DoneWith(string assetName)
 		{
 			Asset<Object> asset;

@@ -9,7 +9,7 @@ namespace UnityEngine.UI
 	{
 		private readonly List<Toggle> _toggles = new List<Toggle>();
 
-		internal void RegisterToggle(Toggle toggle)
+		public void RegisterToggle(Toggle toggle)
 		{
 			if (!_toggles.Contains(toggle))
 			{
@@ -17,12 +17,12 @@ namespace UnityEngine.UI
 			}
 		}
 
-		internal void UnregisterToggle(Toggle toggle)
+		public void UnregisterToggle(Toggle toggle)
 		{
 			_toggles.Remove(toggle);
 		}
 
-		internal void NotifyToggleOn(Toggle toggle)
+		public void NotifyToggleOn(Toggle toggle)
 		{
 			foreach (Toggle other in _toggles.ToArray())
 			{

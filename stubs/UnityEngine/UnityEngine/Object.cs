@@ -37,27 +37,80 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-			GameObject copy = new GameObject(source.name + "(Clone)");
+			Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
+			GameObject copy = CopyHierarchy(source, copies);
+			copy.name = source.name + "(Clone)";
+			foreach (KeyValuePair<Object, Object> pair in new List<KeyValuePair<Object, Object>>(copies))
+			{
+				if (pair.Key is Component && !(pair.Key is Transform))
+				{
+					CopyFields(pair.Key, pair.Value, copies);
+				}
+			}
+			ActivateHierarchy(source, copies);
+			return (T)copies[original];
+		}
+
+		// The copy is built inactive, its references inside the original pointed at their copies, then woken as
+		// the original is, as Unity's Instantiate does.
+		private static GameObject CopyHierarchy(GameObject source, Dictionary<Object, Object> copies)
+		{
+			GameObject copy = new GameObject(source.name);
+			copy.SetActive(false);
+			copies[source] = copy;
+			copies[source.transform] = copy.transform;
 			foreach (Component component in source.GetComponents<Component>())
 			{
-				if (component is Transform)
+				if (!(component is Transform))
 				{
-					continue;
-				}
-				Component added = copy.AddComponent(component.GetType());
-				for (System.Type type = component.GetType(); type != typeof(MonoBehaviour) && type != typeof(Component); type = type.BaseType)
-				{
-					foreach (System.Reflection.FieldInfo field in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
-					{
-						field.SetValue(added, field.GetValue(component));
-					}
+					copies[component] = copy.AddComponent(component.GetType());
 				}
 			}
-			if (original is GameObject)
+			foreach (Transform child in source.transform.children)
 			{
-				return (T)(Object)copy;
+				CopyHierarchy(child.gameObject, copies).transform.SetParent(copy.transform);
 			}
-			return (T)(Object)System.Array.Find(copy.GetComponents<Component>(), c => c.GetType() == original.GetType());
+			return copy;
+		}
+
+		// What Unity serializes is copied: a script's public and [SerializeField] fields, an engine part's settings;
+		// an engine part's own events and lists stay its own.
+		private static void CopyFields(Object source, Object copy, Dictionary<Object, Object> copies)
+		{
+			for (System.Type type = source.GetType(); type != typeof(MonoBehaviour) && type != typeof(Component); type = type.BaseType)
+			{
+				bool engine = type.Assembly == typeof(Object).Assembly;
+				foreach (System.Reflection.FieldInfo field in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+				{
+					if (!engine && !field.IsPublic && !field.IsDefined(typeof(SerializeField), false))
+					{
+						continue;
+					}
+					object value = field.GetValue(source);
+					Object reference = value as Object;
+					if (!ReferenceEquals(reference, null))
+					{
+						if (copies.ContainsKey(reference))
+						{
+							value = copies[reference];
+						}
+					}
+					else if (engine && value != null && !(value is string) && !field.FieldType.IsValueType)
+					{
+						continue;
+					}
+					field.SetValue(copy, value);
+				}
+			}
+		}
+
+		private static void ActivateHierarchy(GameObject source, Dictionary<Object, Object> copies)
+		{
+			((GameObject)copies[source]).SetActive(source.activeSelf);
+			foreach (Transform child in source.transform.children)
+			{
+				ActivateHierarchy(child.gameObject, copies);
+			}
 		}
 
 		public static void DontDestroyOnLoad(Object obj)

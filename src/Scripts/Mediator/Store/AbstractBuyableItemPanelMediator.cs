@@ -179,7 +179,7 @@ namespace Prisaro.Mediator
         private void OnBuyingItemValidated(int popupId)
         {
             _waitForConfirmation = false;
-            Dispatcher.Dispatch(new PlayerItemEvent(StoreEvent.BUY_ITEM, new List<uint> { _storeItem.itemId }, SourceType.STORE, new List<bool> { _storeItem.discount != 0 }, 0, false));
+            Dispatcher.Dispatch(new PlayerItemEvent(StoreEvent.BUY_ITEM, new List<uint> { _storeItem.itemId }, SourceType.SHOP, new List<bool> { _storeItem.discount != 0 }, 0, false));
         }
 
         private void OnBuyingCyclicItemValidated(int popupId)
