@@ -246,3 +246,7 @@ namespace Assets.Source.Type.QuestTool.Type.Condition
 namespace Ownion.Behaviourcore.base_graph.element
 {
 }
+
+namespace Popup.Event
+{
+}

@@ -13,6 +13,11 @@ namespace UIManager
 			return price.ToString("N0", CultureInfo.InvariantCulture);
 		}
 
+		public static string GetFormatedRoundPrice(float price, float step)
+		{
+			return (System.Math.Round(price / step) * step).ToString("0.00", CultureInfo.InvariantCulture);
+		}
+
 		public static string GetFormatedTime(int seconds, bool forceHours, bool showDays)
 		{
 			int days = showDays ? seconds / DAY : 0;

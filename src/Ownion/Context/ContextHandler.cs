@@ -13,6 +13,11 @@ namespace Ownion.Context
 			return _instance;
 		}
 
+		public AbstractContext CurrentContext
+		{
+			get { return AbstractContext.current; }
+		}
+
 		internal Dictionary<System.Type, IModel> singletons
 		{
 			get { return _singletons; }

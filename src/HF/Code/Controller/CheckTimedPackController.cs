@@ -155,7 +155,7 @@ namespace Prisaro.Controller
 
 				TranslationTuple itemCategoryNameTuple = null;
 
-				if (item.subCategory == ItemSubCategory.None)
+				if (item.subCategory == ItemSubCategoryType.NONE)
 				{
 					itemCategoryNameTuple = _popup.itemMainCategoryTranslations.translationKeysByItemCategory[item.mainCategory];
 				}
@@ -180,12 +180,12 @@ namespace Prisaro.Controller
 						item.uniqueId == PowerUpModel.STAMINER_ID ||
 						item.uniqueId == PowerUpModel.JUMPER_ID)
 					{
-						packatkP = _itemPack.itemIds[i].v1;
+						packatkP = (uint)_itemPack.itemIds[i].v1;
 						continue;
 					}
 					else if (item.uniqueId == PowerUpModel.SUPER_POWER_ID)
 					{
-						packspeedP = _itemPack.itemIds[i].v1;
+						packspeedP = (uint)_itemPack.itemIds[i].v1;
 						continue;
 					}
 				}

@@ -226,7 +226,7 @@ namespace Prisaro.Mediator
         private void OnItemRemoved(uint itemId)
         {
             GetItems();
-            uint itemQuantity = _inventoryModel.GetItemQuantity(itemId);
+            uint itemQuantity = (uint)_inventoryModel.GetItemQuantity(itemId);
             if (itemQuantity != 0)
             {
                 OnItemsChanged(itemId);

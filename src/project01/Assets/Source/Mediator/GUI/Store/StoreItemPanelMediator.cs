@@ -458,7 +458,7 @@ namespace Prisaro.Mediator
 			                                                _langModel.GetText(_langModel.LoadFileFromName(UNLOCK_CYCLIC_SLOT_TITLE_TUPLE.file),UNLOCK_CYCLIC_SLOT_TITLE_TUPLE.key),
 			                                                _langModel.GetText(_langModel.LoadFileFromName(UNLOCK_CYCLIC_SLOT_CONTENT_TUPLE.file),UNLOCK_CYCLIC_SLOT_CONTENT_TUPLE.key),
 			                                                new Price(_storeModel.cyclicStoreConfiguration.unlockPrices[unlockedItem], 0),
-			                                                BoughtUnlockCyclicItem));
+			                                                BoughtUnlockCyclicItem, null));
 		}
 		
 		private void OnSelectCyclicShopItem(IdentifierWrapper itemIdWrapper, ItemUIBase itemUI, bool force = false)
@@ -544,7 +544,7 @@ namespace Prisaro.Mediator
 			
 			sortedItems.Sort(new ItemPriceComparer());
 
-			Dispatcher.Dispatch(new PlayerItemEvent(StoreEvent.BUY_ITEM, new List<uint>(){sortedItems[0].uniqueId}, SourceType.PURCHASE, new List<bool>(){true}, 0, true));
+			Dispatcher.Dispatch(new PlayerItemEvent(StoreEvent.BUY_ITEM, new List<uint>(){sortedItems[0].uniqueId}, SourceType.ITEM_PURCHASE, new List<bool>(){true}, 0, true));
 		}
 
 	}

@@ -1,0 +1,6 @@
+namespace Prisaro.Context
+{
+	public class CompetitionContext : MainContext
+	{
+	}
+}

@@ -1,0 +1,8 @@
+namespace Prisaro.Interface
+{
+	public interface IShowLoadingPopup
+	{
+		void ShowLoading();
+		void HideLoading();
+	}
+}

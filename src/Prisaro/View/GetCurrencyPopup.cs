@@ -1,0 +1,9 @@
+using Prisaro.Asset;
+
+namespace Prisaro.View
+{
+	public class GetCurrencyPopup : StandardPopup
+	{
+		public GetCurrencyTranslations currencyTranslations;
+	}
+}

@@ -1,0 +1,6 @@
+namespace Prisaro.View
+{
+	public class GiftStoreItemUI : StoreItemUI
+	{
+	}
+}

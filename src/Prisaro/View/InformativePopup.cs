@@ -1,0 +1,9 @@
+using Prisaro.Asset;
+
+namespace Prisaro.View
+{
+	public class InformativePopup : StandardPopup
+	{
+		public InformativePopupTranslations informativePopupTranslation;
+	}
+}

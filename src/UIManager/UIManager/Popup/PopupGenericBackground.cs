@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace UIManager.UIManager.Popup
+{
+	public class PopupGenericBackground : MonoBehaviour
+	{
+	}
+}
