@@ -8,6 +8,7 @@ namespace Prisaro.Service
 	public class MSDKPrimaryStoreService : AbstractService
 	{
 		public static readonly object externalLoading = new object();
+		private static readonly string CURRENCY = "EUR";
 
 		private Action<InventoryTransaction> _computeInventoryTransaction;
 		private Action<bool> _releaseInventoryTransaction;
@@ -54,7 +55,7 @@ namespace Prisaro.Service
 				{
 					onInitialized(result.status == MSDK.msdk_Status.MSDK_SUCCESS);
 				}
-			});
+			}, TransactionPaidHandler);
 		}
 
 		public bool BuyItem(string identifier)
@@ -65,6 +66,21 @@ namespace Prisaro.Service
 				CancelTransaction();
 			}
 			return started;
+		}
+
+		private void TransactionPaidHandler(MSDK.msdk_Transaction paid)
+		{
+			InventoryTransaction transaction = new InventoryTransaction(paid, System.Guid.NewGuid().ToString(), paid.product.m_price, CURRENCY);
+			if (_computeInventoryTransaction != null)
+			{
+				_computeInventoryTransaction(transaction);
+			}
+			_consumed.Execute(transaction);
+			if (_releaseInventoryTransaction != null)
+			{
+				_releaseInventoryTransaction(true);
+			}
+			_released.Execute(true);
 		}
 
 		private void CancelTransaction()
