@@ -247,6 +247,10 @@ namespace Ownion.Behaviourcore.base_graph.element
 {
 }
 
+namespace Popup.Event
+{
+}
+
 namespace Prisaro.Model.Module.Reward
 {
 }
