@@ -23,19 +23,9 @@ namespace GameServer
 			_data = data;
 		}
 
-		public GameData data
-		{
-			get { return _data; }
-		}
-
 		public List<Player> players
 		{
 			get { return _players; }
-		}
-
-		public List<string> debugLog
-		{
-			get { return _debugLog; }
 		}
 
 		public static int now
@@ -579,7 +569,6 @@ namespace GameServer
 			training.skillpoints = skillpoints;
 			training.start = now;
 			training.duration = (int)Math.Ceiling(skillpoints * _data.trainingSkillpointDuration);
-			training.tutorial = tutorial;
 			player.trainings.Add(training);
 
 			if (player.activeHorseId == horse.id)

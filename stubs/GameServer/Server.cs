@@ -23,10 +23,6 @@ namespace GameServer
 		private Thread _thread;
 		private string _url;
 
-		public Server() : this(new GameData())
-		{
-		}
-
 		public Server(GameData data)
 		{
 			_game = new Game(data);

@@ -10,7 +10,6 @@ namespace GameServer
 		public int skillpoints;
 		public int start;
 		public int duration;
-		public bool tutorial;
 
 		public int end
 		{

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not Unity's code): scenes are not written, so a load completes at the next
-// frame with an empty scene. A single load first destroys every object not kept by DontDestroyOnLoad; then
+// frame with an empty scene. A single load first destroys every root object; then
 // sceneLoaded is raised, where the host (the example, a test) puts the scene's context.
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -48,7 +48,7 @@ namespace UnityEngine.SceneManagement
 				{
 					foreach (GameObject go in GameObject.all.ToArray())
 					{
-						if (!go.keptOnLoad && go.transform.parent == null)
+						if (go.transform.parent == null)
 						{
 							Object.Destroy(go);
 						}

@@ -14,7 +14,6 @@ namespace UnityEngine.UI
 		public ButtonClickedEvent onClick
 		{
 			get { return _onClick; }
-			set { _onClick = value; }
 		}
 	}
 }

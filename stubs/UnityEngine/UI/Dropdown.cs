@@ -22,7 +22,6 @@ namespace UnityEngine.UI
 		public List<OptionData> options
 		{
 			get { return _options; }
-			set { _options = value; }
 		}
 
 		public int value

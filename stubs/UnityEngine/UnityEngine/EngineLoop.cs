@@ -89,15 +89,6 @@ namespace UnityEngine
 			Broadcast("LateUpdate");
 		}
 
-		public static bool RunUntil(Func<bool> condition, int maxFrames)
-		{
-			for (int i = 0; i < maxFrames && !condition(); i++)
-			{
-				Frame();
-			}
-			return condition();
-		}
-
 		public static void Focus(bool focus)
 		{
 			Broadcast("OnApplicationFocus", focus);

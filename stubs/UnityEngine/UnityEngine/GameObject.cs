@@ -10,7 +10,6 @@ namespace UnityEngine
 		private readonly List<Component> _components = new List<Component>();
 		private readonly Transform _transform;
 		private bool _active = true;
-		internal bool keptOnLoad;
 
 		public GameObject() : this("New Game Object")
 		{
@@ -26,11 +25,6 @@ namespace UnityEngine
 		public Transform transform
 		{
 			get { return _transform; }
-		}
-
-		public GameObject gameObject
-		{
-			get { return this; }
 		}
 
 		public bool activeSelf
@@ -72,9 +66,9 @@ namespace UnityEngine
 		{
 			foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				if (!_components.Exists(c => required.m_Type0.IsInstanceOfType(c)))
+				if (!_components.Exists(c => required.type.IsInstanceOfType(c)))
 				{
-					AddComponent(required.m_Type0);
+					AddComponent(required.type);
 				}
 			}
 			Component component = (Component)Activator.CreateInstance(type);

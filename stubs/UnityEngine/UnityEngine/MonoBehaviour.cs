@@ -13,10 +13,5 @@ namespace UnityEngine
 		{
 			return EngineLoop.StartCoroutine(this, routine);
 		}
-
-		public void StopAllCoroutines()
-		{
-			EngineLoop.StopCoroutines(this);
-		}
 	}
 }

@@ -60,32 +60,6 @@ namespace UnityEngine
 			return (T)(Object)System.Array.Find(copy.GetComponents<Component>(), c => c.GetType() == original.GetType());
 		}
 
-		public static void DontDestroyOnLoad(Object obj)
-		{
-			GameObject go = obj as GameObject;
-			if (go == null && obj is Component)
-			{
-				go = ((Component)obj).gameObject;
-			}
-			if (go != null)
-			{
-				go.keptOnLoad = true;
-			}
-		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			foreach (GameObject go in GameObject.all)
-			{
-				T found = go.GetComponent<T>();
-				if (found != null)
-				{
-					return found;
-				}
-			}
-			return null;
-		}
-
 		// A destroyed object compares equal to null, as in Unity.
 		public static bool operator ==(Object a, Object b)
 		{

@@ -1,26 +1,19 @@
-// Stand-in for the Unity engine (not Unity's code): a rotation turning a vector, computed for real.
+// Stand-in for the Unity engine (not Unity's code): a rotation turning a vector, computed for real:
+// with u the rotation's vector part, v' = v + 2w (u x v) + 2 u x (u x v).
 namespace UnityEngine
 {
 	public partial struct Quaternion
 	{
 		public static Vector3 operator *(Quaternion rotation, Vector3 point)
 		{
-			float x2 = rotation.x * 2f;
-			float y2 = rotation.y * 2f;
-			float z2 = rotation.z * 2f;
-			float xx = rotation.x * x2;
-			float yy = rotation.y * y2;
-			float zz = rotation.z * z2;
-			float xy = rotation.x * y2;
-			float xz = rotation.x * z2;
-			float yz = rotation.y * z2;
-			float wx = rotation.w * x2;
-			float wy = rotation.w * y2;
-			float wz = rotation.w * z2;
-			return new Vector3(
-				(1f - (yy + zz)) * point.x + (xy - wz) * point.y + (xz + wy) * point.z,
-				(xy + wz) * point.x + (1f - (xx + zz)) * point.y + (yz - wx) * point.z,
-				(xz - wy) * point.x + (yz + wx) * point.y + (1f - (xx + yy)) * point.z);
+			Vector3 u = new Vector3(rotation.x, rotation.y, rotation.z);
+			Vector3 t = Cross(u, point) * 2f;
+			return point - t * -rotation.w - Cross(t, u);
+		}
+
+		private static Vector3 Cross(Vector3 a, Vector3 b)
+		{
+			return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		}
 	}
 }

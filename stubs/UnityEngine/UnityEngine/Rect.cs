@@ -19,25 +19,21 @@ namespace UnityEngine
 		public float x
 		{
 			get { return _x; }
-			set { _x = value; }
 		}
 
 		public float y
 		{
 			get { return _y; }
-			set { _y = value; }
 		}
 
 		public float width
 		{
 			get { return _width; }
-			set { _width = value; }
 		}
 
 		public float height
 		{
 			get { return _height; }
-			set { _height = value; }
 		}
 
 		public bool Contains(Vector2 point)

@@ -8,7 +8,6 @@ namespace UnityEngine
 		public Material material
 		{
 			get { return _material; }
-			set { _material = value; }
 		}
 	}
 }

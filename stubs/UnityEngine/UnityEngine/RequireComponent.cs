@@ -7,11 +7,11 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public readonly System.Type m_Type0;
+		public readonly System.Type type;
 
 		public RequireComponent(System.Type requiredComponent)
 		{
-			m_Type0 = requiredComponent;
+			type = requiredComponent;
 		}
 	}
 }

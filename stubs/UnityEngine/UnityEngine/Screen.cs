@@ -1,14 +1,11 @@
-// Stand-in for the Unity engine (not Unity's code): the device's screen; its settings are kept, nothing turns.
+// Stand-in for the Unity engine (not Unity's code): the device's screen; nothing turns.
 namespace UnityEngine
 {
 	public static class Screen
 	{
-		private static ScreenOrientation _orientation = ScreenOrientation.AutoRotation;
-
 		public static ScreenOrientation orientation
 		{
-			get { return _orientation; }
-			set { _orientation = value; }
+			set { }
 		}
 
 		public static int width

@@ -3,10 +3,6 @@ namespace UnityEngine
 {
 	public enum ScreenOrientation
 	{
-		Portrait = 1,
-		PortraitUpsideDown = 2,
-		LandscapeLeft = 3,
-		LandscapeRight = 4,
-		AutoRotation = 5
+		AutoRotation
 	}
 }

@@ -14,7 +14,6 @@ namespace UnityEngine
 		Portuguese,
 		Russian,
 		Spanish,
-		ChineseSimplified,
-		Unknown
+		ChineseSimplified
 	}
 }

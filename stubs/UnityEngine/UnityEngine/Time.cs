@@ -20,7 +20,6 @@ namespace UnityEngine
 
 		public static float timeScale
 		{
-			get { return _timeScale; }
 			set { _timeScale = value; }
 		}
 

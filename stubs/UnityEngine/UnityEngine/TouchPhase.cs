@@ -4,9 +4,6 @@ namespace UnityEngine
 {
 	public enum TouchPhase
 	{
-		Began,
-		Moved,
-		Stationary,
 		Ended,
 		Canceled
 	}

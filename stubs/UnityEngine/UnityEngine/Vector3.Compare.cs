@@ -1,11 +1,9 @@
-// Stand-in for the Unity engine (not Unity's code): a 3D vector from x and y (z = 0), and vectors compared the
-// way Unity does, equal when nearer than 0.00001.
+// Stand-in for the Unity engine (not Unity's code): a 3D vector from x and y (z = 0), and vectors compared
+// coordinate by coordinate (the game compares a position with Vector3.zero to know whether it was set).
 namespace UnityEngine
 {
 	public partial struct Vector3
 	{
-		private const float EPSILON = 1e-5f;
-
 		public Vector3(float x, float y)
 		{
 			this.x = x;
@@ -15,10 +13,7 @@ namespace UnityEngine
 
 		public static bool operator ==(Vector3 a, Vector3 b)
 		{
-			float dx = a.x - b.x;
-			float dy = a.y - b.y;
-			float dz = a.z - b.z;
-			return dx * dx + dy * dy + dz * dz < EPSILON * EPSILON;
+			return a.x == b.x && a.y == b.y && a.z == b.z;
 		}
 
 		public static bool operator !=(Vector3 a, Vector3 b)
@@ -28,17 +23,12 @@ namespace UnityEngine
 
 		public override bool Equals(object other)
 		{
-			if (!(other is Vector3))
-			{
-				return false;
-			}
-			Vector3 v = (Vector3)other;
-			return x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z);
+			return other is Vector3 && this == (Vector3)other;
 		}
 
 		public override int GetHashCode()
 		{
-			return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2);
+			return (x + 31f * y + 961f * z).GetHashCode();
 		}
 	}
 }

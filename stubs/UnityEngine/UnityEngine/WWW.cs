@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (not Unity's code): a web request. It does real HTTP with HttpWebRequest on a
 // background thread; isDone turns true once the answer is in. When the environment variable
 // PRISARO_SERVER_URL is set (e.g. http://127.0.0.1:5123/), its scheme, host and port replace those of every
-// request's URL, so no run calls an address written in the code.
+// request's URL, so no run calls an address written in the code; unset, every request fails as an unreachable
+// server does.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,6 +28,12 @@ namespace UnityEngine
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
 			_url = Redirect(url);
+			if (_url == null)
+			{
+				_error = "Cannot connect to destination host";
+				_isDone = true;
+				return;
+			}
 			Thread thread = new Thread(delegate() { Run(postData, headers); });
 			thread.IsBackground = true;
 			thread.Start();
@@ -69,7 +76,7 @@ namespace UnityEngine
 			string server = Environment.GetEnvironmentVariable(SERVER_URL_SETTING);
 			if (string.IsNullOrEmpty(server))
 			{
-				return url;
+				return null;
 			}
 			Uri target = new Uri(server);
 			UriBuilder builder = new UriBuilder(new Uri(url));
