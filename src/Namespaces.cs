@@ -246,3 +246,15 @@ namespace Assets.Source.Type.QuestTool.Type.Condition
 namespace Ownion.Behaviourcore.base_graph.element
 {
 }
+
+namespace Assets.Source.View.Map.Mono
+{
+}
+
+namespace Assets.Source.Configuration
+{
+}
+
+namespace Ownion.Watcher
+{
+}

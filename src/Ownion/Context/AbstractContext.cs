@@ -297,7 +297,7 @@ namespace Ownion.Context
 
 		public bool ModelExists<T>() where T : class, IModel
 		{
-			return GetModel<T>() != null;
+			return GetModel<T>() != null || _duplicates.ContainsKey(typeof(T));
 		}
 
 		public static T WaitModel<T>() where T : class, IModel, new()

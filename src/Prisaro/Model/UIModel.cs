@@ -2,6 +2,7 @@ using Ownion.Model;
 using Prisaro.Type.Enum;
 using System.Collections.Generic;
 using Assets.Source.Type.Enum;
+using Signal;
 using UnityEngine;
 
 namespace Prisaro.Model
@@ -10,6 +11,10 @@ namespace Prisaro.Model
 	{
 		private InteractiveUIEnum _currentLock = InteractiveUIEnum.NONE;
 		private Dictionary<AnimatedUIEnum, Animator> _animatedUICollection = new Dictionary<AnimatedUIEnum, Animator>();
+		private Dictionary<InteractiveUIEnum, RectTransform> _uiParts = new Dictionary<InteractiveUIEnum, RectTransform>();
+		private Dictionary<InteractiveUIEnum, List<RectTransform>> _uiMasks = new Dictionary<InteractiveUIEnum, List<RectTransform>>();
+		private List<RectTransform> _onlyActivableUIPart;
+		private Signal<InteractiveUIEnum> _interactivePartAdded = new Signal<InteractiveUIEnum>();
 
 		public Dictionary<AnimatedUIEnum, Animator> animatedUICollection
 		{
@@ -21,9 +26,40 @@ namespace Prisaro.Model
 			get { return _currentLock; }
 		}
 
+		public List<RectTransform> onlyActivableUIPart
+		{
+			get { return _onlyActivableUIPart; }
+		}
+
+		public Signal<InteractiveUIEnum> interactivePartAdded
+		{
+			get { return _interactivePartAdded; }
+		}
+
+		public void RegisterUIPart(InteractiveUIEnum part, RectTransform rectTransform)
+		{
+			_uiParts[part] = rectTransform;
+			_interactivePartAdded.Execute(part);
+		}
+
+		public void RegisterUIMask(InteractiveUIEnum part, List<RectTransform> masks)
+		{
+			_uiMasks[part] = masks;
+			_interactivePartAdded.Execute(part);
+		}
+
 		public void ActiveLockUI(InteractiveUIEnum part)
 		{
 			_currentLock = part;
+			_onlyActivableUIPart = new List<RectTransform>();
+			if (_uiMasks.ContainsKey(part))
+			{
+				_onlyActivableUIPart.AddRange(_uiMasks[part]);
+			}
+			else if (_uiParts.ContainsKey(part))
+			{
+				_onlyActivableUIPart.Add(_uiParts[part]);
+			}
 		}
 
 		public void Reset()
@@ -33,6 +69,9 @@ namespace Prisaro.Model
 		public void Destroy()
 		{
 			_animatedUICollection.Clear();
+			_uiParts.Clear();
+			_uiMasks.Clear();
+			_interactivePartAdded.Dispose();
 		}
 	}
 }

@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public static class EngineLoop
+	public static partial class EngineLoop
 	{
 		private const BindingFlags FLAGS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 		private static readonly List<MonoBehaviour> _behaviours = new List<MonoBehaviour>();

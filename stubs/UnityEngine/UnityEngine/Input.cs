@@ -1,19 +1,17 @@
-// Stand-in for the Unity engine (not Unity's code): the device's pointers. There is no device here: no finger
-// touches the screen and the mouse buttons are up.
-using System;
-
+// Stand-in for the Unity engine (not Unity's code): the device's pointers. There is no device here: a finger
+// touches the screen only where a host lifts one (EngineLoop.Touch), and the mouse buttons are up.
 namespace UnityEngine
 {
-	public static class Input
+	public static partial class Input
 	{
 		public static int touchCount
 		{
-			get { return 0; }
+			get { return FrameTouches().Count; }
 		}
 
 		public static Touch GetTouch(int index)
 		{
-			throw new ArgumentException("Index out of bounds.");
+			return FrameTouches()[index];
 		}
 
 		public static bool GetMouseButton(int button)
