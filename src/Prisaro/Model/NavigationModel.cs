@@ -1,15 +1,78 @@
 using System.Collections.Generic;
 using Ownion.Model;
+using Signal;
 
 namespace Prisaro.Model
 {
 	public class NavigationModel : AbstractStateModel
 	{
 		private Stack<Objective> _objectives = new Stack<Objective>();
+		private int _feedbackVisibilityMask = 15;
+		private int _teleportSoftCurrenyCost = 50;
+		private Signal<Objective> _objectiveChanged = new Signal<Objective>();
+		private Signal<int> _visibilityMaskChanged = new Signal<int>();
+
+		public int feedbackVisibilityMask
+		{
+			get { return _feedbackVisibilityMask; }
+		}
+
+		public int teleportSoftCurrenyCost
+		{
+			get { return _teleportSoftCurrenyCost; }
+		}
+
+		public Signal<Objective> objectiveChanged
+		{
+			get { return _objectiveChanged; }
+		}
+
+		public Signal<int> visibilityMaskChanged
+		{
+			get { return _visibilityMaskChanged; }
+		}
 
 		public Objective CurrentObjective()
 		{
 			return _objectives.Count > 0 ? _objectives.Peek() : null;
+		}
+
+		public void AddObjective(Objective objective, bool clearStack)
+		{
+			if (clearStack)
+			{
+				_objectives.Clear();
+			}
+			_objectives.Push(objective);
+			_objectiveChanged.Execute(objective);
+		}
+
+		public void RemoveObjective(Objective objective)
+		{
+			if (CurrentObjective() == objective)
+			{
+				_objectives.Pop();
+				_objectiveChanged.Execute(CurrentObjective());
+			}
+		}
+
+		public void ShowObjectiveFeedback(int mask)
+		{
+			_feedbackVisibilityMask |= mask;
+			_visibilityMaskChanged.Execute(_feedbackVisibilityMask);
+		}
+
+		public void HideObjectiveFeedback(int mask)
+		{
+			_feedbackVisibilityMask &= ~mask;
+			_visibilityMaskChanged.Execute(_feedbackVisibilityMask);
+		}
+
+		public override void Destroy()
+		{
+			base.Destroy();
+			_objectiveChanged.Dispose();
+			_visibilityMaskChanged.Dispose();
 		}
 	}
 }

@@ -1,5 +1,8 @@
+using System.Collections.Generic;
 using Assets.Source.Type.Enum;
 using QuestTool.Type;
+using Signal;
+using UnityEngine;
 
 namespace Prisaro.Model
 {
@@ -8,6 +11,21 @@ namespace Prisaro.Model
 		private ObjectiveType _type;
 		private AbstractQuest _relatedActivity;
 		private CustomPlaceEnum _guideToCustomPlace;
+		private int _mask;
+		private float _fadeDistance;
+		private MapEnum _targetMap;
+		private List<Vector3> _destinations = new List<Vector3>();
+		private List<Vector3> _smartPath = new List<Vector3>();
+		private int _nextCapsId;
+		private List<int> _activeCapsIds = new List<int>();
+		private Dictionary<int, Vector3> _capsPosition = new Dictionary<int, Vector3>();
+		private Dictionary<int, float> _capsRadius = new Dictionary<int, float>();
+		private Signal<Objective> _changed = new Signal<Objective>();
+
+		public Objective(ObjectiveType type)
+		{
+			_type = type;
+		}
 
 		public ObjectiveType type
 		{
@@ -25,6 +43,71 @@ namespace Prisaro.Model
 		{
 			get { return _guideToCustomPlace; }
 			set { _guideToCustomPlace = value; }
+		}
+
+		public int mask
+		{
+			get { return _mask; }
+			set { _mask = value; }
+		}
+
+		public float fadeDistance
+		{
+			get { return _fadeDistance; }
+			set { _fadeDistance = value; }
+		}
+
+		public MapEnum targetMap
+		{
+			get { return _targetMap; }
+		}
+
+		public List<Vector3> destinations
+		{
+			get { return _destinations; }
+		}
+
+		public List<Vector3> smartPath
+		{
+			get { return _smartPath; }
+		}
+
+		public List<int> activeCapsIds
+		{
+			get { return _activeCapsIds; }
+		}
+
+		public Dictionary<int, Vector3> capsPosition
+		{
+			get { return _capsPosition; }
+		}
+
+		public Dictionary<int, float> capsRadius
+		{
+			get { return _capsRadius; }
+		}
+
+		public Signal<Objective> changed
+		{
+			get { return _changed; }
+		}
+
+		public void ChangeDestination(MapEnum map, Vector3 position)
+		{
+			_targetMap = map;
+			_destinations.Clear();
+			_destinations.Add(position);
+			_changed.Execute(this);
+		}
+
+		public int AddCaps(Vector3 position, float radius)
+		{
+			int id = _nextCapsId++;
+			_capsPosition[id] = position;
+			_capsRadius[id] = radius;
+			_activeCapsIds.Add(id);
+			_changed.Execute(this);
+			return id;
 		}
 	}
 }

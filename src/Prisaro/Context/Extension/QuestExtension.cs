@@ -7,6 +7,7 @@ using Ownion.Context;
 using Ownion.EventDispatcher;
 using Prisaro.Event;
 using Prisaro.Model;
+using Prisaro.Service;
 #endregion
 
 namespace Prisaro.Context.Extension
@@ -64,6 +65,7 @@ namespace Prisaro.Context.Extension
 			this.RegisterService( new ScenarioService(), ScenarioService.PS_QUEST );
 			this.RegisterService( new ScenarioService(), ScenarioService.CONTEXTUAL );
 			this.RegisterService( new ScenarioService(), ScenarioService.RANDOM_EVENTS );
+			this.RegisterService( new NavigationService() );
 		}
 
 		public override void DispatchStartEvents (Dispatcher dispatcher)

@@ -1,3 +1,4 @@
+using Signal;
 using UnityEngine;
 
 namespace Avocadow.AI.Core.Msa.Module
@@ -7,6 +8,7 @@ namespace Avocadow.AI.Core.Msa.Module
 		private IActor _actor;
 		private LocomotionEngine _engine = new LocomotionEngine();
 		private Vector3 _lookAtTarget;
+		private Signal<Pace> _paceIdChanged = new Signal<Pace>();
 
 		public LocomotionModule(IActor actor)
 		{
@@ -21,6 +23,11 @@ namespace Avocadow.AI.Core.Msa.Module
 		public LocomotionEngine engine
 		{
 			get { return _engine; }
+		}
+
+		public Signal<Pace> paceIdChanged
+		{
+			get { return _paceIdChanged; }
 		}
 
 		public Vector3 lookAtTarget
