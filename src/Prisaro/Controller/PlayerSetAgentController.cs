@@ -1,7 +1,10 @@
+using Avocadow.AI.Controller;
 using Avocadow.AI.Core.Msa;
+using Avocadow.AI.Core.Msa.Module;
 using Ownion.Controller;
 using Ownion.Event;
 using Prisaro.Model;
+using Prisaro.Service;
 
 namespace Prisaro.Controller
 {
@@ -9,7 +12,16 @@ namespace Prisaro.Controller
 	{
 		public override void Execute()
 		{
-			GetModel<PlayerModel>().agent = GetEvent<MVCEvent<Agent>>().content;
+			Agent agent = GetEvent<MVCEvent<Agent>>().content;
+			GetModel<PlayerModel>().agent = agent;
+
+			Environment environment = agent.environment;
+			environment.GetTeamByName(TouchModule.TOUCHER_TEAM).Add(agent);
+			if (AgentController.environment != environment)
+			{
+				AgentController.environment = environment;
+				GetService<UpdateService>().updated.Bind(environment.Update);
+			}
 		}
 	}
 }

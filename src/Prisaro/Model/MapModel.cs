@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Assets.Source.Type.Enum;
+using Avocadow.AI.Core.Msa;
 using Ownion.Model;
 
 namespace Prisaro.Model
@@ -8,6 +9,7 @@ namespace Prisaro.Model
 	{
 		private bool _isCompetition;
 		private int _sceneId;
+		private Dictionary<int, Agent> _cutScene = new Dictionary<int, Agent>();
 
 		public static readonly Dictionary<MapEnum, string> MAP_NAMES = new Dictionary<MapEnum, string>()
 		{
@@ -19,6 +21,11 @@ namespace Prisaro.Model
 		{
 			get { return _sceneId; }
 			set { _sceneId = value; }
+		}
+
+		public Dictionary<int, Agent> cutScene
+		{
+			get { return _cutScene; }
 		}
 
 		public bool isCompetition

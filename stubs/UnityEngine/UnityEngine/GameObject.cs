@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public sealed class GameObject : Object
+	public sealed partial class GameObject : Object
 	{
 		internal static readonly List<GameObject> all = new List<GameObject>();
 		private readonly List<Component> _components = new List<Component>();

@@ -38,6 +38,7 @@ namespace UnityEngine
 		{
 			GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
 			GameObject copy = new GameObject(source.name + "(Clone)");
+			copy.SetActive(false);
 			foreach (Component component in source.GetComponents<Component>())
 			{
 				if (component is Transform)
@@ -49,10 +50,14 @@ namespace UnityEngine
 				{
 					foreach (System.Reflection.FieldInfo field in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
 					{
-						field.SetValue(added, field.GetValue(component));
+						if (GameObject.IsSerialized(field))
+						{
+							field.SetValue(added, field.GetValue(component));
+						}
 					}
 				}
 			}
+			copy.SetActive(source.activeSelf || source.asset);
 			if (original is GameObject)
 			{
 				return (T)(Object)copy;

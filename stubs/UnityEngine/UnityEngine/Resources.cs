@@ -22,6 +22,10 @@ namespace UnityEngine
 			{
 				return LoadScriptableObject(typeof(T), path) as T;
 			}
+			if (typeof(T) == typeof(GameObject))
+			{
+				return LoadPrefab(path) as T;
+			}
 			return null;
 		}
 

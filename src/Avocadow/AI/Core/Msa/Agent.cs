@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Avocadow.AI.Core.Msa.Module;
+using Signal;
 using UnityEngine;
 
 namespace Avocadow.AI.Core.Msa
@@ -12,6 +13,7 @@ namespace Avocadow.AI.Core.Msa
 		private IActor _actor;
 		private Environment _environment;
 		private List<AbstractModule> _modules = new List<AbstractModule>();
+		private Signal<Agent> _removed = new Signal<Agent>();
 
 		public Agent()
 		{
@@ -39,6 +41,16 @@ namespace Avocadow.AI.Core.Msa
 		{
 			get { return _environment; }
 			set { _environment = value; }
+		}
+
+		public Signal<Agent> removed
+		{
+			get { return _removed; }
+		}
+
+		public List<AbstractModule> modules
+		{
+			get { return _modules; }
 		}
 
 		public Vector3 position
@@ -76,6 +88,16 @@ namespace Avocadow.AI.Core.Msa
 		public void AddModule<T>(T module) where T : AbstractModule
 		{
 			AddModule((AbstractModule)module);
+		}
+
+		public void RemoveModule<T>() where T : AbstractModule
+		{
+			T module = GetModule<T>();
+			if (module != null)
+			{
+				_modules.Remove(module);
+				module.Owner = null;
+			}
 		}
 
 		public T GetModule<T>() where T : AbstractModule

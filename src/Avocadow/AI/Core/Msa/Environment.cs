@@ -31,6 +31,15 @@ namespace Avocadow.AI.Core.Msa
 			_agents.Add(agent);
 		}
 
+		public void RemoveAgent(Agent agent)
+		{
+			if (_agents.Remove(agent))
+			{
+				agent.environment = null;
+				agent.removed.Execute(agent);
+			}
+		}
+
 		public Agent GetAgentById(uint id)
 		{
 			foreach (Agent agent in _agents)
@@ -56,8 +65,22 @@ namespace Avocadow.AI.Core.Msa
 
 		public void Update()
 		{
+			Update(UnityEngine.Time.deltaTime);
+		}
+
+		public void Update(float deltaTime)
+		{
+			float time = deltaTime * _timeScale;
 			foreach (Agent agent in _agents.ToArray())
 			{
+				if (agent.environment != this)
+				{
+					continue;
+				}
+				foreach (AbstractModule module in agent.modules.ToArray())
+				{
+					module.Update(this, time);
+				}
 				VisionModule vision = agent.GetModule<VisionModule>();
 				if (vision != null)
 				{

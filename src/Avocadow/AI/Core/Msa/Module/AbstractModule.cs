@@ -9,5 +9,9 @@ namespace Avocadow.AI.Core.Msa.Module
 			get { return _owner; }
 			set { _owner = value; }
 		}
+
+		public virtual void Update(Environment environment, float deltaTime)
+		{
+		}
 	}
 }
