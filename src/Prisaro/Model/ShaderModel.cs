@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using Ownion.Model;
 using Signal;
+using UnityEngine;
 
 namespace Prisaro.Model
 {
@@ -8,10 +10,27 @@ namespace Prisaro.Model
 		public static readonly string WIND_SPEED = "_WindSpeed";
 		public static readonly string SPRITESHEET_PROPERTIES = "_SpriteSheetProperties";
 		public static readonly string SPRITESHEET_CURRENT_FRAME = "_SpriteSheetCurrentFrame";
+		public static readonly string RAMP_SHADER_PARAM = "_Ramp";
+		public static readonly string PRIMARY_COAT_SHADER_PARAM = "_PrimaryCoat";
+		public static readonly string SECONDARY_COAT_SHADER_PARAM = "_SecondaryCoat";
+		public static readonly string TERTIARY_COAT_SHADER_PARAM = "_TertiaryCoat";
+		public static readonly string COAT_PATTERN_SHADER_PARAM = "_CoatPattern";
+		public static readonly string LEGS_PATTERN_SHADER_PARAM = "_LegsPattern";
+		public static readonly string STUFF_SHADER_PARAM = "_Stuff";
+		public static readonly string HORSE_COMPOSITED_SHADER_PARAM = "_HorseComposited";
+		public static readonly string HORSE_COMPOSITED_RAMPS_SHADER_PARAM = "_HorseCompositedRamps";
+		public static readonly string RIDER_SHADER_PARAM = "_MainTex";
+		public static readonly string RIDER_SKIN_COLOR_PARAM = "_SkinColor";
+		public static readonly string RIDER_SKIN_RAMP_SHADER_PARAM = "_SkinRamp";
+		public static readonly string RIDER_CLOTHES_RAMP_SHADER_PARAM = "_ClothesRamp";
+		public static readonly string RIDER_COMPOSITED_SHADER_PARAM = "_RiderComposited";
+		public static readonly string RIDER_COMPOSITED_RAMPS_SHADER_PARAM = "_RiderCompositedRamps";
+		public static readonly List<string> HORSE_COMPOSITING_SHADER_PARAMS = new List<string> { PRIMARY_COAT_SHADER_PARAM, SECONDARY_COAT_SHADER_PARAM, TERTIARY_COAT_SHADER_PARAM, COAT_PATTERN_SHADER_PARAM, LEGS_PATTERN_SHADER_PARAM };
 
 		private bool _shadersInitialized;
 		private bool _lightProbesSupport;
 		private Signal<bool> _lightProbesSupportChanged = new Signal<bool>();
+		private Dictionary<uint, Material> _compositedMaterials = new Dictionary<uint, Material>();
 
 		public bool shadersInitialized
 		{
@@ -32,6 +51,15 @@ namespace Prisaro.Model
 		public Signal<bool> lightProbesSupportChanged
 		{
 			get { return _lightProbesSupportChanged; }
+		}
+
+		public Material GetCompositedMaterial(uint ownerId)
+		{
+			if (!_compositedMaterials.ContainsKey(ownerId))
+			{
+				_compositedMaterials.Add(ownerId, new Material());
+			}
+			return _compositedMaterials[ownerId];
 		}
 
 		public void Reset()

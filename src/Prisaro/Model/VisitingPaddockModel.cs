@@ -1,8 +1,9 @@
+using Prisaro.Interface;
 using Signal;
 
 namespace Prisaro.Model
 {
-	public class VisitingPaddockModel : HorsesModel
+	public partial class VisitingPaddockModel : HorsesModel, IWishListModel
 	{
 		private Signal<int> _paddockVisited = new Signal<int>();
 

@@ -1,10 +1,11 @@
 using Ownion.Model;
 using Prisaro.Helper;
+using Prisaro.Interface;
 using Signal;
 
 namespace Prisaro.Model
 {
-	public class WishListModel : AbstractStateModel
+	public class WishListModel : AbstractStateModel, IWishListModel
 	{
 		private IdentifierWrapper _wishedItemIdWrapper = new IdentifierWrapper();
 		private Signal<IdentifierWrapper> _itemWished = new Signal<IdentifierWrapper>();
@@ -17,6 +18,11 @@ namespace Prisaro.Model
 				_wishedItemIdWrapper = value;
 				_itemWished.Execute(value);
 			}
+		}
+
+		public bool isVisitingScene
+		{
+			get { return false; }
 		}
 
 		public Signal<IdentifierWrapper> itemWished

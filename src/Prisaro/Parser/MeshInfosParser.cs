@@ -11,6 +11,10 @@ namespace Prisaro.Parser
 		public static readonly string MESH_CHUNK_ROOT = "meshChunks";
 		public static readonly string MESH_CHUNK_FULLNAME = "fullName";
 		public static readonly string MESH_CHUNK_ASSETBUNDLE_NAME = "assetBundleName";
+		public static readonly string MESH_CHUNK_ROOT_NAME = "rootName";
+		public static readonly string MESH_CHUNK_IS_SKINNED = "isSkinned";
+		public static readonly string MESH_CHUNK_ROOT_BONE_NAME = "rootBoneName";
+		public static readonly string MESH_CHUNK_BONE_INDEXES = "boneIndexes";
 
 		public override List<MeshInfos> Parse(string meshInfosSerialized)
 		{
@@ -22,7 +26,8 @@ namespace Prisaro.Parser
 				List<MeshChunk> meshChunks = new List<MeshChunk>();
 				foreach (JSON meshChunkJSON in meshInfosJSON.ToArray<JSON>(MESH_CHUNK_ROOT))
 				{
-					meshChunks.Add(new MeshChunk(meshChunkJSON.ToString(MESH_CHUNK_FULLNAME), meshChunkJSON.ToString(MESH_CHUNK_ASSETBUNDLE_NAME)));
+					meshChunks.Add(new MeshChunk(meshChunkJSON.ToString(MESH_CHUNK_FULLNAME), meshChunkJSON.ToString(MESH_CHUNK_ASSETBUNDLE_NAME), meshChunkJSON.ToString(MESH_CHUNK_ROOT_NAME),
+						meshChunkJSON.ToBoolean(MESH_CHUNK_IS_SKINNED), meshChunkJSON.ToString(MESH_CHUNK_ROOT_BONE_NAME), new List<int>(meshChunkJSON.ToArray<int>(MESH_CHUNK_BONE_INDEXES))));
 				}
 				meshInfosList.Add(new MeshInfos(meshInfosJSON.ToUInt32(MESH_INFO_ID), meshChunks));
 			}

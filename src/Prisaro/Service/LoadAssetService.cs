@@ -50,6 +50,18 @@ namespace Prisaro.Service
 			return Load<Sprite>(string.Empty, assetName);
 		}
 
+		public void LoadTextureAssetCallback(string assetBundleName, string assetName, Signal<string> loaded)
+		{
+			Provider<Texture2D>.instance.Register(assetName, Load<Texture2D>(assetBundleName, assetName));
+			loaded.Execute(assetName);
+		}
+
+		public void LoadGameObjectAssetCallback(string assetBundleName, string assetName, Signal<string> loaded)
+		{
+			Provider<GameObject>.instance.Register(assetName, Load<GameObject>(assetBundleName, assetName));
+			loaded.Execute(assetName);
+		}
+
 		public void DoneWith(string assetName)
 		{
 			Asset<Object> asset;

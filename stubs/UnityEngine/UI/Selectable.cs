@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-	public class Selectable : UIBehaviour
+	public partial class Selectable : UIBehaviour
 	{
 		private bool _interactable = true;
 

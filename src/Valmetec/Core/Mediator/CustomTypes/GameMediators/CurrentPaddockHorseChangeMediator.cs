@@ -6,6 +6,7 @@ using Prisaro.Event;
 using Prisaro.Helper;
 using Valmetec.Event;
 using Valmetec.Mediator;
+using Ownion.Mediator;
 using Valmetec.Core;
 using Prisaro.Interface.CommandHandler;
 using Prisaro.Mediator.Customization;

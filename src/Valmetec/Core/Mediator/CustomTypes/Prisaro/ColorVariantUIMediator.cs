@@ -14,6 +14,8 @@ using Prisaro.Type.Customization;
 using Prisaro.Type.Enum;
 using Valmetec.Event;
 using Valmetec.Mediator;
+using Ownion.Mediator;
+using Ownion.Event;
 
 namespace Prisaro.Mediator {
     [RequireComponent(typeof(ToggleGroup))]
