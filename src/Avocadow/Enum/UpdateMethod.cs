@@ -5,6 +5,7 @@ namespace Avocadow.Enum
 		EVENT_DRIVEN,
 		FRAME,
 		TIMED,
-		UNSCALED
+		UNSCALED,
+		UPDATE_1_NEAREST
 	}
 }

@@ -10,6 +10,7 @@ namespace Avocadow.Type
 		private float _accelerationFactor = 1f;
 		private float _deccelerationFactor = 1f;
 		private float _stopFactor = 1f;
+		private bool _forceMapActorTransform;
 
 		public float speed
 		{
@@ -51,6 +52,12 @@ namespace Avocadow.Type
 		{
 			get { return _deccelerationFactor; }
 			set { _deccelerationFactor = value; }
+		}
+
+		public bool forceMapActorTransform
+		{
+			get { return _forceMapActorTransform; }
+			set { _forceMapActorTransform = value; }
 		}
 
 		public float stopFactor

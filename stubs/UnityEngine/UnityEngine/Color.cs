@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (not Unity's code): an RGBA colour.
 namespace UnityEngine
 {
-	public struct Color
+	public partial struct Color
 	{
 		public float r;
 		public float g;

@@ -26,6 +26,11 @@ namespace Avocadow.AI.Core
 			get { return _gameObject.transform.rotation * new Vector3(0f, 0f, 1f); }
 		}
 
+		public Quaternion orientation
+		{
+			get { return _gameObject.transform.rotation; }
+		}
+
 		public GameObject gameObject
 		{
 			get { return _gameObject; }

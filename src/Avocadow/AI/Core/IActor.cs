@@ -7,6 +7,7 @@ namespace Avocadow.AI.Core
 	{
 		Vector3 position { get; }
 		Vector3 direction { get; }
+		Quaternion orientation { get; }
 		GameObject gameObject { get; }
 		Signal<IActor> completeLookAt { get; }
 	}

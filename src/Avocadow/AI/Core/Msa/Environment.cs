@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Avocadow.AI.Core.Msa.Module;
+using Avocadow.AI.Pathfinding;
 
 namespace Avocadow.AI.Core.Msa
 {
@@ -8,6 +9,7 @@ namespace Avocadow.AI.Core.Msa
 		private float _timeScale = 1f;
 		private List<Agent> _agents = new List<Agent>();
 		private Dictionary<string, Team> _teams = new Dictionary<string, Team>();
+		private PathManager _pathManager = new PathManager();
 
 		public float timeScale
 		{
@@ -18,6 +20,11 @@ namespace Avocadow.AI.Core.Msa
 		public bool running
 		{
 			get { return _timeScale > 0f; }
+		}
+
+		public PathManager pathManager
+		{
+			get { return _pathManager; }
 		}
 
 		public List<Agent> agents
@@ -45,6 +52,18 @@ namespace Avocadow.AI.Core.Msa
 			foreach (Agent agent in _agents)
 			{
 				if (agent.id == id)
+				{
+					return agent;
+				}
+			}
+			return null;
+		}
+
+		public Agent GetAgentByTag(string tag)
+		{
+			foreach (Agent agent in _agents)
+			{
+				if (agent.actor != null && agent.actor.gameObject.name == tag)
 				{
 					return agent;
 				}

@@ -26,6 +26,17 @@ namespace Avocadow.AI.Core.Msa.Module
 			get { return _rotation; }
 		}
 
+		public void SetOrigin(Vector3 position)
+		{
+			_position = position;
+		}
+
+		public void SetOrigin(Vector3 position, Quaternion rotation)
+		{
+			_position = position;
+			_rotation = rotation;
+		}
+
 		public Body body
 		{
 			get { return _body; }

@@ -10,6 +10,7 @@ namespace Avocadow.AI.Core.Msa.Module
 	{
 		private Vision _vision;
 		private Dictionary<uint, Signal<Agent>> _onSight = new Dictionary<uint, Signal<Agent>>();
+		private Dictionary<uint, Signal<Agent>> _offSight = new Dictionary<uint, Signal<Agent>>();
 		private Dictionary<uint, bool> _seen = new Dictionary<uint, bool>();
 
 		public VisionModule(Vision vision)
@@ -29,6 +30,27 @@ namespace Avocadow.AI.Core.Msa.Module
 			onSight.Bind(callback);
 		}
 
+		public void BindOffSight(uint agentId, Action<Agent> callback)
+		{
+			Signal<Agent> offSight;
+			if (!_offSight.TryGetValue(agentId, out offSight))
+			{
+				offSight = new Signal<Agent>();
+				_offSight[agentId] = offSight;
+			}
+			if (!_seen.ContainsKey(agentId))
+			{
+				_seen[agentId] = false;
+			}
+			offSight.Bind(callback);
+		}
+
+		public bool HasOnSight(uint agentId, Action<Agent> callback)
+		{
+			Signal<Agent> onSight;
+			return _onSight.TryGetValue(agentId, out onSight) && onSight.HasCallback(callback);
+		}
+
 		public void UnbindOnSight(uint agentId, Action<Agent> callback)
 		{
 			Signal<Agent> onSight;
@@ -40,15 +62,16 @@ namespace Avocadow.AI.Core.Msa.Module
 
 		public void Update(Environment environment)
 		{
-			foreach (uint agentId in new List<uint>(_onSight.Keys))
+			foreach (uint agentId in new List<uint>(_seen.Keys))
 			{
 				Agent agent = environment.GetAgentById(agentId);
 				bool seen = agent != null && Sees(agent);
 				bool wasSeen = _seen[agentId];
 				_seen[agentId] = seen;
-				if (seen && !wasSeen)
+				Signal<Agent> changed;
+				if (seen != wasSeen && (seen ? _onSight : _offSight).TryGetValue(agentId, out changed))
 				{
-					_onSight[agentId].Execute(agent);
+					changed.Execute(agent);
 				}
 			}
 		}
