@@ -258,3 +258,7 @@ namespace Assets.Source.Configuration
 namespace Ownion.Watcher
 {
 }
+
+namespace Popup.Event
+{
+}
