@@ -247,6 +247,18 @@ namespace Ownion.Behaviourcore.base_graph.element
 {
 }
 
+namespace Assets.Source.View.Map.Mono
+{
+}
+
+namespace Assets.Source.Configuration
+{
+}
+
+namespace Ownion.Watcher
+{
+}
+
 namespace Popup.Event
 {
 }

@@ -33,11 +33,6 @@ namespace GameServer
 			get { return _players; }
 		}
 
-		public List<string> debugLog
-		{
-			get { return _debugLog; }
-		}
-
 		public static int now
 		{
 			get { return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds; }
@@ -586,7 +581,6 @@ namespace GameServer
 			training.skillpoints = skillpoints;
 			training.start = now;
 			training.duration = (int)Math.Ceiling(skillpoints * _data.trainingSkillpointDuration);
-			training.tutorial = tutorial;
 			player.trainings.Add(training);
 
 			if (player.activeHorseId == horse.id)

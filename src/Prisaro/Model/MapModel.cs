@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Assets.Source.Type.Enum;
+using Avocadow.AI.Core.Msa;
 using Ownion.Model;
 
 namespace Prisaro.Model
@@ -9,6 +10,7 @@ namespace Prisaro.Model
 		private bool _isCompetition;
 		private int _sceneId;
 		private int _previewSceneId;
+		private Dictionary<int, Agent> _cutScene = new Dictionary<int, Agent>();
 
 		public static readonly Dictionary<MapEnum, string> MAP_NAMES = new Dictionary<MapEnum, string>()
 		{
@@ -26,6 +28,11 @@ namespace Prisaro.Model
 		{
 			get { return _previewSceneId; }
 			set { _previewSceneId = value; }
+		}
+
+		public Dictionary<int, Agent> cutScene
+		{
+			get { return _cutScene; }
 		}
 
 		public bool isCompetition

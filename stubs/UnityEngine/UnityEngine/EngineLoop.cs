@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public static class EngineLoop
+	public static partial class EngineLoop
 	{
 		private const BindingFlags FLAGS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 		private static readonly List<MonoBehaviour> _behaviours = new List<MonoBehaviour>();
@@ -87,15 +87,6 @@ namespace UnityEngine
 			}
 			Animator.UpdateAll();
 			Broadcast("LateUpdate");
-		}
-
-		public static bool RunUntil(Func<bool> condition, int maxFrames)
-		{
-			for (int i = 0; i < maxFrames && !condition(); i++)
-			{
-				Frame();
-			}
-			return condition();
 		}
 
 		public static void Focus(bool focus)

@@ -106,37 +106,11 @@ namespace UnityEngine
 
 		private static void ActivateHierarchy(GameObject source, Dictionary<Object, Object> copies)
 		{
-			((GameObject)copies[source]).SetActive(source.activeSelf);
+			((GameObject)copies[source]).SetActive(source.activeSelf || source.asset);
 			foreach (Transform child in source.transform.children)
 			{
 				ActivateHierarchy(child.gameObject, copies);
 			}
-		}
-
-		public static void DontDestroyOnLoad(Object obj)
-		{
-			GameObject go = obj as GameObject;
-			if (go == null && obj is Component)
-			{
-				go = ((Component)obj).gameObject;
-			}
-			if (go != null)
-			{
-				go.keptOnLoad = true;
-			}
-		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			foreach (GameObject go in GameObject.all)
-			{
-				T found = go.GetComponent<T>();
-				if (found != null)
-				{
-					return found;
-				}
-			}
-			return null;
 		}
 
 		// A destroyed object compares equal to null, as in Unity.
