@@ -1,12 +1,17 @@
 using System;
+using System.Collections.Generic;
+using Assets.Source.View.GUI.Achievement;
+using Assets.Source.View.Layout;
 using System.Reflection;
 using Assets.Source.Type.Enum;
+using Json.Parser;
 using Ownion.Event;
 using Ownion.Model;
 using Prisaro.Context;
 using Prisaro.Event;
 using Prisaro.Mediator;
 using Prisaro.Model;
+using UIManager.InputSystem;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -21,7 +26,11 @@ namespace Prisaro.Tests
 		// A view as the scene holds it: the mediator on an object, each of its unset scene references an object of its own.
 		private static T Put<T>(GameObject view) where T : Component, new()
 		{
-			bool active = view.activeSelf;
+			return Put<T>(view, null);
+		}
+
+		private static T Put<T>(GameObject view, Action<T> setup) where T : Component, new()
+		{
 			view.SetActive(false);
 			T mediator = view.AddComponent<T>();
 			for (System.Type type = typeof(T); type != typeof(MonoBehaviour); type = type.BaseType)
@@ -42,8 +51,40 @@ namespace Prisaro.Tests
 					}
 				}
 			}
-			view.SetActive(active);
+			if (setup != null)
+			{
+				setup(mediator);
+			}
+			view.SetActive(true);
 			return mediator;
+		}
+
+		// Rows of a list as the scene holds them under its mediator.
+		private static List<T> Rows<T>(Component list, int count) where T : Component, new()
+		{
+			List<T> rows = new List<T>();
+			for (int i = 0; i < count; i++)
+			{
+				GameObject row = new GameObject("Row " + i);
+				row.transform.SetParent(list.transform);
+				rows.Add(Put<T>(row));
+			}
+			return rows;
+		}
+
+		private static PaginationBulletLayout Pagination(object mediator)
+		{
+			PaginationBulletLayout pagination = Field<PaginationBulletLayout>(mediator, "_paginationBulletLayout");
+			pagination.bulletPrefab = new GameObject("Bullet");
+			pagination.bulletPrefab.AddComponent<Image>();
+			return pagination;
+		}
+
+		private static void Swipe(float deltaY)
+		{
+			InputEngine.instance.Press(new Vector2(10f, 100f));
+			InputEngine.instance.Move(new Vector2(10f, 100f + deltaY));
+			InputEngine.instance.Release(new Vector2(10f, 100f + deltaY));
 		}
 
 		private static T Field<T>(object target, string name)
@@ -86,6 +127,49 @@ namespace Prisaro.Tests
 				Assert.Equal(0, context.GetModel<DailyRewardModel>().dailyRewardCollectedDay);
 				Assert.Equal("A1", context.GetModel<CrossRewardModel>().questIdCrossRewards[7].code);
 				Assert.Equal(2, context.GetService<Prisaro.Service.DuplicatedItemsService>().duplicatedItemCount);
+			}
+		}
+
+		[Fact]
+		public void AchievementsAreListedWithTheirProgressByPageAndADoneOneIsClaimed()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.server.game.data.achievements[1] = new GameServer.AchievementData(0, new[] { 5, 25, 100 }, new[] { 5, 10, 20 });
+				GameServer.Player player = host.CreatePlayer();
+				player.metrics[0] = 7;
+				player.metrics[14] = 3;
+				MainContext context = host.EnterMap();
+				// the game's data holds three achievements: three more make a second page
+				for (int id = 4; id <= 6; id++)
+				{
+					JSON more = new JSON() { serialized = "{ \"id\": " + id + ", \"metric\": 25, \"name\": \"MORE_" + id + "\", \"description\": [\"A\", \"B\", \"C\"], \"requirements\": [2, 5, 10], \"rewards\": [5, 10, 20] }" };
+					context.GetModel<AchievementModel>().achievements.Add(Prisaro.Parser.AchievementParser.Parse(more));
+				}
+				GameObject view = new GameObject("Achievements");
+				AchievementMediator achievements = Put<AchievementMediator>(view, delegate(AchievementMediator mediator) { Pagination(mediator); });
+				List<AchievementElementView> rows = Rows<AchievementElementView>(achievements, 5);
+				EngineLoop.Frame();
+
+				ChangeState(context, ApplicationState.ACHIEVEMENT);
+
+				Assert.True(achievements.root.activeSelf);
+				Assert.Equal("5/5", rows[0].progressText.text);
+				Assert.True(rows[0].claimButton.interactable);
+				Assert.Equal("3/10", rows[1].progressText.text);
+				Assert.False(rows[1].claimButton.interactable);
+				PaginationBulletLayout pagination = Field<PaginationBulletLayout>(achievements, "_paginationBulletLayout");
+				Assert.Equal(2, pagination.transform.GetComponentsInChildren<Image>().Length);
+
+				rows[0].claimButton.onClick.Invoke();
+				Assert.True(host.RunUntil(() => context.GetModel<CurrencyModel>().hardCurrency == 17));
+				Assert.Equal(0, player.achievementLevels[1]);
+
+				Swipe(80f);
+				achievements.RefreshAchievements();
+				Assert.Equal(pagination.selectedColor, pagination.transform.GetChild(1).GetComponent<Image>().color);
+				Assert.Equal("MORE_6", rows[0].nameText.text);
+				Assert.False(rows[1].container.activeSelf);
 			}
 		}
 
