@@ -11,6 +11,8 @@ using Prisaro.Context;
 using Prisaro.Event;
 using Prisaro.Mediator;
 using Prisaro.Model;
+using Prisaro.View;
+using Assets.Source.View;
 using UIManager.InputSystem;
 using UnityEngine;
 using UnityEngine.UI;
@@ -33,30 +35,42 @@ namespace Prisaro.Tests
 		{
 			view.SetActive(false);
 			T mediator = view.AddComponent<T>();
-			for (System.Type type = typeof(T); type != typeof(MonoBehaviour); type = type.BaseType)
-			{
-				foreach (FieldInfo field in type.GetFields(FIELDS | BindingFlags.DeclaredOnly))
-				{
-					if (field.GetValue(mediator) != null)
-					{
-						continue;
-					}
-					if (field.FieldType == typeof(GameObject))
-					{
-						field.SetValue(mediator, new GameObject(field.Name));
-					}
-					else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract && field.FieldType != typeof(Transform))
-					{
-						field.SetValue(mediator, new GameObject(field.Name).AddComponent(field.FieldType));
-					}
-				}
-			}
+			Fill(mediator, 2);
 			if (setup != null)
 			{
 				setup(mediator);
 			}
 			view.SetActive(true);
 			return mediator;
+		}
+
+		private static void Fill(Component part, int depth)
+		{
+			for (System.Type type = part.GetType(); type != typeof(MonoBehaviour) && type != typeof(Component); type = type.BaseType)
+			{
+				foreach (FieldInfo field in type.GetFields(FIELDS | BindingFlags.DeclaredOnly))
+				{
+					System.Type fieldType = field.FieldType;
+					if (field.GetValue(part) != null || field.IsInitOnly)
+					{
+						continue;
+					}
+					if (fieldType == typeof(GameObject))
+					{
+						field.SetValue(part, new GameObject(field.Name));
+					}
+					else if (typeof(Component).IsAssignableFrom(fieldType) && !fieldType.IsAbstract && fieldType != typeof(Transform) && depth > 0)
+					{
+						Component made = new GameObject(field.Name).AddComponent(fieldType);
+						Fill(made, depth - 1);
+						field.SetValue(part, made);
+					}
+					else if ((typeof(ScriptableObject).IsAssignableFrom(fieldType) || fieldType.IsSerializable) && fieldType.IsClass && !fieldType.IsAbstract && fieldType.GetConstructor(System.Type.EmptyTypes) != null)
+					{
+						field.SetValue(part, Activator.CreateInstance(fieldType));
+					}
+				}
+			}
 		}
 
 		// Rows of a list as the scene holds them under its mediator.
@@ -170,6 +184,40 @@ namespace Prisaro.Tests
 				Assert.Equal(pagination.selectedColor, pagination.transform.GetChild(1).GetComponent<Image>().color);
 				Assert.Equal("MORE_6", rows[0].nameText.text);
 				Assert.False(rows[1].container.activeSelf);
+			}
+		}
+
+		[Fact]
+		public void TheTrophyButtonOpensThePopupWhosePanelListsTheTrophiesAndCountsThem()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = host.CreatePlayer();
+				player.metrics[0] = 25;
+				player.metrics[14] = 60;
+				MainContext context = host.EnterMap();
+				context.GetModel<UserModel>().playerName = "Ada";
+				TrophyPopup popup = Put<TrophyPopup>(new GameObject("Trophy popup"), delegate(TrophyPopup view) { view.nameId = Prisaro.Type.Enum.PopUpNames.TROPHY; });
+				GameObject panelView = popup._trophyPannelRoot;
+				TrophyPanel panel = Put<TrophyPanel>(panelView, delegate(TrophyPanel mediator) { Pagination(mediator); });
+				List<TrophyElementView> rows = Rows<TrophyElementView>(panel, 5);
+				TrophyButtonMediator button = Put<TrophyButtonMediator>(new GameObject("Trophy button"));
+				EngineLoop.Frame();
+
+				button.OnClick();
+
+				Assert.Same(popup, UIManager.PopupManager.instance.GetCurrentView());
+				Assert.True(popup.root.activeSelf);
+				Assert.Equal("6", Field<Text>(panel, "_totalTrophyText").text);
+				Assert.Equal("2", rows[0].scoreText.text);
+				Assert.Equal("4", rows[1].scoreText.text);
+				Assert.Equal("0", rows[2].scoreText.text);
+				Assert.False(rows[3].container.activeSelf);
+				rows[1].toolTipButton.onClick.Invoke();
+				ToolTipView toolTip = Field<ToolTipView>(panel, "_trophyToolTipView");
+				Assert.True(toolTip.gameObject.activeSelf);
+				Assert.Same(rows[1].toolTipAnchor, toolTip.anchorGo);
+				Assert.Empty(context.GetModel<LeaderboardModel>().scores);
 			}
 		}
 

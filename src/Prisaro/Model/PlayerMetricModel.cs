@@ -6,7 +6,7 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	public class PlayerMetricModel : AbstractStateModel, IPlayerDataModel
+	public class PlayerMetricModel : AbstractStateModel, IPlayerDataModel, IPlayerMetricModel
 	{
 		private Dictionary<MetricEnum, int> _metrics = new Dictionary<MetricEnum, int>();
 		private List<MetricEnum> _dirtyMetrics = new List<MetricEnum>();

@@ -1,9 +1,10 @@
 using Ownion.Model;
+using Prisaro.Interface;
 using Signal;
 
 namespace Prisaro.Model
 {
-	public class UserModel : AbstractStateModel
+	public class UserModel : AbstractStateModel, IUserModel
 	{
 		private int _playerId = -1;
 		private string _playerName = string.Empty;
@@ -51,6 +52,11 @@ namespace Prisaro.Model
 		{
 			get { return _playerName; }
 			set { _playerName = value; }
+		}
+
+		public string GetPlayerName()
+		{
+			return _playerName;
 		}
 
 		public int genderId

@@ -1,0 +1,7 @@
+namespace Prisaro.Interface
+{
+	public interface IUserModel
+	{
+		string GetPlayerName();
+	}
+}
