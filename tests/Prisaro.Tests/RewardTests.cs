@@ -13,6 +13,7 @@ using Prisaro.Mediator;
 using Prisaro.Model;
 using Prisaro.View;
 using Assets.Source.View;
+using Assets.Source.View.Map;
 using UIManager.InputSystem;
 using UnityEngine;
 using UnityEngine.UI;
@@ -51,7 +52,7 @@ namespace Prisaro.Tests
 				foreach (FieldInfo field in type.GetFields(FIELDS | BindingFlags.DeclaredOnly))
 				{
 					System.Type fieldType = field.FieldType;
-					if (field.GetValue(part) != null || field.IsInitOnly)
+					if (field.GetValue(part) != null || field.IsInitOnly || !(field.IsPublic || field.IsDefined(typeof(SerializeField), false)))
 					{
 						continue;
 					}
@@ -99,6 +100,11 @@ namespace Prisaro.Tests
 			InputEngine.instance.Press(new Vector2(10f, 100f));
 			InputEngine.instance.Move(new Vector2(10f, 100f + deltaY));
 			InputEngine.instance.Release(new Vector2(10f, 100f + deltaY));
+		}
+
+		private static void SetField(object target, string name, object value)
+		{
+			target.GetType().GetField(name, FIELDS).SetValue(target, value);
 		}
 
 		private static T Field<T>(object target, string name)
@@ -222,7 +228,7 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void AHiddenCollectiblesInfoShowsWhatWasCollectedSinceTheResetAndTheTimeLeft()
+		public void HiddenCollectiblesShowWhatWasCollectedSinceTheResetWithTheTimeLeftOnTheMapAndTheWorldMap()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -244,6 +250,20 @@ namespace Prisaro.Tests
 				int left = now - now % 86400 + 86400 - Timestamp.now;
 				Assert.Equal(UIManager.StringFormatter.GetHMFormatedTime(left), Field<Text>(info, "_timeLeftText").text);
 				Assert.True(Field<GameObject>(info, "_timeLeftLabel").activeSelf);
+
+				GameObject prefab = new GameObject("Hidden collectibles of a map");
+				Put<HiddenCollectibleInfoWorldMapView>(prefab);
+				HiddenCollectibleInfoWorldMapMediator worldMap = Put<HiddenCollectibleInfoWorldMapMediator>(new GameObject("Coast on the world map"), delegate(HiddenCollectibleInfoWorldMapMediator mediator)
+				{
+					SetField(mediator, "_mapEnum", MapEnum.COAST);
+					SetField(mediator, "_hiddenCollectibleInfoWorldMapPrefab", prefab);
+				});
+				EngineLoop.Frame();
+				ChangeState(context, ApplicationState.WORLD_MAP);
+
+				HiddenCollectibleInfoWorldMapView shown = worldMap.GetComponentInChildren<HiddenCollectibleInfoWorldMapView>();
+				Assert.Equal("2/5", shown.countText.text);
+				Assert.False(shown.completed.activeSelf);
 			}
 		}
 	}
