@@ -91,6 +91,8 @@ namespace GameServer
 				case "SHOPITEM_REFRESH": return ShopItemRefresh(call);
 				case "SHOPITEM_UNLOCK": return ShopItemUnlock(call);
 				case "DEBUG_LOG": return DebugLog(call);
+				case "PLAYER_PUZZLEPIECE_COLLECT": return PlayerPuzzlePieceCollect(call);
+				case "PLAYER_PUZZLETREASURE_COLLECT": return PlayerPuzzleTreasureCollect(call);
 			}
 			throw new ServerError(HttpStatusCode.NotImplemented, "no answer for " + call.route);
 		}
@@ -1164,6 +1166,7 @@ namespace GameServer
 			json["reset_position"] = false;
 			json["soft_currency"] = player.softCurrency;
 			json["hard_currency"] = player.hardCurrency;
+			json["puzzle_pieces"] = new JArray(player.puzzlePieces.ToArray());
 			return json;
 		}
 
@@ -1306,6 +1309,39 @@ namespace GameServer
 				throw new ServerError(HttpStatusCode.BadRequest, "bad " + key);
 			}
 			return itemIds;
+		}
+
+		#endregion
+
+		#region puzzle pieces
+
+		private JObject PlayerPuzzlePieceCollect(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			uint pieceId = (uint)ArgInt(call, "puzzle_piece_id");
+			if (!_data.puzzlePieces.Contains(pieceId))
+			{
+				throw new ServerError(HttpStatusCode.NotFound, "no puzzle piece " + pieceId);
+			}
+			if (!player.puzzlePieces.Contains(pieceId))
+			{
+				player.puzzlePieces.Add(pieceId);
+			}
+			return new JObject(new JProperty("puzzle_pieces", new JArray(player.puzzlePieces.ToArray())));
+		}
+
+		private JObject PlayerPuzzleTreasureCollect(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			if ((int)player.profile["puzzle_treasure_collected"] != 0 || _data.puzzlePieces.Exists(delegate(uint piece) { return !player.puzzlePieces.Contains(piece); }))
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "no puzzle treasure to collect");
+			}
+			player.profile["puzzle_treasure_collected"] = 1;
+			player.softCurrency += _data.puzzleTreasureSoftCurrency;
+			JObject answer = Currencies(player);
+			answer.Add("puzzle_treasure_collected", 1);
+			return answer;
 		}
 
 		#endregion

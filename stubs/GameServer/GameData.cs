@@ -43,6 +43,9 @@ namespace GameServer
 
 		public Dictionary<int, CrossRewardData> crossRewards = new Dictionary<int, CrossRewardData>();
 
+		public List<uint> puzzlePieces = new List<uint>();
+		public int puzzleTreasureSoftCurrency;
+
 		public int assetBundleVersion;
 		public Dictionary<string, List<AssetBundleData>> assetBundles = new Dictionary<string, List<AssetBundleData>>();
 		public string assetBundleUrl = string.Empty;

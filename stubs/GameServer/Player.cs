@@ -34,6 +34,7 @@ namespace GameServer
 		public Dictionary<int, int> metrics = new Dictionary<int, int>();
 		public Dictionary<int, int> achievementLevels = new Dictionary<int, int>();
 		public Dictionary<int, int> hiddenCollectibles = new Dictionary<int, int>();
+		public List<uint> puzzlePieces = new List<uint>();
 
 		public Dictionary<uint, int> items = new Dictionary<uint, int>();
 		public List<uint> riderItems = new List<uint>();

@@ -3,5 +3,6 @@ namespace QuestTool.Scenaries
 	public class PuzzlePiece
 	{
 		public uint uid;
+		public int mapId;
 	}
 }

@@ -11,11 +11,15 @@ namespace Prisaro.Context.Extension
 		{
 			BindModel<MapModel>();
 			BindModel<HiddenCollectibleModel>();
+			BindModel<PuzzlePieceModel>();
 		}
 
 		public override void BindExtensionControllers()
 		{
 			BindController<InitializeHiddenCollectibleController>(InitHiddenCollectibleEvent.INIT);
+			BindController<InitializePuzzlePiecesController>(UserInfoEvent.INIT_USER);
+			BindController<CollectPuzzlePieceController>(CollectPuzzlePieceEvent.COLLECT_PIECE);
+			BindController<CollectPuzzleTreasureController>(CollectPuzzlePieceEvent.COLLECT_TREASURE);
 		}
 	}
 }
