@@ -118,13 +118,26 @@ namespace Prisaro.Tests
 			EngineLoop.Frame();
 		}
 
-		// The map's scenes hold the challenge and puzzle-piece managers, which end the loading.
-		private static MainContext LoadMapScenes(GameHost host)
+		// Each host is a new install of the game: the cross rewards not yet checked, no rating asked.
+		private static void NewInstall()
 		{
 			typeof(Prisaro.Context.Extension.CrossRewardExtention).GetField("_alreadyDispatchAtStart", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-			MainContext context = host.EnterMap();
+			PlayerPrefs.SetInt(Prisaro.Controller.CheckRatingPopupController.PREF_RATING_STARTS, 0);
+			PlayerPrefs.SetInt(Prisaro.Controller.CheckRatingPopupController.PREF_RATING_ANSWERED, 0);
+		}
+
+		// The map's scenes hold the challenge and puzzle-piece managers, which end the loading.
+		private static void PutManagers()
+		{
 			Put<ChallengeManagerMediator>(new GameObject("Challenges"));
 			new GameObject("Puzzle pieces").AddComponent<PuzzlePieceManagerMediator>();
+		}
+
+		private static MainContext LoadMapScenes(GameHost host)
+		{
+			NewInstall();
+			MainContext context = host.EnterMap();
+			PutManagers();
 			Assert.True(host.RunUntil(() => context.GetModel<StartingApplicationModel>().state == ModelState.READY));
 			return context;
 		}
@@ -281,6 +294,34 @@ namespace Prisaro.Tests
 				Assert.True(host.RunUntil(() => context.GetModel<UserModel>().puzzleTreasureCollected == 1));
 				Assert.Equal(800, player.softCurrency);
 				Assert.Equal(800, context.GetModel<CurrencyModel>().softCurrency);
+			}
+		}
+
+		[Fact]
+		public void TheLeaderboardDropdownOffersTheWorldScoresWhichTheSdkLeavesEmptyAndTheRatingPopupIsAnswered()
+		{
+			using (GameHost host = new GameHost())
+			{
+				NewInstall();
+				PlayerPrefs.SetInt(Prisaro.Controller.CheckRatingPopupController.PREF_RATING_STARTS, 2);
+				MainContext context = host.EnterMap();
+				LeaderboardFilterDropdownMediator filter = Put<LeaderboardFilterDropdownMediator>(new GameObject("Leaderboard filter"), delegate(LeaderboardFilterDropdownMediator mediator) { Field<OwnionLang.Type.TranslationTuple>(mediator, "_worldLeaderboardTranslation").key = "World"; });
+				RatingGamePopup rating = Put<RatingGamePopup>(new GameObject("Rating popup"), delegate(RatingGamePopup view) { view.nameId = Prisaro.Type.Enum.PopUpNames.RATING_GAME; });
+				rating.root.SetActive(false);
+				EngineLoop.Frame();
+				Assert.Equal("WORLD", filter.GetComponent<Dropdown>().options[0].text);
+				context.dispatcher.Dispatch(new GetScoresEvent(GetScoresEvent.WORLD_SCORE, LeaderboardModel.TROPHY_LEADERBOARD_KEY, context.GetModel<UserModel>().playerId));
+				Assert.True(host.RunUntil(() => context.GetModel<LeaderboardModel>().leaderboardKey == LeaderboardModel.TROPHY_LEADERBOARD_KEY));
+				Assert.Empty(context.GetModel<LeaderboardModel>().scores);
+
+				PutManagers();
+
+				Assert.True(host.RunUntil(() => rating.root.activeSelf));
+				StartingApplicationModel start = context.GetModel<StartingApplicationModel>();
+				Assert.NotEqual(ModelState.READY, start.state);
+				rating.feedbackButton.onClick.Invoke();
+				Assert.True(host.RunUntil(() => start.state == ModelState.READY && !rating.root.activeSelf));
+				Assert.Equal(1, PlayerPrefs.GetInt(Prisaro.Controller.CheckRatingPopupController.PREF_RATING_ANSWERED, 0));
 			}
 		}
 
