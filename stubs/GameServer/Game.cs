@@ -93,6 +93,9 @@ namespace GameServer
 				case "DEBUG_LOG": return DebugLog(call);
 				case "PLAYER_PUZZLEPIECE_COLLECT": return PlayerPuzzlePieceCollect(call);
 				case "PLAYER_PUZZLETREASURE_COLLECT": return PlayerPuzzleTreasureCollect(call);
+				case "SCRATCHTICKET_INDEX": return ScratchTicketIndex(call);
+				case "SCRATCHTICKET_PURCHASE": return ScratchTicketPurchase(call);
+				case "SCRATCHTICKET_SCRATCHED": return ScratchTicketScratched(call);
 			}
 			throw new ServerError(HttpStatusCode.NotImplemented, "no answer for " + call.route);
 		}
@@ -1342,6 +1345,73 @@ namespace GameServer
 			JObject answer = Currencies(player);
 			answer.Add("puzzle_treasure_collected", 1);
 			return answer;
+		}
+
+		#endregion
+
+		#region scratch tickets
+
+		private const int SILVER_TICKET = 1;
+
+		private JObject ScratchTicketIndex(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			JArray rewards = new JArray();
+			for (int i = 0; i < _data.scratchTicketSoftCurrencyRewards.Length; i++)
+			{
+				rewards.Add(new JObject(new JProperty("soft_currency", _data.scratchTicketSoftCurrencyRewards[i]), new JProperty("hard_currency", _data.scratchTicketHardCurrencyRewards[i])));
+			}
+			return new JObject(
+				new JProperty("rewards", rewards),
+				new JProperty("silver_price", _data.scratchTicketSilverPrice),
+				new JProperty("timer_duration", _data.scratchTicketTimerDuration),
+				new JProperty("timers", new JArray(ScratchTicketTimers(player))));
+		}
+
+		private int[] ScratchTicketTimers(Player player)
+		{
+			for (int i = 0; i < player.scratchTicketTimers.Length; i++)
+			{
+				if (player.scratchTicketTimers[i] != -1 && player.scratchTicketTimers[i] + _data.scratchTicketTimerDuration <= now)
+				{
+					player.scratchTicketTimers[i] = -1;
+				}
+			}
+			return player.scratchTicketTimers;
+		}
+
+		// A silver ticket, paid in soft currency, wins soft currency (a golden one is bought in the store).
+		private JObject ScratchTicketPurchase(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			if (ScratchTicketTimers(player)[SILVER_TICKET] != -1 || player.softCurrency < _data.scratchTicketSilverPrice)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "no scratch ticket to buy");
+			}
+			List<int> winnable = new List<int>();
+			for (int i = 0; i < _data.scratchTicketSoftCurrencyRewards.Length; i++)
+			{
+				if (_data.scratchTicketSoftCurrencyRewards[i] != 0)
+				{
+					winnable.Add(i);
+				}
+			}
+			int reward = winnable[new Random().Next(winnable.Count)];
+			player.softCurrency -= _data.scratchTicketSilverPrice;
+			player.scratchTicketTimers[SILVER_TICKET] = now;
+			player.scratchTicketSoftCurrency = _data.scratchTicketSoftCurrencyRewards[reward];
+			JObject answer = Currencies(player);
+			answer.Add("reward", new JObject(new JProperty("soft_currency", player.scratchTicketSoftCurrency), new JProperty("hard_currency", 0)));
+			answer.Add("timers", new JArray(player.scratchTicketTimers));
+			return answer;
+		}
+
+		private JObject ScratchTicketScratched(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			player.softCurrency += player.scratchTicketSoftCurrency;
+			player.scratchTicketSoftCurrency = 0;
+			return Currencies(player);
 		}
 
 		#endregion

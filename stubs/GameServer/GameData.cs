@@ -46,6 +46,11 @@ namespace GameServer
 		public List<uint> puzzlePieces = new List<uint>();
 		public int puzzleTreasureSoftCurrency;
 
+		public int[] scratchTicketSoftCurrencyRewards = new int[0];
+		public int[] scratchTicketHardCurrencyRewards = new int[0];
+		public int scratchTicketSilverPrice;
+		public int scratchTicketTimerDuration;
+
 		public int assetBundleVersion;
 		public Dictionary<string, List<AssetBundleData>> assetBundles = new Dictionary<string, List<AssetBundleData>>();
 		public string assetBundleUrl = string.Empty;

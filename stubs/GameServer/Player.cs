@@ -35,6 +35,8 @@ namespace GameServer
 		public Dictionary<int, int> achievementLevels = new Dictionary<int, int>();
 		public Dictionary<int, int> hiddenCollectibles = new Dictionary<int, int>();
 		public List<uint> puzzlePieces = new List<uint>();
+		public int[] scratchTicketTimers = new int[] { -1, -1 };
+		public int scratchTicketSoftCurrency;
 
 		public Dictionary<uint, int> items = new Dictionary<uint, int>();
 		public List<uint> riderItems = new List<uint>();

@@ -17,6 +17,7 @@ using Assets.Source.View.Map;
 using UIManager.InputSystem;
 using UnityEngine;
 using UnityEngine.UI;
+using Prisaro.Type;
 using Xunit;
 
 namespace Prisaro.Tests
@@ -322,6 +323,89 @@ namespace Prisaro.Tests
 				rating.feedbackButton.onClick.Invoke();
 				Assert.True(host.RunUntil(() => start.state == ModelState.READY && !rating.root.activeSelf));
 				Assert.Equal(1, PlayerPrefs.GetInt(Prisaro.Controller.CheckRatingPopupController.PREF_RATING_ANSWERED, 0));
+			}
+		}
+
+		private static Texture2D Texture(int size, Color color)
+		{
+			Texture2D texture = new Texture2D(size, size, TextureFormat.ARGB32, false);
+			Color[] pixels = new Color[size * size];
+			for (int i = 0; i < pixels.Length; i++)
+			{
+				pixels[i] = color;
+			}
+			texture.SetPixels(pixels);
+			return texture;
+		}
+
+		// A finger rubbing a tile of the ticket (three tiles of 100 x 100 from the ticket's corner) row by row.
+		private static void Rub(int tile)
+		{
+			InputEngine.instance.Press(new Vector2(tile * 100 + 10, 10));
+			for (int y = 10; y < 100; y += 10)
+			{
+				for (int x = 10; x < 100; x += 10)
+				{
+					InputEngine.instance.Move(new Vector2(tile * 100 + x, y));
+				}
+			}
+			InputEngine.instance.Release(new Vector2(tile * 100 + 90, 90));
+		}
+
+		[Fact]
+		public void ASilverScratchTicketIsBoughtScratchedTileByTileAndItsRewardGiven()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.GameData data = host.server.game.data;
+				data.scratchTicketSoftCurrencyRewards = new[] { 50, 0 };
+				data.scratchTicketHardCurrencyRewards = new[] { 0, 5 };
+				data.scratchTicketSilverPrice = 100;
+				data.scratchTicketTimerDuration = 3600;
+				GameServer.Player player = host.CreatePlayer();
+				MainContext context = host.EnterMap();
+				ScratchTicketModel ticket = context.GetModel<ScratchTicketModel>();
+				context.dispatcher.Dispatch(new ScratchTicketEvent(ScratchTicketEvent.INITIALIZE));
+				Assert.True(host.RunUntil(() => ticket.silverTicketSoftCurrencyPrice == 100));
+				Assert.Equal(2, ticket.rewards.Count);
+
+				ScratchTicketTilesMediator tiles = Put<ScratchTicketTilesMediator>(new GameObject("Ticket tiles"), delegate(ScratchTicketTilesMediator mediator)
+				{
+					HorizontalLayoutGroup layout = new GameObject("Ticket images").AddComponent<HorizontalLayoutGroup>();
+					((RectTransform)layout.transform).sizeDelta = new Vector2(300f, 100f);
+					((RectTransform)layout.transform).pivot = Vector2.zero;
+					SetField(mediator, "_ticketImagesLayout", layout);
+					SetField(mediator, "_scratchKernel", Texture(8, Color.white));
+					Sprite symbol = new Sprite();
+					symbol.texture = Texture(256, Color.white);
+					SetField(mediator, "_horseShoeSprite", symbol);
+					for (int i = 0; i < 3; i++)
+					{
+						Field<List<Image>>(mediator, "_ticketImages").Add(new GameObject("Tile " + i).AddComponent<Image>());
+						Field<List<Material>>(mediator, "_ticketMaterials").Add(new Material());
+						Field<List<Texture2D>>(mediator, "_silverScratchableBackgroundTextures").Add(Texture(8, Color.white));
+					}
+				});
+				List<bool> scratched = new List<bool>();
+				ticket.allScratched.Bind(scratched.Add);
+				host.RunUntil(() => InputEngine.instance.GetInputZone(Field<int>(tiles, "_inputZoneId")) != null);
+
+				context.dispatcher.Dispatch(new ScratchTicketEvent(ScratchTicketEvent.PURCHASE, false));
+				Assert.True(host.RunUntil(() => ticket.reward != null));
+				Assert.Equal(50, ticket.reward.softCurrency);
+				Assert.NotEqual(-1, ticket.timers[1]);
+				tiles.InitializeTiles(false, ScratchTicketModel.REWARD_SYMBOLS_COMBINATIONS[3]);
+
+				bool[] controls = Field<bool[]>(tiles, "_controlScratched");
+				Rub(0);
+				Assert.Equal(new[] { true, false, false }, controls);
+				Rub(1);
+				Rub(2);
+				Assert.Equal(new[] { true, true, true }, controls);
+
+				Assert.True(host.RunUntil(() => scratched.Count == 1));
+				Assert.Equal(250, player.softCurrency);
+				Assert.Equal(250, context.GetModel<CurrencyModel>().softCurrency);
 			}
 		}
 

@@ -10,6 +10,10 @@ namespace Prisaro.Model
 		public static readonly string WIND_SPEED = "_WindSpeed";
 		public static readonly string SPRITESHEET_PROPERTIES = "_SpriteSheetProperties";
 		public static readonly string SPRITESHEET_CURRENT_FRAME = "_SpriteSheetCurrentFrame";
+		public static readonly string SCRATCH_TICKET_BACKGROUND = "_Background";
+		public static readonly string SCRATCH_TICKET_SYMBOL = "_Symbol";
+		public static readonly string SCRATCH_TICKET_FOREGROUND = "_Foreground";
+		public static readonly string SCRATCH_TICKET_CONTROL = "_Control";
 		public static readonly string RAMP_SHADER_PARAM = "_Ramp";
 		public static readonly string PRIMARY_COAT_SHADER_PARAM = "_PrimaryCoat";
 		public static readonly string SECONDARY_COAT_SHADER_PARAM = "_SecondaryCoat";

@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 namespace UnityEngine.UI
 {
 	[RequireComponent(typeof(RectTransform))]
-	public class Graphic : UIBehaviour
+	public partial class Graphic : UIBehaviour
 	{
 		private Color _color = Color.white;
 

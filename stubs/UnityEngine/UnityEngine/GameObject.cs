@@ -8,7 +8,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> all = new List<GameObject>();
 		private readonly List<Component> _components = new List<Component>();
-		private readonly Transform _transform;
+		private Transform _transform;
 		private bool _active = true;
 
 		public GameObject() : this("New Game Object")
@@ -74,6 +74,7 @@ namespace UnityEngine
 			Component component = (Component)Activator.CreateInstance(type);
 			component.Attach(this);
 			_components.Add(component);
+			ReplaceTransform(component as RectTransform);
 			MonoBehaviour behaviour = component as MonoBehaviour;
 			if (behaviour != null)
 			{

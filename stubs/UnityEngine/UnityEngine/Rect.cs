@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (not Unity's code): an axis-aligned rectangle from its corner (x, y) and its size.
 namespace UnityEngine
 {
-	public struct Rect
+	public partial struct Rect
 	{
 		private float _x;
 		private float _y;

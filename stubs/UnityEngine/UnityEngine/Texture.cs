@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (not Unity's code): an image's size and filtering.
 namespace UnityEngine
 {
-	public class Texture : Object
+	public partial class Texture : Object
 	{
 		protected int _width;
 		protected int _height;

@@ -1,4 +1,6 @@
 using Ownion.Context;
+using Prisaro.Controller;
+using Prisaro.Event;
 
 namespace Prisaro.Context.Extension
 {
@@ -9,6 +11,13 @@ namespace Prisaro.Context.Extension
 		public ScratchTicketExtension(int sceneId) : base()
 		{
 			_sceneId = sceneId;
+		}
+
+		public override void BindExtensionControllers()
+		{
+			BindController<InitializeScratchTicketController>(ScratchTicketEvent.INITIALIZE);
+			BindController<PurchaseScratchTicketController>(ScratchTicketEvent.PURCHASE);
+			BindController<ScratchTicketScratchedController>(ScratchTicketEvent.SCRATCHED);
 		}
 	}
 }

@@ -1,0 +1,43 @@
+using Json.Parser;
+using Ownion.Controller;
+using Prisaro.Event;
+using Prisaro.Model;
+using Prisaro.Parser;
+using Prisaro.Service;
+using Prisaro.Type;
+using Prisaro.Type.Enum;
+
+namespace Prisaro.Controller
+{
+	public class PurchaseScratchTicketController : AbstractController
+	{
+		private ScratchTicketModel _scratchTicketModel;
+		private CurrencyModel _currencyModel;
+		private UserModel _userModel;
+		private NetworkService _networkService;
+
+		public override void CreationComplete()
+		{
+			_scratchTicketModel = GetModel<ScratchTicketModel>();
+			_currencyModel = GetModel<CurrencyModel>();
+			_userModel = GetModel<UserModel>();
+			_networkService = GetService<NetworkService>();
+		}
+
+		public override void Execute()
+		{
+			if (!GetEvent<ScratchTicketEvent>().isInAppPurchase)
+			{
+				_networkService.SendRequest(NetworkRouteName.SCRATCHTICKET_PURCHASE, new object[] { _userModel.playerId }, ScratchTicketPurchasedHandler);
+			}
+		}
+
+		private void ScratchTicketPurchasedHandler(JSON json)
+		{
+			_scratchTicketModel.reward = ScratchTicketRewardParser.Parse(json.ToJSON("reward"));
+			json.ToArray<int>("timers").CopyTo(_scratchTicketModel.timers, 0);
+			_currencyModel.SetSoftCurrency(json.ToInt(CurrencyModel.SOFT_CURRENCY), SourceType.SCRATCH_PURCHASE);
+			_scratchTicketModel.purchased.Execute(false);
+		}
+	}
+}
