@@ -410,6 +410,61 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
+		public void OpeningTheAchievementsSavesTheUnsavedMetricsSoThatAnAchievementTheyReachCanBeClaimed()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.server.game.data.achievements[1] = new GameServer.AchievementData(0, new[] { 5, 25, 100 }, new[] { 5, 10, 20 });
+				GameServer.Player player = host.CreatePlayer();
+				player.metrics[0] = 3;
+				MainContext context = host.EnterMap();
+				AchievementMediator achievements = Put<AchievementMediator>(new GameObject("Achievements"), delegate(AchievementMediator mediator) { Pagination(mediator); });
+				List<AchievementElementView> rows = Rows<AchievementElementView>(achievements, 5);
+				EngineLoop.Frame();
+				System.Type metricEvent = typeof(AchievementMediator).Assembly.GetType("Prisaro.Event.UpdateMetricEvent");
+				context.dispatcher.Dispatch((MVCEvent)Activator.CreateInstance(metricEvent, (int)metricEvent.GetField("ADD").GetValue(null), 2, Prisaro.Type.Enum.MetricEnum.GROOM_OWNED_HORSES));
+				Assert.True(context.GetModel<PlayerMetricModel>().dirty);
+
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.ACHIEVEMENT));
+
+				Assert.False(context.GetModel<PlayerMetricModel>().dirty);
+				Assert.Equal("5/5", rows[0].progressText.text);
+				Assert.True(rows[0].claimButton.interactable);
+				Assert.True(host.RunUntil(() => player.metrics[0] == 5));
+				rows[0].claimButton.onClick.Invoke();
+				Assert.True(host.RunUntil(() => player.achievementLevels.ContainsKey(1)));
+			}
+		}
+
+		[Fact]
+		public void OnlyTheCrossRewardsWithACodeNotYetExpiredAreListed()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.server.game.data.crossRewards[7] = new GameServer.CrossRewardData();
+				host.server.game.data.crossRewards[8] = new GameServer.CrossRewardData();
+				GameServer.Player player = host.CreatePlayer();
+				player.crossRewards[7] = new GameServer.PlayerCrossReward() { questId = 7, code = "A1", endDate = GameServer.Game.now + 600 };
+				player.crossRewards[8] = new GameServer.PlayerCrossReward() { questId = 8, code = "B2", endDate = GameServer.Game.now - 60 };
+				LoadMapScenes(host);
+
+				CrossRewardMediator panel = Put<CrossRewardMediator>(new GameObject("Cross rewards"), delegate(CrossRewardMediator mediator)
+				{
+					Pagination(mediator);
+					Field<OwnionLang.Type.TranslationTuple>(mediator, "_activationCodeTranslation").key = "Code {:activationCode}";
+				});
+				List<CrossRewardElementView> rows = Rows<CrossRewardElementView>(panel, 5);
+				EngineLoop.Frame();
+
+				Assert.True(rows[0].container.activeSelf);
+				Assert.Equal("Code A1", rows[0].activationCodeText.text);
+				Assert.False(rows[1].container.activeSelf);
+				rows[0].toolTipButton.onClick.Invoke();
+				Assert.Same(rows[0].toolTipAnchor, Field<ToolTipView>(panel, "_toolTipView").anchorGo);
+			}
+		}
+
+		[Fact]
 		public void HiddenCollectiblesShowWhatWasCollectedSinceTheResetWithTheTimeLeftOnTheMapAndTheWorldMap()
 		{
 			using (GameHost host = new GameHost())
