@@ -170,5 +170,22 @@ namespace Prisaro.Tests
 				Assert.Equal(HttpStatusCode.BadRequest, _networkEvents[0].status);
 			}
 		}
+
+		[Fact]
+		public void WithNoServerSettingARequestFailsAsAnUnreachableServer()
+		{
+			_networkEvents.Clear();
+			using (GameHost host = new GameHost())
+			{
+				OpeningScreenContext context = host.SignIn();
+				context.BindController<NetworkEventController>(NetworkEvent.SAVE_REQUEST);
+				System.Environment.SetEnvironmentVariable("PRISARO_SERVER_URL", null);
+
+				context.GetService<Prisaro.Service.NetworkService>().SendRequest(NetworkRouteName.PLAYER_UPDATE, new object[] { context.GetModel<UserModel>().playerId }, new Dictionary<string, string>());
+
+				Assert.True(host.RunUntil(() => _networkEvents.Count > 0));
+				Assert.Equal(HttpStatusCode.RequestTimeout, _networkEvents[0].status);
+			}
+		}
 	}
 }
