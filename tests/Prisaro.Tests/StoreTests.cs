@@ -46,6 +46,67 @@ namespace Prisaro.Tests
 			}
 		}
 
+		[Fact]
+		public void ItemsAreBoughtForSoftAndHardCurrencyThroughTheBuyButtonAndItsConfirmationButNotWithTooLittle()
+		{
+			using (GameHost host = new GameHost())
+			{
+				Sell(host);
+				GameServer.Player player = host.CreatePlayer();
+				player.hardCurrency = 6;
+				MainContext context = host.EnterMap();
+				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION);
+				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				CurrencyModel currency = context.GetModel<CurrencyModel>();
+				InventoryModel inventory = context.GetModel<InventoryModel>();
+
+				Buy(host, panel, 0, confirmation);
+				Assert.True(host.RunUntil(() => inventory.GetItemQuantity(3002) == 1));
+				Assert.Equal(210, currency.softCurrency);
+				Buy(host, panel, 2, confirmation);
+				Assert.True(host.RunUntil(() => inventory.GetItemQuantity(3001) == 1));
+				Assert.Equal(1, currency.hardCurrency);
+				Assert.Equal(210, player.softCurrency);
+				Assert.Equal(1, player.hardCurrency);
+				Assert.Equal(1, player.items[3001]);
+
+				Buy(host, panel, 2, confirmation);
+				AnsweredAll(host, context);
+				Assert.Equal(1, inventory.GetItemQuantity(3001));
+				Assert.Equal(1, currency.hardCurrency);
+				Assert.Equal(1, player.items[3001]);
+			}
+		}
+
+		// The requests are answered in turn: once one sent now is answered, those sent before are.
+		private static void AnsweredAll(GameHost host, MainContext context)
+		{
+			bool answered = false;
+			context.GetService<Prisaro.Service.NetworkService>().SendRequest(NetworkRouteName.SHOP_INDEX, new object[] { context.GetModel<UserModel>().playerId }, delegate { answered = true; });
+			Assert.True(host.RunUntil(() => answered));
+		}
+
+		private static void Buy(GameHost host, StoreItemPanelMediator panel, int index, StandardPopup confirmation)
+		{
+			Click(((StoreItemUI)Visible(panel)[index]).buyButton);
+			Assert.Same(confirmation, UIManager.PopupManager.instance.GetCurrentView());
+			Click(confirmation.validationButton);
+		}
+
+		private static void Click(Button button)
+		{
+			Assert.True(button.interactable);
+			button.onClick.Invoke();
+		}
+
+		private static T Popup<T>(PopUpNames id) where T : StandardPopup
+		{
+			T popup = (T)Part(typeof(T));
+			popup.nameId = id;
+			return popup;
+		}
+
 		private static void Sell(GameHost host)
 		{
 			GameServer.GameData data = host.server.game.data;
