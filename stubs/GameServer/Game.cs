@@ -665,6 +665,13 @@ namespace GameServer
 					items.Add(json);
 				}
 			}
+			foreach (ShopItem item in _data.shopItems.Values)
+			{
+				if (item.cyclic)
+				{
+					items.Add(new JObject(new JProperty("item_id", item.itemId), new JProperty("discount", item.discount)));
+				}
+			}
 			JObject answer = new JObject(
 				new JProperty("shop_items", items),
 				new JProperty("sales_expiration_delay", Math.Max(0, _data.salesEndDate - now)));

@@ -79,6 +79,66 @@ namespace Prisaro.Tests
 			}
 		}
 
+		[Fact]
+		public void TheCyclicStoreShowsItsSlotsIsRefreshedUnlocksASlotSellsACyclicItemAndCountsItsTime()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.GameData data = host.server.game.data;
+				data.cyclicShopSlots = 2;
+				data.cyclicShopRefreshCost = 10;
+				data.cyclicShopUnlockCost = 5;
+				foreach (uint itemId in new uint[] { 1001, 2001, 3001, 3002 })
+				{
+					data.shopItems[itemId] = new GameServer.ShopItem(itemId, itemId == 3001 ? 0 : 100, itemId == 3001 ? 5 : 0, 0, null, true);
+				}
+				GameServer.Player player = host.CreatePlayer();
+				player.hardCurrency = 30;
+				MainContext context = host.EnterMap();
+				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION);
+				StoreActivableRootMediator root = Mediator<StoreActivableRootMediator>();
+				Fill(root, true);
+				root.gameObject.SetActive(true);
+				CyclicStoreTimerMediator timer = Mediator<CyclicStoreTimerMediator>();
+				Fill(timer, true);
+				timer.gameObject.SetActive(true);
+				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STORE));
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_MAIN_STATE, InventoryUIMainState.CYCLIC_SHOP_TAB));
+				StoreModel store = context.GetModel<StoreModel>();
+
+				Assert.True(((GameObject)Get(root, "_cyclicShopTimerRoot")).activeSelf);
+				Assert.Equal(new[] { "ITEM_1001", "ITEM_2001" }, VisibleNames(panel));
+				StoreItemUI unlockable = (StoreItemUI)Visible(panel)[1];
+				Assert.True(((StoreItemUI)Visible(panel)[0]).genericRoot.activeSelf);
+				Assert.True(unlockable.unlockRoot.activeSelf);
+				Assert.Equal("5", unlockable.unlockPriceText.text);
+
+				timer.RefreshCyclicStore();
+				Click(confirmation.validationButton);
+				Assert.True(host.RunUntil(() => store.cyclicStoreItems[0].itemId == 3001));
+				Assert.Equal(new[] { "ITEM_3001", "ITEM_3002" }, VisibleNames(panel));
+				Assert.Equal(20, player.hardCurrency);
+
+				Click(unlockable.unlockButton);
+				Click(confirmation.validationButton);
+				Assert.True(host.RunUntil(() => store.cyclicStoreItems[1].isUnlocked));
+				Assert.True(unlockable.genericRoot.activeSelf);
+				Assert.Equal(1, player.cyclicUnlocked);
+
+				Click(unlockable.buyButton);
+				Click(confirmation.validationButton);
+				Assert.True(host.RunUntil(() => context.GetModel<InventoryModel>().GetItemQuantity(3002) == 1));
+				Assert.True(unlockable.unavailableRoot.activeSelf);
+				Assert.Equal(1, player.items[3002]);
+				Assert.Equal(200, player.softCurrency);
+
+				Text timerText = (Text)Get(timer, "_timerText");
+				string time = timerText.text;
+				Assert.True(host.RunUntil(() => timerText.text != time));
+			}
+		}
+
 		// The requests are answered in turn: once one sent now is answered, those sent before are.
 		private static void AnsweredAll(GameHost host, MainContext context)
 		{

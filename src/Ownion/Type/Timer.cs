@@ -97,7 +97,6 @@ namespace Ownion.Type
 
 		public void Reset(bool restart)
 		{
-			Stop();
 			_totalTime = 0f;
 			_sinceTick = 0f;
 			_numTick = 0;
