@@ -95,6 +95,7 @@ namespace GameServer
 				case "SHOPITEM_CONSUMEPACK": return ShopItemConsumePack(call);
 				case "SHOPITEM_REFRESH": return ShopItemRefresh(call);
 				case "SHOPITEM_UNLOCK": return ShopItemUnlock(call);
+				case "SHOPITEM_PURCHASEINAPP": return ShopItemPurchaseInApp(call);
 				case "DEBUG_LOG": return DebugLog(call);
 			}
 			throw new ServerError(HttpStatusCode.NotImplemented, "no answer for " + call.route);
@@ -1315,5 +1316,19 @@ namespace GameServer
 		}
 
 		#endregion
+
+		// A store item paid on the platform's store: the client tells which, with the platform's transaction.
+		private JObject ShopItemPurchaseInApp(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			uint itemId = ArgUInt(call, "item_id");
+			ShopItem item;
+			if (!_data.shopItems.TryGetValue(itemId, out item) || string.IsNullOrEmpty(item.identifier) || string.IsNullOrEmpty(Arg(call, "transaction_id")))
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "item " + itemId + " not sold on the platform's store");
+			}
+			player.AddItem(itemId, 1);
+			return Currencies(player);
+		}
 	}
 }

@@ -13,6 +13,8 @@ public static partial class MSDK
 		public float m_price;
 
 		public string m_formattedPrice;
+
+		public string m_currencyCode;
 	}
 
 	public class msdk_PrimaryStoreItem

@@ -139,6 +139,45 @@ namespace Prisaro.Tests
 			}
 		}
 
+		[Fact]
+		public void AnInAppPurchaseFromThePrimaryStoreButtonGivesNothingUnpaidAndWhatItHoldsOncePaid()
+		{
+			using (GameHost host = new GameHost())
+			{
+				Sell(host);
+				MSDK.msdk_PrimaryStoreItem product = new MSDK.msdk_PrimaryStoreItem();
+				product.itemId = 3003;
+				product.storePack = new MSDK.msdk_StorePack();
+				product.storePack.m_productIdentifier = "pack.gems";
+				product.storePack.m_price = 4.99f;
+				product.storePack.m_formattedPrice = "4,99 EUR";
+				product.storePack.m_currencyCode = "EUR";
+				MSDK.PrimaryStore_AddItem(product);
+				MainContext context = host.EnterMap();
+				InAppPurchasePopup information = Popup<InAppPurchasePopup>(PopUpNames.IN_APP_PURCHASE_INFORMATIVE);
+				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_MAIN_STATE, InventoryUIMainState.PACK_TAB));
+				StoreItemUI pack = (StoreItemUI)Visible(panel)[0];
+				GameServer.Player player = host.server.game.players[0];
+
+				Assert.Equal("ITEM_3003", pack.itemName);
+				Assert.Equal("4,99 EUR", pack.priceUI.priceText.text);
+				Click(pack.buyButton);
+				Assert.Same(information, UIManager.PopupManager.instance.GetCurrentView());
+				Assert.Equal(information.translations.CANCEL_TITLE_TUPLE.key, Text(information, "Title").text);
+				Click(information.validationButton);
+				AnsweredAll(host, context);
+				Assert.Equal(12, player.hardCurrency);
+				Assert.False(player.items.ContainsKey(3003));
+
+				MSDK.PrimaryStore_SetPaid("pack.gems");
+				Click(pack.buyButton);
+				Assert.True(host.RunUntil(() => context.GetModel<CurrencyModel>().hardCurrency == 62));
+				Assert.Equal(62, player.hardCurrency);
+				Assert.Equal(0, context.GetModel<InventoryModel>().GetItemQuantity(3003));
+			}
+		}
+
 		// The requests are answered in turn: once one sent now is answered, those sent before are.
 		private static void AnsweredAll(GameHost host, MainContext context)
 		{
@@ -164,7 +203,16 @@ namespace Prisaro.Tests
 		{
 			T popup = (T)Part(typeof(T));
 			popup.nameId = id;
+			foreach (string text in new[] { "Title", "ContentText" })
+			{
+				Child(popup, new GameObject(text)).AddComponent<Text>();
+			}
 			return popup;
+		}
+
+		private static Text Text(Component popup, string name)
+		{
+			return Array.Find(popup.GetComponentsInChildren<Text>(true), text => text.gameObject.name == name);
 		}
 
 		private static void Sell(GameHost host)
@@ -175,6 +223,8 @@ namespace Prisaro.Tests
 			data.shopItems[3001] = new GameServer.ShopItem(3001, 0, 5, 0, null, false);
 			data.shopItems[3002] = new GameServer.ShopItem(3002, 100, 0, 10, null, false);
 			data.shopItems[3003] = new GameServer.ShopItem(3003, 0, 0, 0, "pack.gems", false);
+			data.itemPacks[3003] = new GameServer.ItemPackData();
+			data.itemPacks[3003].hardCurrency = 50;
 		}
 
 		private static ItemUIBase[] Visible(AbstractItemPanelMediator panel)

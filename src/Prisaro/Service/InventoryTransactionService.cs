@@ -1,13 +1,25 @@
+using System.Collections.Generic;
+using Json.Parser;
 using Ownion.Service;
 using Prisaro.Event;
 using Prisaro.Model;
 using Prisaro.Type;
+using Prisaro.Type.Enum;
 
 namespace Prisaro.Service
 {
 	public class InventoryTransactionService : AbstractService
 	{
+		private static readonly string ITEM_ID = "item_id";
+		private static readonly string TRANSACTION_ID = "transaction_id";
+		private static readonly string PRICE = "price";
+		private static readonly string CURRENCY = "currency";
+
 		private StoreModel _storeModel;
+		private InventoryModel _inventoryModel;
+		private UserModel _userModel;
+		private TimedPackModel _timedPackModel;
+		private NetworkService _networkService;
 
 		public InventoryTransactionService()
 		{
@@ -17,6 +29,10 @@ namespace Prisaro.Service
 		public override void Start()
 		{
 			_storeModel = GetModel<StoreModel>();
+			_inventoryModel = GetModel<InventoryModel>();
+			_userModel = GetModel<UserModel>();
+			_timedPackModel = GetModel<TimedPackModel>();
+			_networkService = GetService<NetworkService>();
 		}
 
 		public void PrepareInventoryTransaction()
@@ -26,6 +42,21 @@ namespace Prisaro.Service
 
 		public void ComputeInventoryTransaction(InventoryTransaction transaction)
 		{
+			string identifier = transaction.product.product.m_productIdentifier;
+			if (_timedPackModel != null && _timedPackModel.currentPlayerTimedPack != null && _timedPackModel.GetTimedPackById(_timedPackModel.currentPlayerTimedPack.timedPackId).identifier == identifier)
+			{
+				Dispatcher.Dispatch(new TimedPackEvent(TimedPackEvent.PURCHASE, transaction));
+			}
+			else
+			{
+				foreach (StoreItem storeItem in _storeModel.storeItems.Values)
+				{
+					if (storeItem.identifier == identifier)
+					{
+						PurchaseStoreItem(storeItem.itemId, transaction);
+					}
+				}
+			}
 			Dispatcher.Dispatch(new InAppPurchaseEvent(InAppPurchaseEvent.SHOW_IAP_INFORMATION, true));
 		}
 
@@ -38,6 +69,26 @@ namespace Prisaro.Service
 		{
 			EndTransaction();
 			Dispatcher.Dispatch(new InAppPurchaseEvent(InAppPurchaseEvent.SHOW_IAP_INFORMATION, false, canceled));
+		}
+
+		private void PurchaseStoreItem(uint itemId, InventoryTransaction transaction)
+		{
+			Dictionary<string, string> parameters = new Dictionary<string, string>();
+			parameters[ITEM_ID] = itemId.ToString();
+			parameters[TRANSACTION_ID] = transaction.id;
+			parameters[PRICE] = transaction.price.ToString();
+			parameters[CURRENCY] = transaction.currency;
+			_networkService.SendRequest(NetworkRouteName.SHOPITEM_PURCHASEINAPP, new object[] { _userModel.playerId }, parameters,
+				delegate(JSON json) { StoreItemPurchasedHandler(itemId); }, null, string.Empty);
+		}
+
+		private void StoreItemPurchasedHandler(uint itemId)
+		{
+			if (_inventoryModel.GetItemPack(itemId) != null)
+			{
+				_inventoryModel.countOfPackWaitingToBeConsumed++;
+			}
+			_inventoryModel.AddPlayerItem(itemId, SourceType.SHOP, 1);
 		}
 
 		private void EndTransaction()

@@ -8,7 +8,6 @@ namespace Prisaro.Service
 	public class MSDKPrimaryStoreService : AbstractService
 	{
 		public static readonly object externalLoading = new object();
-		private static readonly string CURRENCY = "EUR";
 
 		private Action<InventoryTransaction> _computeInventoryTransaction;
 		private Action<bool> _releaseInventoryTransaction;
@@ -70,7 +69,7 @@ namespace Prisaro.Service
 
 		private void TransactionPaidHandler(MSDK.msdk_Transaction paid)
 		{
-			InventoryTransaction transaction = new InventoryTransaction(paid, System.Guid.NewGuid().ToString(), paid.product.m_price, CURRENCY);
+			InventoryTransaction transaction = new InventoryTransaction(paid, System.Guid.NewGuid().ToString(), paid.product.m_price, paid.product.m_currencyCode);
 			if (_computeInventoryTransaction != null)
 			{
 				_computeInventoryTransaction(transaction);

@@ -99,7 +99,7 @@ namespace Prisaro.Mediator
 
         protected void OnItemTradingLocked(bool enabled)
         {
-            EnableBuyButtons(enabled);
+            EnableBuyButtons(!enabled);
         }
 
         protected virtual void EnableBuyButtons(bool enabled)
