@@ -178,6 +178,54 @@ namespace Prisaro.Tests
 			}
 		}
 
+		[Fact]
+		public void TheTimedPackIsCheckedAtTheStartShownInItsPopupAndBought()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.GameData data = host.server.game.data;
+				data.timedPacks.Add(new GameServer.TimedPackData(1, -1, 3600, 3004));
+				data.itemPacks[3004] = new GameServer.ItemPackData();
+				data.itemPacks[3004].items[1001] = 1;
+				data.itemPacks[3004].softCurrency = 200;
+				MSDK.msdk_PrimaryStoreItem product = new MSDK.msdk_PrimaryStoreItem();
+				product.itemId = 3004;
+				product.storePack = new MSDK.msdk_StorePack();
+				product.storePack.m_productIdentifier = "pack.timed";
+				product.storePack.m_price = 2.5f;
+				product.storePack.m_formattedPrice = "2.50 EUR";
+				product.storePack.m_currencyCode = "EUR";
+				MSDK.PrimaryStore_AddItem(product);
+				MainContext context = host.EnterMap();
+				TimedPackPopup popup = Popup<TimedPackPopup>(PopUpNames.TIMED_PACK);
+				for (int i = 0; i < 3; i++)
+				{
+					Part(typeof(TimedPackItemUI)).transform.SetParent((Transform)Get(popup, "_timedPackItemUIRoot"));
+				}
+				Popup<InAppPurchasePopup>(PopUpNames.IN_APP_PURCHASE_INFORMATIVE);
+				TimedPackModel timedPacks = context.GetModel<TimedPackModel>();
+				Assert.True(host.RunUntil(() => timedPacks.PeekPlayerTimedPack() != null));
+
+				Assert.True(context.GetModel<StartingApplicationModel>().startEvents.ContainsKey((int)StartEventOrderEnum.CHECK_TIMED_PACK));
+				context.dispatcher.Dispatch(new MVCEvent(StartingApplicationEvent.DEQUEUE_START_EVENT));
+				Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == popup));
+				Assert.Equal("2.50 EUR", ((Text)Get(popup, "_priceText")).text);
+				Assert.Equal("5.00 EUR", ((Text)Get(popup, "_originalPriceText")).text);
+				Assert.Equal("50%", ((Text)Get(popup, "_pourcentageText")).text);
+				Assert.Equal("x 200", popup.packItemUIs[0].amountText.text);
+				Assert.EndsWith("ITEM_1001", popup.packItemUIs[1].nameText.text);
+				string time = ((Text)Get(popup, "_packTimerText")).text;
+				Assert.True(host.RunUntil(() => ((Text)Get(popup, "_packTimerText")).text != time));
+
+				MSDK.PrimaryStore_SetPaid("pack.timed");
+				Click(popup.validationButton);
+				GameServer.Player player = host.server.game.players[0];
+				Assert.True(host.RunUntil(() => timedPacks.PeekPlayerTimedPack() == null));
+				Assert.Equal(1, player.items[3004]);
+				Assert.Equal(0u, player.timedPackId);
+			}
+		}
+
 		// The requests are answered in turn: once one sent now is answered, those sent before are.
 		private static void AnsweredAll(GameHost host, MainContext context)
 		{
@@ -298,6 +346,10 @@ namespace Prisaro.Tests
 					else if (parts && field.FieldType == typeof(GameObject))
 					{
 						value = Child(component, new GameObject(field.Name));
+					}
+					else if (parts && field.FieldType == typeof(Transform))
+					{
+						value = Child(component, new GameObject(field.Name)).transform;
 					}
 					else if (parts && typeof(Component).IsAssignableFrom(field.FieldType) && field.FieldType != typeof(Animator))
 					{

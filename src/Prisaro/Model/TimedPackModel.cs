@@ -11,7 +11,8 @@ namespace Prisaro.Model
 
 		public enum TimedPackOrigin
 		{
-			QUEST_END
+			QUEST_END,
+			START
 		}
 
 		private PlayerTimedPack _currentPlayerTimedPack;
