@@ -226,6 +226,67 @@ namespace Prisaro.Tests
 			}
 		}
 
+		[Fact]
+		public void GiftsChosenAfterTheFriendAreSentFromTheInventoryAndFromTheStoreButNotWithTooLittleCurrency()
+		{
+			using (GameHost host = new GameHost())
+			{
+				Sell(host);
+				GameServer.Player player = host.CreatePlayer();
+				player.items[1001] = 1;
+				player.hardCurrency = 3;
+				host.server.game.Answer(new GameServer.Call("GAME_FIRSTCONNECTION", new string[0], new Newtonsoft.Json.Linq.JObject(new Newtonsoft.Json.Linq.JProperty("federated_id", "friend")), null));
+				GameServer.Player friend = host.server.game.players[1];
+				MainContext context = host.EnterMap();
+				SendGiftMediator sendGift = Mediator<SendGiftMediator>();
+				sendGift.gameObject.SetActive(true);
+				GiftBoxSendGiftCutView cut = Popup<GiftBoxSendGiftCutView>(PopUpNames.SEND_GIFT_CUT);
+				ConfirmSendGiftPopup confirmation = Popup<ConfirmSendGiftPopup>(PopUpNames.CONFIRM_SEND_GIFT);
+				GetCurrencyPopup getCurrency = Popup<GetCurrencyPopup>(PopUpNames.GET_CURRENCY);
+				GiftFromInventoryItemPanelMediator inventoryPanel = StorePanel<GiftFromInventoryItemPanelMediator, GiftInventoryItemUI>(context);
+				GiftFromStoreItemPanelMediator storePanel = StorePanel<GiftFromStoreItemPanelMediator, GiftStoreItemUI>(context);
+				PlayerData receiver = new PlayerData();
+				receiver.playerId = friend.id;
+				receiver.name = "Friend";
+				ApplicationModel application = context.GetModel<ApplicationModel>();
+
+				context.dispatcher.Dispatch(new OpenSendGiftPopupEvent(OpenSendGiftPopupEvent.OPEN_POPUP, receiver));
+				Assert.Same(cut, UIManager.PopupManager.instance.GetCurrentView());
+				Click(cut.inventoryButton);
+				Assert.Equal(ApplicationState.GIFT_FROM_INVENTORY, application.applicationState);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				Assert.Equal(new[] { "ITEM_1001" }, VisibleNames(inventoryPanel));
+				Click(((GiftInventoryItemUI)Visible(inventoryPanel)[0]).giftButton);
+				Assert.Same(confirmation, UIManager.PopupManager.instance.GetCurrentView());
+				sendGift.OnPlayerConfirmSendingGiftFromInventory(0);
+				Assert.True(host.RunUntil(() => context.GetModel<InventoryModel>().GetItemQuantity(1001) == 0));
+				Assert.Equal(1, friend.gifts.Count);
+				Assert.Equal(0, player.items[1001]);
+				Assert.Null(UIManager.PopupManager.instance.GetCurrentView());
+
+				context.dispatcher.Dispatch(new OpenSendGiftPopupEvent(OpenSendGiftPopupEvent.OPEN_POPUP, receiver));
+				Click(cut.storeButton);
+				Assert.Equal(ApplicationState.GIFT_FROM_STORE, application.applicationState);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				Click(((GiftStoreItemUI)Visible(storePanel)[0]).buyButton);
+				Assert.Equal("90", confirmation.priceUI.priceText.text);
+				sendGift.OnPlayerConfirmSendingGiftFromStore(0);
+				Assert.True(host.RunUntil(() => context.GetModel<CurrencyModel>().softCurrency == 210));
+				Assert.Equal(2, friend.gifts.Count);
+				Assert.Equal(210, player.softCurrency);
+
+				context.dispatcher.Dispatch(new OpenSendGiftPopupEvent(OpenSendGiftPopupEvent.OPEN_POPUP, receiver));
+				Click(cut.storeButton);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				Click(((GiftStoreItemUI)Visible(storePanel)[2]).buyButton);
+				sendGift.OnPlayerConfirmSendingGiftFromStore(0);
+				Assert.Same(getCurrency, UIManager.PopupManager.instance.GetCurrentView());
+				AnsweredAll(host, context);
+				Assert.Equal(2, friend.gifts.Count);
+				Assert.Equal(3, player.hardCurrency);
+			}
+		}
+
 		// The requests are answered in turn: once one sent now is answered, those sent before are.
 		private static void AnsweredAll(GameHost host, MainContext context)
 		{
