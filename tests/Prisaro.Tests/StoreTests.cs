@@ -26,12 +26,25 @@ namespace Prisaro.Tests
 			{
 				Sell(host);
 				MainContext context = host.EnterMap();
+				Camera camera = new GameObject("StoreCamera").AddComponent<Camera>();
+				camera.transform.position = new Vector3(1f, 2f, 3f);
+				context.dispatcher.Dispatch(new CameraEvent(CameraEvent.REGISTER_CAMERA, UniqueCameraId.STORE, camera));
+				StoreUIMediator storeUI = Mediator<StoreUIMediator>();
+				GameObject content = Child(storeUI, new GameObject("Content"));
+				content.SetActive(false);
+				Set(storeUI, "_previewContainerGO", new GameObject("Preview"));
+				storeUI.gameObject.SetActive(true);
 				StoreButtonSalesIconMediator salesIcon = Mediator<StoreButtonSalesIconMediator>(typeof(Button));
 				Set(salesIcon, "_salesIcon", new GameObject("SalesIcon"));
 				salesIcon.gameObject.SetActive(true);
 				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STORE));
+				EngineLoop.Frame();
 
+				Assert.True(content.activeSelf);
+				Assert.True(camera.enabled);
+				Assert.Equal(camera.transform.position, ((GameObject)Get(storeUI, "_previewContainerGO")).transform.position);
 				Assert.True(((GameObject)Get(salesIcon, "_salesIcon")).activeSelf);
 				Assert.Equal(new[] { "ITEM_3002", "ITEM_1001", "ITEM_3001" }, VisibleNames(panel));
 				Assert.Equal(new[] { "90", "150", "5" }, Array.ConvertAll(Visible(panel), ui => ((StoreItemUI)ui).priceUI.priceText.text));
