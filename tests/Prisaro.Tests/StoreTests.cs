@@ -158,14 +158,7 @@ namespace Prisaro.Tests
 			using (GameHost host = new GameHost())
 			{
 				Sell(host);
-				MSDK.msdk_PrimaryStoreItem product = new MSDK.msdk_PrimaryStoreItem();
-				product.itemId = 3003;
-				product.storePack = new MSDK.msdk_StorePack();
-				product.storePack.m_productIdentifier = "pack.gems";
-				product.storePack.m_price = 4.99f;
-				product.storePack.m_formattedPrice = "4,99 EUR";
-				product.storePack.m_currencyCode = "EUR";
-				MSDK.PrimaryStore_AddItem(product);
+				Product(3003, "pack.gems", 4.99f, "4,99 EUR");
 				MainContext context = host.EnterMap();
 				InAppPurchasePopup information = Popup<InAppPurchasePopup>(PopUpNames.IN_APP_PURCHASE_INFORMATIVE);
 				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
@@ -201,14 +194,7 @@ namespace Prisaro.Tests
 				data.itemPacks[3004] = new GameServer.ItemPackData();
 				data.itemPacks[3004].items[1001] = 1;
 				data.itemPacks[3004].softCurrency = 200;
-				MSDK.msdk_PrimaryStoreItem product = new MSDK.msdk_PrimaryStoreItem();
-				product.itemId = 3004;
-				product.storePack = new MSDK.msdk_StorePack();
-				product.storePack.m_productIdentifier = "pack.timed";
-				product.storePack.m_price = 2.5f;
-				product.storePack.m_formattedPrice = "2.50 EUR";
-				product.storePack.m_currencyCode = "EUR";
-				MSDK.PrimaryStore_AddItem(product);
+				Product(3004, "pack.timed", 2.5f, "2.50 EUR");
 				MainContext context = host.EnterMap();
 				TimedPackPopup popup = Popup<TimedPackPopup>(PopUpNames.TIMED_PACK);
 				for (int i = 0; i < 3; i++)
@@ -265,7 +251,7 @@ namespace Prisaro.Tests
 
 				context.dispatcher.Dispatch(new OpenSendGiftPopupEvent(OpenSendGiftPopupEvent.OPEN_POPUP, receiver));
 				Assert.Same(cut, UIManager.PopupManager.instance.GetCurrentView());
-				Click(cut.inventoryButton);
+				cut.OnClickOtherItemFromInventory();
 				Assert.Equal(ApplicationState.GIFT_FROM_INVENTORY, application.applicationState);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				Assert.Equal(new[] { "ITEM_1001" }, VisibleNames(inventoryPanel));
@@ -278,7 +264,7 @@ namespace Prisaro.Tests
 				Assert.Null(UIManager.PopupManager.instance.GetCurrentView());
 
 				context.dispatcher.Dispatch(new OpenSendGiftPopupEvent(OpenSendGiftPopupEvent.OPEN_POPUP, receiver));
-				Click(cut.storeButton);
+				cut.OnClickOtherItemFromStore();
 				Assert.Equal(ApplicationState.GIFT_FROM_STORE, application.applicationState);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				Click(((GiftStoreItemUI)Visible(storePanel)[0]).buyButton);
@@ -289,7 +275,7 @@ namespace Prisaro.Tests
 				Assert.Equal(210, player.softCurrency);
 
 				context.dispatcher.Dispatch(new OpenSendGiftPopupEvent(OpenSendGiftPopupEvent.OPEN_POPUP, receiver));
-				Click(cut.storeButton);
+				cut.OnClickOtherItemFromStore();
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				Click(((GiftStoreItemUI)Visible(storePanel)[2]).buyButton);
 				sendGift.OnPlayerConfirmSendingGiftFromStore(0);
@@ -335,6 +321,19 @@ namespace Prisaro.Tests
 		private static Text Text(Component popup, string name)
 		{
 			return Array.Find(popup.GetComponentsInChildren<Text>(true), text => text.gameObject.name == name);
+		}
+
+		// A product of the platform's store, as its console lists it.
+		private static void Product(uint itemId, string identifier, float price, string formattedPrice)
+		{
+			MSDK.msdk_PrimaryStoreItem product = new MSDK.msdk_PrimaryStoreItem();
+			product.itemId = itemId;
+			product.storePack = new MSDK.msdk_StorePack();
+			product.storePack.m_productIdentifier = identifier;
+			product.storePack.m_price = price;
+			product.storePack.m_formattedPrice = formattedPrice;
+			product.storePack.m_currencyCode = "EUR";
+			MSDK.PrimaryStore_AddItem(product);
 		}
 
 		private static void Sell(GameHost host)
