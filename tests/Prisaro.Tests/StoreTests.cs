@@ -93,6 +93,26 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
+		public void TheBuyButtonsAreLockedWhileAPurchaseAwaitsItsConfirmationAndFreedWhenItIsCancelled()
+		{
+			using (GameHost host = new GameHost())
+			{
+				Sell(host);
+				MainContext context = host.EnterMap();
+				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION);
+				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				StoreItemUI item = (StoreItemUI)Visible(panel)[1];
+
+				Click(((StoreItemUI)Visible(panel)[0]).buyButton);
+				Assert.False(item.buyButton.interactable);
+				Click(confirmation.cancelButton);
+				Assert.True(item.buyButton.interactable);
+				Assert.Equal(0, context.GetModel<InventoryModel>().GetItemQuantity(3002));
+			}
+		}
+
+		[Fact]
 		public void TheCyclicStoreShowsItsSlotsIsRefreshedUnlocksASlotSellsACyclicItemAndCountsItsTime()
 		{
 			using (GameHost host = new GameHost())
