@@ -11,11 +11,6 @@ namespace Prisaro.View
 		private string _thumbnailName;
 		private LoadAssetService _loadAssetService;
 
-		public string thumbnailName
-		{
-			get { return _thumbnailName; }
-		}
-
 		public void Load(string thumbnailName, LoadAssetService loadAssetService)
 		{
 			Clean();
