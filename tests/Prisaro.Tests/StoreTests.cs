@@ -113,6 +113,33 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
+		public void ItemsBeyondThePanelsSlotsArePagedAndASwipeShowsTheNextPage()
+		{
+			using (GameHost host = new GameHost())
+			{
+				Sell(host);
+				MainContext context = host.EnterMap();
+				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context, 2);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				Toggle[] pages = ((GameObject)Get(panel, "_pageRootGO")).transform.GetComponentsInChildren<Toggle>(true);
+				Assert.Equal(new[] { "ITEM_3002", "ITEM_1001" }, VisibleNames(panel));
+				Assert.Equal(2, pages.Length);
+
+				UIManager.InputSystem.InputEngine.instance.Press(new Vector2(Screen.width * 0.8f, Screen.height * 0.3f));
+				UIManager.InputSystem.InputEngine.instance.Move(new Vector2(Screen.width * 0.8f - 100f, Screen.height * 0.3f));
+				UIManager.InputSystem.InputEngine.instance.Release(new Vector2(Screen.width * 0.8f - 100f, Screen.height * 0.3f));
+
+				Assert.Equal(new[] { "ITEM_3001" }, VisibleNames(panel));
+				Assert.True(pages[1].isOn);
+				Assert.False(pages[0].isOn);
+				panel.gameObject.SetActive(false);
+				panel.gameObject.SetActive(true);
+				EngineLoop.Frame();
+				Assert.Equal(2, ((GameObject)Get(panel, "_pageRootGO")).transform.childCount);
+			}
+		}
+
+		[Fact]
 		public void TheCyclicStoreShowsItsSlotsIsRefreshedUnlocksASlotSellsACyclicItemAndCountsItsTime()
 		{
 			using (GameHost host = new GameHost())
@@ -380,13 +407,18 @@ namespace Prisaro.Tests
 
 		private static TPanel StorePanel<TPanel, TItemUI>(MainContext context) where TPanel : AbstractItemPanelMediator where TItemUI : ItemUIBase
 		{
+			return StorePanel<TPanel, TItemUI>(context, 6);
+		}
+
+		private static TPanel StorePanel<TPanel, TItemUI>(MainContext context, int itemMaxCount) where TPanel : AbstractItemPanelMediator where TItemUI : ItemUIBase
+		{
 			GameObject prefab = Part(typeof(TItemUI)).gameObject;
 			prefab.SetActive(false);
 			GameObject page = new GameObject("Page");
 			page.AddComponent<Toggle>();
 			page.SetActive(false);
 			TPanel panel = Mediator<TPanel>();
-			Set(panel, "_itemMaxCount", 6);
+			Set(panel, "_itemMaxCount", itemMaxCount);
 			Set(panel, "_itemPrefabGO", prefab);
 			Set(panel, "_pagePrefabGO", page);
 			Set(panel, "_itemRootGO", new GameObject("Items"));

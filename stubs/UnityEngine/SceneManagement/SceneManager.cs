@@ -50,7 +50,7 @@ namespace UnityEngine.SceneManagement
 					{
 						if (!go.keptOnLoad && go.transform.parent == null)
 						{
-							Object.Destroy(go);
+							Object.DestroyNow(go);
 						}
 					}
 					_loaded.Clear();

@@ -87,6 +87,7 @@ namespace UnityEngine
 			}
 			Animator.UpdateAll();
 			Broadcast("LateUpdate");
+			Object.DestroyPending();
 		}
 
 		public static bool RunUntil(Func<bool> condition, int maxFrames)

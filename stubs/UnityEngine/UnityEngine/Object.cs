@@ -14,7 +14,28 @@ namespace UnityEngine
 			set { _name = value; }
 		}
 
+		private static readonly List<Object> _pendingDestroys = new List<Object>();
+
+		// As in Unity, the object goes at the end of the frame.
 		public static void Destroy(Object obj)
+		{
+			if (obj != null && !_pendingDestroys.Contains(obj))
+			{
+				_pendingDestroys.Add(obj);
+			}
+		}
+
+		internal static void DestroyPending()
+		{
+			Object[] pending = _pendingDestroys.ToArray();
+			_pendingDestroys.Clear();
+			foreach (Object obj in pending)
+			{
+				DestroyNow(obj);
+			}
+		}
+
+		internal static void DestroyNow(Object obj)
 		{
 			if (obj == null)
 			{
