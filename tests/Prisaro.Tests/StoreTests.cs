@@ -273,7 +273,7 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void GiftsChosenAfterTheFriendAreSentFromTheInventoryAndFromTheStoreButNotWithTooLittleCurrency()
+		public void GiftsChosenAfterTheFriendAreSentFromTheInventoryAndFromTheStoreButNotToAFullBoxNorWithTooLittleCurrency()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -289,6 +289,7 @@ namespace Prisaro.Tests
 				GiftBoxSendGiftCutView cut = Popup<GiftBoxSendGiftCutView>(PopUpNames.SEND_GIFT_CUT);
 				ConfirmSendGiftPopup confirmation = Popup<ConfirmSendGiftPopup>(PopUpNames.CONFIRM_SEND_GIFT);
 				GetCurrencyPopup getCurrency = Popup<GetCurrencyPopup>(PopUpNames.GET_CURRENCY);
+				StandardPopup boxFull = Popup<StandardPopup>(PopUpNames.INFORMATIVE);
 				GiftFromInventoryItemPanelMediator inventoryPanel = StorePanel<GiftFromInventoryItemPanelMediator, GiftInventoryItemUI>(context);
 				GiftFromStoreItemPanelMediator storePanel = StorePanel<GiftFromStoreItemPanelMediator, GiftStoreItemUI>(context);
 				PlayerData receiver = new PlayerData();
@@ -318,6 +319,19 @@ namespace Prisaro.Tests
 				Assert.Equal("90", confirmation.priceUI.priceText.text);
 				sendGift.OnPlayerConfirmSendingGiftFromStore(0);
 				Assert.True(host.RunUntil(() => context.GetModel<CurrencyModel>().softCurrency == 210));
+				Assert.Equal(2, friend.gifts.Count);
+				Assert.Equal(210, player.softCurrency);
+
+				host.server.game.data.giftBoxCapacity = 2;
+				context.dispatcher.Dispatch(new OpenSendGiftPopupEvent(OpenSendGiftPopupEvent.OPEN_POPUP, receiver));
+				cut.OnClickOtherItemFromStore();
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				Click(((GiftStoreItemUI)Visible(storePanel)[0]).buyButton);
+				sendGift.OnPlayerConfirmSendingGiftFromStore(0);
+				Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == boxFull));
+				Click(boxFull.validationButton);
+				Assert.Same(confirmation, UIManager.PopupManager.instance.GetCurrentView());
+				Assert.False(confirmation.loadingRoot.activeSelf);
 				Assert.Equal(2, friend.gifts.Count);
 				Assert.Equal(210, player.softCurrency);
 
