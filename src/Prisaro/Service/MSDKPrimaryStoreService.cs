@@ -54,7 +54,7 @@ namespace Prisaro.Service
 				{
 					onInitialized(result.status == MSDK.msdk_Status.MSDK_SUCCESS);
 				}
-			});
+			}, TransactionPaidHandler);
 		}
 
 		public bool BuyItem(string identifier)
@@ -65,6 +65,21 @@ namespace Prisaro.Service
 				CancelTransaction();
 			}
 			return started;
+		}
+
+		private void TransactionPaidHandler(MSDK.msdk_Transaction paid)
+		{
+			InventoryTransaction transaction = new InventoryTransaction(paid, System.Guid.NewGuid().ToString(), paid.product.m_price, paid.product.m_currencyCode);
+			if (_computeInventoryTransaction != null)
+			{
+				_computeInventoryTransaction(transaction);
+			}
+			_consumed.Execute(transaction);
+			if (_releaseInventoryTransaction != null)
+			{
+				_releaseInventoryTransaction(true);
+			}
+			_released.Execute(true);
 		}
 
 		private void CancelTransaction()

@@ -1,0 +1,535 @@
+using System;
+using System.Reflection;
+using Ownion.Event;
+using Prisaro.Context;
+using Prisaro.Event;
+using Prisaro.Mediator;
+using Prisaro.Model;
+using Prisaro.Type;
+using Prisaro.Type.Enum;
+using Prisaro.View;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Prisaro.Tests
+{
+	[Collection("Engine")]
+	public class StoreTests
+	{
+		private const BindingFlags FIELDS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+		[Fact]
+		public void TheStoreListsItsItemsByTabAndSubCategoryWithTheirPricesAndSales()
+		{
+			using (GameHost host = new GameHost())
+			{
+				Sell(host);
+				MainContext context = host.EnterMap();
+				Camera camera = new GameObject("StoreCamera").AddComponent<Camera>();
+				camera.transform.position = new Vector3(1f, 2f, 3f);
+				context.dispatcher.Dispatch(new CameraEvent(CameraEvent.REGISTER_CAMERA, UniqueCameraId.STORE, camera));
+				StoreUIMediator storeUI = Mediator<StoreUIMediator>();
+				GameObject content = Child(storeUI, new GameObject("Content"));
+				content.SetActive(false);
+				Set(storeUI, "_previewContainerGO", new GameObject("Preview"));
+				storeUI.gameObject.SetActive(true);
+				StoreButtonSalesIconMediator salesIcon = Mediator<StoreButtonSalesIconMediator>(typeof(Button));
+				Set(salesIcon, "_salesIcon", new GameObject("SalesIcon"));
+				salesIcon.gameObject.SetActive(true);
+				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STORE));
+				EngineLoop.Frame();
+
+				Assert.True(content.activeSelf);
+				Assert.True(camera.enabled);
+				Assert.Equal(camera.transform.position, ((GameObject)Get(storeUI, "_previewContainerGO")).transform.position);
+				Assert.True(((GameObject)Get(salesIcon, "_salesIcon")).activeSelf);
+				Assert.Equal(new[] { "ITEM_3002", "ITEM_1001", "ITEM_3001" }, VisibleNames(panel));
+				Assert.Equal(new[] { "90", "150", "5" }, Array.ConvertAll(Visible(panel), ui => ((StoreItemUI)ui).priceUI.priceText.text));
+				Assert.True(((StoreItemUI)Visible(panel)[0]).discountText.gameObject.activeSelf);
+				Assert.Equal("-10%", ((StoreItemUI)Visible(panel)[0]).discountText.text);
+
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_MAIN_STATE, InventoryUIMainState.HORSE_ITEM_TAB));
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.HORSE_SADDLE));
+
+				Assert.Equal(new[] { "ITEM_2001" }, VisibleNames(panel));
+				Assert.Equal("300", ((StoreItemUI)Visible(panel)[0]).priceUI.priceText.text);
+			}
+		}
+
+		[Fact]
+		public void ItemsAreBoughtForSoftAndHardCurrencyThroughTheBuyButtonAndItsConfirmationButNotWithTooLittle()
+		{
+			using (GameHost host = new GameHost())
+			{
+				Sell(host);
+				GameServer.Player player = host.CreatePlayer();
+				player.hardCurrency = 6;
+				MainContext context = host.EnterMap();
+				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION);
+				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				CurrencyModel currency = context.GetModel<CurrencyModel>();
+				InventoryModel inventory = context.GetModel<InventoryModel>();
+
+				Buy(host, panel, 0, confirmation);
+				Assert.True(host.RunUntil(() => inventory.GetItemQuantity(3002) == 1));
+				Assert.Equal(210, currency.softCurrency);
+				Buy(host, panel, 2, confirmation);
+				Assert.True(host.RunUntil(() => inventory.GetItemQuantity(3001) == 1));
+				Assert.Equal(1, currency.hardCurrency);
+				Assert.Equal(210, player.softCurrency);
+				Assert.Equal(1, player.hardCurrency);
+				Assert.Equal(1, player.items[3001]);
+
+				Buy(host, panel, 2, confirmation);
+				AnsweredAll(host, context);
+				Assert.Equal(1, inventory.GetItemQuantity(3001));
+				Assert.Equal(1, currency.hardCurrency);
+				Assert.Equal(1, player.items[3001]);
+			}
+		}
+
+		[Fact]
+		public void TheBuyButtonsAreLockedWhileAPurchaseAwaitsItsConfirmationAndFreedWhenItIsCancelled()
+		{
+			using (GameHost host = new GameHost())
+			{
+				Sell(host);
+				MainContext context = host.EnterMap();
+				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION);
+				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				StoreItemUI item = (StoreItemUI)Visible(panel)[1];
+
+				Click(((StoreItemUI)Visible(panel)[0]).buyButton);
+				Assert.False(item.buyButton.interactable);
+				Click(confirmation.cancelButton);
+				Assert.True(item.buyButton.interactable);
+				Assert.Equal(0, context.GetModel<InventoryModel>().GetItemQuantity(3002));
+			}
+		}
+
+		[Fact]
+		public void ItemsBeyondThePanelsSlotsArePagedAndASwipeShowsTheNextPage()
+		{
+			using (GameHost host = new GameHost())
+			{
+				Sell(host);
+				MainContext context = host.EnterMap();
+				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context, 2);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				Toggle[] pages = ((GameObject)Get(panel, "_pageRootGO")).transform.GetComponentsInChildren<Toggle>(true);
+				Assert.Equal(new[] { "ITEM_3002", "ITEM_1001" }, VisibleNames(panel));
+				Assert.Equal(2, pages.Length);
+
+				UIManager.InputSystem.InputEngine.instance.Press(new Vector2(Screen.width * 0.8f, Screen.height * 0.3f));
+				UIManager.InputSystem.InputEngine.instance.Move(new Vector2(Screen.width * 0.8f - 100f, Screen.height * 0.3f));
+				UIManager.InputSystem.InputEngine.instance.Release(new Vector2(Screen.width * 0.8f - 100f, Screen.height * 0.3f));
+
+				Assert.Equal(new[] { "ITEM_3001" }, VisibleNames(panel));
+				Assert.True(pages[1].isOn);
+				Assert.False(pages[0].isOn);
+				panel.gameObject.SetActive(false);
+				panel.gameObject.SetActive(true);
+				EngineLoop.Frame();
+				Assert.Equal(2, ((GameObject)Get(panel, "_pageRootGO")).transform.childCount);
+			}
+		}
+
+		[Fact]
+		public void TheCyclicStoreShowsItsSlotsIsRefreshedUnlocksASlotSellsACyclicItemAndCountsItsTime()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.GameData data = host.server.game.data;
+				data.cyclicShopSlots = 2;
+				data.cyclicShopRefreshCost = 10;
+				data.cyclicShopUnlockCost = 5;
+				foreach (uint itemId in new uint[] { 1001, 2001, 3001, 3002 })
+				{
+					data.shopItems[itemId] = new GameServer.ShopItem(itemId, itemId == 3001 ? 0 : 100, itemId == 3001 ? 5 : 0, 0, null, true);
+				}
+				GameServer.Player player = host.CreatePlayer();
+				player.hardCurrency = 30;
+				MainContext context = host.EnterMap();
+				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION);
+				StoreActivableRootMediator root = Mediator<StoreActivableRootMediator>();
+				Fill(root, true);
+				root.gameObject.SetActive(true);
+				CyclicStoreTimerMediator timer = Mediator<CyclicStoreTimerMediator>();
+				Fill(timer, true);
+				timer.gameObject.SetActive(true);
+				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STORE));
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_MAIN_STATE, InventoryUIMainState.CYCLIC_SHOP_TAB));
+				StoreModel store = context.GetModel<StoreModel>();
+
+				Assert.True(((GameObject)Get(root, "_cyclicShopTimerRoot")).activeSelf);
+				Assert.Equal(new[] { "ITEM_1001", "ITEM_2001" }, VisibleNames(panel));
+				StoreItemUI unlockable = (StoreItemUI)Visible(panel)[1];
+				Assert.True(((StoreItemUI)Visible(panel)[0]).genericRoot.activeSelf);
+				Assert.True(unlockable.unlockRoot.activeSelf);
+				Assert.Equal("5", unlockable.unlockPriceText.text);
+
+				timer.RefreshCyclicStore();
+				Click(confirmation.validationButton);
+				Assert.True(host.RunUntil(() => store.cyclicStoreItems[0].itemId == 3001));
+				Assert.Equal(new[] { "ITEM_3001", "ITEM_3002" }, VisibleNames(panel));
+				Assert.Equal(20, player.hardCurrency);
+
+				Click(unlockable.unlockButton);
+				Click(confirmation.validationButton);
+				Assert.True(host.RunUntil(() => store.cyclicStoreItems[1].isUnlocked));
+				Assert.True(unlockable.genericRoot.activeSelf);
+				Assert.Equal(1, player.cyclicUnlocked);
+
+				Click(unlockable.buyButton);
+				Click(confirmation.validationButton);
+				Assert.True(host.RunUntil(() => context.GetModel<InventoryModel>().GetItemQuantity(3002) == 1));
+				Assert.True(unlockable.unavailableRoot.activeSelf);
+				Assert.Equal(1, player.items[3002]);
+				Assert.Equal(200, player.softCurrency);
+
+				Text timerText = (Text)Get(timer, "_timerText");
+				string time = timerText.text;
+				Assert.True(host.RunUntil(() => timerText.text != time));
+			}
+		}
+
+		[Fact]
+		public void AnInAppPurchaseFromThePrimaryStoreButtonGivesNothingUnpaidAndWhatItHoldsOncePaid()
+		{
+			using (GameHost host = new GameHost())
+			{
+				Sell(host);
+				Product(3003, "pack.gems", 4.99f, "4,99 EUR");
+				MainContext context = host.EnterMap();
+				InAppPurchasePopup information = Popup<InAppPurchasePopup>(PopUpNames.IN_APP_PURCHASE_INFORMATIVE);
+				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_MAIN_STATE, InventoryUIMainState.PACK_TAB));
+				StoreItemUI pack = (StoreItemUI)Visible(panel)[0];
+				GameServer.Player player = host.server.game.players[0];
+
+				Assert.Equal("ITEM_3003", pack.itemName);
+				Assert.Equal("4,99 EUR", pack.priceUI.priceText.text);
+				Click(pack.buyButton);
+				Assert.Same(information, UIManager.PopupManager.instance.GetCurrentView());
+				Assert.Equal(information.translations.CANCEL_TITLE_TUPLE.key, Text(information, "Title").text);
+				Click(information.validationButton);
+				AnsweredAll(host, context);
+				Assert.Equal(12, player.hardCurrency);
+				Assert.False(player.items.ContainsKey(3003));
+
+				MSDK.PrimaryStore_SetPaid("pack.gems");
+				Click(pack.buyButton);
+				Assert.True(host.RunUntil(() => context.GetModel<CurrencyModel>().hardCurrency == 62));
+				Assert.Equal(62, player.hardCurrency);
+				Assert.Equal(0, context.GetModel<InventoryModel>().GetItemQuantity(3003));
+			}
+		}
+
+		[Fact]
+		public void TheTimedPackIsCheckedAtTheStartShownInItsPopupAndBought()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.GameData data = host.server.game.data;
+				data.timedPacks.Add(new GameServer.TimedPackData(1, -1, 3600, 3004));
+				data.itemPacks[3004] = new GameServer.ItemPackData();
+				data.itemPacks[3004].items[1001] = 1;
+				data.itemPacks[3004].softCurrency = 200;
+				Product(3004, "pack.timed", 2.5f, "2.50 EUR");
+				MainContext context = host.EnterMap();
+				TimedPackPopup popup = Popup<TimedPackPopup>(PopUpNames.TIMED_PACK);
+				for (int i = 0; i < 3; i++)
+				{
+					Part(typeof(TimedPackItemUI)).transform.SetParent((Transform)Get(popup, "_timedPackItemUIRoot"));
+				}
+				Popup<InAppPurchasePopup>(PopUpNames.IN_APP_PURCHASE_INFORMATIVE);
+				TimedPackModel timedPacks = context.GetModel<TimedPackModel>();
+				Assert.True(host.RunUntil(() => timedPacks.PeekPlayerTimedPack() != null));
+
+				Assert.True(context.GetModel<StartingApplicationModel>().startEvents.ContainsKey((int)StartEventOrderEnum.CHECK_TIMED_PACK));
+				context.dispatcher.Dispatch(new MVCEvent(StartingApplicationEvent.DEQUEUE_START_EVENT));
+				Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == popup));
+				Assert.Equal("2.50 EUR", ((Text)Get(popup, "_priceText")).text);
+				Assert.Equal("5.00 EUR", ((Text)Get(popup, "_originalPriceText")).text);
+				Assert.Equal("50%", ((Text)Get(popup, "_pourcentageText")).text);
+				Assert.Equal("x 200", popup.packItemUIs[0].amountText.text);
+				Assert.EndsWith("ITEM_1001", popup.packItemUIs[1].nameText.text);
+				string time = ((Text)Get(popup, "_packTimerText")).text;
+				Assert.True(host.RunUntil(() => ((Text)Get(popup, "_packTimerText")).text != time));
+
+				MSDK.PrimaryStore_SetPaid("pack.timed");
+				Click(popup.validationButton);
+				GameServer.Player player = host.server.game.players[0];
+				Assert.True(host.RunUntil(() => timedPacks.PeekPlayerTimedPack() == null));
+				Assert.Equal(1, player.items[3004]);
+				Assert.Equal(0u, player.timedPackId);
+			}
+		}
+
+		[Fact]
+		public void GiftsChosenAfterTheFriendAreSentFromTheInventoryAndFromTheStoreButNotToAFullBoxNorWithTooLittleCurrency()
+		{
+			using (GameHost host = new GameHost())
+			{
+				Sell(host);
+				GameServer.Player player = host.CreatePlayer();
+				player.items[1001] = 1;
+				player.hardCurrency = 3;
+				host.server.game.Answer(new GameServer.Call("GAME_FIRSTCONNECTION", new string[0], new Newtonsoft.Json.Linq.JObject(new Newtonsoft.Json.Linq.JProperty("federated_id", "friend")), null));
+				GameServer.Player friend = host.server.game.players[1];
+				MainContext context = host.EnterMap();
+				SendGiftMediator sendGift = Mediator<SendGiftMediator>();
+				sendGift.gameObject.SetActive(true);
+				GiftBoxSendGiftCutView cut = Popup<GiftBoxSendGiftCutView>(PopUpNames.SEND_GIFT_CUT);
+				ConfirmSendGiftPopup confirmation = Popup<ConfirmSendGiftPopup>(PopUpNames.CONFIRM_SEND_GIFT);
+				GetCurrencyPopup getCurrency = Popup<GetCurrencyPopup>(PopUpNames.GET_CURRENCY);
+				StandardPopup boxFull = Popup<StandardPopup>(PopUpNames.INFORMATIVE);
+				GiftFromInventoryItemPanelMediator inventoryPanel = StorePanel<GiftFromInventoryItemPanelMediator, GiftInventoryItemUI>(context);
+				GiftFromStoreItemPanelMediator storePanel = StorePanel<GiftFromStoreItemPanelMediator, GiftStoreItemUI>(context);
+				PlayerData receiver = new PlayerData();
+				receiver.playerId = friend.id;
+				receiver.name = "Friend";
+				ApplicationModel application = context.GetModel<ApplicationModel>();
+
+				context.dispatcher.Dispatch(new OpenSendGiftPopupEvent(OpenSendGiftPopupEvent.OPEN_POPUP, receiver));
+				Assert.Same(cut, UIManager.PopupManager.instance.GetCurrentView());
+				cut.OnClickOtherItemFromInventory();
+				Assert.Equal(ApplicationState.GIFT_FROM_INVENTORY, application.applicationState);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				Assert.Equal(new[] { "ITEM_1001" }, VisibleNames(inventoryPanel));
+				Click(((GiftInventoryItemUI)Visible(inventoryPanel)[0]).giftButton);
+				Assert.Same(confirmation, UIManager.PopupManager.instance.GetCurrentView());
+				sendGift.OnPlayerConfirmSendingGiftFromInventory(0);
+				Assert.True(host.RunUntil(() => context.GetModel<InventoryModel>().GetItemQuantity(1001) == 0));
+				Assert.Equal(1, friend.gifts.Count);
+				Assert.Equal(0, player.items[1001]);
+				Assert.Null(UIManager.PopupManager.instance.GetCurrentView());
+
+				context.dispatcher.Dispatch(new OpenSendGiftPopupEvent(OpenSendGiftPopupEvent.OPEN_POPUP, receiver));
+				cut.OnClickOtherItemFromStore();
+				Assert.Equal(ApplicationState.GIFT_FROM_STORE, application.applicationState);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				Click(((GiftStoreItemUI)Visible(storePanel)[0]).buyButton);
+				Assert.Equal("90", confirmation.priceUI.priceText.text);
+				sendGift.OnPlayerConfirmSendingGiftFromStore(0);
+				Assert.True(host.RunUntil(() => context.GetModel<CurrencyModel>().softCurrency == 210));
+				Assert.Equal(2, friend.gifts.Count);
+				Assert.Equal(210, player.softCurrency);
+
+				host.server.game.data.giftBoxCapacity = 2;
+				context.dispatcher.Dispatch(new OpenSendGiftPopupEvent(OpenSendGiftPopupEvent.OPEN_POPUP, receiver));
+				cut.OnClickOtherItemFromStore();
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				Click(((GiftStoreItemUI)Visible(storePanel)[0]).buyButton);
+				sendGift.OnPlayerConfirmSendingGiftFromStore(0);
+				Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == boxFull));
+				Click(boxFull.validationButton);
+				Assert.Same(confirmation, UIManager.PopupManager.instance.GetCurrentView());
+				Assert.False(confirmation.loadingRoot.activeSelf);
+				Assert.Equal(2, friend.gifts.Count);
+				Assert.Equal(210, player.softCurrency);
+
+				context.dispatcher.Dispatch(new OpenSendGiftPopupEvent(OpenSendGiftPopupEvent.OPEN_POPUP, receiver));
+				cut.OnClickOtherItemFromStore();
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				Click(((GiftStoreItemUI)Visible(storePanel)[2]).buyButton);
+				sendGift.OnPlayerConfirmSendingGiftFromStore(0);
+				Assert.Same(getCurrency, UIManager.PopupManager.instance.GetCurrentView());
+				AnsweredAll(host, context);
+				Assert.Equal(2, friend.gifts.Count);
+				Assert.Equal(3, player.hardCurrency);
+			}
+		}
+
+		// The requests are answered in turn: once one sent now is answered, those sent before are.
+		private static void AnsweredAll(GameHost host, MainContext context)
+		{
+			bool answered = false;
+			context.GetService<Prisaro.Service.NetworkService>().SendRequest(NetworkRouteName.SHOP_INDEX, new object[] { context.GetModel<UserModel>().playerId }, delegate { answered = true; });
+			Assert.True(host.RunUntil(() => answered));
+		}
+
+		private static void Buy(GameHost host, StoreItemPanelMediator panel, int index, StandardPopup confirmation)
+		{
+			Click(((StoreItemUI)Visible(panel)[index]).buyButton);
+			Assert.Same(confirmation, UIManager.PopupManager.instance.GetCurrentView());
+			Click(confirmation.validationButton);
+		}
+
+		private static void Click(Button button)
+		{
+			Assert.True(button.interactable);
+			button.onClick.Invoke();
+		}
+
+		private static T Popup<T>(PopUpNames id) where T : StandardPopup
+		{
+			T popup = (T)Part(typeof(T));
+			popup.nameId = id;
+			foreach (string text in new[] { "Title", "ContentText" })
+			{
+				Child(popup, new GameObject(text)).AddComponent<Text>();
+			}
+			return popup;
+		}
+
+		private static Text Text(Component popup, string name)
+		{
+			return Array.Find(popup.GetComponentsInChildren<Text>(true), text => text.gameObject.name == name);
+		}
+
+		// A product of the platform's store, as its console lists it.
+		private static void Product(uint itemId, string identifier, float price, string formattedPrice)
+		{
+			MSDK.msdk_PrimaryStoreItem product = new MSDK.msdk_PrimaryStoreItem();
+			product.itemId = itemId;
+			product.storePack = new MSDK.msdk_StorePack();
+			product.storePack.m_productIdentifier = identifier;
+			product.storePack.m_price = price;
+			product.storePack.m_formattedPrice = formattedPrice;
+			product.storePack.m_currencyCode = "EUR";
+			MSDK.PrimaryStore_AddItem(product);
+		}
+
+		private static void Sell(GameHost host)
+		{
+			GameServer.GameData data = host.server.game.data;
+			data.salesEndDate = GameServer.Game.now + 3600;
+			data.shopItems[1001] = new GameServer.ShopItem(1001, 150, 0, 0, null, false);
+			data.shopItems[3001] = new GameServer.ShopItem(3001, 0, 5, 0, null, false);
+			data.shopItems[3002] = new GameServer.ShopItem(3002, 100, 0, 10, null, false);
+			data.shopItems[3003] = new GameServer.ShopItem(3003, 0, 0, 0, "pack.gems", false);
+			data.itemPacks[3003] = new GameServer.ItemPackData();
+			data.itemPacks[3003].hardCurrency = 50;
+		}
+
+		private static ItemUIBase[] Visible(AbstractItemPanelMediator panel)
+		{
+			return ((System.Collections.Generic.List<ItemUIBase>)Get(panel, "_itemUIs")).FindAll(ui => ui.gameObject.activeSelf).ToArray();
+		}
+
+		private static string[] VisibleNames(AbstractItemPanelMediator panel)
+		{
+			return Array.ConvertAll(Visible(panel), ui => ui.itemName);
+		}
+
+		private static TPanel StorePanel<TPanel, TItemUI>(MainContext context) where TPanel : AbstractItemPanelMediator where TItemUI : ItemUIBase
+		{
+			return StorePanel<TPanel, TItemUI>(context, 6);
+		}
+
+		private static TPanel StorePanel<TPanel, TItemUI>(MainContext context, int itemMaxCount) where TPanel : AbstractItemPanelMediator where TItemUI : ItemUIBase
+		{
+			GameObject prefab = Part(typeof(TItemUI)).gameObject;
+			prefab.SetActive(false);
+			GameObject page = new GameObject("Page");
+			page.AddComponent<Toggle>();
+			page.SetActive(false);
+			TPanel panel = Mediator<TPanel>();
+			Set(panel, "_itemMaxCount", itemMaxCount);
+			Set(panel, "_itemPrefabGO", prefab);
+			Set(panel, "_pagePrefabGO", page);
+			Set(panel, "_itemRootGO", new GameObject("Items"));
+			GameObject pages = new GameObject("Pages");
+			pages.AddComponent<ToggleGroup>();
+			Set(panel, "_pageRootGO", pages);
+			panel.gameObject.SetActive(true);
+			EngineLoop.Frame();
+			return panel;
+		}
+
+		// A mediator on an inactive game object, its serialized assets filled as the scene holds them, and the
+		// view parts it reads beside it; the caller sets its scene references and activates it.
+		private static T Mediator<T>(params System.Type[] parts) where T : Component
+		{
+			GameObject go = new GameObject(typeof(T).Name);
+			go.SetActive(false);
+			foreach (System.Type part in parts)
+			{
+				go.AddComponent(part);
+			}
+			T mediator = (T)go.AddComponent(typeof(T));
+			Fill(mediator, false);
+			return mediator;
+		}
+
+		// A view part with its own parts (buttons, texts, images, roots) below it, as a prefab holds them.
+		private static Component Part(System.Type type)
+		{
+			Component part = new GameObject(type.Name).AddComponent(type);
+			Fill(part, true);
+			return part;
+		}
+
+		private static void Fill(Component component, bool parts)
+		{
+			for (System.Type type = component.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
+			{
+				foreach (FieldInfo field in type.GetFields(FIELDS))
+				{
+					if (field.GetValue(component) != null || (!field.IsPublic && !field.IsDefined(typeof(SerializeField), false)))
+					{
+						continue;
+					}
+					object value = null;
+					if (typeof(ScriptableObject).IsAssignableFrom(field.FieldType) || field.FieldType.Name == "TranslationTuple")
+					{
+						value = Activator.CreateInstance(field.FieldType);
+					}
+					else if (parts && field.FieldType == typeof(GameObject))
+					{
+						value = Child(component, new GameObject(field.Name));
+					}
+					else if (parts && field.FieldType == typeof(Transform))
+					{
+						value = Child(component, new GameObject(field.Name)).transform;
+					}
+					else if (parts && typeof(Component).IsAssignableFrom(field.FieldType) && field.FieldType != typeof(Animator))
+					{
+						Component child = Part(field.FieldType);
+						child.name = field.Name;
+						child.gameObject.name = field.Name;
+						Child(component, child.gameObject);
+						value = child;
+					}
+					field.SetValue(component, value);
+				}
+			}
+		}
+
+		private static GameObject Child(Component parent, GameObject child)
+		{
+			child.transform.SetParent(parent.transform);
+			return child;
+		}
+
+		private static object Get(object target, string name)
+		{
+			return Field(target, name).GetValue(target);
+		}
+
+		private static void Set(object target, string name, object value)
+		{
+			Field(target, name).SetValue(target, value);
+		}
+
+		private static FieldInfo Field(object target, string name)
+		{
+			for (System.Type type = target.GetType(); type != null; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, FIELDS);
+				if (field != null)
+				{
+					return field;
+				}
+			}
+			throw new ArgumentException(name);
+		}
+	}
+}
