@@ -23,6 +23,11 @@ namespace GameServer
 			_data = data;
 		}
 
+		public GameData data
+		{
+			get { return _data; }
+		}
+
 		public List<Player> players
 		{
 			get { return _players; }
