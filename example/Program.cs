@@ -14,6 +14,7 @@ namespace Prisaro.Example
 	public static class Program
 	{
 		private const int MAX_FRAMES = 3000;
+		private const string CUSTOMIZATION_SCENE = "FirstCustomizationScene";
 		private static MainContext _mainContext;
 		private static UserModel _userModel;
 		private static CurrencyModel _currencyModel;
@@ -60,6 +61,10 @@ namespace Prisaro.Example
 			if (scene.name == "0")
 			{
 				StartOpeningScreen();
+			}
+			else if (scene.name == CUSTOMIZATION_SCENE)
+			{
+				new GameObject(scene.name).AddComponent<CustomizationContext>();
 			}
 			else if (MapModel.MAP_NAMES.ContainsValue(scene.name))
 			{

@@ -358,12 +358,12 @@ namespace Prisaro.Mediator
                 }
                 else
                 {
-                    OnSelectItem(new IdentifierWrapper()); //don't select any item since it's none
+                    OnSelectItem(new IdentifierWrapper(), null); //don't select any item since it's none
                 }
             }
             else
             {
-                OnSelectItem(new IdentifierWrapper()); //don't select any item since it's none
+                OnSelectItem(new IdentifierWrapper(), null); //don't select any item since it's none
             }
         }
 
@@ -383,7 +383,7 @@ namespace Prisaro.Mediator
         private void OnOfferItem(uint itemId)
         {
             //dispatch confimation popup open event for this item id
-            Dispatcher.Dispatch(new OpenSendGiftConfirmationPopupEvent(OpenSendGiftConfirmationPopupEvent.OPEN_POPUP, itemId));
+            Dispatcher.Dispatch(new OpenSendGiftConfirmationPopupEvent(OpenSendGiftConfirmationPopupEvent.OPEN_POPUP, itemId, false));
         }
         #endregion
     }
