@@ -1,11 +1,19 @@
+using System;
 using System.Collections.Generic;
+using System.Reflection;
 using Ownion.Event;
 using Prisaro.Context;
+using Prisaro.Controller;
 using Prisaro.Event;
+using Prisaro.Mediator;
+using Prisaro.Mediator.Customization;
 using Prisaro.Model;
 using Prisaro.Type;
+using Prisaro.Type.Enum;
+using Prisaro.View;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Prisaro.Tests
@@ -14,6 +22,121 @@ namespace Prisaro.Tests
 	public class InventoryTests
 	{
 		private CustomizationContext _customizationContext;
+
+		private static GameServer.Player Give(GameHost host, GameServer.ItemOwner owner, params uint[] itemIds)
+		{
+			GameServer.Player player = host.server.game.players.Count > 0 ? host.server.game.players[0] : host.CreatePlayer();
+			foreach (uint itemId in itemIds)
+			{
+				host.server.game.data.items[itemId] = new GameServer.ItemData(owner, 0);
+				player.items[itemId] = 1;
+			}
+			return player;
+		}
+
+		private static void Set(object target, string field, object value)
+		{
+			for (System.Type type = target.GetType(); type != null; type = type.BaseType)
+			{
+				FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				if (info != null)
+				{
+					info.SetValue(target, value);
+					return;
+				}
+			}
+		}
+
+		private static T Part<T>(GameObject parent, string name) where T : Component, new()
+		{
+			GameObject go = new GameObject(name);
+			go.transform.SetParent(parent.transform);
+			return go.AddComponent<T>();
+		}
+
+		private static T Mediator<T>(GameObject parent, params System.Type[] parts) where T : Component
+		{
+			GameObject go = new GameObject(typeof(T).Name);
+			go.SetActive(false);
+			if (parent != null)
+			{
+				go.transform.SetParent(parent.transform);
+			}
+			foreach (System.Type part in parts)
+			{
+				go.AddComponent(part);
+			}
+			return (T)go.AddComponent(typeof(T));
+		}
+
+		// The inventory as the customization scene holds it: its tabs, and its item panel whose item views carry
+		// the equip mediator.
+		private static InventoryItemPanelMediator Inventory(MainContext context, GameObject root)
+		{
+			Camera camera = new GameObject("PaddockCamera").AddComponent<Camera>();
+			context.GetModel<CameraModel>().RegisterCamera(UniqueCameraId.PADDOCK, camera);
+			InventoryUIMediator inventory = Mediator<InventoryUIMediator>(null);
+			Set(inventory, "_previewContainerGO", new GameObject("Preview"));
+			ItemTabHandlerMediator tabs = Mediator<ItemTabHandlerMediator>(inventory.gameObject, typeof(ToggleGroup));
+			foreach (InventoryUIMainState state in new[] { InventoryUIMainState.RIDER_ITEM_TAB, InventoryUIMainState.HORSE_ITEM_TAB })
+			{
+				ItemTabMediator tab = Mediator<ItemTabMediator>(tabs.gameObject, typeof(Image), typeof(Toggle));
+				tab.mainState = state;
+				Part<Text>(tab.gameObject, "Label");
+				tab.gameObject.SetActive(true);
+			}
+			GameObject prefab = new GameObject("ItemUI");
+			prefab.SetActive(false);
+			InventoryItemUI itemUI = prefab.AddComponent<InventoryItemUI>();
+			prefab.AddComponent<EquipItemMediator>();
+			itemUI.itemNameText = Part<Text>(prefab, "Name");
+			itemUI.itemThumbnailImage = Part<Image>(prefab, "Thumbnail");
+			itemUI.selectedRoot = new GameObject("Selected");
+			itemUI.selectedRoot.transform.SetParent(prefab.transform);
+			itemUI.equipButton = Part<Button>(prefab, "Equip");
+			itemUI.counterText = Part<Text>(prefab, "Counter");
+			itemUI.itemStateUI = Part<ItemStateUI>(prefab, "State");
+			foreach (string state in new[] { "defaultRoot", "newRoot", "equippedRoot" })
+			{
+				GameObject stateRoot = new GameObject(state);
+				stateRoot.transform.SetParent(itemUI.itemStateUI.transform);
+				Set(itemUI.itemStateUI, state, stateRoot);
+			}
+			GameObject page = new GameObject("Page");
+			page.AddComponent<Toggle>();
+			page.SetActive(false);
+			InventoryItemPanelMediator panel = Mediator<InventoryItemPanelMediator>(inventory.gameObject);
+			Set(panel, "_itemMaxCount", 6);
+			Set(panel, "_itemPrefabGO", prefab);
+			Set(panel, "_pagePrefabGO", page);
+			Set(panel, "_itemRootGO", new GameObject("Items"));
+			GameObject pages = new GameObject("Pages");
+			pages.AddComponent<ToggleGroup>();
+			Set(panel, "_pageRootGO", pages);
+			inventory.transform.SetParent(root.transform);
+			inventory.gameObject.SetActive(true);
+			EngineLoop.Frame();
+			return panel;
+		}
+
+		private static string[] Visible(InventoryItemPanelMediator panel)
+		{
+			List<string> names = new List<string>();
+			foreach (ItemUIBase itemUI in (List<ItemUIBase>)typeof(AbstractItemPanelMediator).GetField("_itemUIs", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel))
+			{
+				if (itemUI.gameObject.activeSelf)
+				{
+					names.Add(itemUI.itemName + (((InventoryItemUI)itemUI).itemStateUI.equippedRoot.activeSelf ? " equipped" : string.Empty));
+				}
+			}
+			return names.ToArray();
+		}
+
+		private static void Customize(MainContext context)
+		{
+			context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.CUSTOMIZATION));
+			EngineLoop.Frame();
+		}
 
 		private void SceneLoadedHandler(Scene scene, LoadSceneMode mode)
 		{
@@ -31,6 +154,33 @@ namespace Prisaro.Tests
 			Assert.True(host.RunUntil(() => _customizationContext != null));
 			SceneManager.sceneLoaded -= SceneLoadedHandler;
 			return _customizationContext;
+		}
+
+		[Fact]
+		public void TheInventoryOpensOnItsTabs()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = Give(host, GameServer.ItemOwner.RIDER, 4001, 4002);
+				Give(host, GameServer.ItemOwner.HORSE, 5001, 5002);
+				player.riderItems.Add(4001);
+				MainContext context = host.EnterMap();
+				InventoryItemPanelMediator panel = Inventory(context, new GameObject("CustomizationScene"));
+				Assert.False(panel.gameObject.activeSelf);
+
+				Customize(context);
+
+				Assert.True(panel.gameObject.activeSelf);
+				Toggle[] tabs = panel.transform.parent.GetComponentsInChildren<Toggle>();
+				Assert.True(tabs[0].isOn);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				Assert.Equal(new[] { "ITEM_4001 equipped", "ITEM_4002" }, Visible(panel));
+				tabs[1].isOn = true;
+				Assert.Equal(InventoryUIMainState.HORSE_ITEM_TAB, context.GetModel<InventoryUIModel>().inventoryMainState);
+				Assert.False(tabs[0].isOn);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.HORSE_MANE));
+				Assert.Equal(new[] { "ITEM_5001", "ITEM_5002" }, Visible(panel));
+			}
 		}
 
 		[Fact]

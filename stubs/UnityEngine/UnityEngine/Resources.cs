@@ -18,6 +18,10 @@ namespace UnityEngine
 			{
 				return LoadText(path) as T;
 			}
+			if (typeof(T) == typeof(Texture2D))
+			{
+				return LoadTexture(path) as T;
+			}
 			if (typeof(ScriptableObject).IsAssignableFrom(typeof(T)))
 			{
 				return LoadScriptableObject(typeof(T), path) as T;
