@@ -119,10 +119,15 @@ namespace Prisaro.Tests
 			return panel;
 		}
 
+		private static List<ItemUIBase> ItemUIs(InventoryItemPanelMediator panel)
+		{
+			return (List<ItemUIBase>)typeof(AbstractItemPanelMediator).GetField("_itemUIs", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+		}
+
 		private static string[] Visible(InventoryItemPanelMediator panel)
 		{
 			List<string> names = new List<string>();
-			foreach (ItemUIBase itemUI in (List<ItemUIBase>)typeof(AbstractItemPanelMediator).GetField("_itemUIs", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel))
+			foreach (ItemUIBase itemUI in ItemUIs(panel))
 			{
 				if (itemUI.gameObject.activeSelf)
 				{
@@ -180,6 +185,41 @@ namespace Prisaro.Tests
 				Assert.False(tabs[0].isOn);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.HORSE_MANE));
 				Assert.Equal(new[] { "ITEM_5001", "ITEM_5002" }, Visible(panel));
+			}
+		}
+
+		[Fact]
+		public void AnItemAndAColourVariantAreEquippedAndUnequippedOnTheRiderAndOnTheHorse()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = Give(host, GameServer.ItemOwner.RIDER, 4001, 4002, 4101, 4102);
+				Give(host, GameServer.ItemOwner.HORSE, 5001, 5002, 5101, 5102);
+				player.riderItems.AddRange(new uint[] { 4001, 4101 });
+				player.horses[0].items.AddRange(new uint[] { 5001, 5101 });
+				MainContext context = host.EnterMap();
+				InventoryModel inventory = context.GetModel<InventoryModel>();
+				uint horseId = player.horses[0].id;
+				InventoryItemPanelMediator panel = Inventory(context, new GameObject("CustomizationScene"));
+				ChangeCurrentHorseItemUIMediator mane = Mediator<ChangeCurrentHorseItemUIMediator>(null, typeof(Button));
+				mane.subCategory = ItemSubCategoryType.MANE;
+				mane.variantRootGO = new GameObject("Variants");
+				mane.gameObject.SetActive(true);
+				Customize(context);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				EngineLoop.Frame();
+
+				((InventoryItemUI)ItemUIs(panel)[1]).equipButton.onClick.Invoke();
+				Assert.True(host.RunUntil(() => inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).Contains(4102)));
+				Assert.Equal(new uint[] { 4002, 4102 }, inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).ToArray());
+				Assert.Equal(new[] { "ITEM_4001", "ITEM_4002 equipped" }, Visible(panel));
+
+				mane.OnItemChanged();
+				Assert.Equal(new uint[] { 5002 }, inventory.GetEquippedItemIds(horseId).ToArray());
+				mane.OnItemChanged();
+				Assert.Equal(new uint[] { 5001, 5101 }, inventory.GetEquippedItemIds(horseId).ToArray());
+				mane.variantRootGO.transform.GetChild(1).GetComponent<Button>().onClick.Invoke();
+				Assert.Equal(new uint[] { 5001, 5102 }, inventory.GetEquippedItemIds(horseId).ToArray());
 			}
 		}
 
