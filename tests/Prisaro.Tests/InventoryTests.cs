@@ -224,6 +224,59 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
+		public void TheCurrentHorseChangedIsCustomizedWithItsItems()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = Give(host, GameServer.ItemOwner.HORSE, 5001, 5002);
+				player.horses[0].items.Add(5001);
+				GameServer.Horse second = new GameServer.Horse(990);
+				second.items.Add(5002);
+				player.horses.Add(second);
+				MainContext context = host.EnterMap();
+				HorseCustomizationMediator horse = Mediator<HorseCustomizationMediator>(null);
+				horse.gameObject.AddComponent<CurrentHorseChangeMediator>();
+				horse.gameObject.SetActive(true);
+				EngineLoop.Frame();
+				CustomizationMediator customization = horse.GetComponent<CustomizationMediator>();
+				Assert.Equal(player.horses[0].id, customization.ownerId);
+
+				context.dispatcher.Dispatch(new MVCEvent<uint>(PlayerEvent.SWITCH_CURRENT_HORSE, 990));
+
+				Assert.Equal(990u, customization.ownerId);
+				Assert.Equal(new uint[] { 5002 }, new List<uint>(context.GetModel<Prisaro.Model.Customization.CustomizationModel>().GetItemAssets(new Prisaro.Type.Customization.CustomizationOwner(customization, 990)).Keys).ToArray());
+				Assert.True(host.RunUntil(() => player.activeHorseId == 990));
+			}
+		}
+
+		[Fact]
+		public void TheInventoryChangedIsSavedOnTheServerWhenItsTabOrTheCustomizationIsLeft()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = Give(host, GameServer.ItemOwner.RIDER, 4001, 4002);
+				Give(host, GameServer.ItemOwner.HORSE, 5001, 5002);
+				player.riderItems.Add(4001);
+				player.horses[0].items.Add(5001);
+				uint horseId = player.horses[0].id;
+				MainContext context = host.EnterMap();
+				Mediator<Zentetro.Mediator.SyncInventoryWithDatabaseMediator>(null).gameObject.SetActive(true);
+				Customize(context);
+
+				context.dispatcher.Dispatch(new InventoryEvent(InventoryEvent.EQUIP_ITEM, InventoryModel.RIDER_OWNER_ID, 4001, 4002));
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_MAIN_STATE, InventoryUIMainState.HORSE_ITEM_TAB));
+				Assert.True(host.RunUntil(() => player.riderItems.Contains(4002)));
+				context.dispatcher.Dispatch(new InventoryEvent(InventoryEvent.EQUIP_ITEM, horseId, 5001, 5002));
+				Assert.Equal(new uint[] { 5001 }, player.horses[0].items.ToArray());
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.PADDOCK));
+
+				Assert.True(host.RunUntil(() => player.horses[0].items.Contains(5002)));
+				Assert.Equal(new uint[] { 4002 }, player.riderItems.ToArray());
+				Assert.Equal(new uint[] { 5002 }, player.horses[0].items.ToArray());
+			}
+		}
+
+		[Fact]
 		public void TheFirstCustomizationChoosesTheGenderStepsSkipsTheRiderAndEnds()
 		{
 			using (GameHost host = new GameHost())
