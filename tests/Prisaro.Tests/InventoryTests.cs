@@ -85,27 +85,21 @@ namespace Prisaro.Tests
 				Part<Text>(tab.gameObject, "Label");
 				tab.gameObject.SetActive(true);
 			}
-			GameObject prefab = new GameObject("ItemUI");
-			prefab.SetActive(false);
-			InventoryItemUI itemUI = prefab.AddComponent<InventoryItemUI>();
+			GameObject prefab = Prefab(typeof(InventoryItemUI));
 			prefab.AddComponent<EquipItemMediator>();
-			itemUI.itemNameText = Part<Text>(prefab, "Name");
-			itemUI.itemThumbnailImage = Part<Image>(prefab, "Thumbnail");
-			itemUI.selectedRoot = new GameObject("Selected");
-			itemUI.selectedRoot.transform.SetParent(prefab.transform);
-			itemUI.equipButton = Part<Button>(prefab, "Equip");
-			itemUI.counterText = Part<Text>(prefab, "Counter");
-			itemUI.itemStateUI = Part<ItemStateUI>(prefab, "State");
-			foreach (string state in new[] { "defaultRoot", "newRoot", "equippedRoot" })
-			{
-				GameObject stateRoot = new GameObject(state);
-				stateRoot.transform.SetParent(itemUI.itemStateUI.transform);
-				Set(itemUI.itemStateUI, state, stateRoot);
-			}
+			Panel(Mediator<InventoryItemPanelMediator>(inventory.gameObject), prefab);
+			inventory.transform.SetParent(root.transform);
+			inventory.gameObject.SetActive(true);
+			EngineLoop.Frame();
+			return inventory.GetComponentsInChildren<InventoryItemPanelMediator>(true)[0];
+		}
+
+		// An item panel's serialized parts as the scene holds them: its item prefab, its page prefab and roots.
+		private static void Panel(AbstractItemPanelMediator panel, GameObject prefab)
+		{
 			GameObject page = new GameObject("Page");
 			page.AddComponent<Toggle>();
 			page.SetActive(false);
-			InventoryItemPanelMediator panel = Mediator<InventoryItemPanelMediator>(inventory.gameObject);
 			Set(panel, "_itemMaxCount", 6);
 			Set(panel, "_itemPrefabGO", prefab);
 			Set(panel, "_pagePrefabGO", page);
@@ -113,13 +107,40 @@ namespace Prisaro.Tests
 			GameObject pages = new GameObject("Pages");
 			pages.AddComponent<ToggleGroup>();
 			Set(panel, "_pageRootGO", pages);
-			inventory.transform.SetParent(root.transform);
-			inventory.gameObject.SetActive(true);
-			EngineLoop.Frame();
-			return panel;
 		}
 
-		private static List<ItemUIBase> ItemUIs(InventoryItemPanelMediator panel)
+		// A view's prefab: the view, and below it a game object for each of its public parts, filled the same way.
+		private static GameObject Prefab(System.Type view)
+		{
+			GameObject prefab = new GameObject(view.Name);
+			prefab.SetActive(false);
+			Parts(prefab.AddComponent(view));
+			return prefab;
+		}
+
+		private static void Parts(Component view)
+		{
+			foreach (FieldInfo field in view.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+			{
+				if (field.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(field.FieldType))
+				{
+					GameObject part = new GameObject(field.Name);
+					part.transform.SetParent(view.transform);
+					if (field.FieldType == typeof(GameObject))
+					{
+						field.SetValue(view, part);
+					}
+					else
+					{
+						Component component = part.AddComponent(field.FieldType);
+						Parts(component);
+						field.SetValue(view, component);
+					}
+				}
+			}
+		}
+
+		private static List<ItemUIBase> ItemUIs(AbstractItemPanelMediator panel)
 		{
 			return (List<ItemUIBase>)typeof(AbstractItemPanelMediator).GetField("_itemUIs", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
 		}
