@@ -298,6 +298,34 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
+		public void AnItemWishedFromTheStorePanelIsSavedOnTheServerAndShownOnTheWishList()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.server.game.data.shopItems[4002] = new GameServer.ShopItem(4002, 100, 0, 0, null, false);
+				GameServer.Player player = Give(host, GameServer.ItemOwner.RIDER);
+				MainContext context = host.EnterMap();
+				WishListUIMediator wishList = Mediator<WishListUIMediator>(null);
+				wishList._wishListTextComponent = Part<Text>(wishList.gameObject, "Wish");
+				wishList._imagebackground = Part<Image>(wishList.gameObject, "Background");
+				wishList.gameObject.SetActive(true);
+				StoreItemPanelMediator panel = Mediator<StoreItemPanelMediator>(null);
+				Panel(panel, Prefab(typeof(StoreItemUI)));
+				panel.gameObject.SetActive(true);
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STORE));
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				EngineLoop.Frame();
+				Assert.Equal("ITEM_4002", ItemUIs(panel)[0].itemName);
+
+				((StoreItemUI)ItemUIs(panel)[0]).wishButton.onClick.Invoke();
+
+				Assert.True(host.RunUntil(() => (uint?)player.profile["item_wished_id"] == 4002));
+				Assert.Equal("ITEM_4002", wishList._wishListTextComponent.text);
+				Assert.True(wishList._wishListTextComponent.gameObject.activeSelf);
+			}
+		}
+
+		[Fact]
 		public void TheFirstCustomizationChoosesTheGenderStepsSkipsTheRiderAndEnds()
 		{
 			using (GameHost host = new GameHost())
