@@ -326,6 +326,32 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
+		public void TheCustomizedHorseIsCompositedFromItsItemsTextures()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = Give(host, GameServer.ItemOwner.HORSE, 5201, 5202);
+				player.horses[0].items.AddRange(new uint[] { 5201, 5202 });
+				CustomizationContext context = EnterFirstCustomization(host);
+				HorseCustomizationMediator horse = Mediator<HorseCustomizationMediator>(null);
+				Set(horse, "_enableCompositing", true);
+				Renderer body = Part<Renderer>(horse.gameObject, "Body");
+				horse.gameObject.SetActive(true);
+
+				CompositingModel compositing = context.GetModel<CompositingModel>();
+				Assert.True(host.RunUntil(() => compositing.GetCompositedTextures(player.id, player.horses[0].id) != null));
+				Assert.Equal("coat_bay", body.material.GetTexture(ShaderModel.PRIMARY_COAT_SHADER_PARAM).name);
+				Assert.Equal("coat_white", body.material.GetTexture(ShaderModel.SECONDARY_COAT_SHADER_PARAM).name);
+				Material quad = compositing.compositingQuadRenderer.sharedMaterial;
+				Assert.Same(body.material.GetTexture(ShaderModel.PRIMARY_COAT_SHADER_PARAM), quad.GetTexture(ShaderModel.PRIMARY_COAT_SHADER_PARAM));
+				Assert.Same(body.material.GetTexture(ShaderModel.SECONDARY_COAT_SHADER_PARAM), quad.GetTexture(ShaderModel.SECONDARY_COAT_SHADER_PARAM));
+				Texture2D composited = compositing.GetCompositedTextures(player.id, player.horses[0].id)[0];
+				Assert.Equal(4, composited.width);
+				Assert.Null(compositing.compositingCamera.targetTexture);
+			}
+		}
+
+		[Fact]
 		public void TheFirstCustomizationChoosesTheGenderStepsSkipsTheRiderAndEnds()
 		{
 			using (GameHost host = new GameHost())

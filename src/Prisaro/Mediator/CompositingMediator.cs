@@ -21,6 +21,11 @@ namespace Prisaro.Mediator
 		public override void ModelsReady()
 		{
 			_customizationModel.horseCustomized.Bind(OnHorseCustomized);
+			CustomizationOwner owner = new CustomizationOwner(_customizationMediator, _customizationMediator.ownerId);
+			if (_customizationModel.IsCustomized(owner))
+			{
+				OnHorseCustomized(owner);
+			}
 		}
 
 		public override void Destroy()
