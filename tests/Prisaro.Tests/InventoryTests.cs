@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using Newtonsoft.Json.Linq;
 using Ownion.Event;
 using Prisaro.Context;
 using Prisaro.Controller;
@@ -349,6 +350,78 @@ namespace Prisaro.Tests
 				Assert.Equal(4, composited.width);
 				Assert.Null(compositing.compositingCamera.targetTexture);
 			}
+		}
+
+		[Fact]
+		public void AnItemAlreadyEquippedIsOnlySelectedAndAnItemAlreadyWishedIsNotSentAgain()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.server.game.data.shopItems[4002] = new GameServer.ShopItem(4002, 100, 0, 0, null, false);
+				GameServer.Player player = Give(host, GameServer.ItemOwner.RIDER, 4001);
+				player.riderItems.Add(4001);
+				MainContext context = host.EnterMap();
+				InventoryModel inventory = context.GetModel<InventoryModel>();
+				InventoryItemPanelMediator inventoryPanel = Inventory(context, new GameObject("CustomizationScene"));
+				Customize(context);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				EngineLoop.Frame();
+
+				((InventoryItemUI)ItemUIs(inventoryPanel)[0]).equipButton.onClick.Invoke();
+				Assert.Equal(4001u, inventory.selectedItemIdWrapper.id);
+				Assert.Equal(new uint[] { 4001 }, inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).ToArray());
+
+				StoreItemPanelMediator storePanel = Mediator<StoreItemPanelMediator>(null);
+				Panel(storePanel, Prefab(typeof(StoreItemUI)));
+				storePanel.gameObject.SetActive(true);
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STORE));
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				EngineLoop.Frame();
+				Button wish = ((StoreItemUI)ItemUIs(storePanel)[0]).wishButton;
+				wish.onClick.Invoke();
+				Assert.True(host.RunUntil(() => (uint?)player.profile["item_wished_id"] == 4002));
+				player.profile["item_wished_id"] = null;
+				wish.onClick.Invoke();
+				context.dispatcher.Dispatch(new GenderEvent(GenderEvent.CHANGE_GENDER, 1));
+				Assert.True(host.RunUntil(() => (int)player.profile["gender"] == 1));
+				Assert.Equal(JTokenType.Null, player.profile["item_wished_id"].Type);
+			}
+		}
+
+		[Fact]
+		public void TheRiderIsCompositedFromEachItemsPartOfItsTextureIntoItsPlaceOnTheGrid()
+		{
+			using (GameHost host = new GameHost())
+			{
+				CustomizationContext context = EnterFirstCustomization(host);
+				CompositingEvent.CompositeRiderTextureEventParams parameters = new CompositingEvent.CompositeRiderTextureEventParams();
+				parameters.renderers[ItemSubCategoryType.HAT] = RiderPart(new Color(1f, 0f, 0f, 0f));
+				parameters.renderers[ItemSubCategoryType.TORSO] = RiderPart(new Color(0f, 0f, 1f, 1f));
+
+				context.dispatcher.Dispatch(new CompositingEvent(CompositingEvent.COMPOSITE_RIDER, parameters));
+
+				Texture2D rider = context.GetModel<CompositingModel>().GetCompositedTextures(host.server.game.players[0].id, InventoryModel.RIDER_OWNER_ID)[0];
+				Assert.Equal(CompositingModel.COMPOSITED_RIDER_TEXTURE_RESOLUTION, rider.width);
+				Vector4 hat = Prisaro.RenderTools.TextureGrid.GetItemSubCategoryGridInfos(ItemSubCategoryType.HAT);
+				Vector4 torso = Prisaro.RenderTools.TextureGrid.GetItemSubCategoryGridInfos(ItemSubCategoryType.TORSO);
+				Assert.Equal(new Color(1f, 0f, 0f, 0.5f), rider.GetPixels((int)(hat.x * rider.width), (int)(hat.y * rider.height), 1, 1)[0]);
+				Assert.Equal(new Color(0f, 0f, 1f, 1f), rider.GetPixels((int)(torso.x * rider.width), (int)(torso.y * rider.height), 1, 1)[0]);
+				Assert.Equal(new Color(0f, 0f, 0f, 0f), rider.GetPixels(0, 0, 1, 1)[0]);
+			}
+		}
+
+		private static Renderer RiderPart(Color color)
+		{
+			Texture2D texture = new Texture2D(12, 12, TextureFormat.ARGB32, false);
+			Color[] pixels = new Color[144];
+			for (int i = 0; i < pixels.Length; i++)
+			{
+				pixels[i] = color;
+			}
+			texture.SetPixels(0, 0, 12, 12, pixels);
+			Renderer renderer = new GameObject("RiderPart").AddComponent<Renderer>();
+			renderer.material.SetTexture(ShaderModel.RIDER_SHADER_PARAM, texture);
+			return renderer;
 		}
 
 		[Fact]
