@@ -35,6 +35,14 @@ namespace Prisaro.Tests
 			return player;
 		}
 
+		private static GameServer.Player WearingHats(GameHost host)
+		{
+			GameServer.Player player = Give(host, GameServer.ItemOwner.RIDER, 4001, 4002);
+			Give(host, GameServer.ItemOwner.HORSE, 5001, 5002);
+			player.riderItems.Add(4001);
+			return player;
+		}
+
 		private static void Set(object target, string field, object value)
 		{
 			for (System.Type type = target.GetType(); type != null; type = type.BaseType)
@@ -188,9 +196,7 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				GameServer.Player player = Give(host, GameServer.ItemOwner.RIDER, 4001, 4002);
-				Give(host, GameServer.ItemOwner.HORSE, 5001, 5002);
-				player.riderItems.Add(4001);
+				WearingHats(host);
 				MainContext context = host.EnterMap();
 				InventoryItemPanelMediator panel = Inventory(context, new GameObject("CustomizationScene"));
 				Assert.False(panel.gameObject.activeSelf);
@@ -276,9 +282,7 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				GameServer.Player player = Give(host, GameServer.ItemOwner.RIDER, 4001, 4002);
-				Give(host, GameServer.ItemOwner.HORSE, 5001, 5002);
-				player.riderItems.Add(4001);
+				GameServer.Player player = WearingHats(host);
 				player.horses[0].items.Add(5001);
 				uint horseId = player.horses[0].id;
 				MainContext context = host.EnterMap();
