@@ -237,9 +237,21 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				EngineLoop.Frame();
 
+				ColorVariantUIMediator variants = Mediator<ColorVariantUIMediator>(null, typeof(ToggleGroup));
+				for (int i = 0; i < 2; i++)
+				{
+					Part<Toggle>(variants.gameObject, "Variant").targetGraphic = Part<Image>(variants.gameObject, "Color");
+				}
+				variants.gameObject.SetActive(true);
+				EngineLoop.Frame();
+
+				((InventoryItemUI)ItemUIs(panel)[0]).equipButton.onClick.Invoke();
+				Toggle[] toggles = variants.GetComponentsInChildren<Toggle>();
+				Assert.True(toggles[0].isOn);
+				toggles[1].isOn = true;
+				Assert.Equal(new uint[] { 4001, 4102 }, inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).ToArray());
 				((InventoryItemUI)ItemUIs(panel)[1]).equipButton.onClick.Invoke();
-				Assert.True(host.RunUntil(() => inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).Contains(4102)));
-				Assert.Equal(new uint[] { 4002, 4102 }, inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).ToArray());
+				Assert.Equal(new uint[] { 4102, 4002 }, inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).ToArray());
 				Assert.Equal(new[] { "ITEM_4001", "ITEM_4002 equipped" }, Visible(panel));
 
 				mane.OnItemChanged();
