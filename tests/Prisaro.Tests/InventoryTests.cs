@@ -258,6 +258,7 @@ namespace Prisaro.Tests
 				Assert.Equal(new uint[] { 5002 }, inventory.GetEquippedItemIds(horseId).ToArray());
 				mane.OnItemChanged();
 				Assert.Equal(new uint[] { 5001, 5101 }, inventory.GetEquippedItemIds(horseId).ToArray());
+				EngineLoop.Frame();
 				mane.variantRootGO.transform.GetChild(1).GetComponent<Button>().onClick.Invoke();
 				Assert.Equal(new uint[] { 5001, 5102 }, inventory.GetEquippedItemIds(horseId).ToArray());
 			}
