@@ -12,7 +12,6 @@ using Prisaro.Type.Enum;
 using Prisaro.Dialog;
 using Valmetec.Event;
 using Valmetec.Mediator;
-using Ownion.Mediator;
 
 namespace Prisaro.Mediator {
     [AddComponentMenu("Scripts/Prisaro/Mediator/UI/ChangeRiderItemUIMediator")]
