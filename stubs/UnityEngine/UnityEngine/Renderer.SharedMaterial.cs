@@ -5,8 +5,8 @@ namespace UnityEngine
 	{
 		public Material sharedMaterial
 		{
-			get { return material; }
-			set { material = value; }
+			get { return _material; }
+			set { _material = value; }
 		}
 	}
 }
