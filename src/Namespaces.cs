@@ -19,6 +19,10 @@ namespace Avocadow.Core.RootMotion
 {
 }
 
+namespace Avocadow.Core.Log
+{
+}
+
 namespace Avocadow.Debug
 {
 }
@@ -43,6 +47,10 @@ namespace AvocadowCore.Type.Regulator
 {
 }
 
+namespace AvocadowCore.Util.Tools
+{
+}
+
 namespace Ownion.Common
 {
 }
@@ -52,6 +60,10 @@ namespace Ownion.Control
 }
 
 namespace Ownion.Helper
+{
+}
+
+namespace Ownion.Utils
 {
 }
 
