@@ -5,6 +5,7 @@ using Ownion.Model;
 using System.Threading;
 using GameServer;
 using Prisaro.Context;
+using Prisaro.Controller;
 using Prisaro.Model;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -75,6 +76,10 @@ namespace Prisaro.Example
 					}
 				}
 				root.SetActive(true);
+			}
+			else if (scene.name == VisitingPaddockController.VISITING_PADDOCK_SCENE)
+			{
+				new GameObject(scene.name).AddComponent<VisitingPaddockContext>();
 			}
 		}
 	}

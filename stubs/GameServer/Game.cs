@@ -58,6 +58,7 @@ namespace GameServer
 				case "GAME_FACEBOOK": return GameFacebook(call);
 				case "GAME_CUSTOMIZE": return GameCustomize(call);
 				case "PLAYER_UPDATE": return PlayerUpdate(call);
+				case "PLAYER_PADDOCK": return PlayerPaddock(call);
 				case "PLAYER_METRICS_UPDATE": return PlayerMetricsUpdate(call);
 				case "PLAYER_ACHIEVEMENT_CLAIM": return PlayerAchievementClaim(call);
 				case "PLAYER_COMPETITION_INDEX": return PlayerCompetitionIndex(call);
@@ -1312,6 +1313,40 @@ namespace GameServer
 				throw new ServerError(HttpStatusCode.BadRequest, "bad " + key);
 			}
 			return itemIds;
+		}
+
+		#endregion
+
+		#region paddock
+
+		private JObject PlayerPaddock(Call call)
+		{
+			int id;
+			Player player = int.TryParse(call.parameters[0], out id) ? GetPlayer(id) : null;
+			if (player == null)
+			{
+				throw new ServerError(HttpStatusCode.NotFound, "no such player");
+			}
+			JArray horses = new JArray();
+			foreach (Horse horse in player.horses)
+			{
+				JObject json = HorseJson(horse);
+				json["items"] = new JArray(horse.items.ToArray());
+				horses.Add(json);
+			}
+			JArray metrics = new JArray();
+			foreach (KeyValuePair<int, int> metric in player.metrics)
+			{
+				metrics.Add(new JObject(new JProperty("metric", metric.Key), new JProperty("count", metric.Value)));
+			}
+			return new JObject(
+				new JProperty("player", new JObject(
+					new JProperty("id", player.id),
+					new JProperty("name", player.profile["name"]),
+					new JProperty("map", player.profile["map"]),
+					new JProperty("active_horse_id", player.activeHorseId))),
+				new JProperty("horses", horses),
+				new JProperty("metrics", metrics));
 		}
 
 		#endregion

@@ -171,6 +171,11 @@ namespace Ownion.Context
 			}
 		}
 
+		public void BindModel<TInterface, T>() where T : class, IModel, TInterface, new()
+		{
+			BindModel<T>();
+		}
+
 		public void BindModelAsSingleton<T>() where T : class, IModel, new()
 		{
 			System.Type type = typeof(T);

@@ -62,6 +62,7 @@ namespace Prisaro.Controller
 			Dispatcher.Dispatch(new MVCEvent<JSON[]>(AchievementEvent.INITIALIZE, json.ToArray<JSON>(ACHIEVEMENTS)));
 			Dispatcher.Dispatch(new InitHiddenCollectibleEvent(InitHiddenCollectibleEvent.INIT, json.ToArray<JSON>(HIDDEN_COLLECTIBLE_TIMERS), json.ToInt(HIDDEN_COLLECTIBLE_RESET_TIMESTAMP)));
 			Dispatcher.Dispatch(new LoadingScreenEvent(LoadingScreenEvent.LOADED, loading));
+			Dispatcher.Dispatch(new MVCEvent(ApplicationEvent.COMMON_DATA_ARE_SET));
 			if (!connected)
 			{
 				Dispatcher.Dispatch(new LoadingSceneEvent(LoadingSceneEvent.LOAD_CURRENT_MAP_SCENE));

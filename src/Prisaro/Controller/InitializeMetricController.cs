@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Json.Parser;
 using Ownion.Controller;
 using Ownion.Model;
@@ -21,10 +22,11 @@ namespace Prisaro.Controller
 
 		public override void Execute()
 		{
-			_playerMetricModel.metrics.Clear();
+			Dictionary<MetricEnum, int> metrics = evt.id == MetricEvent.RECEIVE_VISITING_JSON ? GetModel<VisitingPaddockModel>().metrics : _playerMetricModel.metrics;
+			metrics.Clear();
 			foreach (JSON metric in GetEvent<MetricEvent>().metricJson)
 			{
-				_playerMetricModel.metrics[(MetricEnum)metric.ToInt(METRIC)] = metric.ToInt(COUNT);
+				metrics[(MetricEnum)metric.ToInt(METRIC)] = metric.ToInt(COUNT);
 			}
 			_playerMetricModel.state = ModelState.READY;
 		}

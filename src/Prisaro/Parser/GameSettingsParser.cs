@@ -8,6 +8,14 @@ namespace Prisaro.Parser
 		public static readonly string GAME_SETTINGS_ASSET_NAME = "JSON/GameSettings";
 
 		public static readonly string FIELD_METRIC_SYNC = "metric_sync";
+		public static readonly string FIELD_HORSE_SKILL_SYNC = "horse_skill_sync";
+		public static readonly string FIELD_SKILLPOINTS_PER_JUMP_FOR_SPEED = "skillpoints_per_jump_for_speed";
+		public static readonly string FIELD_SKILLPOINTS_PER_JUMP_FOR_JUMP = "skillpoints_per_jump_for_jump";
+		public static readonly string FIELD_SKILLPOINTS_PER_JUMP_FOR_STAMINA = "skillpoints_per_jump_for_stamina";
+		public static readonly string FIELD_SKILLPOINTS_PER_RUNNING_DURATION_FOR_SPEED = "skillpoints_per_running_duration_for_speed";
+		public static readonly string FIELD_SKILLPOINTS_PER_RUNNING_DURATION_FOR_JUMP = "skillpoints_per_running_duration_for_jump";
+		public static readonly string FIELD_SKILLPOINTS_PER_RUNNING_DURATION_FOR_STAMINA = "skillpoints_per_running_duration_for_stamina";
+		public static readonly string FIELD_SKILLPOINTS_RUNNING_DURATION = "skillpoints_running_duration";
 		public static readonly string FIELD_TRAINER_PURCHASE_COST = "trainer_purchase_cost";
 		public static readonly string FIELD_CYCLIC_SHOP_REFRESH_PRICE = "cyclic_shop_refresh_price";
 		public static readonly string FIELD_CYCLIC_SHOP_UNLOCK_PRICE = "cyclic_shop_unlock_price";

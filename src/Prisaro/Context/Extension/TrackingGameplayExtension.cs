@@ -24,6 +24,7 @@ namespace Prisaro.Context.Extension
 		public override void BindExtensionServices ()
 		{
 			this.RegisterService( new TrackingPlayerService() );
+			this.RegisterService( new TrackingHorseService() );
 		}
 		#endregion
 	}

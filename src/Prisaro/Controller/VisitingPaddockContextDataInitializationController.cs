@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using Json.Parser;
+using Ownion.Controller;
+using Prisaro.Event;
+using Prisaro.Model;
+using Prisaro.Parser;
+using Prisaro.Service;
+using Prisaro.Type;
+using Prisaro.Type.Enum;
+
+namespace Prisaro.Controller
+{
+	public class VisitingPaddockContextDataInitializationController : AbstractController
+	{
+		private static readonly string PLAYER = "player";
+		private static readonly string HORSES = "horses";
+		private static readonly string ITEMS = "items";
+		private static readonly string METRICS = "metrics";
+		private static readonly string MAP = "map";
+		private static readonly string ACTIVE_HORSE_ID = "active_horse_id";
+
+		private NetworkService _networkService;
+		private ApplicationModel _applicationModel;
+		private InventoryModel _inventoryModel;
+		private VisitingPaddockModel _visitingPaddockModel;
+
+		public override void CreationComplete()
+		{
+			_networkService = GetService<NetworkService>();
+			_applicationModel = GetModel<ApplicationModel>();
+			_inventoryModel = GetModel<InventoryModel>();
+			_visitingPaddockModel = GetModel<VisitingPaddockModel>();
+		}
+
+		public override void Execute()
+		{
+			_networkService.SendRequest(NetworkRouteName.PLAYER_PADDOCK, new object[] { _applicationModel.visitedPlayerId }, PaddockReceivedHandler);
+		}
+
+		private void PaddockReceivedHandler(JSON json)
+		{
+			JSON[] horses = json.ToArray<JSON>(HORSES);
+			_visitingPaddockModel.equippedItems.Clear();
+			for (int i = 0; i < horses.Length; i++)
+			{
+				Dictionary<ItemSubCategoryType, uint> equipped = new Dictionary<ItemSubCategoryType, uint>();
+				foreach (uint itemId in horses[i].ToArray<uint>(ITEMS))
+				{
+					Item item = _inventoryModel.GetItemById(itemId);
+					if (item != null)
+					{
+						equipped[item.subCategory] = itemId;
+					}
+				}
+				_visitingPaddockModel.equippedItems[horses[i].ToUInt32(HorseParser.ID)] = equipped;
+			}
+			JSON player = json.ToJSON(PLAYER);
+			_visitingPaddockModel.Initialize(HorseParser.Parse(horses), player.ToUInt32(ACTIVE_HORSE_ID));
+			Dispatcher.Dispatch(new MetricEvent(MetricEvent.RECEIVE_VISITING_JSON, json.ToArray<JSON>(METRICS)));
+			Dispatcher.Dispatch(new LoadPaddockTerrainEvent(LoadPaddockTerrainEvent.LOAD_TERRAIN, player.ToInt(MAP)));
+			_visitingPaddockModel.paddockVisited.Execute(_applicationModel.visitedPlayerId);
+		}
+	}
+}

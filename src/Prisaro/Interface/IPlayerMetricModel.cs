@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using Prisaro.Type.Enum;
+
+namespace Prisaro.Interface
+{
+	public interface IPlayerMetricModel
+	{
+		Dictionary<MetricEnum, int> metrics { get; }
+	}
+}
