@@ -4,7 +4,7 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	public class NavigationModel : AbstractStateModel
+	public partial class NavigationModel : AbstractStateModel
 	{
 		private Stack<Objective> _objectives = new Stack<Objective>();
 		private int _feedbackVisibilityMask = 15;

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (not Unity's code): a UI image; it keeps its colour, draws nothing.
 namespace UnityEngine.UI
 {
-	public class Image : Graphic
+	public partial class Image : Graphic
 	{
 		public Sprite sprite;
 	}
