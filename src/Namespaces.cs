@@ -151,6 +151,26 @@ namespace Prisaro.View.Component
 {
 }
 
+namespace Assets.Source.Asset.Command.Enum
+{
+}
+
+namespace Assets.Source.View.Button
+{
+}
+
+namespace Ownion.Type.Deferred
+{
+}
+
+namespace JsonIO.Type
+{
+}
+
+namespace Ownion.Model.Command
+{
+}
+
 namespace QuestTool.Signal.Event
 {
 }

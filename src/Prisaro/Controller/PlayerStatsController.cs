@@ -17,6 +17,7 @@ namespace Prisaro.Controller
 			}
 			playerModel.jump = horse.jump;
 			playerModel.maxStamina = PlayerModel.STAMINA_BASE + PlayerModel.STAMINA_STAT_VALUE * horse.stamina;
+			playerModel.staminaAccelerationCost = playerModel.maxStamina / PlayerModel.STAMINA_TAP_CAPACITY_BEGINNER;
 			if (GetEvent<MVCEvent<bool>>().content || playerModel.stamina > playerModel.maxStamina)
 			{
 				playerModel.stamina = playerModel.maxStamina;

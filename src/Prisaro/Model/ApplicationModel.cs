@@ -12,6 +12,8 @@ namespace Prisaro.Model
 		private Signal<bool> _applicationFocusChanged = new Signal<bool>();
 		private ControlDirMode _controlDirMode = ControlDirMode.MODE_0;
 		private Signal<ControlDirMode> _controlDirModeChanged = new Signal<ControlDirMode>();
+		private ControlMode _controlMode = ControlMode.MODE_0;
+		private Signal<ControlMode> _controlModeChanged = new Signal<ControlMode>();
 
 		public ApplicationState applicationState
 		{
@@ -51,6 +53,16 @@ namespace Prisaro.Model
 			}
 		}
 
+		public ControlMode controlMode
+		{
+			get { return _controlMode; }
+		}
+
+		public Signal<ControlMode> controlModeChanged
+		{
+			get { return _controlModeChanged; }
+		}
+
 		public Signal<ApplicationState> applicationStateChanged
 		{
 			get { return _applicationStateChanged; }
@@ -75,6 +87,7 @@ namespace Prisaro.Model
 			_applicationStateChanged.Dispose();
 			_applicationFocusChanged.Dispose();
 			_controlDirModeChanged.Dispose();
+			_controlModeChanged.Dispose();
 		}
 	}
 }

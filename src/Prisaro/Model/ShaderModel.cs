@@ -6,6 +6,9 @@ namespace Prisaro.Model
 	public class ShaderModel : IModel
 	{
 		public static readonly string WIND_SPEED = "_WindSpeed";
+		public static readonly string RAMP_SHADER_PARAM = "_Ramp";
+		public static readonly string NAVIGATION_ARROW_DIRECTION = "_ArrowDirection";
+		public static readonly string NAVIGATION_ARROW_MVP_MATRIX = "_ArrowMVP";
 		public static readonly string SPRITESHEET_PROPERTIES = "_SpriteSheetProperties";
 		public static readonly string SPRITESHEET_CURRENT_FRAME = "_SpriteSheetCurrentFrame";
 

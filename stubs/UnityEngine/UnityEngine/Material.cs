@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Material : Object
+	public partial class Material : Object
 	{
 		private Color _color = Color.white;
 		private readonly Dictionary<string, object> _values = new Dictionary<string, object>();

@@ -41,7 +41,7 @@ namespace UnityEngine
 			copy.SetActive(false);
 			foreach (Component component in source.GetComponents<Component>())
 			{
-				if (component is Transform)
+				if (component.GetType() == typeof(Transform))
 				{
 					continue;
 				}

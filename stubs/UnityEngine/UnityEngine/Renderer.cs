@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (not Unity's code): the engine draws nothing here; the material is kept.
 namespace UnityEngine
 {
-	public class Renderer : Component
+	public partial class Renderer : Component
 	{
 		private Material _material = new Material();
 

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (not Unity's code): an image in memory. Nothing is drawn.
 namespace UnityEngine
 {
-	public class Texture2D : Object
+	public class Texture2D : Texture
 	{
 	}
 }

@@ -7,7 +7,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Transform> children = new List<Transform>();
 		private Transform _parent;
-		private Quaternion _rotation = Quaternion.identity;
+		private Quaternion _localRotation = Quaternion.identity;
 		private Vector3 _localScale = Vector3.one;
 
 		public Transform parent
@@ -18,8 +18,14 @@ namespace UnityEngine
 
 		public Quaternion rotation
 		{
-			get { return _rotation; }
-			set { _rotation = value; }
+			get { return _parent != null ? _parent.rotation * _localRotation : _localRotation; }
+			set { _localRotation = _parent != null ? Quaternion.Inverse(_parent.rotation) * value : value; }
+		}
+
+		public Quaternion localRotation
+		{
+			get { return _localRotation; }
+			set { _localRotation = value; }
 		}
 
 		public Vector3 localScale
@@ -29,6 +35,15 @@ namespace UnityEngine
 		}
 
 		public void SetParent(Transform newParent)
+		{
+			Vector3 worldPosition = position;
+			Quaternion worldRotation = rotation;
+			Reparent(newParent);
+			position = worldPosition;
+			rotation = worldRotation;
+		}
+
+		private void Reparent(Transform newParent)
 		{
 			if (_parent != null)
 			{

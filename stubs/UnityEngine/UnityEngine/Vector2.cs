@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (not Unity's code): a 2D vector.
 namespace UnityEngine
 {
-	public struct Vector2
+	public partial struct Vector2
 	{
 		public float x;
 		public float y;

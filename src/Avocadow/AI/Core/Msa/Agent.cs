@@ -12,6 +12,7 @@ namespace Avocadow.AI.Core.Msa
 		private uint _id;
 		private IActor _actor;
 		private Environment _environment;
+		private Team _team;
 		private List<AbstractModule> _modules = new List<AbstractModule>();
 		private Signal<Agent> _removed = new Signal<Agent>();
 
@@ -35,6 +36,12 @@ namespace Avocadow.AI.Core.Msa
 		{
 			get { return _actor; }
 			set { _actor = value; }
+		}
+
+		public Team team
+		{
+			get { return _team; }
+			set { _team = value; }
 		}
 
 		public Environment environment

@@ -25,6 +25,7 @@ namespace Avocadow.AI.Core.Msa
 		public void Add(Agent agent)
 		{
 			_agents.Add(agent);
+			agent.team = this;
 		}
 	}
 }

@@ -2,7 +2,7 @@ using Signal;
 
 namespace Avocadow.AI.Core.Msa
 {
-	public class Timer
+	public partial class Timer
 	{
 		private Ownion.Type.Timer _timer;
 		private Environment _environment;

@@ -12,6 +12,10 @@ namespace Avocadow.AI.Core.Msa.Module
 		private Signal<Pace> _paceIdChanged = new Signal<Pace>();
 		private Vector3 _destination;
 		private bool _moving;
+		private bool _driven;
+		private float _steering;
+		private float[] _paces = new float[0];
+		private int _paceId;
 		private Signal<Environment> _changed = new Signal<Environment>();
 
 		public LocomotionModule(IActor actor)
@@ -62,6 +66,17 @@ namespace Avocadow.AI.Core.Msa.Module
 			_moving = true;
 		}
 
+		public void Drive(float[] paces)
+		{
+			_paces = paces;
+			_driven = true;
+		}
+
+		public void Steer(float angle)
+		{
+			_steering += angle;
+		}
+
 		public void Stop()
 		{
 			_moving = false;
@@ -78,19 +93,16 @@ namespace Avocadow.AI.Core.Msa.Module
 
 		public override void Update(Environment environment, float deltaTime)
 		{
+			if (_driven && deltaTime > 0f)
+			{
+				Ride(environment, deltaTime);
+				return;
+			}
 			if (!_moving || _actor == null || deltaTime <= 0f)
 			{
 				return;
 			}
-			float target = Mathf.Clamp(_engine.targetSpeed, 0f, _engine.maxSpeed);
-			if (_engine.speed < target)
-			{
-				_engine.speed = Mathf.Clamp(_engine.speed + _engine.acceleration * _engine.accelerationFactor * deltaTime, 0f, target);
-			}
-			else
-			{
-				_engine.speed = Mathf.Clamp(_engine.speed - _engine.acceleration * _engine.deccelerationFactor * deltaTime, target, _engine.speed);
-			}
+			UpdateSpeed(deltaTime);
 			Transform transform = _actor.gameObject.transform;
 			Vector3 toDestination = _destination - transform.position;
 			float step = _engine.speed * deltaTime;
@@ -104,6 +116,44 @@ namespace Avocadow.AI.Core.Msa.Module
 				transform.position = transform.position + toDestination * (step / toDestination.magnitude);
 			}
 			_changed.Execute(environment);
+		}
+
+		private void Ride(Environment environment, float deltaTime)
+		{
+			UpdateSpeed(deltaTime);
+			Transform transform = _actor.gameObject.transform;
+			float turn = Mathf.Clamp(_steering, -_engine.angularSpeed * deltaTime, _engine.angularSpeed * deltaTime);
+			_steering -= turn;
+			transform.rotation = transform.rotation * Quaternion.AngleAxis(turn, new Vector3(0f, 1f, 0f));
+			transform.position = transform.position + transform.forward * (_engine.speed * deltaTime);
+			int paceId = _paces.Length - 1;
+			for (int i = 0; i < _paces.Length; i++)
+			{
+				if (_engine.speed <= _paces[i])
+				{
+					paceId = i;
+					break;
+				}
+			}
+			if (paceId != _paceId)
+			{
+				_paceId = paceId;
+				_paceIdChanged.Execute(new Pace(paceId));
+			}
+			_changed.Execute(environment);
+		}
+
+		private void UpdateSpeed(float deltaTime)
+		{
+			float target = Mathf.Clamp(_engine.targetSpeed, 0f, _engine.maxSpeed);
+			if (_engine.speed < target)
+			{
+				_engine.speed = Mathf.Clamp(_engine.speed + _engine.acceleration * _engine.accelerationFactor * deltaTime, 0f, target);
+			}
+			else
+			{
+				_engine.speed = Mathf.Clamp(_engine.speed - _engine.acceleration * _engine.deccelerationFactor * deltaTime, target, _engine.speed);
+			}
 		}
 	}
 }

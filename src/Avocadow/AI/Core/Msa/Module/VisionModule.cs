@@ -11,10 +11,28 @@ namespace Avocadow.AI.Core.Msa.Module
 		private Vision _vision;
 		private Dictionary<uint, Signal<Agent>> _onSight = new Dictionary<uint, Signal<Agent>>();
 		private Dictionary<uint, bool> _seen = new Dictionary<uint, bool>();
+		private List<uint> _nearAgentsId = new List<uint>();
+		private List<float> _nearAgentsDistance = new List<float>();
+		private Signal<VisionModule> _changed = new Signal<VisionModule>();
 
 		public VisionModule(Vision vision)
 		{
 			_vision = vision;
+		}
+
+		public List<uint> nearAgentsId
+		{
+			get { return _nearAgentsId; }
+		}
+
+		public List<float> nearAgentsDistance
+		{
+			get { return _nearAgentsDistance; }
+		}
+
+		public Signal<VisionModule> changed
+		{
+			get { return _changed; }
 		}
 
 		public void BindOnSight(uint agentId, Action<Agent> callback)
@@ -40,6 +58,17 @@ namespace Avocadow.AI.Core.Msa.Module
 
 		public void Update(Environment environment)
 		{
+			_nearAgentsId.Clear();
+			_nearAgentsDistance.Clear();
+			foreach (Agent agent in environment.agents)
+			{
+				if (agent != Owner && Sees(agent))
+				{
+					_nearAgentsId.Add(agent.id);
+					_nearAgentsDistance.Add((agent.position - Owner.position).magnitude);
+				}
+			}
+			_changed.Execute(this);
 			foreach (uint agentId in new List<uint>(_onSight.Keys))
 			{
 				Agent agent = environment.GetAgentById(agentId);

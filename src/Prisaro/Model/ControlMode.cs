@@ -1,0 +1,7 @@
+namespace Prisaro.Model
+{
+	public enum ControlMode
+	{
+		MODE_0
+	}
+}
