@@ -163,6 +163,26 @@ namespace Prisaro.View.Component
 {
 }
 
+namespace Assets.Source.Asset.Command.Enum
+{
+}
+
+namespace Assets.Source.View.Button
+{
+}
+
+namespace Ownion.Type.Deferred
+{
+}
+
+namespace JsonIO.Type
+{
+}
+
+namespace Ownion.Model.Command
+{
+}
+
 namespace QuestTool.Signal.Event
 {
 }
@@ -260,5 +280,17 @@ namespace Ownion.Behaviourcore.base_graph.element
 }
 
 namespace Popup.Event
+{
+}
+
+namespace Assets.Source.View.Map.Mono
+{
+}
+
+namespace Assets.Source.Configuration
+{
+}
+
+namespace Ownion.Watcher
 {
 }

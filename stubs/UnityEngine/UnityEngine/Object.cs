@@ -42,12 +42,16 @@ namespace UnityEngine
 			copy.name = source.name + "(Clone)";
 			foreach (KeyValuePair<Object, Object> pair in new List<KeyValuePair<Object, Object>>(copies))
 			{
-				if (pair.Key is Component && !(pair.Key is Transform))
+				if (pair.Key is Component && pair.Key.GetType() != typeof(Transform))
 				{
 					CopyFields(pair.Key, pair.Value, copies);
 				}
 			}
 			ActivateHierarchy(source, copies);
+			if (source.asset)
+			{
+				((GameObject)copies[source]).SetActive(true);
+			}
 			return (T)copies[original];
 		}
 
@@ -61,7 +65,7 @@ namespace UnityEngine
 			copies[source.transform] = copy.transform;
 			foreach (Component component in source.GetComponents<Component>())
 			{
-				if (!(component is Transform))
+				if (component.GetType() != typeof(Transform))
 				{
 					copies[component] = copy.AddComponent(component.GetType());
 				}
@@ -82,7 +86,7 @@ namespace UnityEngine
 				bool engine = type.Assembly == typeof(Object).Assembly;
 				foreach (System.Reflection.FieldInfo field in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
 				{
-					if (!engine && !field.IsPublic && !field.IsDefined(typeof(SerializeField), false))
+					if (!engine && !GameObject.IsSerialized(field))
 					{
 						continue;
 					}
@@ -111,32 +115,6 @@ namespace UnityEngine
 			{
 				ActivateHierarchy(child.gameObject, copies);
 			}
-		}
-
-		public static void DontDestroyOnLoad(Object obj)
-		{
-			GameObject go = obj as GameObject;
-			if (go == null && obj is Component)
-			{
-				go = ((Component)obj).gameObject;
-			}
-			if (go != null)
-			{
-				go.keptOnLoad = true;
-			}
-		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			foreach (GameObject go in GameObject.all)
-			{
-				T found = go.GetComponent<T>();
-				if (found != null)
-				{
-					return found;
-				}
-			}
-			return null;
 		}
 
 		// A destroyed object compares equal to null, as in Unity.

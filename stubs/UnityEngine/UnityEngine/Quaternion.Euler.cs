@@ -1,21 +1,16 @@
-// Stand-in for the Unity engine (not Unity's code): rotations from angles and composed, computed for real.
+// Stand-in for the Unity engine (not Unity's code): rotations from Euler angles in degrees (z, then x, then y, as
+// Unity applies them) and one rotation after another, computed for real.
 namespace UnityEngine
 {
 	public partial struct Quaternion
 	{
-		public static Quaternion Euler(float x, float y, float z)
+		public static Quaternion Euler(Vector3 euler)
 		{
-			double rx = x * System.Math.PI / 360.0;
-			double ry = y * System.Math.PI / 360.0;
-			double rz = z * System.Math.PI / 360.0;
-			float sx = (float)System.Math.Sin(rx), cx = (float)System.Math.Cos(rx);
-			float sy = (float)System.Math.Sin(ry), cy = (float)System.Math.Cos(ry);
-			float sz = (float)System.Math.Sin(rz), cz = (float)System.Math.Cos(rz);
-			return new Quaternion(
-				sx * cy * cz + cx * sy * sz,
-				cx * sy * cz - sx * cy * sz,
-				cx * cy * sz - sx * sy * cz,
-				cx * cy * cz + sx * sy * sz);
+			float toHalfRadians = 0.5f * (float)System.Math.PI / 180f;
+			Quaternion qx = new Quaternion((float)System.Math.Sin(euler.x * toHalfRadians), 0f, 0f, (float)System.Math.Cos(euler.x * toHalfRadians));
+			Quaternion qy = new Quaternion(0f, (float)System.Math.Sin(euler.y * toHalfRadians), 0f, (float)System.Math.Cos(euler.y * toHalfRadians));
+			Quaternion qz = new Quaternion(0f, 0f, (float)System.Math.Sin(euler.z * toHalfRadians), (float)System.Math.Cos(euler.z * toHalfRadians));
+			return qy * qx * qz;
 		}
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
