@@ -1,0 +1,103 @@
+using System.Collections.Generic;
+using System.Reflection;
+using Assets.Source.View.Layout;
+using Ownion.Event;
+using Prisaro.Context;
+using Prisaro.Event;
+using Prisaro.Mediator;
+using Prisaro.Model;
+using Prisaro.Type;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Prisaro.Tests
+{
+	[Collection("Engine")]
+	public class PaddockTests
+	{
+		private static void SetSerialized(object target, string field, object value)
+		{
+			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+		}
+
+		private static T Part<T>(string name) where T : Component, new()
+		{
+			return new GameObject(name).AddComponent<T>();
+		}
+
+		private static HorsePaddockUIMediator PaddockUI(GameObject view)
+		{
+			HorsePaddockUIMediator paddock = view.AddComponent<HorsePaddockUIMediator>();
+			paddock._stamina = Part<Text>("Stamina");
+			paddock._jump = Part<Text>("Jump");
+			paddock._speed = Part<Text>("Speed");
+			paddock._maxStamina = Part<Text>("Max stamina");
+			paddock._maxJump = Part<Text>("Max jump");
+			paddock._maxSpeed = Part<Text>("Max speed");
+			paddock._staminaCircle = Part<Image>("Stamina circle");
+			paddock._jumpCircle = Part<Image>("Jump circle");
+			paddock._speedCircle = Part<Image>("Speed circle");
+			paddock.horseLayout = Part<PaginationBulletLayout>("Horses");
+			paddock.horseLayout.bulletPrefab = Part<Image>("Bullet").gameObject;
+			paddock.selectButton = Part<Button>("Select");
+			paddock.trainingImage = new GameObject("Training");
+			foreach (string button in new string[] { "_leftMenuInventoryButton", "_leftMenuStableButton", "_leftMenuGroomingButton", "_leftMenuAchievmentButton" })
+			{
+				SetSerialized(paddock, button, Part<Button>(button));
+			}
+			return paddock;
+		}
+
+		private static List<Text> ConfidenceTexts(HorseConfidenceUIMediator confidence)
+		{
+			List<Text> texts = new List<Text>();
+			List<Image> icons = new List<Image>();
+			for (int i = 0; i <= Horse.MAX_CONFIDENCE; i++)
+			{
+				texts.Add(Part<Text>("Confidence " + i));
+				icons.Add(Part<Image>("Confidence icon " + i));
+			}
+			SetSerialized(confidence, "_confidenceText", texts);
+			SetSerialized(confidence, "_confidenceIcons", icons);
+			return texts;
+		}
+
+		[Fact]
+		public void ThePaddockShowsItsHorsesSwitchesThemAndRaisesTheRiddenHorsesConfidence()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = host.CreatePlayer();
+				GameServer.Horse second = new GameServer.Horse(900);
+				second.skillpoints[0] = 50;
+				player.horses.Add(second);
+				MainContext context = host.EnterMap();
+				HorsesModel horses = context.GetModel<HorsesModel>();
+				GameObject view = new GameObject("Paddock UI");
+				view.SetActive(false);
+				HorsePaddockUIMediator paddock = PaddockUI(view);
+				List<Text> confidence = ConfidenceTexts(view.AddComponent<HorseConfidenceUIMediator>());
+				view.SetActive(true);
+				EngineLoop.Frame();
+
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.PADDOCK));
+				Assert.Equal(2, paddock.horseLayout.transform.childCount);
+				Assert.False(paddock.selectButton.interactable);
+				Assert.True(confidence[0].gameObject.activeSelf);
+
+				paddock.OnNextHorse();
+				Assert.Equal(900u, horses.GetCurrentPaddockHorse().id);
+				Assert.Equal(horses.GetCurrentPaddockHorse().jump.ToString(), paddock._jump.text);
+				Assert.True(paddock.selectButton.interactable);
+
+				paddock.OnSelectHorse();
+				Assert.Equal(900u, horses.GetCurrentHorse().id);
+				Assert.False(paddock.selectButton.interactable);
+				context.dispatcher.Dispatch(new MVCEvent<bool>(HorseEvent.UPDATE_CONFIDENCE, true));
+				Assert.True(confidence[1].gameObject.activeSelf);
+				Assert.True(host.RunUntil(() => player.activeHorseId == 900 && second.confidence == 1));
+			}
+		}
+	}
+}
