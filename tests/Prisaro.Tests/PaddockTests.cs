@@ -99,5 +99,60 @@ namespace Prisaro.Tests
 				Assert.True(host.RunUntil(() => player.activeHorseId == 900 && second.confidence == 1));
 			}
 		}
+
+
+		[Fact]
+		public void TheCustomizationModeButtonShowsInThePaddockAndSwitchesToTheCustomizationAndBack()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				ApplicationModel application = context.GetModel<ApplicationModel>();
+				GameObject view = new GameObject("Customization mode");
+				view.SetActive(false);
+				CustoModeButtonMediator mode = view.AddComponent<CustoModeButtonMediator>();
+				Text label = Part<Text>("Label");
+				label.transform.SetParent(view.transform);
+				view.SetActive(true);
+				EngineLoop.Frame();
+				Assert.False(view.GetComponent<Button>().interactable);
+
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.PADDOCK));
+				Assert.True(view.GetComponent<Image>().enabled);
+				Assert.Equal("Customization", label.text);
+
+				mode.SwitchMode();
+				Assert.Equal(ApplicationState.CUSTOMIZATION, application.applicationState);
+				Assert.Equal("Back", label.text);
+				mode.SwitchMode();
+				Assert.Equal(ApplicationState.PADDOCK, application.applicationState);
+			}
+		}
+
+		[Fact]
+		public void TheRiddenHorsesTrackingWaitsWhileItWalksAndIsSentOnceItsPaceRises()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = host.CreatePlayer();
+				MainContext context = host.EnterMap();
+				PlayerModel rider = context.GetModel<PlayerModel>();
+				Horse horse = context.GetModel<HorsesModel>().GetCurrentHorse();
+				context.dispatcher.Dispatch(new MVCEvent(PlayerEvent.ACCELERATE));
+				Assert.True(host.RunUntil(() => rider.currentSpeed > 0f));
+				context.dispatcher.Dispatch(new MVCEvent<float>(PlayerEvent.SET_SPEED, 0f));
+				Assert.True(host.RunUntil(() => rider.currentSpeed == 0f));
+				int speedSkillPoint = horse.speedSkillPoint;
+				for (int frame = 0; frame < 600; frame++)
+				{
+					EngineLoop.Frame();
+				}
+				Assert.Equal(speedSkillPoint, horse.speedSkillPoint);
+
+				context.dispatcher.Dispatch(new MVCEvent(PlayerEvent.ACCELERATE));
+				Assert.True(host.RunUntil(() => player.horses[0].skillpoints[1] > speedSkillPoint));
+				Assert.True(horse.ranDistance > 0f);
+			}
+		}
 	}
 }

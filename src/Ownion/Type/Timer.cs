@@ -34,6 +34,11 @@ namespace Ownion.Type
 			}
 		}
 
+		public Timer(float time, float tickDelay, bool autoStart, bool looped) : this(time, tickDelay, autoStart)
+		{
+			_loop = looped;
+		}
+
 		public float time
 		{
 			get { return _time; }

@@ -17,10 +17,10 @@ namespace Avocadow.AI.Core.Msa
 			_timer.looped.Bind(LoopedHandler);
 		}
 
-		public Timer(float time, float tickDelay, bool autoStart, Environment environment)
+		public Timer(float time, float tickDelay, bool loop, Environment environment)
 		{
 			_environment = environment;
-			_timer = new Ownion.Type.Timer(time, tickDelay, autoStart);
+			_timer = new Ownion.Type.Timer(time, tickDelay, false, loop);
 			_timer.ticked.Bind(TickedHandler);
 			_timer.looped.Bind(LoopedHandler);
 		}
