@@ -2,11 +2,13 @@ using System.Collections.Generic;
 using System.Reflection;
 using Assets.Source.View.Layout;
 using Ownion.Event;
+using Ownion.Model;
 using Prisaro.Context;
 using Prisaro.Event;
 using Prisaro.Mediator;
 using Prisaro.Model;
 using Prisaro.Type;
+using Prisaro.Type.Enum;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -152,6 +154,66 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new MVCEvent(PlayerEvent.ACCELERATE));
 				Assert.True(host.RunUntil(() => player.horses[0].skillpoints[1] > speedSkillPoint));
 				Assert.True(horse.ranDistance > 0f);
+			}
+		}
+
+		[Fact]
+		public void TrainersComeFromTheServerAndATrainingOfThePaddockHorseIsStartedThenEndedWithItsSkillPoints()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = host.CreatePlayer();
+				player.trainers.Add(new GameServer.Trainer(50, 0));
+				player.horses.Add(new GameServer.Horse(900));
+				MainContext context = host.EnterMap();
+				TrainersModel trainers = context.GetModel<TrainersModel>();
+				HorsesModel horses = context.GetModel<HorsesModel>();
+				Horse trained = horses.GetCurrentPaddockHorse();
+				Assert.Equal(ModelState.AVAILABLE, trainers.state);
+				Trainer trainer = trainers.GetTrainerById(50);
+
+				context.GetModel<PassiveTrainingModel>().currentSelectedTrainerId = trainer.id;
+				context.dispatcher.Dispatch(new TrainingEvent(TrainingEvent.UI_SELECT_TRAINING, HorseStatEnum.SPEED));
+				context.dispatcher.Dispatch(new TrainingEvent(TrainingEvent.START, false));
+				Assert.Equal(900u, horses.GetCurrentHorse().id);
+				Assert.True(host.RunUntil(() => trained.isInTraining));
+				GameServer.Training training = player.trainings[0];
+				Assert.Equal(trained.id, training.horseId);
+				Assert.Equal(900u, player.activeHorseId);
+
+				context.dispatcher.Dispatch(new TrainingEvent(TrainingEvent.END, trainer));
+				Assert.True(host.RunUntil(() => !trained.isInTraining));
+				Assert.Equal(training.skillpoints, trained.speedSkillPoint);
+				Assert.Empty(player.trainings);
+				Assert.True(context.GetModel<PlayerMetricModel>().metrics[MetricEnum.PASSIVE_TRAINING_DURATION_SECONDS] > 0);
+			}
+		}
+
+		[Fact]
+		public void GroomingCleansEachZoneThenTheWholeHorseAndEveryThirdGroomingRaisesItsConfidence()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = host.CreatePlayer();
+				MSDKGamePreferences.SetInt(MSDKGamePreferences.GROOM_COUNT_KEY + player.horses[0].id, 0);
+				MainContext context = host.EnterMap();
+				GroomingModel grooming = context.GetModel<GroomingModel>();
+				for (int zone = 0; zone < GroomingModel.ZONE_COUNT; zone++)
+				{
+					Assert.False(grooming.isFullyCleaned);
+					context.dispatcher.Dispatch(new GroomingEvent(GroomingEvent.CLEANING, zone, GroomingModel.ZONE_CLEANING_TIME));
+				}
+				Assert.True(grooming.isFullyCleaned);
+				Assert.Equal(1, context.GetModel<PlayerMetricModel>().metrics[MetricEnum.GROOM_OWNED_HORSES]);
+
+				for (int groomed = 1; groomed < Horse.CONFIDENCE_GROOM_THRESHOLD; groomed++)
+				{
+					context.dispatcher.Dispatch(new GroomingEvent(GroomingEvent.RESET, -1, 0f));
+					Assert.False(grooming.isFullyCleaned);
+					context.dispatcher.Dispatch(new GroomingEvent(GroomingEvent.FULLY_CLEAN, -1, 0f));
+				}
+				Assert.True(host.RunUntil(() => player.horses[0].confidence == 1));
+				Assert.Equal(0, MSDKGamePreferences.GetInt(MSDKGamePreferences.GROOM_COUNT_KEY + player.horses[0].id, -1));
 			}
 		}
 	}
