@@ -1308,6 +1308,11 @@ namespace GameServer
 
 		#region paddock
 
+		public GameData data
+		{
+			get { return _data; }
+		}
+
 		private JObject PlayerPaddock(Call call)
 		{
 			int id;

@@ -216,5 +216,83 @@ namespace Prisaro.Tests
 				Assert.Equal(0, MSDKGamePreferences.GetInt(MSDKGamePreferences.GROOM_COUNT_KEY + player.horses[0].id, -1));
 			}
 		}
+
+		[Fact]
+		public void ACompetitionIsUnlockedStartedAndItsWaitSkippedOnTheServerAndItsObstacleGridFollowsTheCourse()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.server.game.data.competitions[1] = new GameServer.CompetitionData(5, 3600);
+				host.server.game.data.competitionSkipSecondsPerHardCurrency = 600;
+				GameServer.Player player = host.CreatePlayer();
+				player.competitions[0] = new GameServer.PlayerCompetition();
+				player.competitions[0].lastPlay = 100;
+				MainContext context = host.EnterMap();
+				Dictionary<int, Competition> competitions = context.GetModel<CompetitionModel>().competitions;
+				context.dispatcher.Dispatch(new CompetitionEvent(CompetitionEvent.INITIALIZE, 0, 0));
+				Assert.True(host.RunUntil(() => competitions[0].lastPlay == 100));
+				Competition competition = competitions[1];
+				Assert.False(competition.isUnlocked);
+
+				context.dispatcher.Dispatch(new CompetitionEvent(CompetitionEvent.UNLOCK, 1, 0));
+				Assert.True(host.RunUntil(() => competition.isUnlocked && player.hardCurrency == 7));
+				context.dispatcher.Dispatch(new CompetitionEvent(CompetitionEvent.START, 1, 0));
+				Assert.True(host.RunUntil(() => competition.lastPlay > 0));
+				context.dispatcher.Dispatch(new CompetitionEvent(CompetitionEvent.SKIP, 1, 0));
+				Assert.True(host.RunUntil(() => competition.lastPlay == 0));
+				Assert.Equal(1, player.hardCurrency);
+				Assert.Equal(1, context.GetModel<CurrencyModel>().hardCurrency);
+
+				List<ObstacleMediator> obstacles = new List<ObstacleMediator>();
+				for (int i = 0; i < 3; i++)
+				{
+					obstacles.Add(Part<ObstacleMediator>("Obstacle " + i));
+					obstacles[i].transform.position = new Vector3(1000f * (i + 1), 0f, 0f);
+				}
+				context.dispatcher.Dispatch(new ObstacleEvent(ObstacleEvent.ADD, obstacles));
+				GameObject view = new GameObject("Obstacle grid");
+				view.SetActive(false);
+				CompetitionObstacleUIGridMediator grid = view.AddComponent<CompetitionObstacleUIGridMediator>();
+				GameObject container = new GameObject("Cells");
+				SetSerialized(grid, "_container", container);
+				SetSerialized(grid, "_obstacleUICellPrefab", Cell());
+				view.SetActive(true);
+				EngineLoop.Frame();
+				Assert.Equal(3, container.transform.childCount);
+				Assert.Equal("1", CellPart<Text>(container, 0, "_number").text);
+
+				context.dispatcher.Dispatch(new MVCEvent<ObstacleMediator>(ObstacleEvent.SET_CURRENT, obstacles[0]));
+				context.dispatcher.Dispatch(new MVCEvent(ObstacleEvent.DISABLE));
+				context.dispatcher.Dispatch(new MVCEvent<ObstacleMediator>(ObstacleEvent.SET_CURRENT, obstacles[2]));
+				context.dispatcher.Dispatch(new MVCEvent(ObstacleEvent.BREAK));
+				context.dispatcher.Dispatch(new MVCEvent(ObstacleEvent.DISABLE));
+				Assert.True(CellPart<GameObject>(container, 0, "_succeeded").activeSelf);
+				Assert.True(CellPart<GameObject>(container, 1, "_failed").activeSelf);
+				Assert.Equal("2", CellPart<Text>(container, 1, "_number").text);
+				Assert.True(CellPart<GameObject>(container, 2, "_failed").activeSelf);
+			}
+		}
+
+		private static GameObject Cell()
+		{
+			GameObject cell = new GameObject("Cell");
+			CompetitionObstacleUICellView view = cell.AddComponent<CompetitionObstacleUICellView>();
+			Text number = Part<Text>("Number");
+			GameObject succeeded = new GameObject("Succeeded");
+			GameObject failed = new GameObject("Failed");
+			number.transform.SetParent(cell.transform);
+			succeeded.transform.SetParent(cell.transform);
+			failed.transform.SetParent(cell.transform);
+			SetSerialized(view, "_number", number);
+			SetSerialized(view, "_succeeded", succeeded);
+			SetSerialized(view, "_failed", failed);
+			return cell;
+		}
+
+		private static T CellPart<T>(GameObject container, int index, string field)
+		{
+			CompetitionObstacleUICellView cell = container.transform.GetChild(index).GetComponent<CompetitionObstacleUICellView>();
+			return (T)cell.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(cell);
+		}
 	}
 }

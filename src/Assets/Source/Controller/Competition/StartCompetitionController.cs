@@ -12,6 +12,7 @@ namespace Assets.Source.Controller.Competition
 		private static readonly string LAST_PLAY = "last_play";
 
 		private CompetitionModel _competitionModel;
+		private MapModel _mapModel;
 		private UserModel _userModel;
 		private NetworkService _networkService;
 		private int _competitionId;
@@ -19,6 +20,7 @@ namespace Assets.Source.Controller.Competition
 		public override void CreationComplete()
 		{
 			_competitionModel = GetModel<CompetitionModel>();
+			_mapModel = GetModel<MapModel>();
 			_userModel = GetModel<UserModel>();
 			_networkService = GetService<NetworkService>();
 		}
@@ -32,6 +34,7 @@ namespace Assets.Source.Controller.Competition
 		private void CompetitionStartedHandler(JSON json)
 		{
 			_competitionModel.competitions[_competitionId].lastPlay = json.ToInt(LAST_PLAY);
+			_mapModel.isCompetition = true;
 		}
 	}
 }
