@@ -1,15 +1,19 @@
 using System.Collections.Generic;
 using System.Reflection;
 using Assets.Source.View.Layout;
+using Newtonsoft.Json.Linq;
 using Ownion.Event;
 using Ownion.Model;
 using Prisaro.Context;
+using Prisaro.Controller;
 using Prisaro.Event;
 using Prisaro.Mediator;
 using Prisaro.Model;
 using Prisaro.Type;
 using Prisaro.Type.Enum;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -270,6 +274,54 @@ namespace Prisaro.Tests
 				Assert.True(CellPart<GameObject>(container, 1, "_failed").activeSelf);
 				Assert.Equal("2", CellPart<Text>(container, 1, "_number").text);
 				Assert.True(CellPart<GameObject>(container, 2, "_failed").activeSelf);
+			}
+		}
+
+		[Fact]
+		public void AnotherPlayersPaddockIsVisitedWithItsHorsesFromTheServerSwitchedThenThePlayerGoesBackHome()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player me = host.CreatePlayer();
+				JObject friendConnection = new JObject(new JProperty("federated_id", "friend"));
+				host.server.game.Answer(new GameServer.Call("GAME_FIRSTCONNECTION", new string[0], friendConnection, null));
+				GameServer.Player friend = host.server.game.players[1];
+				friend.horses.Add(new GameServer.Horse(901));
+				friend.metrics[(int)MetricEnum.KM] = 42;
+				MainContext home = host.EnterMap();
+				VisitingPaddockContext visit = null;
+				UnityAction<Scene, LoadSceneMode> visitingScene = delegate(Scene scene, LoadSceneMode mode)
+				{
+					if (scene.name == VisitingPaddockController.VISITING_PADDOCK_SCENE)
+					{
+						visit = new GameObject(scene.name).AddComponent<VisitingPaddockContext>();
+					}
+				};
+				SceneManager.sceneLoaded += visitingScene;
+
+				home.dispatcher.Dispatch(new VisitingPaddockEvent(VisitingPaddockEvent.VISIT, friend.id));
+				Assert.True(host.RunUntil(() => visit != null && visit.GetModel<VisitingPaddockModel>().state == ModelState.READY));
+				VisitingPaddockModel paddock = visit.GetModel<VisitingPaddockModel>();
+				Assert.Equal(friend.horses[0].id, paddock.GetCurrentPaddockHorse().id);
+				Assert.Equal(2, paddock.GetPaddockHorses().Count);
+				Assert.Equal(42, paddock.metrics[MetricEnum.KM]);
+				Assert.False(visit.GetModel<PlayerMetricModel>().metrics.ContainsKey(MetricEnum.KM));
+				GameObject view = new GameObject("Visited paddock UI");
+				view.SetActive(false);
+				HorsePaddockUIMediator paddockUI = PaddockUI(view);
+				paddockUI.isVisiting = true;
+				view.SetActive(true);
+				EngineLoop.Frame();
+				Assert.False(paddockUI.selectButton.gameObject.activeSelf);
+
+				paddockUI.OnNextHorse();
+				Assert.Equal(901u, paddock.GetCurrentPaddockHorse().id);
+				Assert.Equal(me.horses[0].id, visit.GetModel<HorsesModel>().GetCurrentHorse().id);
+
+				visit.dispatcher.Dispatch(new LoadingSceneEvent(LoadingSceneEvent.LOAD_CURRENT_MAP_SCENE));
+				Assert.True(host.RunUntil(() => host.mainContext != home && host.mainContext.GetModel<HorsesModel>().state == ModelState.READY));
+				Assert.False(host.mainContext.ModelExists<VisitingPaddockModel>());
+				SceneManager.sceneLoaded -= visitingScene;
 			}
 		}
 
