@@ -4,6 +4,7 @@ using Assets.Source.View.Layout;
 using Newtonsoft.Json.Linq;
 using Ownion.Event;
 using Ownion.Model;
+using Prisaro.Asset;
 using Prisaro.Context;
 using Prisaro.Controller;
 using Prisaro.Event;
@@ -11,6 +12,8 @@ using Prisaro.Mediator;
 using Prisaro.Model;
 using Prisaro.Type;
 using Prisaro.Type.Enum;
+using Prisaro.View;
+using UIManager;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
@@ -322,6 +325,52 @@ namespace Prisaro.Tests
 				Assert.True(host.RunUntil(() => host.mainContext != home && host.mainContext.GetModel<HorsesModel>().state == ModelState.READY));
 				Assert.False(host.mainContext.ModelExists<VisitingPaddockModel>());
 				SceneManager.sceneLoaded -= visitingScene;
+			}
+		}
+
+		[Fact]
+		public void SelectingAnotherHorseDuringAChallengeAsksToLeaveItAndSwitchesOnlyOnceValidated()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.CreatePlayer().horses.Add(new GameServer.Horse(900));
+				MainContext context = host.EnterMap();
+				HorsesModel horses = context.GetModel<HorsesModel>();
+				uint ridden = horses.GetCurrentHorse().id;
+				GameObject popupView = new GameObject("Choice popup");
+				StandardPopup popup = popupView.AddComponent<StandardPopup>();
+				popup.nameId = PopUpNames.CHOICE;
+				popup.root = popupView;
+				popup.validationButton = Part<Button>("Yes");
+				popup.cancelButton = Part<Button>("No");
+				Part<Text>("Title").transform.SetParent(popupView.transform);
+				GameObject view = new GameObject("Paddock UI");
+				view.SetActive(false);
+				HorsePaddockUIMediator paddock = PaddockUI(view);
+				ActivityTranslations activities = new ActivityTranslations();
+				activities.CHALLENGE_TUPLE.key = "the challenge";
+				BuyingConfirmationTranslations confirmation = new BuyingConfirmationTranslations();
+				confirmation.LEAVE_ACTIVITY_TITLE_TUPLE.key = "leave " + ActivityTranslations.ACTIVITY_VAR + "?";
+				SetSerialized(paddock, "_activityTranslations", activities);
+				SetSerialized(paddock, "_buyingConfirmationTranslations", confirmation);
+				view.SetActive(true);
+				EngineLoop.Frame();
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.PADDOCK));
+				context.GetModel<NavigationModel>().AddObjective(new Objective(ObjectiveType.STORY_QUEST), false);
+				context.GetModel<NavigationModel>().AddObjective(new Objective(ObjectiveType.CHALLENGE), false);
+				paddock.OnNextHorse();
+
+				paddock.OnSelectHorse();
+				Assert.Same(popup, PopupManager.instance.GetCurrentView());
+				Assert.Equal("LEAVE THE CHALLENGE?", popup.GetComponentInChildren<Text>().text);
+				popup.cancelButton.onClick.Invoke();
+				Assert.Null(PopupManager.instance.GetCurrentView());
+				Assert.Equal(ridden, horses.GetCurrentHorse().id);
+
+				paddock.OnSelectHorse();
+				popup.validationButton.onClick.Invoke();
+				Assert.Null(PopupManager.instance.GetCurrentView());
+				Assert.Equal(900u, horses.GetCurrentHorse().id);
 			}
 		}
 
