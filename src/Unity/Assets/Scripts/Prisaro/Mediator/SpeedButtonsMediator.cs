@@ -261,7 +261,7 @@ public class SpeedButtonsMediator : AbstractMediator {
     }
 
     private void ManageButtonState() {
-        if (_playerModel.isUTurning || _playerModel.isJumping || _playerModel.isBlocked || _playerModel.isInBoosterMode || _playerModel.playerJumpState != PlayerJumpStateEnum.GROUND) {
+        if (_playerModel.isUTurning || _playerModel.isJumping || _playerModel.isBlocked || _playerModel.isInBoosterMode || _playerModel.playerJumpState != PlayerJumpStateEnum.NONE) {
             DisableButtons();
         } else {
             EnableButtons();

@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+using Assets.Source.View.Button.SpeedButton;
+using Ownion.Event;
+using Prisaro.Context;
+using Prisaro.Event;
+using Prisaro.Mediator;
+using Prisaro.Model;
+using Prisaro.Type;
+using Prisaro.Type.Enum;
+using UIManager.InputSystem;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Prisaro.Tests
+{
+	[Collection("Engine")]
+	public class RidingTests
+	{
+		private static T View<T>(string name) where T : Component, new()
+		{
+			GameObject view = new GameObject(name);
+			view.SetActive(false);
+			return view.AddComponent<T>();
+		}
+
+		private static T Show<T>(T mediator) where T : Component
+		{
+			mediator.gameObject.SetActive(true);
+			EngineLoop.Frame();
+			return mediator;
+		}
+
+		private static void InGame(MainContext context)
+		{
+			context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
+			EngineLoop.Frame();
+		}
+
+		private static SpeedButtonsMediator SpeedButtons()
+		{
+			SpeedButtonsMediator speedButtons = View<SpeedButtonsMediator>("Speed buttons");
+			speedButtons.buttonSpeedUpButton = new GameObject("Speed up").AddComponent<Button>();
+			speedButtons.buttonSpeedDownButton = new GameObject("Speed down").AddComponent<Button>();
+			speedButtons.paceLevelMarker = new GameObject("Pace").AddComponent<Image>();
+			ControlContainer container = new GameObject("Buttons").AddComponent<ControlContainer>();
+			speedButtons.controlModeContainers = new List<ControlContainer> { container };
+			return Show(speedButtons);
+		}
+
+		[Fact]
+		public void TheHorseRiddenOnTheMapChangesPaceMovesTurnsBrakesJumpsAndSpendsItsStamina()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.CreatePlayer().horses[0].skillpoints = new int[] { 500, 500, 500 };
+				MainContext context = host.EnterMap();
+				PlayerModel player = context.GetModel<PlayerModel>();
+				InGame(context);
+				SpeedButtonsMediator speedButtons = SpeedButtons();
+				context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.UPDATE_STATS, true));
+				float fullStamina = player.stamina;
+
+				speedButtons.OnPressSpeedUp();
+				speedButtons.OnReleaseSpeedUp();
+				speedButtons.OnPressSpeedUp();
+				speedButtons.OnReleaseSpeedUp();
+				Assert.Equal(PlayerModel.PACES[PaceNames.TROT].index, player.speedIndex);
+				Assert.True(player.stamina < fullStamina);
+				Assert.True(host.RunUntil(() => player.currentSpeed == player.speedArray[player.speedIndex]));
+				Assert.True(player.position.z > 1f && System.Math.Abs(player.position.x) < 0.01f);
+
+				InputEngine.instance.Press(new Vector2(100f, 100f));
+				EngineLoop.Frame();
+				InputEngine.instance.Move(new Vector2(300f, 100f));
+				EngineLoop.Frame();
+				InputEngine.instance.Release(new Vector2(300f, 100f));
+				Assert.True(host.RunUntil(() => player.rotation.eulerAngles.y > 49f));
+				Assert.True(player.direction.x > 0.7f);
+
+				ObstacleMediator obstacle = View<ObstacleMediator>("Fence");
+				obstacle.transform.position = player.position + player.direction * 12f;
+				obstacle.transform.rotation = player.rotation;
+				Show(obstacle);
+				player.agent.actor.gameObject.AddComponent<PlayerJumpMediator>();
+				player.hasAutoJump = true;
+				List<bool> jumps = new List<bool>();
+				player.jumpSucceeded.Bind(jumps.Add);
+				Assert.True(host.RunUntil(() => player.isJumping));
+				Assert.Equal(new[] { true }, jumps);
+				Assert.True(host.RunUntil(() => !player.isJumping));
+				Assert.Equal(PlayerModel.PACES[PaceNames.TROT].index, player.speedIndex);
+
+				speedButtons.OnPressSpeedDown();
+				speedButtons.OnReleaseSpeedDown();
+				speedButtons.OnPressSpeedDown();
+				speedButtons.OnReleaseSpeedDown();
+				Assert.True(player.isBraking);
+				Assert.True(host.RunUntil(() => player.currentSpeed == 0f && !player.isBraking));
+
+				Show(View<TempPlayerStaminaMediator>("Stamina").gameObject.AddComponent<Image>().GetComponent<TempPlayerStaminaMediator>());
+				Assert.Equal(fullStamina, player.stamina);
+			}
+		}
+	}
+}
