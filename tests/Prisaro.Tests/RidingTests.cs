@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using Assets.Source.Mediator.Map;
+using Assets.Source.Type.Enum;
 using Assets.Source.View.Button.SpeedButton;
 using Ownion.Event;
 using Prisaro.Context;
@@ -100,6 +102,57 @@ namespace Prisaro.Tests
 
 				Show(View<TempPlayerStaminaMediator>("Stamina").gameObject.AddComponent<Image>().GetComponent<TempPlayerStaminaMediator>());
 				Assert.Equal(fullStamina, player.stamina);
+			}
+		}
+
+		[Fact]
+		public void APlaceChosenAsDestinationIsPointedByTheArrowTheCapsAndTheGuidePanelUntilTheGuideStops()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				PlayerModel player = context.GetModel<PlayerModel>();
+				NavigationModel navigation = context.GetModel<NavigationModel>();
+				InGame(context);
+				Camera camera = new GameObject("Main camera").AddComponent<Camera>();
+				context.dispatcher.Dispatch(new CameraEvent(CameraEvent.REGISTER_CAMERA, UniqueCameraId.MAIN, camera));
+				NavigationArrowMediator arrow = Show(View<NavigationArrowMediator>("Arrow"));
+				NavigationCapsMediator caps = View<NavigationCapsMediator>("Caps");
+				caps.capsPrefab = new GameObject("Cap");
+				caps.capsPrefab.AddComponent<RectTransform>();
+				Show(caps);
+				NavigationGuidePanelMediator guide = View<NavigationGuidePanelMediator>("Guide");
+				guide.guidePanel = new GameObject("Guide panel");
+				guide._arrowOnButton = new GameObject("Arrow on").AddComponent<Button>();
+				guide._arrowOffButton = new GameObject("Arrow off").AddComponent<Button>();
+				Show(guide);
+				Vector3 paddock = new Vector3(-40f, 0f, 0f);
+
+				context.dispatcher.Dispatch(new TeleportEvent(TeleportEvent.SET_DESTINATION, CustomPlaceEnum.PADDOCK, paddock, paddock, Quaternion.identity, MapEnum.TUTORIAL, 0));
+				for (int i = 0; i < 60; i++)
+				{
+					EngineLoop.Frame();
+				}
+
+				Objective objective = navigation.CurrentObjective();
+				Assert.Equal(ObjectiveType.GUIDE, objective.type);
+				Assert.Equal(new[] { paddock }, objective.smartPath);
+				Assert.True(guide.guidePanel.activeSelf);
+				Assert.True(arrow.GetComponent<Renderer>().enabled);
+				Assert.True(Vector3.Dot(arrow.transform.forward, new Vector3(-1f, 0f, 0f)) > 0.99f);
+				GameObject cap = GameObject.Find("Cap(Clone)");
+				Assert.True(cap.transform.parent == caps.transform);
+				Assert.Equal(90f, cap.GetComponent<RectTransform>().localRotation.eulerAngles.z, 1);
+
+				guide.ArrowOffHandler();
+				Assert.False(arrow.GetComponent<Renderer>().enabled);
+				Assert.True(guide._arrowOnButton.gameObject.activeSelf);
+				guide.ArrowOnHandler();
+				guide.StopGuide();
+				EngineLoop.Frame();
+				Assert.Null(navigation.CurrentObjective());
+				Assert.False(guide.guidePanel.activeSelf);
+				Assert.False(arrow.GetComponent<Renderer>().enabled);
 			}
 		}
 	}

@@ -5,6 +5,7 @@ using Assets.Source.Service;
 using Assets.Source.Type.Enum;
 using Ownion.Context;
 using Ownion.EventDispatcher;
+using Prisaro.Controller;
 using Prisaro.Event;
 using Prisaro.Model;
 using Prisaro.Service;
@@ -56,6 +57,10 @@ namespace Prisaro.Context.Extension
 			this.BindController<SetVisibleActivityController>( ActivityEvent.SET_VISIBLE_ACTIVITY );
 			this.BindController<ActivityDoneController>( ActivityEvent.ACTIVITY_DONE );
 			this.BindController<CancelActivitiesController>( ActivityEvent.CANCEL_ACTIVITIES );
+
+			this.BindController<SetDestinationController>( TeleportEvent.SET_DESTINATION );
+			this.BindController<ObjectiveController>( NavigationEvent.ADD_OBJECTIVE );
+			this.BindController<ObjectiveController>( NavigationEvent.REMOVE_OBJECTIVE );
 		}
 
 		public override void BindExtensionServices ()
