@@ -155,5 +155,41 @@ namespace Prisaro.Tests
 				Assert.False(arrow.GetComponent<Renderer>().enabled);
 			}
 		}
+
+		[Fact]
+		public void PowerUpsAreSwitchedActivatedDeactivatedAndRestoredWhileTheirButtonShowsOutsideChallenges()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				PowerUpModel powerUps = context.GetModel<PowerUpModel>();
+				InGame(context);
+				SpeedButtonsMediator speedButtons = SpeedButtons();
+				SwitchPowerUpButtonMediator switchButton = View<SwitchPowerUpButtonMediator>("Switch power-ups");
+				switchButton.image = switchButton.gameObject.AddComponent<Image>();
+				switchButton.button = switchButton.GetComponent<Button>();
+				Show(switchButton);
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.MAP));
+				Assert.False(switchButton.button.enabled);
+				InGame(context);
+				Assert.True(switchButton.image.enabled && switchButton.button.enabled);
+
+				context.dispatcher.Dispatch(new PowerUpEvent(PowerUpEvent.CHANGE_POWER_UPS, new List<PowerUpModel.POWER_UP_TYPE> { PowerUpModel.POWER_UP_TYPE.BOOSTER, PowerUpModel.POWER_UP_TYPE.JUMPER }));
+				Assert.Equal(PowerUpModel.POWER_UP_TYPE.JUMPER, powerUps.powerUpTwo);
+				context.dispatcher.Dispatch(new MVCEvent<PowerUpModel.POWER_UP_TYPE>(PowerUpEvent.ACTIVATE_POWER_UP, PowerUpModel.POWER_UP_TYPE.BOOSTER));
+				Assert.False(speedButtons.buttonSpeedUpButton.interactable);
+				Assert.True(host.RunUntil(() => speedButtons.buttonSpeedUpButton.interactable));
+
+				context.dispatcher.Dispatch(new PowerUpEvent(PowerUpEvent.CHANGE_POWER_UPS_FOR_ACTIVITY, new List<PowerUpModel.POWER_UP_TYPE> { PowerUpModel.POWER_UP_TYPE.STAMINER }));
+				context.dispatcher.Dispatch(new MVCEvent<PowerUpModel.POWER_UP_TYPE>(PowerUpEvent.ACTIVATE_POWER_UP, PowerUpModel.POWER_UP_TYPE.STAMINER));
+				context.dispatcher.Dispatch(new MVCEvent<PowerUpModel.POWER_UP_TYPE>(PowerUpEvent.DEACTIVATE_POWER_UP, PowerUpModel.POWER_UP_TYPE.STAMINER));
+				Assert.Equal(PowerUpModel.POWER_UP_TYPE.NONE, powerUps.powerUpOne);
+				context.dispatcher.Dispatch(new MVCEvent(PowerUpEvent.RESTORE_POWER_UPS));
+				Assert.False(powerUps.isInActivity);
+
+				context.dispatcher.Dispatch(new NavigationEvent(NavigationEvent.ADD_OBJECTIVE, new Objective(ObjectiveType.CHALLENGE)));
+				Assert.False(switchButton.image.enabled || switchButton.button.enabled);
+			}
+		}
 	}
 }

@@ -12,6 +12,7 @@ namespace Ownion.EventDispatcher
 		public void Dispatch(IEvent evt)
 		{
 			Run(_controllers, evt);
+			Run(_callbacks, evt);
 		}
 
 		public void BroadcastDown(IEvent evt)
