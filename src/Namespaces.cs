@@ -239,10 +239,6 @@ namespace Assets.Source.AI.Core
 {
 }
 
-namespace Assets.Source.Type.QuestTool.Type.Condition
-{
-}
-
 namespace Ownion.Behaviourcore.base_graph.element
 {
 }

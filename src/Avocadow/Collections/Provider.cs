@@ -6,7 +6,7 @@ namespace Avocadow.Collections
 	{
 		private static Provider<T> _instance;
 
-		private Dictionary<string, T> _values = new Dictionary<string, T>();
+		private Dictionary<object, T> _values = new Dictionary<object, T>();
 
 		public static Provider<T> instance
 		{
@@ -20,16 +20,21 @@ namespace Avocadow.Collections
 			}
 		}
 
-		public void Register(string key, T value)
+		public void Register(object key, T value)
 		{
 			_values[key] = value;
 		}
 
-		public T Get(string key)
+		public T Get(object key)
 		{
 			T value;
 			_values.TryGetValue(key, out value);
 			return value;
+		}
+
+		public void Remove(object key)
+		{
+			_values.Remove(key);
 		}
 	}
 }

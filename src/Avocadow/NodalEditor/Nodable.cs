@@ -1,6 +1,13 @@
 namespace Avocadow.NodalEditor
 {
-	public abstract class Nodable
+	public class Nodable
 	{
+		private INodableTarget _decorated;
+
+		public INodableTarget decorated
+		{
+			get { return _decorated; }
+			set { _decorated = value; }
+		}
 	}
 }

@@ -12,7 +12,6 @@ namespace Prisaro.Model
 	{
 		private ChallengeDifficultyEnum _difficulty;
 		private bool _timerBased;
-		private int _lastScore;
 		private int _currentBestScore;
 		private int _previousBestScore;
 		private int _lastPlay;
@@ -39,12 +38,6 @@ namespace Prisaro.Model
 		{
 			get { return _timerBased; }
 			set { _timerBased = value; }
-		}
-
-		public int lastScore
-		{
-			get { return _lastScore; }
-			set { _lastScore = value; }
 		}
 
 		public int currentBestScore
@@ -137,7 +130,7 @@ namespace Prisaro.Model
 
 		public int GetLastScoreStar()
 		{
-			return StarsOf(_lastScore);
+			return StarsOf(lastScore);
 		}
 
 		public int GetPreviousBestScoreStar()

@@ -13,6 +13,7 @@ namespace QuestTool.Type
 		private int _objectivesCompleted;
 		private Signal<int> _changed = new Signal<int>();
 		private Objective _objective;
+		private int _lastScore;
 
 		public int uid
 		{
@@ -63,6 +64,12 @@ namespace QuestTool.Type
 		{
 			get { return _objective; }
 			set { _objective = value; }
+		}
+
+		public int lastScore
+		{
+			get { return _lastScore; }
+			set { _lastScore = value; }
 		}
 	}
 }

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (not Unity's code): the place of a UI element in the hierarchy.
 namespace UnityEngine
 {
-	public class RectTransform : Transform
+	public partial class RectTransform : Transform
 	{
 		private Vector2 _anchoredPosition = Vector2.zero;
 

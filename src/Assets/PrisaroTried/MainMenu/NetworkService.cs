@@ -46,7 +46,7 @@ namespace Prisaro.Service
 			if (_environmentCached == NetworkEnvironment.NONE)
 			{
 				string value = MSDKGamePreferences.GetHoustonKey(MSDKGamePreferences.HOUSTON_NETWORK_ENVIRONMENT_KEY, ENVIRONMENT.ToString());
-				foreach (NetworkEnvironment env in Enum.GetValues(typeof(NetworkEnvironment)))
+				foreach (NetworkEnvironment env in System.Enum.GetValues(typeof(NetworkEnvironment)))
 				{
 					if ( value.ToUpper().GetHashCode() == (int)env)
 					{

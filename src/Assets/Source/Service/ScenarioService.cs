@@ -1,7 +1,13 @@
+using System.Collections.Generic;
+using Assets.Source.Type.Scenario;
+using Avocadow.AI.Core.Msa;
 using Avocadow.Collections;
 using Avocadow.NodalEditor;
+using Avocadow.Type;
+using AvocadowEditor.Tools.NodeEditor;
 using Ownion.Service;
 using QuestTool.Enum;
+using QuestTool.Scenario;
 using QuestTool.Type;
 using Signal;
 using UnityEngine;
@@ -22,6 +28,15 @@ namespace Assets.Source.Service
 		private Graph<Nodable> _scenario;
 		private GameObject _root;
 		private Signal<bool> _terminate = new Signal<bool>();
+		private Signal<bool> _cancel = new Signal<bool>();
+
+		private Dictionary<string, GameObject> _keyToActor = new Dictionary<string, GameObject>();
+		private Dictionary<string, Agent> _keyToAgent = new Dictionary<string, Agent>();
+		private Dictionary<string, string> _keyToPrefabName = new Dictionary<string, string>();
+
+		private List<ScenarioNode> _nodes = new List<ScenarioNode>();
+		private Dictionary<int, List<int>> _assignedEntries = new Dictionary<int, List<int>>();
+		private Dictionary<int, List<int>> _terminatedParents = new Dictionary<int, List<int>>();
 
 		public ScenarioService()
 		{
@@ -42,6 +57,11 @@ namespace Assets.Source.Service
 			get { return _terminate; }
 		}
 
+		public Signal<bool> cancel
+		{
+			get { return _cancel; }
+		}
+
 		public Graph<Nodable> scenario
 		{
 			get { return _scenario; }
@@ -50,6 +70,21 @@ namespace Assets.Source.Service
 		public GameObject root
 		{
 			get { return _root; }
+		}
+
+		public Dictionary<string, GameObject> keyToActor
+		{
+			get { return _keyToActor; }
+		}
+
+		public Dictionary<string, Agent> keyToAgent
+		{
+			get { return _keyToAgent; }
+		}
+
+		public Dictionary<string, string> keyToPrefabName
+		{
+			get { return _keyToPrefabName; }
 		}
 
 		public override void Start()
@@ -63,6 +98,29 @@ namespace Assets.Source.Service
 			_root = root;
 			_currentQuest = quest;
 			quest.state = QuestState.RUNNING;
+
+			_nodes.Clear();
+			_assignedEntries.Clear();
+			_terminatedParents.Clear();
+			for (int i = 0; i < scenario.Nodes.Count; i++)
+			{
+				ScenarioNode node = scenario.Nodes[i].Content.decorated as ScenarioNode;
+				_nodes.Add(node);
+				node.actionTerminate.Bind(ActionTerminateHandler);
+				node.assignIntValue.Bind(AssignIntValueHandler);
+				node.assignFloatValue.Bind(AssignFloatValueHandler);
+				node.assignVector3Value.Bind(AssignVector3ValueHandler);
+				node.assignStringValue.Bind(AssignStringValueHandler);
+				node.assignColorValue.Bind(AssignColorValueHandler);
+			}
+
+			for (int i = 0; i < _nodes.Count && _scenario == scenario; i++)
+			{
+				if (_nodes[i].scenarioType == ScenarioType.START)
+				{
+					_nodes[i].Execute(this, i, quest);
+				}
+			}
 		}
 
 		public void StopCurrentScenario(QuestState state, bool interrupted = false)
@@ -75,17 +133,184 @@ namespace Assets.Source.Service
 			AbstractQuest quest = _currentQuest;
 			_currentQuest = null;
 			_scenario = null;
+
+			foreach (ScenarioNode node in _nodes)
+			{
+				node.actionTerminate.Unbind(ActionTerminateHandler);
+				node.assignIntValue.Unbind(AssignIntValueHandler);
+				node.assignFloatValue.Unbind(AssignFloatValueHandler);
+				node.assignVector3Value.Unbind(AssignVector3ValueHandler);
+				node.assignStringValue.Unbind(AssignStringValueHandler);
+				node.assignColorValue.Unbind(AssignColorValueHandler);
+				node.Clean(quest);
+			}
+			_nodes.Clear();
+
 			quest.state = state;
 
-			if (!interrupted)
+			if (interrupted)
+			{
+				_cancel.Execute(true);
+			}
+			else
 			{
 				_terminate.Execute(state == QuestState.SUCCESS);
+			}
+		}
+
+		private List<KeyValuePair<int, NodeConnection>> LinkedEntries(int exitId, int nodeId)
+		{
+			List<KeyValuePair<int, NodeConnection>> linked = new List<KeyValuePair<int, NodeConnection>>();
+			foreach (GraphEdge<Nodable> edge in _scenario.Nodes[nodeId].Edges)
+			{
+				NodeConnection connection = edge.content as NodeConnection;
+				if (connection.output == exitId)
+				{
+					linked.Add(new KeyValuePair<int, NodeConnection>(_scenario.Nodes.IndexOf(edge.endNode), connection));
+				}
+			}
+			return linked;
+		}
+
+		private List<int> IncomingEntries(int nodeId, bool parents)
+		{
+			List<int> entries = new List<int>();
+			for (int i = 0; i < _scenario.Nodes.Count; i++)
+			{
+				foreach (GraphEdge<Nodable> edge in _scenario.Nodes[i].Edges)
+				{
+					int entry = parents ? i : (edge.content as NodeConnection).input;
+					if (edge.endNode == _scenario.Nodes[nodeId] && !entries.Contains(entry))
+					{
+						entries.Add(entry);
+					}
+				}
+			}
+			return entries;
+		}
+
+		private static bool Reached(Dictionary<int, List<int>> reached, int nodeId, int id, List<int> all)
+		{
+			if (!reached.ContainsKey(nodeId))
+			{
+				reached[nodeId] = new List<int>();
+			}
+			if (!reached[nodeId].Contains(id))
+			{
+				reached[nodeId].Add(id);
+			}
+			return reached[nodeId].Count >= all.Count;
+		}
+
+		private void ActionTerminateHandler(Tuple<int, int> exit)
+		{
+			if (_scenario == null)
+			{
+				return;
+			}
+
+			if (_nodes[exit.v1].scenarioType == ScenarioType.END)
+			{
+				StopCurrentScenario(_currentQuest.state == QuestState.RUNNING ? QuestState.SUCCESS : _currentQuest.state);
+				return;
+			}
+
+			Graph<Nodable> scenario = _scenario;
+			foreach (KeyValuePair<int, NodeConnection> linked in LinkedEntries(exit.v0, exit.v1))
+			{
+				if (_scenario != scenario)
+				{
+					return;
+				}
+				if (_nodes[linked.Key] is AndScenarioNode)
+				{
+					if (!Reached(_terminatedParents, linked.Key, exit.v1, IncomingEntries(linked.Key, true)))
+					{
+						continue;
+					}
+					_terminatedParents.Remove(linked.Key);
+				}
+				_nodes[linked.Key].Execute(this, linked.Key, _currentQuest, true);
+			}
+		}
+
+		private void ExecuteAssigned(int nodeId, int entryId)
+		{
+			if (Reached(_assignedEntries, nodeId, entryId, IncomingEntries(nodeId, false)))
+			{
+				_nodes[nodeId].Execute(this, nodeId, _currentQuest);
+			}
+		}
+
+		private void AssignIntValueHandler(Tuple<int, int, int> value)
+		{
+			Graph<Nodable> scenario = _scenario;
+			foreach (KeyValuePair<int, NodeConnection> linked in LinkedEntries(value.v0, value.v1))
+			{
+				if (_scenario == scenario)
+				{
+					_nodes[linked.Key].SetInt(linked.Value.input, value.v2);
+					ExecuteAssigned(linked.Key, linked.Value.input);
+				}
+			}
+		}
+
+		private void AssignFloatValueHandler(Tuple<int, int, float> value)
+		{
+			Graph<Nodable> scenario = _scenario;
+			foreach (KeyValuePair<int, NodeConnection> linked in LinkedEntries(value.v0, value.v1))
+			{
+				if (_scenario == scenario)
+				{
+					_nodes[linked.Key].SetFloat(linked.Value.input, value.v2);
+					ExecuteAssigned(linked.Key, linked.Value.input);
+				}
+			}
+		}
+
+		private void AssignVector3ValueHandler(Tuple<int, int, Vector3> value)
+		{
+			Graph<Nodable> scenario = _scenario;
+			foreach (KeyValuePair<int, NodeConnection> linked in LinkedEntries(value.v0, value.v1))
+			{
+				if (_scenario == scenario)
+				{
+					_nodes[linked.Key].SetVector3(linked.Value.input, value.v2);
+					ExecuteAssigned(linked.Key, linked.Value.input);
+				}
+			}
+		}
+
+		private void AssignStringValueHandler(Tuple<int, int, string> value)
+		{
+			Graph<Nodable> scenario = _scenario;
+			foreach (KeyValuePair<int, NodeConnection> linked in LinkedEntries(value.v0, value.v1))
+			{
+				if (_scenario == scenario)
+				{
+					_nodes[linked.Key].SetString(linked.Value.input, value.v2);
+					ExecuteAssigned(linked.Key, linked.Value.input);
+				}
+			}
+		}
+
+		private void AssignColorValueHandler(Tuple<int, int, Color> value)
+		{
+			Graph<Nodable> scenario = _scenario;
+			foreach (KeyValuePair<int, NodeConnection> linked in LinkedEntries(value.v0, value.v1))
+			{
+				if (_scenario == scenario)
+				{
+					_nodes[linked.Key].SetColor(linked.Value.input, value.v2);
+					ExecuteAssigned(linked.Key, linked.Value.input);
+				}
 			}
 		}
 
 		public override void Destroy()
 		{
 			_terminate.Dispose();
+			_cancel.Dispose();
 		}
 	}
 }

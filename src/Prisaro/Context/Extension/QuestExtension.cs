@@ -35,12 +35,13 @@ namespace Prisaro.Context.Extension
 
 		public override void BindExtensionModels ()
 		{
-			foreach (MapEnum map in Enum.GetValues(typeof(MapEnum)))
+			foreach (MapEnum map in System.Enum.GetValues(typeof(MapEnum)))
 			{
 				this.BindDuplicate<QuestModel>( (int)map );
 				this.BindDuplicate<ActivityModel>( (int)map );
 			}
 			this.BindModel<NavigationModel>();
+			this.BindModel<SharedQuestDataModel>();
 		}
 
 		public override void BindExtensionControllers ()

@@ -7,7 +7,6 @@ using UnityEngine;
 
 using Assets.Source.AI.Core;
 using Assets.Source.Service;
-using Assets.Source.Type.QuestTool.Type.Condition;
 
 using Ownion.Behaviourcore.base_graph.element;
 

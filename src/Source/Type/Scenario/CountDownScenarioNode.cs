@@ -71,8 +71,8 @@ namespace Assets.Source.Type.Scenario
 
             actionTerminate.Execute(new Tuple<int, int>(0, _nodeId));
 
-            UIManager.UniqueTextManager.instance.UpdateUniqueText((uint)UniqueTextId.MATCH_COUNTER, numSeconds.ToString());
-            UIManager.UniqueTextManager.instance.ShowUniqueText((uint)UniqueTextId.MATCH_COUNTER);
+            UIManager.UniqueTextManager.instance.UpdateUniqueText((uint)UniqueTextId.COUNTDOWN, numSeconds.ToString());
+            UIManager.UniqueTextManager.instance.ShowUniqueText((uint)UniqueTextId.COUNTDOWN);
         }
 
         void CountDownTimerTickedHandler(Timer t)
@@ -81,18 +81,18 @@ namespace Assets.Source.Type.Scenario
 
             if (time > 0)
             {
-                UIManager.UniqueTextManager.instance.UpdateUniqueText((uint)UniqueTextId.MATCH_COUNTER, time.ToString());
+                UIManager.UniqueTextManager.instance.UpdateUniqueText((uint)UniqueTextId.COUNTDOWN, time.ToString());
             }
             else
             {
-                UIManager.UniqueTextManager.instance.UpdateUniqueText((uint)UniqueTextId.MATCH_COUNTER, "Go");
+                UIManager.UniqueTextManager.instance.UpdateUniqueText((uint)UniqueTextId.COUNTDOWN, "Go");
             }
         }
 
         void CountDownTimerEndHandler(Timer t)
         {
-            UIManager.UniqueTextManager.instance.UpdateUniqueText((uint)UniqueTextId.MATCH_COUNTER, (numSeconds - 1).ToString());
-            UIManager.UniqueTextManager.instance.HideUniqueText((uint)UniqueTextId.MATCH_COUNTER);
+            UIManager.UniqueTextManager.instance.UpdateUniqueText((uint)UniqueTextId.COUNTDOWN, (numSeconds - 1).ToString());
+            UIManager.UniqueTextManager.instance.HideUniqueText((uint)UniqueTextId.COUNTDOWN);
             _scenarioService.Dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.FREEZE, false));
             _uiModel.FreeUILock();
             actionTerminate.Execute(new Tuple<int, int>(1, _nodeId));
@@ -100,7 +100,7 @@ namespace Assets.Source.Type.Scenario
 
         public override void Clean(QuestTool.Type.AbstractQuest quest)
         {
-            UIManager.UniqueTextManager.instance.HideUniqueText((uint)UniqueTextId.MATCH_COUNTER);
+            UIManager.UniqueTextManager.instance.HideUniqueText((uint)UniqueTextId.COUNTDOWN);
         }
     }
 }

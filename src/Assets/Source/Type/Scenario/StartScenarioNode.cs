@@ -5,6 +5,7 @@ using QuestTool.Type;
 using Avocadow.Collections;
 using Assets.Source.Service;
 using Assets.Source.Type.Scenario;
+using DataScenario = Assets.Source.Type.Scenario.DataScenario;
 
 namespace QuestTool.Scenario
 {

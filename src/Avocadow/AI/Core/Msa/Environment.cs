@@ -31,6 +31,11 @@ namespace Avocadow.AI.Core.Msa
 			_agents.Add(agent);
 		}
 
+		public void RemoveAgent(Agent agent)
+		{
+			_agents.Remove(agent);
+		}
+
 		public Agent GetAgentById(uint id)
 		{
 			foreach (Agent agent in _agents)

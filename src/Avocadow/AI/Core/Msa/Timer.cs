@@ -8,6 +8,7 @@ namespace Avocadow.AI.Core.Msa
 		private Environment _environment;
 		private Signal<Timer> _ticked = new Signal<Timer>();
 		private Signal<Timer> _looped = new Signal<Timer>();
+		private Signal<Timer> _stopped = new Signal<Timer>();
 
 		public Timer(float time, bool loop, Environment environment)
 		{
@@ -15,6 +16,7 @@ namespace Avocadow.AI.Core.Msa
 			_timer = new Ownion.Type.Timer(time, loop);
 			_timer.ticked.Bind(TickedHandler);
 			_timer.looped.Bind(LoopedHandler);
+			_timer.stopped.Bind(StoppedHandler);
 		}
 
 		public Timer(float time, float tickDelay, bool autoStart, Environment environment)
@@ -23,6 +25,7 @@ namespace Avocadow.AI.Core.Msa
 			_timer = new Ownion.Type.Timer(time, tickDelay, autoStart);
 			_timer.ticked.Bind(TickedHandler);
 			_timer.looped.Bind(LoopedHandler);
+			_timer.stopped.Bind(StoppedHandler);
 		}
 
 		public Environment environment
@@ -40,6 +43,26 @@ namespace Avocadow.AI.Core.Msa
 			get { return _looped; }
 		}
 
+		public Signal<Timer> stopped
+		{
+			get { return _stopped; }
+		}
+
+		public float time
+		{
+			get { return _timer.time; }
+		}
+
+		public float totalTime
+		{
+			get { return _timer.totalTime; }
+		}
+
+		public int numTick
+		{
+			get { return _timer.numTick; }
+		}
+
 		public void Start()
 		{
 			_timer.Start();
@@ -55,6 +78,7 @@ namespace Avocadow.AI.Core.Msa
 			_timer.Dispose();
 			_ticked.Dispose();
 			_looped.Dispose();
+			_stopped.Dispose();
 		}
 
 		private void TickedHandler(Ownion.Type.Timer timer)
@@ -65,6 +89,11 @@ namespace Avocadow.AI.Core.Msa
 		private void LoopedHandler(Ownion.Type.Timer timer)
 		{
 			_looped.Execute(this);
+		}
+
+		private void StoppedHandler(Ownion.Type.Timer timer)
+		{
+			_stopped.Execute(this);
 		}
 	}
 }

@@ -24,7 +24,7 @@ namespace Assets.Source.Type.Scenario
             var target = new UpdateInventoryUIStateScenarioNode();
             var nodable = new Nodable();
 
-            target.type = (int) ScenarioType.UPDATE_INVENTORY_STATE;
+            target.type = (int) ScenarioType.UPDATE_INVENTORY_UI_STATE;
             nodable.decorated = target;
 
             return nodable;

@@ -1,0 +1,8 @@
+namespace Assets.Source.Type.Scenario.ControlScenario
+{
+	public enum DataTypeEnum
+	{
+		INT,
+		FLOAT
+	}
+}

@@ -1,0 +1,11 @@
+namespace Assets.Source.Type.Scenario.DataScenario
+{
+	public enum NativeTypeEnum
+	{
+		INT,
+		FLOAT,
+		STRING,
+		COLOR,
+		VECTOR3
+	}
+}

@@ -1,0 +1,8 @@
+namespace Assets.Source.Type.Scenario
+{
+	public enum TimerTypeEnum
+	{
+		AVOCADOW,
+		OWNION
+	}
+}

@@ -1,0 +1,9 @@
+namespace Assets.Source.Type.Scenario
+{
+	public enum UIElementEnum
+	{
+		TEXT,
+		IMAGE,
+		BUTTON
+	}
+}

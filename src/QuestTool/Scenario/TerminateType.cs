@@ -1,0 +1,7 @@
+namespace QuestTool.Scenario
+{
+	public enum TerminateType
+	{
+		COMPLETE
+	}
+}

@@ -1,0 +1,9 @@
+namespace UIManager
+{
+	public enum UniqueRectTransformsUIPart
+	{
+		ARROW,
+		INFO,
+		HALO
+	}
+}
