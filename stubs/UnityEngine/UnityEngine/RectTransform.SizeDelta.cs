@@ -1,9 +1,9 @@
-// Stand-in for the Unity engine (not Unity's code): a rect transform's size, kept as set.
+// Stand-in for the Unity engine (not Unity's code): the size of a UI element, kept.
 namespace UnityEngine
 {
 	public partial class RectTransform
 	{
-		private Vector2 _sizeDelta;
+		private Vector2 _sizeDelta = Vector2.zero;
 
 		public Vector2 sizeDelta
 		{

@@ -48,6 +48,21 @@ namespace Avocadow.AI.Core.Msa
 			get { return _stopped; }
 		}
 
+		public float time
+		{
+			get { return _timer.time; }
+		}
+
+		public float totalTime
+		{
+			get { return _timer.totalTime; }
+		}
+
+		public int numTick
+		{
+			get { return _timer.numTick; }
+		}
+
 		public void Start()
 		{
 			_timer.Start();
@@ -71,14 +86,14 @@ namespace Avocadow.AI.Core.Msa
 			_ticked.Execute(this);
 		}
 
-		private void StoppedHandler(Ownion.Type.Timer timer)
-		{
-			_stopped.Execute(this);
-		}
-
 		private void LoopedHandler(Ownion.Type.Timer timer)
 		{
 			_looped.Execute(this);
+		}
+
+		private void StoppedHandler(Ownion.Type.Timer timer)
+		{
+			_stopped.Execute(this);
 		}
 	}
 }
