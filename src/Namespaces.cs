@@ -242,3 +242,15 @@ namespace Assets.Source.AI.Core
 namespace Ownion.Behaviourcore.base_graph.element
 {
 }
+
+namespace Assets.Source.View.Map.Mono
+{
+}
+
+namespace Assets.Source.Configuration
+{
+}
+
+namespace Ownion.Watcher
+{
+}

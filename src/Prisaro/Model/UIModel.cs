@@ -12,6 +12,7 @@ namespace Prisaro.Model
 		private InteractiveUIEnum _currentLock = InteractiveUIEnum.NONE;
 		private Dictionary<AnimatedUIEnum, Animator> _animatedUICollection = new Dictionary<AnimatedUIEnum, Animator>();
 		private Dictionary<InteractiveUIEnum, RectTransform> _uiParts = new Dictionary<InteractiveUIEnum, RectTransform>();
+		private Dictionary<InteractiveUIEnum, List<RectTransform>> _uiMasks = new Dictionary<InteractiveUIEnum, List<RectTransform>>();
 		private List<RectTransform> _onlyActivableUIPart;
 		private Signal<InteractiveUIEnum> _interactivePartAdded = new Signal<InteractiveUIEnum>();
 
@@ -53,11 +54,21 @@ namespace Prisaro.Model
 			return rectTransform;
 		}
 
+		public void RegisterUIMask(InteractiveUIEnum part, List<RectTransform> masks)
+		{
+			_uiMasks[part] = masks;
+			_interactivePartAdded.Execute(part);
+		}
+
 		public void ActiveLockUI(InteractiveUIEnum part)
 		{
 			_currentLock = part;
 			_onlyActivableUIPart = new List<RectTransform>();
-			if (_uiParts.ContainsKey(part))
+			if (_uiMasks.ContainsKey(part))
+			{
+				_onlyActivableUIPart.AddRange(_uiMasks[part]);
+			}
+			else if (_uiParts.ContainsKey(part))
 			{
 				_onlyActivableUIPart.Add(_uiParts[part]);
 			}
@@ -77,6 +88,7 @@ namespace Prisaro.Model
 		{
 			_animatedUICollection.Clear();
 			_uiParts.Clear();
+			_uiMasks.Clear();
 			_interactivePartAdded.Dispose();
 		}
 	}

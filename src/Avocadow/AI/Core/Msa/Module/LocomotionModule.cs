@@ -9,6 +9,7 @@ namespace Avocadow.AI.Core.Msa.Module
 		private IActor _actor;
 		private Engine _engine;
 		private Vector3 _lookAtTarget;
+		private Signal<Pace> _paceIdChanged = new Signal<Pace>();
 		private Vector3 _destination;
 		private bool _moving;
 		private Signal<Environment> _changed = new Signal<Environment>();
@@ -28,6 +29,11 @@ namespace Avocadow.AI.Core.Msa.Module
 		public Engine engine
 		{
 			get { return _engine; }
+		}
+
+		public Signal<Pace> paceIdChanged
+		{
+			get { return _paceIdChanged; }
 		}
 
 		public Vector3 lookAtTarget
