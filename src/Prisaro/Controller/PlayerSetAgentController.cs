@@ -1,8 +1,10 @@
 using Avocadow.AI.Controller;
 using Avocadow.AI.Core.Msa;
 using Avocadow.AI.Core.Msa.Module;
+using Avocadow.Collections;
 using Ownion.Controller;
 using Ownion.Event;
+using Prisaro.AiScript;
 using Prisaro.Model;
 using Prisaro.Service;
 
@@ -21,6 +23,7 @@ namespace Prisaro.Controller
 			{
 				AgentController.environment = environment;
 				GetService<UpdateService>().updated.Bind(environment.Update);
+				Provider<BehaviourTree>.instance.Register(SmartFollowBehaviour.NAME, new BehaviourTree(new SmartFollowBehaviour()));
 			}
 		}
 	}

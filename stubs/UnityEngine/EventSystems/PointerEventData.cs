@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (not Unity's code): what a pointer (touch, click) event tells.
 namespace UnityEngine.EventSystems
 {
-	public class PointerEventData
+	public class PointerEventData : BaseEventData
 	{
 	}
 }

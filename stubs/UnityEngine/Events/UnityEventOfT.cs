@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-	public class UnityEvent<T0>
+	public partial class UnityEvent<T0>
 	{
 		private readonly List<UnityAction<T0>> _listeners = new List<UnityAction<T0>>();
 

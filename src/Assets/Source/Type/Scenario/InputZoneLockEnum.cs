@@ -1,0 +1,9 @@
+namespace Assets.Source.Type.Scenario
+{
+	public enum InputZoneLockEnum
+	{
+		NONE,
+		LOCK,
+		RELEASE
+	}
+}

@@ -1,0 +1,12 @@
+// Stand-in for the Unity engine (not Unity's code): the pointer events an event trigger answers.
+namespace UnityEngine.EventSystems
+{
+	public enum EventTriggerType
+	{
+		PointerEnter,
+		PointerExit,
+		PointerDown,
+		PointerUp,
+		PointerClick
+	}
+}
