@@ -20,6 +20,7 @@ namespace Prisaro.Model
 		private List<int> _activeCapsIds = new List<int>();
 		private Dictionary<int, Vector3> _capsPosition = new Dictionary<int, Vector3>();
 		private Dictionary<int, float> _capsRadius = new Dictionary<int, float>();
+		private bool _dirty;
 		private Signal<Objective> _changed = new Signal<Objective>();
 
 		public Objective()
@@ -118,6 +119,38 @@ namespace Prisaro.Model
 			_activeCapsIds.Add(id);
 			_changed.Execute(this);
 			return id;
+		}
+
+		public bool dirty
+		{
+			get { return _dirty; }
+			set
+			{
+				_dirty = value;
+				if (value)
+				{
+					_changed.Execute(this);
+				}
+			}
+		}
+
+		public void PopDestination()
+		{
+			if (_destinations.Count > 0)
+			{
+				_destinations.RemoveAt(0);
+				_changed.Execute(this);
+			}
+		}
+
+		public void RemoveCaps(int id)
+		{
+			if (_activeCapsIds.Remove(id))
+			{
+				_capsPosition.Remove(id);
+				_capsRadius.Remove(id);
+				_changed.Execute(this);
+			}
 		}
 	}
 }

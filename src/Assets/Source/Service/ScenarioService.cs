@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Assets.Source.Type.Scenario;
 using Avocadow.AI.Core.Msa;
+using Avocadow.AI.Core.Msa.Module.Reactive;
 using Avocadow.Collections;
 using Avocadow.NodalEditor;
 using Avocadow.Type;
@@ -33,6 +34,7 @@ namespace Assets.Source.Service
 		private Dictionary<string, GameObject> _keyToActor = new Dictionary<string, GameObject>();
 		private Dictionary<string, Agent> _keyToAgent = new Dictionary<string, Agent>();
 		private Dictionary<string, string> _keyToPrefabName = new Dictionary<string, string>();
+		private List<AbstractReactiveBehaviour> _behaviours = new List<AbstractReactiveBehaviour>();
 
 		private List<ScenarioNode> _nodes = new List<ScenarioNode>();
 		private Dictionary<int, List<int>> _assignedEntries = new Dictionary<int, List<int>>();
@@ -85,6 +87,11 @@ namespace Assets.Source.Service
 		public Dictionary<string, string> keyToPrefabName
 		{
 			get { return _keyToPrefabName; }
+		}
+
+		public List<AbstractReactiveBehaviour> behaviours
+		{
+			get { return _behaviours; }
 		}
 
 		public override void Start()
