@@ -1,9 +1,9 @@
-// Stand-in for the Unity engine (not Unity's code): the size of a UI element, kept.
+// Stand-in for the Unity engine (not Unity's code): a rect transform's size, kept as set.
 namespace UnityEngine
 {
 	public partial class RectTransform
 	{
-		private Vector2 _sizeDelta = Vector2.zero;
+		private Vector2 _sizeDelta;
 
 		public Vector2 sizeDelta
 		{
