@@ -62,3 +62,15 @@ namespace Avocadow.AI.Core.Msa.Mock
 namespace Avocadow.ExpressionParser
 {
 }
+
+namespace Assets.Source.Type.Scenario.ValueNode
+{
+}
+
+namespace Assets.Source.Type.Scenario.ActionScenario
+{
+}
+
+namespace Prisaro.InteractiveUI
+{
+}

@@ -95,6 +95,11 @@ namespace Ownion.Type
 			}
 		}
 
+		public void AddTime(float extraTime)
+		{
+			_time += extraTime;
+		}
+
 		public void Reset(bool restart)
 		{
 			Stop();

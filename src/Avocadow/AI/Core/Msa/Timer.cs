@@ -73,6 +73,21 @@ namespace Avocadow.AI.Core.Msa
 			_timer.Stop();
 		}
 
+		public void Pause()
+		{
+			_timer.Pause();
+		}
+
+		public void Resume()
+		{
+			_timer.Resume();
+		}
+
+		public void AddTime(float extraTime)
+		{
+			_timer.AddTime(extraTime);
+		}
+
 		public void Dispose()
 		{
 			_timer.Dispose();

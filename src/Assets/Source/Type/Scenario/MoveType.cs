@@ -1,0 +1,8 @@
+namespace Assets.Source.Type.Scenario
+{
+	public enum MoveType
+	{
+		TELEPORT,
+		WALK
+	}
+}

@@ -1,0 +1,10 @@
+namespace Assets.Source.Type.Scenario
+{
+	public enum TimerControlEnum
+	{
+		START,
+		STOP,
+		PAUSE,
+		RESUME
+	}
+}
