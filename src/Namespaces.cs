@@ -151,6 +151,26 @@ namespace Prisaro.View.Component
 {
 }
 
+namespace Assets.Source.Asset.Command.Enum
+{
+}
+
+namespace Assets.Source.View.Button
+{
+}
+
+namespace Ownion.Type.Deferred
+{
+}
+
+namespace JsonIO.Type
+{
+}
+
+namespace Ownion.Model.Command
+{
+}
+
 namespace QuestTool.Signal.Event
 {
 }
@@ -240,5 +260,17 @@ namespace Assets.Source.AI.Core
 }
 
 namespace Ownion.Behaviourcore.base_graph.element
+{
+}
+
+namespace Assets.Source.View.Map.Mono
+{
+}
+
+namespace Assets.Source.Configuration
+{
+}
+
+namespace Ownion.Watcher
 {
 }

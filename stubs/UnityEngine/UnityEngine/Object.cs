@@ -41,7 +41,7 @@ namespace UnityEngine
 			copy.SetActive(false);
 			foreach (Component component in source.GetComponents<Component>())
 			{
-				if (component is Transform)
+				if (component.GetType() == typeof(Transform))
 				{
 					continue;
 				}
@@ -63,32 +63,6 @@ namespace UnityEngine
 				return (T)(Object)copy;
 			}
 			return (T)(Object)System.Array.Find(copy.GetComponents<Component>(), c => c.GetType() == original.GetType());
-		}
-
-		public static void DontDestroyOnLoad(Object obj)
-		{
-			GameObject go = obj as GameObject;
-			if (go == null && obj is Component)
-			{
-				go = ((Component)obj).gameObject;
-			}
-			if (go != null)
-			{
-				go.keptOnLoad = true;
-			}
-		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			foreach (GameObject go in GameObject.all)
-			{
-				T found = go.GetComponent<T>();
-				if (found != null)
-				{
-					return found;
-				}
-			}
-			return null;
 		}
 
 		// A destroyed object compares equal to null, as in Unity.

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine (not Unity's code): the box of a UI element relative to another one.
+// Stand-in for the Unity engine (not Unity's code): screen points against UI elements drawn over the screen, where
+// an element's position is in screen pixels; the box of a UI element relative to another one.
 namespace UnityEngine
 {
 	public static class RectTransformUtility
@@ -8,6 +9,17 @@ namespace UnityEngine
 			RectTransform rect = child as RectTransform;
 			Vector2 size = rect != null ? rect.sizeDelta : Vector2.zero;
 			return new Bounds(child.position - root.position, new Vector3(size.x, size.y, 0f));
+		}
+
+		public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint)
+		{
+			Rect local = rect.rect;
+			return local.Contains(new Vector2(screenPoint.x - rect.position.x, screenPoint.y - rect.position.y));
+		}
+
+		public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
+		{
+			return RectangleContainsScreenPoint(rect, screenPoint);
 		}
 	}
 }

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (not Unity's code): a 2D vector.
 namespace UnityEngine
 {
-	public struct Vector2
+	public partial struct Vector2
 	{
 		public float x;
 		public float y;
@@ -66,11 +66,6 @@ namespace UnityEngine
 		public static implicit operator Vector3(Vector2 v)
 		{
 			return new Vector3(v.x, v.y, 0f);
-		}
-
-		public override string ToString()
-		{
-			return string.Format("({0:F1}, {1:F1})", x, y);
 		}
 	}
 }
