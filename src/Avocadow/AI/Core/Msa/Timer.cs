@@ -73,6 +73,11 @@ namespace Avocadow.AI.Core.Msa
 			_timer.Stop();
 		}
 
+		public void AddTime(float extraTime)
+		{
+			_timer.AddTime(extraTime);
+		}
+
 		public void Dispose()
 		{
 			_timer.Dispose();
@@ -86,14 +91,14 @@ namespace Avocadow.AI.Core.Msa
 			_ticked.Execute(this);
 		}
 
-		private void LoopedHandler(Ownion.Type.Timer timer)
-		{
-			_looped.Execute(this);
-		}
-
 		private void StoppedHandler(Ownion.Type.Timer timer)
 		{
 			_stopped.Execute(this);
+		}
+
+		private void LoopedHandler(Ownion.Type.Timer timer)
+		{
+			_looped.Execute(this);
 		}
 	}
 }
