@@ -259,10 +259,6 @@ namespace Assets.Source.AI.Core
 {
 }
 
-namespace Assets.Source.Type.QuestTool.Type.Condition
-{
-}
-
 namespace Ownion.Behaviourcore.base_graph.element
 {
 }
