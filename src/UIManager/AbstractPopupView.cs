@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Prisaro.Model;
 using Signal;
 using UnityEngine;
 using UnityEngine.UI;
@@ -71,6 +72,15 @@ namespace UIManager
 			{
 				found.text = text;
 			}
+		}
+
+		public void UpdateText(string key, string text, Dictionary<string, string> parameters)
+		{
+			foreach (KeyValuePair<string, string> parameter in parameters)
+			{
+				text = text.Replace(DialogModel.TRANSLATE_KEY_DELIMITER.Replace("%", parameter.Key), parameter.Value);
+			}
+			UpdateText(key, text);
 		}
 
 		public virtual void Show()

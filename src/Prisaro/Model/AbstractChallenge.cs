@@ -18,15 +18,10 @@ namespace Prisaro.Model
 		private int _lastPlay;
 		private int[] _scoreThresholds = new int[0];
 		private int[] _itemsIdRewards = new int[0];
-		private List<Item> _itemRewards = new List<Item>();
-		private List<int> _softCurrencyRewards = new List<int>();
-		private List<int> _hardCurrencyRewards = new List<int>();
 		private List<float> _duration = new List<float>();
 		private int _repeatTime;
 		private Vector3 _position;
 		private string _marker;
-		private StatRequirements _requirements;
-		private int _requirePSMask;
 		private Graph<Nodable> _scenario;
 
 		public ChallengeDifficultyEnum difficulty
@@ -75,24 +70,6 @@ namespace Prisaro.Model
 			set { _itemsIdRewards = value; }
 		}
 
-		public List<Item> itemRewards
-		{
-			get { return _itemRewards; }
-			set { _itemRewards = value; }
-		}
-
-		public List<int> softCurrencyRewards
-		{
-			get { return _softCurrencyRewards; }
-			set { _softCurrencyRewards = value; }
-		}
-
-		public List<int> hardCurrencyRewards
-		{
-			get { return _hardCurrencyRewards; }
-			set { _hardCurrencyRewards = value; }
-		}
-
 		public List<float> duration
 		{
 			get { return _duration; }
@@ -115,18 +92,6 @@ namespace Prisaro.Model
 		{
 			get { return _marker; }
 			set { _marker = value; }
-		}
-
-		public StatRequirements requirements
-		{
-			get { return _requirements; }
-			set { _requirements = value; }
-		}
-
-		public int requirePSMask
-		{
-			get { return _requirePSMask; }
-			set { _requirePSMask = value; }
 		}
 
 		public Graph<Nodable> scenario

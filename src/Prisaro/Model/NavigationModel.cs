@@ -37,6 +37,18 @@ namespace Prisaro.Model
 			return _objectives.Count > 0 ? _objectives.Peek() : null;
 		}
 
+		public bool StackContains(ObjectiveType type)
+		{
+			foreach (Objective objective in _objectives)
+			{
+				if (objective.type == type)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
 		public void AddObjective(Objective objective, bool clearStack)
 		{
 			if (clearStack)

@@ -9,6 +9,10 @@ namespace Prisaro.Model
 {
 	public class QuestModel : AbstractStateModel
 	{
+		public static readonly int REQUIREMENT_MIN_JUMP = 0;
+		public static readonly int REQUIREMENT_MIN_SPEED = 0;
+		public static readonly int REQUIREMENT_MIN_STAMINA = 0;
+
 		private StoryQuest _mainQuestActive;
 		private Signal<bool> _mainQuestActiveChanged = new Signal<bool>();
 		private AbstractChallenge _challengeActive;
@@ -59,7 +63,7 @@ namespace Prisaro.Model
 		public bool CanDoParallelActivity(ParallelActivityType activityType)
 		{
 			return _challengeActive == null &&
-				(_mainQuestActive == null || _mainQuestActive.state != QuestState.RUNNING);
+				(_mainQuestActive == null || _mainQuestActive.state != QuestState.RUNNING || (_mainQuestActive.activityMask & (int)activityType) != 0);
 		}
 
 		public override void Destroy()

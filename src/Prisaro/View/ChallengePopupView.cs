@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using Assets.Source.View.Popup.Components;
+using Assets.Source.View.RewardGroup;
 using OwnionLang.Model;
 using Ownion.Type;
 using Prisaro.Model;
@@ -5,6 +8,7 @@ using Prisaro.Service;
 using Prisaro.Type;
 using Prisaro.Type.Enum;
 using Signal;
+using UnityEngine;
 using UnityEngine.UI;
 
 namespace Prisaro.View
@@ -14,10 +18,13 @@ namespace Prisaro.View
 		public SkipTimerButton skipButton;
 		public Button leaderboardButton;
 		public Button shareButton;
+		public QuestRequirementsView questRequirementsView;
+		public RewardView reward;
 
 		private Timer _timer;
 		private readonly Signal<bool> _showLeaderboard = new Signal<bool>();
 		private readonly Signal<int> _shareSignal = new Signal<int>();
+		private Dictionary<string, string> _parameters = new Dictionary<string, string>();
 
 		public Timer timer
 		{
@@ -64,14 +71,32 @@ namespace Prisaro.View
 			skipButton.timer = _timer;
 			skipButton.gameObject.SetActive(waiting);
 
+			_parameters[DialogModel.TRANSLATE_KEY_PLAYER_NAME] = userModel.playerName;
+			_parameters[DialogModel.TRANSLATE_KEY_CURRENT_HORSE_NAME] = currentHorse.name;
+			foreach (KeyValuePair<string, string> pair in challenge.texts)
+			{
+				UpdateText(pair.Key, pair.Value, _parameters);
+			}
 			UpdateText("LastScore", challenge.lastScore.ToString());
 			UpdateText("BestScore", challenge.currentBestScore.ToString());
+			UpdateText("TeleportCost", navigationModel.teleportSoftCurrenyCost.ToString());
 
 			if (GetId() == (int)PopUpNames.START_CHALLENGE)
 			{
+				questRequirementsView.SetQuest(challenge.requirements, challenge.requirePSMask, currentHorse, langModel, true);
 				validationButton.interactable = !waiting &&
 					challenge.requirements.IsHorseFitRequirements(currentHorse, true) &&
 					(~challenge.requirePSMask | currentHorse.stampMask) == -1;
+			}
+			else if (GetId() == (int)PopUpNames.FINISH_CHALLENGE_SUCCESS)
+			{
+				int star = challenge.GetLastScoreStar() - 1;
+				Sprite rewardItemSprite = null;
+				if (challenge.itemRewards[star] != null)
+				{
+					rewardItemSprite = loadAssetService.LoadSpriteAsset(challenge.itemRewards[star].thumbnailNames[userModel.genderId]);
+				}
+				reward.SetReward(challenge.softCurrencyRewards[star], challenge.hardCurrencyRewards[star], rewardItemSprite);
 			}
 		}
 

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using Prisaro.Model;
+using Prisaro.Type;
 using QuestTool.Enum;
 using Signal;
 
@@ -13,6 +15,13 @@ namespace QuestTool.Type
 		private int _objectivesCompleted;
 		private Signal<int> _changed = new Signal<int>();
 		private Objective _objective;
+		private Dictionary<string, string> _texts = new Dictionary<string, string>();
+		private List<string> _reminderObjectives = new List<string>();
+		private StatRequirements _requirements;
+		private int _requirePSMask;
+		private List<Item> _itemRewards = new List<Item>();
+		private List<int> _softCurrencyRewards = new List<int>();
+		private List<int> _hardCurrencyRewards = new List<int>();
 
 		public int uid
 		{
@@ -63,6 +72,48 @@ namespace QuestTool.Type
 		{
 			get { return _objective; }
 			set { _objective = value; }
+		}
+
+		public Dictionary<string, string> texts
+		{
+			get { return _texts; }
+			set { _texts = value; }
+		}
+
+		public List<string> reminderObjectives
+		{
+			get { return _reminderObjectives; }
+			set { _reminderObjectives = value; }
+		}
+
+		public StatRequirements requirements
+		{
+			get { return _requirements; }
+			set { _requirements = value; }
+		}
+
+		public int requirePSMask
+		{
+			get { return _requirePSMask; }
+			set { _requirePSMask = value; }
+		}
+
+		public List<Item> itemRewards
+		{
+			get { return _itemRewards; }
+			set { _itemRewards = value; }
+		}
+
+		public List<int> softCurrencyRewards
+		{
+			get { return _softCurrencyRewards; }
+			set { _softCurrencyRewards = value; }
+		}
+
+		public List<int> hardCurrencyRewards
+		{
+			get { return _hardCurrencyRewards; }
+			set { _hardCurrencyRewards = value; }
 		}
 	}
 }

@@ -30,9 +30,9 @@ namespace QuestTool.Type
 			get { return _stamina; }
 		}
 
-		public bool IsHorseFitRequirements(Horse horse, bool flag)
+		public bool IsHorseFitRequirements(Horse horse, bool ridden = false)
 		{
-			return horse.jump >= _jump && horse.speed >= _speed && horse.stamina >= _stamina;
+			return (!ridden || !horse.isInTraining) && horse.jump >= _jump && horse.speed >= _speed && horse.stamina >= _stamina;
 		}
 	}
 }

@@ -4,6 +4,8 @@ namespace QuestTool.Type
 	{
 		private int _mainQuestId;
 		private bool _mandatoryQuest;
+		private QuestGiver _questGiver;
+		private int _activityMask;
 
 		public int mainQuestId
 		{
@@ -15,6 +17,18 @@ namespace QuestTool.Type
 		{
 			get { return _mandatoryQuest; }
 			set { _mandatoryQuest = value; }
+		}
+
+		public QuestGiver questGiver
+		{
+			get { return _questGiver; }
+			set { _questGiver = value; }
+		}
+
+		public int activityMask
+		{
+			get { return _activityMask; }
+			set { _activityMask = value; }
 		}
 	}
 }

@@ -18,11 +18,12 @@ namespace Assets.Source.View.Popup.Components
 		public Text stampsValue;
 		public QuestSpriteLibrary spriteLibrary;
 
-		public void SetQuest(StatRequirements requirements, int requirePSMask, Horse horse, LangModel langModel, bool forChallenge)
+		public void SetQuest(StatRequirements requirements, int requirePSMask, Horse horse, LangModel langModel, bool ridden)
 		{
-			SetStat(jumpValue, requirements.jump, horse.jump);
-			SetStat(speedValue, requirements.speed, horse.speed);
-			SetStat(staminaValue, requirements.stamina, horse.stamina);
+			bool available = !ridden || !horse.isInTraining;
+			SetStat(jumpValue, requirements.jump, available ? horse.jump : -1);
+			SetStat(speedValue, requirements.speed, available ? horse.speed : -1);
+			SetStat(staminaValue, requirements.stamina, available ? horse.stamina : -1);
 
 			List<string> stamps = new List<string>();
 			for (int i = 0; i < 31; i++)

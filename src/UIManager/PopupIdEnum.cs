@@ -1,0 +1,9 @@
+using Prisaro.Type.Enum;
+
+namespace UIManager
+{
+	public enum PopupIdEnum
+	{
+		GENERIC = (int)PopUpNames.LEAVE_ACTIVITIES
+	}
+}
