@@ -2,10 +2,17 @@ using System.Collections.Generic;
 using System.Reflection;
 using Assets.Source;
 using Assets.Source.Mediator.GUI.Tutorial;
+using Assets.Source.Service;
 using Assets.Source.Type.Enum;
+using OwnionLang.Type;
+using Prisaro.Asset;
 using Prisaro.Context;
+using Prisaro.Event;
 using Prisaro.Mediator;
 using Prisaro.Model;
+using Prisaro.Type.Enum;
+using Prisaro.View;
+using UIManager;
 using QuestTool.Enum;
 using QuestTool.Type;
 using UnityEngine;
@@ -52,6 +59,41 @@ namespace Prisaro.Tests
 			return quest;
 		}
 
+		private static StandardPopup Popup(PopUpNames id, params string[] texts)
+		{
+			StandardPopup popup = Popup<StandardPopup>(id, texts);
+			EngineLoop.Frame();
+			return popup;
+		}
+
+		private static T Popup<T>(PopUpNames id, params string[] texts) where T : StandardPopup, new()
+		{
+			T popup = new GameObject(id.ToString()).AddComponent<T>();
+			popup.nameId = id;
+			popup.root = popup.gameObject;
+			popup.validationButton = new GameObject("Validate").AddComponent<Button>();
+			popup.cancelButton = new GameObject("Cancel").AddComponent<Button>();
+			foreach (string text in texts)
+			{
+				new GameObject(text).AddComponent<Text>().transform.SetParent(popup.transform);
+			}
+			return popup;
+		}
+
+		private static TranslationTuple Tuple(string key)
+		{
+			TranslationTuple tuple = new TranslationTuple();
+			tuple.key = key;
+			return tuple;
+		}
+
+		private static Objective Objective(ObjectiveType type, AbstractQuest quest)
+		{
+			Objective objective = new Objective(type);
+			objective.relatedActivity = quest;
+			return objective;
+		}
+
 		[Fact]
 		public void WhileATutorialQuestRunsItsMasksLetThroughOnlyWhatTheyMaskAndItsWatcherSeesTheWatchedUIUsed()
 		{
@@ -95,6 +137,45 @@ namespace Prisaro.Tests
 				EngineLoop.Touch(new Vector2(105f, 95f));
 				EngineLoop.Frame();
 				Assert.Equal(new[] { true }, used);
+			}
+		}
+		[Fact]
+		public void AnActivityIsDoneOneIsCancelledWithTheCancelButtonAndOneIsMadeVisible()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				int map = (int)context.sceneId;
+				ActivityModel activities = context.GetDuplicate<ActivityModel>(map);
+				GameServer.Player player = host.server.game.players[0];
+
+				context.dispatcher.Dispatch(new ActivityEvent(ActivityEvent.ACTIVITY_DONE, map, 7 + ActivityVisibilityOffsetEnum.CHALLENGE, GrindableActivityType.CHALLENGE));
+				Assert.Equal(1, activities.GetActivityDone((int)GrindableActivityType.CHALLENGE));
+
+				context.dispatcher.Dispatch(new ActivityEvent(ActivityEvent.SET_VISIBLE_ACTIVITY, map, 7 + ActivityVisibilityOffsetEnum.CHALLENGE));
+				Assert.Contains(7 + ActivityVisibilityOffsetEnum.CHALLENGE, activities.visibleActivity);
+				Assert.True(host.RunUntil(() => player.visibleActivities.ContainsKey(map) && player.visibleActivities[map].Contains(7 + ActivityVisibilityOffsetEnum.CHALLENGE)));
+
+				StoryQuest quest = MainQuest(1, QuestState.WAITING);
+				context.GetServiceById<ScenarioService>(ScenarioService.STORY_QUEST).StartScenario(null, quest, new GameObject("Quest giver"));
+				context.GetModel<NavigationModel>().AddObjective(Objective(ObjectiveType.STORY_QUEST, quest), true);
+				StandardPopup leave = Popup(PopUpNames.LEAVE_ACTIVITIES, "Title");
+				CancelActivityButtonMediator cancel = View<CancelActivityButtonMediator>("Cancel activity");
+				ActivityTranslations activityTranslations = new ActivityTranslations();
+				activityTranslations.QUEST_TUPLE = Tuple("quest");
+				BuyingConfirmationTranslations buyingTranslations = new BuyingConfirmationTranslations();
+				buyingTranslations.LEAVE_ACTIVITY_TITLE_TUPLE = Tuple("leave the " + ActivityTranslations.ACTIVITY_VAR);
+				SetSerialized(cancel, "_activityTranslations", activityTranslations);
+				SetSerialized(cancel, "_buyingConfirmationTranslations", buyingTranslations);
+				Button button = Show(cancel).GetComponent<Button>();
+				Assert.True(button.interactable);
+
+				button.onClick.Invoke();
+				Assert.Equal("LEAVE THE QUEST", leave.GetComponentsInChildren<Text>(true)[0].text);
+				leave.validationButton.onClick.Invoke();
+
+				Assert.Equal(QuestState.CANCEL, quest.state);
+				Assert.Null(PopupManager.instance.GetCurrentView());
 			}
 		}
 	}
