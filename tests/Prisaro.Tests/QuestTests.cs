@@ -4,6 +4,10 @@ using Assets.Source;
 using Assets.Source.Mediator.GUI.Tutorial;
 using Assets.Source.Service;
 using Assets.Source.Type.Enum;
+using QuestTool.Scenario;
+using Avocadow.Collections;
+using Avocadow.NodalEditor;
+using AvocadowEditor.Tools.NodeEditor;
 using OwnionLang.Type;
 using Prisaro.Asset;
 using Prisaro.Context;
@@ -94,6 +98,18 @@ namespace Prisaro.Tests
 			return objective;
 		}
 
+		private static Graph<Nodable> Scenario(params Nodable[] nodes)
+		{
+			Graph<Nodable> graph = new Graph<Nodable>(true);
+			graph.AddNode(new GraphNode<Nodable>(StartScenarioNode.Create()));
+			foreach (Nodable node in nodes)
+			{
+				graph.AddNode(new GraphNode<Nodable>(node));
+				graph.BindNodes(graph.Nodes[graph.Nodes.Count - 2], graph.Nodes[graph.Nodes.Count - 1], 0, new NodeConnection(0, 0));
+			}
+			return graph;
+		}
+
 		[Fact]
 		public void WhileATutorialQuestRunsItsMasksLetThroughOnlyWhatTheyMaskAndItsWatcherSeesTheWatchedUIUsed()
 		{
@@ -157,7 +173,7 @@ namespace Prisaro.Tests
 				Assert.True(host.RunUntil(() => player.visibleActivities.ContainsKey(map) && player.visibleActivities[map].Contains(7 + ActivityVisibilityOffsetEnum.CHALLENGE)));
 
 				StoryQuest quest = MainQuest(1, QuestState.WAITING);
-				context.GetServiceById<ScenarioService>(ScenarioService.STORY_QUEST).StartScenario(null, quest, new GameObject("Quest giver"));
+				context.GetServiceById<ScenarioService>(ScenarioService.STORY_QUEST).StartScenario(Scenario(), quest, new GameObject("Quest giver"));
 				context.GetModel<NavigationModel>().AddObjective(Objective(ObjectiveType.STORY_QUEST, quest), true);
 				StandardPopup leave = Popup(PopUpNames.LEAVE_ACTIVITIES, "Title");
 				CancelActivityButtonMediator cancel = View<CancelActivityButtonMediator>("Cancel activity");

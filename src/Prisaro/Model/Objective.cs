@@ -22,6 +22,10 @@ namespace Prisaro.Model
 		private Dictionary<int, float> _capsRadius = new Dictionary<int, float>();
 		private Signal<Objective> _changed = new Signal<Objective>();
 
+		public Objective()
+		{
+		}
+
 		public Objective(ObjectiveType type)
 		{
 			_type = type;
@@ -90,6 +94,12 @@ namespace Prisaro.Model
 		public Signal<Objective> changed
 		{
 			get { return _changed; }
+		}
+
+		public void SetDestination(MapEnum map)
+		{
+			_targetMap = map;
+			_destinations.Clear();
 		}
 
 		public void ChangeDestination(MapEnum map, Vector3 position)

@@ -22,6 +22,7 @@ namespace QuestTool.Type
 		private List<Item> _itemRewards = new List<Item>();
 		private List<int> _softCurrencyRewards = new List<int>();
 		private List<int> _hardCurrencyRewards = new List<int>();
+		private int _lastScore;
 
 		public int uid
 		{
@@ -114,6 +115,12 @@ namespace QuestTool.Type
 		{
 			get { return _hardCurrencyRewards; }
 			set { _hardCurrencyRewards = value; }
+		}
+
+		public int lastScore
+		{
+			get { return _lastScore; }
+			set { _lastScore = value; }
 		}
 	}
 }

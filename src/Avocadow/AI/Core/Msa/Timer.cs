@@ -48,6 +48,21 @@ namespace Avocadow.AI.Core.Msa
 			get { return _stopped; }
 		}
 
+		public float time
+		{
+			get { return _timer.time; }
+		}
+
+		public float totalTime
+		{
+			get { return _timer.totalTime; }
+		}
+
+		public int numTick
+		{
+			get { return _timer.numTick; }
+		}
+
 		public void Start()
 		{
 			_timer.Start();
@@ -56,6 +71,21 @@ namespace Avocadow.AI.Core.Msa
 		public void Stop()
 		{
 			_timer.Stop();
+		}
+
+		public void Pause()
+		{
+			_timer.Pause();
+		}
+
+		public void Resume()
+		{
+			_timer.Resume();
+		}
+
+		public void AddTime(float extraTime)
+		{
+			_timer.AddTime(extraTime);
 		}
 
 		public void Dispose()
