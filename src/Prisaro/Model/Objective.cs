@@ -22,10 +22,6 @@ namespace Prisaro.Model
 		private Dictionary<int, float> _capsRadius = new Dictionary<int, float>();
 		private Signal<Objective> _changed = new Signal<Objective>();
 
-		public Objective()
-		{
-		}
-
 		public Objective(ObjectiveType type)
 		{
 			_type = type;

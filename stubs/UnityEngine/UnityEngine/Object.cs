@@ -42,7 +42,7 @@ namespace UnityEngine
 			copy.name = source.name + "(Clone)";
 			foreach (KeyValuePair<Object, Object> pair in new List<KeyValuePair<Object, Object>>(copies))
 			{
-				if (pair.Key is Component && !(pair.Key is Transform))
+				if (pair.Key is Component && pair.Key.GetType() != typeof(Transform))
 				{
 					CopyFields(pair.Key, pair.Value, copies);
 				}
@@ -61,7 +61,7 @@ namespace UnityEngine
 			copies[source.transform] = copy.transform;
 			foreach (Component component in source.GetComponents<Component>())
 			{
-				if (!(component is Transform))
+				if (component.GetType() != typeof(Transform))
 				{
 					copies[component] = copy.AddComponent(component.GetType());
 				}

@@ -2,7 +2,7 @@ using Signal;
 
 namespace Avocadow.AI.Core.Msa
 {
-	public class Timer
+	public partial class Timer
 	{
 		private Ownion.Type.Timer _timer;
 		private Environment _environment;
@@ -71,16 +71,6 @@ namespace Avocadow.AI.Core.Msa
 		public void Stop()
 		{
 			_timer.Stop();
-		}
-
-		public void Pause()
-		{
-			_timer.Pause();
-		}
-
-		public void Resume()
-		{
-			_timer.Resume();
 		}
 
 		public void AddTime(float extraTime)
