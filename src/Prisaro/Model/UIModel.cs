@@ -50,7 +50,7 @@ namespace Prisaro.Model
 
 		public bool UIPartExists(InteractiveUIEnum part)
 		{
-			return _uiParts.ContainsKey(part);
+			return _uiParts.ContainsKey(part) || _uiMasks.ContainsKey(part);
 		}
 
 		public RectTransform GetUIPart(InteractiveUIEnum part)

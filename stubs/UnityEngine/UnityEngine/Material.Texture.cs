@@ -1,9 +1,11 @@
-// Stand-in for the Unity engine (not Unity's code): a material copied, its textures and matrices kept; nothing drawn.
+// Stand-in for the Unity engine (not Unity's code): a material copied, its textures, colours and matrices by shader
+// property kept; nothing drawn.
 namespace UnityEngine
 {
 	public partial class Material
 	{
-		private Texture _mainTexture;
+		private static readonly string _MAIN_TEXTURE = "_MainTex";
+
 		private Vector2 _mainTextureScale = Vector2.one;
 		private Vector2 _mainTextureOffset = Vector2.zero;
 
@@ -18,8 +20,8 @@ namespace UnityEngine
 
 		public Texture mainTexture
 		{
-			get { return _mainTexture; }
-			set { _mainTexture = value; }
+			get { return GetTexture(_MAIN_TEXTURE); }
+			set { SetTexture(_MAIN_TEXTURE, value); }
 		}
 
 		public Vector2 mainTextureScale
@@ -35,6 +37,18 @@ namespace UnityEngine
 		}
 
 		public void SetTexture(string name, Texture value)
+		{
+			_values[name] = value;
+		}
+
+		public Texture GetTexture(string name)
+		{
+			object value;
+			_values.TryGetValue(name, out value);
+			return value as Texture;
+		}
+
+		public void SetColor(string name, Color value)
 		{
 			_values[name] = value;
 		}

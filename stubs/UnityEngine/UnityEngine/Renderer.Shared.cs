@@ -14,6 +14,7 @@ namespace UnityEngine
 		public Material sharedMaterial
 		{
 			get { return material; }
+			set { material = value; }
 		}
 	}
 }

@@ -8,6 +8,7 @@ namespace UnityEngine
 		public Material material
 		{
 			get { return _material; }
+			set { _material = value; }
 		}
 	}
 }
