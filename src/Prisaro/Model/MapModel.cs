@@ -9,6 +9,7 @@ namespace Prisaro.Model
 	{
 		private bool _isCompetition;
 		private int _sceneId;
+		private int _previewSceneId;
 		private Dictionary<int, Agent> _cutScene = new Dictionary<int, Agent>();
 
 		public static readonly Dictionary<MapEnum, string> MAP_NAMES = new Dictionary<MapEnum, string>()
@@ -21,6 +22,12 @@ namespace Prisaro.Model
 		{
 			get { return _sceneId; }
 			set { _sceneId = value; }
+		}
+
+		public int previewSceneId
+		{
+			get { return _previewSceneId; }
+			set { _previewSceneId = value; }
 		}
 
 		public Dictionary<int, Agent> cutScene
