@@ -106,7 +106,7 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void APlaceChosenAsDestinationIsPointedByTheArrowTheCapsAndTheGuidePanelUntilTheGuideStops()
+		public void APlaceChosenAsDestinationIsPointedByThePathTheArrowTheCapsAndTheGuidePanelUntilTheGuideStops()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -126,6 +126,8 @@ namespace Prisaro.Tests
 				guide._arrowOnButton = new GameObject("Arrow on").AddComponent<Button>();
 				guide._arrowOffButton = new GameObject("Arrow off").AddComponent<Button>();
 				Show(guide);
+				UILineRenderer path = View<PathRendererMediator>("Path").gameObject.AddComponent<UILineRenderer>();
+				Show(path.GetComponent<PathRendererMediator>());
 				Vector3 paddock = new Vector3(-40f, 0f, 0f);
 
 				context.dispatcher.Dispatch(new TeleportEvent(TeleportEvent.SET_DESTINATION, CustomPlaceEnum.PADDOCK, paddock, paddock, Quaternion.identity, MapEnum.TUTORIAL, 0));
@@ -138,6 +140,7 @@ namespace Prisaro.Tests
 				Assert.Equal(ObjectiveType.GUIDE, objective.type);
 				Assert.Equal(new[] { paddock }, objective.smartPath);
 				Assert.True(guide.guidePanel.activeSelf);
+				Assert.Equal(new[] { new Vector2(100f, 100f), new Vector2(80f, 100f) }, path.Points);
 				Assert.True(arrow.GetComponent<Renderer>().enabled);
 				Assert.True(Vector3.Dot(arrow.transform.forward, new Vector3(-1f, 0f, 0f)) > 0.99f);
 				GameObject cap = GameObject.Find("Cap(Clone)");
@@ -152,6 +155,7 @@ namespace Prisaro.Tests
 				EngineLoop.Frame();
 				Assert.Null(navigation.CurrentObjective());
 				Assert.False(guide.guidePanel.activeSelf);
+				Assert.Equal(new[] { Vector2.zero, Vector2.zero }, path.Points);
 				Assert.False(arrow.GetComponent<Renderer>().enabled);
 			}
 		}

@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using Assets.Source.Type.Enum;
 using Avocadow.AI.Core.Msa;
+using Avocadow.Collections;
 using Ownion.Model;
+using QuestTool.Map;
 
 namespace Prisaro.Model
 {
@@ -10,6 +12,7 @@ namespace Prisaro.Model
 		private bool _isCompetition;
 		private int _sceneId;
 		private int _previewSceneId;
+		private Graph<WorldMap> _mapGraph;
 		private Dictionary<int, Agent> _cutScene = new Dictionary<int, Agent>();
 
 		public static readonly Dictionary<MapEnum, string> MAP_NAMES = new Dictionary<MapEnum, string>()
@@ -33,6 +36,22 @@ namespace Prisaro.Model
 		public Dictionary<int, Agent> cutScene
 		{
 			get { return _cutScene; }
+		}
+
+		public Graph<WorldMap> mapGraph
+		{
+			get { return _mapGraph; }
+			set { _mapGraph = value; }
+		}
+
+		public GraphNode<WorldMap> GetMapGraphNodeFromSceneId(int sceneId)
+		{
+			return _mapGraph.SearchNode(delegate(GraphNode<WorldMap> node) { return node.Content.id == sceneId; });
+		}
+
+		public GraphNode<WorldMap> CurrentMapGraphNode()
+		{
+			return GetMapGraphNodeFromSceneId(_sceneId);
 		}
 
 		public bool isCompetition

@@ -1,4 +1,6 @@
 using Ownion.Context;
+using Ownion.Event;
+using Ownion.EventDispatcher;
 using Prisaro.Controller;
 using Prisaro.Event;
 using Prisaro.Model;
@@ -16,6 +18,12 @@ namespace Prisaro.Context.Extension
 		public override void BindExtensionControllers()
 		{
 			BindController<InitializeHiddenCollectibleController>(InitHiddenCollectibleEvent.INIT);
+			BindController<InitializeMapController>(MapEvent.INITIALIZE);
+		}
+
+		public override void DispatchStartEvents(Dispatcher dispatcher)
+		{
+			dispatcher.Dispatch(new MVCEvent(MapEvent.INITIALIZE));
 		}
 	}
 }
