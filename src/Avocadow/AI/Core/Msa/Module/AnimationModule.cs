@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace Avocadow.AI.Core.Msa.Module
 {
-	public class AnimationModule : AbstractModule
+	public partial class AnimationModule : AbstractModule
 	{
 		private Animator _animator;
 		private List<string> _locked = new List<string>();
@@ -50,6 +50,7 @@ namespace Avocadow.AI.Core.Msa.Module
 				}
 				_playing[trigger] = state();
 				_timeLeft[trigger] = _triggerLengths[trigger];
+				StartAnimation(_animator, _playing[trigger]);
 			}
 		}
 

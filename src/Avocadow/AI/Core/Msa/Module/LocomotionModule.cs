@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Avocadow.Type;
 using Signal;
 using UnityEngine;
@@ -17,6 +19,7 @@ namespace Avocadow.AI.Core.Msa.Module
 		private float[] _paces = new float[0];
 		private int _paceId;
 		private Signal<Environment> _changed = new Signal<Environment>();
+		private Dictionary<float, Signal<LocomotionModule>> _speedReached = new Dictionary<float, Signal<LocomotionModule>>();
 
 		public LocomotionModule(IActor actor)
 		{
@@ -53,6 +56,32 @@ namespace Avocadow.AI.Core.Msa.Module
 		public Signal<Environment> changed
 		{
 			get { return _changed; }
+		}
+
+		public void Bind(float speed, Action<LocomotionModule> callback)
+		{
+			Signal<LocomotionModule> speedReached;
+			if (!_speedReached.TryGetValue(speed, out speedReached))
+			{
+				speedReached = new Signal<LocomotionModule>();
+				_speedReached[speed] = speedReached;
+			}
+			speedReached.Bind(callback);
+		}
+
+		public void Unbind(float speed, Action<LocomotionModule> callback)
+		{
+			Signal<LocomotionModule> speedReached;
+			if (_speedReached.TryGetValue(speed, out speedReached))
+			{
+				speedReached.Unbind(callback);
+			}
+		}
+
+		public bool HasSpeedCallback(float speed, Action<LocomotionModule> callback)
+		{
+			Signal<LocomotionModule> speedReached;
+			return _speedReached.TryGetValue(speed, out speedReached) && speedReached.HasCallback(callback);
 		}
 
 		public void LookAt(Vector3 position)
@@ -145,6 +174,7 @@ namespace Avocadow.AI.Core.Msa.Module
 
 		private void UpdateSpeed(float deltaTime)
 		{
+			float previous = _engine.speed;
 			float target = Mathf.Clamp(_engine.targetSpeed, 0f, _engine.maxSpeed);
 			if (_engine.speed < target)
 			{
@@ -153,6 +183,13 @@ namespace Avocadow.AI.Core.Msa.Module
 			else
 			{
 				_engine.speed = Mathf.Clamp(_engine.speed - _engine.acceleration * _engine.deccelerationFactor * deltaTime, target, _engine.speed);
+			}
+			foreach (KeyValuePair<float, Signal<LocomotionModule>> speedReached in new List<KeyValuePair<float, Signal<LocomotionModule>>>(_speedReached))
+			{
+				if ((previous < speedReached.Key && _engine.speed >= speedReached.Key) || (previous > speedReached.Key && _engine.speed <= speedReached.Key))
+				{
+					speedReached.Value.Execute(this);
+				}
 			}
 		}
 	}

@@ -1,0 +1,7 @@
+namespace Assets.Source.Type.Scenario
+{
+	public enum WatchSpeedScenarioNodeInputEnum
+	{
+		ACTORKEY
+	}
+}
