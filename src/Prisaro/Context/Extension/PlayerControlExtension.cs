@@ -48,6 +48,8 @@ namespace Prisaro.Context.Extension
 			BindController<PlayerSpeedController>(PlayerEvent.SET_SPEED);
 			BindController<PlayerBrakeController>(PlayerEvent.START_BRAKE);
 			BindController<PlayerBrakeController>(PlayerEvent.START_BRAKE_FULL);
+			BindController<PlayerFreezeController>(PlayerEvent.FREEZE);
+			BindController<PlayerTeleportController>(TeleportEvent.TELEPORT_TO_POSITION);
 			BindController<PlayerTurnController>(PlayerEvent.TURN);
 			BindController<PlayerJumpStateController>(JumpEvent.SET_STATE);
 			BindController<PlayerJumpStateController>(JumpEvent.SET_BUTTON);
