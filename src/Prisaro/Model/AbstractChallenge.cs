@@ -3,6 +3,7 @@ using Avocadow.Collections;
 using Avocadow.NodalEditor;
 using Prisaro.Type;
 using Prisaro.Type.Enum;
+using QuestTool.Enum;
 using QuestTool.Type;
 using UnityEngine;
 
@@ -16,12 +17,9 @@ namespace Prisaro.Model
 		private int _previousBestScore;
 		private int _lastPlay;
 		private int[] _scoreThresholds = new int[0];
-		private int[] _itemsIdRewards = new int[0];
+		private ChallengeInitialState _initialState;
 		private List<float> _duration = new List<float>();
 		private int _repeatTime;
-		private Vector3 _position;
-		private string _marker;
-		private Graph<Nodable> _scenario;
 
 		public ChallengeDifficultyEnum difficulty
 		{
@@ -57,12 +55,6 @@ namespace Prisaro.Model
 			set { _scoreThresholds = value; }
 		}
 
-		public int[] itemsIdRewards
-		{
-			get { return _itemsIdRewards; }
-			set { _itemsIdRewards = value; }
-		}
-
 		public List<float> duration
 		{
 			get { return _duration; }
@@ -73,24 +65,6 @@ namespace Prisaro.Model
 		{
 			get { return _repeatTime; }
 			set { _repeatTime = value; }
-		}
-
-		public Vector3 position
-		{
-			get { return _position; }
-			set { _position = value; }
-		}
-
-		public string marker
-		{
-			get { return _marker; }
-			set { _marker = value; }
-		}
-
-		public Graph<Nodable> scenario
-		{
-			get { return _scenario; }
-			set { _scenario = value; }
 		}
 
 		public int GetLastScoreStar()
@@ -114,6 +88,12 @@ namespace Prisaro.Model
 				}
 			}
 			return stars;
+		}
+
+		public ChallengeInitialState initialState
+		{
+			get { return _initialState; }
+			set { _initialState = value; }
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using Assets.Source.Type.Quest.Contextual;
 using System.Collections.Generic;
 using Ownion.Model;
 using Prisaro.Type.Enum;
@@ -9,6 +10,11 @@ namespace Prisaro.Model
 {
 	public class QuestModel : AbstractStateModel
 	{
+		private List<int> _challengeThresholds = new List<int>();
+		private Dictionary<int, AbstractChallenge> _challengeIdToChallenge = new Dictionary<int, AbstractChallenge>();
+		private bool _challengeLoaded;
+		private List<ContextualQuest> _contextualQuest = new List<ContextualQuest>();
+		private bool _contextualQuestLoaded;
 		public static readonly int REQUIREMENT_MIN_JUMP = 0;
 		public static readonly int REQUIREMENT_MIN_SPEED = 0;
 		public static readonly int REQUIREMENT_MIN_STAMINA = 0;
@@ -72,6 +78,36 @@ namespace Prisaro.Model
 			_mainQuestActiveChanged.Dispose();
 			_challengeActiveChanged.Dispose();
 			_challengeSkipped.Dispose();
+		}
+
+		public List<int> challengeThresholds
+		{
+			get { return _challengeThresholds; }
+			set { _challengeThresholds = value; }
+		}
+
+		public Dictionary<int, AbstractChallenge> challengeIdToChallenge
+		{
+			get { return _challengeIdToChallenge; }
+			set { _challengeIdToChallenge = value; }
+		}
+
+		public bool challengeLoaded
+		{
+			get { return _challengeLoaded; }
+			set { _challengeLoaded = value; }
+		}
+
+		public List<ContextualQuest> contextualQuest
+		{
+			get { return _contextualQuest; }
+			set { _contextualQuest = value; }
+		}
+
+		public bool contextualQuestLoaded
+		{
+			get { return _contextualQuestLoaded; }
+			set { _contextualQuestLoaded = value; }
 		}
 	}
 }

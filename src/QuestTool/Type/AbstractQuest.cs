@@ -1,3 +1,7 @@
+using Avocadow.AI.Core.Msa;
+using Avocadow.Collections;
+using Avocadow.NodalEditor;
+using UnityEngine;
 using System.Collections.Generic;
 using Prisaro.Model;
 using Prisaro.Type;
@@ -11,6 +15,19 @@ namespace QuestTool.Type
 		private int _uid;
 		private QuestType _type = QuestType.NONE;
 		private QuestState _state;
+		private List<int> _itemsIdRewards = new List<int>();
+		private int _mapId;
+		private Vector3 _position;
+		private Quaternion _rotation = Quaternion.identity;
+		private string _marker;
+		private QuestGiver _questGiver;
+		private Agent _npc;
+		private Graph<Nodable> _preScenario;
+		private Graph<Nodable> _scenario;
+		private Graph<Nodable> _postScenario;
+		private List<string> _textFiles = new List<string>();
+		private List<string> _textKeys = new List<string>();
+		private List<string> _textIndex = new List<string>();
 		private Signal<QuestState> _stateChanged = new Signal<QuestState>();
 		private int _objectivesCompleted;
 		private Signal<int> _changed = new Signal<int>();
@@ -121,6 +138,84 @@ namespace QuestTool.Type
 		{
 			get { return _lastScore; }
 			set { _lastScore = value; }
+		}
+
+		public List<int> itemsIdRewards
+		{
+			get { return _itemsIdRewards; }
+			set { _itemsIdRewards = value; }
+		}
+
+		public int mapId
+		{
+			get { return _mapId; }
+			set { _mapId = value; }
+		}
+
+		public Vector3 position
+		{
+			get { return _position; }
+			set { _position = value; }
+		}
+
+		public Quaternion rotation
+		{
+			get { return _rotation; }
+			set { _rotation = value; }
+		}
+
+		public string marker
+		{
+			get { return _marker; }
+			set { _marker = value; }
+		}
+
+		public QuestGiver questGiver
+		{
+			get { return _questGiver; }
+			set { _questGiver = value; }
+		}
+
+		public Agent npc
+		{
+			get { return _npc; }
+			set { _npc = value; }
+		}
+
+		public Graph<Nodable> preScenario
+		{
+			get { return _preScenario; }
+			set { _preScenario = value; }
+		}
+
+		public Graph<Nodable> scenario
+		{
+			get { return _scenario; }
+			set { _scenario = value; }
+		}
+
+		public Graph<Nodable> postScenario
+		{
+			get { return _postScenario; }
+			set { _postScenario = value; }
+		}
+
+		public List<string> textFiles
+		{
+			get { return _textFiles; }
+			set { _textFiles = value; }
+		}
+
+		public List<string> textKeys
+		{
+			get { return _textKeys; }
+			set { _textKeys = value; }
+		}
+
+		public List<string> textIndex
+		{
+			get { return _textIndex; }
+			set { _textIndex = value; }
 		}
 	}
 }

@@ -1,11 +1,19 @@
+using UnityEngine;
 namespace QuestTool.Type
 {
 	public class StoryQuest : AbstractQuest
 	{
 		private int _mainQuestId;
 		private bool _mandatoryQuest;
-		private QuestGiver _questGiver;
 		private int _activityMask;
+		private bool _autoDisplay;
+		private bool _autoStart;
+		private int _popups;
+		private bool _leaveMapEnable;
+		private bool _interruption;
+		private float _interruptionTime;
+		private Vector3 _interruptionZone;
+		private float _interruptionZoneRadius;
 
 		public int mainQuestId
 		{
@@ -19,16 +27,58 @@ namespace QuestTool.Type
 			set { _mandatoryQuest = value; }
 		}
 
-		public QuestGiver questGiver
-		{
-			get { return _questGiver; }
-			set { _questGiver = value; }
-		}
-
 		public int activityMask
 		{
 			get { return _activityMask; }
 			set { _activityMask = value; }
+		}
+
+		public bool autoDisplay
+		{
+			get { return _autoDisplay; }
+			set { _autoDisplay = value; }
+		}
+
+		public bool autoStart
+		{
+			get { return _autoStart; }
+			set { _autoStart = value; }
+		}
+
+		public int popups
+		{
+			get { return _popups; }
+			set { _popups = value; }
+		}
+
+		public bool leaveMapEnable
+		{
+			get { return _leaveMapEnable; }
+			set { _leaveMapEnable = value; }
+		}
+
+		public bool interruption
+		{
+			get { return _interruption; }
+			set { _interruption = value; }
+		}
+
+		public float interruptionTime
+		{
+			get { return _interruptionTime; }
+			set { _interruptionTime = value; }
+		}
+
+		public Vector3 interruptionZone
+		{
+			get { return _interruptionZone; }
+			set { _interruptionZone = value; }
+		}
+
+		public float interruptionZoneRadius
+		{
+			get { return _interruptionZoneRadius; }
+			set { _interruptionZoneRadius = value; }
 		}
 	}
 }

@@ -9,29 +9,14 @@ namespace Assets.Source.Type.Quest.Contextual
 	public class ContextualQuest : AbstractQuest
 	{
 		private string _title;
-		private Vector3 _position;
-		private int _mapId;
 		private ContextualQuestMode _mode;
 		private ApplicationState _applicationState;
 		private PopUpNames _popupId;
-		private List<string> _textFiles = new List<string>();
 
 		public string title
 		{
 			get { return _title; }
 			set { _title = value; }
-		}
-
-		public Vector3 position
-		{
-			get { return _position; }
-			set { _position = value; }
-		}
-
-		public int mapId
-		{
-			get { return _mapId; }
-			set { _mapId = value; }
 		}
 
 		public ContextualQuestMode mode
@@ -52,10 +37,5 @@ namespace Assets.Source.Type.Quest.Contextual
 			set { _popupId = value; }
 		}
 
-		public List<string> textFiles
-		{
-			get { return _textFiles; }
-			set { _textFiles = value; }
-		}
 	}
 }
