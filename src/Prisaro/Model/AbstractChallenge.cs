@@ -3,6 +3,7 @@ using Avocadow.Collections;
 using Avocadow.NodalEditor;
 using Prisaro.Type;
 using Prisaro.Type.Enum;
+using QuestTool.Enum;
 using QuestTool.Type;
 using UnityEngine;
 
@@ -16,17 +17,9 @@ namespace Prisaro.Model
 		private int _previousBestScore;
 		private int _lastPlay;
 		private int[] _scoreThresholds = new int[0];
-		private int[] _itemsIdRewards = new int[0];
-		private List<Item> _itemRewards = new List<Item>();
-		private List<int> _softCurrencyRewards = new List<int>();
-		private List<int> _hardCurrencyRewards = new List<int>();
+		private ChallengeInitialState _initialState;
 		private List<float> _duration = new List<float>();
 		private int _repeatTime;
-		private Vector3 _position;
-		private string _marker;
-		private StatRequirements _requirements;
-		private int _requirePSMask;
-		private Graph<Nodable> _scenario;
 
 		public ChallengeDifficultyEnum difficulty
 		{
@@ -62,30 +55,6 @@ namespace Prisaro.Model
 			set { _scoreThresholds = value; }
 		}
 
-		public int[] itemsIdRewards
-		{
-			get { return _itemsIdRewards; }
-			set { _itemsIdRewards = value; }
-		}
-
-		public List<Item> itemRewards
-		{
-			get { return _itemRewards; }
-			set { _itemRewards = value; }
-		}
-
-		public List<int> softCurrencyRewards
-		{
-			get { return _softCurrencyRewards; }
-			set { _softCurrencyRewards = value; }
-		}
-
-		public List<int> hardCurrencyRewards
-		{
-			get { return _hardCurrencyRewards; }
-			set { _hardCurrencyRewards = value; }
-		}
-
 		public List<float> duration
 		{
 			get { return _duration; }
@@ -96,36 +65,6 @@ namespace Prisaro.Model
 		{
 			get { return _repeatTime; }
 			set { _repeatTime = value; }
-		}
-
-		public Vector3 position
-		{
-			get { return _position; }
-			set { _position = value; }
-		}
-
-		public string marker
-		{
-			get { return _marker; }
-			set { _marker = value; }
-		}
-
-		public StatRequirements requirements
-		{
-			get { return _requirements; }
-			set { _requirements = value; }
-		}
-
-		public int requirePSMask
-		{
-			get { return _requirePSMask; }
-			set { _requirePSMask = value; }
-		}
-
-		public Graph<Nodable> scenario
-		{
-			get { return _scenario; }
-			set { _scenario = value; }
 		}
 
 		public int GetLastScoreStar()
@@ -149,6 +88,12 @@ namespace Prisaro.Model
 				}
 			}
 			return stars;
+		}
+
+		public ChallengeInitialState initialState
+		{
+			get { return _initialState; }
+			set { _initialState = value; }
 		}
 	}
 }

@@ -5,7 +5,7 @@ namespace UnityEngine
 	{
 		public void Rotate(Vector3 eulers)
 		{
-			rotation = rotation * Quaternion.Euler(eulers);
+			rotation = rotation * Quaternion.Euler(eulers.x, eulers.y, eulers.z);
 		}
 	}
 }
