@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Assets.Source.Type.Enum;
 using Avocadow.AI.Core.Msa;
 using Ownion.Model;
+using UnityEngine;
 
 namespace Prisaro.Model
 {
@@ -10,6 +11,7 @@ namespace Prisaro.Model
 		private bool _isCompetition;
 		private int _sceneId;
 		private Dictionary<int, Agent> _cutScene = new Dictionary<int, Agent>();
+		private Terrain _terrain;
 
 		public static readonly Dictionary<MapEnum, string> MAP_NAMES = new Dictionary<MapEnum, string>()
 		{
@@ -26,6 +28,12 @@ namespace Prisaro.Model
 		public Dictionary<int, Agent> cutScene
 		{
 			get { return _cutScene; }
+		}
+
+		public Terrain terrain
+		{
+			get { return _terrain; }
+			set { _terrain = value; }
 		}
 
 		public bool isCompetition

@@ -16,6 +16,7 @@ namespace QuestTool.Type
 		private QuestType _type = QuestType.NONE;
 		private QuestState _state;
 		private List<int> _itemsIdRewards = new List<int>();
+		private string _title;
 		private int _mapId;
 		private Vector3 _position;
 		private Quaternion _rotation = Quaternion.identity;
@@ -144,6 +145,12 @@ namespace QuestTool.Type
 		{
 			get { return _itemsIdRewards; }
 			set { _itemsIdRewards = value; }
+		}
+
+		public string title
+		{
+			get { return _title; }
+			set { _title = value; }
 		}
 
 		public int mapId

@@ -8,16 +8,9 @@ namespace Assets.Source.Type.Quest.Contextual
 {
 	public class ContextualQuest : AbstractQuest
 	{
-		private string _title;
 		private ContextualQuestMode _mode;
 		private ApplicationState _applicationState;
 		private PopUpNames _popupId;
-
-		public string title
-		{
-			get { return _title; }
-			set { _title = value; }
-		}
 
 		public ContextualQuestMode mode
 		{
