@@ -4,6 +4,7 @@ using Avocadow.AI.Core.Msa;
 using Avocadow.Collections;
 using Ownion.Model;
 using QuestTool.Map;
+using UnityEngine;
 
 namespace Prisaro.Model
 {
@@ -14,6 +15,7 @@ namespace Prisaro.Model
 		private int _previewSceneId;
 		private Graph<WorldMap> _mapGraph;
 		private Dictionary<int, Agent> _cutScene = new Dictionary<int, Agent>();
+		private Terrain _terrain;
 
 		public static readonly Dictionary<MapEnum, string> MAP_NAMES = new Dictionary<MapEnum, string>()
 		{
@@ -52,6 +54,12 @@ namespace Prisaro.Model
 		public GraphNode<WorldMap> CurrentMapGraphNode()
 		{
 			return GetMapGraphNodeFromSceneId(_sceneId);
+		}
+
+		public Terrain terrain
+		{
+			get { return _terrain; }
+			set { _terrain = value; }
 		}
 
 		public bool isCompetition
