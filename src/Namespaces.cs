@@ -278,3 +278,11 @@ namespace Ownion.Watcher
 namespace Popup.Event
 {
 }
+
+namespace Prisaro.Model.Module.Reward
+{
+}
+
+namespace System.Diagnostics.Contracts
+{
+}

@@ -23,6 +23,11 @@ namespace GameServer
 			_data = data;
 		}
 
+		public GameData data
+		{
+			get { return _data; }
+		}
+
 		public List<Player> players
 		{
 			get { return _players; }
@@ -172,6 +177,11 @@ namespace GameServer
 			{
 				achievements.Add(new JObject(new JProperty("achievement_id", achievement.Key), new JProperty("level", achievement.Value)));
 			}
+			JArray hiddenCollectibles = new JArray();
+			foreach (KeyValuePair<int, int> hiddenCollectible in player.hiddenCollectibles)
+			{
+				hiddenCollectibles.Add(new JObject(new JProperty("hidden_collectible_id", hiddenCollectible.Key), new JProperty("collected_at", hiddenCollectible.Value)));
+			}
 			return new JObject(
 				new JProperty("first_connection", firstConnection),
 				new JProperty("player", PlayerJson(player)),
@@ -182,6 +192,8 @@ namespace GameServer
 				new JProperty("trainings", trainings),
 				new JProperty("challenges", challenges),
 				new JProperty("visible_activities", activities),
+				new JProperty("hidden_collectible_timers", hiddenCollectibles),
+				new JProperty("hidden_collectible_reset_timestamp", now - now % 86400),
 				new JProperty("timestamp", now));
 		}
 
