@@ -1,8 +1,8 @@
 using Ownion.Model;
 using Prisaro.Type.Enum;
+using Signal;
 using System.Collections.Generic;
 using Assets.Source.Type.Enum;
-using Signal;
 using UnityEngine;
 
 namespace Prisaro.Model
@@ -42,12 +42,6 @@ namespace Prisaro.Model
 			_interactivePartAdded.Execute(part);
 		}
 
-		public void RegisterUIMask(InteractiveUIEnum part, List<RectTransform> masks)
-		{
-			_uiMasks[part] = masks;
-			_interactivePartAdded.Execute(part);
-		}
-
 		public bool UIPartExists(InteractiveUIEnum part)
 		{
 			return _uiParts.ContainsKey(part);
@@ -58,6 +52,12 @@ namespace Prisaro.Model
 			RectTransform rectTransform;
 			_uiParts.TryGetValue(part, out rectTransform);
 			return rectTransform;
+		}
+
+		public void RegisterUIMask(InteractiveUIEnum part, List<RectTransform> masks)
+		{
+			_uiMasks[part] = masks;
+			_interactivePartAdded.Execute(part);
 		}
 
 		public void ActiveLockUI(InteractiveUIEnum part)

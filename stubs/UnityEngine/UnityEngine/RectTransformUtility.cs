@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (not Unity's code): screen points against UI elements drawn over the screen, where
-// an element's position is in screen pixels; the box of a UI element relative to another one.
+// Stand-in for the Unity engine (not Unity's code): the box of a UI element relative to another one, and screen points
+// against UI elements drawn over the screen, where an element's position is in screen pixels.
 namespace UnityEngine
 {
 	public static class RectTransformUtility
