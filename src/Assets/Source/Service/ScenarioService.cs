@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Assets.Source.Type.Scenario;
 using Avocadow.AI.Core.Msa;
@@ -249,69 +250,42 @@ namespace Assets.Source.Service
 			}
 		}
 
-		private void AssignIntValueHandler(Tuple<int, int, int> value)
+		private void Assign<T>(Tuple<int, int, T> value, Action<ScenarioNode, int, T> set)
 		{
 			Graph<Nodable> scenario = _scenario;
 			foreach (KeyValuePair<int, NodeConnection> linked in LinkedEntries(value.v0, value.v1))
 			{
 				if (_scenario == scenario)
 				{
-					_nodes[linked.Key].SetInt(linked.Value.input, value.v2);
+					set(_nodes[linked.Key], linked.Value.input, value.v2);
 					ExecuteAssigned(linked.Key, linked.Value.input);
 				}
 			}
+		}
+
+		private void AssignIntValueHandler(Tuple<int, int, int> value)
+		{
+			Assign(value, delegate(ScenarioNode node, int entryId, int v) { node.SetInt(entryId, v); });
 		}
 
 		private void AssignFloatValueHandler(Tuple<int, int, float> value)
 		{
-			Graph<Nodable> scenario = _scenario;
-			foreach (KeyValuePair<int, NodeConnection> linked in LinkedEntries(value.v0, value.v1))
-			{
-				if (_scenario == scenario)
-				{
-					_nodes[linked.Key].SetFloat(linked.Value.input, value.v2);
-					ExecuteAssigned(linked.Key, linked.Value.input);
-				}
-			}
+			Assign(value, delegate(ScenarioNode node, int entryId, float v) { node.SetFloat(entryId, v); });
 		}
 
 		private void AssignVector3ValueHandler(Tuple<int, int, Vector3> value)
 		{
-			Graph<Nodable> scenario = _scenario;
-			foreach (KeyValuePair<int, NodeConnection> linked in LinkedEntries(value.v0, value.v1))
-			{
-				if (_scenario == scenario)
-				{
-					_nodes[linked.Key].SetVector3(linked.Value.input, value.v2);
-					ExecuteAssigned(linked.Key, linked.Value.input);
-				}
-			}
+			Assign(value, delegate(ScenarioNode node, int entryId, Vector3 v) { node.SetVector3(entryId, v); });
 		}
 
 		private void AssignStringValueHandler(Tuple<int, int, string> value)
 		{
-			Graph<Nodable> scenario = _scenario;
-			foreach (KeyValuePair<int, NodeConnection> linked in LinkedEntries(value.v0, value.v1))
-			{
-				if (_scenario == scenario)
-				{
-					_nodes[linked.Key].SetString(linked.Value.input, value.v2);
-					ExecuteAssigned(linked.Key, linked.Value.input);
-				}
-			}
+			Assign(value, delegate(ScenarioNode node, int entryId, string v) { node.SetString(entryId, v); });
 		}
 
 		private void AssignColorValueHandler(Tuple<int, int, Color> value)
 		{
-			Graph<Nodable> scenario = _scenario;
-			foreach (KeyValuePair<int, NodeConnection> linked in LinkedEntries(value.v0, value.v1))
-			{
-				if (_scenario == scenario)
-				{
-					_nodes[linked.Key].SetColor(linked.Value.input, value.v2);
-					ExecuteAssigned(linked.Key, linked.Value.input);
-				}
-			}
+			Assign(value, delegate(ScenarioNode node, int entryId, Color v) { node.SetColor(entryId, v); });
 		}
 
 		public override void Destroy()
