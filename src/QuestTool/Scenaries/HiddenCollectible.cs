@@ -1,12 +1,32 @@
+using System.Collections.Generic;
+using UnityEngine;
+
 namespace QuestTool.Scenaries
 {
 	public class HiddenCollectible
 	{
-		public int lastCollect = -1;
+		public int groupId;
+		public string marker;
+		public string prefab;
+		public int respawnTime;
+		public int lootTableId;
+		public List<Vector3> positions = new List<Vector3>();
+		public List<int> uid = new List<int>();
+		public List<int> lastCollect = new List<int>();
 
 		public int GetLastCollected()
 		{
-			return lastCollect;
+			int last = -1;
+			int lastTime = 0;
+			for (int i = 0; i < lastCollect.Count; i++)
+			{
+				if (lastCollect[i] > lastTime)
+				{
+					lastTime = lastCollect[i];
+					last = uid[i];
+				}
+			}
+			return last;
 		}
 	}
 }

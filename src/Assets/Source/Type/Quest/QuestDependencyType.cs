@@ -1,0 +1,8 @@
+namespace Assets.Source.Type.Quest
+{
+	public enum QuestDependencyType
+	{
+		WORLD,
+		UI
+	}
+}

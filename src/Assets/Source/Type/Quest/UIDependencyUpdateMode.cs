@@ -1,0 +1,8 @@
+namespace Assets.Source.Type.Quest
+{
+	public enum UIDependencyUpdateMode
+	{
+		ACTIVATE,
+		DEACTIVATE
+	}
+}
