@@ -23,6 +23,10 @@ namespace Prisaro.Model
 		private bool _dirty;
 		private Signal<Objective> _changed = new Signal<Objective>();
 
+		public Objective()
+		{
+		}
+
 		public Objective(ObjectiveType type)
 		{
 			_type = type;
