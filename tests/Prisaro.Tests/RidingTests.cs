@@ -195,5 +195,37 @@ namespace Prisaro.Tests
 				Assert.False(switchButton.image.enabled || switchButton.button.enabled);
 			}
 		}
+
+		[Fact]
+		public void AHardFenceReachedWithoutTheJumpTimedIsFailedAndExhaustsTheHorse()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.CreatePlayer().horses[0].skillpoints = new int[] { 500, 500, 500 };
+				MainContext context = host.EnterMap();
+				PlayerModel player = context.GetModel<PlayerModel>();
+				InGame(context);
+				context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.UPDATE_STATS, true));
+				for (int i = 0; i < 3; i++)
+				{
+					context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.ACCELERATE, true));
+				}
+				ObstacleMediator fence = View<ObstacleMediator>("Wall");
+				fence.type = ObstacleType.HARD;
+				fence.transform.position = new Vector3(0f, 0f, 20f);
+				Show(fence);
+				player.agent.actor.gameObject.AddComponent<PlayerJumpMediator>();
+				List<bool> jumps = new List<bool>();
+				player.jumpSucceeded.Bind(jumps.Add);
+
+				Assert.True(host.RunUntil(() => player.playerJumpState == PlayerJumpStateEnum.PREPARE));
+				Assert.True(player.jumpButtonActive);
+				Assert.True(host.RunUntil(() => player.isJumping));
+				Assert.True(host.RunUntil(() => player.isExhausted));
+				Assert.Empty(jumps);
+				Assert.Equal(PlayerModel.PACES[PaceNames.TROT].index, player.speedIndex);
+				Assert.Equal(0f, player.stamina);
+			}
+		}
 	}
 }

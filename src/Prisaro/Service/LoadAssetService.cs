@@ -50,6 +50,11 @@ namespace Prisaro.Service
 			return Load<Sprite>(string.Empty, assetName);
 		}
 
+		public Texture2D LoadTextureAsset(string assetBundleName, string assetName)
+		{
+			return Load<Texture2D>(assetBundleName, assetName);
+		}
+
 		public void LoadTextureAssetCallback(string assetBundleName, string assetName, Signal<string> loaded)
 		{
 			Provider<Texture2D>.instance.Register(assetName, Load<Texture2D>(assetBundleName, assetName));

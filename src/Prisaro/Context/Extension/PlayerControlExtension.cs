@@ -51,6 +51,7 @@ namespace Prisaro.Context.Extension
 			BindController<PlayerFreezeController>(PlayerEvent.FREEZE);
 			BindController<PlayerTeleportController>(TeleportEvent.TELEPORT_TO_POSITION);
 			BindController<PlayerTurnController>(PlayerEvent.TURN);
+			BindController<PlayerExhaustController>(PlayerEvent.EXHAUST);
 			BindController<PlayerJumpStateController>(JumpEvent.SET_STATE);
 			BindController<PlayerJumpStateController>(JumpEvent.SET_BUTTON);
 		}

@@ -1,8 +1,11 @@
+using System.Collections.Generic;
+
 namespace Prisaro.Type.Customization
 {
 	public class MaterialInfos
 	{
 		private uint _uId;
+		private List<MaterialChunk> _materialChunks = new List<MaterialChunk>();
 
 		public MaterialInfos(uint uId)
 		{
@@ -12,6 +15,11 @@ namespace Prisaro.Type.Customization
 		public uint uId
 		{
 			get { return _uId; }
+		}
+
+		public List<MaterialChunk> materialChunks
+		{
+			get { return _materialChunks; }
 		}
 	}
 }
