@@ -106,7 +106,7 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void APlaceChosenAsDestinationIsPointedByThePathTheArrowTheCapsAndTheGuidePanelUntilTheGuideStops()
+		public void APlaceChosenAsDestinationIsPointedByThePathTheArrowTheCapsAndTheGuidePanelAndReachedByTeleport()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -130,7 +130,8 @@ namespace Prisaro.Tests
 				Show(path.GetComponent<PathRendererMediator>());
 				Vector3 paddock = new Vector3(-40f, 0f, 0f);
 
-				context.dispatcher.Dispatch(new TeleportEvent(TeleportEvent.SET_DESTINATION, CustomPlaceEnum.PADDOCK, paddock, paddock, Quaternion.identity, MapEnum.TUTORIAL, 0));
+				Vector3 gate = new Vector3(-30f, 0f, 0f);
+				context.dispatcher.Dispatch(new TeleportEvent(TeleportEvent.SET_DESTINATION, CustomPlaceEnum.PADDOCK, paddock, gate, Quaternion.LookRotation(paddock - gate), MapEnum.TUTORIAL, 0));
 				for (int i = 0; i < 60; i++)
 				{
 					EngineLoop.Frame();
@@ -151,6 +152,13 @@ namespace Prisaro.Tests
 				Assert.False(arrow.GetComponent<Renderer>().enabled);
 				Assert.True(guide._arrowOnButton.gameObject.activeSelf);
 				guide.ArrowOnHandler();
+				Assert.True(arrow.GetComponent<Renderer>().enabled);
+
+				Show(View<TeleportButtonMediator>("Teleport")).Activate();
+				EngineLoop.Frame();
+				Assert.Equal(gate, player.position);
+				Assert.False(cap.activeSelf);
+				Assert.False(arrow.GetComponent<Renderer>().enabled);
 				guide.StopGuide();
 				EngineLoop.Frame();
 				Assert.Null(navigation.CurrentObjective());

@@ -19,6 +19,9 @@ namespace Prisaro.Controller
 			objective.fadeDistance = CAPS_RADIUS;
 			objective.ChangeDestination(teleportEvent.sceneId, teleportEvent.position);
 			objective.AddCaps(teleportEvent.position, CAPS_RADIUS);
+			NavigationModel navigationModel = GetModel<NavigationModel>();
+			navigationModel.teleportPosition = teleportEvent.teleportPosition;
+			navigationModel.teleportRotation = teleportEvent.teleportRotation;
 			Dispatcher.Dispatch(new NavigationEvent(NavigationEvent.ADD_OBJECTIVE, objective));
 		}
 	}

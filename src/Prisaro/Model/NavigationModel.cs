@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Ownion.Model;
 using Signal;
+using UnityEngine;
 
 namespace Prisaro.Model
 {
@@ -9,6 +10,8 @@ namespace Prisaro.Model
 		private Stack<Objective> _objectives = new Stack<Objective>();
 		private int _feedbackVisibilityMask = 15;
 		private int _teleportSoftCurrenyCost = 50;
+		private Vector3 _teleportPosition;
+		private Quaternion _teleportRotation = Quaternion.identity;
 		private Signal<Objective> _objectiveChanged = new Signal<Objective>();
 		private Signal<int> _visibilityMaskChanged = new Signal<int>();
 
@@ -20,6 +23,18 @@ namespace Prisaro.Model
 		public int teleportSoftCurrenyCost
 		{
 			get { return _teleportSoftCurrenyCost; }
+		}
+
+		public Vector3 teleportPosition
+		{
+			get { return _teleportPosition; }
+			set { _teleportPosition = value; }
+		}
+
+		public Quaternion teleportRotation
+		{
+			get { return _teleportRotation; }
+			set { _teleportRotation = value; }
 		}
 
 		public Signal<Objective> objectiveChanged
