@@ -271,10 +271,6 @@ namespace Assets.Source.AI.Core
 {
 }
 
-namespace Assets.Source.Type.QuestTool.Type.Condition
-{
-}
-
 namespace Ownion.Behaviourcore.base_graph.element
 {
 }
@@ -292,5 +288,17 @@ namespace Assets.Source.Configuration
 }
 
 namespace Ownion.Watcher
+{
+}
+
+namespace Popup.Event
+{
+}
+
+namespace Prisaro.Model.Module.Reward
+{
+}
+
+namespace System.Diagnostics.Contracts
 {
 }

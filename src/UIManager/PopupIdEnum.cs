@@ -4,6 +4,6 @@ namespace UIManager
 {
 	public enum PopupIdEnum
 	{
-		GENERIC = (int)PopUpNames.CHOICE
+		GENERIC = (int)PopUpNames.LEAVE_ACTIVITIES
 	}
 }

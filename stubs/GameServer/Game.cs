@@ -23,6 +23,11 @@ namespace GameServer
 			_data = data;
 		}
 
+		public GameData data
+		{
+			get { return _data; }
+		}
+
 		public List<Player> players
 		{
 			get { return _players; }
@@ -86,6 +91,7 @@ namespace GameServer
 				case "SHOPITEM_CONSUMEPACK": return ShopItemConsumePack(call);
 				case "SHOPITEM_REFRESH": return ShopItemRefresh(call);
 				case "SHOPITEM_UNLOCK": return ShopItemUnlock(call);
+				case "SHOPITEM_PURCHASEINAPP": return ShopItemPurchaseInApp(call);
 				case "DEBUG_LOG": return DebugLog(call);
 			}
 			throw new ServerError(HttpStatusCode.NotImplemented, "no answer for " + call.route);
@@ -660,6 +666,13 @@ namespace GameServer
 						json["identifier"] = item.identifier;
 					}
 					items.Add(json);
+				}
+			}
+			foreach (ShopItem item in _data.shopItems.Values)
+			{
+				if (item.cyclic)
+				{
+					items.Add(new JObject(new JProperty("item_id", item.itemId), new JProperty("discount", item.discount)));
 				}
 			}
 			JObject answer = new JObject(
@@ -1308,11 +1321,6 @@ namespace GameServer
 
 		#region paddock
 
-		public GameData data
-		{
-			get { return _data; }
-		}
-
 		private JObject PlayerPaddock(Call call)
 		{
 			int id;
@@ -1344,5 +1352,19 @@ namespace GameServer
 		}
 
 		#endregion
+
+		// A store item paid on the platform's store: the client tells which, with the platform's transaction.
+		private JObject ShopItemPurchaseInApp(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			uint itemId = ArgUInt(call, "item_id");
+			ShopItem item;
+			if (!_data.shopItems.TryGetValue(itemId, out item) || string.IsNullOrEmpty(item.identifier) || string.IsNullOrEmpty(Arg(call, "transaction_id")))
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "item " + itemId + " not sold on the platform's store");
+			}
+			player.AddItem(itemId, 1);
+			return Currencies(player);
+		}
 	}
 }

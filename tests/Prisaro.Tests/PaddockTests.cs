@@ -339,7 +339,7 @@ namespace Prisaro.Tests
 				uint ridden = horses.GetCurrentHorse().id;
 				GameObject popupView = new GameObject("Choice popup");
 				StandardPopup popup = popupView.AddComponent<StandardPopup>();
-				popup.nameId = PopUpNames.CHOICE;
+				popup.nameId = (PopUpNames)PopupIdEnum.GENERIC;
 				popup.root = popupView;
 				popup.validationButton = Part<Button>("Yes");
 				popup.cancelButton = Part<Button>("No");

@@ -100,9 +100,13 @@ namespace Ownion.Type
 			}
 		}
 
+		public void AddTime(float extraTime)
+		{
+			_time += extraTime;
+		}
+
 		public void Reset(bool restart)
 		{
-			Stop();
 			_totalTime = 0f;
 			_sinceTick = 0f;
 			_numTick = 0;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Object
+	public partial class Object
 	{
 		private string _name = string.Empty;
 		internal bool destroyed;
@@ -110,7 +110,7 @@ namespace UnityEngine
 
 		private static void ActivateHierarchy(GameObject source, Dictionary<Object, Object> copies)
 		{
-			((GameObject)copies[source]).SetActive(source.activeSelf);
+			((GameObject)copies[source]).SetActive(source.activeSelf || source.asset);
 			foreach (Transform child in source.transform.children)
 			{
 				ActivateHierarchy(child.gameObject, copies);

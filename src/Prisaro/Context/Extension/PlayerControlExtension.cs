@@ -48,7 +48,12 @@ namespace Prisaro.Context.Extension
 			BindController<PlayerSpeedController>(PlayerEvent.SET_SPEED);
 			BindController<PlayerBrakeController>(PlayerEvent.START_BRAKE);
 			BindController<PlayerBrakeController>(PlayerEvent.START_BRAKE_FULL);
+			BindController<PlayerFreezeController>(PlayerEvent.FREEZE);
+			BindController<PlayerTeleportController>(TeleportEvent.TELEPORT_TO_POSITION);
 			BindController<PlayerTurnController>(PlayerEvent.TURN);
+			BindController<PlayerExhaustController>(PlayerEvent.EXHAUST);
+			BindController<TeleportController>(TeleportEvent.TELEPORT_TO_DESTINATION);
+			BindController<TeleportController>(TeleportEvent.TELEPORT_TO_POSITION);
 			BindController<PlayerJumpStateController>(JumpEvent.SET_STATE);
 			BindController<PlayerJumpStateController>(JumpEvent.SET_BUTTON);
 		}
