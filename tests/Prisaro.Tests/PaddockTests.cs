@@ -316,6 +316,7 @@ namespace Prisaro.Tests
 				view.SetActive(true);
 				EngineLoop.Frame();
 				Assert.False(paddockUI.selectButton.gameObject.activeSelf);
+				Assert.Contains(PaddockModel.paddockMapName[0], SceneManager.loadedScenes);
 
 				paddockUI.OnNextHorse();
 				Assert.Equal(901u, paddock.GetCurrentPaddockHorse().id);
