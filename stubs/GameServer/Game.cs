@@ -53,6 +53,7 @@ namespace GameServer
 				case "GAME_FACEBOOK": return GameFacebook(call);
 				case "GAME_CUSTOMIZE": return GameCustomize(call);
 				case "PLAYER_UPDATE": return PlayerUpdate(call);
+				case "PLAYER_PADDOCK": return PlayerPaddock(call);
 				case "PLAYER_METRICS_UPDATE": return PlayerMetricsUpdate(call);
 				case "PLAYER_ACHIEVEMENT_CLAIM": return PlayerAchievementClaim(call);
 				case "PLAYER_COMPETITION_INDEX": return PlayerCompetitionIndex(call);
@@ -178,6 +179,11 @@ namespace GameServer
 			{
 				achievements.Add(new JObject(new JProperty("achievement_id", achievement.Key), new JProperty("level", achievement.Value)));
 			}
+			JArray hiddenCollectibles = new JArray();
+			foreach (KeyValuePair<int, int> hiddenCollectible in player.hiddenCollectibles)
+			{
+				hiddenCollectibles.Add(new JObject(new JProperty("hidden_collectible_id", hiddenCollectible.Key), new JProperty("collected_at", hiddenCollectible.Value)));
+			}
 			return new JObject(
 				new JProperty("first_connection", firstConnection),
 				new JProperty("player", PlayerJson(player)),
@@ -188,6 +194,8 @@ namespace GameServer
 				new JProperty("trainings", trainings),
 				new JProperty("challenges", challenges),
 				new JProperty("visible_activities", activities),
+				new JProperty("hidden_collectible_timers", hiddenCollectibles),
+				new JProperty("hidden_collectible_reset_timestamp", now - now % 86400),
 				new JProperty("timestamp", now));
 		}
 
@@ -1307,6 +1315,40 @@ namespace GameServer
 				throw new ServerError(HttpStatusCode.BadRequest, "bad " + key);
 			}
 			return itemIds;
+		}
+
+		#endregion
+
+		#region paddock
+
+		private JObject PlayerPaddock(Call call)
+		{
+			int id;
+			Player player = int.TryParse(call.parameters[0], out id) ? GetPlayer(id) : null;
+			if (player == null)
+			{
+				throw new ServerError(HttpStatusCode.NotFound, "no such player");
+			}
+			JArray horses = new JArray();
+			foreach (Horse horse in player.horses)
+			{
+				JObject json = HorseJson(horse);
+				json["items"] = new JArray(horse.items.ToArray());
+				horses.Add(json);
+			}
+			JArray metrics = new JArray();
+			foreach (KeyValuePair<int, int> metric in player.metrics)
+			{
+				metrics.Add(new JObject(new JProperty("metric", metric.Key), new JProperty("count", metric.Value)));
+			}
+			return new JObject(
+				new JProperty("player", new JObject(
+					new JProperty("id", player.id),
+					new JProperty("name", player.profile["name"]),
+					new JProperty("map", player.profile["map"]),
+					new JProperty("active_horse_id", player.activeHorseId))),
+				new JProperty("horses", horses),
+				new JProperty("metrics", metrics));
 		}
 
 		#endregion

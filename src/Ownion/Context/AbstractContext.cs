@@ -171,6 +171,11 @@ namespace Ownion.Context
 			}
 		}
 
+		public void BindModel<TInterface, T>() where T : class, IModel, TInterface, new()
+		{
+			BindModel<T>();
+		}
+
 		public void BindModelAsSingleton<T>() where T : class, IModel, new()
 		{
 			System.Type type = typeof(T);
@@ -297,7 +302,7 @@ namespace Ownion.Context
 
 		public bool ModelExists<T>() where T : class, IModel
 		{
-			return GetModel<T>() != null;
+			return GetModel<T>() != null || _duplicates.ContainsKey(typeof(T));
 		}
 
 		public static T WaitModel<T>() where T : class, IModel, new()

@@ -34,6 +34,11 @@ namespace Ownion.Type
 			}
 		}
 
+		public Timer(float time, float tickDelay, bool autoStart, bool looped) : this(time, tickDelay, autoStart)
+		{
+			_loop = looped;
+		}
+
 		public float time
 		{
 			get { return _time; }
@@ -93,6 +98,11 @@ namespace Ownion.Type
 			{
 				_running.Add(this);
 			}
+		}
+
+		public void AddTime(float extraTime)
+		{
+			_time += extraTime;
 		}
 
 		public void Reset(bool restart)

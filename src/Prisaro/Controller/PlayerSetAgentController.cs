@@ -1,7 +1,12 @@
+using Avocadow.AI.Controller;
 using Avocadow.AI.Core.Msa;
+using Avocadow.AI.Core.Msa.Module;
+using Avocadow.Collections;
 using Ownion.Controller;
 using Ownion.Event;
+using Prisaro.AiScript;
 using Prisaro.Model;
+using Prisaro.Service;
 
 namespace Prisaro.Controller
 {
@@ -9,7 +14,17 @@ namespace Prisaro.Controller
 	{
 		public override void Execute()
 		{
-			GetModel<PlayerModel>().agent = GetEvent<MVCEvent<Agent>>().content;
+			Agent agent = GetEvent<MVCEvent<Agent>>().content;
+			GetModel<PlayerModel>().agent = agent;
+
+			Environment environment = agent.environment;
+			environment.GetTeamByName(TouchModule.TOUCHER_TEAM).Add(agent);
+			if (AgentController.environment != environment)
+			{
+				AgentController.environment = environment;
+				GetService<UpdateService>().updated.Bind(environment.Update);
+				Provider<BehaviourTree>.instance.Register(SmartFollowBehaviour.NAME, new BehaviourTree(new SmartFollowBehaviour()));
+			}
 		}
 	}
 }

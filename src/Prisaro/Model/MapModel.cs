@@ -1,6 +1,10 @@
 using System.Collections.Generic;
 using Assets.Source.Type.Enum;
+using Avocadow.AI.Core.Msa;
+using Avocadow.Collections;
 using Ownion.Model;
+using QuestTool.Map;
+using UnityEngine;
 
 namespace Prisaro.Model
 {
@@ -8,6 +12,10 @@ namespace Prisaro.Model
 	{
 		private bool _isCompetition;
 		private int _sceneId;
+		private int _previewSceneId;
+		private Graph<WorldMap> _mapGraph;
+		private Dictionary<int, Agent> _cutScene = new Dictionary<int, Agent>();
+		private Terrain _terrain;
 
 		public static readonly Dictionary<MapEnum, string> MAP_NAMES = new Dictionary<MapEnum, string>()
 		{
@@ -19,6 +27,39 @@ namespace Prisaro.Model
 		{
 			get { return _sceneId; }
 			set { _sceneId = value; }
+		}
+
+		public int previewSceneId
+		{
+			get { return _previewSceneId; }
+			set { _previewSceneId = value; }
+		}
+
+		public Dictionary<int, Agent> cutScene
+		{
+			get { return _cutScene; }
+		}
+
+		public Graph<WorldMap> mapGraph
+		{
+			get { return _mapGraph; }
+			set { _mapGraph = value; }
+		}
+
+		public GraphNode<WorldMap> GetMapGraphNodeFromSceneId(int sceneId)
+		{
+			return _mapGraph.SearchNode(delegate(GraphNode<WorldMap> node) { return node.Content.id == sceneId; });
+		}
+
+		public GraphNode<WorldMap> CurrentMapGraphNode()
+		{
+			return GetMapGraphNodeFromSceneId(_sceneId);
+		}
+
+		public Terrain terrain
+		{
+			get { return _terrain; }
+			set { _terrain = value; }
 		}
 
 		public bool isCompetition

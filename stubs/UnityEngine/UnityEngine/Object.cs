@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Object
+	public partial class Object
 	{
 		private string _name = string.Empty;
 		internal bool destroyed;
@@ -63,12 +63,16 @@ namespace UnityEngine
 			copy.name = source.name + "(Clone)";
 			foreach (KeyValuePair<Object, Object> pair in new List<KeyValuePair<Object, Object>>(copies))
 			{
-				if (pair.Key is Component && !(pair.Key is Transform))
+				if (pair.Key is Component && pair.Key.GetType() != typeof(Transform))
 				{
 					CopyFields(pair.Key, pair.Value, copies);
 				}
 			}
 			ActivateHierarchy(source, copies);
+			if (source.asset)
+			{
+				((GameObject)copies[source]).SetActive(true);
+			}
 			return (T)copies[original];
 		}
 
@@ -82,7 +86,7 @@ namespace UnityEngine
 			copies[source.transform] = copy.transform;
 			foreach (Component component in source.GetComponents<Component>())
 			{
-				if (!(component is Transform))
+				if (component.GetType() != typeof(Transform))
 				{
 					copies[component] = copy.AddComponent(component.GetType());
 				}
@@ -103,7 +107,7 @@ namespace UnityEngine
 				bool engine = type.Assembly == typeof(Object).Assembly;
 				foreach (System.Reflection.FieldInfo field in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
 				{
-					if (!engine && !field.IsPublic && !field.IsDefined(typeof(SerializeField), false))
+					if (!engine && !GameObject.IsSerialized(field))
 					{
 						continue;
 					}
@@ -127,7 +131,7 @@ namespace UnityEngine
 
 		private static void ActivateHierarchy(GameObject source, Dictionary<Object, Object> copies)
 		{
-			((GameObject)copies[source]).SetActive(source.activeSelf);
+			((GameObject)copies[source]).SetActive(source.activeSelf || source.asset);
 			foreach (Transform child in source.transform.children)
 			{
 				ActivateHierarchy(child.gameObject, copies);

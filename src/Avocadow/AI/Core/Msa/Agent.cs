@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Avocadow.AI.Core.Msa.Module;
+using Signal;
 using UnityEngine;
 
 namespace Avocadow.AI.Core.Msa
@@ -11,7 +12,9 @@ namespace Avocadow.AI.Core.Msa
 		private uint _id;
 		private IActor _actor;
 		private Environment _environment;
+		private Team _team;
 		private List<AbstractModule> _modules = new List<AbstractModule>();
+		private Signal<Agent> _removed = new Signal<Agent>();
 
 		public Agent()
 		{
@@ -35,10 +38,26 @@ namespace Avocadow.AI.Core.Msa
 			set { _actor = value; }
 		}
 
+		public Team team
+		{
+			get { return _team; }
+			set { _team = value; }
+		}
+
 		public Environment environment
 		{
 			get { return _environment; }
 			set { _environment = value; }
+		}
+
+		public Signal<Agent> removed
+		{
+			get { return _removed; }
+		}
+
+		public List<AbstractModule> modules
+		{
+			get { return _modules; }
 		}
 
 		public Vector3 position
@@ -76,6 +95,16 @@ namespace Avocadow.AI.Core.Msa
 		public void AddModule<T>(T module) where T : AbstractModule
 		{
 			AddModule((AbstractModule)module);
+		}
+
+		public void RemoveModule<T>() where T : AbstractModule
+		{
+			T module = GetModule<T>();
+			if (module != null)
+			{
+				_modules.Remove(module);
+				module.Owner = null;
+			}
 		}
 
 		public T GetModule<T>() where T : AbstractModule
