@@ -5,6 +5,7 @@ using Ownion.Model;
 using System.Threading;
 using GameServer;
 using Prisaro.Context;
+using Prisaro.Controller;
 using Prisaro.Mediator;
 using Prisaro.Model;
 using Prisaro.Service;
@@ -16,6 +17,7 @@ namespace Prisaro.Example
 	public static class Program
 	{
 		private const int MAX_FRAMES = 3000;
+		private const string CUSTOMIZATION_SCENE = "FirstCustomizationScene";
 		private static MainContext _mainContext;
 		private static UserModel _userModel;
 		private static CurrencyModel _currencyModel;
@@ -69,6 +71,10 @@ namespace Prisaro.Example
 			{
 				StartOpeningScreen();
 			}
+			else if (scene.name == CUSTOMIZATION_SCENE)
+			{
+				new GameObject(scene.name).AddComponent<CustomizationContext>();
+			}
 			else if (MapModel.MAP_NAMES.ContainsValue(scene.name))
 			{
 				Console.WriteLine("player " + _userModel.playerId + (_userModel.firstConnection ? " (new)" : "") + " signed in");
@@ -83,6 +89,10 @@ namespace Prisaro.Example
 					}
 				}
 				root.SetActive(true);
+			}
+			else if (scene.name == VisitingPaddockController.VISITING_PADDOCK_SCENE)
+			{
+				new GameObject(scene.name).AddComponent<VisitingPaddockContext>();
 			}
 			else if (scene.name == "UIScene")
 			{

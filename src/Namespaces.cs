@@ -19,6 +19,10 @@ namespace Avocadow.Core.RootMotion
 {
 }
 
+namespace Avocadow.Core.Log
+{
+}
+
 namespace Avocadow.Debug
 {
 }
@@ -43,6 +47,10 @@ namespace AvocadowCore.Type.Regulator
 {
 }
 
+namespace AvocadowCore.Util.Tools
+{
+}
+
 namespace Ownion.Common
 {
 }
@@ -52,6 +60,10 @@ namespace Ownion.Control
 }
 
 namespace Ownion.Helper
+{
+}
+
+namespace Ownion.Utils
 {
 }
 
@@ -151,6 +163,26 @@ namespace Prisaro.View.Component
 {
 }
 
+namespace Assets.Source.Asset.Command.Enum
+{
+}
+
+namespace Assets.Source.View.Button
+{
+}
+
+namespace Ownion.Type.Deferred
+{
+}
+
+namespace JsonIO.Type
+{
+}
+
+namespace Ownion.Model.Command
+{
+}
+
 namespace QuestTool.Signal.Event
 {
 }
@@ -239,11 +271,11 @@ namespace Assets.Source.AI.Core
 {
 }
 
-namespace Assets.Source.Type.QuestTool.Type.Condition
+namespace Ownion.Behaviourcore.base_graph.element
 {
 }
 
-namespace Ownion.Behaviourcore.base_graph.element
+namespace Popup.Event
 {
 }
 

@@ -53,6 +53,7 @@ namespace GameServer
 				case "GAME_FACEBOOK": return GameFacebook(call);
 				case "GAME_CUSTOMIZE": return GameCustomize(call);
 				case "PLAYER_UPDATE": return PlayerUpdate(call);
+				case "PLAYER_PADDOCK": return PlayerPaddock(call);
 				case "PLAYER_METRICS_UPDATE": return PlayerMetricsUpdate(call);
 				case "PLAYER_ACHIEVEMENT_CLAIM": return PlayerAchievementClaim(call);
 				case "PLAYER_COMPETITION_INDEX": return PlayerCompetitionIndex(call);
@@ -90,6 +91,7 @@ namespace GameServer
 				case "SHOPITEM_CONSUMEPACK": return ShopItemConsumePack(call);
 				case "SHOPITEM_REFRESH": return ShopItemRefresh(call);
 				case "SHOPITEM_UNLOCK": return ShopItemUnlock(call);
+				case "SHOPITEM_PURCHASEINAPP": return ShopItemPurchaseInApp(call);
 				case "DEBUG_LOG": return DebugLog(call);
 				case "PLAYER_PUZZLEPIECE_COLLECT": return PlayerPuzzlePieceCollect(call);
 				case "PLAYER_PUZZLETREASURE_COLLECT": return PlayerPuzzleTreasureCollect(call);
@@ -669,6 +671,13 @@ namespace GameServer
 						json["identifier"] = item.identifier;
 					}
 					items.Add(json);
+				}
+			}
+			foreach (ShopItem item in _data.shopItems.Values)
+			{
+				if (item.cyclic)
+				{
+					items.Add(new JObject(new JProperty("item_id", item.itemId), new JProperty("discount", item.discount)));
 				}
 			}
 			JObject answer = new JObject(
@@ -1415,5 +1424,53 @@ namespace GameServer
 		}
 
 		#endregion
+
+		#region paddock
+
+		private JObject PlayerPaddock(Call call)
+		{
+			int id;
+			Player player = int.TryParse(call.parameters[0], out id) ? GetPlayer(id) : null;
+			if (player == null)
+			{
+				throw new ServerError(HttpStatusCode.NotFound, "no such player");
+			}
+			JArray horses = new JArray();
+			foreach (Horse horse in player.horses)
+			{
+				JObject json = HorseJson(horse);
+				json["items"] = new JArray(horse.items.ToArray());
+				horses.Add(json);
+			}
+			JArray metrics = new JArray();
+			foreach (KeyValuePair<int, int> metric in player.metrics)
+			{
+				metrics.Add(new JObject(new JProperty("metric", metric.Key), new JProperty("count", metric.Value)));
+			}
+			return new JObject(
+				new JProperty("player", new JObject(
+					new JProperty("id", player.id),
+					new JProperty("name", player.profile["name"]),
+					new JProperty("map", player.profile["map"]),
+					new JProperty("active_horse_id", player.activeHorseId))),
+				new JProperty("horses", horses),
+				new JProperty("metrics", metrics));
+		}
+
+		#endregion
+
+		// A store item paid on the platform's store: the client tells which, with the platform's transaction.
+		private JObject ShopItemPurchaseInApp(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			uint itemId = ArgUInt(call, "item_id");
+			ShopItem item;
+			if (!_data.shopItems.TryGetValue(itemId, out item) || string.IsNullOrEmpty(item.identifier) || string.IsNullOrEmpty(Arg(call, "transaction_id")))
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "item " + itemId + " not sold on the platform's store");
+			}
+			player.AddItem(itemId, 1);
+			return Currencies(player);
+		}
 	}
 }

@@ -34,6 +34,11 @@ namespace Ownion.Type
 			}
 		}
 
+		public Timer(float time, float tickDelay, bool autoStart, bool looped) : this(time, tickDelay, autoStart)
+		{
+			_loop = looped;
+		}
+
 		public float time
 		{
 			get { return _time; }
@@ -95,9 +100,13 @@ namespace Ownion.Type
 			}
 		}
 
+		public void AddTime(float extraTime)
+		{
+			_time += extraTime;
+		}
+
 		public void Reset(bool restart)
 		{
-			Stop();
 			_totalTime = 0f;
 			_sinceTick = 0f;
 			_numTick = 0;

@@ -1,8 +1,8 @@
 using Ownion.Model;
 using Prisaro.Type.Enum;
+using Signal;
 using System.Collections.Generic;
 using Assets.Source.Type.Enum;
-using Signal;
 using UnityEngine;
 
 namespace Prisaro.Model
@@ -48,6 +48,18 @@ namespace Prisaro.Model
 			_interactivePartAdded.Execute(part);
 		}
 
+		public bool UIPartExists(InteractiveUIEnum part)
+		{
+			return _uiParts.ContainsKey(part) || _uiMasks.ContainsKey(part);
+		}
+
+		public RectTransform GetUIPart(InteractiveUIEnum part)
+		{
+			RectTransform rectTransform;
+			_uiParts.TryGetValue(part, out rectTransform);
+			return rectTransform;
+		}
+
 		public void ActiveLockUI(InteractiveUIEnum part)
 		{
 			_currentLock = part;
@@ -60,6 +72,12 @@ namespace Prisaro.Model
 			{
 				_onlyActivableUIPart.Add(_uiParts[part]);
 			}
+		}
+
+		public void FreeUILock()
+		{
+			_currentLock = InteractiveUIEnum.NONE;
+			_onlyActivableUIPart = null;
 		}
 
 		public void Reset()

@@ -1,4 +1,10 @@
+using Avocadow.AI.Core.Msa;
+using Avocadow.Collections;
+using Avocadow.NodalEditor;
+using UnityEngine;
+using System.Collections.Generic;
 using Prisaro.Model;
+using Prisaro.Type;
 using QuestTool.Enum;
 using Signal;
 
@@ -9,10 +15,32 @@ namespace QuestTool.Type
 		private int _uid;
 		private QuestType _type = QuestType.NONE;
 		private QuestState _state;
+		private List<int> _itemsIdRewards = new List<int>();
+		private string _title;
+		private int _mapId;
+		private Vector3 _position;
+		private Quaternion _rotation = Quaternion.identity;
+		private string _marker;
+		private QuestGiver _questGiver;
+		private Agent _npc;
+		private Graph<Nodable> _preScenario;
+		private Graph<Nodable> _scenario;
+		private Graph<Nodable> _postScenario;
+		private List<string> _textFiles = new List<string>();
+		private List<string> _textKeys = new List<string>();
+		private List<string> _textIndex = new List<string>();
 		private Signal<QuestState> _stateChanged = new Signal<QuestState>();
 		private int _objectivesCompleted;
 		private Signal<int> _changed = new Signal<int>();
 		private Objective _objective;
+		private Dictionary<string, string> _texts = new Dictionary<string, string>();
+		private List<string> _reminderObjectives = new List<string>();
+		private StatRequirements _requirements;
+		private int _requirePSMask;
+		private List<Item> _itemRewards = new List<Item>();
+		private List<int> _softCurrencyRewards = new List<int>();
+		private List<int> _hardCurrencyRewards = new List<int>();
+		private int _lastScore;
 
 		public int uid
 		{
@@ -63,6 +91,138 @@ namespace QuestTool.Type
 		{
 			get { return _objective; }
 			set { _objective = value; }
+		}
+
+		public Dictionary<string, string> texts
+		{
+			get { return _texts; }
+			set { _texts = value; }
+		}
+
+		public List<string> reminderObjectives
+		{
+			get { return _reminderObjectives; }
+			set { _reminderObjectives = value; }
+		}
+
+		public StatRequirements requirements
+		{
+			get { return _requirements; }
+			set { _requirements = value; }
+		}
+
+		public int requirePSMask
+		{
+			get { return _requirePSMask; }
+			set { _requirePSMask = value; }
+		}
+
+		public List<Item> itemRewards
+		{
+			get { return _itemRewards; }
+			set { _itemRewards = value; }
+		}
+
+		public List<int> softCurrencyRewards
+		{
+			get { return _softCurrencyRewards; }
+			set { _softCurrencyRewards = value; }
+		}
+
+		public List<int> hardCurrencyRewards
+		{
+			get { return _hardCurrencyRewards; }
+			set { _hardCurrencyRewards = value; }
+		}
+
+		public int lastScore
+		{
+			get { return _lastScore; }
+			set { _lastScore = value; }
+		}
+
+		public List<int> itemsIdRewards
+		{
+			get { return _itemsIdRewards; }
+			set { _itemsIdRewards = value; }
+		}
+
+		public string title
+		{
+			get { return _title; }
+			set { _title = value; }
+		}
+
+		public int mapId
+		{
+			get { return _mapId; }
+			set { _mapId = value; }
+		}
+
+		public Vector3 position
+		{
+			get { return _position; }
+			set { _position = value; }
+		}
+
+		public Quaternion rotation
+		{
+			get { return _rotation; }
+			set { _rotation = value; }
+		}
+
+		public string marker
+		{
+			get { return _marker; }
+			set { _marker = value; }
+		}
+
+		public QuestGiver questGiver
+		{
+			get { return _questGiver; }
+			set { _questGiver = value; }
+		}
+
+		public Agent npc
+		{
+			get { return _npc; }
+			set { _npc = value; }
+		}
+
+		public Graph<Nodable> preScenario
+		{
+			get { return _preScenario; }
+			set { _preScenario = value; }
+		}
+
+		public Graph<Nodable> scenario
+		{
+			get { return _scenario; }
+			set { _scenario = value; }
+		}
+
+		public Graph<Nodable> postScenario
+		{
+			get { return _postScenario; }
+			set { _postScenario = value; }
+		}
+
+		public List<string> textFiles
+		{
+			get { return _textFiles; }
+			set { _textFiles = value; }
+		}
+
+		public List<string> textKeys
+		{
+			get { return _textKeys; }
+			set { _textKeys = value; }
+		}
+
+		public List<string> textIndex
+		{
+			get { return _textIndex; }
+			set { _textIndex = value; }
 		}
 	}
 }

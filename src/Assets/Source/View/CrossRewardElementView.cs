@@ -9,7 +9,7 @@ namespace Assets.Source.View
 		public Text horseNameText;
 		public Text activationCodeText;
 		public Text timeLeftText;
-		public Button toolTipButton;
+		public UnityEngine.UI.Button toolTipButton;
 		public GameObject toolTipAnchor;
 
 		public void Fill(string horseName, string activationCode, string timeLeft)

@@ -9,7 +9,7 @@ namespace Assets.Source.View
 		public Text titleText;
 		public Text metricText;
 		public Text scoreText;
-		public Button toolTipButton;
+		public UnityEngine.UI.Button toolTipButton;
 		public GameObject toolTipAnchor;
 
 		public void Fill(string title, string metricName, string score)

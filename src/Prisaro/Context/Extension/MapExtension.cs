@@ -1,4 +1,6 @@
 using Ownion.Context;
+using Ownion.Event;
+using Ownion.EventDispatcher;
 using Prisaro.Controller;
 using Prisaro.Event;
 using Prisaro.Model;
@@ -20,6 +22,12 @@ namespace Prisaro.Context.Extension
 			BindController<InitializePuzzlePiecesController>(UserInfoEvent.INIT_USER);
 			BindController<CollectPuzzlePieceController>(CollectPuzzlePieceEvent.COLLECT_PIECE);
 			BindController<CollectPuzzleTreasureController>(CollectPuzzlePieceEvent.COLLECT_TREASURE);
+			BindController<InitializeMapController>(MapEvent.INITIALIZE);
+		}
+
+		public override void DispatchStartEvents(Dispatcher dispatcher)
+		{
+			dispatcher.Dispatch(new MVCEvent(MapEvent.INITIALIZE));
 		}
 	}
 }

@@ -5,6 +5,7 @@ using Assets.Source.Service;
 using Assets.Source.Type.Enum;
 using Ownion.Context;
 using Ownion.EventDispatcher;
+using Prisaro.Controller;
 using Prisaro.Event;
 using Prisaro.Model;
 using Prisaro.Service;
@@ -36,12 +37,13 @@ namespace Prisaro.Context.Extension
 
 		public override void BindExtensionModels ()
 		{
-			foreach (MapEnum map in Enum.GetValues(typeof(MapEnum)))
+			foreach (MapEnum map in System.Enum.GetValues(typeof(MapEnum)))
 			{
 				this.BindDuplicate<QuestModel>( (int)map );
 				this.BindDuplicate<ActivityModel>( (int)map );
 			}
 			this.BindModel<NavigationModel>();
+			this.BindModel<SharedQuestDataModel>();
 		}
 
 		public override void BindExtensionControllers ()
@@ -56,6 +58,10 @@ namespace Prisaro.Context.Extension
 			this.BindController<SetVisibleActivityController>( ActivityEvent.SET_VISIBLE_ACTIVITY );
 			this.BindController<ActivityDoneController>( ActivityEvent.ACTIVITY_DONE );
 			this.BindController<CancelActivitiesController>( ActivityEvent.CANCEL_ACTIVITIES );
+
+			this.BindController<SetDestinationController>( TeleportEvent.SET_DESTINATION );
+			this.BindController<ObjectiveController>( NavigationEvent.ADD_OBJECTIVE );
+			this.BindController<ObjectiveController>( NavigationEvent.REMOVE_OBJECTIVE );
 		}
 
 		public override void BindExtensionServices ()

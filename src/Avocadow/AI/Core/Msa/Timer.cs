@@ -2,7 +2,7 @@ using Signal;
 
 namespace Avocadow.AI.Core.Msa
 {
-	public class Timer
+	public partial class Timer
 	{
 		private Ownion.Type.Timer _timer;
 		private Environment _environment;
@@ -19,10 +19,10 @@ namespace Avocadow.AI.Core.Msa
 			_timer.stopped.Bind(StoppedHandler);
 		}
 
-		public Timer(float time, float tickDelay, bool autoStart, Environment environment)
+		public Timer(float time, float tickDelay, bool loop, Environment environment)
 		{
 			_environment = environment;
-			_timer = new Ownion.Type.Timer(time, tickDelay, autoStart);
+			_timer = new Ownion.Type.Timer(time, tickDelay, false, loop);
 			_timer.ticked.Bind(TickedHandler);
 			_timer.looped.Bind(LoopedHandler);
 			_timer.stopped.Bind(StoppedHandler);
@@ -48,6 +48,21 @@ namespace Avocadow.AI.Core.Msa
 			get { return _stopped; }
 		}
 
+		public float time
+		{
+			get { return _timer.time; }
+		}
+
+		public float totalTime
+		{
+			get { return _timer.totalTime; }
+		}
+
+		public int numTick
+		{
+			get { return _timer.numTick; }
+		}
+
 		public void Start()
 		{
 			_timer.Start();
@@ -56,6 +71,11 @@ namespace Avocadow.AI.Core.Msa
 		public void Stop()
 		{
 			_timer.Stop();
+		}
+
+		public void AddTime(float extraTime)
+		{
+			_timer.AddTime(extraTime);
 		}
 
 		public void Dispose()

@@ -12,7 +12,7 @@ namespace Assets.Source.View.GUI.Achievement
 		public Text rewardText;
 		public Text progressText;
 		public Slider progressBar;
-		public Button claimButton;
+		public UnityEngine.UI.Button claimButton;
 		public GameObject completed;
 		public GameObject[] levels = new GameObject[0];
 
