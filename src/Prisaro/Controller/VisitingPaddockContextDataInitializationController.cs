@@ -55,6 +55,8 @@ namespace Prisaro.Controller
 				_visitingPaddockModel.equippedItems[horses[i].ToUInt32(HorseParser.ID)] = equipped;
 			}
 			JSON player = json.ToJSON(PLAYER);
+			_visitingPaddockModel.playerId = _applicationModel.visitedPlayerId;
+			_visitingPaddockModel.playerName = player.ToString("name");
 			_visitingPaddockModel.Initialize(HorseParser.Parse(horses), player.ToUInt32(ACTIVE_HORSE_ID));
 			Dispatcher.Dispatch(new MetricEvent(MetricEvent.RECEIVE_VISITING_JSON, json.ToArray<JSON>(METRICS)));
 			Dispatcher.Dispatch(new LoadPaddockTerrainEvent(LoadPaddockTerrainEvent.LOAD_TERRAIN, player.ToInt(MAP)));
