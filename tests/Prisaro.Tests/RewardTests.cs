@@ -501,6 +501,11 @@ namespace Prisaro.Tests
 				HiddenCollectibleInfoWorldMapView shown = worldMap.GetComponentInChildren<HiddenCollectibleInfoWorldMapView>();
 				Assert.Equal("2/5", shown.countText.text);
 				Assert.False(shown.completed.activeSelf);
+
+				// a day gone by since the reset that the model knows: what was collected before counts for nothing
+				context.GetModel<HiddenCollectibleModel>().hiddenCollectibleResetTimeStamp -= 86400 + 60;
+				ChangeState(context, ApplicationState.MAP);
+				Assert.Equal("0", Field<Text>(info, "_collectCountCurrentText").text);
 			}
 		}
 	}

@@ -43,7 +43,9 @@ namespace Prisaro.Controller
 						hiddenCollectible.positions.Add(new Vector3(positions[i * 3], positions[i * 3 + 1], positions[i * 3 + 2]));
 						hiddenCollectible.uid.Add(uid[i]);
 						int collectedAt;
-						if (collectTimes.TryGetValue(uid[i], out collectedAt) && collectedAt >= initEvent.hiddenCollectibleResetTimestamp)
+						collectTimes.TryGetValue(uid[i], out collectedAt);
+						hiddenCollectible.lastCollect.Add(collectedAt);
+						if (collectedAt >= initEvent.hiddenCollectibleResetTimestamp)
 						{
 							hiddenCollectible.numCollected++;
 						}
