@@ -464,6 +464,38 @@ namespace Prisaro.Tests
 			}
 		}
 
+		// One start of the game with the rating popup in its scene; tells whether the popup asked, answered by the given button.
+		private static bool StartAnswering(Func<RatingGamePopup, Button> answer)
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				RatingGamePopup rating = Put<RatingGamePopup>(new GameObject("Rating popup"), delegate(RatingGamePopup view) { view.nameId = Prisaro.Type.Enum.PopUpNames.RATING_GAME; });
+				rating.root.SetActive(false);
+				EngineLoop.Frame();
+				PutManagers();
+				StartingApplicationModel start = context.GetModel<StartingApplicationModel>();
+				Assert.True(host.RunUntil(() => start.state == ModelState.READY || rating.root.activeSelf));
+				bool asked = rating.root.activeSelf;
+				if (asked)
+				{
+					answer(rating).onClick.Invoke();
+					Assert.True(host.RunUntil(() => start.state == ModelState.READY));
+				}
+				return asked;
+			}
+		}
+
+		[Fact]
+		public void TheRatingPopupPutOffIsAskedAgainAtTheNextStartAndNeverOnceRefused()
+		{
+			NewInstall();
+			PlayerPrefs.SetInt(Prisaro.Controller.CheckRatingPopupController.PREF_RATING_STARTS, 2);
+			Assert.True(StartAnswering(delegate(RatingGamePopup popup) { return popup.cancelButton; }));
+			Assert.True(StartAnswering(delegate(RatingGamePopup popup) { return popup.blockPopupButton; }));
+			Assert.False(StartAnswering(delegate(RatingGamePopup popup) { return popup.validationButton; }));
+		}
+
 		[Fact]
 		public void HiddenCollectiblesShowWhatWasCollectedSinceTheResetWithTheTimeLeftOnTheMapAndTheWorldMap()
 		{
