@@ -343,6 +343,19 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
+		public void AWishSavedOnTheServerIsLoadedAtTheNextStart()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.CreatePlayer().profile["item_wished_id"] = 4002;
+
+				MainContext context = host.EnterMap();
+
+				Assert.Equal(4002u, context.GetModel<WishListModel>().wishedItemIdWrapper.id);
+			}
+		}
+
+		[Fact]
 		public void TheCustomizedHorseIsCompositedFromItsItemsTextures()
 		{
 			using (GameHost host = new GameHost())

@@ -73,6 +73,7 @@ namespace Prisaro.Context
             // User
             BindController<CommonGameDataInitializationController>(UserEvent.CONNECT);
             BindController<InitializeUserController>(UserInfoEvent.INIT_USER);
+            BindController<WishListInitializationController>(WishListEvent.INITIALIZE_WISHLIST);
             BindController<ResetUserController>(UserEvent.RESET_ACCOUNT);
             BindController<ChangeEnableNotificationController>(UserEvent.SET_ENABLE_NOTIFICATION);
             
