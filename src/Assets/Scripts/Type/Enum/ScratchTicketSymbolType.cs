@@ -6,5 +6,7 @@ namespace Prisaro.Type.Enum
         GOLD_MASK,
         WOOD_MASK,
         HORSE_SHOE,
+        FEATHER,
+        MAP,
     }
 }
