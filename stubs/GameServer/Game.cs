@@ -98,6 +98,7 @@ namespace GameServer
 				case "SCRATCHTICKET_INDEX": return ScratchTicketIndex(call);
 				case "SCRATCHTICKET_PURCHASE": return ScratchTicketPurchase(call);
 				case "SCRATCHTICKET_SCRATCHED": return ScratchTicketScratched(call);
+				case "SCRATCHTICKET_TIMER_SKIP": return ScratchTicketTimerSkip(call);
 			}
 			throw new ServerError(HttpStatusCode.NotImplemented, "no answer for " + call.route);
 		}
@@ -1471,6 +1472,24 @@ namespace GameServer
 			}
 			player.AddItem(itemId, 1);
 			return Currencies(player);
+		}
+
+		// A scratch ticket's wait (0 golden, 1 silver) skipped for hard currency, by the time left.
+		private JObject ScratchTicketTimerSkip(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			int ticket = (int)ParameterUInt(call, 1);
+			if (ticket >= player.scratchTicketTimers.Length || ScratchTicketTimers(player)[ticket] == -1)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "no wait to skip");
+			}
+			int left = player.scratchTicketTimers[ticket] + _data.scratchTicketTimerDuration - now;
+			int period = _data.scratchTicketSkipSecondsPerHardCurrency;
+			Pay(player, 0, Math.Max(1, (left + period - 1) / period));
+			player.scratchTicketTimers[ticket] = -1;
+			JObject answer = Currencies(player);
+			answer.Add("timers", new JArray(player.scratchTicketTimers));
+			return answer;
 		}
 	}
 }

@@ -50,6 +50,7 @@ namespace GameServer
 		public int[] scratchTicketHardCurrencyRewards = new int[0];
 		public int scratchTicketSilverPrice;
 		public int scratchTicketTimerDuration;
+		public int scratchTicketSkipSecondsPerHardCurrency = 60;
 
 		public int assetBundleVersion;
 		public Dictionary<string, List<AssetBundleData>> assetBundles = new Dictionary<string, List<AssetBundleData>>();

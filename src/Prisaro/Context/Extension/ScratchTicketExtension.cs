@@ -18,6 +18,8 @@ namespace Prisaro.Context.Extension
 			BindController<InitializeScratchTicketController>(ScratchTicketEvent.INITIALIZE);
 			BindController<PurchaseScratchTicketController>(ScratchTicketEvent.PURCHASE);
 			BindController<ScratchTicketScratchedController>(ScratchTicketEvent.SCRATCHED);
+			BindController<SkipScratchTicketTimerController>(ScratchTicketEvent.SKIP);
+			BindController<ScratchTicketTimerEndedController>(ScratchTicketEvent.SKIP_TIMER_ENDED);
 		}
 	}
 }

@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Assets.Source.Type.Enum;
+using Ownion.Event;
+using Prisaro.Context;
+using Prisaro.Event;
+using Prisaro.Mediator;
+using Prisaro.Model;
+using Prisaro.Type.Enum;
+using Prisaro.View;
+using UIManager;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Prisaro.Tests
+{
+	[Collection("Engine")]
+	public class ScratchTicketTests
+	{
+		private const BindingFlags FIELDS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+		// A part as the scene holds it: each of its unset scene references a part of its own (mediators aside).
+		private static T Put<T>(GameObject view, Action<T> setup) where T : Component, new()
+		{
+			view.SetActive(false);
+			T part = view.AddComponent<T>();
+			Fill(part);
+			if (setup != null)
+			{
+				setup(part);
+			}
+			view.SetActive(true);
+			return part;
+		}
+
+		private static void Fill(Component part)
+		{
+			for (System.Type type = part.GetType(); type != typeof(MonoBehaviour) && type != typeof(Component); type = type.BaseType)
+			{
+				foreach (FieldInfo field in type.GetFields(FIELDS | BindingFlags.DeclaredOnly))
+				{
+					System.Type fieldType = field.FieldType;
+					if (field.GetValue(part) != null || !(field.IsPublic || field.IsDefined(typeof(SerializeField), false)))
+					{
+						continue;
+					}
+					if (fieldType == typeof(GameObject))
+					{
+						field.SetValue(part, new GameObject(field.Name));
+					}
+					else if (typeof(Component).IsAssignableFrom(fieldType) && !fieldType.IsAbstract && fieldType != typeof(Transform) && !typeof(Ownion.Mediator.AbstractMediator).IsAssignableFrom(fieldType) && fieldType != typeof(Animator))
+					{
+						GameObject made = new GameObject(field.Name);
+						made.SetActive(false);
+						Component madePart = made.AddComponent(fieldType);
+						Fill(madePart);
+						made.SetActive(true);
+						field.SetValue(part, madePart);
+					}
+					else if ((typeof(ScriptableObject).IsAssignableFrom(fieldType) || fieldType.IsSerializable) && fieldType.IsClass && fieldType.GetConstructor(System.Type.EmptyTypes) != null)
+					{
+						field.SetValue(part, Activator.CreateInstance(fieldType));
+					}
+				}
+			}
+		}
+
+		private static T Field<T>(object target, string name)
+		{
+			return (T)target.GetType().GetField(name, FIELDS).GetValue(target);
+		}
+
+		private static void Child(Component parent, string name)
+		{
+			new GameObject(name).AddComponent<Text>().transform.SetParent(parent.transform);
+		}
+
+		private static ScratchTicketTilesMediator Tiles()
+		{
+			return Put<ScratchTicketTilesMediator>(new GameObject("Ticket tiles"), delegate(ScratchTicketTilesMediator tiles)
+			{
+				tiles.GetType().GetField("_ticketImagesLayout", FIELDS).SetValue(tiles, new GameObject("Ticket images").AddComponent<HorizontalLayoutGroup>());
+				tiles.GetType().GetField("_scratchKernel", FIELDS).SetValue(tiles, new Texture2D(8, 8, TextureFormat.ARGB32, false));
+				Sprite symbol = new Sprite();
+				symbol.texture = new Texture2D(256, 256, TextureFormat.ARGB32, false);
+				foreach (string sprite in new[] { "_horseSaphirMaskSprite", "_horseGoldenMaskSprite", "_horseWoodMaskSprite", "_horseShoeSprite" })
+				{
+					tiles.GetType().GetField(sprite, FIELDS).SetValue(tiles, symbol);
+				}
+				for (int i = 0; i < 3; i++)
+				{
+					Field<List<Image>>(tiles, "_ticketImages").Add(new GameObject("Tile " + i).AddComponent<Image>());
+					Field<List<Material>>(tiles, "_ticketMaterials").Add(new Material());
+					Field<List<Texture2D>>(tiles, "_silverScratchableBackgroundTextures").Add(new Texture2D(8, 8, TextureFormat.ARGB32, false));
+				}
+			});
+		}
+
+		[Fact]
+		public void TheTicketsTimersEndOrAreSkippedAndTheWonRewardIsShownInTheInformativePopup()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.GameData data = host.server.game.data;
+				data.scratchTicketSoftCurrencyRewards = new[] { 50, 0 };
+				data.scratchTicketHardCurrencyRewards = new[] { 0, 5 };
+				data.scratchTicketSilverPrice = 100;
+				data.scratchTicketTimerDuration = 3600;
+				GameServer.Player player = host.CreatePlayer();
+				player.hardCurrency = 100;
+				MainContext context = host.EnterMap();
+				player.scratchTicketTimers[1] = GameServer.Game.now - 3598;
+				StandardPopup confirmation = Put<StandardPopup>(new GameObject("Buying confirmation"), delegate(StandardPopup popup) { popup.nameId = PopUpNames.BUYING_CONFIRMATION; });
+				ScratchTicketInformativePopup congratulation = Put<ScratchTicketInformativePopup>(new GameObject("Congratulation"), delegate(ScratchTicketInformativePopup popup)
+				{
+					popup.nameId = PopUpNames.SCRATCH_TICKET_INFORMATIVE;
+					Child(popup, "CurrencyText");
+				});
+				ScratchTicketMediator ticket = Put<ScratchTicketMediator>(new GameObject("Scratch ticket"), delegate(ScratchTicketMediator mediator)
+				{
+					mediator.GetType().GetField("_scratchTicketTilesMediator", FIELDS).SetValue(mediator, Tiles());
+					foreach (string button in new[] { "_purchaseGoldenTicketButton", "_purchaseSilverTicketButton" })
+					{
+						Child(Field<Button>(mediator, button), "Price");
+					}
+					for (int i = 0; i < ScratchTicketModel.REWARD_SYMBOLS_COMBINATIONS.Count; i++)
+					{
+						Put<ScratchTicketRewardView>(new GameObject("Reward " + i), null).transform.SetParent(Field<GameObject>(mediator, "_rewardRootGameObject").transform);
+					}
+				});
+				ScratchTicketModel model = context.GetModel<ScratchTicketModel>();
+				ScratchTicketTimerView silver = Field<ScratchTicketTimerView>(ticket, "_silverTimerView");
+				Button buySilver = Field<Button>(ticket, "_purchaseSilverTicketButton");
+				Assert.True(host.RunUntil(() => model.silverTicketSoftCurrencyPrice == 100));
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.SCRATCH_TICKET_FIRST_STEP));
+				Assert.True(host.RunUntil(() => silver.isRunning));
+				Assert.False(buySilver.gameObject.activeSelf);
+				Assert.True(host.RunUntil(() => !silver.gameObject.activeSelf));
+				Assert.Equal(-1, model.timers[1]);
+				Assert.True(buySilver.gameObject.activeSelf);
+				Assert.True(host.RunUntil(() => player.scratchTicketTimers[1] + 3600 <= GameServer.Game.now));
+
+				buySilver.onClick.Invoke();
+				Assert.Same(confirmation, PopupManager.instance.GetCurrentView());
+				confirmation.validationButton.onClick.Invoke();
+				Assert.True(host.RunUntil(() => Field<GameObject>(ticket, "_secondStepRootGameObject").activeSelf));
+				context.dispatcher.Dispatch(new ScratchTicketEvent(ScratchTicketEvent.SCRATCHED));
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == congratulation));
+				Assert.Equal("50", congratulation.transform.GetChild(0).GetComponent<Text>().text);
+				Assert.Equal(250, player.softCurrency);
+				congratulation.validationButton.onClick.Invoke();
+				Assert.True(Field<GameObject>(ticket, "_firstStepRootGameObject").activeSelf);
+				Assert.True(silver.isRunning);
+				Assert.False(buySilver.gameObject.activeSelf);
+
+				silver.skipButton.onClick.Invoke();
+				Assert.Same(confirmation, PopupManager.instance.GetCurrentView());
+				confirmation.validationButton.onClick.Invoke();
+				Assert.True(host.RunUntil(() => player.scratchTicketTimers[1] == -1 && !silver.gameObject.activeSelf));
+				Assert.Equal(40, player.hardCurrency);
+				Assert.True(buySilver.gameObject.activeSelf && buySilver.interactable);
+			}
+		}
+	}
+}
