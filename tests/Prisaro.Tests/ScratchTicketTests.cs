@@ -104,10 +104,10 @@ namespace Prisaro.Tests
 			using (GameHost host = new GameHost())
 			{
 				GameServer.GameData data = host.server.game.data;
-				data.scratchTicketSoftCurrencyRewards = new[] { 50, 0 };
-				data.scratchTicketHardCurrencyRewards = new[] { 0, 5 };
-				data.scratchTicketSilverPrice = 100;
+				data.scratchTicketSoftCurrencyRewards = new[] { 50 };
+				data.scratchTicketHardCurrencyRewards = new[] { 0 };
 				data.scratchTicketTimerDuration = 3600;
+				data.scratchTicketSilverPrice = 100;
 				GameServer.Player player = host.CreatePlayer();
 				player.hardCurrency = 100;
 				MainContext context = host.EnterMap();
@@ -127,7 +127,7 @@ namespace Prisaro.Tests
 					}
 					for (int i = 0; i < ScratchTicketModel.REWARD_SYMBOLS_COMBINATIONS.Count; i++)
 					{
-						Put<ScratchTicketRewardView>(new GameObject("Reward " + i), null).transform.SetParent(Field<GameObject>(mediator, "_rewardRootGameObject").transform);
+						Put<ScratchTicketRewardView>(new GameObject("Reward " + i), delegate(ScratchTicketRewardView reward) { Field<List<Sprite>>(reward, "_symbolSprites").AddRange(new Sprite[4]); }).transform.SetParent(Field<GameObject>(mediator, "_rewardRootGameObject").transform);
 					}
 				});
 				ScratchTicketModel model = context.GetModel<ScratchTicketModel>();
@@ -146,6 +146,7 @@ namespace Prisaro.Tests
 				Assert.Same(confirmation, PopupManager.instance.GetCurrentView());
 				confirmation.validationButton.onClick.Invoke();
 				Assert.True(host.RunUntil(() => Field<GameObject>(ticket, "_secondStepRootGameObject").activeSelf));
+				Assert.Equal("50", Field<Text>(Field<GameObject>(ticket, "_rewardRootGameObject").transform.GetChild(0).GetComponent<ScratchTicketRewardView>(), "_currencyText").text);
 				context.dispatcher.Dispatch(new ScratchTicketEvent(ScratchTicketEvent.SCRATCHED));
 				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == congratulation));
 				Assert.Equal("50", congratulation.transform.GetChild(0).GetComponent<Text>().text);

@@ -13,32 +13,13 @@ namespace Prisaro.View
 		[SerializeField] private Image _currencyImage;
 
 		[Space]
-		[SerializeField] private Sprite _horseSaphirMaskSprite;
-		[SerializeField] private Sprite _horseGoldenMaskSprite;
-		[SerializeField] private Sprite _horseWoodMaskSprite;
-		[SerializeField] private Sprite _horseShoeSprite;
+		[SerializeField] private List<Sprite> _symbolSprites = new List<Sprite>();
 		[SerializeField] private Sprite _hardCurrencySprite;
 		[SerializeField] private Sprite _softCurrencySprite;
 
 		public void Initialize(bool isGolden, ScratchTicketSymbolType symbolType, int symbolCount, int hardCurrency, int softCurrency)
 		{
-			Sprite symbol = null;
-
-			switch (symbolType)
-			{
-				case ScratchTicketSymbolType.SAPHIR_MASK:
-					symbol = _horseSaphirMaskSprite;
-					break;
-				case ScratchTicketSymbolType.GOLD_MASK:
-					symbol = _horseGoldenMaskSprite;
-					break;
-				case ScratchTicketSymbolType.WOOD_MASK:
-					symbol = _horseWoodMaskSprite;
-					break;
-				case ScratchTicketSymbolType.HORSE_SHOE:
-					symbol = _horseShoeSprite;
-					break;
-			}
+			Sprite symbol = _symbolSprites[(int)symbolType];
 
 			for (int i = 0; i < _symbolImages.Count; i++)
 			{
