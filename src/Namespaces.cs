@@ -111,10 +111,6 @@ namespace Ownion.View
 {
 }
 
-namespace OwnionPerf
-{
-}
-
 namespace Prisaro.Command
 {
 }

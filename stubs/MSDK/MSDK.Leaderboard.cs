@@ -4,9 +4,6 @@ public static partial class MSDK
 {
 	public class msdk_LeaderboardScore
 	{
-		public string userId;
-		public string userName;
-		public long score;
 		public int rank;
 	}
 

@@ -14,7 +14,6 @@ namespace Prisaro.Controller
 		private static readonly string OPTIONS = "options";
 		private static readonly string ID = "id";
 		private static readonly string SENDER_ID = "sender_id";
-		private static readonly string SENDER_NAME = "sender_name";
 		private static readonly string ITEM_ID = "item_id";
 
 		private GiftBoxModel _giftBoxModel;
@@ -50,7 +49,6 @@ namespace Prisaro.Controller
 			Gift gift = new Gift();
 			gift.id = json.ToUInt32(ID);
 			gift.senderId = json.ToInt(SENDER_ID);
-			gift.senderName = json.ToString(SENDER_NAME) ?? string.Empty;
 			gift.itemId = json.ToUInt32(ITEM_ID);
 			return gift;
 		}

@@ -16,10 +16,6 @@ namespace Prisaro.Event
 		private bool _tutorial;
 		private Trainer _trainer;
 
-		public TrainingEvent(int eventId) : base(eventId)
-		{
-		}
-
 		public TrainingEvent(int eventId, HorseStatEnum type) : base(eventId)
 		{
 			_type = type;

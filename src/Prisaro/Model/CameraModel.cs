@@ -14,9 +14,6 @@ namespace Prisaro.Model
 		private bool _frozen;
 		private bool _onBridge;
 		private Signal<bool> _uiHiddenForPicture = new Signal<bool>();
-		private Signal<UniqueCameraId> _settingChanged = new Signal<UniqueCameraId>();
-		private Signal<bool> _frozenChanged = new Signal<bool>();
-		private Signal<bool> _onBridgeChanged = new Signal<bool>();
 		private Signal<bool> _reset = new Signal<bool>();
 
 		public uint activeCameraId
@@ -28,51 +25,24 @@ namespace Prisaro.Model
 		public UniqueCameraId setting
 		{
 			get { return _setting; }
-			set
-			{
-				_setting = value;
-				_settingChanged.Execute(value);
-			}
+			set { _setting = value; }
 		}
 
 		public bool frozen
 		{
 			get { return _frozen; }
-			set
-			{
-				_frozen = value;
-				_frozenChanged.Execute(value);
-			}
+			set { _frozen = value; }
 		}
 
 		public bool onBridge
 		{
 			get { return _onBridge; }
-			set
-			{
-				_onBridge = value;
-				_onBridgeChanged.Execute(value);
-			}
+			set { _onBridge = value; }
 		}
 
 		public Signal<bool> uiHiddenForPicture
 		{
 			get { return _uiHiddenForPicture; }
-		}
-
-		public Signal<UniqueCameraId> settingChanged
-		{
-			get { return _settingChanged; }
-		}
-
-		public Signal<bool> frozenChanged
-		{
-			get { return _frozenChanged; }
-		}
-
-		public Signal<bool> onBridgeChanged
-		{
-			get { return _onBridgeChanged; }
 		}
 
 		public Signal<bool> reset
@@ -120,9 +90,6 @@ namespace Prisaro.Model
 		{
 			_cameras.Clear();
 			_uiHiddenForPicture.Dispose();
-			_settingChanged.Dispose();
-			_frozenChanged.Dispose();
-			_onBridgeChanged.Dispose();
 			_reset.Dispose();
 		}
 	}

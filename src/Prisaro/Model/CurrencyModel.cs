@@ -14,7 +14,6 @@ namespace Prisaro.Model
 		private int _softCurrency;
 		private int _hardCurrency;
 		private Signal<int> _softCurrencyChanged = new Signal<int>();
-		private Signal<int> _hardCurrencyChanged = new Signal<int>();
 		private Signal<CurrencyTransaction> _currencyTransactionDone = new Signal<CurrencyTransaction>();
 
 		public int softCurrency
@@ -30,11 +29,6 @@ namespace Prisaro.Model
 		public Signal<int> softCurrencyChanged
 		{
 			get { return _softCurrencyChanged; }
-		}
-
-		public Signal<int> hardCurrencyChanged
-		{
-			get { return _hardCurrencyChanged; }
 		}
 
 		public Signal<CurrencyTransaction> currencyTransactionDone
@@ -59,7 +53,6 @@ namespace Prisaro.Model
 			{
 				int amount = value - _hardCurrency;
 				_hardCurrency = value;
-				_hardCurrencyChanged.Execute(value);
 				_currencyTransactionDone.Execute(new CurrencyTransaction(CurrencyEnum.HARD, amount, source));
 			}
 		}
@@ -87,7 +80,6 @@ namespace Prisaro.Model
 		public void Destroy()
 		{
 			_softCurrencyChanged.Dispose();
-			_hardCurrencyChanged.Dispose();
 			_currencyTransactionDone.Dispose();
 		}
 	}

@@ -12,7 +12,6 @@ namespace Prisaro.Model
 		private float _blendingDuration;
 		private float _blendFactor;
 		private float _targetedBlendFactor;
-		private string _layerEffectName = string.Empty;
 		private bool _isPaused;
 		private Signal<FogParameters> _fogChanged = new Signal<FogParameters>();
 
@@ -29,21 +28,6 @@ namespace Prisaro.Model
 		public Signal<FogParameters> fogChanged
 		{
 			get { return _fogChanged; }
-		}
-
-		public float blendFactor
-		{
-			get { return _blendFactor; }
-		}
-
-		public float targetedBlendFactor
-		{
-			get { return _targetedBlendFactor; }
-		}
-
-		public string layerEffectName
-		{
-			get { return _layerEffectName; }
 		}
 
 		public bool isPaused
@@ -73,7 +57,6 @@ namespace Prisaro.Model
 		public void SetTargetedBlendFactor(float targetedBlendFactor, string layerEffectName)
 		{
 			_targetedBlendFactor = targetedBlendFactor < 0f ? 0f : (targetedBlendFactor > 1f ? 1f : targetedBlendFactor);
-			_layerEffectName = layerEffectName;
 		}
 
 		public void Blend(float deltaTime)

@@ -15,7 +15,6 @@ namespace Prisaro.Model
 		private int _slotToOffer = -1;
 		private bool _isInDuplicatedItemFlow;
 
-		private Signal<bool> _giftsChanged = new Signal<bool>();
 		private Signal<bool> _sendGiftStarted = new Signal<bool>();
 		private Signal<bool> _confirmSendGiftWanted = new Signal<bool>();
 		private Signal<SendGiftErrorEnum> _sendGiftRequestEnded = new Signal<SendGiftErrorEnum>();
@@ -60,11 +59,6 @@ namespace Prisaro.Model
 		{
 			get { return _isInDuplicatedItemFlow; }
 			set { _isInDuplicatedItemFlow = value; }
-		}
-
-		public Signal<bool> giftsChanged
-		{
-			get { return _giftsChanged; }
 		}
 
 		public Signal<bool> sendGiftStarted
@@ -116,20 +110,11 @@ namespace Prisaro.Model
 		public void SetGifts(List<Gift> gifts)
 		{
 			_gifts = gifts;
-			_giftsChanged.Execute(true);
-		}
-
-		public Gift GetGift(uint giftId)
-		{
-			return _gifts.Find(delegate(Gift gift) { return gift.id == giftId; });
 		}
 
 		public void RemoveGift(uint giftId)
 		{
-			if (_gifts.RemoveAll(delegate(Gift gift) { return gift.id == giftId; }) > 0)
-			{
-				_giftsChanged.Execute(true);
-			}
+			_gifts.RemoveAll(delegate(Gift gift) { return gift.id == giftId; });
 		}
 
 		public void ClearSendGift()
@@ -147,7 +132,6 @@ namespace Prisaro.Model
 
 		public void Destroy()
 		{
-			_giftsChanged.Dispose();
 			_sendGiftStarted.Dispose();
 			_confirmSendGiftWanted.Dispose();
 			_sendGiftRequestEnded.Dispose();

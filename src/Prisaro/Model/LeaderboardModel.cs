@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Ownion.Model;
 using Prisaro.Type;
-using Signal;
 
 namespace Prisaro.Model
 {
@@ -12,9 +11,7 @@ namespace Prisaro.Model
 		private bool _accessible;
 		private bool _duplicatedItemMode;
 		private string _leaderboardKey = string.Empty;
-		private int _focusPlayerId = -1;
 		private List<LeaderboardScore> _scores = new List<LeaderboardScore>();
-		private Signal<bool> _scoresChanged = new Signal<bool>();
 
 		#region Properties
 		public bool accessible
@@ -34,19 +31,9 @@ namespace Prisaro.Model
 			get { return _leaderboardKey; }
 		}
 
-		public int focusPlayerId
-		{
-			get { return _focusPlayerId; }
-		}
-
 		public List<LeaderboardScore> scores
 		{
 			get { return _scores; }
-		}
-
-		public Signal<bool> scoresChanged
-		{
-			get { return _scoresChanged; }
 		}
 		#endregion
 
@@ -58,30 +45,24 @@ namespace Prisaro.Model
 		public void SetScores(string leaderboardKey, int focusPlayerId, List<LeaderboardScore> scores)
 		{
 			_leaderboardKey = leaderboardKey;
-			_focusPlayerId = focusPlayerId;
 			_scores = scores;
-			_scoresChanged.Execute(true);
 		}
 
 		public void ClearScores()
 		{
 			_leaderboardKey = string.Empty;
-			_focusPlayerId = -1;
 			_scores = new List<LeaderboardScore>();
-			_scoresChanged.Execute(false);
 		}
 
 		public void Reset()
 		{
 			_leaderboardKey = string.Empty;
-			_focusPlayerId = -1;
 			_scores = new List<LeaderboardScore>();
 			_duplicatedItemMode = false;
 		}
 
 		public void Destroy()
 		{
-			_scoresChanged.Dispose();
 		}
 	}
 }

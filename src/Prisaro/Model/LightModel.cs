@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Ownion.Model;
 using Prisaro.Type.Enum;
-using Signal;
 using UnityEngine;
 
 namespace Prisaro.Model
@@ -10,23 +9,6 @@ namespace Prisaro.Model
 	{
 		private Dictionary<UniqueLightId, List<Light>> _lights = new Dictionary<UniqueLightId, List<Light>>();
 		private UniqueLightId _activeLightId = UniqueLightId.MAIN;
-		private Signal<UniqueLightId> _activeLightIdChanged = new Signal<UniqueLightId>();
-
-		public UniqueLightId activeLightId
-		{
-			get { return _activeLightId; }
-		}
-
-		public Signal<UniqueLightId> activeLightIdChanged
-		{
-			get { return _activeLightIdChanged; }
-		}
-
-		public List<Light> GetLights(UniqueLightId lightId)
-		{
-			List<Light> lights;
-			return _lights.TryGetValue(lightId, out lights) ? lights : new List<Light>();
-		}
 
 		public void RegisterLights(UniqueLightId lightId, List<Light> lights)
 		{
@@ -56,7 +38,6 @@ namespace Prisaro.Model
 					light.enabled = set.Key == lightId;
 				}
 			}
-			_activeLightIdChanged.Execute(lightId);
 		}
 
 		public void Reset()
@@ -68,7 +49,6 @@ namespace Prisaro.Model
 		public void Destroy()
 		{
 			_lights.Clear();
-			_activeLightIdChanged.Dispose();
 		}
 	}
 }

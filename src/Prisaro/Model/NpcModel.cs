@@ -6,22 +6,12 @@ namespace Prisaro.Model
 	public class NpcModel : IModel
 	{
 		private bool _active = true;
-		private Signal<bool> _activeChanged = new Signal<bool>();
 		private Signal<bool> _requestAnswered = new Signal<bool>();
 
 		public bool active
 		{
 			get { return _active; }
-			set
-			{
-				_active = value;
-				_activeChanged.Execute(value);
-			}
-		}
-
-		public Signal<bool> activeChanged
-		{
-			get { return _activeChanged; }
+			set { _active = value; }
 		}
 
 		public Signal<bool> requestAnswered
@@ -41,7 +31,6 @@ namespace Prisaro.Model
 
 		public void Destroy()
 		{
-			_activeChanged.Dispose();
 			_requestAnswered.Dispose();
 		}
 	}

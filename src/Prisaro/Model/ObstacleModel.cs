@@ -69,11 +69,6 @@ namespace Prisaro.Model
 			}
 		}
 
-		public bool IsBroken(ObstacleMediator obstacle)
-		{
-			return _broken.Contains(obstacle);
-		}
-
 		public bool IsDisabled(ObstacleMediator obstacle)
 		{
 			return _disabled.Contains(obstacle);

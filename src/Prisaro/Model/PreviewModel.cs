@@ -11,22 +11,11 @@ namespace Prisaro.Model
 		private PreviewEnum _previewType = PreviewEnum.NONE;
 		private Dictionary<ApplicationState, Dictionary<ItemMainCategoryType, Dictionary<ItemSubCategoryType, IdentifierWrapper>>> _previewedItems = new Dictionary<ApplicationState, Dictionary<ItemMainCategoryType, Dictionary<ItemSubCategoryType, IdentifierWrapper>>>();
 
-		private Signal<PreviewEnum> _previewTypeUpdated = new Signal<PreviewEnum>();
 		private Signal<ApplicationState> _itemPreviewedCleared = new Signal<ApplicationState>();
 		private Signal<bool> _previewNavigationStateUpdated = new Signal<bool>();
 		private Signal<bool> _previewRotationStateUpdated = new Signal<bool>();
 
 		#region Properties
-		public PreviewEnum previewType
-		{
-			get { return _previewType; }
-		}
-
-		public Signal<PreviewEnum> previewTypeUpdated
-		{
-			get { return _previewTypeUpdated; }
-		}
-
 		public Signal<ApplicationState> itemPreviewedCleared
 		{
 			get { return _itemPreviewedCleared; }
@@ -48,10 +37,6 @@ namespace Prisaro.Model
 			if (_previewType != previewType || force)
 			{
 				_previewType = previewType;
-				if (!delayed)
-				{
-					_previewTypeUpdated.Execute(previewType);
-				}
 			}
 		}
 
@@ -111,7 +96,6 @@ namespace Prisaro.Model
 
 		public void Destroy()
 		{
-			_previewTypeUpdated.Dispose();
 			_itemPreviewedCleared.Dispose();
 			_previewNavigationStateUpdated.Dispose();
 			_previewRotationStateUpdated.Dispose();

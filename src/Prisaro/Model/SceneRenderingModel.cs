@@ -1,6 +1,5 @@
 using OwnionPerf.Type;
 using Ownion.Model;
-using Signal;
 
 namespace Prisaro.Model
 {
@@ -8,7 +7,6 @@ namespace Prisaro.Model
 	{
 		private PerformanceParameterLibrary _library;
 		private PerformanceParameters _parameters;
-		private Signal<PerformanceParameters> _parametersChanged = new Signal<PerformanceParameters>();
 
 		public PerformanceParameterLibrary library
 		{
@@ -19,16 +17,7 @@ namespace Prisaro.Model
 		public PerformanceParameters parameters
 		{
 			get { return _parameters; }
-			set
-			{
-				_parameters = value;
-				_parametersChanged.Execute(value);
-			}
-		}
-
-		public Signal<PerformanceParameters> parametersChanged
-		{
-			get { return _parametersChanged; }
+			set { _parameters = value; }
 		}
 
 		public void Reset()
@@ -37,7 +26,6 @@ namespace Prisaro.Model
 
 		public void Destroy()
 		{
-			_parametersChanged.Dispose();
 		}
 	}
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Ownion.Model;
-using Signal;
 using UnityEngine;
 
 namespace Prisaro.Model
@@ -35,7 +34,6 @@ namespace Prisaro.Model
 
 		private bool _shadersInitialized;
 		private bool _lightProbesSupport;
-		private Signal<bool> _lightProbesSupportChanged = new Signal<bool>();
 		private Dictionary<uint, Material> _compositedMaterials = new Dictionary<uint, Material>();
 
 		public bool shadersInitialized
@@ -47,16 +45,7 @@ namespace Prisaro.Model
 		public bool lightProbesSupport
 		{
 			get { return _lightProbesSupport; }
-			set
-			{
-				_lightProbesSupport = value;
-				_lightProbesSupportChanged.Execute(value);
-			}
-		}
-
-		public Signal<bool> lightProbesSupportChanged
-		{
-			get { return _lightProbesSupportChanged; }
+			set { _lightProbesSupport = value; }
 		}
 
 		public Material GetCompositedMaterial(uint ownerId)
@@ -74,7 +63,6 @@ namespace Prisaro.Model
 
 		public void Destroy()
 		{
-			_lightProbesSupportChanged.Dispose();
 		}
 	}
 }

@@ -11,7 +11,6 @@ namespace Prisaro.Parser
 		public static readonly string COMPETITION_ID = "id";
 		public static readonly string COMPETITION_DIFFICULTY = "difficulty";
 		public static readonly string COMPETITION_UNLOCK_HARD_CURRENCY = "unlock_hard_currency";
-		public static readonly string COMPETITION_RETRY_DELAY = "retry_delay";
 		public static readonly string COMPETITION_STAR_TIMES = "star_times";
 		public static readonly string COMPETITION_ITEM_ID_REWARDS = "item_id_rewards";
 
@@ -26,7 +25,6 @@ namespace Prisaro.Parser
 				competition.id = competitionJSON.ToInt(COMPETITION_ID);
 				competition.difficulty = (CompetitionDifficultyEnum)competitionJSON.ToInt(COMPETITION_DIFFICULTY);
 				competition.unlockHardCurrency = competitionJSON.ToInt(COMPETITION_UNLOCK_HARD_CURRENCY);
-				competition.retryDelay = competitionJSON.ToInt(COMPETITION_RETRY_DELAY);
 				competition.starTimes = competitionJSON.ToArray<int>(COMPETITION_STAR_TIMES);
 				competition.itemIdRewards = competitionJSON.ToArray<int>(COMPETITION_ITEM_ID_REWARDS);
 				competitions.Add(competition);

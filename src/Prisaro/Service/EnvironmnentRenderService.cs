@@ -1,4 +1,3 @@
-using OwnionPerf.Type;
 using Prisaro.Asset;
 using Prisaro.Model;
 using UnityEngine;
@@ -9,14 +8,8 @@ namespace Prisaro.Service
 	{
 		private EnvironmentFxModel _environmentFxModel;
 
-		protected override bool IsEnabledBy(PerformanceParameters parameters)
-		{
-			return parameters.environment;
-		}
-
 		public override void Start()
 		{
-			base.Start();
 			_environmentFxModel = GetModel<EnvironmentFxModel>();
 			if (_environmentFxModel != null)
 			{
@@ -38,7 +31,6 @@ namespace Prisaro.Service
 
 		public override void Destroy()
 		{
-			base.Destroy();
 			if (_environmentFxModel != null)
 			{
 				_environmentFxModel.fogChanged.Unbind(FogChangedHandler);

@@ -27,9 +27,6 @@ namespace Prisaro.Service
 					for (int i = 0; i < msdkScores.Length; i++)
 					{
 						LeaderboardScore score = new LeaderboardScore();
-						score.userId = msdkScores[i].userId;
-						score.userName = msdkScores[i].userName;
-						score.score = msdkScores[i].score;
 						score.rank = msdkScores[i].rank;
 						scores.Add(score);
 					}

@@ -12,7 +12,6 @@ namespace Prisaro.Type
 		public int lastTime;
 		public int bestTime;
 		public bool isUnlocked;
-		public int retryDelay;
 		public int lastPlay;
 
 		public int GetLastScoreStar()

@@ -4,7 +4,6 @@ namespace Prisaro.Type
 	{
 		public uint id;
 		public int senderId;
-		public string senderName = string.Empty;
 		public uint itemId;
 	}
 }

@@ -8,7 +8,6 @@ namespace UIManager.InputSystem
 	{
 		private readonly int _id;
 		private readonly AbstractShape _shape;
-		private readonly int _captureType;
 		private readonly int _layer;
 		private bool _enabled;
 
@@ -20,7 +19,6 @@ namespace UIManager.InputSystem
 		{
 			_id = id;
 			_shape = shape;
-			_captureType = captureType;
 			_enabled = enabled;
 			_layer = layer;
 		}
@@ -33,11 +31,6 @@ namespace UIManager.InputSystem
 		public AbstractShape shape
 		{
 			get { return _shape; }
-		}
-
-		public int captureType
-		{
-			get { return _captureType; }
 		}
 
 		public int layer

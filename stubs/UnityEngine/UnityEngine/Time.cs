@@ -5,7 +5,6 @@ namespace UnityEngine
 	{
 		private static float _time;
 		private static float _deltaTime = 1f / 30f;
-		private static float _timeScale = 1f;
 		private static int _frameCount;
 
 		public static float time
@@ -15,12 +14,7 @@ namespace UnityEngine
 
 		public static float deltaTime
 		{
-			get { return _deltaTime * _timeScale; }
-		}
-
-		public static float timeScale
-		{
-			set { _timeScale = value; }
+			get { return _deltaTime; }
 		}
 
 		public static float realtimeSinceStartup
@@ -36,7 +30,7 @@ namespace UnityEngine
 		internal static void Advance(float seconds)
 		{
 			_deltaTime = seconds;
-			_time += seconds * _timeScale;
+			_time += seconds;
 			_frameCount++;
 		}
 	}

@@ -25,11 +25,6 @@ namespace Prisaro.Context.Extension
 			_sceneId = sceneId;
 		}
 
-		public int startQuestId
-		{
-			get { return _startQuestId; }
-		}
-
 		public MapEnum sceneId
 		{
 			get { return _sceneId; }
