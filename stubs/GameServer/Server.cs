@@ -114,23 +114,23 @@ namespace GameServer
 				answer = new JObject(new JProperty("error", e.Message));
 			}
 
-			HttpListenerResponse response = context.Response;
-			response.StatusCode = (int)status;
-			response.ContentType = "application/json";
-			if (call != null && call.player != null)
-			{
-				response.AddHeader(AUTHORIZATION, call.player.token);
-			}
 			byte[] body = Encoding.UTF8.GetBytes(answer.ToString(Formatting.None));
-			response.ContentLength64 = body.Length;
 			try
 			{
+				HttpListenerResponse response = context.Response;
+				response.StatusCode = (int)status;
+				response.ContentType = "application/json";
+				if (call != null && call.player != null)
+				{
+					response.AddHeader(AUTHORIZATION, call.player.token);
+				}
+				response.ContentLength64 = body.Length;
 				response.OutputStream.Write(body, 0, body.Length);
 				response.Close();
 			}
 			catch (Exception)
 			{
-				// the client went away
+				// the client or the listener went away
 			}
 		}
 
