@@ -4,6 +4,6 @@ namespace UIManager
 {
 	public enum PopupIdEnum
 	{
-		GENERIC = (int)PopUpNames.LEAVE_ACTIVITIES
+		GENERIC = (int)PopUpNames.CHOICE
 	}
 }

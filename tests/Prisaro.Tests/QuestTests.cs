@@ -1,16 +1,19 @@
 using System.Collections.Generic;
 using System.Reflection;
 using Assets.Source;
+using Assets.Source.Asset;
 using Assets.Source.Mediator.GUI.Tutorial;
 using Assets.Source.Service;
 using Assets.Source.Type.Enum;
 using QuestTool.Scenario;
 using Avocadow.Collections;
 using Avocadow.NodalEditor;
+using DialogTool.Type;
 using AvocadowEditor.Tools.NodeEditor;
 using OwnionLang.Type;
 using Prisaro.Asset;
 using Prisaro.Context;
+using Ownion.Event;
 using Prisaro.Event;
 using Prisaro.Mediator;
 using Prisaro.Model;
@@ -20,6 +23,7 @@ using UIManager;
 using QuestTool.Enum;
 using QuestTool.Type;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -28,6 +32,22 @@ namespace Prisaro.Tests
 	[Collection("Engine")]
 	public class QuestTests
 	{
+		private class Challenge : AbstractChallenge
+		{
+		}
+
+		private static T Part<T>(string name, GameObject parent) where T : Component, new()
+		{
+			T part = new GameObject(name).AddComponent<T>();
+			part.transform.SetParent(parent.transform);
+			return part;
+		}
+
+		private static Text Label(string name)
+		{
+			return new GameObject(name).AddComponent<Text>();
+		}
+
 		private static T View<T>(string name) where T : Component, new()
 		{
 			GameObject view = new GameObject(name);
@@ -175,7 +195,7 @@ namespace Prisaro.Tests
 				StoryQuest quest = MainQuest(1, QuestState.WAITING);
 				context.GetServiceById<ScenarioService>(ScenarioService.STORY_QUEST).StartScenario(Scenario(), quest, new GameObject("Quest giver"));
 				context.GetModel<NavigationModel>().AddObjective(Objective(ObjectiveType.STORY_QUEST, quest), true);
-				StandardPopup leave = Popup(PopUpNames.LEAVE_ACTIVITIES, "Title");
+				StandardPopup leave = Popup(PopUpNames.CHOICE, "Title");
 				CancelActivityButtonMediator cancel = View<CancelActivityButtonMediator>("Cancel activity");
 				ActivityTranslations activityTranslations = new ActivityTranslations();
 				activityTranslations.QUEST_TUPLE = Tuple("quest");

@@ -1,3 +1,4 @@
+using UnityEngine;
 using System.Collections.Generic;
 using Assets.Source.Type.Enum;
 using Avocadow.AI.Core.Msa;
@@ -10,6 +11,7 @@ namespace Prisaro.Model
 		private bool _isCompetition;
 		private int _sceneId;
 		private int _previewSceneId;
+		private Dictionary<int, GameObject> _markerIdToMarker = new Dictionary<int, GameObject>();
 		private Dictionary<int, Agent> _cutScene = new Dictionary<int, Agent>();
 
 		public static readonly Dictionary<MapEnum, string> MAP_NAMES = new Dictionary<MapEnum, string>()
@@ -52,6 +54,11 @@ namespace Prisaro.Model
 
 		public void Destroy()
 		{
+		}
+
+		public Dictionary<int, GameObject> markerIdToMarker
+		{
+			get { return _markerIdToMarker; }
 		}
 	}
 }

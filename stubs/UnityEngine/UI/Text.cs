@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-	public class Text : Graphic
+	public partial class Text : Graphic
 	{
 		private string _text = string.Empty;
 

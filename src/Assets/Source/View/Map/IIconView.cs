@@ -1,0 +1,9 @@
+using UnityEngine.UI;
+
+namespace Assets.Source.View.Map
+{
+	public interface IIconView
+	{
+		Image Icon();
+	}
+}

@@ -1,0 +1,9 @@
+using QuestTool.Enum;
+
+namespace Prisaro.Type
+{
+	public static class StoryQuestStateEnum
+	{
+		public const QuestState NONE = QuestState.WAITING;
+	}
+}
