@@ -15,10 +15,6 @@ namespace Prisaro.Model.Quest.Contextual
 {
 }
 
-namespace QuestTool.CutScenes
-{
-}
-
 namespace Avocadow.AI.Core.Msa.Message.Body
 {
 }

@@ -214,5 +214,36 @@ namespace Prisaro.Tests
 				Assert.Null(PopupManager.instance.GetCurrentView());
 			}
 		}
+		[Fact]
+		public void CutScenesAreInitializedAtTheMapsStartAndPlayedThroughTheirContainer()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				MapModel map = context.GetModel<MapModel>();
+				ApplicationModel application = context.GetModel<ApplicationModel>();
+				Assert.True(map.cutSceneLoaded);
+
+				QuestTool.CutScenes.CutSceneData data = new QuestTool.CutScenes.CutSceneData();
+				data.uid = 3;
+				data.name = "Waterfall";
+				foreach (float time in new[] { 0f, 0.5f })
+				{
+					Fentanor.Type.CutSceneKey key = new Fentanor.Type.CutSceneKey();
+					key.time = time;
+					key.position = new Vector3(time, 2f, 0f);
+					data.cutScene.cutSceneKeys.Add(key);
+				}
+				map.cutSceneRawData.Add(data);
+				CutSceneContainerMediator container = View<CutSceneContainerMediator>("Cut scenes");
+				container._cameraTemplate = new GameObject("Camera");
+				Show(container);
+				Assert.Equal("Waterfall", container.transform.GetComponentsInChildren<Transform>(true)[1].gameObject.name);
+
+				context.dispatcher.Dispatch(new MapEvent(MapEvent.PLAY_CUTSCENE, 3, false));
+				Assert.Equal(ApplicationState.CUT_SCENE, application.applicationState);
+				Assert.True(host.RunUntil(() => application.applicationState == ApplicationState.IN_GAME));
+			}
+		}
 	}
 }

@@ -1,3 +1,4 @@
+using QuestTool.CutScenes;
 using UnityEngine;
 using System.Collections.Generic;
 using Assets.Source.Type.Enum;
@@ -6,11 +7,13 @@ using Ownion.Model;
 
 namespace Prisaro.Model
 {
-	public class MapModel : IModel
+	public class MapModel : AbstractStateModel
 	{
 		private bool _isCompetition;
 		private int _sceneId;
 		private int _previewSceneId;
+		private bool _cutSceneLoaded;
+		private List<CutSceneData> _cutSceneRawData = new List<CutSceneData>();
 		private Dictionary<int, GameObject> _markerIdToMarker = new Dictionary<int, GameObject>();
 		private Dictionary<int, Agent> _cutScene = new Dictionary<int, Agent>();
 
@@ -48,17 +51,25 @@ namespace Prisaro.Model
 			return _isCompetition;
 		}
 
-		public void Reset()
-		{
-		}
-
-		public void Destroy()
+		public override void Reset()
 		{
 		}
 
 		public Dictionary<int, GameObject> markerIdToMarker
 		{
 			get { return _markerIdToMarker; }
+		}
+
+		public bool cutSceneLoaded
+		{
+			get { return _cutSceneLoaded; }
+			set { _cutSceneLoaded = value; }
+		}
+
+		public List<CutSceneData> cutSceneRawData
+		{
+			get { return _cutSceneRawData; }
+			set { _cutSceneRawData = value; }
 		}
 	}
 }

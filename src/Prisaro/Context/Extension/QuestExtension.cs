@@ -54,6 +54,7 @@ namespace Prisaro.Context.Extension
 			this.BindController<CancelChallengeController>( QuestEvent.CANCEL_CHALLENGE );
 			this.BindController<SkipCookingTimeController>( QuestEvent.SKIP_COOKING_TIME );
 			this.BindController<EndContextualQuestController>( QuestEvent.END_CONTEXTUAL_QUEST );
+			this.BindController<InitializeCutSceneController>( QuestEvent.INIT_QUESTS );
 
 			this.BindController<SetVisibleActivityController>( ActivityEvent.SET_VISIBLE_ACTIVITY );
 			this.BindController<ActivityDoneController>( ActivityEvent.ACTIVITY_DONE );
