@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Assets.Source.Type.Enum;
+using Assets.Source.View.Map;
 using Avocadow.AI.Core.Msa;
 using Avocadow.Collections;
 using Ownion.Model;
@@ -14,6 +15,9 @@ namespace Prisaro.Model
 		private int _sceneId;
 		private int _previewSceneId;
 		private Graph<WorldMap> _mapGraph;
+		private Dictionary<int, GameObject> _markerIdToMarker = new Dictionary<int, GameObject>();
+		private Dictionary<int, IconViewEnum> _markerIdToMarkerType = new Dictionary<int, IconViewEnum>();
+		private Dictionary<int, Vector3> _markerIdToWorldPosition = new Dictionary<int, Vector3>();
 		private Dictionary<int, Agent> _cutScene = new Dictionary<int, Agent>();
 		private Terrain _terrain;
 
@@ -44,6 +48,21 @@ namespace Prisaro.Model
 		{
 			get { return _mapGraph; }
 			set { _mapGraph = value; }
+		}
+
+		public Dictionary<int, GameObject> markerIdToMarker
+		{
+			get { return _markerIdToMarker; }
+		}
+
+		public Dictionary<int, IconViewEnum> markerIdToMarkerType
+		{
+			get { return _markerIdToMarkerType; }
+		}
+
+		public Dictionary<int, Vector3> markerIdToWorldPosition
+		{
+			get { return _markerIdToWorldPosition; }
 		}
 
 		public GraphNode<WorldMap> GetMapGraphNodeFromSceneId(int sceneId)

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (not Unity's code): an axis-aligned box.
 namespace UnityEngine
 {
-	public struct Bounds
+	public partial struct Bounds
 	{
 		private Vector3 _center;
 		private Vector3 _size;

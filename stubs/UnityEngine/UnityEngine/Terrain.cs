@@ -2,7 +2,7 @@
 // at its game object's height.
 namespace UnityEngine
 {
-	public class Terrain : Behaviour
+	public partial class Terrain : Behaviour
 	{
 		public float SampleHeight(Vector3 worldPosition)
 		{

@@ -19,6 +19,9 @@ namespace Prisaro.Context.Extension
 		{
 			BindController<InitializeHiddenCollectibleController>(InitHiddenCollectibleEvent.INIT);
 			BindController<InitializeMapController>(MapEvent.INITIALIZE);
+			BindController<MarkerController>(MapEvent.CREATE_MARKER);
+			BindController<MarkerController>(MapEvent.UPDATE_MARKER);
+			BindController<MarkerController>(MapEvent.REMOVE_MARKER);
 		}
 
 		public override void DispatchStartEvents(Dispatcher dispatcher)

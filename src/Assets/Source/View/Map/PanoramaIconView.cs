@@ -1,0 +1,6 @@
+namespace Assets.Source.View.Map
+{
+	public class PanoramaIconView : MapIconView
+	{
+	}
+}
