@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Assets.Source.Mediator.Map;
 using Assets.Source.Type.Enum;
@@ -19,18 +20,19 @@ namespace Prisaro.Tests
 	[Collection("Engine")]
 	public class RidingTests
 	{
-		private static T View<T>(string name) where T : Component, new()
+		private static T Put<T>(string name, Action<T> setUp) where T : Component, new()
 		{
-			GameObject view = new GameObject(name);
-			view.SetActive(false);
-			return view.AddComponent<T>();
-		}
-
-		private static T Show<T>(T mediator) where T : Component
-		{
-			mediator.gameObject.SetActive(true);
+			GameObject owner = new GameObject(name);
+			owner.SetActive(false);
+			T mediator = owner.AddComponent<T>();
+			setUp(mediator);
+			owner.SetActive(true);
 			EngineLoop.Frame();
 			return mediator;
+		}
+
+		private static void None(Component mediator)
+		{
 		}
 
 		private static void InGame(MainContext context)
@@ -41,13 +43,13 @@ namespace Prisaro.Tests
 
 		private static SpeedButtonsMediator SpeedButtons()
 		{
-			SpeedButtonsMediator speedButtons = View<SpeedButtonsMediator>("Speed buttons");
-			speedButtons.buttonSpeedUpButton = new GameObject("Speed up").AddComponent<Button>();
-			speedButtons.buttonSpeedDownButton = new GameObject("Speed down").AddComponent<Button>();
-			speedButtons.paceLevelMarker = new GameObject("Pace").AddComponent<Image>();
-			ControlContainer container = new GameObject("Buttons").AddComponent<ControlContainer>();
-			speedButtons.controlModeContainers = new List<ControlContainer> { container };
-			return Show(speedButtons);
+			return Put<SpeedButtonsMediator>("Speed buttons", delegate(SpeedButtonsMediator speedButtons)
+			{
+				speedButtons.buttonSpeedUpButton = new GameObject("Speed up").AddComponent<Button>();
+				speedButtons.buttonSpeedDownButton = new GameObject("Speed down").AddComponent<Button>();
+				speedButtons.paceLevelMarker = new GameObject("Pace").AddComponent<Image>();
+				speedButtons.controlModeContainers = new List<ControlContainer> { new GameObject("Buttons").AddComponent<ControlContainer>() };
+			});
 		}
 
 		[Fact]
@@ -80,10 +82,11 @@ namespace Prisaro.Tests
 				Assert.True(host.RunUntil(() => player.rotation.eulerAngles.y > 49f));
 				Assert.True(player.direction.x > 0.7f);
 
-				ObstacleMediator obstacle = View<ObstacleMediator>("Fence");
-				obstacle.transform.position = player.position + player.direction * 12f;
-				obstacle.transform.rotation = player.rotation;
-				Show(obstacle);
+				Put<ObstacleMediator>("Fence", delegate(ObstacleMediator fence)
+				{
+					fence.transform.position = player.position + player.direction * 12f;
+					fence.transform.rotation = player.rotation;
+				});
 				player.agent.actor.gameObject.AddComponent<PlayerJumpMediator>();
 				player.hasAutoJump = true;
 				List<bool> jumps = new List<bool>();
@@ -100,7 +103,7 @@ namespace Prisaro.Tests
 				Assert.True(player.isBraking);
 				Assert.True(host.RunUntil(() => player.currentSpeed == 0f && !player.isBraking));
 
-				Show(View<TempPlayerStaminaMediator>("Stamina").gameObject.AddComponent<Image>().GetComponent<TempPlayerStaminaMediator>());
+				Put<TempPlayerStaminaMediator>("Stamina", delegate(TempPlayerStaminaMediator stamina) { stamina.gameObject.AddComponent<Image>(); });
 				Assert.Equal(fullStamina, player.stamina);
 			}
 		}
@@ -116,18 +119,19 @@ namespace Prisaro.Tests
 				InGame(context);
 				Camera camera = new GameObject("Main camera").AddComponent<Camera>();
 				context.dispatcher.Dispatch(new CameraEvent(CameraEvent.REGISTER_CAMERA, UniqueCameraId.MAIN, camera));
-				NavigationArrowMediator arrow = Show(View<NavigationArrowMediator>("Arrow"));
-				NavigationCapsMediator caps = View<NavigationCapsMediator>("Caps");
-				caps.capsPrefab = new GameObject("Cap");
-				caps.capsPrefab.AddComponent<RectTransform>();
-				Show(caps);
-				NavigationGuidePanelMediator guide = View<NavigationGuidePanelMediator>("Guide");
-				guide.guidePanel = new GameObject("Guide panel");
-				guide._arrowOnButton = new GameObject("Arrow on").AddComponent<Button>();
-				guide._arrowOffButton = new GameObject("Arrow off").AddComponent<Button>();
-				Show(guide);
-				UILineRenderer path = View<PathRendererMediator>("Path").gameObject.AddComponent<UILineRenderer>();
-				Show(path.GetComponent<PathRendererMediator>());
+				NavigationArrowMediator arrow = Put<NavigationArrowMediator>("Arrow", None);
+				NavigationCapsMediator caps = Put<NavigationCapsMediator>("Caps", delegate(NavigationCapsMediator mediator)
+				{
+					mediator.capsPrefab = new GameObject("Cap");
+					mediator.capsPrefab.AddComponent<RectTransform>();
+				});
+				NavigationGuidePanelMediator guide = Put<NavigationGuidePanelMediator>("Guide", delegate(NavigationGuidePanelMediator mediator)
+				{
+					mediator.guidePanel = new GameObject("Guide panel");
+					mediator._arrowOnButton = new GameObject("Arrow on").AddComponent<Button>();
+					mediator._arrowOffButton = new GameObject("Arrow off").AddComponent<Button>();
+				});
+				UILineRenderer path = Put<PathRendererMediator>("Path", delegate(PathRendererMediator mediator) { mediator.gameObject.AddComponent<UILineRenderer>(); }).GetComponent<UILineRenderer>();
 				Vector3 paddock = new Vector3(-40f, 0f, 0f);
 
 				Vector3 gate = new Vector3(-30f, 0f, 0f);
@@ -154,7 +158,7 @@ namespace Prisaro.Tests
 				guide.ArrowOnHandler();
 				Assert.True(arrow.GetComponent<Renderer>().enabled);
 
-				Show(View<TeleportButtonMediator>("Teleport")).Activate();
+				Put<TeleportButtonMediator>("Teleport", None).Activate();
 				EngineLoop.Frame();
 				Assert.Equal(gate, player.position);
 				Assert.False(cap.activeSelf);
@@ -177,10 +181,11 @@ namespace Prisaro.Tests
 				PowerUpModel powerUps = context.GetModel<PowerUpModel>();
 				InGame(context);
 				SpeedButtonsMediator speedButtons = SpeedButtons();
-				SwitchPowerUpButtonMediator switchButton = View<SwitchPowerUpButtonMediator>("Switch power-ups");
-				switchButton.image = switchButton.gameObject.AddComponent<Image>();
-				switchButton.button = switchButton.GetComponent<Button>();
-				Show(switchButton);
+				SwitchPowerUpButtonMediator switchButton = Put<SwitchPowerUpButtonMediator>("Switch power-ups", delegate(SwitchPowerUpButtonMediator mediator)
+				{
+					mediator.image = mediator.gameObject.AddComponent<Image>();
+					mediator.button = mediator.GetComponent<Button>();
+				});
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.MAP));
 				Assert.False(switchButton.button.enabled);
 				InGame(context);
@@ -218,10 +223,11 @@ namespace Prisaro.Tests
 				{
 					context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.ACCELERATE, true));
 				}
-				ObstacleMediator fence = View<ObstacleMediator>("Wall");
-				fence.type = ObstacleType.HARD;
-				fence.transform.position = new Vector3(0f, 0f, 20f);
-				Show(fence);
+				Put<ObstacleMediator>("Wall", delegate(ObstacleMediator fence)
+				{
+					fence.type = ObstacleType.HARD;
+					fence.transform.position = new Vector3(0f, 0f, 20f);
+				});
 				player.agent.actor.gameObject.AddComponent<PlayerJumpMediator>();
 				List<bool> jumps = new List<bool>();
 				player.jumpSucceeded.Bind(jumps.Add);
