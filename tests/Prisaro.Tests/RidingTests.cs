@@ -241,5 +241,34 @@ namespace Prisaro.Tests
 				Assert.Equal(0f, player.stamina);
 			}
 		}
+
+		[Fact]
+		public void ThePaceStaysBetweenIdleAndSprintAndTheHorseBrakesOnlyWhenMovingAndNotJumping()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				PlayerModel player = context.GetModel<PlayerModel>();
+				context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.DECELERATE, true));
+				Assert.Equal(PlayerModel.PACES[PaceNames.IDLE].index, player.speedIndex);
+				for (int i = 0; i < 7; i++)
+				{
+					context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.ACCELERATE, true));
+				}
+				Assert.Equal(PlayerModel.PACES[PaceNames.SPRINT].index, player.speedIndex);
+				context.dispatcher.Dispatch(new MVCEvent<float>(PlayerEvent.SET_SPEED, 3f));
+				Assert.Equal(PlayerModel.PACES[PaceNames.TROT].index, player.speedIndex);
+
+				context.dispatcher.Dispatch(new MVCEvent(PlayerEvent.START_BRAKE));
+				Assert.False(player.isBraking);
+				Assert.True(host.RunUntil(() => player.currentSpeed > 1f));
+				context.dispatcher.Dispatch(new JumpEvent(JumpEvent.SET_STATE, PlayerJumpStateEnum.JUMP, 1f));
+				context.dispatcher.Dispatch(new MVCEvent(PlayerEvent.START_BRAKE));
+				Assert.False(player.isBraking);
+				context.dispatcher.Dispatch(new JumpEvent(JumpEvent.SET_STATE, PlayerJumpStateEnum.NONE, 1f));
+				context.dispatcher.Dispatch(new MVCEvent(PlayerEvent.START_BRAKE));
+				Assert.True(player.isBraking);
+			}
+		}
 	}
 }
