@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Assets.Source.Mediator.Map;
 using Assets.Source.Type.Enum;
@@ -19,18 +20,19 @@ namespace Prisaro.Tests
 	[Collection("Engine")]
 	public class RidingTests
 	{
-		private static T View<T>(string name) where T : Component, new()
+		private static T Put<T>(string name, Action<T> setUp) where T : Component, new()
 		{
-			GameObject view = new GameObject(name);
-			view.SetActive(false);
-			return view.AddComponent<T>();
-		}
-
-		private static T Show<T>(T mediator) where T : Component
-		{
-			mediator.gameObject.SetActive(true);
+			GameObject owner = new GameObject(name);
+			owner.SetActive(false);
+			T mediator = owner.AddComponent<T>();
+			setUp(mediator);
+			owner.SetActive(true);
 			EngineLoop.Frame();
 			return mediator;
+		}
+
+		private static void None(Component mediator)
+		{
 		}
 
 		private static void InGame(MainContext context)
@@ -41,13 +43,13 @@ namespace Prisaro.Tests
 
 		private static SpeedButtonsMediator SpeedButtons()
 		{
-			SpeedButtonsMediator speedButtons = View<SpeedButtonsMediator>("Speed buttons");
-			speedButtons.buttonSpeedUpButton = new GameObject("Speed up").AddComponent<Button>();
-			speedButtons.buttonSpeedDownButton = new GameObject("Speed down").AddComponent<Button>();
-			speedButtons.paceLevelMarker = new GameObject("Pace").AddComponent<Image>();
-			ControlContainer container = new GameObject("Buttons").AddComponent<ControlContainer>();
-			speedButtons.controlModeContainers = new List<ControlContainer> { container };
-			return Show(speedButtons);
+			return Put<SpeedButtonsMediator>("Speed buttons", delegate(SpeedButtonsMediator speedButtons)
+			{
+				speedButtons.buttonSpeedUpButton = new GameObject("Speed up").AddComponent<Button>();
+				speedButtons.buttonSpeedDownButton = new GameObject("Speed down").AddComponent<Button>();
+				speedButtons.paceLevelMarker = new GameObject("Pace").AddComponent<Image>();
+				speedButtons.controlModeContainers = new List<ControlContainer> { new GameObject("Buttons").AddComponent<ControlContainer>() };
+			});
 		}
 
 		[Fact]
@@ -80,10 +82,11 @@ namespace Prisaro.Tests
 				Assert.True(host.RunUntil(() => player.rotation.eulerAngles.y > 49f));
 				Assert.True(player.direction.x > 0.7f);
 
-				ObstacleMediator obstacle = View<ObstacleMediator>("Fence");
-				obstacle.transform.position = player.position + player.direction * 12f;
-				obstacle.transform.rotation = player.rotation;
-				Show(obstacle);
+				Put<ObstacleMediator>("Fence", delegate(ObstacleMediator fence)
+				{
+					fence.transform.position = player.position + player.direction * 12f;
+					fence.transform.rotation = player.rotation;
+				});
 				player.agent.actor.gameObject.AddComponent<PlayerJumpMediator>();
 				player.hasAutoJump = true;
 				List<bool> jumps = new List<bool>();
@@ -100,13 +103,13 @@ namespace Prisaro.Tests
 				Assert.True(player.isBraking);
 				Assert.True(host.RunUntil(() => player.currentSpeed == 0f && !player.isBraking));
 
-				Show(View<TempPlayerStaminaMediator>("Stamina").gameObject.AddComponent<Image>().GetComponent<TempPlayerStaminaMediator>());
+				Put<TempPlayerStaminaMediator>("Stamina", delegate(TempPlayerStaminaMediator stamina) { stamina.gameObject.AddComponent<Image>(); });
 				Assert.Equal(fullStamina, player.stamina);
 			}
 		}
 
 		[Fact]
-		public void APlaceChosenAsDestinationIsPointedByTheArrowTheCapsAndTheGuidePanelUntilTheGuideStops()
+		public void APlaceChosenAsDestinationIsPointedByThePathTheArrowTheCapsAndTheGuidePanelAndReachedByTeleport()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -116,19 +119,23 @@ namespace Prisaro.Tests
 				InGame(context);
 				Camera camera = new GameObject("Main camera").AddComponent<Camera>();
 				context.dispatcher.Dispatch(new CameraEvent(CameraEvent.REGISTER_CAMERA, UniqueCameraId.MAIN, camera));
-				NavigationArrowMediator arrow = Show(View<NavigationArrowMediator>("Arrow"));
-				NavigationCapsMediator caps = View<NavigationCapsMediator>("Caps");
-				caps.capsPrefab = new GameObject("Cap");
-				caps.capsPrefab.AddComponent<RectTransform>();
-				Show(caps);
-				NavigationGuidePanelMediator guide = View<NavigationGuidePanelMediator>("Guide");
-				guide.guidePanel = new GameObject("Guide panel");
-				guide._arrowOnButton = new GameObject("Arrow on").AddComponent<Button>();
-				guide._arrowOffButton = new GameObject("Arrow off").AddComponent<Button>();
-				Show(guide);
+				NavigationArrowMediator arrow = Put<NavigationArrowMediator>("Arrow", None);
+				NavigationCapsMediator caps = Put<NavigationCapsMediator>("Caps", delegate(NavigationCapsMediator mediator)
+				{
+					mediator.capsPrefab = new GameObject("Cap");
+					mediator.capsPrefab.AddComponent<RectTransform>();
+				});
+				NavigationGuidePanelMediator guide = Put<NavigationGuidePanelMediator>("Guide", delegate(NavigationGuidePanelMediator mediator)
+				{
+					mediator.guidePanel = new GameObject("Guide panel");
+					mediator._arrowOnButton = new GameObject("Arrow on").AddComponent<Button>();
+					mediator._arrowOffButton = new GameObject("Arrow off").AddComponent<Button>();
+				});
+				UILineRenderer path = Put<PathRendererMediator>("Path", delegate(PathRendererMediator mediator) { mediator.gameObject.AddComponent<UILineRenderer>(); }).GetComponent<UILineRenderer>();
 				Vector3 paddock = new Vector3(-40f, 0f, 0f);
 
-				context.dispatcher.Dispatch(new TeleportEvent(TeleportEvent.SET_DESTINATION, CustomPlaceEnum.PADDOCK, paddock, paddock, Quaternion.identity, MapEnum.TUTORIAL, 0));
+				Vector3 gate = new Vector3(-30f, 0f, 0f);
+				context.dispatcher.Dispatch(new TeleportEvent(TeleportEvent.SET_DESTINATION, CustomPlaceEnum.PADDOCK, paddock, gate, Quaternion.LookRotation(paddock - gate), MapEnum.TUTORIAL, 0));
 				for (int i = 0; i < 60; i++)
 				{
 					EngineLoop.Frame();
@@ -138,6 +145,7 @@ namespace Prisaro.Tests
 				Assert.Equal(ObjectiveType.GUIDE, objective.type);
 				Assert.Equal(new[] { paddock }, objective.smartPath);
 				Assert.True(guide.guidePanel.activeSelf);
+				Assert.Equal(new[] { new Vector2(100f, 100f), new Vector2(80f, 100f) }, path.Points);
 				Assert.True(arrow.GetComponent<Renderer>().enabled);
 				Assert.True(Vector3.Dot(arrow.transform.forward, new Vector3(-1f, 0f, 0f)) > 0.99f);
 				GameObject cap = GameObject.Find("Cap(Clone)");
@@ -148,10 +156,18 @@ namespace Prisaro.Tests
 				Assert.False(arrow.GetComponent<Renderer>().enabled);
 				Assert.True(guide._arrowOnButton.gameObject.activeSelf);
 				guide.ArrowOnHandler();
+				Assert.True(arrow.GetComponent<Renderer>().enabled);
+
+				Put<TeleportButtonMediator>("Teleport", None).Activate();
+				EngineLoop.Frame();
+				Assert.Equal(gate, player.position);
+				Assert.False(cap.activeSelf);
+				Assert.False(arrow.GetComponent<Renderer>().enabled);
 				guide.StopGuide();
 				EngineLoop.Frame();
 				Assert.Null(navigation.CurrentObjective());
 				Assert.False(guide.guidePanel.activeSelf);
+				Assert.Equal(new[] { Vector2.zero, Vector2.zero }, path.Points);
 				Assert.False(arrow.GetComponent<Renderer>().enabled);
 			}
 		}
@@ -165,10 +181,11 @@ namespace Prisaro.Tests
 				PowerUpModel powerUps = context.GetModel<PowerUpModel>();
 				InGame(context);
 				SpeedButtonsMediator speedButtons = SpeedButtons();
-				SwitchPowerUpButtonMediator switchButton = View<SwitchPowerUpButtonMediator>("Switch power-ups");
-				switchButton.image = switchButton.gameObject.AddComponent<Image>();
-				switchButton.button = switchButton.GetComponent<Button>();
-				Show(switchButton);
+				SwitchPowerUpButtonMediator switchButton = Put<SwitchPowerUpButtonMediator>("Switch power-ups", delegate(SwitchPowerUpButtonMediator mediator)
+				{
+					mediator.image = mediator.gameObject.AddComponent<Image>();
+					mediator.button = mediator.GetComponent<Button>();
+				});
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.MAP));
 				Assert.False(switchButton.button.enabled);
 				InGame(context);
@@ -189,6 +206,68 @@ namespace Prisaro.Tests
 
 				context.dispatcher.Dispatch(new NavigationEvent(NavigationEvent.ADD_OBJECTIVE, new Objective(ObjectiveType.CHALLENGE)));
 				Assert.False(switchButton.image.enabled || switchButton.button.enabled);
+			}
+		}
+
+		[Fact]
+		public void AHardFenceReachedWithoutTheJumpTimedIsFailedAndExhaustsTheHorse()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.CreatePlayer().horses[0].skillpoints = new int[] { 500, 500, 500 };
+				MainContext context = host.EnterMap();
+				PlayerModel player = context.GetModel<PlayerModel>();
+				InGame(context);
+				context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.UPDATE_STATS, true));
+				for (int i = 0; i < 3; i++)
+				{
+					context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.ACCELERATE, true));
+				}
+				Put<ObstacleMediator>("Wall", delegate(ObstacleMediator fence)
+				{
+					fence.type = ObstacleType.HARD;
+					fence.transform.position = new Vector3(0f, 0f, 20f);
+				});
+				player.agent.actor.gameObject.AddComponent<PlayerJumpMediator>();
+				List<bool> jumps = new List<bool>();
+				player.jumpSucceeded.Bind(jumps.Add);
+
+				Assert.True(host.RunUntil(() => player.playerJumpState == PlayerJumpStateEnum.PREPARE));
+				Assert.True(player.jumpButtonActive);
+				Assert.True(host.RunUntil(() => player.isJumping));
+				Assert.True(host.RunUntil(() => player.isExhausted));
+				Assert.Empty(jumps);
+				Assert.Equal(PlayerModel.PACES[PaceNames.TROT].index, player.speedIndex);
+				Assert.Equal(0f, player.stamina);
+			}
+		}
+
+		[Fact]
+		public void ThePaceStaysBetweenIdleAndSprintAndTheHorseBrakesOnlyWhenMovingAndNotJumping()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				PlayerModel player = context.GetModel<PlayerModel>();
+				context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.DECELERATE, true));
+				Assert.Equal(PlayerModel.PACES[PaceNames.IDLE].index, player.speedIndex);
+				for (int i = 0; i < 7; i++)
+				{
+					context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.ACCELERATE, true));
+				}
+				Assert.Equal(PlayerModel.PACES[PaceNames.SPRINT].index, player.speedIndex);
+				context.dispatcher.Dispatch(new MVCEvent<float>(PlayerEvent.SET_SPEED, 3f));
+				Assert.Equal(PlayerModel.PACES[PaceNames.TROT].index, player.speedIndex);
+
+				context.dispatcher.Dispatch(new MVCEvent(PlayerEvent.START_BRAKE));
+				Assert.False(player.isBraking);
+				Assert.True(host.RunUntil(() => player.currentSpeed > 1f));
+				context.dispatcher.Dispatch(new JumpEvent(JumpEvent.SET_STATE, PlayerJumpStateEnum.JUMP, 1f));
+				context.dispatcher.Dispatch(new MVCEvent(PlayerEvent.START_BRAKE));
+				Assert.False(player.isBraking);
+				context.dispatcher.Dispatch(new JumpEvent(JumpEvent.SET_STATE, PlayerJumpStateEnum.NONE, 1f));
+				context.dispatcher.Dispatch(new MVCEvent(PlayerEvent.START_BRAKE));
+				Assert.True(player.isBraking);
 			}
 		}
 	}

@@ -1,9 +1,12 @@
-using QuestTool.CutScenes;
-using UnityEngine;
 using System.Collections.Generic;
 using Assets.Source.Type.Enum;
+using Assets.Source.View.Map;
 using Avocadow.AI.Core.Msa;
+using Avocadow.Collections;
 using Ownion.Model;
+using QuestTool.CutScenes;
+using QuestTool.Map;
+using UnityEngine;
 
 namespace Prisaro.Model
 {
@@ -14,8 +17,12 @@ namespace Prisaro.Model
 		private int _previewSceneId;
 		private bool _cutSceneLoaded;
 		private List<CutSceneData> _cutSceneRawData = new List<CutSceneData>();
+		private Graph<WorldMap> _mapGraph;
 		private Dictionary<int, GameObject> _markerIdToMarker = new Dictionary<int, GameObject>();
+		private Dictionary<int, IconViewEnum> _markerIdToMarkerType = new Dictionary<int, IconViewEnum>();
+		private Dictionary<int, Vector3> _markerIdToWorldPosition = new Dictionary<int, Vector3>();
 		private Dictionary<int, Agent> _cutScene = new Dictionary<int, Agent>();
+		private Terrain _terrain;
 
 		public static readonly Dictionary<MapEnum, string> MAP_NAMES = new Dictionary<MapEnum, string>()
 		{
@@ -40,6 +47,43 @@ namespace Prisaro.Model
 			get { return _cutScene; }
 		}
 
+		public Graph<WorldMap> mapGraph
+		{
+			get { return _mapGraph; }
+			set { _mapGraph = value; }
+		}
+
+		public Dictionary<int, GameObject> markerIdToMarker
+		{
+			get { return _markerIdToMarker; }
+		}
+
+		public Dictionary<int, IconViewEnum> markerIdToMarkerType
+		{
+			get { return _markerIdToMarkerType; }
+		}
+
+		public Dictionary<int, Vector3> markerIdToWorldPosition
+		{
+			get { return _markerIdToWorldPosition; }
+		}
+
+		public GraphNode<WorldMap> GetMapGraphNodeFromSceneId(int sceneId)
+		{
+			return _mapGraph.SearchNode(delegate(GraphNode<WorldMap> node) { return node.Content.id == sceneId; });
+		}
+
+		public GraphNode<WorldMap> CurrentMapGraphNode()
+		{
+			return GetMapGraphNodeFromSceneId(_sceneId);
+		}
+
+		public Terrain terrain
+		{
+			get { return _terrain; }
+			set { _terrain = value; }
+		}
+
 		public bool isCompetition
 		{
 			get { return _isCompetition; }
@@ -53,11 +97,6 @@ namespace Prisaro.Model
 
 		public override void Reset()
 		{
-		}
-
-		public Dictionary<int, GameObject> markerIdToMarker
-		{
-			get { return _markerIdToMarker; }
 		}
 
 		public bool cutSceneLoaded
