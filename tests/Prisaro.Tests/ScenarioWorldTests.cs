@@ -12,11 +12,17 @@ using Avocadow.NodalEditor;
 using Avocadow.Type;
 using AvocadowEditor.Tools.NodeEditor;
 using Fentanor.Type;
+using Ownion.Event;
 using Prisaro.Context;
+using Prisaro.Event;
 using Prisaro.Model;
+using Prisaro.Type;
 using Prisaro.Type.Enum;
 using QuestTool.Scenario;
+using UIManager.InputSystem;
+using UIManager.Shape;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 namespace Prisaro.Tests
@@ -110,6 +116,62 @@ namespace Prisaro.Tests
 				Assert.False(walker.activeSelf);
 				Assert.Null(player.environment.GetAgentById(walkerAgent.id));
 				Assert.False(service.keyToActor.ContainsKey("walker"));
+			}
+		}
+
+		[Fact]
+		public void EachWatcherEndsWhenItsWatchedThingHappens()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				Graph<Nodable> graph = new Graph<Nodable>(true);
+				Add<StartScenarioNode>(graph, StartScenarioNode.Create());
+				Add<WatchClickScenarioNode>(graph, WatchClickScenarioNode.Create()).uiPart = InteractiveUIEnum.SPEED_UP_BUTTON;
+				Add<WatchInputZoneScenarioNode>(graph, WatchInputZoneScenarioNode.Create()).inputzone = InputZoneEnum.CAMERA;
+				Add<PlayerScenarioNode>(graph, PlayerScenarioNode.Create());
+				WatchSpeedScenarioNode speed = Add<WatchSpeedScenarioNode>(graph, WatchSpeedScenarioNode.Create());
+				speed.watchSpeed = WatchSpeedMethodEnum.SPEED;
+				speed.speed = 2f;
+				Add<WatchAnimationScenarioNode>(graph, WatchAnimationScenarioNode.Create()).animation = PlayerModel.ANIMATIONS[PlayerModel.AnimationEnum.BRAKE_TROT_END].state;
+				Add<WatchJumpScenarioNode>(graph, WatchJumpScenarioNode.Create());
+				Add<WatchGroomingScenarioNode>(graph, WatchGroomingScenarioNode.Create());
+				Add<WatchCompetitionScenarioNode>(graph, WatchCompetitionScenarioNode.Create()).competitionId = 7;
+				Add<WatchWheedleScenarioNode>(graph, WatchWheedleScenarioNode.Create());
+				Add<AndScenarioNode>(graph, AndScenarioNode.Create());
+				Add<EndScenarioNode>(graph, EndScenarioNode.Create());
+				Link(graph, new[] { 0, 1, 0, 0, 0, 2, 0, 0, 0, 3, 0, 0, 3, 4, 0, 0, 3, 5, 0, 0, 0, 6, 0, 0, 0, 7, 0, 0, 0, 8, 0, 0, 0, 9, 0, 0,
+					1, 10, 0, 0, 2, 10, 0, 0, 4, 10, 0, 0, 5, 10, 1, 0, 6, 10, 2, 0, 7, 10, 0, 0, 8, 10, 0, 0, 9, 10, 0, 0, 10, 11, 0, 0 });
+				Competition competition = new Competition();
+				competition.starTimes = new[] { 60 };
+				competition.lastTime = 45;
+				context.GetModel<CompetitionModel>().competitions[7] = competition;
+				ScenarioService service = context.GetServiceById<ScenarioService>(ScenarioService.CONTEXTUAL);
+				List<bool> ends = new List<bool>();
+				service.terminate.Bind(ends.Add);
+				service.StartScenario(graph, new ContextualQuest(), context.gameObject);
+
+				EventTrigger button = new GameObject("SpeedUp").AddComponent<EventTrigger>();
+				context.GetModel<UIModel>().RegisterUIPart(InteractiveUIEnum.SPEED_UP_BUTTON, button.gameObject.AddComponent<RectTransform>());
+				button.OnPointerClick(new PointerEventData());
+				InputEngine.instance.RegisterInputZone(900, new RectShape(0f, 0f, 100f, 100f));
+				context.GetModel<InputModel>().RegisterInputZone(InputZoneEnum.CAMERA, 900);
+				InputEngine.instance.Press(new Vector2(10f, 10f));
+				InputEngine.instance.Release(new Vector2(10f, 10f));
+				context.dispatcher.Dispatch(new MVCEvent<float>(PlayerEvent.SET_SPEED, 4.7f));
+				Assert.True(host.RunUntil(() => context.GetModel<PlayerModel>().currentSpeed > 2f));
+				context.dispatcher.Dispatch(new MVCEvent(PlayerEvent.START_BRAKE));
+				foreach (PlayerJumpStateEnum state in new[] { PlayerJumpStateEnum.PREPARE, PlayerJumpStateEnum.JUMP, PlayerJumpStateEnum.IDLE })
+				{
+					context.dispatcher.Dispatch(new JumpEvent(JumpEvent.SET_STATE, state));
+				}
+				context.dispatcher.Dispatch(new GroomingEvent(GroomingEvent.FULLY_CLEAN, 0, 0f));
+				Assert.True(host.RunUntil(() => !context.GetModel<PlayerModel>().isBraking));
+				Assert.Empty(ends);
+				context.dispatcher.Dispatch(new MVCEvent(PlayerEvent.END_WHEEDLE));
+
+				Assert.True(host.RunUntil(() => ends.Count > 0));
+				Assert.Equal(new[] { true }, ends);
 			}
 		}
 	}
