@@ -76,7 +76,4 @@ namespace Assets.Source.Event
 {
 }
 
-namespace Assets.Source.AiScript
-{
-}
 
