@@ -23,6 +23,11 @@ namespace GameServer
 			_data = data;
 		}
 
+		public GameData data
+		{
+			get { return _data; }
+		}
+
 		public List<Player> players
 		{
 			get { return _players; }
@@ -85,6 +90,7 @@ namespace GameServer
 				case "SHOPITEM_CONSUMEPACK": return ShopItemConsumePack(call);
 				case "SHOPITEM_REFRESH": return ShopItemRefresh(call);
 				case "SHOPITEM_UNLOCK": return ShopItemUnlock(call);
+				case "SHOPITEM_PURCHASEINAPP": return ShopItemPurchaseInApp(call);
 				case "DEBUG_LOG": return DebugLog(call);
 			}
 			throw new ServerError(HttpStatusCode.NotImplemented, "no answer for " + call.route);
@@ -172,6 +178,11 @@ namespace GameServer
 			{
 				achievements.Add(new JObject(new JProperty("achievement_id", achievement.Key), new JProperty("level", achievement.Value)));
 			}
+			JArray hiddenCollectibles = new JArray();
+			foreach (KeyValuePair<int, int> hiddenCollectible in player.hiddenCollectibles)
+			{
+				hiddenCollectibles.Add(new JObject(new JProperty("hidden_collectible_id", hiddenCollectible.Key), new JProperty("collected_at", hiddenCollectible.Value)));
+			}
 			return new JObject(
 				new JProperty("first_connection", firstConnection),
 				new JProperty("player", PlayerJson(player)),
@@ -182,6 +193,8 @@ namespace GameServer
 				new JProperty("trainings", trainings),
 				new JProperty("challenges", challenges),
 				new JProperty("visible_activities", activities),
+				new JProperty("hidden_collectible_timers", hiddenCollectibles),
+				new JProperty("hidden_collectible_reset_timestamp", now - now % 86400),
 				new JProperty("timestamp", now));
 		}
 
@@ -652,6 +665,13 @@ namespace GameServer
 						json["identifier"] = item.identifier;
 					}
 					items.Add(json);
+				}
+			}
+			foreach (ShopItem item in _data.shopItems.Values)
+			{
+				if (item.cyclic)
+				{
+					items.Add(new JObject(new JProperty("item_id", item.itemId), new JProperty("discount", item.discount)));
 				}
 			}
 			JObject answer = new JObject(
@@ -1297,5 +1317,19 @@ namespace GameServer
 		}
 
 		#endregion
+
+		// A store item paid on the platform's store: the client tells which, with the platform's transaction.
+		private JObject ShopItemPurchaseInApp(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			uint itemId = ArgUInt(call, "item_id");
+			ShopItem item;
+			if (!_data.shopItems.TryGetValue(itemId, out item) || string.IsNullOrEmpty(item.identifier) || string.IsNullOrEmpty(Arg(call, "transaction_id")))
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "item " + itemId + " not sold on the platform's store");
+			}
+			player.AddItem(itemId, 1);
+			return Currencies(player);
+		}
 	}
 }
