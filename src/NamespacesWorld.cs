@@ -43,9 +43,6 @@ namespace Prisaro.Spine.Attachment
 {
 }
 
-namespace Prisaro.Collection.Graph
-{
-}
 
 namespace Ownion.IO
 {
