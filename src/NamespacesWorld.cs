@@ -74,3 +74,7 @@ namespace Assets.Source.Event
 }
 
 
+namespace UIManager.DialogUI
+{
+}
+

@@ -19,6 +19,8 @@ using Prisaro.Model;
 using Prisaro.Type;
 using Prisaro.Type.Enum;
 using QuestTool.Scenario;
+using Prisaro.View;
+using UIManager;
 using UIManager.InputSystem;
 using UIManager.Shape;
 using UnityEngine;
@@ -140,8 +142,10 @@ namespace Prisaro.Tests
 				Add<WatchWheedleScenarioNode>(graph, WatchWheedleScenarioNode.Create());
 				Add<AndScenarioNode>(graph, AndScenarioNode.Create());
 				Add<EndScenarioNode>(graph, EndScenarioNode.Create());
+				Add<WatchPopupScenarioNode>(graph, WatchPopupScenarioNode.Create());
 				Link(graph, new[] { 0, 1, 0, 0, 0, 2, 0, 0, 0, 3, 0, 0, 3, 4, 0, 0, 3, 5, 0, 0, 0, 6, 0, 0, 0, 7, 0, 0, 0, 8, 0, 0, 0, 9, 0, 0,
-					1, 10, 0, 0, 2, 10, 0, 0, 4, 10, 0, 0, 5, 10, 1, 0, 6, 10, 2, 0, 7, 10, 0, 0, 8, 10, 0, 0, 9, 10, 0, 0, 10, 11, 0, 0 });
+					0, 12, 0, 0, 1, 10, 0, 0, 2, 10, 0, 0, 4, 10, 0, 0, 5, 10, 1, 0, 6, 10, 2, 0, 7, 10, 0, 0, 8, 10, 0, 0, 9, 10, 0, 0,
+					12, 10, 1, 0, 10, 11, 0, 0 });
 				Competition competition = new Competition();
 				competition.starTimes = new[] { 60 };
 				competition.lastTime = 45;
@@ -166,6 +170,12 @@ namespace Prisaro.Tests
 					context.dispatcher.Dispatch(new JumpEvent(JumpEvent.SET_STATE, state));
 				}
 				context.dispatcher.Dispatch(new GroomingEvent(GroomingEvent.FULLY_CLEAN, 0, 0f));
+				StandardPopup choice = new GameObject("Choice").AddComponent<StandardPopup>();
+				choice.nameId = PopUpNames.CHOICE;
+				choice.root = choice.gameObject;
+				PopupManager.instance.RegisterView(choice);
+				PopupManager.instance.PushView((int)PopUpNames.CHOICE);
+				PopupManager.instance.PopView();
 				Assert.True(host.RunUntil(() => !context.GetModel<PlayerModel>().isBraking));
 				Assert.Empty(ends);
 				context.dispatcher.Dispatch(new MVCEvent(PlayerEvent.END_WHEEDLE));
