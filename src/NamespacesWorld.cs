@@ -43,9 +43,6 @@ namespace Prisaro.Spine.Attachment
 {
 }
 
-namespace Prisaro.Collection.Graph
-{
-}
 
 namespace Ownion.IO
 {
@@ -76,7 +73,8 @@ namespace Assets.Source.Event
 {
 }
 
-namespace Assets.Source.AiScript
+
+namespace UIManager.DialogUI
 {
 }
 
