@@ -5,6 +5,7 @@ using Ownion.Model;
 using System.Threading;
 using GameServer;
 using Prisaro.Context;
+using Prisaro.Controller;
 using Prisaro.Mediator;
 using Prisaro.Model;
 using Prisaro.Service;
@@ -83,6 +84,10 @@ namespace Prisaro.Example
 					}
 				}
 				root.SetActive(true);
+			}
+			else if (scene.name == VisitingPaddockController.VISITING_PADDOCK_SCENE)
+			{
+				new GameObject(scene.name).AddComponent<VisitingPaddockContext>();
 			}
 			else if (scene.name == "UIScene")
 			{

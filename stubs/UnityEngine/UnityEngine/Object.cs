@@ -48,6 +48,10 @@ namespace UnityEngine
 				}
 			}
 			ActivateHierarchy(source, copies);
+			if (source.asset)
+			{
+				((GameObject)copies[source]).SetActive(true);
+			}
 			return (T)copies[original];
 		}
 
@@ -82,7 +86,7 @@ namespace UnityEngine
 				bool engine = type.Assembly == typeof(Object).Assembly;
 				foreach (System.Reflection.FieldInfo field in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
 				{
-					if (!engine && !field.IsPublic && !field.IsDefined(typeof(SerializeField), false))
+					if (!engine && !GameObject.IsSerialized(field))
 					{
 						continue;
 					}
