@@ -7,9 +7,11 @@ using Ownion.Event;
 using Prisaro.Context;
 using Prisaro.Event;
 using Prisaro.Mediator;
+using Prisaro.Mediator.Player;
 using Prisaro.Model;
 using Prisaro.Type;
 using Prisaro.Type.Enum;
+using Prisaro.View;
 using UIManager.InputSystem;
 using UnityEngine;
 using UnityEngine.UI;
@@ -268,6 +270,40 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new JumpEvent(JumpEvent.SET_STATE, PlayerJumpStateEnum.NONE, 1f));
 				context.dispatcher.Dispatch(new MVCEvent(PlayerEvent.START_BRAKE));
 				Assert.True(player.isBraking);
+			}
+		}
+
+		[Fact]
+		public void TheReinsHangFromTheRidersHandsAndTheHorsesNeckAndHeadAndFollowTheHorse()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				PlayerModel player = context.GetModel<PlayerModel>();
+				GameObject horse = player.agent.actor.gameObject;
+				string[] bones = new string[] { "BipF L Hand", "BipF R Hand", "Bip_Horse Neck1", "Bip_Horse Neck2", "Bip_Horse Head" };
+				for (int i = 0; i < bones.Length; i++)
+				{
+					GameObject bone = new GameObject(bones[i]);
+					bone.transform.SetParent(horse.transform);
+					bone.transform.localPosition = new Vector3(0f, 1.5f, 0.4f * i);
+				}
+				horse.AddComponent<GPUReinsView>();
+				ReinsMediator reins = horse.AddComponent<ReinsMediator>();
+				typeof(ReinsMediator).GetField("_reinsControlPointPrefab", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(reins, new GameObject("Reins control point"));
+				EngineLoop.Frame();
+				Assert.Equal(4, reins.LeftReinsControlPointGOs.Count);
+
+				Transform head = GameObject.Find("Bip_Horse Head").transform;
+				Vector3 start = head.position;
+				context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.ACCELERATE, true));
+				context.dispatcher.Dispatch(new MVCEvent<float>(PlayerEvent.TURN, 90f));
+				Assert.True(host.RunUntil(() => player.rotation.eulerAngles.y > 89f));
+
+				Vector3 expected = head.position + head.rotation * new Vector3(0.09f, 0.43f, 0.08f);
+				Assert.True(Vector3.Distance(start, head.position) > 0.5f);
+				Assert.True(Vector3.Distance(expected, reins.LeftReinsControlPointGOs[3].transform.position) < 0.001f);
+				Assert.Equal("ReinsControlPoint_R_3", reins.RightReinsControlPointGOs[3].name);
 			}
 		}
 	}
