@@ -245,5 +245,48 @@ namespace Prisaro.Tests
 				Assert.True(host.RunUntil(() => application.applicationState == ApplicationState.IN_GAME));
 			}
 		}
+		[Fact]
+		public void AtTheMapsStartPlacesGetTheirAgentsOrMarkersAndReachingAnExitLoadsItsMap()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				MapModel map = context.GetModel<MapModel>();
+				PlayerModel player = context.GetModel<PlayerModel>();
+				ActivityModel activities = context.GetDuplicate<ActivityModel>(map.sceneId);
+				QuestTool.Map.WorldMap current = map.CurrentMapGraphNode().Content;
+				QuestTool.Map.CustomPlace lookout = new QuestTool.Map.CustomPlace();
+				lookout.placeId = 2;
+				lookout.marker = current.spawnMarker;
+				lookout.position = current.spawnPosition + new Vector3(0f, 0f, 60f);
+				current.customPlaces.Add(lookout);
+				QuestTool.Map.Access exit = new QuestTool.Map.Access();
+				exit.map = 1 - map.sceneId;
+				exit.marker = current.spawnMarker;
+				exit.position = current.spawnPosition + new Vector3(200f, 0f, 0f);
+				QuestTool.Map.Access entry = new QuestTool.Map.Access();
+				entry.map = map.sceneId;
+				Avocadow.Collections.GraphNode<QuestTool.Map.WorldMap> next = map.GetMapGraphNodeFromSceneId(exit.map);
+				map.mapGraph.BindNodes(map.CurrentMapGraphNode(), next, 0, new Prisaro.Collection.Graph.MapEdgeConnection(exit, entry));
+				Animator transition = new GameObject("Transition").AddComponent<Animator>();
+				transition.NameState("Play", "Base Layer.TransitionIn");
+				context.GetModel<UIModel>().animatedUICollection[AnimatedUIEnum.TRANSITION_SCREEN] = transition;
+				int agents = player.environment.agents.Count;
+
+				Show(View<AccessManagerMediator>("Access manager"));
+				Assert.Equal(agents + 3, player.environment.agents.Count);
+
+				player.agent.actor.gameObject.transform.position = current.spawnPosition;
+				Assert.True(host.RunUntil(() => activities.visibleActivity.Contains(ActivityVisibilityOffsetEnum.PADDOCK + map.sceneId)));
+				Assert.DoesNotContain(ActivityVisibilityOffsetEnum.CUSTOM_PLACE + map.sceneId * 1000 + 2, activities.visibleActivity);
+				player.agent.actor.gameObject.transform.position = lookout.position;
+				Assert.True(host.RunUntil(() => activities.visibleActivity.Contains(ActivityVisibilityOffsetEnum.CUSTOM_PLACE + map.sceneId * 1000 + 2)));
+
+				MainContext first = host.mainContext;
+				player.agent.actor.gameObject.transform.position = exit.position;
+				Assert.True(host.RunUntil(() => host.mainContext != first));
+				Assert.Equal((MapEnum)exit.map, host.mainContext.sceneId);
+			}
+		}
 	}
 }

@@ -23,6 +23,9 @@ namespace Prisaro.Model
 		private Dictionary<int, Vector3> _markerIdToWorldPosition = new Dictionary<int, Vector3>();
 		private Dictionary<int, Agent> _cutScene = new Dictionary<int, Agent>();
 		private Terrain _terrain;
+		private Vector3 _nextLoadingPosition;
+		private Quaternion _nextLoadingRotation = Quaternion.identity;
+		private WorldMap _nextLoadingMap;
 
 		public static readonly Dictionary<MapEnum, string> MAP_NAMES = new Dictionary<MapEnum, string>()
 		{
@@ -109,6 +112,17 @@ namespace Prisaro.Model
 		{
 			get { return _cutSceneRawData; }
 			set { _cutSceneRawData = value; }
+		}
+
+		public void ForceNextLoadingLocation(Vector3 position, Quaternion rotation)
+		{
+			_nextLoadingPosition = position;
+			_nextLoadingRotation = rotation;
+		}
+
+		public void ForceNextLoadingMap(WorldMap map)
+		{
+			_nextLoadingMap = map;
 		}
 	}
 }

@@ -10,7 +10,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Animator : Behaviour
+	public partial class Animator : Behaviour
 	{
 		private const string LAYER = "Base Layer.";
 		private const string STATE = "State";
@@ -67,7 +67,7 @@ namespace UnityEngine
 			_triggers.Clear();
 			foreach (string trigger in triggers)
 			{
-				AnimatorStateInfo state = new AnimatorStateInfo(LAYER + trigger + STATE);
+				AnimatorStateInfo state = new AnimatorStateInfo(StateOf(trigger, LAYER + trigger + STATE));
 				foreach (StateMachineBehaviour behaviour in _behaviours.ToArray())
 				{
 					behaviour.OnStateEnter(this, state, 0);

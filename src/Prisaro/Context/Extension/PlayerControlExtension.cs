@@ -94,6 +94,7 @@ namespace Prisaro.Context.Extension
 			agent.AddModule(new NavigationModule());
 			agent.AddModule(animation);
 			agent.AddModule(new VisionModule(vision));
+			agent.AddModule(new ActivationModule(new Activation()));
 			new Environment().AddAgent(agent);
 
 			dispatcher.Dispatch(new MVCEvent<Agent>(PlayerEvent.SET_AGENT, agent));

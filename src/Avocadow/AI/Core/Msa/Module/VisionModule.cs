@@ -69,6 +69,11 @@ namespace Avocadow.AI.Core.Msa.Module
 			return _onSight.TryGetValue(agentId, out onSight) && onSight.HasCallback(callback);
 		}
 
+		public int IsOnSight(Agent agent)
+		{
+			return _nearAgentsId.IndexOf(agent.id);
+		}
+
 		public void UnbindOnSight(uint agentId, Action<Agent> callback)
 		{
 			Signal<Agent> onSight;
