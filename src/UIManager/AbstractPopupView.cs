@@ -11,13 +11,16 @@ namespace UIManager
 		public GameObject root;
 		public Button validationButton;
 		public Button cancelButton;
+		public Button shareButton;
 
 		private readonly Dictionary<string, Text> _texts = new Dictionary<string, Text>();
+		private CloseSourceEnum _lastCloseSource;
 
 		#region Signals
 		private readonly Signal<int> _validateSignal = new Signal<int>();
 		private readonly Signal<int> _cancelSignal = new Signal<int>();
 		private readonly Signal<int> _hideSignal = new Signal<int>();
+		private readonly Signal<int> _shareSignal = new Signal<int>();
 
 		public Signal<int> validateSignal
 		{
@@ -33,7 +36,17 @@ namespace UIManager
 		{
 			get { return _hideSignal; }
 		}
+
+		public Signal<int> shareSignal
+		{
+			get { return _shareSignal; }
+		}
 		#endregion
+
+		public CloseSourceEnum lastCloseSource
+		{
+			get { return _lastCloseSource; }
+		}
 
 		public abstract int GetId();
 
@@ -53,6 +66,10 @@ namespace UIManager
 			if (cancelButton != null)
 			{
 				cancelButton.onClick.AddListener(CancelClickHandler);
+			}
+			if (shareButton != null)
+			{
+				shareButton.onClick.AddListener(ShareClickHandler);
 			}
 		}
 
@@ -85,6 +102,7 @@ namespace UIManager
 
 		public virtual void Show()
 		{
+			_lastCloseSource = CloseSourceEnum.None;
 			root.SetActive(true);
 		}
 
@@ -95,16 +113,24 @@ namespace UIManager
 			_validateSignal.Dispose();
 			_cancelSignal.Dispose();
 			_hideSignal.Dispose();
+			_shareSignal.Dispose();
 		}
 
 		private void ValidationClickHandler()
 		{
+			_lastCloseSource = CloseSourceEnum.Button;
 			_validateSignal.Execute(GetId());
 		}
 
 		private void CancelClickHandler()
 		{
+			_lastCloseSource = CloseSourceEnum.Button;
 			_cancelSignal.Execute(GetId());
+		}
+
+		private void ShareClickHandler()
+		{
+			_shareSignal.Execute(GetId());
 		}
 	}
 }

@@ -75,6 +75,11 @@ namespace UIManager
 			return view;
 		}
 
+		public AbstractPopupView PushView(uint id)
+		{
+			return PushView((int)id);
+		}
+
 		public AbstractPopupView PopView()
 		{
 			AbstractPopupView view = GetCurrentView();

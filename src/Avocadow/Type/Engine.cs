@@ -11,6 +11,8 @@ namespace Avocadow.Type
 		private float _deccelerationFactor = 1f;
 		private float _stopFactor = 1f;
 		private bool _forceMapActorTransform;
+		private bool _deepSync;
+		private int _syncDeltaPosition;
 
 		public float speed
 		{
@@ -64,6 +66,18 @@ namespace Avocadow.Type
 		{
 			get { return _stopFactor; }
 			set { _stopFactor = value; }
+		}
+
+		public bool deepSync
+		{
+			get { return _deepSync; }
+			set { _deepSync = value; }
+		}
+
+		public int syncDeltaPosition
+		{
+			get { return _syncDeltaPosition; }
+			set { _syncDeltaPosition = value; }
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using QuestTool.Quest.PersonalityStamp;
 using Assets.Source.Type.Quest.Contextual;
 using System.Collections.Generic;
 using Ownion.Model;
@@ -10,6 +11,7 @@ namespace Prisaro.Model
 {
 	public class QuestModel : AbstractStateModel
 	{
+		private PersonalityStampQuest _stampQuestActive;
 		private List<int> _challengeThresholds = new List<int>();
 		private Dictionary<int, AbstractChallenge> _challengeIdToChallenge = new Dictionary<int, AbstractChallenge>();
 		private bool _challengeLoaded;
@@ -108,6 +110,12 @@ namespace Prisaro.Model
 		{
 			get { return _contextualQuestLoaded; }
 			set { _contextualQuestLoaded = value; }
+		}
+
+		public PersonalityStampQuest stampQuestActive
+		{
+			get { return _stampQuestActive; }
+			set { _stampQuestActive = value; }
 		}
 	}
 }

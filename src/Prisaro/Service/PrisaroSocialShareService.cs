@@ -12,6 +12,16 @@ namespace Prisaro.Service
 			Share(ShareType.CHALLENGE);
 		}
 
+		public void ShareMainQuestSucceed()
+		{
+			Share(ShareType.QUEST);
+		}
+
+		public void SharePersonalityQuestSucceed(Horse horse)
+		{
+			Share(ShareType.PERSONALITY);
+		}
+
 		private void Share(ShareType shareType)
 		{
 			GetService<MSDKSocialShareService>().stopSharing.Execute(new ShareResponse(false, shareType));

@@ -13,17 +13,15 @@ using UnityEngine.UI;
 
 namespace Prisaro.View
 {
-	public class ChallengePopupView : StandardPopup
+	public class ChallengePopupView : NavigationPopup
 	{
 		public SkipTimerButton skipButton;
 		public Button leaderboardButton;
-		public Button shareButton;
 		public QuestRequirementsView questRequirementsView;
 		public RewardView reward;
 
 		private Timer _timer;
 		private readonly Signal<bool> _showLeaderboard = new Signal<bool>();
-		private readonly Signal<int> _shareSignal = new Signal<int>();
 		private Dictionary<string, string> _parameters = new Dictionary<string, string>();
 
 		public Timer timer
@@ -36,11 +34,6 @@ namespace Prisaro.View
 		{
 			get { return _showLeaderboard; }
 		}
-
-		public Signal<int> shareSignal
-		{
-			get { return _shareSignal; }
-		}
 		#endregion
 
 		public override void Start()
@@ -50,10 +43,6 @@ namespace Prisaro.View
 			if (leaderboardButton != null)
 			{
 				leaderboardButton.onClick.AddListener(LeaderboardClickHandler);
-			}
-			if (shareButton != null)
-			{
-				shareButton.onClick.AddListener(ShareClickHandler);
 			}
 		}
 
@@ -79,7 +68,7 @@ namespace Prisaro.View
 			}
 			UpdateText("LastScore", challenge.lastScore.ToString());
 			UpdateText("BestScore", challenge.currentBestScore.ToString());
-			UpdateText("TeleportCost", navigationModel.teleportSoftCurrenyCost.ToString());
+			FillPopup(navigationModel);
 
 			if (GetId() == (int)PopUpNames.START_CHALLENGE)
 			{
@@ -106,17 +95,11 @@ namespace Prisaro.View
 
 			skipButton.clicked.Dispose();
 			_showLeaderboard.Dispose();
-			_shareSignal.Dispose();
 		}
 
 		private void LeaderboardClickHandler()
 		{
 			_showLeaderboard.Execute(true);
-		}
-
-		private void ShareClickHandler()
-		{
-			_shareSignal.Execute(GetId());
 		}
 	}
 }

@@ -312,7 +312,7 @@ namespace Prisaro.Mediator
 
 		private void UnbindCurrentTouchModule()
 		{
-			UniqueButtonManager.instance.HideUniqueButton((uint)UniqueButtonState.TALK);
+			UniqueButtonManager.instance.HideUniqueButton((uint)UniqueButtonId.TALK);
 
 			if (_touchModule != null && _touchModule.enterClickZone.HasCallback(EnterClickZoneHandler))
 			{
@@ -344,7 +344,7 @@ namespace Prisaro.Mediator
 
 		private void EnterClickZoneHandler(TouchModule touchModule)
 		{
-			UnityEngine.UI.Button talkButton = UniqueButtonManager.instance.ShowUniqueButton((uint)UniqueButtonState.TALK);
+			UnityEngine.UI.Button talkButton = UniqueButtonManager.instance.ShowUniqueButton((uint)UniqueButtonId.TALK);
 
 			talkButton.onClick.RemoveAllListeners();
 			talkButton.onClick.AddListener(TalkButtonClickHandler);
@@ -352,7 +352,7 @@ namespace Prisaro.Mediator
 
 		private void ExitClickZoneHandler(TouchModule touchModule)
 		{
-			UniqueButtonManager.instance.HideUniqueButton((uint)UniqueButtonState.TALK);
+			UniqueButtonManager.instance.HideUniqueButton((uint)UniqueButtonId.TALK);
 		}
 
 		private void TalkButtonClickHandler()
@@ -364,7 +364,7 @@ namespace Prisaro.Mediator
 		{		
 			_currentQuest.state = QuestState.PRE_RUNNING;
 			_exclaMark.SetActive(false);
-			UniqueButtonManager.instance.HideUniqueButton((uint)UniqueButtonState.TALK);
+			UniqueButtonManager.instance.HideUniqueButton((uint)UniqueButtonId.TALK);
 			UnbindCurrentTouchModule();
 
 			if (_currentQuest.requirements.IsHorseFitRequirements(_playerModel.currentHorse))

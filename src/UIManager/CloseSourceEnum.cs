@@ -1,0 +1,8 @@
+namespace UIManager
+{
+	public enum CloseSourceEnum
+	{
+		None,
+		Button
+	}
+}
