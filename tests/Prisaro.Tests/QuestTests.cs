@@ -4,6 +4,9 @@ using Assets.Source;
 using Assets.Source.Asset;
 using Assets.Source.Mediator.GUI.Tutorial;
 using Assets.Source.Service;
+using Assets.Source.Type.Enum.Quest;
+using Assets.Source.View.Popup.Components;
+using Assets.Source.View.RewardGroup;
 using Assets.Source.Type.Enum;
 using QuestTool.Scenario;
 using Avocadow.Collections;
@@ -286,6 +289,71 @@ namespace Prisaro.Tests
 				player.agent.actor.gameObject.transform.position = exit.position;
 				Assert.True(host.RunUntil(() => host.mainContext != first));
 				Assert.Equal((MapEnum)exit.map, host.mainContext.sceneId);
+			}
+		}
+		[Fact]
+		public void TheMainQuestsPopupShowsItsRequirementsAndRewardsAndStartingItRunsItsScenario()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
+				StoryQuest quest = MainQuest(1, QuestState.WAITING);
+				quest.uid = 1;
+				quest.mapId = (int)context.sceneId;
+				quest.popups = (int)(QuestPopupsState.BEFORE | QuestPopupsState.END);
+				quest.questGiver = new QuestGiver(NPCEnum.AGREA, NPCStateEnum.WITH_USER);
+				quest.marker = "Markers/Paddock";
+				quest.requirements = new StatRequirements(0, 0, 0);
+				quest.texts["Title"] = "The lost foal";
+				quest.softCurrencyRewards.Add(50);
+				quest.hardCurrencyRewards.Add(2);
+				quest.itemsIdRewards.Add(-1);
+				quest.itemRewards.Add(null);
+				quest.preScenario = Scenario(EndScenarioNode.Create());
+				quest.scenario = Scenario(EndScenarioNode.Create());
+				quest.postScenario = Scenario(EndScenarioNode.Create());
+				context.GetDuplicate<QuestModel>((int)context.sceneId).mainQuestActive = quest;
+				NPCLibrary npcs = new NPCLibrary();
+				NPC agrea = new NPC();
+				agrea.npcPrefabPath = "Prefabs/NPC/Walker";
+				npcs.npcs.Add(agrea);
+				StoryQuestPopup start = Popup<StoryQuestPopup>(PopUpNames.START_QUEST, "Title");
+				start.questRequirementsView = Part<QuestRequirementsView>("Requirements", start.gameObject);
+				start.questRequirementsView.jumpValue = Label("Jump");
+				start.questRequirementsView.speedValue = Label("Speed");
+				start.questRequirementsView.staminaValue = Label("Stamina");
+				start.questRequirementsView.stampsValue = Label("Stamps");
+				start.trainButton = Part<Button>("Train", start.gameObject);
+				StoryQuestPopup end = Popup<StoryQuestPopup>(PopUpNames.FINISH_QUEST, "Title");
+				end.reward = Part<RewardView>("Reward", end.gameObject);
+				end.reward.softCurrencyText = Label("Soft");
+				end.reward.hardCurrencyText = Label("Hard");
+				end.reward.itemImage = Part<Image>("Item", end.gameObject);
+				EngineLoop.Frame();
+				GameServer.Player player = host.server.game.players[0];
+				int softCurrency = player.softCurrency;
+
+				Button talk = new GameObject("Talk").AddComponent<Button>();
+				talk.gameObject.SetActive(false);
+				UniqueButtonManager.instance.AddUniqueButton((uint)UniqueButtonId.TALK, talk);
+				MainQuestMediator mediator = View<MainQuestMediator>("Main quest");
+				mediator.npcLibrary = npcs;
+				mediator.exclaMarkTemplate = new GameObject("Exclamation mark");
+				Show(mediator);
+				Assert.True(host.RunUntil(() => talk.gameObject.activeSelf));
+				talk.onClick.Invoke();
+				host.RunUntil(() => PopupManager.instance.GetCurrentView() == start);
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
+				Assert.Equal("0", start.questRequirementsView.jumpValue.text);
+				Assert.True(start.validationButton.gameObject.activeSelf);
+				Assert.False(start.trainButton.gameObject.activeSelf);
+
+				start.validationButton.onClick.Invoke();
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == end));
+				Assert.Equal(QuestState.SUCCESS, quest.state);
+				Assert.Equal("50", end.reward.softCurrencyText.text);
+				Assert.Equal("2", end.reward.hardCurrencyText.text);
 			}
 		}
 	}

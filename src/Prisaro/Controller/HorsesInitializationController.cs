@@ -45,6 +45,10 @@ namespace Prisaro.Controller
 				}
 			}
 			_horsesModel.Initialize(horses, (uint)_userModel.activeHorseId);
+			if (ModelExists<PlayerModel>())
+			{
+				GetModel<PlayerModel>().currentHorse = _horsesModel.GetCurrentHorse();
+			}
 		}
 	}
 }
