@@ -356,5 +356,170 @@ namespace Prisaro.Tests
 				Assert.Equal("2", end.reward.hardCurrencyText.text);
 			}
 		}
+
+		[Fact]
+		public void EachReminderPartShowsWhatItRemindsOfAndTheResetPartReloadsTheMap()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
+				QuestSpriteLibrary sprites = new QuestSpriteLibrary();
+				ChallengeSprite challengeSprite = new ChallengeSprite();
+				challengeSprite.challengeType = QuestType.NONE;
+				sprites.challengeSprites.Add(challengeSprite);
+				PSSprite stampSprite = new PSSprite();
+				stampSprite.traduction = Tuple("Shallow water");
+				sprites.psSprites.Add(stampSprite);
+
+				ReminderGUIMediator reminder = View<ReminderGUIMediator>("Reminder");
+				reminder.gameObject.AddComponent<RectTransform>();
+				reminder._arrowOnButton = Part<Button>("Arrow on", reminder.gameObject);
+				reminder._arrowOffButton = Part<Button>("Arrow off", reminder.gameObject);
+				reminder.openReminderButton = Part<RectTransform>("Open", reminder.gameObject);
+				reminder.closeReminderButton = Part<RectTransform>("Close", reminder.gameObject);
+				reminder.endOfStoryReminderPart = new GameObject("End of story");
+				reminder.buttonReminderPart = Part<ButtonReminderPartMediator>("Buttons", reminder.gameObject);
+				reminder.closeStoryReminderPart = Part<CloseStoryReminderPartMediator>("Close story", reminder.gameObject);
+				reminder.challengeReminderPart = Part<ChallengeReminderPartMediator>("Challenge", reminder.gameObject);
+				reminder.challengeReminderPart.questTitle = Label("Challenge title");
+				reminder.challengeReminderPart.icon = Part<Image>("Challenge icon", reminder.gameObject);
+				reminder.challengeReminderPart.questSpriteLibrary = sprites;
+				reminder.personnalityReminderPart = Part<PersonnalityStampReminderPartMediator>("Stamp", reminder.gameObject);
+				reminder.personnalityReminderPart.questTitle = Label("Stamp title");
+				reminder.personnalityReminderPart.icon = Part<Image>("Stamp icon", reminder.gameObject);
+				reminder.personnalityReminderPart.questSpriteLibrary = sprites;
+				reminder.guideReminderPart = Part<GuideReminderPartMediator>("Guide", reminder.gameObject);
+				reminder.guideReminderPart.questTitle = Label("Guide title");
+				reminder.guideReminderPart.icon = Part<Image>("Guide icon", reminder.gameObject);
+				reminder.guideReminderPart.questSpriteLibrary = sprites;
+				reminder.runningStoryReminderPart = Part<OpenRunningStoryReminderPartMediator>("Running story", reminder.gameObject);
+				reminder.runningStoryReminderPart.title = Label("Running story title");
+				reminder.runningStoryReminderPart.objectivesListContainer = new GameObject("Objectives");
+				reminder.runningStoryReminderPart.prefabText = Label("Objective").gameObject;
+				SetSerialized(reminder.runningStoryReminderPart, "_horizontalLayout", new GameObject("Layout").AddComponent<HorizontalLayoutGroup>());
+				OpenStoryReminderPartMediator story = Part<OpenStoryReminderPartMediator>("Story", reminder.gameObject);
+				reminder.storyReminderPart = story;
+				story.title = Label("Story title");
+				story.jumpValue = Label("Jump");
+				story.speedValue = Label("Speed");
+				story.staminaValue = Label("Stamina");
+				story.jumpLayout = new GameObject("Jump layout");
+				story.jumpLayout.transform.SetParent(new GameObject("Requirements").transform);
+				story.speedLayout = new GameObject("Speed layout");
+				story.staminaLayout = new GameObject("Stamina layout");
+				story.spriteLibrary = sprites;
+				story.StoryReminderPSLayoutPrefab = Part<PSRequirementsView>("Stamp requirement", reminder.gameObject);
+				story.StoryReminderPSLayoutPrefab.psIcon = Part<Image>("Stamp requirement icon", story.StoryReminderPSLayoutPrefab.gameObject);
+				story.StoryReminderPSLayoutPrefab.psTitle = Part<Text>("Stamp requirement title", story.StoryReminderPSLayoutPrefab.gameObject);
+				Show(reminder);
+				NavigationModel navigation = context.GetModel<NavigationModel>();
+
+				Challenge challenge = new Challenge();
+				challenge.texts["Objective"] = "Catch the rabbit";
+				navigation.AddObjective(Objective(ObjectiveType.CHALLENGE, challenge), true);
+				Assert.True(reminder.challengeReminderPart.gameObject.activeSelf);
+				Assert.Equal("Catch the rabbit", reminder.challengeReminderPart.questTitle.text);
+
+				QuestTool.Quest.PersonalityStamp.PersonalityStampQuest stampQuest = new QuestTool.Quest.PersonalityStamp.PersonalityStampQuest();
+				stampQuest.stamp = PersonalityStampEnum.SHALLOW_WATER;
+				stampQuest.texts["Objective"] = "Cross the ford";
+				navigation.AddObjective(Objective(ObjectiveType.PERSONNALITY_STAMPS, stampQuest), true);
+				Assert.False(reminder.challengeReminderPart.gameObject.activeSelf);
+				Assert.Equal("Cross the ford", reminder.personnalityReminderPart.questTitle.text);
+
+				challenge.texts["Title"] = "Rabbit chase";
+				navigation.AddObjective(Objective(ObjectiveType.GUIDE, challenge), true);
+				Assert.True(reminder.guideReminderPart.gameObject.activeSelf);
+				Assert.Equal("Rabbit chase", reminder.guideReminderPart.questTitle.text);
+
+				StoryQuest quest = MainQuest(4, QuestState.RUNNING);
+				quest.texts["Title"] = "The lost foal";
+				quest.requirements = new StatRequirements(2, 0, 1);
+				quest.requirePSMask = (int)PersonalityStampEnum.SHALLOW_WATER;
+				quest.reminderObjectives.Add("Find the foal");
+				quest.reminderObjectives.Add("Bring it home");
+				quest.objectivesCompleted = 1;
+				navigation.AddObjective(Objective(ObjectiveType.STORY_QUEST, quest), true);
+				Text[] objectives = reminder.runningStoryReminderPart.objectivesListContainer.transform.GetComponentsInChildren<Text>(true);
+				Assert.Equal(new[] { "Find the foal", "Bring it home" }, System.Array.ConvertAll(objectives, t => t.text));
+				Assert.Equal(reminder.runningStoryReminderPart.objectiveColorCompleted, objectives[0].color);
+				Assert.Equal(reminder.runningStoryReminderPart.objectiveColorDefault, objectives[1].color);
+				Assert.Equal("2", story.jumpValue.text);
+				Assert.Equal(story.requirementColorWrong, story.jumpValue.color);
+				Assert.True(story.jumpLayout.activeSelf);
+				Assert.False(story.speedLayout.activeSelf);
+				Assert.Equal("Shallow water", story.jumpLayout.transform.parent.GetComponentsInChildren<PSRequirementsView>(true)[0].psTitle.text);
+
+				ResetMediator reset = Show(View<ResetMediator>("Reset"));
+				MainContext first = host.mainContext;
+				reset.ReloadScene();
+				Assert.True(host.RunUntil(() => host.mainContext != first));
+				Assert.Equal(first.gameObject.name, host.mainContext.gameObject.name);
+			}
+		}
+
+		[Fact]
+		public void ADialogIsShownLineByLineAndClosed()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				context.GetModel<UserModel>().playerName = "Ada";
+				DialogModel dialogs = context.GetModel<DialogModel>();
+				DialogActor actor = new DialogActor();
+				actor.id = 1;
+				actor.localizedNameId = "Agrea";
+				actor.facialExpressions.Add(new FacialExpression());
+				dialogs.SetActors(new List<DialogActor>(new[] { actor }));
+				Dialog dialog = new Dialog();
+				dialog.uid = 5;
+				foreach (string text in new[] { "Hello {:playerName}", "Follow me" })
+				{
+					DialogLine line = new DialogLine();
+					line.actorId = 1;
+					line.localizedTextId = text;
+					line.stringVars = new List<string>(new[] { "{:playerName}" });
+					dialog.lines.Add(line);
+				}
+				Dictionary<uint, Dialog> file = new Dictionary<uint, Dialog>();
+				file[dialog.uid] = dialog;
+				dialogs.AddDialogFile("Intro", file);
+
+				DialogUIMediator ui = View<DialogUIMediator>("Dialog");
+				Animator animator = Part<Animator>("Animator", ui.gameObject);
+				Image background = Part<Image>("Background", animator.gameObject);
+				Text actorText = Part<Text>("Actor", background.gameObject);
+				Text dialogText = Part<Text>("Text", background.gameObject);
+				Button next = Part<Button>("Next", background.gameObject);
+				SetSerialized(ui, "_npcLibrary", new NPCLibrary());
+				SetSerialized(ui, "_dialogAnimator", animator);
+				SetSerialized(ui, "_characterImage", Part<Image>("Character", animator.gameObject));
+				SetSerialized(ui, "_dialogBoxBackground", background);
+				SetSerialized(ui, "_dialogBoxVerticalLayout", background.gameObject.AddComponent<VerticalLayoutGroup>());
+				SetSerialized(ui, "_actorTextRoot", actorText.gameObject);
+				SetSerialized(ui, "_dialogTextRoot", dialogText.gameObject);
+				SetSerialized(ui, "_nextButton", next);
+				SetSerialized(ui, "_dialogCanvas", ui.gameObject.AddComponent<Canvas>());
+				next.onClick.AddListener(ui.OnNextTouched);
+				Show(ui);
+				List<uint> ended = new List<uint>();
+				dialogs.dialogEnded.Bind(ended.Add);
+
+				context.dispatcher.Dispatch(new DialogEvent(DialogEvent.START_DIALOG, "Intro", 5, true));
+				Assert.True(background.gameObject.activeSelf);
+				Assert.Equal("Agrea", actorText.text);
+				Assert.Equal("Hello Ada", dialogText.text);
+				Assert.True(next.interactable);
+
+				next.onClick.Invoke();
+				Assert.Equal("Follow me", dialogText.text);
+				next.onClick.Invoke();
+				EngineLoop.Frame();
+
+				Assert.Equal(new uint[] { 5 }, ended);
+				Assert.False(background.gameObject.activeSelf);
+			}
+		}
 	}
 }

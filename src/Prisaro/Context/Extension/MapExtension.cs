@@ -13,11 +13,15 @@ namespace Prisaro.Context.Extension
 		{
 			BindModel<MapModel>();
 			BindModel<HiddenCollectibleModel>();
+			BindModel<PuzzlePieceModel>();
 		}
 
 		public override void BindExtensionControllers()
 		{
 			BindController<InitializeHiddenCollectibleController>(InitHiddenCollectibleEvent.INIT);
+			BindController<InitializePuzzlePiecesController>(UserInfoEvent.INIT_USER);
+			BindController<CollectPuzzlePieceController>(CollectPuzzlePieceEvent.COLLECT_PIECE);
+			BindController<CollectPuzzleTreasureController>(CollectPuzzlePieceEvent.COLLECT_TREASURE);
 			BindController<InitializeMapController>(MapEvent.INITIALIZE);
 			BindController<MarkerController>(MapEvent.CREATE_MARKER);
 			BindController<MarkerController>(MapEvent.UPDATE_MARKER);

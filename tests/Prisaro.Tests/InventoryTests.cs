@@ -1,0 +1,472 @@
+using System.Collections.Generic;
+using System.Reflection;
+using Newtonsoft.Json.Linq;
+using Ownion.Event;
+using Prisaro.Context;
+using Prisaro.Controller;
+using Prisaro.Event;
+using Prisaro.Mediator;
+using Prisaro.Mediator.Customization;
+using Prisaro.Model;
+using Prisaro.Type;
+using Prisaro.Type.Enum;
+using Prisaro.View;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Prisaro.Tests
+{
+	[Collection("Engine")]
+	public class InventoryTests
+	{
+		private CustomizationContext _customizationContext;
+
+		private static GameServer.Player Give(GameHost host, GameServer.ItemOwner owner, params uint[] itemIds)
+		{
+			GameServer.Player player = host.server.game.players.Count > 0 ? host.server.game.players[0] : host.CreatePlayer();
+			foreach (uint itemId in itemIds)
+			{
+				host.server.game.data.items[itemId] = new GameServer.ItemData(owner, 0);
+				player.items[itemId] = 1;
+			}
+			return player;
+		}
+
+		private static GameServer.Player WearingHats(GameHost host)
+		{
+			GameServer.Player player = Give(host, GameServer.ItemOwner.RIDER, 4001, 4002);
+			Give(host, GameServer.ItemOwner.HORSE, 5001, 5002);
+			player.riderItems.Add(4001);
+			return player;
+		}
+
+		private static void Set(object target, string field, object value)
+		{
+			for (System.Type type = target.GetType(); type != null; type = type.BaseType)
+			{
+				FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				if (info != null)
+				{
+					info.SetValue(target, value);
+					return;
+				}
+			}
+		}
+
+		private static T Part<T>(GameObject parent, string name) where T : Component, new()
+		{
+			GameObject go = new GameObject(name);
+			go.transform.SetParent(parent.transform);
+			return go.AddComponent<T>();
+		}
+
+		private static T Mediator<T>(GameObject parent, params System.Type[] parts) where T : Component
+		{
+			GameObject go = new GameObject(typeof(T).Name);
+			go.SetActive(false);
+			if (parent != null)
+			{
+				go.transform.SetParent(parent.transform);
+			}
+			foreach (System.Type part in parts)
+			{
+				go.AddComponent(part);
+			}
+			return (T)go.AddComponent(typeof(T));
+		}
+
+		// The inventory as the customization scene holds it: its tabs, and its item panel whose item views carry
+		// the equip mediator.
+		private static InventoryItemPanelMediator Inventory(MainContext context, GameObject root)
+		{
+			Camera camera = new GameObject("PaddockCamera").AddComponent<Camera>();
+			context.GetModel<CameraModel>().RegisterCamera(UniqueCameraId.PADDOCK, camera);
+			InventoryUIMediator inventory = Mediator<InventoryUIMediator>(null);
+			Set(inventory, "_previewContainerGO", new GameObject("Preview"));
+			ItemTabHandlerMediator tabs = Mediator<ItemTabHandlerMediator>(inventory.gameObject, typeof(ToggleGroup));
+			foreach (InventoryUIMainState state in new[] { InventoryUIMainState.RIDER_ITEM_TAB, InventoryUIMainState.HORSE_ITEM_TAB })
+			{
+				ItemTabMediator tab = Mediator<ItemTabMediator>(tabs.gameObject, typeof(Image), typeof(Toggle));
+				tab.mainState = state;
+				Part<Text>(tab.gameObject, "Label");
+				tab.gameObject.SetActive(true);
+			}
+			GameObject prefab = Prefab(typeof(InventoryItemUI));
+			prefab.AddComponent<EquipItemMediator>();
+			Panel(Mediator<InventoryItemPanelMediator>(inventory.gameObject), prefab);
+			inventory.transform.SetParent(root.transform);
+			inventory.gameObject.SetActive(true);
+			EngineLoop.Frame();
+			return inventory.GetComponentsInChildren<InventoryItemPanelMediator>(true)[0];
+		}
+
+		// An item panel's serialized parts as the scene holds them: its item prefab, its page prefab and roots.
+		private static void Panel(AbstractItemPanelMediator panel, GameObject prefab)
+		{
+			GameObject page = new GameObject("Page");
+			page.AddComponent<Toggle>();
+			page.SetActive(false);
+			Set(panel, "_itemMaxCount", 6);
+			Set(panel, "_itemPrefabGO", prefab);
+			Set(panel, "_pagePrefabGO", page);
+			Set(panel, "_itemRootGO", new GameObject("Items"));
+			GameObject pages = new GameObject("Pages");
+			pages.AddComponent<ToggleGroup>();
+			Set(panel, "_pageRootGO", pages);
+		}
+
+		// A view's prefab: the view, and below it a game object for each of its public parts, filled the same way.
+		private static GameObject Prefab(System.Type view)
+		{
+			GameObject prefab = new GameObject(view.Name);
+			prefab.SetActive(false);
+			Parts(prefab.AddComponent(view));
+			return prefab;
+		}
+
+		private static void Parts(Component view)
+		{
+			foreach (FieldInfo field in view.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+			{
+				if (field.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(field.FieldType))
+				{
+					GameObject part = new GameObject(field.Name);
+					part.transform.SetParent(view.transform);
+					if (field.FieldType == typeof(GameObject))
+					{
+						field.SetValue(view, part);
+					}
+					else
+					{
+						Component component = part.AddComponent(field.FieldType);
+						Parts(component);
+						field.SetValue(view, component);
+					}
+				}
+			}
+		}
+
+		private static List<ItemUIBase> ItemUIs(AbstractItemPanelMediator panel)
+		{
+			return (List<ItemUIBase>)typeof(AbstractItemPanelMediator).GetField("_itemUIs", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+		}
+
+		private static string[] Visible(InventoryItemPanelMediator panel)
+		{
+			List<string> names = new List<string>();
+			foreach (ItemUIBase itemUI in ItemUIs(panel))
+			{
+				if (itemUI.gameObject.activeSelf)
+				{
+					names.Add(itemUI.itemName + (((InventoryItemUI)itemUI).itemStateUI.equippedRoot.activeSelf ? " equipped" : string.Empty));
+				}
+			}
+			return names.ToArray();
+		}
+
+		private static void Customize(MainContext context)
+		{
+			context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.CUSTOMIZATION));
+			EngineLoop.Frame();
+		}
+
+		private void SceneLoadedHandler(Scene scene, LoadSceneMode mode)
+		{
+			if (scene.name == "FirstCustomizationScene")
+			{
+				_customizationContext = new GameObject(scene.name).AddComponent<CustomizationContext>();
+			}
+		}
+
+		private CustomizationContext EnterFirstCustomization(GameHost host)
+		{
+			MainContext context = host.EnterMap();
+			SceneManager.sceneLoaded += SceneLoadedHandler;
+			context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.FIRST_CUSTOMIZATION));
+			Assert.True(host.RunUntil(() => _customizationContext != null));
+			SceneManager.sceneLoaded -= SceneLoadedHandler;
+			return _customizationContext;
+		}
+
+		[Fact]
+		public void TheInventoryOpensOnItsTabs()
+		{
+			using (GameHost host = new GameHost())
+			{
+				WearingHats(host);
+				MainContext context = host.EnterMap();
+				InventoryItemPanelMediator panel = Inventory(context, new GameObject("CustomizationScene"));
+				Assert.False(panel.gameObject.activeSelf);
+
+				Customize(context);
+
+				Assert.True(panel.gameObject.activeSelf);
+				Toggle[] tabs = panel.transform.parent.GetComponentsInChildren<Toggle>();
+				Assert.True(tabs[0].isOn);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				Assert.Equal(new[] { "ITEM_4001 equipped", "ITEM_4002" }, Visible(panel));
+				tabs[1].isOn = true;
+				Assert.Equal(InventoryUIMainState.HORSE_ITEM_TAB, context.GetModel<InventoryUIModel>().inventoryMainState);
+				Assert.False(tabs[0].isOn);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.HORSE_MANE));
+				Assert.Equal(new[] { "ITEM_5001", "ITEM_5002" }, Visible(panel));
+			}
+		}
+
+		[Fact]
+		public void AnItemAndAColourVariantAreEquippedAndUnequippedOnTheRiderAndOnTheHorse()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = Give(host, GameServer.ItemOwner.RIDER, 4001, 4002, 4101, 4102);
+				Give(host, GameServer.ItemOwner.HORSE, 5001, 5002, 5101, 5102);
+				player.riderItems.AddRange(new uint[] { 4001, 4101 });
+				player.horses[0].items.AddRange(new uint[] { 5001, 5101 });
+				MainContext context = host.EnterMap();
+				InventoryModel inventory = context.GetModel<InventoryModel>();
+				uint horseId = player.horses[0].id;
+				InventoryItemPanelMediator panel = Inventory(context, new GameObject("CustomizationScene"));
+				ChangeCurrentHorseItemUIMediator mane = Mediator<ChangeCurrentHorseItemUIMediator>(null, typeof(Button));
+				mane.subCategory = ItemSubCategoryType.MANE;
+				mane.variantRootGO = new GameObject("Variants");
+				mane.gameObject.SetActive(true);
+				Customize(context);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				EngineLoop.Frame();
+
+				ColorVariantUIMediator variants = Mediator<ColorVariantUIMediator>(null, typeof(ToggleGroup));
+				for (int i = 0; i < 2; i++)
+				{
+					Part<Toggle>(variants.gameObject, "Variant").targetGraphic = Part<Image>(variants.gameObject, "Color");
+				}
+				variants.gameObject.SetActive(true);
+				EngineLoop.Frame();
+
+				((InventoryItemUI)ItemUIs(panel)[0]).equipButton.onClick.Invoke();
+				Toggle[] toggles = variants.GetComponentsInChildren<Toggle>();
+				Assert.True(toggles[0].isOn);
+				toggles[1].isOn = true;
+				Assert.Equal(new uint[] { 4001, 4102 }, inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).ToArray());
+				((InventoryItemUI)ItemUIs(panel)[1]).equipButton.onClick.Invoke();
+				Assert.Equal(new uint[] { 4102, 4002 }, inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).ToArray());
+				Assert.Equal(new[] { "ITEM_4001", "ITEM_4002 equipped" }, Visible(panel));
+
+				mane.OnItemChanged();
+				Assert.Equal(new uint[] { 5002 }, inventory.GetEquippedItemIds(horseId).ToArray());
+				mane.OnItemChanged();
+				Assert.Equal(new uint[] { 5001, 5101 }, inventory.GetEquippedItemIds(horseId).ToArray());
+				EngineLoop.Frame();
+				mane.variantRootGO.transform.GetChild(1).GetComponent<Button>().onClick.Invoke();
+				Assert.Equal(new uint[] { 5001, 5102 }, inventory.GetEquippedItemIds(horseId).ToArray());
+			}
+		}
+
+		[Fact]
+		public void TheCurrentHorseChangedIsCustomizedWithItsItems()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = Give(host, GameServer.ItemOwner.HORSE, 5001, 5002);
+				player.horses[0].items.Add(5001);
+				GameServer.Horse second = new GameServer.Horse(990);
+				second.items.Add(5002);
+				player.horses.Add(second);
+				MainContext context = host.EnterMap();
+				HorseCustomizationMediator horse = Mediator<HorseCustomizationMediator>(null);
+				horse.gameObject.AddComponent<CurrentHorseChangeMediator>();
+				horse.gameObject.SetActive(true);
+				EngineLoop.Frame();
+				CustomizationMediator customization = horse.GetComponent<CustomizationMediator>();
+				Assert.Equal(player.horses[0].id, customization.ownerId);
+
+				context.dispatcher.Dispatch(new MVCEvent<uint>(PlayerEvent.SWITCH_CURRENT_HORSE, 990));
+
+				Assert.Equal(990u, customization.ownerId);
+				Assert.Equal(new uint[] { 5002 }, new List<uint>(context.GetModel<Prisaro.Model.Customization.CustomizationModel>().GetItemAssets(new Prisaro.Type.Customization.CustomizationOwner(customization, 990)).Keys).ToArray());
+				Assert.True(host.RunUntil(() => player.activeHorseId == 990));
+			}
+		}
+
+		[Fact]
+		public void TheInventoryChangedIsSavedOnTheServerWhenItsTabOrTheCustomizationIsLeft()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = WearingHats(host);
+				player.horses[0].items.Add(5001);
+				uint horseId = player.horses[0].id;
+				MainContext context = host.EnterMap();
+				Mediator<Zentetro.Mediator.SyncInventoryWithDatabaseMediator>(null).gameObject.SetActive(true);
+				Customize(context);
+
+				context.dispatcher.Dispatch(new InventoryEvent(InventoryEvent.EQUIP_ITEM, InventoryModel.RIDER_OWNER_ID, 4001, 4002));
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_MAIN_STATE, InventoryUIMainState.HORSE_ITEM_TAB));
+				Assert.True(host.RunUntil(() => player.riderItems.Contains(4002)));
+				context.dispatcher.Dispatch(new InventoryEvent(InventoryEvent.EQUIP_ITEM, horseId, 5001, 5002));
+				Assert.Equal(new uint[] { 5001 }, player.horses[0].items.ToArray());
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.PADDOCK));
+
+				Assert.True(host.RunUntil(() => player.horses[0].items.Contains(5002)));
+				Assert.Equal(new uint[] { 4002 }, player.riderItems.ToArray());
+				Assert.Equal(new uint[] { 5002 }, player.horses[0].items.ToArray());
+			}
+		}
+
+		[Fact]
+		public void AnItemWishedFromTheStorePanelIsSavedOnTheServerAndShownOnTheWishList()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.server.game.data.shopItems[4002] = new GameServer.ShopItem(4002, 100, 0, 0, null, false);
+				GameServer.Player player = Give(host, GameServer.ItemOwner.RIDER);
+				MainContext context = host.EnterMap();
+				WishListUIMediator wishList = Mediator<WishListUIMediator>(null);
+				wishList._wishListTextComponent = Part<Text>(wishList.gameObject, "Wish");
+				wishList._imagebackground = Part<Image>(wishList.gameObject, "Background");
+				wishList.gameObject.SetActive(true);
+				StoreItemPanelMediator panel = Mediator<StoreItemPanelMediator>(null);
+				Panel(panel, Prefab(typeof(StoreItemUI)));
+				panel.gameObject.SetActive(true);
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STORE));
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				EngineLoop.Frame();
+				Assert.Equal("ITEM_4002", ItemUIs(panel)[0].itemName);
+
+				((StoreItemUI)ItemUIs(panel)[0]).wishButton.onClick.Invoke();
+
+				Assert.True(host.RunUntil(() => (uint?)player.profile["item_wished_id"] == 4002));
+				Assert.Equal("ITEM_4002", wishList._wishListTextComponent.text);
+				Assert.True(wishList._wishListTextComponent.gameObject.activeSelf);
+			}
+		}
+
+		[Fact]
+		public void TheCustomizedHorseIsCompositedFromItsItemsTextures()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = Give(host, GameServer.ItemOwner.HORSE, 5201, 5202);
+				player.horses[0].items.AddRange(new uint[] { 5201, 5202 });
+				CustomizationContext context = EnterFirstCustomization(host);
+				HorseCustomizationMediator horse = Mediator<HorseCustomizationMediator>(null);
+				Set(horse, "_enableCompositing", true);
+				Renderer body = Part<Renderer>(horse.gameObject, "Body");
+				horse.gameObject.SetActive(true);
+
+				CompositingModel compositing = context.GetModel<CompositingModel>();
+				Assert.True(host.RunUntil(() => compositing.GetCompositedTextures(player.id, player.horses[0].id) != null));
+				Assert.Equal("coat_bay", body.material.GetTexture(ShaderModel.PRIMARY_COAT_SHADER_PARAM).name);
+				Assert.Equal("coat_white", body.material.GetTexture(ShaderModel.SECONDARY_COAT_SHADER_PARAM).name);
+				Material quad = compositing.compositingQuadRenderer.sharedMaterial;
+				Assert.Same(body.material.GetTexture(ShaderModel.PRIMARY_COAT_SHADER_PARAM), quad.GetTexture(ShaderModel.PRIMARY_COAT_SHADER_PARAM));
+				Assert.Same(body.material.GetTexture(ShaderModel.SECONDARY_COAT_SHADER_PARAM), quad.GetTexture(ShaderModel.SECONDARY_COAT_SHADER_PARAM));
+				Texture2D composited = compositing.GetCompositedTextures(player.id, player.horses[0].id)[0];
+				Assert.Equal(4, composited.width);
+				Assert.Null(compositing.compositingCamera.targetTexture);
+			}
+		}
+
+		[Fact]
+		public void AnItemAlreadyEquippedIsOnlySelectedAndAnItemAlreadyWishedIsNotSentAgain()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.server.game.data.shopItems[4002] = new GameServer.ShopItem(4002, 100, 0, 0, null, false);
+				GameServer.Player player = Give(host, GameServer.ItemOwner.RIDER, 4001);
+				player.riderItems.Add(4001);
+				MainContext context = host.EnterMap();
+				InventoryModel inventory = context.GetModel<InventoryModel>();
+				InventoryItemPanelMediator inventoryPanel = Inventory(context, new GameObject("CustomizationScene"));
+				Customize(context);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				EngineLoop.Frame();
+
+				((InventoryItemUI)ItemUIs(inventoryPanel)[0]).equipButton.onClick.Invoke();
+				Assert.Equal(4001u, inventory.selectedItemIdWrapper.id);
+				Assert.Equal(new uint[] { 4001 }, inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).ToArray());
+
+				StoreItemPanelMediator storePanel = Mediator<StoreItemPanelMediator>(null);
+				Panel(storePanel, Prefab(typeof(StoreItemUI)));
+				storePanel.gameObject.SetActive(true);
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STORE));
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				EngineLoop.Frame();
+				Button wish = ((StoreItemUI)ItemUIs(storePanel)[0]).wishButton;
+				wish.onClick.Invoke();
+				Assert.True(host.RunUntil(() => (uint?)player.profile["item_wished_id"] == 4002));
+				player.profile["item_wished_id"] = null;
+				wish.onClick.Invoke();
+				context.dispatcher.Dispatch(new GenderEvent(GenderEvent.CHANGE_GENDER, 1));
+				Assert.True(host.RunUntil(() => (int)player.profile["gender"] == 1));
+				Assert.Equal(JTokenType.Null, player.profile["item_wished_id"].Type);
+			}
+		}
+
+		[Fact]
+		public void TheRiderIsCompositedFromEachItemsPartOfItsTextureIntoItsPlaceOnTheGrid()
+		{
+			using (GameHost host = new GameHost())
+			{
+				CustomizationContext context = EnterFirstCustomization(host);
+				CompositingEvent.CompositeRiderTextureEventParams parameters = new CompositingEvent.CompositeRiderTextureEventParams();
+				parameters.renderers[ItemSubCategoryType.HAT] = RiderPart(new Color(1f, 0f, 0f, 0f));
+				parameters.renderers[ItemSubCategoryType.TORSO] = RiderPart(new Color(0f, 0f, 1f, 1f));
+
+				context.dispatcher.Dispatch(new CompositingEvent(CompositingEvent.COMPOSITE_RIDER, parameters));
+
+				Texture2D rider = context.GetModel<CompositingModel>().GetCompositedTextures(host.server.game.players[0].id, InventoryModel.RIDER_OWNER_ID)[0];
+				Assert.Equal(CompositingModel.COMPOSITED_RIDER_TEXTURE_RESOLUTION, rider.width);
+				Vector4 hat = Prisaro.RenderTools.TextureGrid.GetItemSubCategoryGridInfos(ItemSubCategoryType.HAT);
+				Vector4 torso = Prisaro.RenderTools.TextureGrid.GetItemSubCategoryGridInfos(ItemSubCategoryType.TORSO);
+				Assert.Equal(new Color(1f, 0f, 0f, 0.5f), rider.GetPixels((int)(hat.x * rider.width), (int)(hat.y * rider.height), 1, 1)[0]);
+				Assert.Equal(new Color(0f, 0f, 1f, 1f), rider.GetPixels((int)(torso.x * rider.width), (int)(torso.y * rider.height), 1, 1)[0]);
+				Assert.Equal(new Color(0f, 0f, 0f, 0f), rider.GetPixels(0, 0, 1, 1)[0]);
+			}
+		}
+
+		private static Renderer RiderPart(Color color)
+		{
+			Texture2D texture = new Texture2D(12, 12, TextureFormat.ARGB32, false);
+			Color[] pixels = new Color[144];
+			for (int i = 0; i < pixels.Length; i++)
+			{
+				pixels[i] = color;
+			}
+			texture.SetPixels(0, 0, 12, 12, pixels);
+			Renderer renderer = new GameObject("RiderPart").AddComponent<Renderer>();
+			renderer.material.SetTexture(ShaderModel.RIDER_SHADER_PARAM, texture);
+			return renderer;
+		}
+
+		[Fact]
+		public void TheFirstCustomizationChoosesTheGenderStepsSkipsTheRiderAndEnds()
+		{
+			using (GameHost host = new GameHost())
+			{
+				CustomizationContext context = EnterFirstCustomization(host);
+				GameServer.Player player = host.server.game.players[0];
+				FirstCustomizationModel steps = context.GetModel<FirstCustomizationModel>();
+				List<bool> skipped = new List<bool>();
+				List<bool> ended = new List<bool>();
+				steps.riderSkipped.Bind(skipped.Add);
+				steps.ended.Bind(ended.Add);
+				steps.riderStepsSubStates.AddRange(new[] { InventoryUISubState.RIDER_FACE, InventoryUISubState.RIDER_HAIR, InventoryUISubState.RIDER_TORSO });
+
+				context.dispatcher.Dispatch(new GenderEvent(GenderEvent.CHANGE_GENDER, 1));
+				context.dispatcher.Dispatch(new FirstCustomizationEvent(FirstCustomizationEvent.NEXT_STEP));
+				Assert.Equal(1, steps.currentStepIdx);
+				context.dispatcher.Dispatch(new FirstCustomizationEvent(FirstCustomizationEvent.SKIP_RIDER));
+				context.dispatcher.Dispatch(new FirstCustomizationEvent(FirstCustomizationEvent.RIDER_SKIPPED));
+				Assert.Equal(3, steps.currentStepIdx);
+				context.dispatcher.Dispatch(new FirstCustomizationEvent(FirstCustomizationEvent.ENDED));
+
+				Assert.Equal(new[] { true }, skipped);
+				Assert.Equal(new[] { true }, ended);
+				Assert.True(host.RunUntil(() => (int)player.profile["gender"] == 1));
+				Assert.Equal(ApplicationState.SELECT_GENDER, context.GetModel<ApplicationModel>().applicationState);
+			}
+		}
+	}
+}
