@@ -24,6 +24,11 @@ namespace Prisaro.View
 			fastTravelButton.onClick.AddListener(FastTravelClickHandler);
 		}
 
+		public void PointAsDestination(bool pointAsDestination = true)
+		{
+			validationButton.gameObject.SetActive(pointAsDestination);
+		}
+
 		public override void Hide()
 		{
 			base.Hide();
