@@ -4,22 +4,28 @@ using Assets.Source.View.Map;
 using Avocadow.AI.Core.Msa;
 using Avocadow.Collections;
 using Ownion.Model;
+using QuestTool.CutScenes;
 using QuestTool.Map;
 using UnityEngine;
 
 namespace Prisaro.Model
 {
-	public class MapModel : IModel
+	public class MapModel : AbstractStateModel
 	{
 		private bool _isCompetition;
 		private int _sceneId;
 		private int _previewSceneId;
+		private bool _cutSceneLoaded;
+		private List<CutSceneData> _cutSceneRawData = new List<CutSceneData>();
 		private Graph<WorldMap> _mapGraph;
 		private Dictionary<int, GameObject> _markerIdToMarker = new Dictionary<int, GameObject>();
 		private Dictionary<int, IconViewEnum> _markerIdToMarkerType = new Dictionary<int, IconViewEnum>();
 		private Dictionary<int, Vector3> _markerIdToWorldPosition = new Dictionary<int, Vector3>();
 		private Dictionary<int, Agent> _cutScene = new Dictionary<int, Agent>();
 		private Terrain _terrain;
+		private Vector3 _nextLoadingPosition;
+		private Quaternion _nextLoadingRotation = Quaternion.identity;
+		private WorldMap _nextLoadingMap;
 
 		public static readonly Dictionary<MapEnum, string> MAP_NAMES = new Dictionary<MapEnum, string>()
 		{
@@ -92,12 +98,31 @@ namespace Prisaro.Model
 			return _isCompetition;
 		}
 
-		public void Reset()
+		public override void Reset()
 		{
 		}
 
-		public void Destroy()
+		public bool cutSceneLoaded
 		{
+			get { return _cutSceneLoaded; }
+			set { _cutSceneLoaded = value; }
+		}
+
+		public List<CutSceneData> cutSceneRawData
+		{
+			get { return _cutSceneRawData; }
+			set { _cutSceneRawData = value; }
+		}
+
+		public void ForceNextLoadingLocation(Vector3 position, Quaternion rotation)
+		{
+			_nextLoadingPosition = position;
+			_nextLoadingRotation = rotation;
+		}
+
+		public void ForceNextLoadingMap(WorldMap map)
+		{
+			_nextLoadingMap = map;
 		}
 	}
 }

@@ -49,7 +49,6 @@ namespace Prisaro.Context.Extension
 			BindController<PlayerBrakeController>(PlayerEvent.START_BRAKE);
 			BindController<PlayerBrakeController>(PlayerEvent.START_BRAKE_FULL);
 			BindController<PlayerFreezeController>(PlayerEvent.FREEZE);
-			BindController<PlayerTeleportController>(TeleportEvent.TELEPORT_TO_POSITION);
 			BindController<PlayerTurnController>(PlayerEvent.TURN);
 			BindController<PlayerExhaustController>(PlayerEvent.EXHAUST);
 			BindController<TeleportController>(TeleportEvent.TELEPORT_TO_DESTINATION);
@@ -95,6 +94,7 @@ namespace Prisaro.Context.Extension
 			agent.AddModule(new NavigationModule());
 			agent.AddModule(animation);
 			agent.AddModule(new VisionModule(vision));
+			agent.AddModule(new ActivationModule(new Activation()));
 			new Environment().AddAgent(agent);
 
 			dispatcher.Dispatch(new MVCEvent<Agent>(PlayerEvent.SET_AGENT, agent));
