@@ -6,7 +6,10 @@ using Assets.Source.Type.Scenario;
 using Assets.Source.Type.Scenario.ActionScenario;
 using Assets.Source.Type.Scenario.ControlScenario;
 using Assets.Source.Type.Scenario.DataScenario;
+using Avocadow.AI.Core;
 using Avocadow.AI.Core.Msa;
+using Avocadow.AI.Core.Msa.Module;
+using Avocadow.AI.Pathfinding;
 using Avocadow.Collections;
 using Avocadow.NodalEditor;
 using Avocadow.Type;
@@ -16,6 +19,7 @@ using Ownion.Event;
 using Prisaro.Context;
 using Prisaro.Event;
 using Prisaro.Model;
+using Prisaro.AiScript;
 using Prisaro.Type;
 using Prisaro.Type.Enum;
 using QuestTool.Scenario;
@@ -183,6 +187,119 @@ namespace Prisaro.Tests
 				Assert.True(host.RunUntil(() => ends.Count > 0));
 				Assert.Equal(new[] { true }, ends);
 			}
+		}
+
+		private static Agent Place(Environment environment, Vector3 position)
+		{
+			Agent agent = new Agent();
+			agent.actor = new Actor(new GameObject("Agent"), new Engine());
+			agent.actor.gameObject.transform.position = position;
+			agent.AddModule(new LocomotionModule(agent.actor));
+			environment.AddAgent(agent);
+			return agent;
+		}
+
+		[Fact]
+		public void RangesAreEnteredAtTheirEntryDistanceAndLeftOnlyPastTheirExitDistanceAndACatchFillsInsideAndDrainsOutside()
+		{
+			Environment environment = new Environment();
+			Agent origin = Place(environment, Vector3.zero);
+			Agent runner = Place(environment, new Vector3(20f, 0f, 0f));
+			Signal.Signal<int> circleChanged = new Signal.Signal<int>();
+			List<int> circles = new List<int>();
+			circleChanged.Bind(circles.Add);
+			Signal.Signal<float> catching = new Signal.Signal<float>();
+			List<float> progress = new List<float>();
+			catching.Bind(progress.Add);
+			ReactiveModule reactive = new ReactiveModule();
+			reactive.AddBehavior(new RangedReactiveBehaviour(new List<float> { 5f, 10f }, new List<float> { 7f, 12f }, origin, circleChanged));
+			CatchAgentReactiveBehaviour catchBehaviour = new CatchAgentReactiveBehaviour(origin, 1f, 10f, 0.5f, catching);
+			reactive.AddBehavior(catchBehaviour);
+			runner.AddModule(reactive);
+			List<object> removedBehaviours = new List<object>();
+			reactive.behaviourRemoved.Bind(removedBehaviours.Add);
+
+			foreach (float x in new[] { 20f, 9f, 11f, 13f, 4f })
+			{
+				runner.actor.gameObject.transform.position = new Vector3(x, 0f, 0f);
+				environment.Update(0.25f);
+			}
+			for (int i = 0; i < 4; i++)
+			{
+				environment.Update(0.25f);
+			}
+
+			Assert.Equal(new[] { 2, 1, 2, 0 }, circles.ToArray());
+			Assert.Equal(new[] { 0.25f, 0.125f, 0f, 0.25f, 0.5f, 0.75f, 1f }, progress.ToArray());
+			Assert.Equal(new object[] { catchBehaviour }, removedBehaviours.ToArray());
+		}
+
+		[Fact]
+		public void ATouchZoneIsEnteredAndLeftByThePlayerTeamOnlyAndSkipsAFrameWhenAsked()
+		{
+			Environment environment = new Environment();
+			Agent npc = Place(environment, Vector3.zero);
+			Agent player = Place(environment, new Vector3(30f, 0f, 0f));
+			Place(environment, new Vector3(0f, 0f, 11f));
+			environment.GetTeamByName(TouchModule.TOUCHER_TEAM).Add(player);
+			Contact contact = new Contact();
+			contact.clickableDistance = 5f;
+			contact.offset = new Vector3(0f, 0f, 10f);
+			TouchModule touch = new TouchModule(contact);
+			npc.AddModule(touch);
+			List<string> zone = new List<string>();
+			touch.enterClickZone.Bind(delegate(TouchModule module) { zone.Add("enter"); });
+			touch.exitClickZone.Bind(delegate(TouchModule module) { zone.Add("exit"); });
+
+			touch.ForceClickAreaComputation();
+			player.actor.gameObject.transform.position = new Vector3(3f, 0f, 10f);
+			touch.SkipNextFrame();
+			environment.Update(0.1f);
+			Assert.Empty(zone);
+			environment.Update(0.1f);
+			player.actor.gameObject.transform.position = new Vector3(3f, 0f, 0f);
+			environment.Update(0.1f);
+
+			Assert.Equal(new[] { "enter", "exit" }, zone.ToArray());
+		}
+
+		[Fact]
+		public void AnAgentWalksAPathToItsEndAndTheShortestRouteBetweenMapsIsTaken()
+		{
+			Environment environment = new Environment();
+			Agent walker = Place(environment, Vector3.zero);
+			walker.GetModule<LocomotionModule>().engine.maxSpeed = 10f;
+			walker.GetModule<LocomotionModule>().engine.acceleration = 100f;
+			walker.GetModule<LocomotionModule>().Restore();
+			NavigationModule navigation = new NavigationModule();
+			walker.AddModule(navigation);
+			Graph<Vector3> path = new Graph<Vector3>(true);
+			path.FillFromList(new List<Vector3> { new Vector3(0f, 0f, 5f), new Vector3(5f, 0f, 5f) });
+			List<Vector3> waypoints = new List<Vector3>();
+			navigation.WaypointChanged.Bind(delegate(GraphNode<Vector3> node) { waypoints.Add(node.Content); });
+			int reached = 0;
+			navigation.DestinationReached.Bind(delegate(NavigationModule module) { reached++; });
+
+			navigation.FollowPath(path);
+			for (int i = 0; i < 60; i++)
+			{
+				environment.Update(0.1f);
+			}
+
+			Assert.Equal(new[] { new Vector3(0f, 0f, 5f), new Vector3(5f, 0f, 5f) }, waypoints.ToArray());
+			Assert.Equal(1, reached);
+			Assert.Equal(new Vector3(5f, 0f, 5f), walker.position);
+
+			Graph<int> maps = new Graph<int>(false);
+			for (int i = 0; i < 4; i++)
+			{
+				maps.AddNode(new GraphNode<int>(i));
+			}
+			maps.BindNodes(maps.Nodes[0], maps.Nodes[1], 1f, null);
+			maps.BindNodes(maps.Nodes[1], maps.Nodes[2], 1f, null);
+			maps.BindNodes(maps.Nodes[0], maps.Nodes[2], 5f, null);
+			Assert.Equal(new[] { maps.Nodes[1], maps.Nodes[2] }, AStar<int>.GetPath(maps.Nodes[0], maps.Nodes[2]).ToArray());
+			Assert.Null(AStar<int>.GetPath(maps.Nodes[0], maps.Nodes[3]));
 		}
 	}
 }
