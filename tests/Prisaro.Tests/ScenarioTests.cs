@@ -14,10 +14,12 @@ using Prisaro.Event;
 using Prisaro.Model;
 using Prisaro.Type;
 using Prisaro.Type.Enum;
+using Prisaro.View;
 using QuestTool.Enum;
 using QuestTool.Scenario;
 using QuestTool.Type;
 using UIManager;
+using UIManager.InputSystem;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -138,7 +140,7 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void UIElementsAreShownUpdatedLockedHiddenAndUnlockedWhenTheyExist()
+		public void UINodesShowUpdateLockAndHideTheirElementsOnceTheyExistAndPopupsGoOnWithTheirButtons()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -155,18 +157,28 @@ namespace Prisaro.Tests
 				UpdateInventoryUIStateScenarioNode inventoryState = Add<UpdateInventoryUIStateScenarioNode>(graph, UpdateInventoryUIStateScenarioNode.Create());
 				inventoryState.inventoryMainState = InventoryUIMainState.RIDER_ITEM_TAB;
 				Add<EndScenarioNode>(graph, EndScenarioNode.Create());
-				Link(graph, 0, 1, 0, 0);
-				Link(graph, 0, 3, 0, 0);
-				Link(graph, 3, 2, 0, 1);
-				Link(graph, 1, 2, 0, 0);
-				Link(graph, 2, 4, 0, 0);
-				Link(graph, 4, 5, 0, 0);
-				Link(graph, 5, 6, 0, 0);
-				Link(graph, 6, 7, 0, 0);
-				Link(graph, 7, 8, 0, 0);
+				Add<LockItemPanelPagingScenarioNode>(graph, LockItemPanelPagingScenarioNode.Create());
+				Add<ShowPopupScenarioNode>(graph, ShowPopupScenarioNode.Create()).popup = PopUpNames.CHOICE;
+				Add<HidePopupScenarioNode>(graph, HidePopupScenarioNode.Create());
+				int[] links = { 0, 1, 0, 0, 0, 3, 0, 0, 3, 2, 0, 1, 1, 2, 0, 0, 2, 4, 0, 0, 4, 5, 0, 0, 5, 6, 0, 0, 6, 7, 0, 0,
+					7, 9, 0, 0, 9, 10, 0, 0, 10, 11, 1, 0, 11, 8, 0, 0 };
+				for (int i = 0; i < links.Length; i += 4)
+				{
+					Link(graph, links[i], links[i + 1], links[i + 2], links[i + 3]);
+				}
 				UIModel uiModel = context.GetModel<UIModel>();
 				Text text = new GameObject("Timer").AddComponent<Text>();
 				text.gameObject.SetActive(false);
+				InputZone itemPanelZone = InputEngine.instance.RegisterInputZone(9001, null);
+				context.GetModel<InputModel>().itemPanelActiveZoneIds.Add(9001);
+				GameObject popupObject = new GameObject("Choice");
+				popupObject.SetActive(false);
+				StandardPopup popup = popupObject.AddComponent<StandardPopup>();
+				popup.nameId = PopUpNames.CHOICE;
+				popup.root = new GameObject("ChoiceRoot");
+				popup.validationButton = new GameObject("Validate").AddComponent<Button>();
+				popupObject.SetActive(true);
+				EngineLoop.Frame();
 
 				List<bool> ends = Run(context, graph, new ContextualQuest());
 				UniqueTextManager.instance.AddUniqueText((uint)UniqueTextId.TIMER, text);
@@ -177,10 +189,18 @@ namespace Prisaro.Tests
 
 				uiModel.RegisterUIPart(InteractiveUIEnum.SPEED_UP_BUTTON, new GameObject("SpeedUp").AddComponent<RectTransform>());
 
-				Assert.Equal(new[] { true }, ends);
 				Assert.False(text.gameObject.activeSelf);
 				Assert.Equal(InteractiveUIEnum.NONE, uiModel.currentLock);
 				Assert.Equal(InventoryUIMainState.RIDER_ITEM_TAB, context.GetModel<InventoryUIModel>().inventoryMainState);
+				Assert.False(itemPanelZone.enabled);
+				Assert.True(popup.root.activeSelf);
+				Assert.Empty(ends);
+
+				popup.validationButton.onClick.Invoke();
+
+				Assert.Equal(new[] { true }, ends);
+				Assert.False(popup.root.activeSelf);
+				Assert.True(itemPanelZone.enabled);
 			}
 		}
 

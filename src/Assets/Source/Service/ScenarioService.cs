@@ -40,6 +40,7 @@ namespace Assets.Source.Service
 		private List<ScenarioNode> _nodes = new List<ScenarioNode>();
 		private Dictionary<int, List<int>> _assignedEntries = new Dictionary<int, List<int>>();
 		private Dictionary<int, List<int>> _terminatedParents = new Dictionary<int, List<int>>();
+		private List<int> _executed = new List<int>();
 
 		public ScenarioService()
 		{
@@ -110,6 +111,7 @@ namespace Assets.Source.Service
 			_nodes.Clear();
 			_assignedEntries.Clear();
 			_terminatedParents.Clear();
+			_executed.Clear();
 			for (int i = 0; i < scenario.Nodes.Count; i++)
 			{
 				ScenarioNode node = scenario.Nodes[i].Content.decorated as ScenarioNode;
@@ -126,7 +128,7 @@ namespace Assets.Source.Service
 			{
 				if (_nodes[i].scenarioType == ScenarioType.START)
 				{
-					_nodes[i].Execute(this, i, quest);
+					ExecuteNode(i, false);
 				}
 			}
 		}
@@ -150,7 +152,10 @@ namespace Assets.Source.Service
 				node.assignVector3Value.Unbind(AssignVector3ValueHandler);
 				node.assignStringValue.Unbind(AssignStringValueHandler);
 				node.assignColorValue.Unbind(AssignColorValueHandler);
-				node.Clean(quest);
+			}
+			foreach (int nodeId in _executed)
+			{
+				_nodes[nodeId].Clean(quest);
 			}
 			_nodes.Clear();
 
@@ -238,7 +243,7 @@ namespace Assets.Source.Service
 					}
 					_terminatedParents.Remove(linked.Key);
 				}
-				_nodes[linked.Key].Execute(this, linked.Key, _currentQuest, true);
+				ExecuteNode(linked.Key, true);
 			}
 		}
 
@@ -246,8 +251,17 @@ namespace Assets.Source.Service
 		{
 			if (Reached(_assignedEntries, nodeId, entryId, IncomingEntries(nodeId, false)))
 			{
-				_nodes[nodeId].Execute(this, nodeId, _currentQuest);
+				ExecuteNode(nodeId, false);
 			}
+		}
+
+		private void ExecuteNode(int nodeId, bool fromTerminate)
+		{
+			if (!_executed.Contains(nodeId))
+			{
+				_executed.Add(nodeId);
+			}
+			_nodes[nodeId].Execute(this, nodeId, _currentQuest, fromTerminate);
 		}
 
 		private void Assign<T>(Tuple<int, int, T> value, Action<ScenarioNode, int, T> set)
