@@ -205,7 +205,7 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void QuestNodesComputeAndValidateObjectivesWaitForEarnedCurrencyAndEndTheQuestOnTheBranchTaken()
+		public void QuestNodesComputeAndValidateObjectivesWaitForEarnedCurrencyCheckHorsesAndStampsAndEndTheQuestOnTheBranchTaken()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -221,13 +221,15 @@ namespace Prisaro.Tests
 				Add<HasStampScenarioNode>(graph, HasStampScenarioNode.Create()).mask = 1;
 				Add<ChangeQuestStateScenarioNode>(graph, ChangeQuestStateScenarioNode.Create()).newState = QuestState.FAILURE;
 				Add<EndScenarioNode>(graph, EndScenarioNode.Create());
+				Add<HorseByRequirementScenarioNode>(graph, HorseByRequirementScenarioNode.Create()).jump = 1000;
 				Link(graph, 0, 1, 0, 0);
 				Link(graph, 1, 2, 0, 0);
 				Link(graph, 2, 3, 0, 0);
 				Link(graph, 3, 4, 0, 0);
 				Link(graph, 3, 5, 0, 0);
 				Link(graph, 4, 6, 0, 0);
-				Link(graph, 6, 7, 0, 0);
+				Link(graph, 6, 10, 0, 0);
+				Link(graph, 10, 7, 1, 0);
 				Link(graph, 7, 9, 0, 0);
 				Link(graph, 7, 8, 1, 0);
 				Link(graph, 8, 9, 0, 0);
