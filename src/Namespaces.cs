@@ -274,3 +274,7 @@ namespace Assets.Source.Configuration
 namespace Ownion.Watcher
 {
 }
+
+namespace Popup.Event
+{
+}

@@ -1,8 +1,8 @@
 using Ownion.Model;
 using Prisaro.Type.Enum;
-using Signal;
 using System.Collections.Generic;
 using Assets.Source.Type.Enum;
+using Signal;
 using UnityEngine;
 
 namespace Prisaro.Model
@@ -42,9 +42,15 @@ namespace Prisaro.Model
 			_interactivePartAdded.Execute(part);
 		}
 
+		public void RegisterUIMask(InteractiveUIEnum part, List<RectTransform> masks)
+		{
+			_uiMasks[part] = masks;
+			_interactivePartAdded.Execute(part);
+		}
+
 		public bool UIPartExists(InteractiveUIEnum part)
 		{
-			return _uiParts.ContainsKey(part);
+			return _uiParts.ContainsKey(part) || _uiMasks.ContainsKey(part);
 		}
 
 		public RectTransform GetUIPart(InteractiveUIEnum part)
@@ -52,12 +58,6 @@ namespace Prisaro.Model
 			RectTransform rectTransform;
 			_uiParts.TryGetValue(part, out rectTransform);
 			return rectTransform;
-		}
-
-		public void RegisterUIMask(InteractiveUIEnum part, List<RectTransform> masks)
-		{
-			_uiMasks[part] = masks;
-			_interactivePartAdded.Execute(part);
 		}
 
 		public void ActiveLockUI(InteractiveUIEnum part)
