@@ -201,6 +201,7 @@ namespace Prisaro.Tests
 				Assert.Equal(new[] { true }, ends);
 				Assert.False(popup.root.activeSelf);
 				Assert.True(itemPanelZone.enabled);
+				InputEngine.instance.DeleteInputZone(9001);
 			}
 		}
 
