@@ -20,6 +20,7 @@ namespace Prisaro.Model
 		private ChallengeInitialState _initialState;
 		private List<float> _duration = new List<float>();
 		private int _repeatTime;
+		private int _bestPossibleScore;
 
 		public ChallengeDifficultyEnum difficulty
 		{
@@ -94,6 +95,12 @@ namespace Prisaro.Model
 		{
 			get { return _initialState; }
 			set { _initialState = value; }
+		}
+
+		public int bestPossibleScore
+		{
+			get { return _bestPossibleScore; }
+			set { _bestPossibleScore = value; }
 		}
 	}
 }

@@ -41,6 +41,8 @@ namespace QuestTool.Type
 		private List<int> _softCurrencyRewards = new List<int>();
 		private List<int> _hardCurrencyRewards = new List<int>();
 		private int _lastScore;
+		private Vector3 _eulerAngles;
+		private List<string> _reminderFiles;
 
 		public int uid
 		{
@@ -223,6 +225,18 @@ namespace QuestTool.Type
 		{
 			get { return _textIndex; }
 			set { _textIndex = value; }
+		}
+
+		public Vector3 eulerAngles
+		{
+			get { return _eulerAngles; }
+			set { _eulerAngles = value; }
+		}
+
+		public List<string> reminderFiles
+		{
+			get { return _reminderFiles; }
+			set { _reminderFiles = value; }
 		}
 	}
 }

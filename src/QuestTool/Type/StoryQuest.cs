@@ -1,3 +1,4 @@
+using Assets.Source.Type.Enum.Quest;
 using UnityEngine;
 namespace QuestTool.Type
 {
@@ -14,6 +15,8 @@ namespace QuestTool.Type
 		private float _interruptionTime;
 		private Vector3 _interruptionZone;
 		private float _interruptionZoneRadius;
+		private QuestSyncEnum _synchronized;
+		private bool _teleportEnable;
 
 		public int mainQuestId
 		{
@@ -79,6 +82,18 @@ namespace QuestTool.Type
 		{
 			get { return _interruptionZoneRadius; }
 			set { _interruptionZoneRadius = value; }
+		}
+
+		public QuestSyncEnum synchronized
+		{
+			get { return _synchronized; }
+			set { _synchronized = value; }
+		}
+
+		public bool teleportEnable
+		{
+			get { return _teleportEnable; }
+			set { _teleportEnable = value; }
 		}
 	}
 }

@@ -1,0 +1,12 @@
+using QuestTool.Type;
+
+namespace Prisaro.Model
+{
+	public class CatchMeChallenge : AbstractChallenge
+	{
+		public CatchMeChallenge()
+		{
+			type = QuestType.CATCH_ME;
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using QuestTool.Type;
+
+namespace Prisaro.Model
+{
+	public class CollectFreeChallenge : AbstractChallenge
+	{
+		public CollectFreeChallenge()
+		{
+			type = QuestType.COLLECT_FREE;
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using QuestTool.Type;
+
+namespace Prisaro.Model
+{
+	public class HikingChallenge : AbstractChallenge
+	{
+		public HikingChallenge()
+		{
+			type = QuestType.HIKING;
+		}
+	}
+}

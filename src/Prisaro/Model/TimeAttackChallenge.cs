@@ -1,0 +1,12 @@
+using QuestTool.Type;
+
+namespace Prisaro.Model
+{
+	public class TimeAttackChallenge : AbstractChallenge
+	{
+		public TimeAttackChallenge()
+		{
+			type = QuestType.TIME_ATTACK;
+		}
+	}
+}

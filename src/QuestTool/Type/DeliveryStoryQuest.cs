@@ -1,0 +1,10 @@
+namespace QuestTool.Type
+{
+	public class DeliveryStoryQuest : StoryQuest
+	{
+		public DeliveryStoryQuest()
+		{
+			type = QuestType.DELIVERY;
+		}
+	}
+}

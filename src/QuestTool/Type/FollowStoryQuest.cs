@@ -1,0 +1,10 @@
+namespace QuestTool.Type
+{
+	public class FollowStoryQuest : StoryQuest
+	{
+		public FollowStoryQuest()
+		{
+			type = QuestType.FOLLOW;
+		}
+	}
+}

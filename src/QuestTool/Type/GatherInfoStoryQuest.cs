@@ -1,0 +1,10 @@
+namespace QuestTool.Type
+{
+	public class GatherInfoStoryQuest : StoryQuest
+	{
+		public GatherInfoStoryQuest()
+		{
+			type = QuestType.GATHER_INFO;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace QuestTool.Type
+{
+	public class HuntStoryQuest : StoryQuest
+	{
+		public HuntStoryQuest()
+		{
+			type = QuestType.HUNT;
+		}
+	}
+}

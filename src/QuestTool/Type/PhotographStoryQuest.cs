@@ -1,0 +1,10 @@
+namespace QuestTool.Type
+{
+	public class PhotographStoryQuest : StoryQuest
+	{
+		public PhotographStoryQuest()
+		{
+			type = QuestType.PHOTOGRAPH;
+		}
+	}
+}

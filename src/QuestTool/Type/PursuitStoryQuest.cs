@@ -1,0 +1,10 @@
+namespace QuestTool.Type
+{
+	public class PursuitStoryQuest : StoryQuest
+	{
+		public PursuitStoryQuest()
+		{
+			type = QuestType.PURSUIT;
+		}
+	}
+}

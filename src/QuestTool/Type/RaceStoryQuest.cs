@@ -1,0 +1,10 @@
+namespace QuestTool.Type
+{
+	public class RaceStoryQuest : StoryQuest
+	{
+		public RaceStoryQuest()
+		{
+			type = QuestType.RACE;
+		}
+	}
+}

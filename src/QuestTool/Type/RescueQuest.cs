@@ -1,0 +1,10 @@
+namespace QuestTool.Type
+{
+	public class RescueQuest : StoryQuest
+	{
+		public RescueQuest()
+		{
+			type = QuestType.RESCUE;
+		}
+	}
+}
