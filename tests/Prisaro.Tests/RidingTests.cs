@@ -106,7 +106,7 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void APlaceChosenAsDestinationIsPointedByTheArrowTheCapsAndTheGuidePanelUntilTheGuideStops()
+		public void APlaceChosenAsDestinationIsPointedByThePathTheArrowTheCapsAndTheGuidePanelAndReachedByTeleport()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -126,9 +126,12 @@ namespace Prisaro.Tests
 				guide._arrowOnButton = new GameObject("Arrow on").AddComponent<Button>();
 				guide._arrowOffButton = new GameObject("Arrow off").AddComponent<Button>();
 				Show(guide);
+				UILineRenderer path = View<PathRendererMediator>("Path").gameObject.AddComponent<UILineRenderer>();
+				Show(path.GetComponent<PathRendererMediator>());
 				Vector3 paddock = new Vector3(-40f, 0f, 0f);
 
-				context.dispatcher.Dispatch(new TeleportEvent(TeleportEvent.SET_DESTINATION, CustomPlaceEnum.PADDOCK, paddock, paddock, Quaternion.identity, MapEnum.TUTORIAL, 0));
+				Vector3 gate = new Vector3(-30f, 0f, 0f);
+				context.dispatcher.Dispatch(new TeleportEvent(TeleportEvent.SET_DESTINATION, CustomPlaceEnum.PADDOCK, paddock, gate, Quaternion.LookRotation(paddock - gate), MapEnum.TUTORIAL, 0));
 				for (int i = 0; i < 60; i++)
 				{
 					EngineLoop.Frame();
@@ -138,6 +141,7 @@ namespace Prisaro.Tests
 				Assert.Equal(ObjectiveType.GUIDE, objective.type);
 				Assert.Equal(new[] { paddock }, objective.smartPath);
 				Assert.True(guide.guidePanel.activeSelf);
+				Assert.Equal(new[] { new Vector2(100f, 100f), new Vector2(80f, 100f) }, path.Points);
 				Assert.True(arrow.GetComponent<Renderer>().enabled);
 				Assert.True(Vector3.Dot(arrow.transform.forward, new Vector3(-1f, 0f, 0f)) > 0.99f);
 				GameObject cap = GameObject.Find("Cap(Clone)");
@@ -148,10 +152,18 @@ namespace Prisaro.Tests
 				Assert.False(arrow.GetComponent<Renderer>().enabled);
 				Assert.True(guide._arrowOnButton.gameObject.activeSelf);
 				guide.ArrowOnHandler();
+				Assert.True(arrow.GetComponent<Renderer>().enabled);
+
+				Show(View<TeleportButtonMediator>("Teleport")).Activate();
+				EngineLoop.Frame();
+				Assert.Equal(gate, player.position);
+				Assert.False(cap.activeSelf);
+				Assert.False(arrow.GetComponent<Renderer>().enabled);
 				guide.StopGuide();
 				EngineLoop.Frame();
 				Assert.Null(navigation.CurrentObjective());
 				Assert.False(guide.guidePanel.activeSelf);
+				Assert.Equal(new[] { Vector2.zero, Vector2.zero }, path.Points);
 				Assert.False(arrow.GetComponent<Renderer>().enabled);
 			}
 		}
@@ -189,6 +201,38 @@ namespace Prisaro.Tests
 
 				context.dispatcher.Dispatch(new NavigationEvent(NavigationEvent.ADD_OBJECTIVE, new Objective(ObjectiveType.CHALLENGE)));
 				Assert.False(switchButton.image.enabled || switchButton.button.enabled);
+			}
+		}
+
+		[Fact]
+		public void AHardFenceReachedWithoutTheJumpTimedIsFailedAndExhaustsTheHorse()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.CreatePlayer().horses[0].skillpoints = new int[] { 500, 500, 500 };
+				MainContext context = host.EnterMap();
+				PlayerModel player = context.GetModel<PlayerModel>();
+				InGame(context);
+				context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.UPDATE_STATS, true));
+				for (int i = 0; i < 3; i++)
+				{
+					context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.ACCELERATE, true));
+				}
+				ObstacleMediator fence = View<ObstacleMediator>("Wall");
+				fence.type = ObstacleType.HARD;
+				fence.transform.position = new Vector3(0f, 0f, 20f);
+				Show(fence);
+				player.agent.actor.gameObject.AddComponent<PlayerJumpMediator>();
+				List<bool> jumps = new List<bool>();
+				player.jumpSucceeded.Bind(jumps.Add);
+
+				Assert.True(host.RunUntil(() => player.playerJumpState == PlayerJumpStateEnum.PREPARE));
+				Assert.True(player.jumpButtonActive);
+				Assert.True(host.RunUntil(() => player.isJumping));
+				Assert.True(host.RunUntil(() => player.isExhausted));
+				Assert.Empty(jumps);
+				Assert.Equal(PlayerModel.PACES[PaceNames.TROT].index, player.speedIndex);
+				Assert.Equal(0f, player.stamina);
 			}
 		}
 	}

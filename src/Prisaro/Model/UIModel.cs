@@ -1,8 +1,8 @@
 using Ownion.Model;
 using Prisaro.Type.Enum;
+using Signal;
 using System.Collections.Generic;
 using Assets.Source.Type.Enum;
-using Signal;
 using UnityEngine;
 
 namespace Prisaro.Model

@@ -13,6 +13,7 @@ namespace QuestTool.Scenaries
 		public List<Vector3> positions = new List<Vector3>();
 		public List<int> uid = new List<int>();
 		public List<int> lastCollect = new List<int>();
+		public int numCollected;
 
 		public int GetLastCollected()
 		{
