@@ -84,7 +84,9 @@ namespace Prisaro.Tests
 				Int(graph, 1);
 				Add<ValueComparaisonScenarioNode>(graph, ValueComparaisonScenarioNode.Create()).comparaisonType = ComparaisonTypeEnum.EQUAL;
 				Add<OrScenarioNode>(graph, OrScenarioNode.Create());
-				foreach (int start in new[] { 1, 2, 4, 7, 8, 15, 18 })
+				Add<MapScenarioNode>(graph, MapScenarioNode.Create());
+				Link(graph, 21, 11, (int)context.GetModel<MapModel>().sceneId, 0);
+				foreach (int start in new[] { 1, 2, 4, 7, 8, 15, 18, 21 })
 				{
 					Link(graph, 0, start, 0, 0);
 				}
