@@ -157,7 +157,7 @@ namespace Assets.Source.Type.Scenario
                     items.Add(item);
                 }
             }
-            _service.Dispatcher.Dispatch(new CustomizationEvent(CustomizationEvent.START_CUSTOMIZATION, new CustomizationOwner(_customizationMediator, _horse.id), items));
+            _service.Dispatcher.Dispatch(new CustomizationEvent(CustomizationEvent.START_CUSTOMIZATION, new CustomizationOwner(_customizationMediator, _horse.id), items, false));
         }
 
         private void CleanCustomization()
