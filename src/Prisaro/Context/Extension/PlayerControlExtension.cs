@@ -49,7 +49,6 @@ namespace Prisaro.Context.Extension
 			BindController<PlayerBrakeController>(PlayerEvent.START_BRAKE);
 			BindController<PlayerBrakeController>(PlayerEvent.START_BRAKE_FULL);
 			BindController<PlayerFreezeController>(PlayerEvent.FREEZE);
-			BindController<PlayerTeleportController>(TeleportEvent.TELEPORT_TO_POSITION);
 			BindController<PlayerTurnController>(PlayerEvent.TURN);
 			BindController<PlayerExhaustController>(PlayerEvent.EXHAUST);
 			BindController<TeleportController>(TeleportEvent.TELEPORT_TO_DESTINATION);
