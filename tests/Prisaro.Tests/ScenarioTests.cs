@@ -208,7 +208,7 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void QuestNodesComputeAndValidateObjectivesWaitForEarnedCurrencyCheckHorsesAndStampsAndEndTheQuestOnTheBranchTaken()
+		public void QuestNodesDefineComputeAndValidateObjectivesWaitForEarnedCurrencyCheckHorsesAndStampsAndEndTheQuestOnTheBranchTaken()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -225,9 +225,13 @@ namespace Prisaro.Tests
 				Add<ChangeQuestStateScenarioNode>(graph, ChangeQuestStateScenarioNode.Create()).newState = QuestState.FAILURE;
 				Add<EndScenarioNode>(graph, EndScenarioNode.Create());
 				Add<HorseByRequirementScenarioNode>(graph, HorseByRequirementScenarioNode.Create()).jump = 1000;
+				DefineQuestObjectiveScenarioNode define = Add<DefineQuestObjectiveScenarioNode>(graph, DefineQuestObjectiveScenarioNode.Create());
+				define.objectiveId = 1;
+				define.driveQuest = true;
 				Link(graph, 0, 1, 0, 0);
-				Link(graph, 1, 2, 0, 0);
-				Link(graph, 2, 3, 0, 0);
+				Link(graph, 1, 11, 0, 0);
+				Link(graph, 11, 2, 0, 0);
+				Link(graph, 11, 3, 1, 0);
 				Link(graph, 3, 4, 0, 0);
 				Link(graph, 3, 5, 0, 0);
 				Link(graph, 4, 6, 0, 0);
@@ -243,6 +247,7 @@ namespace Prisaro.Tests
 				Assert.Equal(new[] { false }, ends);
 				Assert.Equal(QuestState.FAILURE, quest.state);
 				Assert.Equal(5, quest.objective.mask);
+				Assert.Equal(new[] { Vector3.zero }, quest.objective.destinations);
 				Assert.Equal(2, context.GetModel<SharedQuestDataModel>().storyQuestObjectives);
 				Assert.Equal(400, context.GetModel<CurrencyModel>().softCurrency);
 			}

@@ -41,6 +41,8 @@ namespace Assets.Source.Service
 		private Dictionary<int, List<int>> _assignedEntries = new Dictionary<int, List<int>>();
 		private Dictionary<int, List<int>> _terminatedParents = new Dictionary<int, List<int>>();
 		private List<int> _executed = new List<int>();
+		private Queue<Action> _pending = new Queue<Action>();
+		private bool _running;
 
 		public ScenarioService()
 		{
@@ -124,13 +126,16 @@ namespace Assets.Source.Service
 				node.assignColorValue.Bind(AssignColorValueHandler);
 			}
 
-			for (int i = 0; i < _nodes.Count && _scenario == scenario; i++)
+			Run(delegate
 			{
-				if (_nodes[i].scenarioType == ScenarioType.START)
+				for (int i = 0; i < _nodes.Count && _scenario == scenario; i++)
 				{
-					ExecuteNode(i, false);
+					if (_nodes[i].scenarioType == ScenarioType.START)
+					{
+						ExecuteNode(i, false);
+					}
 				}
-			}
+			});
 		}
 
 		public void StopCurrentScenario(QuestState state, bool interrupted = false)
@@ -158,6 +163,7 @@ namespace Assets.Source.Service
 				_nodes[nodeId].Clean(quest);
 			}
 			_nodes.Clear();
+			_pending.Clear();
 
 			quest.state = state;
 
@@ -215,7 +221,34 @@ namespace Assets.Source.Service
 			return reached[nodeId].Count >= all.Count;
 		}
 
+		private void Run(Action action)
+		{
+			_pending.Enqueue(action);
+			if (_running)
+			{
+				return;
+			}
+			_running = true;
+			try
+			{
+				while (_pending.Count > 0)
+				{
+					_pending.Dequeue()();
+				}
+			}
+			finally
+			{
+				_pending.Clear();
+				_running = false;
+			}
+		}
+
 		private void ActionTerminateHandler(Tuple<int, int> exit)
+		{
+			Run(delegate { Terminated(exit); });
+		}
+
+		private void Terminated(Tuple<int, int> exit)
 		{
 			if (_scenario == null)
 			{
@@ -266,15 +299,18 @@ namespace Assets.Source.Service
 
 		private void Assign<T>(Tuple<int, int, T> value, Action<ScenarioNode, int, T> set)
 		{
-			Graph<Nodable> scenario = _scenario;
-			foreach (KeyValuePair<int, NodeConnection> linked in LinkedEntries(value.v0, value.v1))
+			Run(delegate
 			{
-				if (_scenario == scenario)
+				Graph<Nodable> scenario = _scenario;
+				foreach (KeyValuePair<int, NodeConnection> linked in LinkedEntries(value.v0, value.v1))
 				{
-					set(_nodes[linked.Key], linked.Value.input, value.v2);
-					ExecuteAssigned(linked.Key, linked.Value.input);
+					if (_scenario == scenario && scenario != null)
+					{
+						set(_nodes[linked.Key], linked.Value.input, value.v2);
+						ExecuteAssigned(linked.Key, linked.Value.input);
+					}
 				}
-			}
+			});
 		}
 
 		private void AssignIntValueHandler(Tuple<int, int, int> value)
