@@ -42,7 +42,7 @@ namespace Prisaro.AiScript
 				float length = to.time - from.time;
 				float ratio = length > 0f ? Mathf.Clamp((cutSceneModule.time - from.time) / length, 0f, 1f) : 1f;
 				transform.position = from.position + (to.position - from.position) * ratio;
-				transform.rotation = ratio < 1f ? from.rotation : to.rotation;
+				transform.rotation = Quaternion.Lerp(from.rotation, to.rotation, ratio);
 			}
 			else
 			{

@@ -143,6 +143,7 @@ namespace Avocadow.AI.Core.Msa.Module
 			else
 			{
 				transform.position = transform.position + toDestination * (step / toDestination.magnitude);
+				transform.rotation = Quaternion.LookRotation(toDestination);
 			}
 			_changed.Execute(environment);
 		}
