@@ -11,6 +11,8 @@ namespace Avocadow.Type
 		private float _deccelerationFactor = 1f;
 		private float _stopFactor = 1f;
 		private bool _forceMapActorTransform;
+		private bool _deepSync;
+		private float _syncDeltaPosition;
 
 		public float speed
 		{
@@ -58,6 +60,18 @@ namespace Avocadow.Type
 		{
 			get { return _forceMapActorTransform; }
 			set { _forceMapActorTransform = value; }
+		}
+
+		public bool deepSync
+		{
+			get { return _deepSync; }
+			set { _deepSync = value; }
+		}
+
+		public float syncDeltaPosition
+		{
+			get { return _syncDeltaPosition; }
+			set { _syncDeltaPosition = value; }
 		}
 
 		public float stopFactor
