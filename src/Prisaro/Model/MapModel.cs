@@ -3,6 +3,7 @@ using Assets.Source.Type.Enum;
 using Avocadow.AI.Core.Msa;
 using Avocadow.Collections;
 using Ownion.Model;
+using QuestTool.CutScenes;
 using QuestTool.Map;
 using UnityEngine;
 
@@ -16,6 +17,7 @@ namespace Prisaro.Model
 		private Graph<WorldMap> _mapGraph;
 		private Dictionary<int, Agent> _cutScene = new Dictionary<int, Agent>();
 		private Terrain _terrain;
+		private List<CutSceneData> _cutSceneRawData = new List<CutSceneData>();
 
 		public static readonly Dictionary<MapEnum, string> MAP_NAMES = new Dictionary<MapEnum, string>()
 		{
@@ -54,6 +56,12 @@ namespace Prisaro.Model
 		public GraphNode<WorldMap> CurrentMapGraphNode()
 		{
 			return GetMapGraphNodeFromSceneId(_sceneId);
+		}
+
+		public List<CutSceneData> cutSceneRawData
+		{
+			get { return _cutSceneRawData; }
+			set { _cutSceneRawData = value; }
 		}
 
 		public Terrain terrain
