@@ -14,10 +14,12 @@ using Prisaro.Event;
 using Prisaro.Model;
 using Prisaro.Type;
 using Prisaro.Type.Enum;
+using Prisaro.View;
 using QuestTool.Enum;
 using QuestTool.Scenario;
 using QuestTool.Type;
 using UIManager;
+using UIManager.InputSystem;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -82,7 +84,9 @@ namespace Prisaro.Tests
 				Int(graph, 1);
 				Add<ValueComparaisonScenarioNode>(graph, ValueComparaisonScenarioNode.Create()).comparaisonType = ComparaisonTypeEnum.EQUAL;
 				Add<OrScenarioNode>(graph, OrScenarioNode.Create());
-				foreach (int start in new[] { 1, 2, 4, 7, 8, 15, 18 })
+				Add<MapScenarioNode>(graph, MapScenarioNode.Create());
+				Link(graph, 21, 11, (int)context.GetModel<MapModel>().sceneId, 0);
+				foreach (int start in new[] { 1, 2, 4, 7, 8, 15, 18, 21 })
 				{
 					Link(graph, 0, start, 0, 0);
 				}
@@ -138,7 +142,7 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void UIElementsAreShownUpdatedLockedHiddenAndUnlockedWhenTheyExist()
+		public void UINodesShowUpdateLockAndHideTheirElementsOnceTheyExistAndPopupsGoOnWithTheirButtons()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -155,18 +159,28 @@ namespace Prisaro.Tests
 				UpdateInventoryUIStateScenarioNode inventoryState = Add<UpdateInventoryUIStateScenarioNode>(graph, UpdateInventoryUIStateScenarioNode.Create());
 				inventoryState.inventoryMainState = InventoryUIMainState.RIDER_ITEM_TAB;
 				Add<EndScenarioNode>(graph, EndScenarioNode.Create());
-				Link(graph, 0, 1, 0, 0);
-				Link(graph, 0, 3, 0, 0);
-				Link(graph, 3, 2, 0, 1);
-				Link(graph, 1, 2, 0, 0);
-				Link(graph, 2, 4, 0, 0);
-				Link(graph, 4, 5, 0, 0);
-				Link(graph, 5, 6, 0, 0);
-				Link(graph, 6, 7, 0, 0);
-				Link(graph, 7, 8, 0, 0);
+				Add<LockItemPanelPagingScenarioNode>(graph, LockItemPanelPagingScenarioNode.Create());
+				Add<ShowPopupScenarioNode>(graph, ShowPopupScenarioNode.Create()).popup = PopUpNames.CHOICE;
+				Add<HidePopupScenarioNode>(graph, HidePopupScenarioNode.Create());
+				int[] links = { 0, 1, 0, 0, 0, 3, 0, 0, 3, 2, 0, 1, 1, 2, 0, 0, 2, 4, 0, 0, 4, 5, 0, 0, 5, 6, 0, 0, 6, 7, 0, 0,
+					7, 9, 0, 0, 9, 10, 0, 0, 10, 11, 1, 0, 11, 8, 0, 0 };
+				for (int i = 0; i < links.Length; i += 4)
+				{
+					Link(graph, links[i], links[i + 1], links[i + 2], links[i + 3]);
+				}
 				UIModel uiModel = context.GetModel<UIModel>();
 				Text text = new GameObject("Timer").AddComponent<Text>();
 				text.gameObject.SetActive(false);
+				InputZone itemPanelZone = InputEngine.instance.RegisterInputZone(9001, null);
+				context.GetModel<InputModel>().itemPanelActiveZoneIds.Add(9001);
+				GameObject popupObject = new GameObject("Choice");
+				popupObject.SetActive(false);
+				StandardPopup popup = popupObject.AddComponent<StandardPopup>();
+				popup.nameId = PopUpNames.CHOICE;
+				popup.root = new GameObject("ChoiceRoot");
+				popup.validationButton = new GameObject("Validate").AddComponent<Button>();
+				popupObject.SetActive(true);
+				EngineLoop.Frame();
 
 				List<bool> ends = Run(context, graph, new ContextualQuest());
 				UniqueTextManager.instance.AddUniqueText((uint)UniqueTextId.TIMER, text);
@@ -177,15 +191,24 @@ namespace Prisaro.Tests
 
 				uiModel.RegisterUIPart(InteractiveUIEnum.SPEED_UP_BUTTON, new GameObject("SpeedUp").AddComponent<RectTransform>());
 
-				Assert.Equal(new[] { true }, ends);
 				Assert.False(text.gameObject.activeSelf);
 				Assert.Equal(InteractiveUIEnum.NONE, uiModel.currentLock);
 				Assert.Equal(InventoryUIMainState.RIDER_ITEM_TAB, context.GetModel<InventoryUIModel>().inventoryMainState);
+				Assert.False(itemPanelZone.enabled);
+				Assert.True(popup.root.activeSelf);
+				Assert.Empty(ends);
+
+				popup.validationButton.onClick.Invoke();
+
+				Assert.Equal(new[] { true }, ends);
+				Assert.False(popup.root.activeSelf);
+				Assert.True(itemPanelZone.enabled);
+				InputEngine.instance.DeleteInputZone(9001);
 			}
 		}
 
 		[Fact]
-		public void QuestNodesComputeAndValidateObjectivesWaitForEarnedCurrencyAndEndTheQuestOnTheBranchTaken()
+		public void QuestNodesDefineComputeAndValidateObjectivesWaitForEarnedCurrencyCheckHorsesAndStampsAndEndTheQuestOnTheBranchTaken()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -201,13 +224,19 @@ namespace Prisaro.Tests
 				Add<HasStampScenarioNode>(graph, HasStampScenarioNode.Create()).mask = 1;
 				Add<ChangeQuestStateScenarioNode>(graph, ChangeQuestStateScenarioNode.Create()).newState = QuestState.FAILURE;
 				Add<EndScenarioNode>(graph, EndScenarioNode.Create());
+				Add<HorseByRequirementScenarioNode>(graph, HorseByRequirementScenarioNode.Create()).jump = 1000;
+				DefineQuestObjectiveScenarioNode define = Add<DefineQuestObjectiveScenarioNode>(graph, DefineQuestObjectiveScenarioNode.Create());
+				define.objectiveId = 1;
+				define.driveQuest = true;
 				Link(graph, 0, 1, 0, 0);
-				Link(graph, 1, 2, 0, 0);
-				Link(graph, 2, 3, 0, 0);
+				Link(graph, 1, 11, 0, 0);
+				Link(graph, 11, 2, 0, 0);
+				Link(graph, 11, 3, 1, 0);
 				Link(graph, 3, 4, 0, 0);
 				Link(graph, 3, 5, 0, 0);
 				Link(graph, 4, 6, 0, 0);
-				Link(graph, 6, 7, 0, 0);
+				Link(graph, 6, 10, 0, 0);
+				Link(graph, 10, 7, 1, 0);
 				Link(graph, 7, 9, 0, 0);
 				Link(graph, 7, 8, 1, 0);
 				Link(graph, 8, 9, 0, 0);
@@ -218,6 +247,7 @@ namespace Prisaro.Tests
 				Assert.Equal(new[] { false }, ends);
 				Assert.Equal(QuestState.FAILURE, quest.state);
 				Assert.Equal(5, quest.objective.mask);
+				Assert.Equal(new[] { Vector3.zero }, quest.objective.destinations);
 				Assert.Equal(2, context.GetModel<SharedQuestDataModel>().storyQuestObjectives);
 				Assert.Equal(400, context.GetModel<CurrencyModel>().softCurrency);
 			}

@@ -12,7 +12,7 @@ namespace Avocadow.Type
 		private float _stopFactor = 1f;
 		private bool _forceMapActorTransform;
 		private bool _deepSync;
-		private int _syncDeltaPosition;
+		private float _syncDeltaPosition;
 
 		public float speed
 		{
@@ -62,22 +62,22 @@ namespace Avocadow.Type
 			set { _forceMapActorTransform = value; }
 		}
 
-		public float stopFactor
-		{
-			get { return _stopFactor; }
-			set { _stopFactor = value; }
-		}
-
 		public bool deepSync
 		{
 			get { return _deepSync; }
 			set { _deepSync = value; }
 		}
 
-		public int syncDeltaPosition
+		public float syncDeltaPosition
 		{
 			get { return _syncDeltaPosition; }
 			set { _syncDeltaPosition = value; }
+		}
+
+		public float stopFactor
+		{
+			get { return _stopFactor; }
+			set { _stopFactor = value; }
 		}
 	}
 }

@@ -81,6 +81,12 @@ namespace Prisaro.Model
 			return GetMapGraphNodeFromSceneId(_sceneId);
 		}
 
+		public List<CutSceneData> cutSceneRawData
+		{
+			get { return _cutSceneRawData; }
+			set { _cutSceneRawData = value; }
+		}
+
 		public Terrain terrain
 		{
 			get { return _terrain; }
@@ -106,12 +112,6 @@ namespace Prisaro.Model
 		{
 			get { return _cutSceneLoaded; }
 			set { _cutSceneLoaded = value; }
-		}
-
-		public List<CutSceneData> cutSceneRawData
-		{
-			get { return _cutSceneRawData; }
-			set { _cutSceneRawData = value; }
 		}
 
 		public void ForceNextLoadingLocation(Vector3 position, Quaternion rotation)

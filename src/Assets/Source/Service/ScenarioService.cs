@@ -40,6 +40,9 @@ namespace Assets.Source.Service
 		private List<ScenarioNode> _nodes = new List<ScenarioNode>();
 		private Dictionary<int, List<int>> _assignedEntries = new Dictionary<int, List<int>>();
 		private Dictionary<int, List<int>> _terminatedParents = new Dictionary<int, List<int>>();
+		private List<int> _executed = new List<int>();
+		private Queue<Action> _pending = new Queue<Action>();
+		private bool _running;
 
 		public ScenarioService()
 		{
@@ -110,6 +113,7 @@ namespace Assets.Source.Service
 			_nodes.Clear();
 			_assignedEntries.Clear();
 			_terminatedParents.Clear();
+			_executed.Clear();
 			for (int i = 0; i < scenario.Nodes.Count; i++)
 			{
 				ScenarioNode node = scenario.Nodes[i].Content.decorated as ScenarioNode;
@@ -122,13 +126,16 @@ namespace Assets.Source.Service
 				node.assignColorValue.Bind(AssignColorValueHandler);
 			}
 
-			for (int i = 0; i < _nodes.Count && _scenario == scenario; i++)
+			Run(delegate
 			{
-				if (_nodes[i].scenarioType == ScenarioType.START)
+				for (int i = 0; i < _nodes.Count && _scenario == scenario; i++)
 				{
-					_nodes[i].Execute(this, i, quest);
+					if (_nodes[i].scenarioType == ScenarioType.START)
+					{
+						ExecuteNode(i, false);
+					}
 				}
-			}
+			});
 		}
 
 		public void StopCurrentScenario(QuestState state, bool interrupted = false)
@@ -150,9 +157,13 @@ namespace Assets.Source.Service
 				node.assignVector3Value.Unbind(AssignVector3ValueHandler);
 				node.assignStringValue.Unbind(AssignStringValueHandler);
 				node.assignColorValue.Unbind(AssignColorValueHandler);
-				node.Clean(quest);
+			}
+			foreach (int nodeId in _executed)
+			{
+				_nodes[nodeId].Clean(quest);
 			}
 			_nodes.Clear();
+			_pending.Clear();
 
 			quest.state = state;
 
@@ -210,7 +221,34 @@ namespace Assets.Source.Service
 			return reached[nodeId].Count >= all.Count;
 		}
 
+		private void Run(Action action)
+		{
+			_pending.Enqueue(action);
+			if (_running)
+			{
+				return;
+			}
+			_running = true;
+			try
+			{
+				while (_pending.Count > 0)
+				{
+					_pending.Dequeue()();
+				}
+			}
+			finally
+			{
+				_pending.Clear();
+				_running = false;
+			}
+		}
+
 		private void ActionTerminateHandler(Tuple<int, int> exit)
+		{
+			Run(delegate { Terminated(exit); });
+		}
+
+		private void Terminated(Tuple<int, int> exit)
 		{
 			if (_scenario == null)
 			{
@@ -238,7 +276,7 @@ namespace Assets.Source.Service
 					}
 					_terminatedParents.Remove(linked.Key);
 				}
-				_nodes[linked.Key].Execute(this, linked.Key, _currentQuest, true);
+				ExecuteNode(linked.Key, true);
 			}
 		}
 
@@ -246,21 +284,33 @@ namespace Assets.Source.Service
 		{
 			if (Reached(_assignedEntries, nodeId, entryId, IncomingEntries(nodeId, false)))
 			{
-				_nodes[nodeId].Execute(this, nodeId, _currentQuest);
+				ExecuteNode(nodeId, false);
 			}
+		}
+
+		private void ExecuteNode(int nodeId, bool fromTerminate)
+		{
+			if (!_executed.Contains(nodeId))
+			{
+				_executed.Add(nodeId);
+			}
+			_nodes[nodeId].Execute(this, nodeId, _currentQuest, fromTerminate);
 		}
 
 		private void Assign<T>(Tuple<int, int, T> value, Action<ScenarioNode, int, T> set)
 		{
-			Graph<Nodable> scenario = _scenario;
-			foreach (KeyValuePair<int, NodeConnection> linked in LinkedEntries(value.v0, value.v1))
+			Run(delegate
 			{
-				if (_scenario == scenario)
+				Graph<Nodable> scenario = _scenario;
+				foreach (KeyValuePair<int, NodeConnection> linked in LinkedEntries(value.v0, value.v1))
 				{
-					set(_nodes[linked.Key], linked.Value.input, value.v2);
-					ExecuteAssigned(linked.Key, linked.Value.input);
+					if (_scenario == scenario && scenario != null)
+					{
+						set(_nodes[linked.Key], linked.Value.input, value.v2);
+						ExecuteAssigned(linked.Key, linked.Value.input);
+					}
 				}
-			}
+			});
 		}
 
 		private void AssignIntValueHandler(Tuple<int, int, int> value)
