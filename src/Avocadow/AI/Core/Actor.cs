@@ -19,6 +19,7 @@ namespace Avocadow.AI.Core
 		public Vector3 position
 		{
 			get { return _gameObject.transform.position; }
+			set { _gameObject.transform.position = value; }
 		}
 
 		public Vector3 direction
@@ -29,6 +30,7 @@ namespace Avocadow.AI.Core
 		public Quaternion orientation
 		{
 			get { return _gameObject.transform.rotation; }
+			set { _gameObject.transform.rotation = value; }
 		}
 
 		public GameObject gameObject

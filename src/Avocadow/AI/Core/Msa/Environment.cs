@@ -1,3 +1,4 @@
+using UnityEngine;
 using System.Collections.Generic;
 using Avocadow.AI.Core.Msa.Module;
 using Avocadow.AI.Pathfinding;
@@ -7,6 +8,7 @@ namespace Avocadow.AI.Core.Msa
 	public class Environment
 	{
 		private float _timeScale = 1f;
+		private Terrain _terrainReference;
 		private List<Agent> _agents = new List<Agent>();
 		private Dictionary<string, Team> _teams = new Dictionary<string, Team>();
 		private PathManager _pathManager = new PathManager();
@@ -106,6 +108,12 @@ namespace Avocadow.AI.Core.Msa
 					vision.Update(this);
 				}
 			}
+		}
+
+		public Terrain terrainReference
+		{
+			get { return _terrainReference; }
+			set { _terrainReference = value; }
 		}
 	}
 }
