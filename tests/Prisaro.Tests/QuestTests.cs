@@ -20,6 +20,7 @@ using Ownion.Event;
 using Prisaro.Event;
 using Prisaro.Mediator;
 using Prisaro.Model;
+using Prisaro.Type;
 using Prisaro.Type.Enum;
 using Prisaro.View;
 using UIManager;
@@ -519,6 +520,73 @@ namespace Prisaro.Tests
 
 				Assert.Equal(new uint[] { 5 }, ended);
 				Assert.False(background.gameObject.activeSelf);
+			}
+		}
+		[Fact]
+		public void ThePersonalityStampQuestShowsItsNPCAndMarkIsStartedAndGivesItsStamp()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
+				QuestTool.Quest.PersonalityStamp.PersonalityStampQuest quest = new QuestTool.Quest.PersonalityStamp.PersonalityStampQuest();
+				quest.uid = 6;
+				quest.stamp = PersonalityStampEnum.SHALLOW_WATER;
+				quest.questGiver = new QuestGiver(NPCEnum.AGREA, NPCStateEnum.WITH_USER);
+				quest.marker = "Markers/Paddock";
+				quest.softCost = 10;
+				quest.preScenario = Scenario(EndScenarioNode.Create());
+				quest.scenario = Scenario(EndScenarioNode.Create());
+				quest.postScenario = Scenario(EndScenarioNode.Create());
+				context.GetDuplicate<ActivityModel>((int)context.sceneId).visibleActivity.Add(quest.uid + ActivityVisibilityOffsetEnum.PERSONNALITY_STAMP);
+				NPCLibrary npcs = new NPCLibrary();
+				NPC agrea = new NPC();
+				agrea.npcPrefab = new GameObject("Agrea");
+				agrea.npcPrefab.AddComponent<Avocadow.AI.Controller.AgentController>();
+				npcs.npcs.Add(agrea);
+				QuestSpriteLibrary sprites = new QuestSpriteLibrary();
+				PSSprite stampSprite = new PSSprite();
+				stampSprite.traduction = Tuple("Shallow water");
+				sprites.psSprites.Add(stampSprite);
+				PSPopupView start = Popup<PSPopupView>(PopUpNames.PS_START, "Title", "Price");
+				start.fastTravelButton = Part<Button>("Fast travel", start.gameObject);
+				start.buyButton = Part<Button>("Buy", start.gameObject);
+				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION, "Price");
+				PSPopupView success = Popup<PSPopupView>(PopUpNames.PS_SUCCESS, "Title");
+				success.fastTravelButton = Part<Button>("Fast travel", success.gameObject);
+				EngineLoop.Frame();
+				Button talk = new GameObject("Talk").AddComponent<Button>();
+				talk.gameObject.SetActive(false);
+				UniqueButtonManager.instance.AddUniqueButton((uint)UniqueButtonId.TALK, talk);
+				Horse horse = context.GetModel<HorsesModel>().GetCurrentHorse();
+
+				PersonalityStampQuestMediator mediator = View<PersonalityStampQuestMediator>("Stamp quest");
+				mediator.stampQuest = quest;
+				mediator.npcLibrary = npcs;
+				mediator.questSpriteLibrary = sprites;
+				mediator.exclaMarkTemplate = new GameObject("Exclamation mark");
+				mediator.dialogMarkTemplate = new GameObject("Dialog mark");
+				mediator.activityTranslations = new ActivityTranslations();
+				mediator.buyingConfirmationTranslations = new BuyingConfirmationTranslations();
+				Show(mediator);
+				Transform[] shown = mediator.transform.GetComponentsInChildren<Transform>(false);
+				Assert.Contains(shown, t => t.gameObject.name == "Agrea(Clone)");
+				Assert.Contains(shown, t => t.gameObject.name == "Exclamation mark(Clone)");
+				Assert.DoesNotContain(shown, t => t.gameObject.name == "Dialog mark(Clone)");
+
+				Assert.True(host.RunUntil(() => talk.gameObject.activeSelf));
+				talk.onClick.Invoke();
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
+				Assert.Equal("10", start.GetComponentsInChildren<Text>(true)[1].text);
+				start.buyButton.onClick.Invoke();
+				Assert.Equal(confirmation, PopupManager.instance.GetCurrentView());
+				confirmation.validationButton.onClick.Invoke();
+
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == success));
+				Assert.Equal(QuestState.WAITING, quest.state);
+				Assert.True(horse.HasPersonalityStamp((int)PersonalityStampEnum.SHALLOW_WATER));
+				GameServer.Player player = host.server.game.players[0];
+				Assert.True(host.RunUntil(() => (player.horses[0].stampMask & (int)PersonalityStampEnum.SHALLOW_WATER) != 0));
 			}
 		}
 	}

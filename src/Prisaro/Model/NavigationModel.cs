@@ -76,7 +76,7 @@ namespace Prisaro.Model
 
 		public void RemoveObjective(Objective objective)
 		{
-			if (CurrentObjective() == objective)
+			if (_objectives.Count > 0 && CurrentObjective() == objective)
 			{
 				_objectives.Pop();
 				_objectiveChanged.Execute(CurrentObjective());
