@@ -8,6 +8,7 @@ using Assets.Source.Type.Enum.Quest;
 using Assets.Source.View.Popup.Components;
 using Assets.Source.View.RewardGroup;
 using Assets.Source.Type.Enum;
+using Assets.Source.Type.Scenario;
 using QuestTool.Scenario;
 using Avocadow.Collections;
 using Avocadow.NodalEditor;
@@ -587,6 +588,108 @@ namespace Prisaro.Tests
 				Assert.True(horse.HasPersonalityStamp((int)PersonalityStampEnum.SHALLOW_WATER));
 				GameServer.Player player = host.server.game.players[0];
 				Assert.True(host.RunUntil(() => (player.horses[0].stampMask & (int)PersonalityStampEnum.SHALLOW_WATER) != 0));
+			}
+		}
+		private static ChallengePopupView ChallengePopup(PopUpNames id)
+		{
+			ChallengePopupView popup = Popup<ChallengePopupView>(id, "Title", "LastScore", "BestScore");
+			popup.fastTravelButton = Part<Button>("Fast travel", popup.gameObject);
+			popup.skipButton = Part<SkipTimerButton>("Skip", popup.gameObject);
+			popup.skipButton.button = popup.skipButton.gameObject.AddComponent<Button>();
+			popup.questRequirementsView = Part<QuestRequirementsView>("Requirements", popup.gameObject);
+			popup.questRequirementsView.jumpValue = Label("Jump");
+			popup.questRequirementsView.speedValue = Label("Speed");
+			popup.questRequirementsView.staminaValue = Label("Stamina");
+			popup.questRequirementsView.stampsValue = Label("Stamps");
+			popup.reward = Part<RewardView>("Reward", popup.gameObject);
+			popup.reward.softCurrencyText = Label("Soft");
+			popup.reward.hardCurrencyText = Label("Hard");
+			popup.reward.itemImage = Part<Image>("Item", popup.gameObject);
+			return popup;
+		}
+
+		[Fact]
+		public void AChallengeIsStartedFromItsPopupCancelledSkippedWhileWaitingAndEndedWithAScoreTheServerSaves()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
+				host.server.game.players[0].hardCurrency = 50;
+				PlayerModel player = context.GetModel<PlayerModel>();
+				Challenge challenge = new Challenge();
+				challenge.uid = 4;
+				challenge.position = new Vector3(60f, 0f, 0f);
+				challenge.marker = "Markers/Paddock";
+				challenge.repeatTime = 3600;
+				challenge.requirements = new StatRequirements(0, 0, 0);
+				challenge.scoreThresholds = new[] { 1, 2, 3 };
+				challenge.duration.Add(60f);
+				foreach (int reward in new[] { 10, 20, 30 })
+				{
+					challenge.softCurrencyRewards.Add(reward);
+					challenge.hardCurrencyRewards.Add(0);
+					challenge.itemsIdRewards.Add(-1);
+					challenge.itemRewards.Add(null);
+				}
+				challenge.texts["Title"] = "Rabbit chase";
+				challenge.scenario = Scenario();
+				context.GetDuplicate<QuestModel>((int)context.sceneId).challenges.Add(challenge);
+				ChallengePopupView start = ChallengePopup(PopUpNames.START_CHALLENGE);
+				ChallengePopupView success = ChallengePopup(PopUpNames.FINISH_CHALLENGE_SUCCESS);
+				PowerUpsPopup powerUps = Popup<PowerUpsPopup>(PopUpNames.POWER_UP);
+				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION, "Price");
+				EngineLoop.Frame();
+				ChallengeManagerMediator manager = View<ChallengeManagerMediator>("Challenges");
+				manager.challengeHalo = new GameObject("Halo");
+				manager.activityTranslations = new ActivityTranslations();
+				manager.buyingConfirmationTranslations = new BuyingConfirmationTranslations();
+				Show(manager);
+				Transform horse = player.agent.actor.gameObject.transform;
+
+				horse.position = challenge.position;
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
+				Assert.Equal("Rabbit chase", start.GetComponentsInChildren<Text>(true)[0].text);
+				Assert.True(start.validationButton.interactable);
+				start.validationButton.onClick.Invoke();
+				Assert.Equal(powerUps, PopupManager.instance.GetCurrentView());
+				powerUps.validationButton.onClick.Invoke();
+				Assert.Equal(QuestState.RUNNING, challenge.state);
+
+				context.dispatcher.Dispatch(new ActivityEvent(ActivityEvent.CANCEL_ACTIVITIES));
+				Assert.Equal(QuestState.WAITING, challenge.state);
+				GameServer.Player server = host.server.game.players[0];
+				Assert.True(host.RunUntil(() => server.challenges.ContainsKey(4) && server.challenges[4].lastPlay > 0));
+
+				horse.position = Vector3.zero;
+				EngineLoop.Frame();
+				horse.position = challenge.position;
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
+				Assert.True(start.skipButton.gameObject.activeSelf);
+				Assert.False(start.validationButton.interactable);
+				start.skipButton.button.onClick.Invoke();
+				Assert.Equal(confirmation, PopupManager.instance.GetCurrentView());
+				confirmation.validationButton.onClick.Invoke();
+				Assert.True(host.RunUntil(() => challenge.lastPlay == 0 && server.challenges[4].lastPlay == 0));
+				start.cancelButton.onClick.Invoke();
+				horse.position = Vector3.zero;
+				EngineLoop.Frame();
+				horse.position = challenge.position;
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start && start.validationButton.interactable));
+
+				Graph<Nodable> scored = Scenario(EndScenarioNode.Create());
+				scored.AddNode(new GraphNode<Nodable>(CounterScenarioNode.Create()));
+				((CounterScenarioNode)scored.Nodes[2].Content.decorated).isScore = true;
+				scored.Nodes[0].Edges.Clear();
+				scored.BindNodes(scored.Nodes[0], scored.Nodes[2], 0, new NodeConnection(0, 0));
+				scored.BindNodes(scored.Nodes[0], scored.Nodes[1], 0, new NodeConnection(0, 0));
+				challenge.scenario = scored;
+				start.validationButton.onClick.Invoke();
+				powerUps.validationButton.onClick.Invoke();
+
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == success));
+				Assert.Equal("10", success.reward.softCurrencyText.text);
+				Assert.True(host.RunUntil(() => server.challenges[4].score == 1));
 			}
 		}
 	}
