@@ -692,5 +692,36 @@ namespace Prisaro.Tests
 				Assert.True(host.RunUntil(() => server.challenges[4].score == 1));
 			}
 		}
+		[Fact]
+		public void AContextualQuestStartsWhereThePlayerEntersItsScreenAndIsEndedOnce()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				QuestModel quests = context.GetDuplicate<QuestModel>((int)context.sceneId);
+				Assets.Source.Type.Quest.Contextual.ContextualQuest quest = new Assets.Source.Type.Quest.Contextual.ContextualQuest();
+				quest.uid = 3;
+				quest.mode = Assets.Source.Type.Quest.Contextual.ContextualQuestMode.APPLICATION_STATE;
+				quest.applicationState = ApplicationState.STABLE;
+				quest.scenario = Scenario(EndScenarioNode.Create());
+				quests.contextualQuest.Add(quest);
+				ScenarioService service = context.GetServiceById<ScenarioService>(ScenarioService.CONTEXTUAL);
+				List<bool> ends = new List<bool>();
+				service.terminate.Bind(ends.Add);
+				Show(View<Assets.Source.Mediator.Quest.Contextual.ContextualQuestMediator>("Contextual quests"));
+
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STORE));
+				Assert.Empty(ends);
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STABLE));
+				Assert.Equal(new[] { true }, ends);
+				Assert.Equal(QuestState.SUCCESS, quest.state);
+				GameServer.Player player = host.server.game.players[0];
+				Assert.True(host.RunUntil(() => (int)player.profile["contextual_quests"] == 1 << 3));
+
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STABLE));
+				Assert.Single(ends);
+			}
+		}
 	}
 }
