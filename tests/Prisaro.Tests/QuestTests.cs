@@ -723,5 +723,50 @@ namespace Prisaro.Tests
 				Assert.Single(ends);
 			}
 		}
+		[Fact]
+		public void ParallelActivitiesFollowTheRunningQuestsMaskAndAHorseInTrainingFitsNoRiddenActivity()
+		{
+			QuestModel quests = new QuestModel();
+			StoryQuest quest = MainQuest(2, QuestState.RUNNING);
+			quest.activityMask = (int)ParallelActivityType.CHALLENGE;
+			quests.mainQuestActive = quest;
+			Assert.True(quests.CanDoParallelActivity(ParallelActivityType.CHALLENGE));
+			Assert.False(quests.CanDoParallelActivity(ParallelActivityType.PERSONNALITY_STAMPS));
+			quests.challengeActive = new Challenge();
+			Assert.False(quests.CanDoParallelActivity(ParallelActivityType.CHALLENGE));
+
+			StatRequirements requirements = new StatRequirements(0, 0, 0);
+			Horse horse = new Horse(1);
+			horse.trainingId = 5;
+			Assert.True(requirements.IsHorseFitRequirements(horse));
+			Assert.False(requirements.IsHorseFitRequirements(horse, true));
+		}
+
+		[Fact]
+		public void TheChallengePopupShowsTheChallengesTextsForThePlayerAndItsRewardByStars()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				context.GetModel<UserModel>().playerName = "Ada";
+				ChallengePopupView success = ChallengePopup(PopUpNames.FINISH_CHALLENGE_SUCCESS);
+				EngineLoop.Frame();
+				Challenge challenge = new Challenge();
+				challenge.texts["Title"] = "Well done {:playerName}";
+				challenge.scoreThresholds = new[] { 1, 2 };
+				challenge.lastScore = 2;
+				challenge.softCurrencyRewards.AddRange(new[] { 10, 20 });
+				challenge.hardCurrencyRewards.AddRange(new[] { 0, 1 });
+				challenge.itemRewards.AddRange(new Prisaro.Type.Item[] { null, null });
+
+				PopupManager.instance.PushView((int)PopUpNames.FINISH_CHALLENGE_SUCCESS);
+				success.FillChallengePopup(challenge, context.GetModel<HorsesModel>().GetCurrentHorse(), context.GetModel<OwnionLang.Model.LangModel>(), context.GetModel<NavigationModel>(), context.GetModel<UserModel>(), context.GetService<Prisaro.Service.LoadAssetService>());
+
+				Assert.Equal("Well done Ada", success.GetComponentsInChildren<Text>(true)[0].text);
+				Assert.Equal("20", success.reward.softCurrencyText.text);
+				Assert.Equal("1", success.reward.hardCurrencyText.text);
+				Assert.False(success.reward.itemImage.gameObject.activeSelf);
+			}
+		}
 	}
 }
