@@ -1,4 +1,5 @@
 using Ownion.Controller;
+using Prisaro.Event;
 using Prisaro.Model;
 using UnityEngine;
 
@@ -8,10 +9,19 @@ namespace Prisaro.Controller
 	{
 		public override void Execute()
 		{
+			TeleportEvent teleportEvent = GetEvent<TeleportEvent>();
 			NavigationModel navigationModel = GetModel<NavigationModel>();
 			Transform player = GetModel<PlayerModel>().agent.actor.gameObject.transform;
-			player.position = navigationModel.teleportPosition;
-			player.rotation = navigationModel.teleportRotation;
+			if (evt.id == TeleportEvent.TELEPORT_TO_DESTINATION)
+			{
+				player.position = navigationModel.teleportPosition;
+				player.rotation = navigationModel.teleportRotation;
+			}
+			else
+			{
+				player.position = teleportEvent.position;
+				player.rotation = teleportEvent.teleportRotation;
+			}
 		}
 	}
 }

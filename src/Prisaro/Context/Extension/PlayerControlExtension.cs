@@ -52,6 +52,7 @@ namespace Prisaro.Context.Extension
 			BindController<PlayerTurnController>(PlayerEvent.TURN);
 			BindController<PlayerExhaustController>(PlayerEvent.EXHAUST);
 			BindController<TeleportController>(TeleportEvent.TELEPORT_TO_DESTINATION);
+			BindController<TeleportController>(TeleportEvent.TELEPORT_TO_POSITION);
 			BindController<PlayerJumpStateController>(JumpEvent.SET_STATE);
 			BindController<PlayerJumpStateController>(JumpEvent.SET_BUTTON);
 		}
