@@ -4,6 +4,7 @@ using Assets.Source.Mediator.Map;
 using Assets.Source.Type.Enum;
 using Assets.Source.View.Button.SpeedButton;
 using Ownion.Event;
+using Prisaro.Asset;
 using Prisaro.Context;
 using Prisaro.Event;
 using Prisaro.Mediator;
@@ -304,6 +305,56 @@ namespace Prisaro.Tests
 				Assert.True(Vector3.Distance(start, head.position) > 0.5f);
 				Assert.True(Vector3.Distance(expected, reins.LeftReinsControlPointGOs[3].transform.position) < 0.001f);
 				Assert.Equal("ReinsControlPoint_R_3", reins.RightReinsControlPointGOs[3].name);
+			}
+		}
+
+		private static void PopupParts(StandardPopup popup, PopUpNames id)
+		{
+			popup.nameId = id;
+			popup.root = popup.gameObject;
+			popup.validationButton = new GameObject(id + " validation").AddComponent<Button>();
+			popup.cancelButton = new GameObject(id + " cancel").AddComponent<Button>();
+		}
+
+		[Fact]
+		public void AMarkerButtonOnTheMapGuidesToItsPlaceAndItsFastTravelTeleportsThere()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				PlayerModel player = context.GetModel<PlayerModel>();
+				ApplicationModel application = context.GetModel<ApplicationModel>();
+				GuideToCustomPlacePopup guide = Put<GuideToCustomPlacePopup>("Guide", delegate(GuideToCustomPlacePopup popup)
+				{
+					PopupParts(popup, PopUpNames.CUSTOM_PLACE_GUIDE);
+					popup.fastTravelButton = new GameObject("Fast travel").AddComponent<Button>();
+					popup.teleportButtonMediator = Put<TeleportButtonMediator>("Teleport", None);
+				});
+				StandardPopup confirmation = Put<StandardPopup>("Confirmation", delegate(StandardPopup popup) { PopupParts(popup, PopUpNames.BUYING_CONFIRMATION); });
+				MarkerButtonMediator marker = Put<MarkerButtonMediator>("Paddock marker", delegate(MarkerButtonMediator mediator)
+				{
+					mediator.activityTranslations = new ActivityTranslations();
+					mediator.buyingConfirmationTranslations = new BuyingConfirmationTranslations();
+				});
+				Vector3 paddock = new Vector3(-40f, 0f, 0f);
+				Vector3 gate = new Vector3(-30f, 0f, 0f);
+				marker.SetCustomPlace(CustomPlaceEnum.PADDOCK, paddock, MapEnum.TUTORIAL, paddock, gate, Quaternion.LookRotation(paddock - gate), 0);
+
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.MAP));
+				marker.Activate();
+				Assert.Same(guide, UIManager.PopupManager.instance.GetCurrentView());
+				guide.validationButton.onClick.Invoke();
+				Assert.Equal(ApplicationState.IN_GAME, application.applicationState);
+				Assert.Equal(new[] { paddock }, context.GetModel<NavigationModel>().CurrentObjective().destinations);
+
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.MAP));
+				marker.Activate();
+				guide.fastTravelButton.onClick.Invoke();
+				Assert.Same(confirmation, UIManager.PopupManager.instance.GetCurrentView());
+				confirmation.validationButton.onClick.Invoke();
+				Assert.Equal(gate, player.position);
+				Assert.Equal(ApplicationState.IN_GAME, application.applicationState);
+				Assert.Null(UIManager.PopupManager.instance.GetCurrentView());
 			}
 		}
 	}
