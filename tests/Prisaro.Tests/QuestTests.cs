@@ -180,6 +180,7 @@ namespace Prisaro.Tests
 				Assert.Equal(new[] { true }, used);
 			}
 		}
+
 		[Fact]
 		public void AnActivityIsDoneOneIsCancelledWithTheCancelButtonAndOneIsMadeVisible()
 		{
@@ -219,6 +220,7 @@ namespace Prisaro.Tests
 				Assert.Null(PopupManager.instance.GetCurrentView());
 			}
 		}
+
 		[Fact]
 		public void CutScenesAreInitializedAtTheMapsStartAndPlayedThroughTheirContainer()
 		{
@@ -250,6 +252,7 @@ namespace Prisaro.Tests
 				Assert.True(host.RunUntil(() => application.applicationState == ApplicationState.IN_GAME));
 			}
 		}
+
 		[Fact]
 		public void AtTheMapsStartPlacesGetTheirAgentsOrMarkersAndReachingAnExitLoadsItsMap()
 		{
@@ -293,6 +296,7 @@ namespace Prisaro.Tests
 				Assert.Equal((MapEnum)exit.map, host.mainContext.sceneId);
 			}
 		}
+
 		[Fact]
 		public void TheMainQuestsPopupShowsItsRequirementsAndRewardsAndStartingItRunsItsScenario()
 		{
@@ -523,6 +527,7 @@ namespace Prisaro.Tests
 				Assert.False(background.gameObject.activeSelf);
 			}
 		}
+
 		[Fact]
 		public void ThePersonalityStampQuestShowsItsNPCAndMarkIsStartedAndGivesItsStamp()
 		{
@@ -590,6 +595,7 @@ namespace Prisaro.Tests
 				Assert.True(host.RunUntil(() => (player.horses[0].stampMask & (int)PersonalityStampEnum.SHALLOW_WATER) != 0));
 			}
 		}
+
 		private static ChallengePopupView ChallengePopup(PopUpNames id)
 		{
 			ChallengePopupView popup = Popup<ChallengePopupView>(id, "Title", "LastScore", "BestScore");
@@ -692,6 +698,7 @@ namespace Prisaro.Tests
 				Assert.True(host.RunUntil(() => server.challenges[4].score == 1));
 			}
 		}
+
 		[Fact]
 		public void AContextualQuestStartsWhereThePlayerEntersItsScreenAndIsEndedOnce()
 		{
@@ -723,6 +730,7 @@ namespace Prisaro.Tests
 				Assert.Single(ends);
 			}
 		}
+
 		[Fact]
 		public void ParallelActivitiesFollowTheRunningQuestsMaskAndAHorseInTrainingFitsNoRiddenActivity()
 		{
