@@ -23,6 +23,9 @@ namespace Prisaro.Context.Extension
 			BindController<CollectPuzzlePieceController>(CollectPuzzlePieceEvent.COLLECT_PIECE);
 			BindController<CollectPuzzleTreasureController>(CollectPuzzlePieceEvent.COLLECT_TREASURE);
 			BindController<InitializeMapController>(MapEvent.INITIALIZE);
+			BindController<MarkerController>(MapEvent.CREATE_MARKER);
+			BindController<MarkerController>(MapEvent.UPDATE_MARKER);
+			BindController<MarkerController>(MapEvent.REMOVE_MARKER);
 		}
 
 		public override void DispatchStartEvents(Dispatcher dispatcher)
