@@ -1,11 +1,8 @@
 using System.Collections.Generic;
+using System.IO;
 using Assets.Source.Service;
 using Assets.Source.Type.Enum;
 using Assets.Source.Type.Quest.Contextual;
-using Assets.Source.Type.Scenario;
-using Assets.Source.Type.Scenario.ActionScenario;
-using Assets.Source.Type.Scenario.ControlScenario;
-using Assets.Source.Type.Scenario.DataScenario;
 using Avocadow.AI.Core;
 using Avocadow.AI.Core.Msa;
 using Avocadow.AI.Core.Msa.Module;
@@ -13,8 +10,8 @@ using Avocadow.AI.Pathfinding;
 using Avocadow.Collections;
 using Avocadow.NodalEditor;
 using Avocadow.Type;
-using AvocadowEditor.Tools.NodeEditor;
-using Fentanor.Type;
+using Assets.Source.Parser;
+using Json.Parser;
 using Ownion.Event;
 using Prisaro.Context;
 using Prisaro.Event;
@@ -22,7 +19,6 @@ using Prisaro.Model;
 using Prisaro.AiScript;
 using Prisaro.Type;
 using Prisaro.Type.Enum;
-using QuestTool.Scenario;
 using Prisaro.View;
 using UIManager;
 using UIManager.InputSystem;
@@ -36,26 +32,16 @@ namespace Prisaro.Tests
 	[Collection("Engine")]
 	public class ScenarioWorldTests
 	{
-		private static T Add<T>(Graph<Nodable> graph, Nodable nodable) where T : ScenarioNode
+		private static Graph<Nodable> Parse(string file)
 		{
-			graph.AddNode(new GraphNode<Nodable>(nodable));
-			return (T)nodable.decorated;
-		}
-
-		private static void Link(Graph<Nodable> graph, int[] links)
-		{
-			for (int i = 0; i < links.Length; i += 4)
+			DirectoryInfo dir = new DirectoryInfo(System.AppDomain.CurrentDomain.BaseDirectory);
+			while (!File.Exists(Path.Combine(dir.FullName, Path.Combine("Scenarios", file))))
 			{
-				graph.BindNodes(graph.Nodes[links[i]], graph.Nodes[links[i + 1]], 0, new NodeConnection(links[i + 2], links[i + 3]));
+				dir = dir.Parent;
 			}
-		}
-
-		private static CutSceneKey Key(Vector3 position, float time)
-		{
-			CutSceneKey key = new CutSceneKey();
-			key.position = position;
-			key.time = time;
-			return key;
+			JSON json = new JSON();
+			json.serialized = File.ReadAllText(Path.Combine(dir.FullName, Path.Combine("Scenarios", file)));
+			return ScenarioGraphParser.Parse(json);
 		}
 
 		[Fact]
@@ -65,39 +51,7 @@ namespace Prisaro.Tests
 			{
 				MainContext context = host.EnterMap();
 				new GameObject("Main Camera").AddComponent<Camera>();
-				Graph<Nodable> graph = new Graph<Nodable>(true);
-				Add<StartScenarioNode>(graph, StartScenarioNode.Create());
-				Add<WorldPositionScenarioNode>(graph, WorldPositionScenarioNode.Create()).position = new Vector3(10f, 0f, 0f);
-				CreateActorScenarioNode create = Add<CreateActorScenarioNode>(graph, CreateActorScenarioNode.Create());
-				create.key = "walker";
-				create.prefab = "Prefabs/NPC/Walker";
-				PathScenarioNode path = Add<PathScenarioNode>(graph, PathScenarioNode.Create());
-				path.pathName = "route";
-				path.path.AddRange(new[] { new Vector3(10f, 0f, 5f), new Vector3(10f, 0f, 10f) });
-				Add<FollowPathScenarioNode>(graph, FollowPathScenarioNode.Create());
-				Add<DistanceScenarioNode>(graph, DistanceScenarioNode.Create());
-				ValueComparaisonScenarioNode near = Add<ValueComparaisonScenarioNode>(graph, ValueComparaisonScenarioNode.Create());
-				near.dataType = DataTypeEnum.FLOAT;
-				near.comparaisonType = ComparaisonTypeEnum.LESS;
-				near.floatValue = 14f;
-				Add<TeleportScenarioNode>(graph, TeleportScenarioNode.Create()).position = new Vector3(5f, 0f, 5f);
-				Add<FreezePlayerScenarioNode>(graph, FreezePlayerScenarioNode.Create());
-				Add<ChangeControlScenarioNode>(graph, ChangeControlScenarioNode.Create()).mode = ControlDirMode.ACTIVE;
-				Add<PlayerScenarioNode>(graph, PlayerScenarioNode.Create());
-				Add<FollowAgentScenarioNode>(graph, FollowAgentScenarioNode.Create()).optimalDistance = 2f;
-				CutSceneScenarioNode cutScene = Add<CutSceneScenarioNode>(graph, CutSceneScenarioNode.Create());
-				cutScene.lockCamera = true;
-				cutScene.cutScene.cutSceneKeys.AddRange(new[] { Key(new Vector3(0f, 10f, 0f), 0f), Key(new Vector3(0f, 10f, 10f), 1f) });
-				Add<FreeCutSceneCameraScenarioNode>(graph, FreeCutSceneCameraScenarioNode.Create());
-				Add<UnfollowAgentScenarioNode>(graph, UnfollowAgentScenarioNode.Create());
-				Add<ChangeNPCVisibilityScenarioNode>(graph, ChangeNPCVisibilityScenarioNode.Create()).visibility = false;
-				Add<UnfreezePlayerScenarioNode>(graph, UnfreezePlayerScenarioNode.Create());
-				Add<RemoveActorScenarioNode>(graph, RemoveActorScenarioNode.Create()).key = "walker";
-				Add<EndScenarioNode>(graph, EndScenarioNode.Create());
-				Link(graph, new[] { 0, 1, 0, 0, 0, 3, 0, 0, 0, 10, 0, 0, 1, 2, 0, 0, 2, 4, 1, 0, 3, 4, 0, 1, 2, 5, 1, 0, 4, 5, 2, 9,
-					5, 6, 0, 0, 6, 7, 0, 0, 7, 8, 0, 0, 8, 9, 0, 0, 2, 11, 1, 0, 10, 11, 0, 1, 9, 11, 0, 7, 11, 12, 0, 0,
-					12, 13, 2, 1, 12, 13, 1, 5, 2, 14, 1, 0, 13, 14, 0, 5, 2, 15, 1, 0, 14, 15, 0, 5, 15, 16, 0, 0,
-					16, 17, 0, 0, 17, 18, 0, 0 });
+				Graph<Nodable> graph = Parse("World.json");
 				PlayerModel player = context.GetModel<PlayerModel>();
 				List<bool> frozen = new List<bool>();
 				player.lockMoveChanged.Bind(frozen.Add);
@@ -131,25 +85,7 @@ namespace Prisaro.Tests
 			using (GameHost host = new GameHost())
 			{
 				MainContext context = host.EnterMap();
-				Graph<Nodable> graph = new Graph<Nodable>(true);
-				Add<StartScenarioNode>(graph, StartScenarioNode.Create());
-				Add<WatchClickScenarioNode>(graph, WatchClickScenarioNode.Create()).uiPart = InteractiveUIEnum.SPEED_UP_BUTTON;
-				Add<WatchInputZoneScenarioNode>(graph, WatchInputZoneScenarioNode.Create()).inputzone = InputZoneEnum.CAMERA;
-				Add<PlayerScenarioNode>(graph, PlayerScenarioNode.Create());
-				WatchSpeedScenarioNode speed = Add<WatchSpeedScenarioNode>(graph, WatchSpeedScenarioNode.Create());
-				speed.watchSpeed = WatchSpeedMethodEnum.SPEED;
-				speed.speed = 2f;
-				Add<WatchAnimationScenarioNode>(graph, WatchAnimationScenarioNode.Create()).animation = PlayerModel.ANIMATIONS[PlayerModel.AnimationEnum.BRAKE_TROT_END].state;
-				Add<WatchJumpScenarioNode>(graph, WatchJumpScenarioNode.Create());
-				Add<WatchGroomingScenarioNode>(graph, WatchGroomingScenarioNode.Create());
-				Add<WatchCompetitionScenarioNode>(graph, WatchCompetitionScenarioNode.Create()).competitionId = 7;
-				Add<WatchWheedleScenarioNode>(graph, WatchWheedleScenarioNode.Create());
-				Add<AndScenarioNode>(graph, AndScenarioNode.Create());
-				Add<EndScenarioNode>(graph, EndScenarioNode.Create());
-				Add<WatchPopupScenarioNode>(graph, WatchPopupScenarioNode.Create());
-				Link(graph, new[] { 0, 1, 0, 0, 0, 2, 0, 0, 0, 3, 0, 0, 3, 4, 0, 0, 3, 5, 0, 0, 0, 6, 0, 0, 0, 7, 0, 0, 0, 8, 0, 0, 0, 9, 0, 0,
-					0, 12, 0, 0, 1, 10, 0, 0, 2, 10, 0, 0, 4, 10, 0, 0, 5, 10, 1, 0, 6, 10, 2, 0, 7, 10, 0, 0, 8, 10, 0, 0, 9, 10, 0, 0,
-					12, 10, 1, 0, 10, 11, 0, 0 });
+				Graph<Nodable> graph = Parse("Watchers.json");
 				Competition competition = new Competition();
 				competition.starTimes = new[] { 60 };
 				competition.lastTime = 45;
