@@ -43,10 +43,6 @@ namespace Ownion.Logic.Type
 {
 }
 
-namespace Assets.Source.View.Tutorial
-{
-}
-
 namespace Assets.Source.View.Menu
 {
 }
