@@ -101,7 +101,7 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void UINodesShowUpdateLockAndHideTheirElementsOnceTheyExistAndPopupsGoOnWithTheirButtons()
+		public void UINodesShowUpdateLockHighlightAndHideTheirElementsOnceTheyExistAndPopupsGoOnWithTheirButtons()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -127,8 +127,15 @@ namespace Prisaro.Tests
 				Assert.Equal("Go", text.text);
 				Assert.Empty(ends);
 
-				uiModel.RegisterUIPart(InteractiveUIEnum.SPEED_UP_BUTTON, new GameObject("SpeedUp").AddComponent<RectTransform>());
+				RectTransform speedUp = new GameObject("SpeedUp").AddComponent<RectTransform>();
+				speedUp.SetParent(new GameObject("Canvas").AddComponent<RectTransform>());
+				RectTransform halo = new GameObject("Halo").AddComponent<RectTransform>();
+				halo.gameObject.SetActive(false);
+				UniqueUIPartManager.instance.AddUniqueRectTransform((uint)UniqueRectTransformsUIPart.HALO, halo);
+				uiModel.RegisterUIPart(InteractiveUIEnum.SPEED_UP_BUTTON, speedUp);
 
+				Assert.Same(speedUp, halo.parent);
+				Assert.False(halo.gameObject.activeSelf);
 				Assert.False(text.gameObject.activeSelf);
 				Assert.Equal(InteractiveUIEnum.NONE, uiModel.currentLock);
 				Assert.Equal(InventoryUIMainState.RIDER_ITEM_TAB, context.GetModel<InventoryUIModel>().inventoryMainState);
