@@ -101,7 +101,7 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void UINodesShowUpdateLockHighlightAndHideTheirElementsOnceTheyExistAndPopupsGoOnWithTheirButtons()
+		public void UINodesShowUpdateWithATranslatedStringLockHighlightAndHideTheirElementsOnceTheyExistAndPopupsGoOnWithTheirButtons()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -124,7 +124,7 @@ namespace Prisaro.Tests
 				UniqueTextManager.instance.AddUniqueText((uint)UniqueTextId.TIMER, text);
 
 				Assert.True(text.gameObject.activeSelf);
-				Assert.Equal("Go", text.text);
+				Assert.Equal("Information", text.text);
 				Assert.Empty(ends);
 
 				RectTransform speedUp = new GameObject("SpeedUp").AddComponent<RectTransform>();
