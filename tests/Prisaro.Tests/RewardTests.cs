@@ -17,6 +17,7 @@ using Assets.Source.View.Map;
 using UIManager.InputSystem;
 using UnityEngine;
 using UnityEngine.UI;
+using Prisaro.Type;
 using Xunit;
 
 namespace Prisaro.Tests
@@ -118,13 +119,26 @@ namespace Prisaro.Tests
 			EngineLoop.Frame();
 		}
 
-		// The map's scenes hold the challenge and puzzle-piece managers, which end the loading.
-		private static MainContext LoadMapScenes(GameHost host)
+		// Each host is a new install of the game: the cross rewards not yet checked, no rating asked.
+		private static void NewInstall()
 		{
 			typeof(Prisaro.Context.Extension.CrossRewardExtention).GetField("_alreadyDispatchAtStart", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-			MainContext context = host.EnterMap();
+			PlayerPrefs.SetInt(Prisaro.Controller.CheckRatingPopupController.PREF_RATING_STARTS, 0);
+			PlayerPrefs.SetInt(Prisaro.Controller.CheckRatingPopupController.PREF_RATING_ANSWERED, 0);
+		}
+
+		// The map's scenes hold the challenge and puzzle-piece managers, which end the loading.
+		private static void PutManagers()
+		{
 			Put<ChallengeManagerMediator>(new GameObject("Challenges"));
 			new GameObject("Puzzle pieces").AddComponent<PuzzlePieceManagerMediator>();
+		}
+
+		private static MainContext LoadMapScenes(GameHost host)
+		{
+			NewInstall();
+			MainContext context = host.EnterMap();
+			PutManagers();
 			Assert.True(host.RunUntil(() => context.GetModel<StartingApplicationModel>().state == ModelState.READY));
 			return context;
 		}
@@ -227,6 +241,261 @@ namespace Prisaro.Tests
 			}
 		}
 
+		private static GameObject Prefab(string name, int parts, params System.Type[] components)
+		{
+			GameObject prefab = new GameObject(name);
+			prefab.AddComponent<Image>();
+			for (int i = 0; i < parts; i++)
+			{
+				GameObject part = new GameObject(name + " " + i);
+				foreach (System.Type component in components)
+				{
+					part.AddComponent(component);
+				}
+				part.transform.SetParent(prefab.transform);
+			}
+			return prefab;
+		}
+
+		[Fact]
+		public void TheLastPuzzlePieceCollectedShowsThePuzzleWithItsTreasureWhichIsThenCollected()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.server.game.data.puzzlePieces.AddRange(new uint[] { 201, 202, 203, 204 });
+				host.server.game.data.puzzleTreasureSoftCurrency = 500;
+				GameServer.Player player = host.CreatePlayer();
+				player.puzzlePieces.AddRange(new uint[] { 201, 202, 203 });
+				MainContext context = LoadMapScenes(host);
+				PuzzlePiecePopup popup = Put<PuzzlePiecePopup>(new GameObject("Puzzle popup"), delegate(PuzzlePiecePopup view)
+				{
+					view.nameId = Prisaro.Type.Enum.PopUpNames.PUZZLE_PIECE;
+					view.titles = new[] { Prefab("Title", 0) };
+					view.orders = new[] { Prefab("Order", 4, typeof(Text), typeof(Image)) };
+					view.contents = new[] { Prefab("Content", 4, typeof(Animator)) };
+					view.treasures = new[] { Prefab("Treasure", 0) };
+				});
+				popup.root.SetActive(false);
+				popup.treasure.SetActive(false);
+				EngineLoop.Frame();
+				PuzzlePieceModel puzzle = context.GetModel<PuzzlePieceModel>();
+				Assert.Equal(3, puzzle.GetNumCollected(0));
+
+				context.dispatcher.Dispatch(new CollectPuzzlePieceEvent(CollectPuzzlePieceEvent.COLLECT_PIECE, puzzle.puzzlePieces[3], 1));
+
+				Assert.True(host.RunUntil(() => popup.treasure.activeSelf));
+				Assert.True(popup.root.activeSelf);
+				Assert.Equal(4, player.puzzlePieces.Count);
+				Assert.Equal(0, popup.currentMapId);
+				Assert.Equal(Color.white, popup.rootOrder.transform.GetChild(0).GetChild(3).GetComponent<Text>().color);
+				Assert.False(popup.buy.gameObject.activeSelf);
+
+				context.dispatcher.Dispatch(new CollectPuzzlePieceEvent(CollectPuzzlePieceEvent.COLLECT_TREASURE, null, 1));
+
+				Assert.True(host.RunUntil(() => context.GetModel<UserModel>().puzzleTreasureCollected == 1));
+				Assert.Equal(800, player.softCurrency);
+				Assert.Equal(800, context.GetModel<CurrencyModel>().softCurrency);
+			}
+		}
+
+		[Fact]
+		public void TheLeaderboardDropdownOffersTheWorldScoresWhichTheSdkLeavesEmptyAndTheRatingPopupIsAnswered()
+		{
+			using (GameHost host = new GameHost())
+			{
+				NewInstall();
+				PlayerPrefs.SetInt(Prisaro.Controller.CheckRatingPopupController.PREF_RATING_STARTS, 2);
+				MainContext context = host.EnterMap();
+				LeaderboardFilterDropdownMediator filter = Put<LeaderboardFilterDropdownMediator>(new GameObject("Leaderboard filter"), delegate(LeaderboardFilterDropdownMediator mediator) { Field<OwnionLang.Type.TranslationTuple>(mediator, "_worldLeaderboardTranslation").key = "World"; });
+				RatingGamePopup rating = Put<RatingGamePopup>(new GameObject("Rating popup"), delegate(RatingGamePopup view) { view.nameId = Prisaro.Type.Enum.PopUpNames.RATING_GAME; });
+				rating.root.SetActive(false);
+				EngineLoop.Frame();
+				Assert.Equal("WORLD", filter.GetComponent<Dropdown>().options[0].text);
+				context.dispatcher.Dispatch(new GetScoresEvent(GetScoresEvent.WORLD_SCORE, LeaderboardModel.TROPHY_LEADERBOARD_KEY, context.GetModel<UserModel>().playerId));
+				Assert.True(host.RunUntil(() => context.GetModel<LeaderboardModel>().leaderboardKey == LeaderboardModel.TROPHY_LEADERBOARD_KEY));
+				Assert.Empty(context.GetModel<LeaderboardModel>().scores);
+
+				PutManagers();
+
+				Assert.True(host.RunUntil(() => rating.root.activeSelf));
+				StartingApplicationModel start = context.GetModel<StartingApplicationModel>();
+				Assert.NotEqual(ModelState.READY, start.state);
+				rating.feedbackButton.onClick.Invoke();
+				Assert.True(host.RunUntil(() => start.state == ModelState.READY && !rating.root.activeSelf));
+				Assert.Equal(1, PlayerPrefs.GetInt(Prisaro.Controller.CheckRatingPopupController.PREF_RATING_ANSWERED, 0));
+			}
+		}
+
+		private static Texture2D Texture(int size, Color color)
+		{
+			Texture2D texture = new Texture2D(size, size, TextureFormat.ARGB32, false);
+			Color[] pixels = new Color[size * size];
+			for (int i = 0; i < pixels.Length; i++)
+			{
+				pixels[i] = color;
+			}
+			texture.SetPixels(pixels);
+			return texture;
+		}
+
+		// A finger rubbing a tile of the ticket (three tiles of 100 x 100 from the ticket's corner) row by row.
+		private static void Rub(int tile)
+		{
+			InputEngine.instance.Press(new Vector2(tile * 100 + 10, 10));
+			for (int y = 10; y < 100; y += 10)
+			{
+				for (int x = 10; x < 100; x += 10)
+				{
+					InputEngine.instance.Move(new Vector2(tile * 100 + x, y));
+				}
+			}
+			InputEngine.instance.Release(new Vector2(tile * 100 + 90, 90));
+		}
+
+		[Fact]
+		public void ASilverScratchTicketIsBoughtScratchedTileByTileAndItsRewardGiven()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.GameData data = host.server.game.data;
+				data.scratchTicketSoftCurrencyRewards = new[] { 50, 0 };
+				data.scratchTicketHardCurrencyRewards = new[] { 0, 5 };
+				data.scratchTicketSilverPrice = 100;
+				data.scratchTicketTimerDuration = 3600;
+				GameServer.Player player = host.CreatePlayer();
+				MainContext context = host.EnterMap();
+				ScratchTicketModel ticket = context.GetModel<ScratchTicketModel>();
+				context.dispatcher.Dispatch(new ScratchTicketEvent(ScratchTicketEvent.INITIALIZE));
+				Assert.True(host.RunUntil(() => ticket.silverTicketSoftCurrencyPrice == 100));
+				Assert.Equal(2, ticket.rewards.Count);
+
+				ScratchTicketTilesMediator tiles = Put<ScratchTicketTilesMediator>(new GameObject("Ticket tiles"), delegate(ScratchTicketTilesMediator mediator)
+				{
+					HorizontalLayoutGroup layout = new GameObject("Ticket images").AddComponent<HorizontalLayoutGroup>();
+					((RectTransform)layout.transform).sizeDelta = new Vector2(300f, 100f);
+					((RectTransform)layout.transform).pivot = Vector2.zero;
+					SetField(mediator, "_ticketImagesLayout", layout);
+					SetField(mediator, "_scratchKernel", Texture(8, Color.white));
+					Sprite symbol = new Sprite();
+					symbol.texture = Texture(256, Color.white);
+					SetField(mediator, "_horseShoeSprite", symbol);
+					for (int i = 0; i < 3; i++)
+					{
+						Field<List<Image>>(mediator, "_ticketImages").Add(new GameObject("Tile " + i).AddComponent<Image>());
+						Field<List<Material>>(mediator, "_ticketMaterials").Add(new Material());
+						Field<List<Texture2D>>(mediator, "_silverScratchableBackgroundTextures").Add(Texture(8, Color.white));
+					}
+				});
+				List<bool> scratched = new List<bool>();
+				ticket.allScratched.Bind(scratched.Add);
+				host.RunUntil(() => InputEngine.instance.GetInputZone(Field<int>(tiles, "_inputZoneId")) != null);
+
+				context.dispatcher.Dispatch(new ScratchTicketEvent(ScratchTicketEvent.PURCHASE, false));
+				Assert.True(host.RunUntil(() => ticket.reward != null));
+				Assert.Equal(50, ticket.reward.softCurrency);
+				Assert.NotEqual(-1, ticket.timers[1]);
+				tiles.InitializeTiles(false, ScratchTicketModel.REWARD_SYMBOLS_COMBINATIONS[3]);
+
+				bool[] controls = Field<bool[]>(tiles, "_controlScratched");
+				Rub(0);
+				Assert.Equal(new[] { true, false, false }, controls);
+				Rub(1);
+				Rub(2);
+				Assert.Equal(new[] { true, true, true }, controls);
+
+				Assert.True(host.RunUntil(() => scratched.Count == 1));
+				Assert.Equal(250, player.softCurrency);
+				Assert.Equal(250, context.GetModel<CurrencyModel>().softCurrency);
+			}
+		}
+
+		[Fact]
+		public void OpeningTheAchievementsSavesTheUnsavedMetricsSoThatAnAchievementTheyReachCanBeClaimed()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.server.game.data.achievements[1] = new GameServer.AchievementData(0, new[] { 5, 25, 100 }, new[] { 5, 10, 20 });
+				GameServer.Player player = host.CreatePlayer();
+				player.metrics[0] = 3;
+				MainContext context = host.EnterMap();
+				AchievementMediator achievements = Put<AchievementMediator>(new GameObject("Achievements"), delegate(AchievementMediator mediator) { Pagination(mediator); });
+				List<AchievementElementView> rows = Rows<AchievementElementView>(achievements, 5);
+				EngineLoop.Frame();
+				System.Type metricEvent = typeof(AchievementMediator).Assembly.GetType("Prisaro.Event.UpdateMetricEvent");
+				context.dispatcher.Dispatch((MVCEvent)Activator.CreateInstance(metricEvent, (int)metricEvent.GetField("ADD").GetValue(null), 2, Prisaro.Type.Enum.MetricEnum.GROOM_OWNED_HORSES));
+				Assert.True(context.GetModel<PlayerMetricModel>().dirty);
+
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.ACHIEVEMENT));
+
+				Assert.False(context.GetModel<PlayerMetricModel>().dirty);
+				Assert.Equal("5/5", rows[0].progressText.text);
+				Assert.True(rows[0].claimButton.interactable);
+				Assert.True(host.RunUntil(() => player.metrics[0] == 5));
+				rows[0].claimButton.onClick.Invoke();
+				Assert.True(host.RunUntil(() => player.achievementLevels.ContainsKey(1)));
+			}
+		}
+
+		[Fact]
+		public void OnlyTheCrossRewardsWithACodeNotYetExpiredAreListed()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.server.game.data.crossRewards[7] = new GameServer.CrossRewardData();
+				host.server.game.data.crossRewards[8] = new GameServer.CrossRewardData();
+				GameServer.Player player = host.CreatePlayer();
+				player.crossRewards[7] = new GameServer.PlayerCrossReward() { questId = 7, code = "A1", endDate = GameServer.Game.now + 600 };
+				player.crossRewards[8] = new GameServer.PlayerCrossReward() { questId = 8, code = "B2", endDate = GameServer.Game.now - 60 };
+				LoadMapScenes(host);
+
+				CrossRewardMediator panel = Put<CrossRewardMediator>(new GameObject("Cross rewards"), delegate(CrossRewardMediator mediator)
+				{
+					Pagination(mediator);
+					Field<OwnionLang.Type.TranslationTuple>(mediator, "_activationCodeTranslation").key = "Code {:activationCode}";
+				});
+				List<CrossRewardElementView> rows = Rows<CrossRewardElementView>(panel, 5);
+				EngineLoop.Frame();
+
+				Assert.True(rows[0].container.activeSelf);
+				Assert.Equal("Code A1", rows[0].activationCodeText.text);
+				Assert.False(rows[1].container.activeSelf);
+				rows[0].toolTipButton.onClick.Invoke();
+				Assert.Same(rows[0].toolTipAnchor, Field<ToolTipView>(panel, "_toolTipView").anchorGo);
+			}
+		}
+
+		// One start of the game with the rating popup in its scene; tells whether the popup asked, answered by the given button.
+		private static bool StartAnswering(Func<RatingGamePopup, Button> answer)
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				RatingGamePopup rating = Put<RatingGamePopup>(new GameObject("Rating popup"), delegate(RatingGamePopup view) { view.nameId = Prisaro.Type.Enum.PopUpNames.RATING_GAME; });
+				rating.root.SetActive(false);
+				EngineLoop.Frame();
+				PutManagers();
+				StartingApplicationModel start = context.GetModel<StartingApplicationModel>();
+				Assert.True(host.RunUntil(() => start.state == ModelState.READY || rating.root.activeSelf));
+				bool asked = rating.root.activeSelf;
+				if (asked)
+				{
+					answer(rating).onClick.Invoke();
+					Assert.True(host.RunUntil(() => start.state == ModelState.READY));
+				}
+				return asked;
+			}
+		}
+
+		[Fact]
+		public void TheRatingPopupPutOffIsAskedAgainAtTheNextStartAndNeverOnceRefused()
+		{
+			NewInstall();
+			PlayerPrefs.SetInt(Prisaro.Controller.CheckRatingPopupController.PREF_RATING_STARTS, 2);
+			Assert.True(StartAnswering(delegate(RatingGamePopup popup) { return popup.cancelButton; }));
+			Assert.True(StartAnswering(delegate(RatingGamePopup popup) { return popup.blockPopupButton; }));
+			Assert.False(StartAnswering(delegate(RatingGamePopup popup) { return popup.validationButton; }));
+		}
+
 		[Fact]
 		public void HiddenCollectiblesShowWhatWasCollectedSinceTheResetWithTheTimeLeftOnTheMapAndTheWorldMap()
 		{
@@ -264,6 +533,11 @@ namespace Prisaro.Tests
 				HiddenCollectibleInfoWorldMapView shown = worldMap.GetComponentInChildren<HiddenCollectibleInfoWorldMapView>();
 				Assert.Equal("2/5", shown.countText.text);
 				Assert.False(shown.completed.activeSelf);
+
+				// a day gone by since the reset that the model knows: what was collected before counts for nothing
+				context.GetModel<HiddenCollectibleModel>().hiddenCollectibleResetTimeStamp -= 86400 + 60;
+				ChangeState(context, ApplicationState.MAP);
+				Assert.Equal("0", Field<Text>(info, "_collectCountCurrentText").text);
 			}
 		}
 	}

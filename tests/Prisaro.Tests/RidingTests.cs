@@ -1,14 +1,18 @@
+using System;
 using System.Collections.Generic;
 using Assets.Source.Mediator.Map;
 using Assets.Source.Type.Enum;
 using Assets.Source.View.Button.SpeedButton;
 using Ownion.Event;
+using Prisaro.Asset;
 using Prisaro.Context;
 using Prisaro.Event;
 using Prisaro.Mediator;
+using Prisaro.Mediator.Player;
 using Prisaro.Model;
 using Prisaro.Type;
 using Prisaro.Type.Enum;
+using Prisaro.View;
 using UIManager.InputSystem;
 using UnityEngine;
 using UnityEngine.UI;
@@ -19,18 +23,19 @@ namespace Prisaro.Tests
 	[Collection("Engine")]
 	public class RidingTests
 	{
-		private static T View<T>(string name) where T : Component, new()
+		private static T Put<T>(string name, Action<T> setUp) where T : Component, new()
 		{
-			GameObject view = new GameObject(name);
-			view.SetActive(false);
-			return view.AddComponent<T>();
-		}
-
-		private static T Show<T>(T mediator) where T : Component
-		{
-			mediator.gameObject.SetActive(true);
+			GameObject owner = new GameObject(name);
+			owner.SetActive(false);
+			T mediator = owner.AddComponent<T>();
+			setUp(mediator);
+			owner.SetActive(true);
 			EngineLoop.Frame();
 			return mediator;
+		}
+
+		private static void None(Component mediator)
+		{
 		}
 
 		private static void InGame(MainContext context)
@@ -41,13 +46,13 @@ namespace Prisaro.Tests
 
 		private static SpeedButtonsMediator SpeedButtons()
 		{
-			SpeedButtonsMediator speedButtons = View<SpeedButtonsMediator>("Speed buttons");
-			speedButtons.buttonSpeedUpButton = new GameObject("Speed up").AddComponent<Button>();
-			speedButtons.buttonSpeedDownButton = new GameObject("Speed down").AddComponent<Button>();
-			speedButtons.paceLevelMarker = new GameObject("Pace").AddComponent<Image>();
-			ControlContainer container = new GameObject("Buttons").AddComponent<ControlContainer>();
-			speedButtons.controlModeContainers = new List<ControlContainer> { container };
-			return Show(speedButtons);
+			return Put<SpeedButtonsMediator>("Speed buttons", delegate(SpeedButtonsMediator speedButtons)
+			{
+				speedButtons.buttonSpeedUpButton = new GameObject("Speed up").AddComponent<Button>();
+				speedButtons.buttonSpeedDownButton = new GameObject("Speed down").AddComponent<Button>();
+				speedButtons.paceLevelMarker = new GameObject("Pace").AddComponent<Image>();
+				speedButtons.controlModeContainers = new List<ControlContainer> { new GameObject("Buttons").AddComponent<ControlContainer>() };
+			});
 		}
 
 		[Fact]
@@ -80,10 +85,11 @@ namespace Prisaro.Tests
 				Assert.True(host.RunUntil(() => player.rotation.eulerAngles.y > 49f));
 				Assert.True(player.direction.x > 0.7f);
 
-				ObstacleMediator obstacle = View<ObstacleMediator>("Fence");
-				obstacle.transform.position = player.position + player.direction * 12f;
-				obstacle.transform.rotation = player.rotation;
-				Show(obstacle);
+				Put<ObstacleMediator>("Fence", delegate(ObstacleMediator fence)
+				{
+					fence.transform.position = player.position + player.direction * 12f;
+					fence.transform.rotation = player.rotation;
+				});
 				player.agent.actor.gameObject.AddComponent<PlayerJumpMediator>();
 				player.hasAutoJump = true;
 				List<bool> jumps = new List<bool>();
@@ -100,7 +106,7 @@ namespace Prisaro.Tests
 				Assert.True(player.isBraking);
 				Assert.True(host.RunUntil(() => player.currentSpeed == 0f && !player.isBraking));
 
-				Show(View<TempPlayerStaminaMediator>("Stamina").gameObject.AddComponent<Image>().GetComponent<TempPlayerStaminaMediator>());
+				Put<TempPlayerStaminaMediator>("Stamina", delegate(TempPlayerStaminaMediator stamina) { stamina.gameObject.AddComponent<Image>(); });
 				Assert.Equal(fullStamina, player.stamina);
 			}
 		}
@@ -116,18 +122,19 @@ namespace Prisaro.Tests
 				InGame(context);
 				Camera camera = new GameObject("Main camera").AddComponent<Camera>();
 				context.dispatcher.Dispatch(new CameraEvent(CameraEvent.REGISTER_CAMERA, UniqueCameraId.MAIN, camera));
-				NavigationArrowMediator arrow = Show(View<NavigationArrowMediator>("Arrow"));
-				NavigationCapsMediator caps = View<NavigationCapsMediator>("Caps");
-				caps.capsPrefab = new GameObject("Cap");
-				caps.capsPrefab.AddComponent<RectTransform>();
-				Show(caps);
-				NavigationGuidePanelMediator guide = View<NavigationGuidePanelMediator>("Guide");
-				guide.guidePanel = new GameObject("Guide panel");
-				guide._arrowOnButton = new GameObject("Arrow on").AddComponent<Button>();
-				guide._arrowOffButton = new GameObject("Arrow off").AddComponent<Button>();
-				Show(guide);
-				UILineRenderer path = View<PathRendererMediator>("Path").gameObject.AddComponent<UILineRenderer>();
-				Show(path.GetComponent<PathRendererMediator>());
+				NavigationArrowMediator arrow = Put<NavigationArrowMediator>("Arrow", None);
+				NavigationCapsMediator caps = Put<NavigationCapsMediator>("Caps", delegate(NavigationCapsMediator mediator)
+				{
+					mediator.capsPrefab = new GameObject("Cap");
+					mediator.capsPrefab.AddComponent<RectTransform>();
+				});
+				NavigationGuidePanelMediator guide = Put<NavigationGuidePanelMediator>("Guide", delegate(NavigationGuidePanelMediator mediator)
+				{
+					mediator.guidePanel = new GameObject("Guide panel");
+					mediator._arrowOnButton = new GameObject("Arrow on").AddComponent<Button>();
+					mediator._arrowOffButton = new GameObject("Arrow off").AddComponent<Button>();
+				});
+				UILineRenderer path = Put<PathRendererMediator>("Path", delegate(PathRendererMediator mediator) { mediator.gameObject.AddComponent<UILineRenderer>(); }).GetComponent<UILineRenderer>();
 				Vector3 paddock = new Vector3(-40f, 0f, 0f);
 
 				Vector3 gate = new Vector3(-30f, 0f, 0f);
@@ -154,7 +161,7 @@ namespace Prisaro.Tests
 				guide.ArrowOnHandler();
 				Assert.True(arrow.GetComponent<Renderer>().enabled);
 
-				Show(View<TeleportButtonMediator>("Teleport")).Activate();
+				Put<TeleportButtonMediator>("Teleport", None).Activate();
 				EngineLoop.Frame();
 				Assert.Equal(gate, player.position);
 				Assert.False(cap.activeSelf);
@@ -177,10 +184,11 @@ namespace Prisaro.Tests
 				PowerUpModel powerUps = context.GetModel<PowerUpModel>();
 				InGame(context);
 				SpeedButtonsMediator speedButtons = SpeedButtons();
-				SwitchPowerUpButtonMediator switchButton = View<SwitchPowerUpButtonMediator>("Switch power-ups");
-				switchButton.image = switchButton.gameObject.AddComponent<Image>();
-				switchButton.button = switchButton.GetComponent<Button>();
-				Show(switchButton);
+				SwitchPowerUpButtonMediator switchButton = Put<SwitchPowerUpButtonMediator>("Switch power-ups", delegate(SwitchPowerUpButtonMediator mediator)
+				{
+					mediator.image = mediator.gameObject.AddComponent<Image>();
+					mediator.button = mediator.GetComponent<Button>();
+				});
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.MAP));
 				Assert.False(switchButton.button.enabled);
 				InGame(context);
@@ -218,10 +226,11 @@ namespace Prisaro.Tests
 				{
 					context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.ACCELERATE, true));
 				}
-				ObstacleMediator fence = View<ObstacleMediator>("Wall");
-				fence.type = ObstacleType.HARD;
-				fence.transform.position = new Vector3(0f, 0f, 20f);
-				Show(fence);
+				Put<ObstacleMediator>("Wall", delegate(ObstacleMediator fence)
+				{
+					fence.type = ObstacleType.HARD;
+					fence.transform.position = new Vector3(0f, 0f, 20f);
+				});
 				player.agent.actor.gameObject.AddComponent<PlayerJumpMediator>();
 				List<bool> jumps = new List<bool>();
 				player.jumpSucceeded.Bind(jumps.Add);
@@ -233,6 +242,119 @@ namespace Prisaro.Tests
 				Assert.Empty(jumps);
 				Assert.Equal(PlayerModel.PACES[PaceNames.TROT].index, player.speedIndex);
 				Assert.Equal(0f, player.stamina);
+			}
+		}
+
+		[Fact]
+		public void ThePaceStaysBetweenIdleAndSprintAndTheHorseBrakesOnlyWhenMovingAndNotJumping()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				PlayerModel player = context.GetModel<PlayerModel>();
+				context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.DECELERATE, true));
+				Assert.Equal(PlayerModel.PACES[PaceNames.IDLE].index, player.speedIndex);
+				for (int i = 0; i < 7; i++)
+				{
+					context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.ACCELERATE, true));
+				}
+				Assert.Equal(PlayerModel.PACES[PaceNames.SPRINT].index, player.speedIndex);
+				context.dispatcher.Dispatch(new MVCEvent<float>(PlayerEvent.SET_SPEED, 3f));
+				Assert.Equal(PlayerModel.PACES[PaceNames.TROT].index, player.speedIndex);
+
+				context.dispatcher.Dispatch(new MVCEvent(PlayerEvent.START_BRAKE));
+				Assert.False(player.isBraking);
+				Assert.True(host.RunUntil(() => player.currentSpeed > 1f));
+				context.dispatcher.Dispatch(new JumpEvent(JumpEvent.SET_STATE, PlayerJumpStateEnum.JUMP, 1f));
+				context.dispatcher.Dispatch(new MVCEvent(PlayerEvent.START_BRAKE));
+				Assert.False(player.isBraking);
+				context.dispatcher.Dispatch(new JumpEvent(JumpEvent.SET_STATE, PlayerJumpStateEnum.NONE, 1f));
+				context.dispatcher.Dispatch(new MVCEvent(PlayerEvent.START_BRAKE));
+				Assert.True(player.isBraking);
+			}
+		}
+
+		[Fact]
+		public void TheReinsHangFromTheRidersHandsAndTheHorsesNeckAndHeadAndFollowTheHorse()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				PlayerModel player = context.GetModel<PlayerModel>();
+				GameObject horse = player.agent.actor.gameObject;
+				string[] bones = new string[] { "BipF L Hand", "BipF R Hand", "Bip_Horse Neck1", "Bip_Horse Neck2", "Bip_Horse Head" };
+				for (int i = 0; i < bones.Length; i++)
+				{
+					GameObject bone = new GameObject(bones[i]);
+					bone.transform.SetParent(horse.transform);
+					bone.transform.localPosition = new Vector3(0f, 1.5f, 0.4f * i);
+				}
+				horse.AddComponent<GPUReinsView>();
+				ReinsMediator reins = horse.AddComponent<ReinsMediator>();
+				typeof(ReinsMediator).GetField("_reinsControlPointPrefab", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(reins, new GameObject("Reins control point"));
+				EngineLoop.Frame();
+				Assert.Equal(4, reins.LeftReinsControlPointGOs.Count);
+
+				Transform head = GameObject.Find("Bip_Horse Head").transform;
+				Vector3 start = head.position;
+				context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.ACCELERATE, true));
+				context.dispatcher.Dispatch(new MVCEvent<float>(PlayerEvent.TURN, 90f));
+				Assert.True(host.RunUntil(() => player.rotation.eulerAngles.y > 89f));
+
+				Vector3 expected = head.position + head.rotation * new Vector3(0.09f, 0.43f, 0.08f);
+				Assert.True(Vector3.Distance(start, head.position) > 0.5f);
+				Assert.True(Vector3.Distance(expected, reins.LeftReinsControlPointGOs[3].transform.position) < 0.001f);
+				Assert.Equal("ReinsControlPoint_R_3", reins.RightReinsControlPointGOs[3].name);
+			}
+		}
+
+		private static void PopupParts(StandardPopup popup, PopUpNames id)
+		{
+			popup.nameId = id;
+			popup.root = popup.gameObject;
+			popup.validationButton = new GameObject(id + " validation").AddComponent<Button>();
+			popup.cancelButton = new GameObject(id + " cancel").AddComponent<Button>();
+		}
+
+		[Fact]
+		public void AMarkerButtonOnTheMapGuidesToItsPlaceAndItsFastTravelTeleportsThere()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				PlayerModel player = context.GetModel<PlayerModel>();
+				ApplicationModel application = context.GetModel<ApplicationModel>();
+				GuideToCustomPlacePopup guide = Put<GuideToCustomPlacePopup>("Guide", delegate(GuideToCustomPlacePopup popup)
+				{
+					PopupParts(popup, PopUpNames.CUSTOM_PLACE_GUIDE);
+					popup.fastTravelButton = new GameObject("Fast travel").AddComponent<Button>();
+					popup.teleportButtonMediator = Put<TeleportButtonMediator>("Teleport", None);
+				});
+				StandardPopup confirmation = Put<StandardPopup>("Confirmation", delegate(StandardPopup popup) { PopupParts(popup, PopUpNames.BUYING_CONFIRMATION); });
+				MarkerButtonMediator marker = Put<MarkerButtonMediator>("Paddock marker", delegate(MarkerButtonMediator mediator)
+				{
+					mediator.activityTranslations = new ActivityTranslations();
+					mediator.buyingConfirmationTranslations = new BuyingConfirmationTranslations();
+				});
+				Vector3 paddock = new Vector3(-40f, 0f, 0f);
+				Vector3 gate = new Vector3(-30f, 0f, 0f);
+				marker.SetCustomPlace(CustomPlaceEnum.PADDOCK, paddock, MapEnum.TUTORIAL, paddock, gate, Quaternion.LookRotation(paddock - gate), 0);
+
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.MAP));
+				marker.Activate();
+				Assert.Same(guide, UIManager.PopupManager.instance.GetCurrentView());
+				guide.validationButton.onClick.Invoke();
+				Assert.Equal(ApplicationState.IN_GAME, application.applicationState);
+				Assert.Equal(new[] { paddock }, context.GetModel<NavigationModel>().CurrentObjective().destinations);
+
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.MAP));
+				marker.Activate();
+				guide.fastTravelButton.onClick.Invoke();
+				Assert.Same(confirmation, UIManager.PopupManager.instance.GetCurrentView());
+				confirmation.validationButton.onClick.Invoke();
+				Assert.Equal(gate, player.position);
+				Assert.Equal(ApplicationState.IN_GAME, application.applicationState);
+				Assert.Null(UIManager.PopupManager.instance.GetCurrentView());
 			}
 		}
 	}

@@ -1,0 +1,400 @@
+using System.Collections.Generic;
+using System.Reflection;
+using Assets.Source.View.Layout;
+using Newtonsoft.Json.Linq;
+using Ownion.Event;
+using Ownion.Model;
+using Prisaro.Asset;
+using Prisaro.Context;
+using Prisaro.Controller;
+using Prisaro.Event;
+using Prisaro.Mediator;
+using Prisaro.Model;
+using Prisaro.Type;
+using Prisaro.Type.Enum;
+using Prisaro.View;
+using UIManager;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Prisaro.Tests
+{
+	[Collection("Engine")]
+	public class PaddockTests
+	{
+		private static void SetSerialized(object target, string field, object value)
+		{
+			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+		}
+
+		private static T Part<T>(string name) where T : Component, new()
+		{
+			return new GameObject(name).AddComponent<T>();
+		}
+
+		private static HorsePaddockUIMediator PaddockUI(GameObject view)
+		{
+			HorsePaddockUIMediator paddock = view.AddComponent<HorsePaddockUIMediator>();
+			paddock._stamina = Part<Text>("Stamina");
+			paddock._jump = Part<Text>("Jump");
+			paddock._speed = Part<Text>("Speed");
+			paddock._maxStamina = Part<Text>("Max stamina");
+			paddock._maxJump = Part<Text>("Max jump");
+			paddock._maxSpeed = Part<Text>("Max speed");
+			paddock._staminaCircle = Part<Image>("Stamina circle");
+			paddock._jumpCircle = Part<Image>("Jump circle");
+			paddock._speedCircle = Part<Image>("Speed circle");
+			paddock.horseLayout = Part<PaginationBulletLayout>("Horses");
+			paddock.horseLayout.bulletPrefab = Part<Image>("Bullet").gameObject;
+			paddock.selectButton = Part<Button>("Select");
+			paddock.trainingImage = new GameObject("Training");
+			foreach (string button in new string[] { "_leftMenuInventoryButton", "_leftMenuStableButton", "_leftMenuGroomingButton", "_leftMenuAchievmentButton" })
+			{
+				SetSerialized(paddock, button, Part<Button>(button));
+			}
+			return paddock;
+		}
+
+		private static List<Text> ConfidenceTexts(HorseConfidenceUIMediator confidence)
+		{
+			List<Text> texts = new List<Text>();
+			List<Image> icons = new List<Image>();
+			for (int i = 0; i <= Horse.MAX_CONFIDENCE; i++)
+			{
+				texts.Add(Part<Text>("Confidence " + i));
+				icons.Add(Part<Image>("Confidence icon " + i));
+			}
+			SetSerialized(confidence, "_confidenceText", texts);
+			SetSerialized(confidence, "_confidenceIcons", icons);
+			return texts;
+		}
+
+		[Fact]
+		public void ThePaddockShowsItsHorsesSwitchesThemAndRaisesTheRiddenHorsesConfidence()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = host.CreatePlayer();
+				GameServer.Horse second = new GameServer.Horse(900);
+				second.skillpoints[0] = 50;
+				player.horses.Add(second);
+				MainContext context = host.EnterMap();
+				HorsesModel horses = context.GetModel<HorsesModel>();
+				GameObject view = new GameObject("Paddock UI");
+				view.SetActive(false);
+				HorsePaddockUIMediator paddock = PaddockUI(view);
+				List<Text> confidence = ConfidenceTexts(view.AddComponent<HorseConfidenceUIMediator>());
+				view.SetActive(true);
+				EngineLoop.Frame();
+
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.PADDOCK));
+				Assert.Equal(2, paddock.horseLayout.transform.childCount);
+				Assert.False(paddock.selectButton.interactable);
+				Assert.True(confidence[0].gameObject.activeSelf);
+
+				paddock.OnNextHorse();
+				Assert.Equal(900u, horses.GetCurrentPaddockHorse().id);
+				Assert.Equal(horses.GetCurrentPaddockHorse().jump.ToString(), paddock._jump.text);
+				Assert.True(paddock.selectButton.interactable);
+
+				paddock.OnSelectHorse();
+				Assert.Equal(900u, horses.GetCurrentHorse().id);
+				Assert.False(paddock.selectButton.interactable);
+				context.dispatcher.Dispatch(new MVCEvent<bool>(HorseEvent.UPDATE_CONFIDENCE, true));
+				Assert.True(confidence[1].gameObject.activeSelf);
+				Assert.True(host.RunUntil(() => player.activeHorseId == 900 && second.confidence == 1));
+			}
+		}
+
+
+		[Fact]
+		public void TheCustomizationModeButtonShowsInThePaddockAndSwitchesToTheCustomizationAndBack()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				ApplicationModel application = context.GetModel<ApplicationModel>();
+				GameObject view = new GameObject("Customization mode");
+				view.SetActive(false);
+				CustoModeButtonMediator mode = view.AddComponent<CustoModeButtonMediator>();
+				Text label = Part<Text>("Label");
+				label.transform.SetParent(view.transform);
+				view.SetActive(true);
+				EngineLoop.Frame();
+				Assert.False(view.GetComponent<Button>().interactable);
+
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.PADDOCK));
+				Assert.True(view.GetComponent<Image>().enabled);
+				Assert.Equal("Customization", label.text);
+
+				mode.SwitchMode();
+				Assert.Equal(ApplicationState.CUSTOMIZATION, application.applicationState);
+				Assert.Equal("Back", label.text);
+				mode.SwitchMode();
+				Assert.Equal(ApplicationState.PADDOCK, application.applicationState);
+			}
+		}
+
+		[Fact]
+		public void TheRiddenHorsesTrackingWaitsWhileItWalksAndIsSentOnceItsPaceRises()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = host.CreatePlayer();
+				MainContext context = host.EnterMap();
+				PlayerModel rider = context.GetModel<PlayerModel>();
+				Horse horse = context.GetModel<HorsesModel>().GetCurrentHorse();
+				context.dispatcher.Dispatch(new MVCEvent(PlayerEvent.ACCELERATE));
+				Assert.True(host.RunUntil(() => rider.currentSpeed > 0f));
+				context.dispatcher.Dispatch(new MVCEvent<float>(PlayerEvent.SET_SPEED, 0f));
+				Assert.True(host.RunUntil(() => rider.currentSpeed == 0f));
+				int speedSkillPoint = horse.speedSkillPoint;
+				for (int frame = 0; frame < 600; frame++)
+				{
+					EngineLoop.Frame();
+				}
+				Assert.Equal(speedSkillPoint, horse.speedSkillPoint);
+
+				context.dispatcher.Dispatch(new MVCEvent(PlayerEvent.ACCELERATE));
+				Assert.True(host.RunUntil(() => player.horses[0].skillpoints[1] > speedSkillPoint));
+				Assert.True(horse.ranDistance > 0f);
+			}
+		}
+
+		[Fact]
+		public void TrainersComeFromTheServerAndATrainingOfThePaddockHorseIsStartedThenEndedWithItsSkillPoints()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = host.CreatePlayer();
+				player.trainers.Add(new GameServer.Trainer(50, 0));
+				player.horses.Add(new GameServer.Horse(900));
+				MainContext context = host.EnterMap();
+				TrainersModel trainers = context.GetModel<TrainersModel>();
+				HorsesModel horses = context.GetModel<HorsesModel>();
+				Horse trained = horses.GetCurrentPaddockHorse();
+				Assert.Equal(ModelState.AVAILABLE, trainers.state);
+				Trainer trainer = trainers.GetTrainerById(50);
+
+				context.GetModel<PassiveTrainingModel>().currentSelectedTrainerId = trainer.id;
+				context.dispatcher.Dispatch(new TrainingEvent(TrainingEvent.UI_SELECT_TRAINING, HorseStatEnum.SPEED));
+				context.dispatcher.Dispatch(new TrainingEvent(TrainingEvent.START, false));
+				Assert.Equal(900u, horses.GetCurrentHorse().id);
+				Assert.True(host.RunUntil(() => trained.isInTraining));
+				GameServer.Training training = player.trainings[0];
+				Assert.Equal(trained.id, training.horseId);
+				Assert.Equal(900u, player.activeHorseId);
+
+				context.dispatcher.Dispatch(new TrainingEvent(TrainingEvent.END, trainer));
+				Assert.True(host.RunUntil(() => !trained.isInTraining));
+				Assert.Equal(training.skillpoints, trained.speedSkillPoint);
+				Assert.Empty(player.trainings);
+				Assert.True(context.GetModel<PlayerMetricModel>().metrics[MetricEnum.PASSIVE_TRAINING_DURATION_SECONDS] > 0);
+			}
+		}
+
+		[Fact]
+		public void GroomingCleansEachZoneThenTheWholeHorseAndEveryThirdGroomingRaisesItsConfidence()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = host.CreatePlayer();
+				MSDKGamePreferences.SetInt(MSDKGamePreferences.GROOM_COUNT_KEY + player.horses[0].id, 0);
+				MainContext context = host.EnterMap();
+				GroomingModel grooming = context.GetModel<GroomingModel>();
+				for (int zone = 0; zone < GroomingModel.ZONE_COUNT; zone++)
+				{
+					Assert.False(grooming.isFullyCleaned);
+					context.dispatcher.Dispatch(new GroomingEvent(GroomingEvent.CLEANING, zone, GroomingModel.ZONE_CLEANING_TIME));
+				}
+				Assert.True(grooming.isFullyCleaned);
+				Assert.Equal(1, context.GetModel<PlayerMetricModel>().metrics[MetricEnum.GROOM_OWNED_HORSES]);
+
+				for (int groomed = 1; groomed < Horse.CONFIDENCE_GROOM_THRESHOLD; groomed++)
+				{
+					context.dispatcher.Dispatch(new GroomingEvent(GroomingEvent.RESET, -1, 0f));
+					Assert.False(grooming.isFullyCleaned);
+					context.dispatcher.Dispatch(new GroomingEvent(GroomingEvent.FULLY_CLEAN, -1, 0f));
+				}
+				Assert.True(host.RunUntil(() => player.horses[0].confidence == 1));
+				Assert.Equal(0, MSDKGamePreferences.GetInt(MSDKGamePreferences.GROOM_COUNT_KEY + player.horses[0].id, -1));
+			}
+		}
+
+		[Fact]
+		public void ACompetitionIsUnlockedStartedAndItsWaitSkippedOnTheServerAndItsObstacleGridFollowsTheCourse()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.server.game.data.competitions[1] = new GameServer.CompetitionData(5, 3600);
+				host.server.game.data.competitionSkipSecondsPerHardCurrency = 600;
+				GameServer.Player player = host.CreatePlayer();
+				player.competitions[0] = new GameServer.PlayerCompetition();
+				player.competitions[0].lastPlay = 100;
+				MainContext context = host.EnterMap();
+				Dictionary<int, Competition> competitions = context.GetModel<CompetitionModel>().competitions;
+				context.dispatcher.Dispatch(new CompetitionEvent(CompetitionEvent.INITIALIZE, 0, 0));
+				Assert.True(host.RunUntil(() => competitions[0].lastPlay == 100));
+				Competition competition = competitions[1];
+				Assert.False(competition.isUnlocked);
+
+				context.dispatcher.Dispatch(new CompetitionEvent(CompetitionEvent.UNLOCK, 1, 0));
+				Assert.True(host.RunUntil(() => competition.isUnlocked && player.hardCurrency == 7));
+				context.dispatcher.Dispatch(new CompetitionEvent(CompetitionEvent.START, 1, 0));
+				Assert.True(host.RunUntil(() => competition.lastPlay > 0));
+				context.dispatcher.Dispatch(new CompetitionEvent(CompetitionEvent.SKIP, 1, 0));
+				Assert.True(host.RunUntil(() => competition.lastPlay == 0));
+				Assert.Equal(1, player.hardCurrency);
+				Assert.Equal(1, context.GetModel<CurrencyModel>().hardCurrency);
+
+				List<ObstacleMediator> obstacles = new List<ObstacleMediator>();
+				for (int i = 0; i < 3; i++)
+				{
+					obstacles.Add(Part<ObstacleMediator>("Obstacle " + i));
+					obstacles[i].transform.position = new Vector3(1000f * (i + 1), 0f, 0f);
+				}
+				context.dispatcher.Dispatch(new ObstacleEvent(ObstacleEvent.ADD, obstacles));
+				GameObject view = new GameObject("Obstacle grid");
+				view.SetActive(false);
+				CompetitionObstacleUIGridMediator grid = view.AddComponent<CompetitionObstacleUIGridMediator>();
+				GameObject container = new GameObject("Cells");
+				SetSerialized(grid, "_container", container);
+				SetSerialized(grid, "_obstacleUICellPrefab", Cell());
+				view.SetActive(true);
+				EngineLoop.Frame();
+				Assert.Equal(3, container.transform.childCount);
+				Assert.Equal("1", CellPart<Text>(container, 0, "_number").text);
+
+				context.dispatcher.Dispatch(new MVCEvent<ObstacleMediator>(ObstacleEvent.SET_CURRENT, obstacles[0]));
+				context.dispatcher.Dispatch(new MVCEvent(ObstacleEvent.DISABLE));
+				context.dispatcher.Dispatch(new MVCEvent<ObstacleMediator>(ObstacleEvent.SET_CURRENT, obstacles[2]));
+				context.dispatcher.Dispatch(new MVCEvent(ObstacleEvent.BREAK));
+				context.dispatcher.Dispatch(new MVCEvent(ObstacleEvent.DISABLE));
+				Assert.True(CellPart<GameObject>(container, 0, "_succeeded").activeSelf);
+				Assert.True(CellPart<GameObject>(container, 1, "_failed").activeSelf);
+				Assert.Equal("2", CellPart<Text>(container, 1, "_number").text);
+				Assert.True(CellPart<GameObject>(container, 2, "_failed").activeSelf);
+			}
+		}
+
+		[Fact]
+		public void AnotherPlayersPaddockIsVisitedWithItsHorsesFromTheServerSwitchedThenThePlayerGoesBackHome()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player me = host.CreatePlayer();
+				JObject friendConnection = new JObject(new JProperty("federated_id", "friend"));
+				host.server.game.Answer(new GameServer.Call("GAME_FIRSTCONNECTION", new string[0], friendConnection, null));
+				GameServer.Player friend = host.server.game.players[1];
+				friend.horses.Add(new GameServer.Horse(901));
+				friend.metrics[(int)MetricEnum.KM] = 42;
+				MainContext home = host.EnterMap();
+				VisitingPaddockContext visit = null;
+				UnityAction<Scene, LoadSceneMode> visitingScene = delegate(Scene scene, LoadSceneMode mode)
+				{
+					if (scene.name == VisitingPaddockController.VISITING_PADDOCK_SCENE)
+					{
+						visit = new GameObject(scene.name).AddComponent<VisitingPaddockContext>();
+					}
+				};
+				SceneManager.sceneLoaded += visitingScene;
+
+				home.dispatcher.Dispatch(new VisitingPaddockEvent(VisitingPaddockEvent.VISIT, friend.id));
+				Assert.True(host.RunUntil(() => visit != null && visit.GetModel<VisitingPaddockModel>().state == ModelState.READY));
+				VisitingPaddockModel paddock = visit.GetModel<VisitingPaddockModel>();
+				Assert.Equal(friend.horses[0].id, paddock.GetCurrentPaddockHorse().id);
+				Assert.Equal(2, paddock.GetPaddockHorses().Count);
+				Assert.Equal(42, paddock.metrics[MetricEnum.KM]);
+				Assert.False(visit.GetModel<PlayerMetricModel>().metrics.ContainsKey(MetricEnum.KM));
+				GameObject view = new GameObject("Visited paddock UI");
+				view.SetActive(false);
+				HorsePaddockUIMediator paddockUI = PaddockUI(view);
+				paddockUI.isVisiting = true;
+				view.SetActive(true);
+				EngineLoop.Frame();
+				Assert.False(paddockUI.selectButton.gameObject.activeSelf);
+				Assert.Contains(PaddockModel.paddockMapName[0], SceneManager.loadedScenes);
+
+				paddockUI.OnNextHorse();
+				Assert.Equal(901u, paddock.GetCurrentPaddockHorse().id);
+				Assert.Equal(me.horses[0].id, visit.GetModel<HorsesModel>().GetCurrentHorse().id);
+
+				visit.dispatcher.Dispatch(new LoadingSceneEvent(LoadingSceneEvent.LOAD_CURRENT_MAP_SCENE));
+				Assert.True(host.RunUntil(() => host.mainContext != home && host.mainContext.GetModel<HorsesModel>().state == ModelState.READY));
+				Assert.False(host.mainContext.ModelExists<VisitingPaddockModel>());
+				SceneManager.sceneLoaded -= visitingScene;
+			}
+		}
+
+		[Fact]
+		public void SelectingAnotherHorseDuringAChallengeAsksToLeaveItAndSwitchesOnlyOnceValidated()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.CreatePlayer().horses.Add(new GameServer.Horse(900));
+				MainContext context = host.EnterMap();
+				HorsesModel horses = context.GetModel<HorsesModel>();
+				uint ridden = horses.GetCurrentHorse().id;
+				GameObject popupView = new GameObject("Choice popup");
+				StandardPopup popup = popupView.AddComponent<StandardPopup>();
+				popup.nameId = (PopUpNames)PopupIdEnum.GENERIC;
+				popup.root = popupView;
+				popup.validationButton = Part<Button>("Yes");
+				popup.cancelButton = Part<Button>("No");
+				Part<Text>("Title").transform.SetParent(popupView.transform);
+				GameObject view = new GameObject("Paddock UI");
+				view.SetActive(false);
+				HorsePaddockUIMediator paddock = PaddockUI(view);
+				ActivityTranslations activities = new ActivityTranslations();
+				activities.CHALLENGE_TUPLE.key = "the challenge";
+				BuyingConfirmationTranslations confirmation = new BuyingConfirmationTranslations();
+				confirmation.LEAVE_ACTIVITY_TITLE_TUPLE.key = "leave " + ActivityTranslations.ACTIVITY_VAR + "?";
+				SetSerialized(paddock, "_activityTranslations", activities);
+				SetSerialized(paddock, "_buyingConfirmationTranslations", confirmation);
+				view.SetActive(true);
+				EngineLoop.Frame();
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.PADDOCK));
+				context.GetModel<NavigationModel>().AddObjective(new Objective(ObjectiveType.STORY_QUEST), false);
+				context.GetModel<NavigationModel>().AddObjective(new Objective(ObjectiveType.CHALLENGE), false);
+				paddock.OnNextHorse();
+
+				paddock.OnSelectHorse();
+				Assert.Same(popup, PopupManager.instance.GetCurrentView());
+				Assert.Equal("LEAVE THE CHALLENGE?", popup.GetComponentInChildren<Text>().text);
+				popup.cancelButton.onClick.Invoke();
+				Assert.Null(PopupManager.instance.GetCurrentView());
+				Assert.Equal(ridden, horses.GetCurrentHorse().id);
+
+				paddock.OnSelectHorse();
+				popup.validationButton.onClick.Invoke();
+				Assert.Null(PopupManager.instance.GetCurrentView());
+				Assert.Equal(900u, horses.GetCurrentHorse().id);
+			}
+		}
+
+		private static GameObject Cell()
+		{
+			GameObject cell = new GameObject("Cell");
+			CompetitionObstacleUICellView view = cell.AddComponent<CompetitionObstacleUICellView>();
+			Text number = Part<Text>("Number");
+			GameObject succeeded = new GameObject("Succeeded");
+			GameObject failed = new GameObject("Failed");
+			number.transform.SetParent(cell.transform);
+			succeeded.transform.SetParent(cell.transform);
+			failed.transform.SetParent(cell.transform);
+			SetSerialized(view, "_number", number);
+			SetSerialized(view, "_succeeded", succeeded);
+			SetSerialized(view, "_failed", failed);
+			return cell;
+		}
+
+		private static T CellPart<T>(GameObject container, int index, string field)
+		{
+			CompetitionObstacleUICellView cell = container.transform.GetChild(index).GetComponent<CompetitionObstacleUICellView>();
+			return (T)cell.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(cell);
+		}
+	}
+}
