@@ -297,6 +297,54 @@ namespace Prisaro.Tests
 			}
 		}
 
+		private static StoryQuest StoryQuest(MainContext context, StatRequirements requirements)
+		{
+			StoryQuest quest = MainQuest(1, QuestState.WAITING);
+			quest.uid = 1;
+			quest.mapId = (int)context.sceneId;
+			quest.popups = (int)(QuestPopupsState.BEFORE | QuestPopupsState.END);
+			quest.questGiver = new QuestGiver(NPCEnum.AGREA, NPCStateEnum.WITH_USER);
+			quest.marker = "Markers/Paddock";
+			quest.requirements = requirements;
+			quest.texts["Title"] = "The lost foal";
+			quest.softCurrencyRewards.Add(50);
+			quest.hardCurrencyRewards.Add(2);
+			quest.itemsIdRewards.Add(-1);
+			quest.itemRewards.Add(null);
+			quest.preScenario = Scenario(EndScenarioNode.Create());
+			quest.scenario = Scenario(EndScenarioNode.Create());
+			quest.postScenario = Scenario(EndScenarioNode.Create());
+			context.GetDuplicate<QuestModel>((int)context.sceneId).mainQuestActive = quest;
+			return quest;
+		}
+
+		private static StoryQuestPopup TalkToQuestGiver(GameHost host)
+		{
+			NPCLibrary npcs = new NPCLibrary();
+			NPC agrea = new NPC();
+			agrea.npcPrefabPath = "Prefabs/NPC/Walker";
+			npcs.npcs.Add(agrea);
+			StoryQuestPopup start = Popup<StoryQuestPopup>(PopUpNames.START_QUEST, "Title");
+			start.questRequirementsView = Part<QuestRequirementsView>("Requirements", start.gameObject);
+			start.questRequirementsView.jumpValue = Label("Jump");
+			start.questRequirementsView.speedValue = Label("Speed");
+			start.questRequirementsView.staminaValue = Label("Stamina");
+			start.questRequirementsView.stampsValue = Label("Stamps");
+			start.trainButton = Part<Button>("Train", start.gameObject);
+			EngineLoop.Frame();
+			Button talk = new GameObject("Talk").AddComponent<Button>();
+			talk.gameObject.SetActive(false);
+			UniqueButtonManager.instance.AddUniqueButton((uint)UniqueButtonId.TALK, talk);
+			MainQuestMediator mediator = View<MainQuestMediator>("Main quest");
+			mediator.npcLibrary = npcs;
+			mediator.exclaMarkTemplate = new GameObject("Exclamation mark");
+			Show(mediator);
+			Assert.True(host.RunUntil(() => talk.gameObject.activeSelf));
+			talk.onClick.Invoke();
+			Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
+			return start;
+		}
+
 		[Fact]
 		public void TheMainQuestsPopupShowsItsRequirementsAndRewardsAndStartingItRunsItsScenario()
 		{
@@ -304,53 +352,15 @@ namespace Prisaro.Tests
 			{
 				MainContext context = host.EnterMap();
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
-				StoryQuest quest = MainQuest(1, QuestState.WAITING);
-				quest.uid = 1;
-				quest.mapId = (int)context.sceneId;
-				quest.popups = (int)(QuestPopupsState.BEFORE | QuestPopupsState.END);
-				quest.questGiver = new QuestGiver(NPCEnum.AGREA, NPCStateEnum.WITH_USER);
-				quest.marker = "Markers/Paddock";
-				quest.requirements = new StatRequirements(0, 0, 0);
-				quest.texts["Title"] = "The lost foal";
-				quest.softCurrencyRewards.Add(50);
-				quest.hardCurrencyRewards.Add(2);
-				quest.itemsIdRewards.Add(-1);
-				quest.itemRewards.Add(null);
-				quest.preScenario = Scenario(EndScenarioNode.Create());
-				quest.scenario = Scenario(EndScenarioNode.Create());
-				quest.postScenario = Scenario(EndScenarioNode.Create());
-				context.GetDuplicate<QuestModel>((int)context.sceneId).mainQuestActive = quest;
-				NPCLibrary npcs = new NPCLibrary();
-				NPC agrea = new NPC();
-				agrea.npcPrefabPath = "Prefabs/NPC/Walker";
-				npcs.npcs.Add(agrea);
-				StoryQuestPopup start = Popup<StoryQuestPopup>(PopUpNames.START_QUEST, "Title");
-				start.questRequirementsView = Part<QuestRequirementsView>("Requirements", start.gameObject);
-				start.questRequirementsView.jumpValue = Label("Jump");
-				start.questRequirementsView.speedValue = Label("Speed");
-				start.questRequirementsView.staminaValue = Label("Stamina");
-				start.questRequirementsView.stampsValue = Label("Stamps");
-				start.trainButton = Part<Button>("Train", start.gameObject);
+				StoryQuest quest = StoryQuest(context, new StatRequirements(0, 0, 0));
 				StoryQuestPopup end = Popup<StoryQuestPopup>(PopUpNames.FINISH_QUEST, "Title");
 				end.reward = Part<RewardView>("Reward", end.gameObject);
 				end.reward.softCurrencyText = Label("Soft");
 				end.reward.hardCurrencyText = Label("Hard");
 				end.reward.itemImage = Part<Image>("Item", end.gameObject);
-				EngineLoop.Frame();
-				GameServer.Player player = host.server.game.players[0];
-				int softCurrency = player.softCurrency;
 
-				Button talk = new GameObject("Talk").AddComponent<Button>();
-				talk.gameObject.SetActive(false);
-				UniqueButtonManager.instance.AddUniqueButton((uint)UniqueButtonId.TALK, talk);
-				MainQuestMediator mediator = View<MainQuestMediator>("Main quest");
-				mediator.npcLibrary = npcs;
-				mediator.exclaMarkTemplate = new GameObject("Exclamation mark");
-				Show(mediator);
-				Assert.True(host.RunUntil(() => talk.gameObject.activeSelf));
-				talk.onClick.Invoke();
-				host.RunUntil(() => PopupManager.instance.GetCurrentView() == start);
-				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
+				StoryQuestPopup start = TalkToQuestGiver(host);
+				Assert.Equal("The lost foal", start.GetComponentsInChildren<Text>(true)[0].text);
 				Assert.Equal("0", start.questRequirementsView.jumpValue.text);
 				Assert.True(start.validationButton.gameObject.activeSelf);
 				Assert.False(start.trainButton.gameObject.activeSelf);
@@ -360,6 +370,26 @@ namespace Prisaro.Tests
 				Assert.Equal(QuestState.SUCCESS, quest.state);
 				Assert.Equal("50", end.reward.softCurrencyText.text);
 				Assert.Equal("2", end.reward.hardCurrencyText.text);
+			}
+		}
+
+		[Fact]
+		public void AHorseBelowTheMainQuestsRequirementsIsSentToTraining()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
+				StoryQuest quest = StoryQuest(context, new StatRequirements(0, 3, 0));
+
+				StoryQuestPopup start = TalkToQuestGiver(host);
+				Assert.Equal(StandardPopup.REQUIREMENTS_UNVALIDATE_COLOR, start.questRequirementsView.speedValue.color);
+				Assert.False(start.validationButton.gameObject.activeSelf);
+				Assert.True(start.trainButton.gameObject.activeSelf);
+
+				start.trainButton.onClick.Invoke();
+				Assert.Equal(QuestState.WAITING, quest.state);
+				Assert.Equal(ApplicationState.TRAINER_CHOICE, context.GetModel<ApplicationModel>().applicationState);
 			}
 		}
 
