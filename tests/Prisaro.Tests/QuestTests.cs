@@ -142,7 +142,6 @@ namespace Prisaro.Tests
 			{
 				MainContext context = host.EnterMap();
 				QuestModel quests = context.GetDuplicate<QuestModel>((int)context.sceneId);
-				UIModel ui = context.GetModel<UIModel>();
 				quests.mainQuestActive = MainQuest(2, QuestState.RUNNING);
 
 				TutorialUIMaskMediator masked = View<TutorialUIMaskMediator>("Speed buttons");
@@ -151,33 +150,40 @@ namespace Prisaro.Tests
 				Show(masked);
 				Assert.False(masked.button.interactable);
 
-				CanvasRaycastMaskMediator speedUp = View<CanvasRaycastMaskMediator>("Speed up mask");
+				CanvasRaycastMaskMediator speedUp = View<CanvasRaycastMaskMediator>("Speed up");
 				speedUp.interactiveId = InteractiveUIEnum.SPEED_UP_BUTTON;
-				speedUp.masks.Add(Rect(speedUp.gameObject, 100f, 100f, 40f));
+				speedUp.rectTransform = Rect(speedUp.gameObject, 100f, 100f, 40f);
+				CanvasRaycastMaskMediator speedUpMask = View<CanvasRaycastMaskMediator>("Speed up mask");
+				speedUpMask.interactiveId = InteractiveUIEnum.SPEED_UP_BUTTON;
+				speedUpMask.masks.Add(Rect(speedUpMask.gameObject, 100f, 100f, 60f));
 				TutorialCanvasMaskMediator canvas = View<TutorialCanvasMaskMediator>("HUD");
 				Show(speedUp);
+				Show(speedUpMask);
 				Show(canvas);
 				Assert.True(canvas.IsRaycastLocationValid(new Vector2(500f, 500f), null));
 
-				quests.mainQuestActive = MainQuest(3, QuestState.WAITING);
-				quests.mainQuestActive.state = QuestState.RUNNING;
-				ui.ActiveLockUI(InteractiveUIEnum.SPEED_UP_BUTTON);
+				StoryQuest tutorial = MainQuest(3, QuestState.WAITING);
+				LockUIScenarioNode lockUI = new LockUIScenarioNode();
+				lockUI.uiPart = InteractiveUIEnum.SPEED_UP_BUTTON;
+				WatchClickScenarioNode watchClick = new WatchClickScenarioNode();
+				watchClick.uiPart = InteractiveUIEnum.SPEED_UP_BUTTON;
+				Nodable lockNode = new Nodable();
+				lockNode.decorated = lockUI;
+				Nodable watchNode = new Nodable();
+				watchNode.decorated = watchClick;
+				quests.mainQuestActive = tutorial;
+				context.GetServiceById<ScenarioService>(ScenarioService.STORY_QUEST).StartScenario(Scenario(lockNode, watchNode, EndScenarioNode.Create()), tutorial, context.gameObject);
 
 				Assert.True(masked.button.interactable);
-				Assert.True(canvas.IsRaycastLocationValid(new Vector2(110f, 90f), null));
+				Assert.True(canvas.IsRaycastLocationValid(new Vector2(125f, 100f), null));
 				Assert.False(canvas.IsRaycastLocationValid(new Vector2(500f, 500f), null));
-
-				TutorialUIWatcherMediator watcher = View<TutorialUIWatcherMediator>("Speed up");
-				Rect(watcher.gameObject, 100f, 100f, 40f);
-				Show(watcher);
-				List<bool> used = new List<bool>();
-				watcher.Bind(used.Add);
-				EngineLoop.Touch(new Vector2(500f, 500f));
+				EngineLoop.Touch(new Vector2(125f, 100f));
 				EngineLoop.Frame();
-				Assert.Empty(used);
+				EngineLoop.Frame();
+				Assert.Equal(QuestState.RUNNING, tutorial.state);
 				EngineLoop.Touch(new Vector2(105f, 95f));
-				EngineLoop.Frame();
-				Assert.Equal(new[] { true }, used);
+				Assert.True(host.RunUntil(() => tutorial.state == QuestState.SUCCESS));
+				Assert.True(canvas.IsRaycastLocationValid(new Vector2(500f, 500f), null));
 			}
 		}
 
