@@ -1,9 +1,9 @@
-using QuestTool.Quest.PersonalityStamp;
-using Assets.Source.Type.Quest.Contextual;
 using System.Collections.Generic;
+using Assets.Source.Type.Quest.Contextual;
 using Ownion.Model;
 using Prisaro.Type.Enum;
 using QuestTool.Enum;
+using QuestTool.Quest.PersonalityStamp;
 using QuestTool.Type;
 using Signal;
 

@@ -1,12 +1,12 @@
+using System.Collections.Generic;
 using Avocadow.AI.Core.Msa;
 using Avocadow.Collections;
 using Avocadow.NodalEditor;
-using UnityEngine;
-using System.Collections.Generic;
 using Prisaro.Model;
 using Prisaro.Type;
 using QuestTool.Enum;
 using Signal;
+using UnityEngine;
 
 namespace QuestTool.Type
 {

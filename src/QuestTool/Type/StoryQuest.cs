@@ -1,5 +1,6 @@
 using Assets.Source.Type.Enum.Quest;
 using UnityEngine;
+
 namespace QuestTool.Type
 {
 	public class StoryQuest : AbstractQuest

@@ -1,6 +1,6 @@
-using UnityEngine;
 using QuestTool.Enum;
 using QuestTool.Type;
+using UnityEngine;
 
 namespace QuestTool.Quest.PersonalityStamp
 {

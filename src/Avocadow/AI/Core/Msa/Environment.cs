@@ -1,7 +1,7 @@
-using UnityEngine;
 using System.Collections.Generic;
 using Avocadow.AI.Core.Msa.Module;
 using Avocadow.AI.Pathfinding;
+using UnityEngine;
 
 namespace Avocadow.AI.Core.Msa
 {
