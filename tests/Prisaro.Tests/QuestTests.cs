@@ -142,7 +142,6 @@ namespace Prisaro.Tests
 			{
 				MainContext context = host.EnterMap();
 				QuestModel quests = context.GetDuplicate<QuestModel>((int)context.sceneId);
-				UIModel ui = context.GetModel<UIModel>();
 				quests.mainQuestActive = MainQuest(2, QuestState.RUNNING);
 
 				TutorialUIMaskMediator masked = View<TutorialUIMaskMediator>("Speed buttons");
@@ -151,33 +150,40 @@ namespace Prisaro.Tests
 				Show(masked);
 				Assert.False(masked.button.interactable);
 
-				CanvasRaycastMaskMediator speedUp = View<CanvasRaycastMaskMediator>("Speed up mask");
+				CanvasRaycastMaskMediator speedUp = View<CanvasRaycastMaskMediator>("Speed up");
 				speedUp.interactiveId = InteractiveUIEnum.SPEED_UP_BUTTON;
-				speedUp.masks.Add(Rect(speedUp.gameObject, 100f, 100f, 40f));
+				speedUp.rectTransform = Rect(speedUp.gameObject, 100f, 100f, 40f);
+				CanvasRaycastMaskMediator speedUpMask = View<CanvasRaycastMaskMediator>("Speed up mask");
+				speedUpMask.interactiveId = InteractiveUIEnum.SPEED_UP_BUTTON;
+				speedUpMask.masks.Add(Rect(speedUpMask.gameObject, 100f, 100f, 60f));
 				TutorialCanvasMaskMediator canvas = View<TutorialCanvasMaskMediator>("HUD");
 				Show(speedUp);
+				Show(speedUpMask);
 				Show(canvas);
 				Assert.True(canvas.IsRaycastLocationValid(new Vector2(500f, 500f), null));
 
-				quests.mainQuestActive = MainQuest(3, QuestState.WAITING);
-				quests.mainQuestActive.state = QuestState.RUNNING;
-				ui.ActiveLockUI(InteractiveUIEnum.SPEED_UP_BUTTON);
+				StoryQuest tutorial = MainQuest(3, QuestState.WAITING);
+				LockUIScenarioNode lockUI = new LockUIScenarioNode();
+				lockUI.uiPart = InteractiveUIEnum.SPEED_UP_BUTTON;
+				WatchClickScenarioNode watchClick = new WatchClickScenarioNode();
+				watchClick.uiPart = InteractiveUIEnum.SPEED_UP_BUTTON;
+				Nodable lockNode = new Nodable();
+				lockNode.decorated = lockUI;
+				Nodable watchNode = new Nodable();
+				watchNode.decorated = watchClick;
+				quests.mainQuestActive = tutorial;
+				context.GetServiceById<ScenarioService>(ScenarioService.STORY_QUEST).StartScenario(Scenario(lockNode, watchNode, EndScenarioNode.Create()), tutorial, context.gameObject);
 
 				Assert.True(masked.button.interactable);
-				Assert.True(canvas.IsRaycastLocationValid(new Vector2(110f, 90f), null));
+				Assert.True(canvas.IsRaycastLocationValid(new Vector2(125f, 100f), null));
 				Assert.False(canvas.IsRaycastLocationValid(new Vector2(500f, 500f), null));
-
-				TutorialUIWatcherMediator watcher = View<TutorialUIWatcherMediator>("Speed up");
-				Rect(watcher.gameObject, 100f, 100f, 40f);
-				Show(watcher);
-				List<bool> used = new List<bool>();
-				watcher.Bind(used.Add);
-				EngineLoop.Touch(new Vector2(500f, 500f));
+				EngineLoop.Touch(new Vector2(125f, 100f));
 				EngineLoop.Frame();
-				Assert.Empty(used);
+				EngineLoop.Frame();
+				Assert.Equal(QuestState.RUNNING, tutorial.state);
 				EngineLoop.Touch(new Vector2(105f, 95f));
-				EngineLoop.Frame();
-				Assert.Equal(new[] { true }, used);
+				Assert.True(host.RunUntil(() => tutorial.state == QuestState.SUCCESS));
+				Assert.True(canvas.IsRaycastLocationValid(new Vector2(500f, 500f), null));
 			}
 		}
 
@@ -297,6 +303,54 @@ namespace Prisaro.Tests
 			}
 		}
 
+		private static StoryQuest StoryQuest(MainContext context, StatRequirements requirements)
+		{
+			StoryQuest quest = MainQuest(1, QuestState.WAITING);
+			quest.uid = 1;
+			quest.mapId = (int)context.sceneId;
+			quest.popups = (int)(QuestPopupsState.BEFORE | QuestPopupsState.END);
+			quest.questGiver = new QuestGiver(NPCEnum.AGREA, NPCStateEnum.WITH_USER);
+			quest.marker = "Markers/Paddock";
+			quest.requirements = requirements;
+			quest.texts["Title"] = "The lost foal";
+			quest.softCurrencyRewards.Add(50);
+			quest.hardCurrencyRewards.Add(2);
+			quest.itemsIdRewards.Add(-1);
+			quest.itemRewards.Add(null);
+			quest.preScenario = Scenario(EndScenarioNode.Create());
+			quest.scenario = Scenario(EndScenarioNode.Create());
+			quest.postScenario = Scenario(EndScenarioNode.Create());
+			context.GetDuplicate<QuestModel>((int)context.sceneId).mainQuestActive = quest;
+			return quest;
+		}
+
+		private static StoryQuestPopup TalkToQuestGiver(GameHost host)
+		{
+			NPCLibrary npcs = new NPCLibrary();
+			NPC agrea = new NPC();
+			agrea.npcPrefabPath = "Prefabs/NPC/Walker";
+			npcs.npcs.Add(agrea);
+			StoryQuestPopup start = Popup<StoryQuestPopup>(PopUpNames.START_QUEST, "Title");
+			start.questRequirementsView = Part<QuestRequirementsView>("Requirements", start.gameObject);
+			start.questRequirementsView.jumpValue = Label("Jump");
+			start.questRequirementsView.speedValue = Label("Speed");
+			start.questRequirementsView.staminaValue = Label("Stamina");
+			start.questRequirementsView.stampsValue = Label("Stamps");
+			start.trainButton = Part<Button>("Train", start.gameObject);
+			EngineLoop.Frame();
+			Button talk = new GameObject("Talk").AddComponent<Button>();
+			talk.gameObject.SetActive(false);
+			UniqueButtonManager.instance.AddUniqueButton((uint)UniqueButtonId.TALK, talk);
+			MainQuestMediator mediator = View<MainQuestMediator>("Main quest");
+			mediator.npcLibrary = npcs;
+			mediator.exclaMarkTemplate = new GameObject("Exclamation mark");
+			Show(mediator);
+			Assert.True(host.RunUntil(() => talk.gameObject.activeSelf));
+			talk.onClick.Invoke();
+			Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
+			return start;
+		}
+
 		[Fact]
 		public void TheMainQuestsPopupShowsItsRequirementsAndRewardsAndStartingItRunsItsScenario()
 		{
@@ -304,53 +358,15 @@ namespace Prisaro.Tests
 			{
 				MainContext context = host.EnterMap();
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
-				StoryQuest quest = MainQuest(1, QuestState.WAITING);
-				quest.uid = 1;
-				quest.mapId = (int)context.sceneId;
-				quest.popups = (int)(QuestPopupsState.BEFORE | QuestPopupsState.END);
-				quest.questGiver = new QuestGiver(NPCEnum.AGREA, NPCStateEnum.WITH_USER);
-				quest.marker = "Markers/Paddock";
-				quest.requirements = new StatRequirements(0, 0, 0);
-				quest.texts["Title"] = "The lost foal";
-				quest.softCurrencyRewards.Add(50);
-				quest.hardCurrencyRewards.Add(2);
-				quest.itemsIdRewards.Add(-1);
-				quest.itemRewards.Add(null);
-				quest.preScenario = Scenario(EndScenarioNode.Create());
-				quest.scenario = Scenario(EndScenarioNode.Create());
-				quest.postScenario = Scenario(EndScenarioNode.Create());
-				context.GetDuplicate<QuestModel>((int)context.sceneId).mainQuestActive = quest;
-				NPCLibrary npcs = new NPCLibrary();
-				NPC agrea = new NPC();
-				agrea.npcPrefabPath = "Prefabs/NPC/Walker";
-				npcs.npcs.Add(agrea);
-				StoryQuestPopup start = Popup<StoryQuestPopup>(PopUpNames.START_QUEST, "Title");
-				start.questRequirementsView = Part<QuestRequirementsView>("Requirements", start.gameObject);
-				start.questRequirementsView.jumpValue = Label("Jump");
-				start.questRequirementsView.speedValue = Label("Speed");
-				start.questRequirementsView.staminaValue = Label("Stamina");
-				start.questRequirementsView.stampsValue = Label("Stamps");
-				start.trainButton = Part<Button>("Train", start.gameObject);
+				StoryQuest quest = StoryQuest(context, new StatRequirements(0, 0, 0));
 				StoryQuestPopup end = Popup<StoryQuestPopup>(PopUpNames.FINISH_QUEST, "Title");
 				end.reward = Part<RewardView>("Reward", end.gameObject);
 				end.reward.softCurrencyText = Label("Soft");
 				end.reward.hardCurrencyText = Label("Hard");
 				end.reward.itemImage = Part<Image>("Item", end.gameObject);
-				EngineLoop.Frame();
-				GameServer.Player player = host.server.game.players[0];
-				int softCurrency = player.softCurrency;
 
-				Button talk = new GameObject("Talk").AddComponent<Button>();
-				talk.gameObject.SetActive(false);
-				UniqueButtonManager.instance.AddUniqueButton((uint)UniqueButtonId.TALK, talk);
-				MainQuestMediator mediator = View<MainQuestMediator>("Main quest");
-				mediator.npcLibrary = npcs;
-				mediator.exclaMarkTemplate = new GameObject("Exclamation mark");
-				Show(mediator);
-				Assert.True(host.RunUntil(() => talk.gameObject.activeSelf));
-				talk.onClick.Invoke();
-				host.RunUntil(() => PopupManager.instance.GetCurrentView() == start);
-				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
+				StoryQuestPopup start = TalkToQuestGiver(host);
+				Assert.Equal("The lost foal", start.GetComponentsInChildren<Text>(true)[0].text);
 				Assert.Equal("0", start.questRequirementsView.jumpValue.text);
 				Assert.True(start.validationButton.gameObject.activeSelf);
 				Assert.False(start.trainButton.gameObject.activeSelf);
@@ -360,6 +376,26 @@ namespace Prisaro.Tests
 				Assert.Equal(QuestState.SUCCESS, quest.state);
 				Assert.Equal("50", end.reward.softCurrencyText.text);
 				Assert.Equal("2", end.reward.hardCurrencyText.text);
+			}
+		}
+
+		[Fact]
+		public void AHorseBelowTheMainQuestsRequirementsIsSentToTraining()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
+				StoryQuest quest = StoryQuest(context, new StatRequirements(0, 3, 0));
+
+				StoryQuestPopup start = TalkToQuestGiver(host);
+				Assert.Equal(StandardPopup.REQUIREMENTS_UNVALIDATE_COLOR, start.questRequirementsView.speedValue.color);
+				Assert.False(start.validationButton.gameObject.activeSelf);
+				Assert.True(start.trainButton.gameObject.activeSelf);
+
+				start.trainButton.onClick.Invoke();
+				Assert.Equal(QuestState.WAITING, quest.state);
+				Assert.Equal(ApplicationState.TRAINER_CHOICE, context.GetModel<ApplicationModel>().applicationState);
 			}
 		}
 
