@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (not Unity's code): a drop-down list of options, one of them chosen (value);
-// it keeps its options, draws nothing.
+// Stand-in for the Unity engine (not Unity's code): a drop-down list of options; it keeps its
+// options, draws nothing.
 using System.Collections.Generic;
 
 namespace UnityEngine.UI
@@ -17,7 +17,6 @@ namespace UnityEngine.UI
 		}
 
 		private List<OptionData> _options = new List<OptionData>();
-		private int _value;
 
 		public List<OptionData> options
 		{
@@ -26,14 +25,12 @@ namespace UnityEngine.UI
 
 		public int value
 		{
-			get { return _value; }
-			set { _value = value; }
+			set { }
 		}
 
 		public void ClearOptions()
 		{
 			_options.Clear();
-			_value = 0;
 		}
 
 		public void AddOptions(List<string> options)
