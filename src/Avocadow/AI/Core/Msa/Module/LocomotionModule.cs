@@ -10,7 +10,6 @@ namespace Avocadow.AI.Core.Msa.Module
 	{
 		private IActor _actor;
 		private Engine _engine;
-		private Vector3 _lookAtTarget;
 		private Signal<Pace> _paceIdChanged = new Signal<Pace>();
 		private Vector3 _destination;
 		private bool _moving;
@@ -41,11 +40,6 @@ namespace Avocadow.AI.Core.Msa.Module
 		public Signal<Pace> paceIdChanged
 		{
 			get { return _paceIdChanged; }
-		}
-
-		public Vector3 lookAtTarget
-		{
-			get { return _lookAtTarget; }
 		}
 
 		public bool moving
@@ -86,7 +80,13 @@ namespace Avocadow.AI.Core.Msa.Module
 
 		public void LookAt(Vector3 position)
 		{
-			_lookAtTarget = position;
+			Transform transform = _actor.gameObject.transform;
+			Vector3 direction = position - transform.position;
+			direction.y = 0f;
+			if (direction != Vector3.zero)
+			{
+				transform.rotation = Quaternion.LookRotation(direction);
+			}
 		}
 
 		public void MoveTo(Vector3 destination)
