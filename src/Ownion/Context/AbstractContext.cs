@@ -20,6 +20,7 @@ namespace Ownion.Context
 		private static readonly Dictionary<System.Type, AbstractService> _singletonServices = new Dictionary<System.Type, AbstractService>();
 
 		private readonly Dispatcher _dispatcher = new Dispatcher();
+		private bool _servicesStarted;
 		private readonly List<AbstractContextExtension> _extensions = new List<AbstractContextExtension>();
 		private readonly Dictionary<System.Type, IModel> _models = new Dictionary<System.Type, IModel>();
 		private readonly Dictionary<System.Type, Dictionary<int, IModel>> _duplicates = new Dictionary<System.Type, Dictionary<int, IModel>>();
@@ -44,10 +45,6 @@ namespace Ownion.Context
 			Awaked();
 			Bind();
 			BindServices();
-			foreach (AbstractService service in _services.ToArray())
-			{
-				service.Start();
-			}
 		}
 
 		protected virtual void Start()
@@ -56,6 +53,11 @@ namespace Ownion.Context
 			{
 				extension.DispatchStartEvents(_dispatcher);
 			}
+			foreach (AbstractService service in _services.ToArray())
+			{
+				service.Start();
+			}
+			_servicesStarted = true;
 			DispatchStartEvents();
 		}
 
@@ -101,7 +103,7 @@ namespace Ownion.Context
 			}
 			foreach (AbstractService service in _services)
 			{
-				if (!_singletonServices.ContainsValue(service))
+				if (_servicesStarted && !_singletonServices.ContainsValue(service))
 				{
 					service.Stop();
 					service.Destroy();
