@@ -4,6 +4,7 @@ using System.IO;
 using Assets.Source.Parser;
 using Assets.Source.Service;
 using Assets.Source.Type.Enum;
+using Assets.Source.Type.Enum.Quest;
 using Assets.Source.Type.Quest.Contextual;
 using Assets.Source.Type.Scenario;
 using Avocadow.Collections;
@@ -18,6 +19,7 @@ using Prisaro.Type;
 using Prisaro.Type.Enum;
 using Prisaro.View;
 using QuestTool.Enum;
+using QuestTool.Parser;
 using QuestTool.Scenario;
 using QuestTool.Type;
 using UIManager;
@@ -60,6 +62,20 @@ namespace Prisaro.Tests
 			Assert.Same(graph.Nodes[4], countDownEnd.endNode);
 			Assert.Equal(1, ((NodeConnection)countDownEnd.content).output);
 			Assert.Throws<KeyNotFoundException>(() => ScenarioGraphParser.Parse(Read("UnknownNode")));
+		}
+
+		[Fact]
+		public void AStoryQuestFileIsParsedWithItsKindScenariosRequirementsAndSynchronization()
+		{
+			StoryQuest quest = QuestParser.Parse(Read("StoryQuest"));
+
+			Assert.IsType<GotoStoryQuest>(quest);
+			Assert.Equal(QuestType.GO_TO, quest.type);
+			Assert.Equal(7, quest.uid);
+			Assert.Equal(QuestSyncEnum.OBJECTIVE | QuestSyncEnum.STATE, quest.synchronized);
+			Assert.Equal(new[] { 1, 2, 3 }, new[] { quest.requirements.jump, quest.requirements.speed, quest.requirements.stamina });
+			Assert.Equal(3, quest.scenario.Nodes.Count);
+			Assert.Equal(2, quest.preScenario.Nodes.Count);
 		}
 
 		[Fact]
