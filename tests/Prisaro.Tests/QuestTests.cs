@@ -676,7 +676,10 @@ namespace Prisaro.Tests
 				}
 				challenge.texts["Title"] = "Rabbit chase";
 				challenge.scenario = Scenario();
-				context.GetDuplicate<QuestModel>((int)context.sceneId).challenges.Add(challenge);
+				QuestModel quests = context.GetDuplicate<QuestModel>((int)context.sceneId);
+				Assert.True(quests.challengeLoaded);
+				Assert.Equal(5, quests.challengeThresholds.Count);
+				quests.challenges.Add(challenge);
 				ChallengePopupView start = ChallengePopup(PopUpNames.START_CHALLENGE);
 				ChallengePopupView success = ChallengePopup(PopUpNames.FINISH_CHALLENGE_SUCCESS);
 				PowerUpsPopup powerUps = Popup<PowerUpsPopup>(PopUpNames.POWER_UP);
@@ -742,6 +745,7 @@ namespace Prisaro.Tests
 			{
 				MainContext context = host.EnterMap();
 				QuestModel quests = context.GetDuplicate<QuestModel>((int)context.sceneId);
+				Assert.True(quests.contextualQuestLoaded);
 				Assets.Source.Type.Quest.Contextual.ContextualQuest quest = new Assets.Source.Type.Quest.Contextual.ContextualQuest();
 				quest.uid = 3;
 				quest.mode = Assets.Source.Type.Quest.Contextual.ContextualQuestMode.APPLICATION_STATE;

@@ -68,6 +68,13 @@ namespace Prisaro.Model
 			set { _repeatTime = value; }
 		}
 
+		public void Initialize()
+		{
+			Objective challengeObjective = new Objective(ObjectiveType.CHALLENGE);
+			challengeObjective.relatedActivity = this;
+			objective = challengeObjective;
+		}
+
 		public int GetLastScoreStar()
 		{
 			return StarsOf(lastScore);

@@ -54,6 +54,8 @@ namespace Prisaro.Context.Extension
 			this.BindController<CancelChallengeController>( QuestEvent.CANCEL_CHALLENGE );
 			this.BindController<SkipCookingTimeController>( QuestEvent.SKIP_COOKING_TIME );
 			this.BindController<EndContextualQuestController>( QuestEvent.END_CONTEXTUAL_QUEST );
+			this.BindController<InitChallengesController>( QuestEvent.INIT_CHALLENGE );
+			this.BindController<InitializeContextualQuestController>( QuestEvent.INIT_QUESTS );
 			this.BindController<InitializeCutSceneController>( QuestEvent.INIT_QUESTS );
 
 			this.BindController<SetVisibleActivityController>( ActivityEvent.SET_VISIBLE_ACTIVITY );
