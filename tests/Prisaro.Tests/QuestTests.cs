@@ -53,6 +53,25 @@ namespace Prisaro.Tests
 			return new GameObject(name).AddComponent<Text>();
 		}
 
+		private static QuestRequirementsView Requirements(GameObject popup)
+		{
+			QuestRequirementsView requirements = Part<QuestRequirementsView>("Requirements", popup);
+			requirements.jumpValue = Label("Jump");
+			requirements.speedValue = Label("Speed");
+			requirements.staminaValue = Label("Stamina");
+			requirements.stampsValue = Label("Stamps");
+			return requirements;
+		}
+
+		private static RewardView Reward(GameObject popup)
+		{
+			RewardView reward = Part<RewardView>("Reward", popup);
+			reward.softCurrencyText = Label("Soft");
+			reward.hardCurrencyText = Label("Hard");
+			reward.itemImage = Part<Image>("Item", popup);
+			return reward;
+		}
+
 		private static T View<T>(string name) where T : Component, new()
 		{
 			GameObject view = new GameObject(name);
@@ -331,11 +350,7 @@ namespace Prisaro.Tests
 			agrea.npcPrefabPath = "Prefabs/NPC/Walker";
 			npcs.npcs.Add(agrea);
 			StoryQuestPopup start = Popup<StoryQuestPopup>(PopUpNames.START_QUEST, "Title");
-			start.questRequirementsView = Part<QuestRequirementsView>("Requirements", start.gameObject);
-			start.questRequirementsView.jumpValue = Label("Jump");
-			start.questRequirementsView.speedValue = Label("Speed");
-			start.questRequirementsView.staminaValue = Label("Stamina");
-			start.questRequirementsView.stampsValue = Label("Stamps");
+			start.questRequirementsView = Requirements(start.gameObject);
 			start.trainButton = Part<Button>("Train", start.gameObject);
 			EngineLoop.Frame();
 			Button talk = new GameObject("Talk").AddComponent<Button>();
@@ -360,10 +375,7 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
 				StoryQuest quest = StoryQuest(context, new StatRequirements(0, 0, 0));
 				StoryQuestPopup end = Popup<StoryQuestPopup>(PopUpNames.FINISH_QUEST, "Title");
-				end.reward = Part<RewardView>("Reward", end.gameObject);
-				end.reward.softCurrencyText = Label("Soft");
-				end.reward.hardCurrencyText = Label("Hard");
-				end.reward.itemImage = Part<Image>("Item", end.gameObject);
+				end.reward = Reward(end.gameObject);
 
 				StoryQuestPopup start = TalkToQuestGiver(host);
 				Assert.Equal("The lost foal", start.GetComponentsInChildren<Text>(true)[0].text);
@@ -638,15 +650,8 @@ namespace Prisaro.Tests
 			popup.fastTravelButton = Part<Button>("Fast travel", popup.gameObject);
 			popup.skipButton = Part<SkipTimerButton>("Skip", popup.gameObject);
 			popup.skipButton.button = popup.skipButton.gameObject.AddComponent<Button>();
-			popup.questRequirementsView = Part<QuestRequirementsView>("Requirements", popup.gameObject);
-			popup.questRequirementsView.jumpValue = Label("Jump");
-			popup.questRequirementsView.speedValue = Label("Speed");
-			popup.questRequirementsView.staminaValue = Label("Stamina");
-			popup.questRequirementsView.stampsValue = Label("Stamps");
-			popup.reward = Part<RewardView>("Reward", popup.gameObject);
-			popup.reward.softCurrencyText = Label("Soft");
-			popup.reward.hardCurrencyText = Label("Hard");
-			popup.reward.itemImage = Part<Image>("Item", popup.gameObject);
+			popup.questRequirementsView = Requirements(popup.gameObject);
+			popup.reward = Reward(popup.gameObject);
 			return popup;
 		}
 
