@@ -590,8 +590,7 @@ namespace Prisaro.Tests
 				quest.marker = "Markers/Paddock";
 				quest.softCost = 10;
 				quest.preScenario = Scenario(EndScenarioNode.Create());
-				quest.scenario = Scenario(EndScenarioNode.Create());
-				quest.postScenario = Scenario(EndScenarioNode.Create());
+				quest.scenario = Scenario();
 				context.GetDuplicate<ActivityModel>((int)context.sceneId).visibleActivity.Add(quest.uid + ActivityVisibilityOffsetEnum.PERSONNALITY_STAMP);
 				NPCLibrary npcs = new NPCLibrary();
 				NPC agrea = new NPC();
@@ -606,8 +605,6 @@ namespace Prisaro.Tests
 				start.fastTravelButton = Part<Button>("Fast travel", start.gameObject);
 				start.buyButton = Part<Button>("Buy", start.gameObject);
 				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION, "Price");
-				PSPopupView success = Popup<PSPopupView>(PopUpNames.PS_SUCCESS, "Title");
-				success.fastTravelButton = Part<Button>("Fast travel", success.gameObject);
 				EngineLoop.Frame();
 				Button talk = new GameObject("Talk").AddComponent<Button>();
 				talk.gameObject.SetActive(false);
@@ -636,8 +633,8 @@ namespace Prisaro.Tests
 				Assert.Equal(confirmation, PopupManager.instance.GetCurrentView());
 				confirmation.validationButton.onClick.Invoke();
 
-				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == success));
-				Assert.Equal(QuestState.WAITING, quest.state);
+				Assert.Equal(QuestState.RUNNING, quest.state);
+				Assert.Equal(quest, context.GetDuplicate<QuestModel>((int)context.sceneId).stampQuestActive);
 				Assert.True(horse.HasPersonalityStamp((int)PersonalityStampEnum.SHALLOW_WATER));
 				GameServer.Player player = host.server.game.players[0];
 				Assert.True(host.RunUntil(() => (player.horses[0].stampMask & (int)PersonalityStampEnum.SHALLOW_WATER) != 0));

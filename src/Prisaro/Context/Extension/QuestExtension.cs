@@ -49,6 +49,7 @@ namespace Prisaro.Context.Extension
 		public override void BindExtensionControllers ()
 		{
 			this.BindController<ChangeChallengeController>( QuestEvent.CHANGE_CHALLENGE );
+			this.BindController<ChangeStampQuestController>( QuestEvent.CHANGE_STAMP_QUEST );
 			this.BindController<StartChallengeController>( QuestEvent.START_CHALLENGE );
 			this.BindController<TerminateChallengeController>( QuestEvent.TERMINATE_CHALLENGE );
 			this.BindController<CancelChallengeController>( QuestEvent.CANCEL_CHALLENGE );
