@@ -1,25 +1,34 @@
 using System.Collections.Generic;
 using System.Reflection;
 using Assets.Source;
+using Assets.Source.Asset;
 using Assets.Source.Mediator.GUI.Tutorial;
 using Assets.Source.Service;
+using Assets.Source.Type.Enum.Quest;
+using Assets.Source.View.Popup.Components;
+using Assets.Source.View.RewardGroup;
 using Assets.Source.Type.Enum;
+using Assets.Source.Type.Scenario;
 using QuestTool.Scenario;
 using Avocadow.Collections;
 using Avocadow.NodalEditor;
+using DialogTool.Type;
 using AvocadowEditor.Tools.NodeEditor;
 using OwnionLang.Type;
 using Prisaro.Asset;
 using Prisaro.Context;
+using Ownion.Event;
 using Prisaro.Event;
 using Prisaro.Mediator;
 using Prisaro.Model;
+using Prisaro.Type;
 using Prisaro.Type.Enum;
 using Prisaro.View;
 using UIManager;
 using QuestTool.Enum;
 using QuestTool.Type;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -28,6 +37,22 @@ namespace Prisaro.Tests
 	[Collection("Engine")]
 	public class QuestTests
 	{
+		private class Challenge : AbstractChallenge
+		{
+		}
+
+		private static T Part<T>(string name, GameObject parent) where T : Component, new()
+		{
+			T part = new GameObject(name).AddComponent<T>();
+			part.transform.SetParent(parent.transform);
+			return part;
+		}
+
+		private static Text Label(string name)
+		{
+			return new GameObject(name).AddComponent<Text>();
+		}
+
 		private static T View<T>(string name) where T : Component, new()
 		{
 			GameObject view = new GameObject(name);
@@ -117,7 +142,6 @@ namespace Prisaro.Tests
 			{
 				MainContext context = host.EnterMap();
 				QuestModel quests = context.GetDuplicate<QuestModel>((int)context.sceneId);
-				UIModel ui = context.GetModel<UIModel>();
 				quests.mainQuestActive = MainQuest(2, QuestState.RUNNING);
 
 				TutorialUIMaskMediator masked = View<TutorialUIMaskMediator>("Speed buttons");
@@ -126,35 +150,43 @@ namespace Prisaro.Tests
 				Show(masked);
 				Assert.False(masked.button.interactable);
 
-				CanvasRaycastMaskMediator speedUp = View<CanvasRaycastMaskMediator>("Speed up mask");
+				CanvasRaycastMaskMediator speedUp = View<CanvasRaycastMaskMediator>("Speed up");
 				speedUp.interactiveId = InteractiveUIEnum.SPEED_UP_BUTTON;
-				speedUp.masks.Add(Rect(speedUp.gameObject, 100f, 100f, 40f));
+				speedUp.rectTransform = Rect(speedUp.gameObject, 100f, 100f, 40f);
+				CanvasRaycastMaskMediator speedUpMask = View<CanvasRaycastMaskMediator>("Speed up mask");
+				speedUpMask.interactiveId = InteractiveUIEnum.SPEED_UP_BUTTON;
+				speedUpMask.masks.Add(Rect(speedUpMask.gameObject, 100f, 100f, 60f));
 				TutorialCanvasMaskMediator canvas = View<TutorialCanvasMaskMediator>("HUD");
 				Show(speedUp);
+				Show(speedUpMask);
 				Show(canvas);
 				Assert.True(canvas.IsRaycastLocationValid(new Vector2(500f, 500f), null));
 
-				quests.mainQuestActive = MainQuest(3, QuestState.WAITING);
-				quests.mainQuestActive.state = QuestState.RUNNING;
-				ui.ActiveLockUI(InteractiveUIEnum.SPEED_UP_BUTTON);
+				StoryQuest tutorial = MainQuest(3, QuestState.WAITING);
+				LockUIScenarioNode lockUI = new LockUIScenarioNode();
+				lockUI.uiPart = InteractiveUIEnum.SPEED_UP_BUTTON;
+				WatchClickScenarioNode watchClick = new WatchClickScenarioNode();
+				watchClick.uiPart = InteractiveUIEnum.SPEED_UP_BUTTON;
+				Nodable lockNode = new Nodable();
+				lockNode.decorated = lockUI;
+				Nodable watchNode = new Nodable();
+				watchNode.decorated = watchClick;
+				quests.mainQuestActive = tutorial;
+				context.GetServiceById<ScenarioService>(ScenarioService.STORY_QUEST).StartScenario(Scenario(lockNode, watchNode, EndScenarioNode.Create()), tutorial, context.gameObject);
 
 				Assert.True(masked.button.interactable);
-				Assert.True(canvas.IsRaycastLocationValid(new Vector2(110f, 90f), null));
+				Assert.True(canvas.IsRaycastLocationValid(new Vector2(125f, 100f), null));
 				Assert.False(canvas.IsRaycastLocationValid(new Vector2(500f, 500f), null));
-
-				TutorialUIWatcherMediator watcher = View<TutorialUIWatcherMediator>("Speed up");
-				Rect(watcher.gameObject, 100f, 100f, 40f);
-				Show(watcher);
-				List<bool> used = new List<bool>();
-				watcher.Bind(used.Add);
-				EngineLoop.Touch(new Vector2(500f, 500f));
+				EngineLoop.Touch(new Vector2(125f, 100f));
 				EngineLoop.Frame();
-				Assert.Empty(used);
+				EngineLoop.Frame();
+				Assert.Equal(QuestState.RUNNING, tutorial.state);
 				EngineLoop.Touch(new Vector2(105f, 95f));
-				EngineLoop.Frame();
-				Assert.Equal(new[] { true }, used);
+				Assert.True(host.RunUntil(() => tutorial.state == QuestState.SUCCESS));
+				Assert.True(canvas.IsRaycastLocationValid(new Vector2(500f, 500f), null));
 			}
 		}
+
 		[Fact]
 		public void AnActivityIsDoneOneIsCancelledWithTheCancelButtonAndOneIsMadeVisible()
 		{
@@ -175,7 +207,7 @@ namespace Prisaro.Tests
 				StoryQuest quest = MainQuest(1, QuestState.WAITING);
 				context.GetServiceById<ScenarioService>(ScenarioService.STORY_QUEST).StartScenario(Scenario(), quest, new GameObject("Quest giver"));
 				context.GetModel<NavigationModel>().AddObjective(Objective(ObjectiveType.STORY_QUEST, quest), true);
-				StandardPopup leave = Popup(PopUpNames.LEAVE_ACTIVITIES, "Title");
+				StandardPopup leave = Popup(PopUpNames.CHOICE, "Title");
 				CancelActivityButtonMediator cancel = View<CancelActivityButtonMediator>("Cancel activity");
 				ActivityTranslations activityTranslations = new ActivityTranslations();
 				activityTranslations.QUEST_TUPLE = Tuple("quest");
@@ -192,6 +224,592 @@ namespace Prisaro.Tests
 
 				Assert.Equal(QuestState.CANCEL, quest.state);
 				Assert.Null(PopupManager.instance.GetCurrentView());
+			}
+		}
+
+		[Fact]
+		public void CutScenesAreInitializedAtTheMapsStartAndPlayedThroughTheirContainer()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				MapModel map = context.GetModel<MapModel>();
+				ApplicationModel application = context.GetModel<ApplicationModel>();
+				Assert.True(map.cutSceneLoaded);
+
+				QuestTool.CutScenes.CutSceneData data = new QuestTool.CutScenes.CutSceneData();
+				data.uid = 3;
+				data.name = "Waterfall";
+				foreach (float time in new[] { 0f, 0.5f })
+				{
+					Fentanor.Type.CutSceneKey key = new Fentanor.Type.CutSceneKey();
+					key.time = time;
+					key.position = new Vector3(time, 2f, 0f);
+					data.cutScene.cutSceneKeys.Add(key);
+				}
+				map.cutSceneRawData.Add(data);
+				CutSceneContainerMediator container = View<CutSceneContainerMediator>("Cut scenes");
+				container._cameraTemplate = new GameObject("Camera");
+				Show(container);
+				Assert.Equal("Waterfall", container.transform.GetComponentsInChildren<Transform>(true)[1].gameObject.name);
+
+				context.dispatcher.Dispatch(new MapEvent(MapEvent.PLAY_CUTSCENE, 3, false));
+				Assert.Equal(ApplicationState.CUT_SCENE, application.applicationState);
+				Assert.True(host.RunUntil(() => application.applicationState == ApplicationState.IN_GAME));
+			}
+		}
+
+		[Fact]
+		public void AtTheMapsStartPlacesGetTheirAgentsOrMarkersAndReachingAnExitLoadsItsMap()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				MapModel map = context.GetModel<MapModel>();
+				PlayerModel player = context.GetModel<PlayerModel>();
+				ActivityModel activities = context.GetDuplicate<ActivityModel>(map.sceneId);
+				QuestTool.Map.WorldMap current = map.CurrentMapGraphNode().Content;
+				QuestTool.Map.CustomPlace lookout = new QuestTool.Map.CustomPlace();
+				lookout.placeId = 2;
+				lookout.marker = current.spawnMarker;
+				lookout.position = current.spawnPosition + new Vector3(0f, 0f, 60f);
+				current.customPlaces.Add(lookout);
+				QuestTool.Map.Access exit = new QuestTool.Map.Access();
+				exit.map = 1 - map.sceneId;
+				exit.marker = current.spawnMarker;
+				exit.position = current.spawnPosition + new Vector3(200f, 0f, 0f);
+				QuestTool.Map.Access entry = new QuestTool.Map.Access();
+				entry.map = map.sceneId;
+				Avocadow.Collections.GraphNode<QuestTool.Map.WorldMap> next = map.GetMapGraphNodeFromSceneId(exit.map);
+				map.mapGraph.BindNodes(map.CurrentMapGraphNode(), next, 0, new Prisaro.Collection.Graph.MapEdgeConnection(exit, entry));
+				Animator transition = new GameObject("Transition").AddComponent<Animator>();
+				transition.NameState("Play", "Base Layer.TransitionIn");
+				context.GetModel<UIModel>().animatedUICollection[AnimatedUIEnum.TRANSITION_SCREEN] = transition;
+				int agents = player.environment.agents.Count;
+
+				Show(View<AccessManagerMediator>("Access manager"));
+				Assert.Equal(agents + 3, player.environment.agents.Count);
+
+				player.agent.actor.gameObject.transform.position = current.spawnPosition;
+				Assert.True(host.RunUntil(() => activities.visibleActivity.Contains(ActivityVisibilityOffsetEnum.PADDOCK + map.sceneId)));
+				Assert.DoesNotContain(ActivityVisibilityOffsetEnum.CUSTOM_PLACE + map.sceneId * 1000 + 2, activities.visibleActivity);
+				player.agent.actor.gameObject.transform.position = lookout.position;
+				Assert.True(host.RunUntil(() => activities.visibleActivity.Contains(ActivityVisibilityOffsetEnum.CUSTOM_PLACE + map.sceneId * 1000 + 2)));
+
+				MainContext first = host.mainContext;
+				player.agent.actor.gameObject.transform.position = exit.position;
+				Assert.True(host.RunUntil(() => host.mainContext != first));
+				Assert.Equal((MapEnum)exit.map, host.mainContext.sceneId);
+			}
+		}
+
+		private static StoryQuest StoryQuest(MainContext context, StatRequirements requirements)
+		{
+			StoryQuest quest = MainQuest(1, QuestState.WAITING);
+			quest.uid = 1;
+			quest.mapId = (int)context.sceneId;
+			quest.popups = (int)(QuestPopupsState.BEFORE | QuestPopupsState.END);
+			quest.questGiver = new QuestGiver(NPCEnum.AGREA, NPCStateEnum.WITH_USER);
+			quest.marker = "Markers/Paddock";
+			quest.requirements = requirements;
+			quest.texts["Title"] = "The lost foal";
+			quest.softCurrencyRewards.Add(50);
+			quest.hardCurrencyRewards.Add(2);
+			quest.itemsIdRewards.Add(-1);
+			quest.itemRewards.Add(null);
+			quest.preScenario = Scenario(EndScenarioNode.Create());
+			quest.scenario = Scenario(EndScenarioNode.Create());
+			quest.postScenario = Scenario(EndScenarioNode.Create());
+			context.GetDuplicate<QuestModel>((int)context.sceneId).mainQuestActive = quest;
+			return quest;
+		}
+
+		private static StoryQuestPopup TalkToQuestGiver(GameHost host)
+		{
+			NPCLibrary npcs = new NPCLibrary();
+			NPC agrea = new NPC();
+			agrea.npcPrefabPath = "Prefabs/NPC/Walker";
+			npcs.npcs.Add(agrea);
+			StoryQuestPopup start = Popup<StoryQuestPopup>(PopUpNames.START_QUEST, "Title");
+			start.questRequirementsView = Part<QuestRequirementsView>("Requirements", start.gameObject);
+			start.questRequirementsView.jumpValue = Label("Jump");
+			start.questRequirementsView.speedValue = Label("Speed");
+			start.questRequirementsView.staminaValue = Label("Stamina");
+			start.questRequirementsView.stampsValue = Label("Stamps");
+			start.trainButton = Part<Button>("Train", start.gameObject);
+			EngineLoop.Frame();
+			Button talk = new GameObject("Talk").AddComponent<Button>();
+			talk.gameObject.SetActive(false);
+			UniqueButtonManager.instance.AddUniqueButton((uint)UniqueButtonId.TALK, talk);
+			MainQuestMediator mediator = View<MainQuestMediator>("Main quest");
+			mediator.npcLibrary = npcs;
+			mediator.exclaMarkTemplate = new GameObject("Exclamation mark");
+			Show(mediator);
+			Assert.True(host.RunUntil(() => talk.gameObject.activeSelf));
+			talk.onClick.Invoke();
+			Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
+			return start;
+		}
+
+		[Fact]
+		public void TheMainQuestsPopupShowsItsRequirementsAndRewardsAndStartingItRunsItsScenario()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
+				StoryQuest quest = StoryQuest(context, new StatRequirements(0, 0, 0));
+				StoryQuestPopup end = Popup<StoryQuestPopup>(PopUpNames.FINISH_QUEST, "Title");
+				end.reward = Part<RewardView>("Reward", end.gameObject);
+				end.reward.softCurrencyText = Label("Soft");
+				end.reward.hardCurrencyText = Label("Hard");
+				end.reward.itemImage = Part<Image>("Item", end.gameObject);
+
+				StoryQuestPopup start = TalkToQuestGiver(host);
+				Assert.Equal("The lost foal", start.GetComponentsInChildren<Text>(true)[0].text);
+				Assert.Equal("0", start.questRequirementsView.jumpValue.text);
+				Assert.True(start.validationButton.gameObject.activeSelf);
+				Assert.False(start.trainButton.gameObject.activeSelf);
+
+				start.validationButton.onClick.Invoke();
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == end));
+				Assert.Equal(QuestState.SUCCESS, quest.state);
+				Assert.Equal("50", end.reward.softCurrencyText.text);
+				Assert.Equal("2", end.reward.hardCurrencyText.text);
+			}
+		}
+
+		[Fact]
+		public void AHorseBelowTheMainQuestsRequirementsIsSentToTraining()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
+				StoryQuest quest = StoryQuest(context, new StatRequirements(0, 3, 0));
+
+				StoryQuestPopup start = TalkToQuestGiver(host);
+				Assert.Equal(StandardPopup.REQUIREMENTS_UNVALIDATE_COLOR, start.questRequirementsView.speedValue.color);
+				Assert.False(start.validationButton.gameObject.activeSelf);
+				Assert.True(start.trainButton.gameObject.activeSelf);
+
+				start.trainButton.onClick.Invoke();
+				Assert.Equal(QuestState.WAITING, quest.state);
+				Assert.Equal(ApplicationState.TRAINER_CHOICE, context.GetModel<ApplicationModel>().applicationState);
+			}
+		}
+
+		[Fact]
+		public void EachReminderPartShowsWhatItRemindsOfAndTheResetPartReloadsTheMap()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
+				QuestSpriteLibrary sprites = new QuestSpriteLibrary();
+				ChallengeSprite challengeSprite = new ChallengeSprite();
+				challengeSprite.challengeType = QuestType.NONE;
+				sprites.challengeSprites.Add(challengeSprite);
+				PSSprite stampSprite = new PSSprite();
+				stampSprite.traduction = Tuple("Shallow water");
+				sprites.psSprites.Add(stampSprite);
+
+				ReminderGUIMediator reminder = View<ReminderGUIMediator>("Reminder");
+				reminder.gameObject.AddComponent<RectTransform>();
+				reminder._arrowOnButton = Part<Button>("Arrow on", reminder.gameObject);
+				reminder._arrowOffButton = Part<Button>("Arrow off", reminder.gameObject);
+				reminder.openReminderButton = Part<RectTransform>("Open", reminder.gameObject);
+				reminder.closeReminderButton = Part<RectTransform>("Close", reminder.gameObject);
+				reminder.endOfStoryReminderPart = new GameObject("End of story");
+				reminder.buttonReminderPart = Part<ButtonReminderPartMediator>("Buttons", reminder.gameObject);
+				reminder.closeStoryReminderPart = Part<CloseStoryReminderPartMediator>("Close story", reminder.gameObject);
+				reminder.challengeReminderPart = Part<ChallengeReminderPartMediator>("Challenge", reminder.gameObject);
+				reminder.challengeReminderPart.questTitle = Label("Challenge title");
+				reminder.challengeReminderPart.icon = Part<Image>("Challenge icon", reminder.gameObject);
+				reminder.challengeReminderPart.questSpriteLibrary = sprites;
+				reminder.personnalityReminderPart = Part<PersonnalityStampReminderPartMediator>("Stamp", reminder.gameObject);
+				reminder.personnalityReminderPart.questTitle = Label("Stamp title");
+				reminder.personnalityReminderPart.icon = Part<Image>("Stamp icon", reminder.gameObject);
+				reminder.personnalityReminderPart.questSpriteLibrary = sprites;
+				reminder.guideReminderPart = Part<GuideReminderPartMediator>("Guide", reminder.gameObject);
+				reminder.guideReminderPart.questTitle = Label("Guide title");
+				reminder.guideReminderPart.icon = Part<Image>("Guide icon", reminder.gameObject);
+				reminder.guideReminderPart.questSpriteLibrary = sprites;
+				reminder.runningStoryReminderPart = Part<OpenRunningStoryReminderPartMediator>("Running story", reminder.gameObject);
+				reminder.runningStoryReminderPart.title = Label("Running story title");
+				reminder.runningStoryReminderPart.objectivesListContainer = new GameObject("Objectives");
+				reminder.runningStoryReminderPart.prefabText = Label("Objective").gameObject;
+				SetSerialized(reminder.runningStoryReminderPart, "_horizontalLayout", new GameObject("Layout").AddComponent<HorizontalLayoutGroup>());
+				OpenStoryReminderPartMediator story = Part<OpenStoryReminderPartMediator>("Story", reminder.gameObject);
+				reminder.storyReminderPart = story;
+				story.title = Label("Story title");
+				story.jumpValue = Label("Jump");
+				story.speedValue = Label("Speed");
+				story.staminaValue = Label("Stamina");
+				story.jumpLayout = new GameObject("Jump layout");
+				story.jumpLayout.transform.SetParent(new GameObject("Requirements").transform);
+				story.speedLayout = new GameObject("Speed layout");
+				story.staminaLayout = new GameObject("Stamina layout");
+				story.spriteLibrary = sprites;
+				story.StoryReminderPSLayoutPrefab = Part<PSRequirementsView>("Stamp requirement", reminder.gameObject);
+				story.StoryReminderPSLayoutPrefab.psIcon = Part<Image>("Stamp requirement icon", story.StoryReminderPSLayoutPrefab.gameObject);
+				story.StoryReminderPSLayoutPrefab.psTitle = Part<Text>("Stamp requirement title", story.StoryReminderPSLayoutPrefab.gameObject);
+				Show(reminder);
+				NavigationModel navigation = context.GetModel<NavigationModel>();
+
+				Challenge challenge = new Challenge();
+				challenge.texts["Objective"] = "Catch the rabbit";
+				navigation.AddObjective(Objective(ObjectiveType.CHALLENGE, challenge), true);
+				Assert.True(reminder.challengeReminderPart.gameObject.activeSelf);
+				Assert.Equal("Catch the rabbit", reminder.challengeReminderPart.questTitle.text);
+
+				QuestTool.Quest.PersonalityStamp.PersonalityStampQuest stampQuest = new QuestTool.Quest.PersonalityStamp.PersonalityStampQuest();
+				stampQuest.stamp = PersonalityStampEnum.SHALLOW_WATER;
+				stampQuest.texts["Objective"] = "Cross the ford";
+				navigation.AddObjective(Objective(ObjectiveType.PERSONNALITY_STAMPS, stampQuest), true);
+				Assert.False(reminder.challengeReminderPart.gameObject.activeSelf);
+				Assert.Equal("Cross the ford", reminder.personnalityReminderPart.questTitle.text);
+
+				challenge.texts["Title"] = "Rabbit chase";
+				navigation.AddObjective(Objective(ObjectiveType.GUIDE, challenge), true);
+				Assert.True(reminder.guideReminderPart.gameObject.activeSelf);
+				Assert.Equal("Rabbit chase", reminder.guideReminderPart.questTitle.text);
+
+				StoryQuest quest = MainQuest(4, QuestState.RUNNING);
+				quest.texts["Title"] = "The lost foal";
+				quest.requirements = new StatRequirements(2, 0, 1);
+				quest.requirePSMask = (int)PersonalityStampEnum.SHALLOW_WATER;
+				quest.reminderObjectives.Add("Find the foal");
+				quest.reminderObjectives.Add("Bring it home");
+				quest.objectivesCompleted = 1;
+				navigation.AddObjective(Objective(ObjectiveType.STORY_QUEST, quest), true);
+				Text[] objectives = reminder.runningStoryReminderPart.objectivesListContainer.transform.GetComponentsInChildren<Text>(true);
+				Assert.Equal(new[] { "Find the foal", "Bring it home" }, System.Array.ConvertAll(objectives, t => t.text));
+				Assert.Equal(reminder.runningStoryReminderPart.objectiveColorCompleted, objectives[0].color);
+				Assert.Equal(reminder.runningStoryReminderPart.objectiveColorDefault, objectives[1].color);
+				Assert.Equal("2", story.jumpValue.text);
+				Assert.Equal(story.requirementColorWrong, story.jumpValue.color);
+				Assert.True(story.jumpLayout.activeSelf);
+				Assert.False(story.speedLayout.activeSelf);
+				Assert.Equal("Shallow water", story.jumpLayout.transform.parent.GetComponentsInChildren<PSRequirementsView>(true)[0].psTitle.text);
+
+				ResetMediator reset = Show(View<ResetMediator>("Reset"));
+				MainContext first = host.mainContext;
+				reset.ReloadScene();
+				Assert.True(host.RunUntil(() => host.mainContext != first));
+				Assert.Equal(first.gameObject.name, host.mainContext.gameObject.name);
+			}
+		}
+
+		[Fact]
+		public void ADialogIsShownLineByLineAndClosed()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				context.GetModel<UserModel>().playerName = "Ada";
+				DialogModel dialogs = context.GetModel<DialogModel>();
+				DialogActor actor = new DialogActor();
+				actor.id = 1;
+				actor.localizedNameId = "Agrea";
+				actor.facialExpressions.Add(new FacialExpression());
+				dialogs.SetActors(new List<DialogActor>(new[] { actor }));
+				Dialog dialog = new Dialog();
+				dialog.uid = 5;
+				foreach (string text in new[] { "Hello {:playerName}", "Follow me" })
+				{
+					DialogLine line = new DialogLine();
+					line.actorId = 1;
+					line.localizedTextId = text;
+					line.stringVars = new List<string>(new[] { "{:playerName}" });
+					dialog.lines.Add(line);
+				}
+				Dictionary<uint, Dialog> file = new Dictionary<uint, Dialog>();
+				file[dialog.uid] = dialog;
+				dialogs.AddDialogFile("Intro", file);
+
+				DialogUIMediator ui = View<DialogUIMediator>("Dialog");
+				Animator animator = Part<Animator>("Animator", ui.gameObject);
+				Image background = Part<Image>("Background", animator.gameObject);
+				Text actorText = Part<Text>("Actor", background.gameObject);
+				Text dialogText = Part<Text>("Text", background.gameObject);
+				Button next = Part<Button>("Next", background.gameObject);
+				SetSerialized(ui, "_npcLibrary", new NPCLibrary());
+				SetSerialized(ui, "_dialogAnimator", animator);
+				SetSerialized(ui, "_characterImage", Part<Image>("Character", animator.gameObject));
+				SetSerialized(ui, "_dialogBoxBackground", background);
+				SetSerialized(ui, "_dialogBoxVerticalLayout", background.gameObject.AddComponent<VerticalLayoutGroup>());
+				SetSerialized(ui, "_actorTextRoot", actorText.gameObject);
+				SetSerialized(ui, "_dialogTextRoot", dialogText.gameObject);
+				SetSerialized(ui, "_nextButton", next);
+				SetSerialized(ui, "_dialogCanvas", ui.gameObject.AddComponent<Canvas>());
+				next.onClick.AddListener(ui.OnNextTouched);
+				Show(ui);
+				List<uint> ended = new List<uint>();
+				dialogs.dialogEnded.Bind(ended.Add);
+
+				context.dispatcher.Dispatch(new DialogEvent(DialogEvent.START_DIALOG, "Intro", 5, true));
+				Assert.True(background.gameObject.activeSelf);
+				Assert.Equal("Agrea", actorText.text);
+				Assert.Equal("Hello Ada", dialogText.text);
+				Assert.True(next.interactable);
+
+				next.onClick.Invoke();
+				Assert.Equal("Follow me", dialogText.text);
+				next.onClick.Invoke();
+				EngineLoop.Frame();
+
+				Assert.Equal(new uint[] { 5 }, ended);
+				Assert.False(background.gameObject.activeSelf);
+			}
+		}
+
+		[Fact]
+		public void ThePersonalityStampQuestShowsItsNPCAndMarkIsStartedAndGivesItsStamp()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
+				QuestTool.Quest.PersonalityStamp.PersonalityStampQuest quest = new QuestTool.Quest.PersonalityStamp.PersonalityStampQuest();
+				quest.uid = 6;
+				quest.stamp = PersonalityStampEnum.SHALLOW_WATER;
+				quest.questGiver = new QuestGiver(NPCEnum.AGREA, NPCStateEnum.WITH_USER);
+				quest.marker = "Markers/Paddock";
+				quest.softCost = 10;
+				quest.preScenario = Scenario(EndScenarioNode.Create());
+				quest.scenario = Scenario(EndScenarioNode.Create());
+				quest.postScenario = Scenario(EndScenarioNode.Create());
+				context.GetDuplicate<ActivityModel>((int)context.sceneId).visibleActivity.Add(quest.uid + ActivityVisibilityOffsetEnum.PERSONNALITY_STAMP);
+				NPCLibrary npcs = new NPCLibrary();
+				NPC agrea = new NPC();
+				agrea.npcPrefab = new GameObject("Agrea");
+				agrea.npcPrefab.AddComponent<Avocadow.AI.Controller.AgentController>();
+				npcs.npcs.Add(agrea);
+				QuestSpriteLibrary sprites = new QuestSpriteLibrary();
+				PSSprite stampSprite = new PSSprite();
+				stampSprite.traduction = Tuple("Shallow water");
+				sprites.psSprites.Add(stampSprite);
+				PSPopupView start = Popup<PSPopupView>(PopUpNames.PS_START, "Title", "Price");
+				start.fastTravelButton = Part<Button>("Fast travel", start.gameObject);
+				start.buyButton = Part<Button>("Buy", start.gameObject);
+				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION, "Price");
+				PSPopupView success = Popup<PSPopupView>(PopUpNames.PS_SUCCESS, "Title");
+				success.fastTravelButton = Part<Button>("Fast travel", success.gameObject);
+				EngineLoop.Frame();
+				Button talk = new GameObject("Talk").AddComponent<Button>();
+				talk.gameObject.SetActive(false);
+				UniqueButtonManager.instance.AddUniqueButton((uint)UniqueButtonId.TALK, talk);
+				Horse horse = context.GetModel<HorsesModel>().GetCurrentHorse();
+
+				PersonalityStampQuestMediator mediator = View<PersonalityStampQuestMediator>("Stamp quest");
+				mediator.stampQuest = quest;
+				mediator.npcLibrary = npcs;
+				mediator.questSpriteLibrary = sprites;
+				mediator.exclaMarkTemplate = new GameObject("Exclamation mark");
+				mediator.dialogMarkTemplate = new GameObject("Dialog mark");
+				mediator.activityTranslations = new ActivityTranslations();
+				mediator.buyingConfirmationTranslations = new BuyingConfirmationTranslations();
+				Show(mediator);
+				Transform[] shown = mediator.transform.GetComponentsInChildren<Transform>(false);
+				Assert.Contains(shown, t => t.gameObject.name == "Agrea(Clone)");
+				Assert.Contains(shown, t => t.gameObject.name == "Exclamation mark(Clone)");
+				Assert.DoesNotContain(shown, t => t.gameObject.name == "Dialog mark(Clone)");
+
+				Assert.True(host.RunUntil(() => talk.gameObject.activeSelf));
+				talk.onClick.Invoke();
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
+				Assert.Equal("10", start.GetComponentsInChildren<Text>(true)[1].text);
+				start.buyButton.onClick.Invoke();
+				Assert.Equal(confirmation, PopupManager.instance.GetCurrentView());
+				confirmation.validationButton.onClick.Invoke();
+
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == success));
+				Assert.Equal(QuestState.WAITING, quest.state);
+				Assert.True(horse.HasPersonalityStamp((int)PersonalityStampEnum.SHALLOW_WATER));
+				GameServer.Player player = host.server.game.players[0];
+				Assert.True(host.RunUntil(() => (player.horses[0].stampMask & (int)PersonalityStampEnum.SHALLOW_WATER) != 0));
+			}
+		}
+
+		private static ChallengePopupView ChallengePopup(PopUpNames id)
+		{
+			ChallengePopupView popup = Popup<ChallengePopupView>(id, "Title", "LastScore", "BestScore");
+			popup.fastTravelButton = Part<Button>("Fast travel", popup.gameObject);
+			popup.skipButton = Part<SkipTimerButton>("Skip", popup.gameObject);
+			popup.skipButton.button = popup.skipButton.gameObject.AddComponent<Button>();
+			popup.questRequirementsView = Part<QuestRequirementsView>("Requirements", popup.gameObject);
+			popup.questRequirementsView.jumpValue = Label("Jump");
+			popup.questRequirementsView.speedValue = Label("Speed");
+			popup.questRequirementsView.staminaValue = Label("Stamina");
+			popup.questRequirementsView.stampsValue = Label("Stamps");
+			popup.reward = Part<RewardView>("Reward", popup.gameObject);
+			popup.reward.softCurrencyText = Label("Soft");
+			popup.reward.hardCurrencyText = Label("Hard");
+			popup.reward.itemImage = Part<Image>("Item", popup.gameObject);
+			return popup;
+		}
+
+		[Fact]
+		public void AChallengeIsStartedFromItsPopupCancelledSkippedWhileWaitingAndEndedWithAScoreTheServerSaves()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
+				host.server.game.players[0].hardCurrency = 50;
+				PlayerModel player = context.GetModel<PlayerModel>();
+				Challenge challenge = new Challenge();
+				challenge.uid = 4;
+				challenge.position = new Vector3(60f, 0f, 0f);
+				challenge.marker = "Markers/Paddock";
+				challenge.repeatTime = 3600;
+				challenge.requirements = new StatRequirements(0, 0, 0);
+				challenge.scoreThresholds = new[] { 1, 2, 3 };
+				challenge.duration.Add(60f);
+				foreach (int reward in new[] { 10, 20, 30 })
+				{
+					challenge.softCurrencyRewards.Add(reward);
+					challenge.hardCurrencyRewards.Add(0);
+					challenge.itemsIdRewards.Add(-1);
+					challenge.itemRewards.Add(null);
+				}
+				challenge.texts["Title"] = "Rabbit chase";
+				challenge.scenario = Scenario();
+				context.GetDuplicate<QuestModel>((int)context.sceneId).challenges.Add(challenge);
+				ChallengePopupView start = ChallengePopup(PopUpNames.START_CHALLENGE);
+				ChallengePopupView success = ChallengePopup(PopUpNames.FINISH_CHALLENGE_SUCCESS);
+				PowerUpsPopup powerUps = Popup<PowerUpsPopup>(PopUpNames.POWER_UP);
+				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION, "Price");
+				EngineLoop.Frame();
+				ChallengeManagerMediator manager = View<ChallengeManagerMediator>("Challenges");
+				manager.challengeHalo = new GameObject("Halo");
+				manager.activityTranslations = new ActivityTranslations();
+				manager.buyingConfirmationTranslations = new BuyingConfirmationTranslations();
+				Show(manager);
+				Transform horse = player.agent.actor.gameObject.transform;
+
+				horse.position = challenge.position;
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
+				Assert.Equal("Rabbit chase", start.GetComponentsInChildren<Text>(true)[0].text);
+				Assert.True(start.validationButton.interactable);
+				start.validationButton.onClick.Invoke();
+				Assert.Equal(powerUps, PopupManager.instance.GetCurrentView());
+				powerUps.validationButton.onClick.Invoke();
+				Assert.Equal(QuestState.RUNNING, challenge.state);
+
+				context.dispatcher.Dispatch(new ActivityEvent(ActivityEvent.CANCEL_ACTIVITIES));
+				Assert.Equal(QuestState.WAITING, challenge.state);
+				GameServer.Player server = host.server.game.players[0];
+				Assert.True(host.RunUntil(() => server.challenges.ContainsKey(4) && server.challenges[4].lastPlay > 0));
+
+				horse.position = Vector3.zero;
+				EngineLoop.Frame();
+				horse.position = challenge.position;
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
+				Assert.True(start.skipButton.gameObject.activeSelf);
+				Assert.False(start.validationButton.interactable);
+				start.skipButton.button.onClick.Invoke();
+				Assert.Equal(confirmation, PopupManager.instance.GetCurrentView());
+				confirmation.validationButton.onClick.Invoke();
+				Assert.True(host.RunUntil(() => challenge.lastPlay == 0 && server.challenges[4].lastPlay == 0));
+				start.cancelButton.onClick.Invoke();
+				horse.position = Vector3.zero;
+				EngineLoop.Frame();
+				horse.position = challenge.position;
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start && start.validationButton.interactable));
+
+				Graph<Nodable> scored = Scenario(EndScenarioNode.Create());
+				scored.AddNode(new GraphNode<Nodable>(CounterScenarioNode.Create()));
+				((CounterScenarioNode)scored.Nodes[2].Content.decorated).isScore = true;
+				scored.Nodes[0].Edges.Clear();
+				scored.BindNodes(scored.Nodes[0], scored.Nodes[2], 0, new NodeConnection(0, 0));
+				scored.BindNodes(scored.Nodes[0], scored.Nodes[1], 0, new NodeConnection(0, 0));
+				challenge.scenario = scored;
+				start.validationButton.onClick.Invoke();
+				powerUps.validationButton.onClick.Invoke();
+
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == success));
+				Assert.Equal("10", success.reward.softCurrencyText.text);
+				Assert.True(host.RunUntil(() => server.challenges[4].score == 1));
+			}
+		}
+
+		[Fact]
+		public void AContextualQuestStartsWhereThePlayerEntersItsScreenAndIsEndedOnce()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				QuestModel quests = context.GetDuplicate<QuestModel>((int)context.sceneId);
+				Assets.Source.Type.Quest.Contextual.ContextualQuest quest = new Assets.Source.Type.Quest.Contextual.ContextualQuest();
+				quest.uid = 3;
+				quest.mode = Assets.Source.Type.Quest.Contextual.ContextualQuestMode.APPLICATION_STATE;
+				quest.applicationState = ApplicationState.STABLE;
+				quest.scenario = Scenario(EndScenarioNode.Create());
+				quests.contextualQuest.Add(quest);
+				ScenarioService service = context.GetServiceById<ScenarioService>(ScenarioService.CONTEXTUAL);
+				List<bool> ends = new List<bool>();
+				service.terminate.Bind(ends.Add);
+				Show(View<Assets.Source.Mediator.Quest.Contextual.ContextualQuestMediator>("Contextual quests"));
+
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STORE));
+				Assert.Empty(ends);
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STABLE));
+				Assert.Equal(new[] { true }, ends);
+				Assert.Equal(QuestState.SUCCESS, quest.state);
+				GameServer.Player player = host.server.game.players[0];
+				Assert.True(host.RunUntil(() => (int)player.profile["contextual_quests"] == 1 << 3));
+
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STABLE));
+				Assert.Single(ends);
+			}
+		}
+
+		[Fact]
+		public void ParallelActivitiesFollowTheRunningQuestsMaskAndAHorseInTrainingFitsNoRiddenActivity()
+		{
+			QuestModel quests = new QuestModel();
+			StoryQuest quest = MainQuest(2, QuestState.RUNNING);
+			quest.activityMask = (int)ParallelActivityType.CHALLENGE;
+			quests.mainQuestActive = quest;
+			Assert.True(quests.CanDoParallelActivity(ParallelActivityType.CHALLENGE));
+			Assert.False(quests.CanDoParallelActivity(ParallelActivityType.PERSONNALITY_STAMPS));
+			quests.challengeActive = new Challenge();
+			Assert.False(quests.CanDoParallelActivity(ParallelActivityType.CHALLENGE));
+
+			StatRequirements requirements = new StatRequirements(0, 0, 0);
+			Horse horse = new Horse(1);
+			horse.trainingId = 5;
+			Assert.True(requirements.IsHorseFitRequirements(horse));
+			Assert.False(requirements.IsHorseFitRequirements(horse, true));
+		}
+
+		[Fact]
+		public void TheChallengePopupShowsTheChallengesTextsForThePlayerAndItsRewardByStars()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				context.GetModel<UserModel>().playerName = "Ada";
+				ChallengePopupView success = ChallengePopup(PopUpNames.FINISH_CHALLENGE_SUCCESS);
+				EngineLoop.Frame();
+				Challenge challenge = new Challenge();
+				challenge.texts["Title"] = "Well done {:playerName}";
+				challenge.scoreThresholds = new[] { 1, 2 };
+				challenge.lastScore = 2;
+				challenge.softCurrencyRewards.AddRange(new[] { 10, 20 });
+				challenge.hardCurrencyRewards.AddRange(new[] { 0, 1 });
+				challenge.itemRewards.AddRange(new Prisaro.Type.Item[] { null, null });
+
+				PopupManager.instance.PushView((int)PopUpNames.FINISH_CHALLENGE_SUCCESS);
+				success.FillChallengePopup(challenge, context.GetModel<HorsesModel>().GetCurrentHorse(), context.GetModel<OwnionLang.Model.LangModel>(), context.GetModel<NavigationModel>(), context.GetModel<UserModel>(), context.GetService<Prisaro.Service.LoadAssetService>());
+
+				Assert.Equal("Well done Ada", success.GetComponentsInChildren<Text>(true)[0].text);
+				Assert.Equal("20", success.reward.softCurrencyText.text);
+				Assert.Equal("1", success.reward.hardCurrencyText.text);
+				Assert.False(success.reward.itemImage.gameObject.activeSelf);
 			}
 		}
 	}

@@ -93,6 +93,53 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
+		public void TheBuyButtonsAreLockedWhileAPurchaseAwaitsItsConfirmationAndFreedWhenItIsCancelled()
+		{
+			using (GameHost host = new GameHost())
+			{
+				Sell(host);
+				MainContext context = host.EnterMap();
+				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION);
+				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				StoreItemUI item = (StoreItemUI)Visible(panel)[1];
+
+				Click(((StoreItemUI)Visible(panel)[0]).buyButton);
+				Assert.False(item.buyButton.interactable);
+				Click(confirmation.cancelButton);
+				Assert.True(item.buyButton.interactable);
+				Assert.Equal(0, context.GetModel<InventoryModel>().GetItemQuantity(3002));
+			}
+		}
+
+		[Fact]
+		public void ItemsBeyondThePanelsSlotsArePagedAndASwipeShowsTheNextPage()
+		{
+			using (GameHost host = new GameHost())
+			{
+				Sell(host);
+				MainContext context = host.EnterMap();
+				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context, 2);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				Toggle[] pages = ((GameObject)Get(panel, "_pageRootGO")).transform.GetComponentsInChildren<Toggle>(true);
+				Assert.Equal(new[] { "ITEM_3002", "ITEM_1001" }, VisibleNames(panel));
+				Assert.Equal(2, pages.Length);
+
+				UIManager.InputSystem.InputEngine.instance.Press(new Vector2(Screen.width * 0.8f, Screen.height * 0.3f));
+				UIManager.InputSystem.InputEngine.instance.Move(new Vector2(Screen.width * 0.8f - 100f, Screen.height * 0.3f));
+				UIManager.InputSystem.InputEngine.instance.Release(new Vector2(Screen.width * 0.8f - 100f, Screen.height * 0.3f));
+
+				Assert.Equal(new[] { "ITEM_3001" }, VisibleNames(panel));
+				Assert.True(pages[1].isOn);
+				Assert.False(pages[0].isOn);
+				panel.gameObject.SetActive(false);
+				panel.gameObject.SetActive(true);
+				EngineLoop.Frame();
+				Assert.Equal(2, ((GameObject)Get(panel, "_pageRootGO")).transform.childCount);
+			}
+		}
+
+		[Fact]
 		public void TheCyclicStoreShowsItsSlotsIsRefreshedUnlocksASlotSellsACyclicItemAndCountsItsTime()
 		{
 			using (GameHost host = new GameHost())
@@ -158,14 +205,7 @@ namespace Prisaro.Tests
 			using (GameHost host = new GameHost())
 			{
 				Sell(host);
-				MSDK.msdk_PrimaryStoreItem product = new MSDK.msdk_PrimaryStoreItem();
-				product.itemId = 3003;
-				product.storePack = new MSDK.msdk_StorePack();
-				product.storePack.m_productIdentifier = "pack.gems";
-				product.storePack.m_price = 4.99f;
-				product.storePack.m_formattedPrice = "4,99 EUR";
-				product.storePack.m_currencyCode = "EUR";
-				MSDK.PrimaryStore_AddItem(product);
+				Product(3003, "pack.gems", 4.99f, "4,99 EUR");
 				MainContext context = host.EnterMap();
 				InAppPurchasePopup information = Popup<InAppPurchasePopup>(PopUpNames.IN_APP_PURCHASE_INFORMATIVE);
 				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
@@ -201,14 +241,7 @@ namespace Prisaro.Tests
 				data.itemPacks[3004] = new GameServer.ItemPackData();
 				data.itemPacks[3004].items[1001] = 1;
 				data.itemPacks[3004].softCurrency = 200;
-				MSDK.msdk_PrimaryStoreItem product = new MSDK.msdk_PrimaryStoreItem();
-				product.itemId = 3004;
-				product.storePack = new MSDK.msdk_StorePack();
-				product.storePack.m_productIdentifier = "pack.timed";
-				product.storePack.m_price = 2.5f;
-				product.storePack.m_formattedPrice = "2.50 EUR";
-				product.storePack.m_currencyCode = "EUR";
-				MSDK.PrimaryStore_AddItem(product);
+				Product(3004, "pack.timed", 2.5f, "2.50 EUR");
 				MainContext context = host.EnterMap();
 				TimedPackPopup popup = Popup<TimedPackPopup>(PopUpNames.TIMED_PACK);
 				for (int i = 0; i < 3; i++)
@@ -240,7 +273,7 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void GiftsChosenAfterTheFriendAreSentFromTheInventoryAndFromTheStoreButNotWithTooLittleCurrency()
+		public void GiftsChosenAfterTheFriendAreSentFromTheInventoryAndFromTheStoreButNotToAFullBoxNorWithTooLittleCurrency()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -256,6 +289,7 @@ namespace Prisaro.Tests
 				GiftBoxSendGiftCutView cut = Popup<GiftBoxSendGiftCutView>(PopUpNames.SEND_GIFT_CUT);
 				ConfirmSendGiftPopup confirmation = Popup<ConfirmSendGiftPopup>(PopUpNames.CONFIRM_SEND_GIFT);
 				GetCurrencyPopup getCurrency = Popup<GetCurrencyPopup>(PopUpNames.GET_CURRENCY);
+				StandardPopup boxFull = Popup<StandardPopup>(PopUpNames.INFORMATIVE);
 				GiftFromInventoryItemPanelMediator inventoryPanel = StorePanel<GiftFromInventoryItemPanelMediator, GiftInventoryItemUI>(context);
 				GiftFromStoreItemPanelMediator storePanel = StorePanel<GiftFromStoreItemPanelMediator, GiftStoreItemUI>(context);
 				PlayerData receiver = new PlayerData();
@@ -265,7 +299,7 @@ namespace Prisaro.Tests
 
 				context.dispatcher.Dispatch(new OpenSendGiftPopupEvent(OpenSendGiftPopupEvent.OPEN_POPUP, receiver));
 				Assert.Same(cut, UIManager.PopupManager.instance.GetCurrentView());
-				Click(cut.inventoryButton);
+				cut.OnClickOtherItemFromInventory();
 				Assert.Equal(ApplicationState.GIFT_FROM_INVENTORY, application.applicationState);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				Assert.Equal(new[] { "ITEM_1001" }, VisibleNames(inventoryPanel));
@@ -278,7 +312,7 @@ namespace Prisaro.Tests
 				Assert.Null(UIManager.PopupManager.instance.GetCurrentView());
 
 				context.dispatcher.Dispatch(new OpenSendGiftPopupEvent(OpenSendGiftPopupEvent.OPEN_POPUP, receiver));
-				Click(cut.storeButton);
+				cut.OnClickOtherItemFromStore();
 				Assert.Equal(ApplicationState.GIFT_FROM_STORE, application.applicationState);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				Click(((GiftStoreItemUI)Visible(storePanel)[0]).buyButton);
@@ -288,8 +322,21 @@ namespace Prisaro.Tests
 				Assert.Equal(2, friend.gifts.Count);
 				Assert.Equal(210, player.softCurrency);
 
+				host.server.game.data.giftBoxCapacity = 2;
 				context.dispatcher.Dispatch(new OpenSendGiftPopupEvent(OpenSendGiftPopupEvent.OPEN_POPUP, receiver));
-				Click(cut.storeButton);
+				cut.OnClickOtherItemFromStore();
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
+				Click(((GiftStoreItemUI)Visible(storePanel)[0]).buyButton);
+				sendGift.OnPlayerConfirmSendingGiftFromStore(0);
+				Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == boxFull));
+				Click(boxFull.validationButton);
+				Assert.Same(confirmation, UIManager.PopupManager.instance.GetCurrentView());
+				Assert.False(confirmation.loadingRoot.activeSelf);
+				Assert.Equal(2, friend.gifts.Count);
+				Assert.Equal(210, player.softCurrency);
+
+				context.dispatcher.Dispatch(new OpenSendGiftPopupEvent(OpenSendGiftPopupEvent.OPEN_POPUP, receiver));
+				cut.OnClickOtherItemFromStore();
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				Click(((GiftStoreItemUI)Visible(storePanel)[2]).buyButton);
 				sendGift.OnPlayerConfirmSendingGiftFromStore(0);
@@ -337,6 +384,19 @@ namespace Prisaro.Tests
 			return Array.Find(popup.GetComponentsInChildren<Text>(true), text => text.gameObject.name == name);
 		}
 
+		// A product of the platform's store, as its console lists it.
+		private static void Product(uint itemId, string identifier, float price, string formattedPrice)
+		{
+			MSDK.msdk_PrimaryStoreItem product = new MSDK.msdk_PrimaryStoreItem();
+			product.itemId = itemId;
+			product.storePack = new MSDK.msdk_StorePack();
+			product.storePack.m_productIdentifier = identifier;
+			product.storePack.m_price = price;
+			product.storePack.m_formattedPrice = formattedPrice;
+			product.storePack.m_currencyCode = "EUR";
+			MSDK.PrimaryStore_AddItem(product);
+		}
+
 		private static void Sell(GameHost host)
 		{
 			GameServer.GameData data = host.server.game.data;
@@ -361,13 +421,18 @@ namespace Prisaro.Tests
 
 		private static TPanel StorePanel<TPanel, TItemUI>(MainContext context) where TPanel : AbstractItemPanelMediator where TItemUI : ItemUIBase
 		{
+			return StorePanel<TPanel, TItemUI>(context, 6);
+		}
+
+		private static TPanel StorePanel<TPanel, TItemUI>(MainContext context, int itemMaxCount) where TPanel : AbstractItemPanelMediator where TItemUI : ItemUIBase
+		{
 			GameObject prefab = Part(typeof(TItemUI)).gameObject;
 			prefab.SetActive(false);
 			GameObject page = new GameObject("Page");
 			page.AddComponent<Toggle>();
 			page.SetActive(false);
 			TPanel panel = Mediator<TPanel>();
-			Set(panel, "_itemMaxCount", 6);
+			Set(panel, "_itemMaxCount", itemMaxCount);
 			Set(panel, "_itemPrefabGO", prefab);
 			Set(panel, "_pagePrefabGO", page);
 			Set(panel, "_itemRootGO", new GameObject("Items"));

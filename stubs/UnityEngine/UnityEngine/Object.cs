@@ -14,7 +14,28 @@ namespace UnityEngine
 			set { _name = value; }
 		}
 
+		private static readonly List<Object> _pendingDestroys = new List<Object>();
+
+		// As in Unity, the object goes at the end of the frame.
 		public static void Destroy(Object obj)
+		{
+			if (obj != null && !_pendingDestroys.Contains(obj))
+			{
+				_pendingDestroys.Add(obj);
+			}
+		}
+
+		internal static void DestroyPending()
+		{
+			Object[] pending = _pendingDestroys.ToArray();
+			_pendingDestroys.Clear();
+			foreach (Object obj in pending)
+			{
+				DestroyNow(obj);
+			}
+		}
+
+		internal static void DestroyNow(Object obj)
 		{
 			if (obj == null)
 			{
@@ -48,6 +69,10 @@ namespace UnityEngine
 				}
 			}
 			ActivateHierarchy(source, copies);
+			if (source.asset)
+			{
+				((GameObject)copies[source]).SetActive(true);
+			}
 			return (T)copies[original];
 		}
 
@@ -82,7 +107,7 @@ namespace UnityEngine
 				bool engine = type.Assembly == typeof(Object).Assembly;
 				foreach (System.Reflection.FieldInfo field in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
 				{
-					if (!engine && !field.IsPublic && !field.IsDefined(typeof(SerializeField), false))
+					if (!engine && !GameObject.IsSerialized(field))
 					{
 						continue;
 					}
