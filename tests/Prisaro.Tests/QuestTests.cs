@@ -53,6 +53,25 @@ namespace Prisaro.Tests
 			return new GameObject(name).AddComponent<Text>();
 		}
 
+		private static QuestRequirementsView Requirements(GameObject popup)
+		{
+			QuestRequirementsView requirements = Part<QuestRequirementsView>("Requirements", popup);
+			requirements.jumpValue = Label("Jump");
+			requirements.speedValue = Label("Speed");
+			requirements.staminaValue = Label("Stamina");
+			requirements.stampsValue = Label("Stamps");
+			return requirements;
+		}
+
+		private static RewardView Reward(GameObject popup)
+		{
+			RewardView reward = Part<RewardView>("Reward", popup);
+			reward.softCurrencyText = Label("Soft");
+			reward.hardCurrencyText = Label("Hard");
+			reward.itemImage = Part<Image>("Item", popup);
+			return reward;
+		}
+
 		private static T View<T>(string name) where T : Component, new()
 		{
 			GameObject view = new GameObject(name);
@@ -331,11 +350,7 @@ namespace Prisaro.Tests
 			agrea.npcPrefabPath = "Prefabs/NPC/Walker";
 			npcs.npcs.Add(agrea);
 			StoryQuestPopup start = Popup<StoryQuestPopup>(PopUpNames.START_QUEST, "Title");
-			start.questRequirementsView = Part<QuestRequirementsView>("Requirements", start.gameObject);
-			start.questRequirementsView.jumpValue = Label("Jump");
-			start.questRequirementsView.speedValue = Label("Speed");
-			start.questRequirementsView.staminaValue = Label("Stamina");
-			start.questRequirementsView.stampsValue = Label("Stamps");
+			start.questRequirementsView = Requirements(start.gameObject);
 			start.trainButton = Part<Button>("Train", start.gameObject);
 			EngineLoop.Frame();
 			Button talk = new GameObject("Talk").AddComponent<Button>();
@@ -360,10 +375,7 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
 				StoryQuest quest = StoryQuest(context, new StatRequirements(0, 0, 0));
 				StoryQuestPopup end = Popup<StoryQuestPopup>(PopUpNames.FINISH_QUEST, "Title");
-				end.reward = Part<RewardView>("Reward", end.gameObject);
-				end.reward.softCurrencyText = Label("Soft");
-				end.reward.hardCurrencyText = Label("Hard");
-				end.reward.itemImage = Part<Image>("Item", end.gameObject);
+				end.reward = Reward(end.gameObject);
 
 				StoryQuestPopup start = TalkToQuestGiver(host);
 				Assert.Equal("The lost foal", start.GetComponentsInChildren<Text>(true)[0].text);
@@ -578,8 +590,7 @@ namespace Prisaro.Tests
 				quest.marker = "Markers/Paddock";
 				quest.softCost = 10;
 				quest.preScenario = Scenario(EndScenarioNode.Create());
-				quest.scenario = Scenario(EndScenarioNode.Create());
-				quest.postScenario = Scenario(EndScenarioNode.Create());
+				quest.scenario = Scenario();
 				context.GetDuplicate<ActivityModel>((int)context.sceneId).visibleActivity.Add(quest.uid + ActivityVisibilityOffsetEnum.PERSONNALITY_STAMP);
 				NPCLibrary npcs = new NPCLibrary();
 				NPC agrea = new NPC();
@@ -594,8 +605,6 @@ namespace Prisaro.Tests
 				start.fastTravelButton = Part<Button>("Fast travel", start.gameObject);
 				start.buyButton = Part<Button>("Buy", start.gameObject);
 				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION, "Price");
-				PSPopupView success = Popup<PSPopupView>(PopUpNames.PS_SUCCESS, "Title");
-				success.fastTravelButton = Part<Button>("Fast travel", success.gameObject);
 				EngineLoop.Frame();
 				Button talk = new GameObject("Talk").AddComponent<Button>();
 				talk.gameObject.SetActive(false);
@@ -624,8 +633,8 @@ namespace Prisaro.Tests
 				Assert.Equal(confirmation, PopupManager.instance.GetCurrentView());
 				confirmation.validationButton.onClick.Invoke();
 
-				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == success));
-				Assert.Equal(QuestState.WAITING, quest.state);
+				Assert.Equal(QuestState.RUNNING, quest.state);
+				Assert.Equal(quest, context.GetDuplicate<QuestModel>((int)context.sceneId).stampQuestActive);
 				Assert.True(horse.HasPersonalityStamp((int)PersonalityStampEnum.SHALLOW_WATER));
 				GameServer.Player player = host.server.game.players[0];
 				Assert.True(host.RunUntil(() => (player.horses[0].stampMask & (int)PersonalityStampEnum.SHALLOW_WATER) != 0));
@@ -638,15 +647,8 @@ namespace Prisaro.Tests
 			popup.fastTravelButton = Part<Button>("Fast travel", popup.gameObject);
 			popup.skipButton = Part<SkipTimerButton>("Skip", popup.gameObject);
 			popup.skipButton.button = popup.skipButton.gameObject.AddComponent<Button>();
-			popup.questRequirementsView = Part<QuestRequirementsView>("Requirements", popup.gameObject);
-			popup.questRequirementsView.jumpValue = Label("Jump");
-			popup.questRequirementsView.speedValue = Label("Speed");
-			popup.questRequirementsView.staminaValue = Label("Stamina");
-			popup.questRequirementsView.stampsValue = Label("Stamps");
-			popup.reward = Part<RewardView>("Reward", popup.gameObject);
-			popup.reward.softCurrencyText = Label("Soft");
-			popup.reward.hardCurrencyText = Label("Hard");
-			popup.reward.itemImage = Part<Image>("Item", popup.gameObject);
+			popup.questRequirementsView = Requirements(popup.gameObject);
+			popup.reward = Reward(popup.gameObject);
 			return popup;
 		}
 
@@ -676,7 +678,10 @@ namespace Prisaro.Tests
 				}
 				challenge.texts["Title"] = "Rabbit chase";
 				challenge.scenario = Scenario();
-				context.GetDuplicate<QuestModel>((int)context.sceneId).challenges.Add(challenge);
+				QuestModel quests = context.GetDuplicate<QuestModel>((int)context.sceneId);
+				Assert.True(quests.challengeLoaded);
+				Assert.Equal(5, quests.challengeThresholds.Count);
+				quests.challenges.Add(challenge);
 				ChallengePopupView start = ChallengePopup(PopUpNames.START_CHALLENGE);
 				ChallengePopupView success = ChallengePopup(PopUpNames.FINISH_CHALLENGE_SUCCESS);
 				PowerUpsPopup powerUps = Popup<PowerUpsPopup>(PopUpNames.POWER_UP);
@@ -742,6 +747,7 @@ namespace Prisaro.Tests
 			{
 				MainContext context = host.EnterMap();
 				QuestModel quests = context.GetDuplicate<QuestModel>((int)context.sceneId);
+				Assert.True(quests.contextualQuestLoaded);
 				Assets.Source.Type.Quest.Contextual.ContextualQuest quest = new Assets.Source.Type.Quest.Contextual.ContextualQuest();
 				quest.uid = 3;
 				quest.mode = Assets.Source.Type.Quest.Contextual.ContextualQuestMode.APPLICATION_STATE;

@@ -44,11 +44,14 @@ namespace Prisaro.Context.Extension
 		public override void BindExtensionControllers ()
 		{
 			this.BindController<ChangeChallengeController>( QuestEvent.CHANGE_CHALLENGE );
+			this.BindController<ChangeStampQuestController>( QuestEvent.CHANGE_STAMP_QUEST );
 			this.BindController<StartChallengeController>( QuestEvent.START_CHALLENGE );
 			this.BindController<TerminateChallengeController>( QuestEvent.TERMINATE_CHALLENGE );
 			this.BindController<CancelChallengeController>( QuestEvent.CANCEL_CHALLENGE );
 			this.BindController<SkipCookingTimeController>( QuestEvent.SKIP_COOKING_TIME );
 			this.BindController<EndContextualQuestController>( QuestEvent.END_CONTEXTUAL_QUEST );
+			this.BindController<InitChallengesController>( QuestEvent.INIT_CHALLENGE );
+			this.BindController<InitializeContextualQuestController>( QuestEvent.INIT_QUESTS );
 			this.BindController<InitializeCutSceneController>( QuestEvent.INIT_QUESTS );
 
 			this.BindController<SetVisibleActivityController>( ActivityEvent.SET_VISIBLE_ACTIVITY );
