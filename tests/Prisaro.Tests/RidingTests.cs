@@ -168,7 +168,7 @@ namespace Prisaro.Tests
 				Assert.False(arrow.GetComponent<Renderer>().enabled);
 				guide.StopGuide();
 				EngineLoop.Frame();
-				Assert.Null(navigation.CurrentObjective());
+				Assert.Equal(ObjectiveType.NONE, navigation.CurrentObjective().type);
 				Assert.False(guide.guidePanel.activeSelf);
 				Assert.Equal(new[] { Vector2.zero, Vector2.zero }, path.Points);
 				Assert.False(arrow.GetComponent<Renderer>().enabled);

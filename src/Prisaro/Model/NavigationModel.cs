@@ -15,6 +15,11 @@ namespace Prisaro.Model
 		private Signal<Objective> _objectiveChanged = new Signal<Objective>();
 		private Signal<int> _visibilityMaskChanged = new Signal<int>();
 
+		public NavigationModel()
+		{
+			_objectives.Push(new Objective(ObjectiveType.NONE));
+		}
+
 		public int feedbackVisibilityMask
 		{
 			get { return _feedbackVisibilityMask; }
@@ -66,9 +71,9 @@ namespace Prisaro.Model
 
 		public void AddObjective(Objective objective, bool clearStack)
 		{
-			if (clearStack)
+			while (clearStack && _objectives.Count > 1)
 			{
-				_objectives.Clear();
+				_objectives.Pop();
 			}
 			_objectives.Push(objective);
 			_objectiveChanged.Execute(objective);
@@ -76,7 +81,7 @@ namespace Prisaro.Model
 
 		public void RemoveObjective(Objective objective)
 		{
-			if (_objectives.Count > 0 && CurrentObjective() == objective)
+			if (_objectives.Count > 1 && CurrentObjective() == objective)
 			{
 				_objectives.Pop();
 				_objectiveChanged.Execute(CurrentObjective());
