@@ -10,6 +10,7 @@ using Avocadow.AI.Pathfinding;
 using Avocadow.Collections;
 using Avocadow.NodalEditor;
 using Avocadow.Type;
+using AvocadowCore.AI.Core.Msa.Module.Animation;
 using Assets.Source.Parser;
 using Json.Parser;
 using Ownion.Event;
@@ -76,6 +77,44 @@ namespace Prisaro.Tests
 				Assert.False(walker.activeSelf);
 				Assert.Null(player.environment.GetAgentById(walkerAgent.id));
 				Assert.False(service.keyToActor.ContainsKey("walker"));
+			}
+		}
+
+		[Fact]
+		public void ATransitionScreenPlaysInAndOutThenAPictureOfTheActorIsTaken()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				UIModel ui = context.GetModel<UIModel>();
+				Animator transition = new GameObject("Transition").AddComponent<Animator>();
+				transition.NameState("Play", "Base Layer.TransitionIn", "Base Layer.TransitionOut");
+				ui.animatedUICollection[AnimatedUIEnum.TRANSITION_SCREEN] = transition;
+				Camera camera = new GameObject("Visibility").AddComponent<Camera>();
+				camera.transform.position = new Vector3(0f, 0f, -10f);
+				context.dispatcher.Dispatch(new CameraEvent(CameraEvent.REGISTER_CAMERA, UniqueCameraId.VISIBILITY, camera));
+				List<bool> hidden = new List<bool>();
+				context.GetModel<CameraModel>().uiHiddenForPicture.Bind(hidden.Add);
+				ScenarioService service = context.GetServiceById<ScenarioService>(ScenarioService.CONTEXTUAL);
+				List<bool> ends = new List<bool>();
+				service.terminate.Bind(ends.Add);
+
+				List<string> states = new List<string>();
+				StateMachineWatcher watcher = transition.GetBehaviour<StateMachineWatcher>();
+				System.Action<AnimatorStateInfo> record = delegate(AnimatorStateInfo info) { states.Add(info.IsName("TransitionIn") ? "in" : info.IsName("TransitionOut") ? "out" : "?"); };
+				watcher.stateEnter.Bind(record);
+				watcher.stateExit.Bind(record);
+
+				service.StartScenario(Parse("Picture.json"), new ContextualQuest(), context.gameObject);
+				Assert.True(host.RunUntil(() => states.Count == 4));
+				Assert.Equal(new[] { "in", "in", "out", "out" }, states.ToArray());
+				Assert.Equal(InteractiveUIEnum.NONE, ui.currentLock);
+				Assert.Empty(ends);
+				context.dispatcher.Dispatch(new MVCEvent(CameraEvent.SAVE_PICTURE));
+
+				Assert.True(host.RunUntil(() => ends.Count > 0));
+				Assert.Equal(new[] { true }, ends);
+				Assert.Equal(new[] { true, false }, hidden.ToArray());
 			}
 		}
 

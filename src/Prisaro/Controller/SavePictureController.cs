@@ -1,5 +1,6 @@
 using Ownion.Controller;
 using Prisaro.Model;
+using Prisaro.Service;
 
 namespace Prisaro.Controller
 {
@@ -9,6 +10,7 @@ namespace Prisaro.Controller
 		{
 			CameraModel cameraModel = GetModel<CameraModel>();
 			cameraModel.uiHiddenForPicture.Execute(true);
+			ScreenshotManager.TakeScreenshot();
 			cameraModel.uiHiddenForPicture.Execute(false);
 		}
 	}

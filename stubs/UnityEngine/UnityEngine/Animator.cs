@@ -1,10 +1,10 @@
 // Stand-in for the Unity engine (not Unity's code): an animation state machine; nothing is animated here.
 // The states of its controller are not written: a trigger takes the animator into the state named after it,
-// "Base Layer.<trigger>State" (Show: Base Layer.ShowState, Hide: Base Layer.HideState), and with no animation
-// to play the state ends at once: at the animators' update of the frame (after Update), while the animator is
-// enabled and its game object active, its behaviours are told that the state is entered, then left, so that
-// what waits for the end of an animation goes on. The controller holds one behaviour of each type the game
-// asks for (GetBehaviour).
+// "Base Layer.<trigger>State" (Show: Base Layer.ShowState, Hide: Base Layer.HideState), or through the states a
+// host names for it (Animator.States.cs), and with no animation to play each state ends at once: at the
+// animators' update of the frame (after Update), while the animator is enabled and its game object active, its
+// behaviours are told that the state is entered, then left, so that what waits for the end of an animation goes
+// on. The controller holds one behaviour of each type the game asks for (GetBehaviour).
 using System;
 using System.Collections.Generic;
 
@@ -67,14 +67,17 @@ namespace UnityEngine
 			_triggers.Clear();
 			foreach (string trigger in triggers)
 			{
-				AnimatorStateInfo state = new AnimatorStateInfo(StateOf(trigger, LAYER + trigger + STATE));
-				foreach (StateMachineBehaviour behaviour in _behaviours.ToArray())
+				foreach (string name in StatesOf(trigger, LAYER + trigger + STATE))
 				{
-					behaviour.OnStateEnter(this, state, 0);
-				}
-				foreach (StateMachineBehaviour behaviour in _behaviours.ToArray())
-				{
-					behaviour.OnStateExit(this, state, 0);
+					AnimatorStateInfo state = new AnimatorStateInfo(name);
+					foreach (StateMachineBehaviour behaviour in _behaviours.ToArray())
+					{
+						behaviour.OnStateEnter(this, state, 0);
+					}
+					foreach (StateMachineBehaviour behaviour in _behaviours.ToArray())
+					{
+						behaviour.OnStateExit(this, state, 0);
+					}
 				}
 			}
 		}
