@@ -256,17 +256,8 @@ namespace Prisaro.Tests
 				ApplicationModel application = context.GetModel<ApplicationModel>();
 				Assert.True(map.cutSceneLoaded);
 
-				QuestTool.CutScenes.CutSceneData data = new QuestTool.CutScenes.CutSceneData();
-				data.uid = 3;
-				data.name = "Waterfall";
-				foreach (float time in new[] { 0f, 0.5f })
-				{
-					Fentanor.Type.CutSceneKey key = new Fentanor.Type.CutSceneKey();
-					key.time = time;
-					key.position = new Vector3(time, 2f, 0f);
-					data.cutScene.cutSceneKeys.Add(key);
-				}
-				map.cutSceneRawData.Add(data);
+				Assert.Equal(3u, map.cutSceneRawData[0].uid);
+				Assert.Equal(2, map.cutSceneRawData[0].cutScene.cutSceneKeys.Count);
 				CutSceneContainerMediator container = View<CutSceneContainerMediator>("Cut scenes");
 				container._cameraTemplate = new GameObject("Camera");
 				Show(container);
@@ -661,27 +652,12 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
 				host.server.game.players[0].hardCurrency = 50;
 				PlayerModel player = context.GetModel<PlayerModel>();
-				Challenge challenge = new Challenge();
-				challenge.uid = 4;
-				challenge.position = new Vector3(60f, 0f, 0f);
-				challenge.marker = "Markers/Paddock";
-				challenge.repeatTime = 3600;
-				challenge.requirements = new StatRequirements(0, 0, 0);
-				challenge.scoreThresholds = new[] { 1, 2, 3 };
-				challenge.duration.Add(60f);
-				foreach (int reward in new[] { 10, 20, 30 })
-				{
-					challenge.softCurrencyRewards.Add(reward);
-					challenge.hardCurrencyRewards.Add(0);
-					challenge.itemsIdRewards.Add(-1);
-					challenge.itemRewards.Add(null);
-				}
-				challenge.texts["Title"] = "Rabbit chase";
-				challenge.scenario = Scenario();
 				QuestModel quests = context.GetDuplicate<QuestModel>((int)context.sceneId);
 				Assert.True(quests.challengeLoaded);
 				Assert.Equal(5, quests.challengeThresholds.Count);
-				quests.challenges.Add(challenge);
+				AbstractChallenge challenge = quests.challengeIdToChallenge[4];
+				Assert.Contains(challenge, quests.challenges);
+				challenge.scoreThresholds = new[] { 1, 2, 3 };
 				ChallengePopupView start = ChallengePopup(PopUpNames.START_CHALLENGE);
 				ChallengePopupView success = ChallengePopup(PopUpNames.FINISH_CHALLENGE_SUCCESS);
 				PowerUpsPopup powerUps = Popup<PowerUpsPopup>(PopUpNames.POWER_UP);
@@ -724,13 +700,6 @@ namespace Prisaro.Tests
 				horse.position = challenge.position;
 				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start && start.validationButton.interactable));
 
-				Graph<Nodable> scored = Scenario(EndScenarioNode.Create());
-				scored.AddNode(new GraphNode<Nodable>(CounterScenarioNode.Create()));
-				((CounterScenarioNode)scored.Nodes[2].Content.decorated).isScore = true;
-				scored.Nodes[0].Edges.Clear();
-				scored.BindNodes(scored.Nodes[0], scored.Nodes[2], 0, new NodeConnection(0, 0));
-				scored.BindNodes(scored.Nodes[0], scored.Nodes[1], 0, new NodeConnection(0, 0));
-				challenge.scenario = scored;
 				start.validationButton.onClick.Invoke();
 				powerUps.validationButton.onClick.Invoke();
 
@@ -748,12 +717,8 @@ namespace Prisaro.Tests
 				MainContext context = host.EnterMap();
 				QuestModel quests = context.GetDuplicate<QuestModel>((int)context.sceneId);
 				Assert.True(quests.contextualQuestLoaded);
-				Assets.Source.Type.Quest.Contextual.ContextualQuest quest = new Assets.Source.Type.Quest.Contextual.ContextualQuest();
-				quest.uid = 3;
-				quest.mode = Assets.Source.Type.Quest.Contextual.ContextualQuestMode.APPLICATION_STATE;
-				quest.applicationState = ApplicationState.STABLE;
-				quest.scenario = Scenario(EndScenarioNode.Create());
-				quests.contextualQuest.Add(quest);
+				Assets.Source.Type.Quest.Contextual.ContextualQuest quest = quests.contextualQuest[0];
+				Assert.Equal(3, quest.uid);
 				ScenarioService service = context.GetServiceById<ScenarioService>(ScenarioService.CONTEXTUAL);
 				List<bool> ends = new List<bool>();
 				service.terminate.Bind(ends.Add);
