@@ -376,6 +376,26 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
+		public void AStartedStoryQuestIsKeptRunningOnTheServerAndAFailedOneIsLoadedAgainWaiting()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				QuestModel quests = context.GetDuplicate<QuestModel>((int)context.sceneId);
+				StoryQuest failed = LoadedStoryQuest(context);
+				GameServer.Player player = host.server.game.players[0];
+
+				context.dispatcher.Dispatch(new QuestEvent(QuestEvent.START_MAIN_QUEST));
+				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_state"] == (int)QuestState.RUNNING));
+				context.dispatcher.Dispatch(new QuestEvent(QuestEvent.FAIL_MAIN_QUEST));
+
+				Assert.NotSame(failed, quests.mainQuestActive);
+				LoadedStoryQuest(context);
+				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_state"] == (int)QuestState.WAITING && (int)player.profile["story_quest_id"] == 0));
+			}
+		}
+
+		[Fact]
 		public void AHorseBelowTheMainQuestsRequirementsIsSentToTraining()
 		{
 			using (GameHost host = new GameHost())
