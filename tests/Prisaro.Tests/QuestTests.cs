@@ -313,24 +313,11 @@ namespace Prisaro.Tests
 			}
 		}
 
-		private static StoryQuest StoryQuest(MainContext context, StatRequirements requirements)
+		private static StoryQuest LoadedStoryQuest(MainContext context)
 		{
-			StoryQuest quest = MainQuest(1, QuestState.WAITING);
-			quest.uid = 1;
-			quest.mapId = (int)context.sceneId;
-			quest.popups = (int)(QuestPopupsState.BEFORE | QuestPopupsState.END);
-			quest.questGiver = new QuestGiver(NPCEnum.AGREA, NPCStateEnum.WITH_USER);
-			quest.marker = "Markers/Paddock";
-			quest.requirements = requirements;
-			quest.texts["Title"] = "The lost foal";
-			quest.softCurrencyRewards.Add(50);
-			quest.hardCurrencyRewards.Add(2);
-			quest.itemsIdRewards.Add(-1);
-			quest.itemRewards.Add(null);
-			quest.preScenario = Scenario(EndScenarioNode.Create());
-			quest.scenario = Scenario(EndScenarioNode.Create());
-			quest.postScenario = Scenario(EndScenarioNode.Create());
-			context.GetDuplicate<QuestModel>((int)context.sceneId).mainQuestActive = quest;
+			StoryQuest quest = context.GetDuplicate<QuestModel>((int)context.sceneId).mainQuestActive;
+			Assert.Equal(0, quest.mainQuestId);
+			Assert.Equal(QuestState.WAITING, quest.state);
 			return quest;
 		}
 
@@ -364,7 +351,7 @@ namespace Prisaro.Tests
 			{
 				MainContext context = host.EnterMap();
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
-				StoryQuest quest = StoryQuest(context, new StatRequirements(0, 0, 0));
+				StoryQuest quest = LoadedStoryQuest(context);
 				StoryQuestPopup end = Popup<StoryQuestPopup>(PopUpNames.FINISH_QUEST, "Title");
 				end.reward = Reward(end.gameObject);
 
@@ -379,6 +366,32 @@ namespace Prisaro.Tests
 				Assert.Equal(QuestState.SUCCESS, quest.state);
 				Assert.Equal("50", end.reward.softCurrencyText.text);
 				Assert.Equal("2", end.reward.hardCurrencyText.text);
+				GameServer.Player player = host.server.game.players[0];
+				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_state"] == (int)QuestState.SUCCESS));
+
+				end.validationButton.onClick.Invoke();
+				Assert.Null(context.GetDuplicate<QuestModel>((int)context.sceneId).mainQuestActive);
+				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_id"] == 1 && (int)player.profile["story_quest_state"] == (int)QuestState.WAITING));
+			}
+		}
+
+		[Fact]
+		public void AStartedStoryQuestIsKeptRunningOnTheServerAndAFailedOneIsLoadedAgainWaiting()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				QuestModel quests = context.GetDuplicate<QuestModel>((int)context.sceneId);
+				StoryQuest failed = LoadedStoryQuest(context);
+				GameServer.Player player = host.server.game.players[0];
+
+				context.dispatcher.Dispatch(new QuestEvent(QuestEvent.START_MAIN_QUEST));
+				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_state"] == (int)QuestState.RUNNING));
+				context.dispatcher.Dispatch(new QuestEvent(QuestEvent.FAIL_MAIN_QUEST));
+
+				Assert.NotSame(failed, quests.mainQuestActive);
+				LoadedStoryQuest(context);
+				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_state"] == (int)QuestState.WAITING && (int)player.profile["story_quest_id"] == 0));
 			}
 		}
 
@@ -389,7 +402,8 @@ namespace Prisaro.Tests
 			{
 				MainContext context = host.EnterMap();
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
-				StoryQuest quest = StoryQuest(context, new StatRequirements(0, 3, 0));
+				StoryQuest quest = LoadedStoryQuest(context);
+				quest.requirements = new StatRequirements(0, 3, 0);
 
 				StoryQuestPopup start = TalkToQuestGiver(host);
 				Assert.Equal(StandardPopup.REQUIREMENTS_UNVALIDATE_COLOR, start.questRequirementsView.speedValue.color);

@@ -53,6 +53,11 @@ namespace Prisaro.Context.Extension
 			this.BindController<InitChallengesController>( QuestEvent.INIT_CHALLENGE );
 			this.BindController<InitializeContextualQuestController>( QuestEvent.INIT_QUESTS );
 			this.BindController<InitializeCutSceneController>( QuestEvent.INIT_QUESTS );
+			this.BindController<InitializeStoryQuestController>( QuestEvent.INIT_QUESTS );
+			this.BindController<ChangeStoryQuestStateController>( QuestEvent.START_MAIN_QUEST );
+			this.BindController<ChangeStoryQuestStateController>( QuestEvent.CHANGE_STORY_QUEST_STATE );
+			this.BindController<EndStoryQuestController>( QuestEvent.END_MAIN_QUEST );
+			this.BindController<FailStoryQuestController>( QuestEvent.FAIL_MAIN_QUEST );
 
 			this.BindController<SetVisibleActivityController>( ActivityEvent.SET_VISIBLE_ACTIVITY );
 			this.BindController<ActivityDoneController>( ActivityEvent.ACTIVITY_DONE );
