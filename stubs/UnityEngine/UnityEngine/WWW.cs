@@ -92,6 +92,7 @@ namespace UnityEngine
 			{
 				HttpWebRequest request = (HttpWebRequest)WebRequest.Create(_url);
 				request.Proxy = null;
+				request.KeepAlive = false;
 				request.Method = postData != null ? "POST" : "GET";
 				foreach (KeyValuePair<string, string> header in headers)
 				{
