@@ -186,5 +186,29 @@ namespace Prisaro.Tests
 				Assert.Equal(400, context.GetModel<CurrencyModel>().softCurrency);
 			}
 		}
+
+		[Fact]
+		public void ADialogNodePlaysItsDialogFromItsFileAndItsLastLineGoesOnToCloseItAndEndTheQuest()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				DialogModel dialogs = context.GetModel<DialogModel>();
+				List<uint> ended = new List<uint>();
+				dialogs.dialogEnded.Bind(ended.Add);
+
+				List<bool> ends = Run(context, "Dialog", new ContextualQuest());
+
+				Assert.Equal(1u, dialogs.currentDialog.uid);
+				Assert.Equal("Welcome", dialogs.currentDialog.currentLine.localizedTextId);
+				Assert.Empty(ends);
+
+				context.dispatcher.Dispatch(new DialogEvent(DialogEvent.LAST_LINE_REACHED, 1, true));
+
+				Assert.Equal(new uint[] { 1 }, ended);
+				Assert.Null(dialogs.currentDialog);
+				Assert.Equal(new[] { true }, ends);
+			}
+		}
 	}
 }
