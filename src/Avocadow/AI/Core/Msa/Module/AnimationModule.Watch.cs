@@ -12,13 +12,7 @@ namespace Avocadow.AI.Core.Msa.Module
 
 		public void BindAnimationChanged(string state, Action<Tuple<Animator, int>> callback)
 		{
-			Signal<Tuple<Animator, int>> changed;
-			if (!_animationChanged.TryGetValue(state, out changed))
-			{
-				changed = new Signal<Tuple<Animator, int>>();
-				_animationChanged[state] = changed;
-			}
-			changed.Bind(callback);
+			Bind(_animationChanged, state, callback);
 		}
 
 		public void UnbindAnimationChanged(string state, Action<Tuple<Animator, int>> callback)
@@ -48,6 +42,17 @@ namespace Avocadow.AI.Core.Msa.Module
 			{
 				changed.Execute(new Tuple<Animator, int>(animator, state.GetHashCode()));
 			}
+		}
+
+		private static void Bind(Dictionary<string, Signal<Tuple<Animator, int>>> signals, string state, Action<Tuple<Animator, int>> callback)
+		{
+			Signal<Tuple<Animator, int>> signal;
+			if (!signals.TryGetValue(state, out signal))
+			{
+				signal = new Signal<Tuple<Animator, int>>();
+				signals[state] = signal;
+			}
+			signal.Bind(callback);
 		}
 
 		private static void Unbind(Dictionary<string, Signal<Tuple<Animator, int>>> signals, string state, Action<Tuple<Animator, int>> callback)

@@ -70,13 +70,7 @@ namespace Avocadow.AI.Core.Msa.Module
 
 		public void BindAnimationEnded(string state, Action<Tuple<Animator, int>> callback)
 		{
-			Signal<Tuple<Animator, int>> ended;
-			if (!_animationEnded.TryGetValue(state, out ended))
-			{
-				ended = new Signal<Tuple<Animator, int>>();
-				_animationEnded[state] = ended;
-			}
-			ended.Bind(callback);
+			Bind(_animationEnded, state, callback);
 		}
 
 		public void EndAnimation(Animator animator, string state)
