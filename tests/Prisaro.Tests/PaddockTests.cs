@@ -25,11 +25,6 @@ namespace Prisaro.Tests
 	[Collection("Engine")]
 	public class PaddockTests
 	{
-		private static void SetSerialized(object target, string field, object value)
-		{
-			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-		}
-
 		private static T Part<T>(string name) where T : Component, new()
 		{
 			return new GameObject(name).AddComponent<T>();
@@ -53,7 +48,7 @@ namespace Prisaro.Tests
 			paddock.trainingImage = new GameObject("Training");
 			foreach (string button in new string[] { "_leftMenuInventoryButton", "_leftMenuStableButton", "_leftMenuGroomingButton", "_leftMenuAchievmentButton" })
 			{
-				SetSerialized(paddock, button, Part<Button>(button));
+				GameHost.SetSerialized(paddock, button, Part<Button>(button));
 			}
 			return paddock;
 		}
@@ -67,8 +62,8 @@ namespace Prisaro.Tests
 				texts.Add(Part<Text>("Confidence " + i));
 				icons.Add(Part<Image>("Confidence icon " + i));
 			}
-			SetSerialized(confidence, "_confidenceText", texts);
-			SetSerialized(confidence, "_confidenceIcons", icons);
+			GameHost.SetSerialized(confidence, "_confidenceText", texts);
+			GameHost.SetSerialized(confidence, "_confidenceIcons", icons);
 			return texts;
 		}
 
@@ -261,8 +256,8 @@ namespace Prisaro.Tests
 				view.SetActive(false);
 				CompetitionObstacleUIGridMediator grid = view.AddComponent<CompetitionObstacleUIGridMediator>();
 				GameObject container = new GameObject("Cells");
-				SetSerialized(grid, "_container", container);
-				SetSerialized(grid, "_obstacleUICellPrefab", Cell());
+				GameHost.SetSerialized(grid, "_container", container);
+				GameHost.SetSerialized(grid, "_obstacleUICellPrefab", Cell());
 				view.SetActive(true);
 				EngineLoop.Frame();
 				Assert.Equal(3, container.transform.childCount);
@@ -352,8 +347,8 @@ namespace Prisaro.Tests
 				activities.CHALLENGE_TUPLE.key = "the challenge";
 				BuyingConfirmationTranslations confirmation = new BuyingConfirmationTranslations();
 				confirmation.LEAVE_ACTIVITY_TITLE_TUPLE.key = "leave " + ActivityTranslations.ACTIVITY_VAR + "?";
-				SetSerialized(paddock, "_activityTranslations", activities);
-				SetSerialized(paddock, "_buyingConfirmationTranslations", confirmation);
+				GameHost.SetSerialized(paddock, "_activityTranslations", activities);
+				GameHost.SetSerialized(paddock, "_buyingConfirmationTranslations", confirmation);
 				view.SetActive(true);
 				EngineLoop.Frame();
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.PADDOCK));
@@ -385,9 +380,9 @@ namespace Prisaro.Tests
 			number.transform.SetParent(cell.transform);
 			succeeded.transform.SetParent(cell.transform);
 			failed.transform.SetParent(cell.transform);
-			SetSerialized(view, "_number", number);
-			SetSerialized(view, "_succeeded", succeeded);
-			SetSerialized(view, "_failed", failed);
+			GameHost.SetSerialized(view, "_number", number);
+			GameHost.SetSerialized(view, "_succeeded", succeeded);
+			GameHost.SetSerialized(view, "_failed", failed);
 			return cell;
 		}
 

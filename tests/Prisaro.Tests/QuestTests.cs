@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using Assets.Source;
 using Assets.Source.Asset;
 using Assets.Source.Mediator.GUI.Tutorial;
@@ -92,11 +91,6 @@ namespace Prisaro.Tests
 			rect.position = new Vector3(x, y, 0f);
 			rect.sizeDelta = new Vector2(size, size);
 			return rect;
-		}
-
-		private static void SetSerialized(object target, string field, object value)
-		{
-			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 		}
 
 		private static StoryQuest MainQuest(int id, QuestState state)
@@ -232,8 +226,8 @@ namespace Prisaro.Tests
 				activityTranslations.QUEST_TUPLE = Tuple("quest");
 				BuyingConfirmationTranslations buyingTranslations = new BuyingConfirmationTranslations();
 				buyingTranslations.LEAVE_ACTIVITY_TITLE_TUPLE = Tuple("leave the " + ActivityTranslations.ACTIVITY_VAR);
-				SetSerialized(cancel, "_activityTranslations", activityTranslations);
-				SetSerialized(cancel, "_buyingConfirmationTranslations", buyingTranslations);
+				GameHost.SetSerialized(cancel, "_activityTranslations", activityTranslations);
+				GameHost.SetSerialized(cancel, "_buyingConfirmationTranslations", buyingTranslations);
 				Button button = Show(cancel).GetComponent<Button>();
 				Assert.True(button.interactable);
 
@@ -456,7 +450,7 @@ namespace Prisaro.Tests
 				reminder.runningStoryReminderPart.title = Label("Running story title");
 				reminder.runningStoryReminderPart.objectivesListContainer = new GameObject("Objectives");
 				reminder.runningStoryReminderPart.prefabText = Label("Objective").gameObject;
-				SetSerialized(reminder.runningStoryReminderPart, "_horizontalLayout", new GameObject("Layout").AddComponent<HorizontalLayoutGroup>());
+				GameHost.SetSerialized(reminder.runningStoryReminderPart, "_horizontalLayout", new GameObject("Layout").AddComponent<HorizontalLayoutGroup>());
 				OpenStoryReminderPartMediator story = Part<OpenStoryReminderPartMediator>("Story", reminder.gameObject);
 				reminder.storyReminderPart = story;
 				story.title = Label("Story title");
@@ -551,15 +545,15 @@ namespace Prisaro.Tests
 				Text actorText = Part<Text>("Actor", background.gameObject);
 				Text dialogText = Part<Text>("Text", background.gameObject);
 				Button next = Part<Button>("Next", background.gameObject);
-				SetSerialized(ui, "_npcLibrary", new NPCLibrary());
-				SetSerialized(ui, "_dialogAnimator", animator);
-				SetSerialized(ui, "_characterImage", Part<Image>("Character", animator.gameObject));
-				SetSerialized(ui, "_dialogBoxBackground", background);
-				SetSerialized(ui, "_dialogBoxVerticalLayout", background.gameObject.AddComponent<VerticalLayoutGroup>());
-				SetSerialized(ui, "_actorTextRoot", actorText.gameObject);
-				SetSerialized(ui, "_dialogTextRoot", dialogText.gameObject);
-				SetSerialized(ui, "_nextButton", next);
-				SetSerialized(ui, "_dialogCanvas", ui.gameObject.AddComponent<Canvas>());
+				GameHost.SetSerialized(ui, "_npcLibrary", new NPCLibrary());
+				GameHost.SetSerialized(ui, "_dialogAnimator", animator);
+				GameHost.SetSerialized(ui, "_characterImage", Part<Image>("Character", animator.gameObject));
+				GameHost.SetSerialized(ui, "_dialogBoxBackground", background);
+				GameHost.SetSerialized(ui, "_dialogBoxVerticalLayout", background.gameObject.AddComponent<VerticalLayoutGroup>());
+				GameHost.SetSerialized(ui, "_actorTextRoot", actorText.gameObject);
+				GameHost.SetSerialized(ui, "_dialogTextRoot", dialogText.gameObject);
+				GameHost.SetSerialized(ui, "_nextButton", next);
+				GameHost.SetSerialized(ui, "_dialogCanvas", ui.gameObject.AddComponent<Canvas>());
 				next.onClick.AddListener(ui.OnNextTouched);
 				Show(ui);
 				List<uint> ended = new List<uint>();

@@ -1,4 +1,3 @@
-using System.Reflection;
 using Prisaro.Context;
 using Prisaro.Mediator;
 using Prisaro.Model;
@@ -13,11 +12,6 @@ namespace Prisaro.Tests
 	[Collection("Engine")]
 	public class SettingsTests
 	{
-		private static void SetSerialized(object target, string field, object value)
-		{
-			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-		}
-
 		[Fact]
 		public void TheVolumeSliderChangesTheMusicVolumeAndKeepsItOnRelease()
 		{
@@ -27,7 +21,7 @@ namespace Prisaro.Tests
 				GameObject view = new GameObject("Music volume");
 				view.SetActive(false);
 				SliderSetVolumeMediator mediator = view.AddComponent<SliderSetVolumeMediator>();
-				SetSerialized(mediator, "_soundType", SoundTypeEnum.MUSIC);
+				GameHost.SetSerialized(mediator, "_soundType", SoundTypeEnum.MUSIC);
 				view.SetActive(true);
 				EngineLoop.Frame();
 				Slider slider = view.GetComponent<Slider>();
@@ -53,8 +47,8 @@ namespace Prisaro.Tests
 				EnableNotificationButtonMediator mediator = view.AddComponent<EnableNotificationButtonMediator>();
 				Text yes = new GameObject("Yes").AddComponent<Text>();
 				Text no = new GameObject("No").AddComponent<Text>();
-				SetSerialized(mediator, "_yesOption", yes);
-				SetSerialized(mediator, "_noOption", no);
+				GameHost.SetSerialized(mediator, "_yesOption", yes);
+				GameHost.SetSerialized(mediator, "_noOption", no);
 				view.SetActive(true);
 				EngineLoop.Frame();
 				Assert.True(yes.gameObject.activeSelf);
