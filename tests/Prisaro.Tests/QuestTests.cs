@@ -665,7 +665,6 @@ namespace Prisaro.Tests
 				Assert.Equal(5, quests.challengeThresholds.Count);
 				AbstractChallenge challenge = quests.challengeIdToChallenge[4];
 				Assert.Contains(challenge, quests.challenges);
-				challenge.scoreThresholds = new[] { 1, 2, 3 };
 				ChallengePopupView start = ChallengePopup(PopUpNames.START_CHALLENGE);
 				ChallengePopupView success = ChallengePopup(PopUpNames.FINISH_CHALLENGE_SUCCESS);
 				PowerUpsPopup powerUps = Popup<PowerUpsPopup>(PopUpNames.POWER_UP);
@@ -766,6 +765,26 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
+		public void AChallengesStarsAreItsShareOfTheBestPossibleScoreAndATimeAttacksShareOfTheBestTime()
+		{
+			TimeAttackChallenge timeAttack = new TimeAttackChallenge();
+			timeAttack.bestPossibleScore = 30000;
+			timeAttack.lastScore = 45000;
+			Assert.Equal(2, timeAttack.GetLastScoreStar());
+			timeAttack.lastScore = 20000;
+			Assert.Equal(3, timeAttack.GetLastScoreStar());
+			timeAttack.lastScore = 0;
+			Assert.Equal(0, timeAttack.GetLastScoreStar());
+
+			CatchMeChallenge challenge = new CatchMeChallenge();
+			challenge.currentBestScore = 1;
+			challenge.currentBestScore = 2;
+			Assert.Equal(3, challenge.GetPreviousBestScoreStar());
+			challenge.bestPossibleScore = 3;
+			Assert.Equal(1, challenge.GetPreviousBestScoreStar());
+		}
+
+		[Fact]
 		public void TheChallengePopupShowsTheChallengesTextsForThePlayerAndItsRewardByStars()
 		{
 			using (GameHost host = new GameHost())
@@ -776,11 +795,11 @@ namespace Prisaro.Tests
 				EngineLoop.Frame();
 				Challenge challenge = new Challenge();
 				challenge.texts["Title"] = "Well done {:playerName}";
-				challenge.scoreThresholds = new[] { 1, 2 };
+				challenge.bestPossibleScore = 3;
 				challenge.lastScore = 2;
-				challenge.softCurrencyRewards.AddRange(new[] { 10, 20 });
-				challenge.hardCurrencyRewards.AddRange(new[] { 0, 1 });
-				challenge.itemRewards.AddRange(new Prisaro.Type.Item[] { null, null });
+				challenge.softCurrencyRewards.AddRange(new[] { 10, 20, 30 });
+				challenge.hardCurrencyRewards.AddRange(new[] { 0, 1, 2 });
+				challenge.itemRewards.AddRange(new Prisaro.Type.Item[] { null, null, null });
 
 				PopupManager.instance.PushView((int)PopUpNames.FINISH_CHALLENGE_SUCCESS);
 				success.FillChallengePopup(challenge, context.GetModel<HorsesModel>().GetCurrentHorse(), context.GetModel<OwnionLang.Model.LangModel>(), context.GetModel<NavigationModel>(), context.GetModel<UserModel>(), context.GetService<Prisaro.Service.LoadAssetService>());

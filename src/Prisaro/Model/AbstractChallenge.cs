@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Avocadow.Collections;
 using Avocadow.NodalEditor;
@@ -11,12 +12,13 @@ namespace Prisaro.Model
 {
 	public abstract class AbstractChallenge : AbstractQuest
 	{
+		private const int MAX_STARS = 3;
+
 		private ChallengeDifficultyEnum _difficulty;
 		private bool _timerBased;
 		private int _currentBestScore;
 		private int _previousBestScore;
 		private int _lastPlay;
-		private int[] _scoreThresholds = new int[0];
 		private ChallengeInitialState _initialState;
 		private List<float> _duration = new List<float>();
 		private int _repeatTime;
@@ -50,12 +52,6 @@ namespace Prisaro.Model
 			set { _lastPlay = value; }
 		}
 
-		public int[] scoreThresholds
-		{
-			get { return _scoreThresholds; }
-			set { _scoreThresholds = value; }
-		}
-
 		public List<float> duration
 		{
 			get { return _duration; }
@@ -82,20 +78,20 @@ namespace Prisaro.Model
 
 		public int GetPreviousBestScoreStar()
 		{
-			return _previousBestScore == 0 ? 0 : StarsOf(_previousBestScore);
+			return StarsOf(_previousBestScore);
 		}
 
 		private int StarsOf(int score)
 		{
-			int stars = 0;
-			for (int i = 0; i < _scoreThresholds.Length; i++)
+			if (score <= 0)
 			{
-				if (_timerBased ? score <= _scoreThresholds[i] : score >= _scoreThresholds[i])
-				{
-					stars = i + 1;
-				}
+				return 0;
 			}
-			return stars;
+			if (_bestPossibleScore <= 0)
+			{
+				return MAX_STARS;
+			}
+			return Math.Min(MAX_STARS, _timerBased ? _bestPossibleScore * MAX_STARS / score : score * MAX_STARS / _bestPossibleScore);
 		}
 
 		public ChallengeInitialState initialState

@@ -7,6 +7,7 @@ namespace Prisaro.Model
 		public TimeAttackChallenge()
 		{
 			type = QuestType.TIME_ATTACK;
+			timerBased = true;
 		}
 	}
 }
