@@ -124,6 +124,25 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
+		public void TimersRunOnceAFrameWhileTwoContextsRun()
+		{
+			GameObject store = new GameObject("Store");
+			store.AddComponent<StoreContext>();
+			GameObject customization = new GameObject("Store in the customization");
+			customization.AddComponent<StoreContext>();
+			EngineLoop.Frame();
+			Ownion.Type.Timer timer = new Ownion.Type.Timer(1f, 1f, true);
+
+			EngineLoop.Frame();
+
+			Assert.Equal(Time.deltaTime, timer.totalTime);
+			timer.Dispose();
+			Object.Destroy(store);
+			Object.Destroy(customization);
+			EngineLoop.Frame();
+		}
+
+		[Fact]
 		public void JsonReadsTheValuesThatTheParsersRead()
 		{
 			JSON urls = new JSON { serialized = "{\"link\":[{\"key\":\"faq\",\"url\":\"http://help/faq\"},{\"key\":\"cgu\",\"url\":\"http://help/cgu\"}]}" };

@@ -555,11 +555,11 @@ namespace Prisaro.Tests
 				GameHost.SetSerialized(ui, "_nextButton", next);
 				GameHost.SetSerialized(ui, "_dialogCanvas", ui.gameObject.AddComponent<Canvas>());
 				next.onClick.AddListener(ui.OnNextTouched);
-				Show(ui);
 				List<uint> ended = new List<uint>();
 				dialogs.dialogEnded.Bind(ended.Add);
 
 				context.dispatcher.Dispatch(new DialogEvent(DialogEvent.START_DIALOG, "Intro", 5, true));
+				Show(ui);
 				Assert.True(background.gameObject.activeSelf);
 				Assert.Equal("Agrea", actorText.text);
 				Assert.Equal("Hello Ada", dialogText.text);

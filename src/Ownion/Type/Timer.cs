@@ -6,6 +6,7 @@ namespace Ownion.Type
 	public class Timer
 	{
 		private static readonly List<Timer> _running = new List<Timer>();
+		private static int _updatedFrame = -1;
 
 		private float _time;
 		private float _tickDelay;
@@ -126,6 +127,11 @@ namespace Ownion.Type
 
 		internal static void UpdateTimers(float deltaTime)
 		{
+			if (_updatedFrame == UnityEngine.Time.frameCount)
+			{
+				return;
+			}
+			_updatedFrame = UnityEngine.Time.frameCount;
 			foreach (Timer timer in _running.ToArray())
 			{
 				timer.Advance(deltaTime);
