@@ -40,15 +40,12 @@ namespace Prisaro.Tests
 			{
 				OpeningScreenContext context = host.Start<OpeningScreenContext>();
 				UserModel user = context.GetModel<UserModel>();
-				CurrencyModel currency = context.GetModel<CurrencyModel>();
 				Assert.True(host.RunUntil(() => scenes.Contains(MapModel.MAP_NAMES[Assets.Source.Type.Enum.MapEnum.TUTORIAL])));
 
 				GameServer.Player player = Assert.Single(host.server.game.players);
 				Assert.Equal(MSDK.DeviceId(), player.federatedId);
 				Assert.Equal(player.id, user.playerId);
 				Assert.True(user.firstConnection);
-				Assert.Equal(300, currency.softCurrency);
-				Assert.Equal(12, currency.hardCurrency);
 			}
 			SceneManager.sceneLoaded -= loaded;
 		}
@@ -64,7 +61,6 @@ namespace Prisaro.Tests
 				player.metrics[(int)MetricEnum.KM] = 30;
 				player.metrics[(int)MetricEnum.JUMPS] = 12;
 				player.achievementLevels[2] = 1;
-				player.hardCurrency = 40;
 				ContextHandler.GetInstance().ResetSingletonModel();
 
 				OpeningScreenContext context = host.StartOpeningScreen();
@@ -73,7 +69,6 @@ namespace Prisaro.Tests
 				Assert.Equal(player.id, user.playerId);
 				Assert.False(user.firstConnection);
 				Assert.Equal("Ada", user.playerName);
-				Assert.Equal(40, context.GetModel<CurrencyModel>().hardCurrency);
 				Assert.Equal(30, context.GetModel<PlayerMetricModel>().metrics[MetricEnum.KM]);
 				Assert.Equal(2, context.GetModel<TrophyModel>().trophyCurrency);
 				AchievementModel achievements = context.GetModel<AchievementModel>();

@@ -360,6 +360,8 @@ namespace Prisaro.Tests
 				Assert.Equal(QuestState.SUCCESS, quest.state);
 				Assert.Equal("50", end.reward.softCurrencyText.text);
 				Assert.Equal("2", end.reward.hardCurrencyText.text);
+				Assert.Equal(350, context.GetModel<CurrencyModel>().softCurrency);
+				Assert.Equal(14, context.GetModel<CurrencyModel>().hardCurrency);
 				GameServer.Player player = host.server.game.players[0];
 				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_state"] == (int)QuestState.SUCCESS));
 

@@ -16,8 +16,8 @@ namespace Prisaro.Controller
 		public override void Execute()
 		{
 			CurrencyEvent currencyEvent = GetEvent<CurrencyEvent>();
-			_currencyModel.SetSoftCurrency(currencyEvent.softValue, currencyEvent.sourceType);
-			_currencyModel.SetHardCurrency(currencyEvent.hardValue, currencyEvent.sourceType);
+			_currencyModel.AddDeltaToSoftCurrency(currencyEvent.softValue, currencyEvent.sourceType);
+			_currencyModel.AddDeltaToHardCurrency(currencyEvent.hardValue, currencyEvent.sourceType);
 		}
 	}
 }

@@ -56,7 +56,7 @@ namespace Prisaro.Controller
 			Dispatcher.Dispatch(new MVCEvent<JSON>(InitializationEvent.INIT_HORSES, json));
 			Dispatcher.Dispatch(new MVCEvent<bool>(InitializationEvent.INIT_PLAYER_INVENTORY, false));
 			Dispatcher.Dispatch(new TrainerEvent(TrainerEvent.CONFIGURE, json.ToArray<JSON>(TRAINERS), json.ToArray<JSON>(TRAININGS), null));
-			Dispatcher.Dispatch(new CurrencyEvent(CurrencyEvent.CHANGE, player.ToInt(CurrencyModel.SOFT_CURRENCY), player.ToInt(CurrencyModel.HARD_CURRENCY)));
+			Dispatcher.Dispatch(new CurrencyEvent(CurrencyEvent.INIT_CURRENCY, player.ToInt(CurrencyModel.SOFT_CURRENCY), player.ToInt(CurrencyModel.HARD_CURRENCY)));
 			Dispatcher.Dispatch(new MetricEvent(MetricEvent.RECEIVE_JSON, json.ToArray<JSON>(METRICS)));
 			Dispatcher.Dispatch(new MVCEvent(TrophyEvent.INITIALIZE));
 			Dispatcher.Dispatch(new MVCEvent<JSON[]>(AchievementEvent.INITIALIZE, json.ToArray<JSON>(ACHIEVEMENTS)));

@@ -2,7 +2,6 @@ using Assets.Source.Service;
 using Avocadow.NodalEditor;
 using Avocadow.Type;
 using Prisaro.Event;
-using Prisaro.Model;
 using Prisaro.Type.Enum;
 using QuestTool.Scenario;
 using QuestTool.Type;
@@ -30,8 +29,7 @@ namespace Assets.Source.Type.Scenario
 
 		public override void Execute(ScenarioService service, int nodeId, AbstractQuest quest, bool fromTerminate = false)
 		{
-			CurrencyModel currencyModel = service.GetModel<CurrencyModel>();
-			service.Dispatcher.Dispatch(new CurrencyEvent(CurrencyEvent.CHANGE, currencyModel.softCurrency + softCurrency, currencyModel.hardCurrency + hardCurrency, SourceType.QUEST, quest.uid));
+			service.Dispatcher.Dispatch(new CurrencyEvent(CurrencyEvent.CHANGE, softCurrency, hardCurrency, SourceType.QUEST, quest.uid));
 			actionTerminate.Execute(new Tuple<int, int>(0, nodeId));
 		}
 	}
