@@ -1,40 +1,21 @@
 using System.Collections.Generic;
-using Ownion.Controller;
 using Prisaro.Event;
-using Prisaro.Model;
-using Prisaro.Model.Customization;
 using Prisaro.Type;
 
 namespace Prisaro.Controller.Customization
 {
-	public class StartBuyableHorseCustomizationController : AbstractController
+	public class StartBuyableHorseCustomizationController : StartCustomizationController
 	{
-		private CustomizationModel _customizationModel;
-		private InventoryModel _inventoryModel;
-		private UserModel _userModel;
-
-		public override void CreationComplete()
+		protected override List<Item> DefaultItems(CustomizationEvent customizationEvent)
 		{
-			_customizationModel = GetModel<CustomizationModel>();
-			_inventoryModel = GetModel<InventoryModel>();
-			_userModel = GetModel<UserModel>();
-		}
-
-		public override void Execute()
-		{
-			CustomizationEvent customizationEvent = GetEvent<CustomizationEvent>();
-			List<Item> items = customizationEvent.items;
-			if (items == null || items.Count == 0)
+			List<Item> items = new List<Item>();
+			Item horseItem = _inventoryModel.GetItemById(customizationEvent.itemId);
+			List<uint> itemIds = _customizationModel.GetCustomizationSetItemIds(horseItem.setId);
+			for (int i = 0; i < itemIds.Count; i++)
 			{
-				items = new List<Item>();
-				Item horseItem = _inventoryModel.GetItemById(customizationEvent.itemId);
-				List<uint> itemIds = _customizationModel.GetCustomizationSetItemIds(horseItem.setId);
-				for (int i = 0; i < itemIds.Count; i++)
-				{
-					items.Add(_inventoryModel.GetItemById(itemIds[i]));
-				}
+				items.Add(_inventoryModel.GetItemById(itemIds[i]));
 			}
-			_customizationModel.Customize(_userModel.genderId, customizationEvent.owner, customizationEvent.force, items);
+			return items;
 		}
 	}
 }

@@ -9,8 +9,8 @@ namespace Prisaro.Controller.Customization
 {
 	public class StartCustomizationController : AbstractController
 	{
-		private CustomizationModel _customizationModel;
-		private InventoryModel _inventoryModel;
+		protected CustomizationModel _customizationModel;
+		protected InventoryModel _inventoryModel;
 		private UserModel _userModel;
 
 		public override void CreationComplete()
@@ -26,9 +26,14 @@ namespace Prisaro.Controller.Customization
 			List<Item> items = customizationEvent.items;
 			if (items == null || items.Count == 0)
 			{
-				items = _inventoryModel.GetEquippedItems(customizationEvent.owner.uniqueId);
+				items = DefaultItems(customizationEvent);
 			}
 			_customizationModel.Customize(_userModel.genderId, customizationEvent.owner, customizationEvent.force, items);
+		}
+
+		protected virtual List<Item> DefaultItems(CustomizationEvent customizationEvent)
+		{
+			return _inventoryModel.GetEquippedItems(customizationEvent.owner.uniqueId);
 		}
 	}
 }
