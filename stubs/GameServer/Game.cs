@@ -401,8 +401,7 @@ namespace GameServer
 			{
 				throw new ServerError(HttpStatusCode.BadRequest, "no wait to skip");
 			}
-			int period = _data.competitionSkipSecondsPerHardCurrency;
-			Pay(player, 0, Math.Max(1, (left + period - 1) / period));
+			Pay(player, 0, SkipCost(left));
 			state.lastPlay = 0;
 			return new JObject(new JProperty("hard_currency", player.hardCurrency));
 		}
@@ -619,8 +618,7 @@ namespace GameServer
 			bool skip = Flag(call, "skip");
 			if (skip)
 			{
-				int minutesLeft = (int)Math.Ceiling(Math.Max(0, training.end - now) / 60f);
-				Pay(player, 0, Flag(call, "tutorial") ? 0 : minutesLeft * _data.trainingSkipMinuteCost);
+				Pay(player, 0, Flag(call, "tutorial") ? 0 : SkipCost(training.end - now));
 			}
 			else if (now < training.end)
 			{
@@ -812,13 +810,13 @@ namespace GameServer
 				{
 					throw new ServerError(HttpStatusCode.BadRequest, "item " + itemId + " not sold for currency");
 				}
-				Pay(player, item.softCost, item.hardCost);
+				Pay(player, item.Cost(_data.items[item.itemId].softPrice), item.Cost(_data.items[item.itemId].hardPrice));
 			}
 			else if (source == "cyclic")
 			{
 				CyclicSlot slot = CyclicSlotOf(call, player);
 				ShopItem item = _data.shopItems[slot.itemId];
-				Pay(player, item.softCost, item.hardCost);
+				Pay(player, item.Cost(_data.items[item.itemId].softPrice), item.Cost(_data.items[item.itemId].hardPrice));
 				slot.available = false;
 			}
 			else
@@ -924,8 +922,8 @@ namespace GameServer
 				{
 					throw new ServerError(HttpStatusCode.BadRequest, "item " + itemId + " not sold for currency");
 				}
-				soft += item.softCost;
-				hard += item.hardCost;
+				soft += item.Cost(_data.items[itemId].softPrice);
+				hard += item.Cost(_data.items[itemId].hardPrice);
 			}
 			if (!Flag(call, "tutorial"))
 			{
@@ -948,7 +946,7 @@ namespace GameServer
 			}
 			CyclicSlot slot = player.cyclicSlots[index];
 			ShopItem item = _data.shopItems[slot.itemId];
-			Pay(player, item.softCost, item.hardCost);
+			Pay(player, item.Cost(_data.items[item.itemId].softPrice), item.Cost(_data.items[item.itemId].hardPrice));
 			player.AddItem(slot.itemId, 1);
 			slot.available = false;
 			return Currencies(player);
@@ -979,7 +977,7 @@ namespace GameServer
 			{
 				player.timedPackId = 0;
 				int storyQuestId = (int)player.profile["story_quest_id"];
-				TimedPackData pack = _data.timedPacks.Find(delegate(TimedPackData p) { return p.questId < storyQuestId && !player.timedPacksOffered.Contains(p.id); });
+				TimedPackData pack = _data.timedPacks.Find(delegate(TimedPackData p) { return storyQuestId >= _data.timedPackUnlockQuest && !player.timedPacksOffered.Contains(p.id); });
 				if (pack != null)
 				{
 					player.timedPackId = pack.id;
@@ -1149,6 +1147,11 @@ namespace GameServer
 			}
 			player.softCurrency -= soft;
 			player.hardCurrency -= hard;
+		}
+
+		private int SkipCost(int secondsLeft)
+		{
+			return Math.Max(1, (secondsLeft + _data.skipSecondsPerHardCurrency - 1) / _data.skipSecondsPerHardCurrency);
 		}
 
 		private List<uint> GearOf(List<uint> itemIds, ItemOwner owner, bool strict)
@@ -1484,8 +1487,7 @@ namespace GameServer
 				throw new ServerError(HttpStatusCode.BadRequest, "no wait to skip");
 			}
 			int left = player.scratchTicketTimers[ticket] + _data.scratchTicketTimerDuration - now;
-			int period = _data.scratchTicketSkipSecondsPerHardCurrency;
-			Pay(player, 0, Math.Max(1, (left + period - 1) / period));
+			Pay(player, 0, SkipCost(left));
 			player.scratchTicketTimers[ticket] = -1;
 			JObject answer = Currencies(player);
 			answer.Add("timers", new JArray(player.scratchTicketTimers));

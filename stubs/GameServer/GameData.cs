@@ -1,5 +1,10 @@
-// Stand-in for the game's server (not its code): the game's settings and catalogue as the server knows them.
+// Stand-in for the game's server (not its code): the game's settings and catalogue as the server knows them. What
+// the client's shipped data holds (prices, costs, durations, packs, competitions, achievements) is read from the
+// same files of src/Resources, embedded in this assembly.
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Newtonsoft.Json.Linq;
 
 namespace GameServer
 {
@@ -28,16 +33,16 @@ namespace GameServer
 
 		public float trainingSkillpointCost;
 		public float trainingSkillpointDuration;
-		public int trainingSkipMinuteCost;
 		public int trainerPurchaseCost;
+		public int skipSecondsPerHardCurrency;
 
 		public Dictionary<int, AchievementData> achievements = new Dictionary<int, AchievementData>();
 
 		public Dictionary<int, CompetitionData> competitions = new Dictionary<int, CompetitionData>();
-		public int competitionSkipSecondsPerHardCurrency;
 
 		public int challengeSkipCost;
 
+		public int timedPackUnlockQuest;
 		public List<TimedPackData> timedPacks = new List<TimedPackData>();
 		public Dictionary<uint, ItemPackData> itemPacks = new Dictionary<uint, ItemPackData>();
 
@@ -50,10 +55,67 @@ namespace GameServer
 		public int[] scratchTicketHardCurrencyRewards = new int[0];
 		public int scratchTicketSilverPrice;
 		public int scratchTicketTimerDuration;
-		public int scratchTicketSkipSecondsPerHardCurrency = 60;
 
 		public int assetBundleVersion;
 		public Dictionary<string, List<AssetBundleData>> assetBundles = new Dictionary<string, List<AssetBundleData>>();
 		public string assetBundleUrl = string.Empty;
+
+		public GameData()
+		{
+			JObject settings = Shipped("JSON/GameSettings");
+			cyclicShopRefreshCost = (int)settings["cyclic_shop_refresh_price"];
+			cyclicShopUnlockCost = (int)settings["cyclic_shop_unlock_price"];
+			trainerPurchaseCost = (int)settings["trainer_purchase_cost"];
+			trainingSkillpointCost = (float)settings["training_skillpoint_cost"];
+			trainingSkillpointDuration = (float)settings["training_skillpoint_duration"];
+			skipSecondsPerHardCurrency = (int)settings["skip_timer_seconds_per_hard_currency"];
+			timedPackUnlockQuest = (int)settings["timed_pack_unlock_quest"];
+
+			JObject videos = Shipped("JSON/Settings/VideoRewarded");
+			dailyVideoHardCurrency = (int)videos["daily_hard_currency_gain"];
+			shopVideoHardCurrency = (int)videos["shop_hard_currency_gain"];
+
+			foreach (JToken item in Shipped("JSON/Items/Items")["items"])
+			{
+				int mainCategory = (int)item["main_category"];
+				ItemData data = new ItemData(mainCategory == 3 ? ItemOwner.HORSE : mainCategory == 4 ? ItemOwner.RIDER : ItemOwner.NONE, 0);
+				data.mainCategory = mainCategory;
+				data.softPrice = (int)item["soft_currency"];
+				data.hardPrice = (int)item["hard_currency"];
+				items[(uint)item["id"]] = data;
+			}
+			foreach (JToken pack in Shipped("JSON/Items/Packs")["packs"])
+			{
+				ItemPackData data = new ItemPackData();
+				foreach (JToken item in pack["items"])
+				{
+					data.items[(uint)item["item_id"]] = (int)item["quantity"];
+				}
+				data.softCurrency = (int)pack["soft_currency"];
+				data.hardCurrency = (int)pack["hard_currency"];
+				itemPacks[(uint)pack["id"]] = data;
+			}
+			foreach (JToken pack in Shipped("JSON/Items/TimedPacks")["timedPacks"])
+			{
+				timedPacks.Add(new TimedPackData((uint)pack["id"], (int)pack["duration"], (uint)pack["itemPackId"]));
+			}
+			foreach (JToken competition in Shipped("JSON/Competitions")["competitions"])
+			{
+				competitions[(int)competition["id"]] = new CompetitionData((int)competition["unlock_hard_currency"], (int)competition["retry_delay"]);
+			}
+			foreach (JToken achievement in Shipped("JSON/Player/Achievements")["achievements"])
+			{
+				achievements[(int)achievement["id"]] = new AchievementData((int)achievement["metric"], achievement["requirements"].ToObject<int[]>(), achievement["rewards"].ToObject<int[]>());
+			}
+		}
+
+		public static JObject Shipped(string path)
+		{
+			using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(path))
+			using (StreamReader reader = new StreamReader(stream))
+			{
+				return JObject.Parse(reader.ReadToEnd());
+			}
+		}
 	}
 }

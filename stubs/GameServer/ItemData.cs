@@ -6,6 +6,8 @@ namespace GameServer
 		public ItemOwner owner;
 		public int setId;
 		public int mainCategory;
+		public int softPrice;
+		public int hardPrice;
 
 		public ItemData(ItemOwner owner, int setId)
 		{

@@ -4,6 +4,7 @@ namespace GameServer
 	public enum ItemOwner
 	{
 		RIDER,
-		HORSE
+		HORSE,
+		NONE
 	}
 }

@@ -4,14 +4,12 @@ namespace GameServer
 	public class TimedPackData
 	{
 		public uint id;
-		public int questId;
 		public int duration;
 		public uint itemPackId;
 
-		public TimedPackData(uint id, int questId, int duration, uint itemPackId)
+		public TimedPackData(uint id, int duration, uint itemPackId)
 		{
 			this.id = id;
-			this.questId = questId;
 			this.duration = duration;
 			this.itemPackId = itemPackId;
 		}

@@ -23,12 +23,11 @@ namespace Prisaro.Tests
 	{
 		private CustomizationContext _customizationContext;
 
-		private static GameServer.Player Give(GameHost host, GameServer.ItemOwner owner, params uint[] itemIds)
+		private static GameServer.Player Give(GameHost host, params uint[] itemIds)
 		{
 			GameServer.Player player = host.server.game.players.Count > 0 ? host.server.game.players[0] : host.CreatePlayer();
 			foreach (uint itemId in itemIds)
 			{
-				host.server.game.data.items[itemId] = new GameServer.ItemData(owner, 0);
 				player.items[itemId] = 1;
 			}
 			return player;
@@ -36,8 +35,8 @@ namespace Prisaro.Tests
 
 		private static GameServer.Player WearingHats(GameHost host)
 		{
-			GameServer.Player player = Give(host, GameServer.ItemOwner.RIDER, 4001, 4002);
-			Give(host, GameServer.ItemOwner.HORSE, 5001, 5002);
+			GameServer.Player player = Give(host, 4001, 4002);
+			Give(host, 5001, 5002);
 			player.riderItems.Add(4001);
 			return player;
 		}
@@ -220,8 +219,8 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				GameServer.Player player = Give(host, GameServer.ItemOwner.RIDER, 4001, 4002, 4101, 4102);
-				Give(host, GameServer.ItemOwner.HORSE, 5001, 5002, 5101, 5102);
+				GameServer.Player player = Give(host, 4001, 4002, 4101, 4102);
+				Give(host, 5001, 5002, 5101, 5102);
 				player.riderItems.AddRange(new uint[] { 4001, 4101 });
 				player.horses[0].items.AddRange(new uint[] { 5001, 5101 });
 				MainContext context = host.EnterMap();
@@ -268,7 +267,7 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				GameServer.Player player = Give(host, GameServer.ItemOwner.HORSE, 5001, 5002);
+				GameServer.Player player = Give(host, 5001, 5002);
 				player.horses[0].items.Add(5001);
 				GameServer.Horse second = new GameServer.Horse(990);
 				second.items.Add(5002);
@@ -319,8 +318,8 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				host.server.game.data.shopItems[4002] = new GameServer.ShopItem(4002, 100, 0, 0, null, false);
-				GameServer.Player player = Give(host, GameServer.ItemOwner.RIDER);
+				host.server.game.data.shopItems[4002] = new GameServer.ShopItem(4002, 0, null, false);
+				GameServer.Player player = Give(host);
 				MainContext context = host.EnterMap();
 				WishListUIMediator wishList = Mediator<WishListUIMediator>(null);
 				wishList._wishListTextComponent = Part<Text>(wishList.gameObject, "Wish");
@@ -360,7 +359,7 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				GameServer.Player player = Give(host, GameServer.ItemOwner.HORSE, 5201, 5202);
+				GameServer.Player player = Give(host, 5201, 5202);
 				player.horses[0].items.AddRange(new uint[] { 5201, 5202 });
 				CustomizationContext context = EnterFirstCustomization(host);
 				HorseCustomizationMediator horse = Mediator<HorseCustomizationMediator>(null);
@@ -386,8 +385,8 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				host.server.game.data.shopItems[4002] = new GameServer.ShopItem(4002, 100, 0, 0, null, false);
-				GameServer.Player player = Give(host, GameServer.ItemOwner.RIDER, 4001);
+				host.server.game.data.shopItems[4002] = new GameServer.ShopItem(4002, 0, null, false);
+				GameServer.Player player = Give(host, 4001);
 				player.riderItems.Add(4001);
 				MainContext context = host.EnterMap();
 				InventoryModel inventory = context.GetModel<InventoryModel>();

@@ -182,6 +182,8 @@ namespace Prisaro.Tests
 				GameServer.Training training = player.trainings[0];
 				Assert.Equal(trained.id, training.horseId);
 				Assert.Equal(900u, player.activeHorseId);
+				Assert.Equal(300 - 10 * training.skillpoints, player.softCurrency);
+				training.start -= training.duration;
 
 				context.dispatcher.Dispatch(new TrainingEvent(TrainingEvent.END, trainer));
 				Assert.True(host.RunUntil(() => !trained.isInTraining));
@@ -224,9 +226,8 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				host.server.game.data.competitions[1] = new GameServer.CompetitionData(5, 3600);
-				host.server.game.data.competitionSkipSecondsPerHardCurrency = 600;
 				GameServer.Player player = host.CreatePlayer();
+				player.hardCurrency = 65;
 				player.competitions[0] = new GameServer.PlayerCompetition();
 				player.competitions[0].lastPlay = 100;
 				MainContext context = host.EnterMap();
@@ -237,13 +238,13 @@ namespace Prisaro.Tests
 				Assert.False(competition.isUnlocked);
 
 				context.dispatcher.Dispatch(new CompetitionEvent(CompetitionEvent.UNLOCK, 1, 0));
-				Assert.True(host.RunUntil(() => competition.isUnlocked && player.hardCurrency == 7));
+				Assert.True(host.RunUntil(() => competition.isUnlocked && player.hardCurrency == 60));
 				context.dispatcher.Dispatch(new CompetitionEvent(CompetitionEvent.START, 1, 0));
 				Assert.True(host.RunUntil(() => competition.lastPlay > 0));
 				context.dispatcher.Dispatch(new CompetitionEvent(CompetitionEvent.SKIP, 1, 0));
 				Assert.True(host.RunUntil(() => competition.lastPlay == 0));
-				Assert.Equal(1, player.hardCurrency);
-				Assert.Equal(1, context.GetModel<CurrencyModel>().hardCurrency);
+				Assert.Equal(0, player.hardCurrency);
+				Assert.Equal(0, context.GetModel<CurrencyModel>().hardCurrency);
 
 				List<ObstacleMediator> obstacles = new List<ObstacleMediator>();
 				for (int i = 0; i < 3; i++)

@@ -169,7 +169,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				host.server.game.data.achievements[1] = new GameServer.AchievementData(0, new[] { 5, 25, 100 }, new[] { 5, 10, 20 });
 				GameServer.Player player = host.CreatePlayer();
 				player.metrics[0] = 7;
 				player.metrics[14] = 3;
@@ -414,7 +413,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				host.server.game.data.achievements[1] = new GameServer.AchievementData(0, new[] { 5, 25, 100 }, new[] { 5, 10, 20 });
 				GameServer.Player player = host.CreatePlayer();
 				player.metrics[0] = 3;
 				MainContext context = host.EnterMap();

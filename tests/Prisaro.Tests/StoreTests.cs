@@ -146,11 +146,9 @@ namespace Prisaro.Tests
 			{
 				GameServer.GameData data = host.server.game.data;
 				data.cyclicShopSlots = 2;
-				data.cyclicShopRefreshCost = 10;
-				data.cyclicShopUnlockCost = 5;
 				foreach (uint itemId in new uint[] { 1001, 2001, 3001, 3002 })
 				{
-					data.shopItems[itemId] = new GameServer.ShopItem(itemId, itemId == 3001 ? 0 : 100, itemId == 3001 ? 5 : 0, 0, null, true);
+					data.shopItems[itemId] = new GameServer.ShopItem(itemId, 0, null, true);
 				}
 				GameServer.Player player = host.CreatePlayer();
 				player.hardCurrency = 30;
@@ -236,11 +234,7 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				GameServer.GameData data = host.server.game.data;
-				data.timedPacks.Add(new GameServer.TimedPackData(1, -1, 3600, 3004));
-				data.itemPacks[3004] = new GameServer.ItemPackData();
-				data.itemPacks[3004].items[1001] = 1;
-				data.itemPacks[3004].softCurrency = 200;
+				host.CreatePlayer().profile["story_quest_id"] = 1;
 				Product(3004, "pack.timed", 2.5f, "2.50 EUR");
 				MainContext context = host.EnterMap();
 				TimedPackPopup popup = Popup<TimedPackPopup>(PopUpNames.TIMED_PACK);
@@ -401,12 +395,10 @@ namespace Prisaro.Tests
 		{
 			GameServer.GameData data = host.server.game.data;
 			data.salesEndDate = GameServer.Game.now + 3600;
-			data.shopItems[1001] = new GameServer.ShopItem(1001, 150, 0, 0, null, false);
-			data.shopItems[3001] = new GameServer.ShopItem(3001, 0, 5, 0, null, false);
-			data.shopItems[3002] = new GameServer.ShopItem(3002, 100, 0, 10, null, false);
-			data.shopItems[3003] = new GameServer.ShopItem(3003, 0, 0, 0, "pack.gems", false);
-			data.itemPacks[3003] = new GameServer.ItemPackData();
-			data.itemPacks[3003].hardCurrency = 50;
+			data.shopItems[1001] = new GameServer.ShopItem(1001, 0, null, false);
+			data.shopItems[3001] = new GameServer.ShopItem(3001, 0, null, false);
+			data.shopItems[3002] = new GameServer.ShopItem(3002, 10, null, false);
+			data.shopItems[3003] = new GameServer.ShopItem(3003, 0, "pack.gems", false);
 		}
 
 		private static ItemUIBase[] Visible(AbstractItemPanelMediator panel)
