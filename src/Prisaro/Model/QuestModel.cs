@@ -4,6 +4,7 @@ using Ownion.Model;
 using Prisaro.Type.Enum;
 using QuestTool.Enum;
 using QuestTool.Quest.PersonalityStamp;
+using QuestTool.Scenaries;
 using QuestTool.Type;
 using Signal;
 
@@ -27,6 +28,8 @@ namespace Prisaro.Model
 		private Signal<bool> _challengeActiveChanged = new Signal<bool>();
 		private Signal<int> _challengeSkipped = new Signal<int>();
 		private List<AbstractChallenge> _challenges = new List<AbstractChallenge>();
+		private List<PersonalityStampQuest> _stampQuests = new List<PersonalityStampQuest>();
+		private List<PanoramaPoint> _panoramaPoints = new List<PanoramaPoint>();
 
 		public StoryQuest mainQuestActive
 		{
@@ -66,6 +69,16 @@ namespace Prisaro.Model
 		public List<AbstractChallenge> challenges
 		{
 			get { return _challenges; }
+		}
+
+		public List<PersonalityStampQuest> stampQuests
+		{
+			get { return _stampQuests; }
+		}
+
+		public List<PanoramaPoint> panoramaPoints
+		{
+			get { return _panoramaPoints; }
 		}
 
 		public bool CanDoParallelActivity(ParallelActivityType activityType)
