@@ -84,11 +84,13 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void ADispatchedEventRunsItsControllersInBindingOrderAndReachesTheirModels()
+		public void ADispatchedEventRunsItsControllersInBindingOrderAndReachesTheirModelsAndItsCallbacksOnceFromItsControllersOrElseAtOnce()
 		{
 			_ran.Clear();
 			GameObject root = new GameObject("Store");
 			StoreContext context = root.AddComponent<StoreContext>();
+			context.dispatcher.BindCallback(StoreEvent.GET_CYCLIC_ITEMS, delegate { _ran.Add("heard"); });
+			context.dispatcher.BindCallback(StoreEvent.REFRESH_CYCLIC_ITEMS, delegate { _ran.Add("heard without controller"); });
 			EngineLoop.Frame();
 
 			Assert.Equal(new[] { "tab", "after:CYCLIC_SHOP_TAB" }, _ran);
@@ -98,7 +100,11 @@ namespace Prisaro.Tests
 
 			context.dispatcher.Dispatch(new StoreEvent(StoreEvent.BUY_ITEM, InventoryUIMainState.PACK_TAB));
 			Assert.Equal(2, _ran.Count);
+			context.dispatcher.BroadcastDown(new StoreEvent(StoreEvent.GET_CYCLIC_ITEMS, InventoryUIMainState.PACK_TAB));
+			context.dispatcher.Dispatch(new StoreEvent(StoreEvent.REFRESH_CYCLIC_ITEMS, InventoryUIMainState.PACK_TAB));
+			Assert.Equal(new[] { "tab", "after:CYCLIC_SHOP_TAB", "heard", "heard without controller" }, _ran);
 			Object.Destroy(root);
+			EngineLoop.Frame();
 		}
 
 		[Fact]

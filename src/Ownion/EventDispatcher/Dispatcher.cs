@@ -11,8 +11,14 @@ namespace Ownion.EventDispatcher
 
 		public void Dispatch(IEvent evt)
 		{
-			Run(_controllers, evt);
-			Run(_callbacks, evt);
+			if (_controllers.ContainsKey(evt.id))
+			{
+				Run(_controllers, evt);
+			}
+			else
+			{
+				Run(_callbacks, evt);
+			}
 		}
 
 		public void BroadcastDown(IEvent evt)

@@ -42,6 +42,7 @@ namespace Prisaro.Controller
 				boosterTimer.stopped.Bind(BoosterEndedHandler);
 				boosterTimer.Start();
 			}
+			Dispatcher.BroadcastDown(evt);
 		}
 
 		private void BoosterEndedHandler(Timer timer)

@@ -28,6 +28,7 @@ namespace Prisaro.Controller
 				parameters[HorseParser.STAMP_MASK] = horse.stampMask.ToString();
 				_networkService.SendRequest(NetworkRouteName.HORSE_UPDATE, new object[] { horse.id }, parameters);
 			}
+			Dispatcher.BroadcastDown(evt);
 		}
 	}
 }

@@ -32,6 +32,7 @@ namespace Prisaro.Controller
 			Dictionary<string, string> parameters = new Dictionary<string, string>();
 			parameters[PUZZLE_PIECE_ID] = _puzzlePiece.uid.ToString();
 			_networkService.SendRequest(NetworkRouteName.PLAYER_PUZZLEPIECE_COLLECT, new object[] { _userModel.playerId }, parameters, PuzzlePieceCollectedHandler);
+			Dispatcher.BroadcastDown(evt);
 		}
 
 		private void PuzzlePieceCollectedHandler(JSON json)

@@ -25,6 +25,7 @@ namespace Prisaro.Controller
 			{
 				agent.GetModule<BlackboardModule>().data.Set("LockCamera", false);
 			}
+			Dispatcher.BroadcastDown(evt);
 		}
 	}
 }

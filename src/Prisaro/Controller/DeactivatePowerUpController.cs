@@ -16,6 +16,7 @@ namespace Prisaro.Controller
 		public override void Execute()
 		{
 			PowerUpModel.POWER_UP_TYPE powerUp = GetEvent<MVCEvent<PowerUpModel.POWER_UP_TYPE>>().content;
+			Dispatcher.BroadcastDown(evt);
 			if (!_powerUpModel.isInActivity)
 			{
 				return;

@@ -27,6 +27,7 @@ namespace Prisaro.Controller
 				GetService<UpdateService>().updated.Bind(environment.Update);
 				Provider<BehaviourTree>.instance.Register(SmartFollowBehaviour.NAME, new BehaviourTree(new SmartFollowBehaviour()));
 			}
+			Dispatcher.BroadcastDown(evt);
 		}
 	}
 }

@@ -22,6 +22,7 @@ namespace Prisaro.Controller
 				player.position = teleportEvent.position;
 				player.rotation = teleportEvent.teleportRotation;
 			}
+			Dispatcher.BroadcastDown(evt);
 		}
 	}
 }

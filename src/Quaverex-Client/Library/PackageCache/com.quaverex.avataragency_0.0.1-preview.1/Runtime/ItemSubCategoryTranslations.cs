@@ -207,6 +207,14 @@ namespace Prisaro.Asset
             
             translationKeysByItemCategory.Add( ItemSubCategoryType.NONE , SUBCATEGORY_NONE_TUPPLE);
             
+            translationKeysByItemCategory.Add( ItemSubCategoryType.SECONDARY_COAT , HORSE_COAT_TUPLE);
+            translationKeysByItemCategory.Add( ItemSubCategoryType.TERTIARY_COAT , HORSE_COAT_TUPLE);
+            translationKeysByItemCategory.Add( ItemSubCategoryType.MANE_COLOR , HORSE_MANE_TUPLE);
+            translationKeysByItemCategory.Add( ItemSubCategoryType.TAIL_COLOR , HORSE_TAIL_TUPLE);
+            translationKeysByItemCategory.Add( ItemSubCategoryType.HAIR_COLOR , RIDER_HAIR_TUPLE);
+            translationKeysByItemCategory.Add( ItemSubCategoryType.HAT_COLOR , RIDER_HAT_TUPLE);
+            translationKeysByItemCategory.Add( ItemSubCategoryType.SKIN , RIDER_FACE_TUPLE);
+            
             singualrTranslationKeysByItemCategory.Add( ItemSubCategoryType.PRIMARY_COAT , HORSE_COAT_SINGULAR_TUPLE);
             singualrTranslationKeysByItemCategory.Add( ItemSubCategoryType.COAT_PATTERN , HORSE_COAT_PATTERN_SINGULAR_TUPLE);
             

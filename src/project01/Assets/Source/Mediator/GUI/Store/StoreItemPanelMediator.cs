@@ -481,6 +481,7 @@ namespace Prisaro.Mediator
 		
 		private void OnCyclicItemEvent(IEvent evt)
 		{
+			RefreshItemUIs();
 			SetCyclicSortedItems();
 		}
 		
