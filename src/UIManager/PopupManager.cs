@@ -83,9 +83,12 @@ namespace UIManager
 		public AbstractPopupView PopView()
 		{
 			AbstractPopupView view = GetCurrentView();
-			if (view != null)
+			if (_stack.Count > 0)
 			{
 				_stack.RemoveAt(_stack.Count - 1);
+			}
+			if (view != null)
+			{
 				view.Hide();
 				_popupHidden.Execute(view.GetId());
 			}

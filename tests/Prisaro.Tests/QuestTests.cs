@@ -658,9 +658,9 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
+				host.CreatePlayer().hardCurrency = 100;
 				MainContext context = host.EnterMap();
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
-				host.server.game.players[0].hardCurrency = 50;
 				PlayerModel player = context.GetModel<PlayerModel>();
 				QuestModel quests = context.GetDuplicate<QuestModel>((int)context.sceneId);
 				Assert.True(quests.challengeLoaded);

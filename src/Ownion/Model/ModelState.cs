@@ -8,9 +8,9 @@ namespace Ownion.Model
 		INITIALIZED,
 		AVAILABLE,
 		READY,
-		OK,
 		DONE,
 		DESTROYED,
-		Initialized = INITIALIZED
+		Initialized = INITIALIZED,
+		OK = AVAILABLE
 	}
 }

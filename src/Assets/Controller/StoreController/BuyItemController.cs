@@ -57,7 +57,7 @@ namespace Prisaro.Controller
 				_parameters["item_ids"] = _evt.serializedItems;
 				_parameters["tutorial"] = _evt.isTutorial ? "1" : "0";
 
-				_networkService.SendRequest(NetworkRouteName.SHOPITEM_PURCHASE, new object[] { _userModel.playerId }, _parameters, PurchaseItemSuccessHandler, null, string.Empty);
+				_networkService.SendRequest(NetworkRouteName.SHOPITEM_PURCHASE, new object[] { _userModel.playerId }, _parameters, PurchaseItemSuccessHandler, PurchaseItemErrorHandler, string.Empty);
 			}
 
 			Dispatcher.BroadcastDown(evt);
@@ -85,6 +85,13 @@ namespace Prisaro.Controller
 				_storeModel.areStoreItemsLocked = false;
 			}
 
+			_evt = null;
+		}
+
+		private void PurchaseItemErrorHandler(bool error)
+		{
+			Dispatcher.Dispatch(new InventoryEvent(InventoryEvent.ENABLE_ITEM_TRADING));
+			_storeModel.areStoreItemsLocked = false;
 			_evt = null;
 		}
 	}

@@ -104,7 +104,7 @@ namespace Prisaro.Service
 					_currentRequest.done.Execute(true);
 					if (!string.IsNullOrEmpty(_currentRequest.www.error)) 
 					{
-						if (_currentRequest.IsEmpty () && _currentRequest.resendCount < _resendLimit) {
+						if (_currentRequest.IsEmpty () && _currentRequest.resendCount < _resendLimit && !IsRefused (_currentRequest)) {
 							TimeoutTimerStop ();
 							_currentRequest.Resend ();
 							TimeoutTimerStart ();
