@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Json.Parser;
 using Ownion.Controller;
+using Ownion.Event;
 using Prisaro.Event;
 using Prisaro.Model;
 using Prisaro.Service;
@@ -17,6 +18,7 @@ namespace Prisaro.Controller
 		private CurrencyModel _currencyModel;
 		private InventoryModel _inventoryModel;
 		private StoreModel _storeModel;
+		private StartingApplicationModel _startingApplicationModel;
 		private UserModel _userModel;
 
 		public override void CreationComplete()
@@ -25,6 +27,7 @@ namespace Prisaro.Controller
 			_currencyModel = GetModel<CurrencyModel>();
 			_inventoryModel = GetModel<InventoryModel>();
 			_storeModel = GetModel<StoreModel>();
+			_startingApplicationModel = GetModel<StartingApplicationModel>();
 			_userModel = GetModel<UserModel>();
 		}
 
@@ -61,6 +64,13 @@ namespace Prisaro.Controller
 					Dispatcher.Dispatch(new InventoryEvent(InventoryEvent.ENABLE_ITEM_TRADING));
 					_storeModel.areStoreItemsLocked = false;
 				}
+			}
+
+			// A timed pack bought while the start queue waited on it: once its contents are in, the queue goes on.
+			if (_startingApplicationModel.consumeATimedPack)
+			{
+				_startingApplicationModel.consumeATimedPack = false;
+				Dispatcher.Dispatch(new MVCEvent(StartingApplicationEvent.DEQUEUE_START_EVENT));
 			}
 		}
 	}

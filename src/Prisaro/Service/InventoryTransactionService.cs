@@ -45,6 +45,7 @@ namespace Prisaro.Service
 			string identifier = transaction.product.product.m_productIdentifier;
 			if (_timedPackModel != null && _timedPackModel.currentPlayerTimedPack != null && _timedPackModel.GetTimedPackById(_timedPackModel.currentPlayerTimedPack.timedPackId).identifier == identifier)
 			{
+				_timedPackModel.purchased.Bind(TimedPackPurchasedHandler);
 				Dispatcher.Dispatch(new TimedPackEvent(TimedPackEvent.PURCHASE, transaction));
 			}
 			else
@@ -57,12 +58,12 @@ namespace Prisaro.Service
 					}
 				}
 			}
-			Dispatcher.Dispatch(new InAppPurchaseEvent(InAppPurchaseEvent.SHOW_IAP_INFORMATION, true));
 		}
 
 		public void ReleaseInventoryTransaction(bool success)
 		{
 			EndTransaction();
+			Dispatcher.Dispatch(new InAppPurchaseEvent(InAppPurchaseEvent.SHOW_IAP_INFORMATION, true));
 		}
 
 		public void CancelInventoryTransaction(bool canceled)
@@ -89,6 +90,13 @@ namespace Prisaro.Service
 				_inventoryModel.countOfPackWaitingToBeConsumed++;
 			}
 			_inventoryModel.AddPlayerItem(itemId, SourceType.SHOP, 1);
+			GetService<MSDKPrimaryStoreService>().ConsumeTransaction();
+		}
+
+		private void TimedPackPurchasedHandler(bool purchased)
+		{
+			_timedPackModel.purchased.Unbind(TimedPackPurchasedHandler);
+			GetService<MSDKPrimaryStoreService>().ConsumeTransaction();
 		}
 
 		private void EndTransaction()

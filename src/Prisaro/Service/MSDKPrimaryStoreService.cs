@@ -2,6 +2,7 @@ using System;
 using Ownion.Service;
 using Prisaro.Type;
 using Signal;
+using UIManager;
 
 namespace Prisaro.Service
 {
@@ -12,6 +13,7 @@ namespace Prisaro.Service
 		private Action<InventoryTransaction> _computeInventoryTransaction;
 		private Action<bool> _releaseInventoryTransaction;
 		private Action<bool> _cancelInventoryTransaction;
+		private InventoryTransaction _transaction;
 		private Signal<InventoryTransaction> _consumed = new Signal<InventoryTransaction>();
 		private Signal<bool> _released = new Signal<bool>();
 		private Signal<bool> _canceled = new Signal<bool>();
@@ -57,8 +59,10 @@ namespace Prisaro.Service
 			}, TransactionPaidHandler);
 		}
 
+		// While a transaction runs, the LOADING popup shows over the popups; it hides once the transaction is over.
 		public bool BuyItem(string identifier)
 		{
+			PopupManager.instance.GetView(PopupId.LOADING_POPUP).Show();
 			bool started = MSDK.PrimaryStore_BuyItem(identifier) == MSDK.MSDK_TRUE;
 			if (!started)
 			{
@@ -67,14 +71,11 @@ namespace Prisaro.Service
 			return started;
 		}
 
-		private void TransactionPaidHandler(MSDK.msdk_Transaction paid)
+		// A paid transaction is consumed once the server has given what it buys.
+		public void ConsumeTransaction()
 		{
-			InventoryTransaction transaction = new InventoryTransaction(paid, System.Guid.NewGuid().ToString(), paid.product.m_price, paid.product.m_currencyCode);
-			if (_computeInventoryTransaction != null)
-			{
-				_computeInventoryTransaction(transaction);
-			}
-			_consumed.Execute(transaction);
+			_consumed.Execute(_transaction);
+			HideLoading();
 			if (_releaseInventoryTransaction != null)
 			{
 				_releaseInventoryTransaction(true);
@@ -82,13 +83,29 @@ namespace Prisaro.Service
 			_released.Execute(true);
 		}
 
+		private void TransactionPaidHandler(MSDK.msdk_Transaction paid)
+		{
+			_transaction = new InventoryTransaction(paid, System.Guid.NewGuid().ToString(), paid.product.m_price, paid.product.m_currencyCode);
+			if (_computeInventoryTransaction != null)
+			{
+				_computeInventoryTransaction(_transaction);
+			}
+		}
+
 		private void CancelTransaction()
 		{
+			_canceled.Execute(true);
+			HideLoading();
 			if (_cancelInventoryTransaction != null)
 			{
 				_cancelInventoryTransaction(true);
 			}
-			_canceled.Execute(true);
+		}
+
+		private static void HideLoading()
+		{
+			PopupManager.instance.GetView(PopupId.LOADING_POPUP).Hide();
+			PopupManager.instance.popupHidden.Execute(PopupId.LOADING_POPUP);
 		}
 
 		public override void Destroy()
