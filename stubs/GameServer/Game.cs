@@ -306,17 +306,42 @@ namespace GameServer
 			JArray items = new JArray();
 			foreach (KeyValuePair<uint, int> item in player.items)
 			{
-				items.Add(new JObject(new JProperty("item_id", item.Key), new JProperty("quantity", item.Value)));
+				if (item.Value > 0)
+				{
+					items.Add(new JObject(new JProperty("item_id", item.Key), new JProperty("quantity", item.Value)));
+				}
+			}
+			foreach (KeyValuePair<uint, ItemData> item in _data.items)
+			{
+				if (item.Value.isDefault && !player.items.ContainsKey(item.Key))
+				{
+					items.Add(new JObject(new JProperty("item_id", item.Key), new JProperty("quantity", 1)));
+				}
 			}
 			JArray horses = new JArray();
 			foreach (Horse horse in player.horses)
 			{
-				horses.Add(new JObject(new JProperty("id", horse.id), new JProperty("items", new JArray(horse.items.ToArray()))));
+				horses.Add(new JObject(new JProperty("id", horse.id), new JProperty("items", Worn(horse.items, ItemOwner.HORSE))));
 			}
 			return new JObject(
 				new JProperty("player_items", items),
-				new JProperty("rider", new JObject(new JProperty("items", new JArray(player.riderItems.ToArray())))),
+				new JProperty("rider", new JObject(new JProperty("items", Worn(player.riderItems, ItemOwner.RIDER)))),
 				new JProperty("horses", horses));
+		}
+
+		// Every player owns the default items, and an owner wears the default item of each category it wears nothing in.
+		private JArray Worn(List<uint> itemIds, ItemOwner owner)
+		{
+			JArray worn = new JArray(itemIds.ToArray());
+			foreach (KeyValuePair<uint, ItemData> item in _data.items)
+			{
+				int subCategory = item.Value.subCategory;
+				if (item.Value.isDefault && item.Value.owner == owner && !itemIds.Exists(delegate(uint itemId) { return _data.items[itemId].subCategory == subCategory; }))
+				{
+					worn.Add(item.Key);
+				}
+			}
+			return worn;
 		}
 
 		private JObject PlayerAchievementClaim(Call call)

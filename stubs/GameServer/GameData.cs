@@ -80,6 +80,8 @@ namespace GameServer
 				int mainCategory = (int)item["main_category"];
 				ItemData data = new ItemData(mainCategory == 3 ? ItemOwner.HORSE : mainCategory == 4 ? ItemOwner.RIDER : ItemOwner.NONE, 0);
 				data.mainCategory = mainCategory;
+				data.subCategory = (int)item["sub_category"];
+				data.isDefault = item["default"] != null && (bool)item["default"];
 				data.softPrice = (int)item["soft_currency"];
 				data.hardPrice = (int)item["hard_currency"];
 				items[(uint)item["id"]] = data;

@@ -6,6 +6,8 @@ namespace GameServer
 		public ItemOwner owner;
 		public int setId;
 		public int mainCategory;
+		public int subCategory;
+		public bool isDefault;
 		public int softPrice;
 		public int hardPrice;
 

@@ -38,15 +38,19 @@ namespace Prisaro.Tests
 				Set(salesIcon, "_salesIcon", new GameObject("SalesIcon"));
 				salesIcon.gameObject.SetActive(true);
 				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
+				DropDownEntryIconSalesMediator hatSales = SalesEntry(InventoryUISubState.RIDER_HAT);
+				DropDownEntryIconSalesMediator saddleSales = SalesEntry(InventoryUISubState.HORSE_SADDLE);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STORE));
 				EngineLoop.Frame();
 
+				Assert.True(((GameObject)Get(hatSales, "_icon")).activeSelf);
+				Assert.False(((GameObject)Get(saddleSales, "_icon")).activeSelf);
 				Assert.True(content.activeSelf);
 				Assert.True(camera.enabled);
 				Assert.Equal(camera.transform.position, ((GameObject)Get(storeUI, "_previewContainerGO")).transform.position);
 				Assert.True(((GameObject)Get(salesIcon, "_salesIcon")).activeSelf);
-				Assert.Equal(new[] { "ITEM_3002", "ITEM_1001", "ITEM_3001" }, VisibleNames(panel));
+				Assert.Equal(new[] { "Straw hat", "Riding helmet", "Top hat" }, VisibleNames(panel));
 				Assert.Equal(new[] { "90", "150", "5" }, Array.ConvertAll(Visible(panel), ui => ((StoreItemUI)ui).priceUI.priceText.text));
 				Assert.True(((StoreItemUI)Visible(panel)[0]).discountText.gameObject.activeSelf);
 				Assert.Equal("-10%", ((StoreItemUI)Visible(panel)[0]).discountText.text);
@@ -54,13 +58,13 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_MAIN_STATE, InventoryUIMainState.HORSE_ITEM_TAB));
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.HORSE_SADDLE));
 
-				Assert.Equal(new[] { "ITEM_2001" }, VisibleNames(panel));
+				Assert.Equal(new[] { "Leather saddle" }, VisibleNames(panel));
 				Assert.Equal("300", ((StoreItemUI)Visible(panel)[0]).priceUI.priceText.text);
 			}
 		}
 
 		[Fact]
-		public void ItemsAreBoughtForSoftAndHardCurrencyThroughTheBuyButtonAndItsConfirmationButNotWithTooLittle()
+		public void ItemsAreBoughtAtTheirDiscountedPriceButNotWithTooLittleCurrencyAndARefusedPurchaseFreesTheStore()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -69,12 +73,15 @@ namespace Prisaro.Tests
 				player.hardCurrency = 6;
 				MainContext context = host.EnterMap();
 				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION);
+				GetCurrencyPopup getCurrency = Popup<GetCurrencyPopup>(PopUpNames.GET_CURRENCY);
 				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				CurrencyModel currency = context.GetModel<CurrencyModel>();
 				InventoryModel inventory = context.GetModel<InventoryModel>();
 
-				Buy(host, panel, 0, confirmation);
+				Click(((StoreItemUI)Visible(panel)[0]).buyButton);
+				Assert.Equal("90", Text(confirmation, "Price").text);
+				Click(confirmation.validationButton);
 				Assert.True(host.RunUntil(() => inventory.GetItemQuantity(3002) == 1));
 				Assert.Equal(210, currency.softCurrency);
 				Buy(host, panel, 2, confirmation);
@@ -82,14 +89,50 @@ namespace Prisaro.Tests
 				Assert.Equal(1, currency.hardCurrency);
 				Assert.Equal(210, player.softCurrency);
 				Assert.Equal(1, player.hardCurrency);
-				Assert.Equal(1, player.items[3001]);
 
 				Buy(host, panel, 2, confirmation);
+				Assert.Same(getCurrency, UIManager.PopupManager.instance.GetCurrentView());
+				Click(getCurrency.cancelButton);
+				Assert.Null(UIManager.PopupManager.instance.GetCurrentView());
 				AnsweredAll(host, context);
-				Assert.Equal(1, inventory.GetItemQuantity(3001));
-				Assert.Equal(1, currency.hardCurrency);
 				Assert.Equal(1, player.items[3001]);
+				Assert.Equal(1, player.hardCurrency);
+
+				player.softCurrency = 100;
+				Buy(host, panel, 1, confirmation);
+				Assert.True(host.RunUntil(() => ((StoreItemUI)Visible(panel)[0]).buyButton.interactable));
+				Assert.Equal(0, inventory.GetItemQuantity(1001));
+				Buy(host, panel, 0, confirmation);
+				Assert.True(host.RunUntil(() => inventory.GetItemQuantity(3002) == 2));
+				Assert.Equal(10, player.softCurrency);
 			}
+		}
+
+		[Fact]
+		public void ARequestTheServerRefusesIsNotSentAgainButGoesToItsCallersErrorHandler()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				System.Collections.Generic.List<bool> alerts = new System.Collections.Generic.List<bool>();
+				context.dispatcher.BindCallback(NetworkEvent.TIMEOUT_ALERT, evt => alerts.Add(((NetworkEvent)evt).reset));
+				bool refused = false;
+
+				context.GetService<Prisaro.Service.NetworkService>().SendRequest(NetworkRouteName.SHOPITEM_UNLOCK, new object[] { context.GetModel<UserModel>().playerId }, (Action<Json.Parser.JSON>)null, delegate { refused = true; });
+
+				Assert.True(host.RunUntil(() => refused));
+				Assert.DoesNotContain(false, alerts);
+			}
+		}
+
+		[Fact]
+		public void APopupWhoseViewIsMissingLeavesNoEntryThatClearingTheStackHangsOn()
+		{
+			Assert.Throws<NullReferenceException>(() => UIManager.PopupManager.instance.PushView(UIManager.PopupId.CUSTOM_PLACE_GUIDE_POPUP));
+			System.Threading.Thread clearing = new System.Threading.Thread(UIManager.PopupManager.instance.ClearStack);
+			clearing.Start();
+			Assert.True(clearing.Join(1000));
+			Assert.Null(UIManager.PopupManager.instance.GetCurrentView());
 		}
 
 		[Fact]
@@ -122,14 +165,14 @@ namespace Prisaro.Tests
 				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context, 2);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				Toggle[] pages = ((GameObject)Get(panel, "_pageRootGO")).transform.GetComponentsInChildren<Toggle>(true);
-				Assert.Equal(new[] { "ITEM_3002", "ITEM_1001" }, VisibleNames(panel));
+				Assert.Equal(new[] { "Straw hat", "Riding helmet" }, VisibleNames(panel));
 				Assert.Equal(2, pages.Length);
 
 				UIManager.InputSystem.InputEngine.instance.Press(new Vector2(Screen.width * 0.8f, Screen.height * 0.3f));
 				UIManager.InputSystem.InputEngine.instance.Move(new Vector2(Screen.width * 0.8f - 100f, Screen.height * 0.3f));
 				UIManager.InputSystem.InputEngine.instance.Release(new Vector2(Screen.width * 0.8f - 100f, Screen.height * 0.3f));
 
-				Assert.Equal(new[] { "ITEM_3001" }, VisibleNames(panel));
+				Assert.Equal(new[] { "Top hat" }, VisibleNames(panel));
 				Assert.True(pages[1].isOn);
 				Assert.False(pages[0].isOn);
 				panel.gameObject.SetActive(false);
@@ -140,13 +183,13 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void TheCyclicStoreShowsItsSlotsIsRefreshedUnlocksASlotSellsACyclicItemAndCountsItsTime()
+		public void TheCyclicStoreShowsItsSlotsIsRefreshedSellsACyclicItemUnlocksASlotAndCountsItsTime()
 		{
 			using (GameHost host = new GameHost())
 			{
 				GameServer.GameData data = host.server.game.data;
-				data.cyclicShopSlots = 2;
-				foreach (uint itemId in new uint[] { 1001, 2001, 3001, 3002 })
+				data.cyclicShopSlots = 3;
+				foreach (uint itemId in new uint[] { 1001, 2001, 3002, 5202 })
 				{
 					data.shopItems[itemId] = new GameServer.ShopItem(itemId, 0, null, true);
 				}
@@ -166,30 +209,33 @@ namespace Prisaro.Tests
 				StoreModel store = context.GetModel<StoreModel>();
 
 				Assert.True(((GameObject)Get(root, "_cyclicShopTimerRoot")).activeSelf);
-				Assert.Equal(new[] { "ITEM_1001", "ITEM_2001" }, VisibleNames(panel));
+				Assert.Equal(new[] { "Riding helmet", "Leather saddle", "Straw hat" }, VisibleNames(panel));
+				StoreItemUI bought = (StoreItemUI)Visible(panel)[0];
 				StoreItemUI unlockable = (StoreItemUI)Visible(panel)[1];
-				Assert.True(((StoreItemUI)Visible(panel)[0]).genericRoot.activeSelf);
+				Assert.True(bought.genericRoot.activeSelf);
 				Assert.True(unlockable.unlockRoot.activeSelf);
 				Assert.Equal("5", unlockable.unlockPriceText.text);
 
 				timer.RefreshCyclicStore();
 				Click(confirmation.validationButton);
-				Assert.True(host.RunUntil(() => store.cyclicStoreItems[0].itemId == 3001));
-				Assert.Equal(new[] { "ITEM_3001", "ITEM_3002" }, VisibleNames(panel));
+				Assert.True(host.RunUntil(() => store.cyclicStoreItems[0].itemId == 5202));
+				Assert.Equal(new[] { "White markings", "Riding helmet", "Leather saddle" }, VisibleNames(panel));
 				Assert.Equal(20, player.hardCurrency);
+
+				Click(bought.buyButton);
+				Click(confirmation.validationButton);
+				Assert.True(host.RunUntil(() => context.GetModel<InventoryModel>().GetItemQuantity(5202) == 1));
+				Assert.True(bought.unavailableRoot.activeSelf);
+				Assert.Equal(1, player.items[5202]);
+				Assert.Equal(200, player.softCurrency);
 
 				Click(unlockable.unlockButton);
 				Click(confirmation.validationButton);
+				Assert.Null(UIManager.PopupManager.instance.GetCurrentView());
 				Assert.True(host.RunUntil(() => store.cyclicStoreItems[1].isUnlocked));
 				Assert.True(unlockable.genericRoot.activeSelf);
 				Assert.Equal(1, player.cyclicUnlocked);
-
-				Click(unlockable.buyButton);
-				Click(confirmation.validationButton);
-				Assert.True(host.RunUntil(() => context.GetModel<InventoryModel>().GetItemQuantity(3002) == 1));
-				Assert.True(unlockable.unavailableRoot.activeSelf);
-				Assert.Equal(1, player.items[3002]);
-				Assert.Equal(200, player.softCurrency);
+				Assert.Equal(15, player.hardCurrency);
 
 				Text timerText = (Text)Get(timer, "_timerText");
 				string time = timerText.text;
@@ -206,12 +252,13 @@ namespace Prisaro.Tests
 				Product(3003, "pack.gems", 4.99f, "4,99 EUR");
 				MainContext context = host.EnterMap();
 				InAppPurchasePopup information = Popup<InAppPurchasePopup>(PopUpNames.IN_APP_PURCHASE_INFORMATIVE);
+				StandardPopup loading = Popup<StandardPopup>(PopUpNames.LOADING);
 				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_MAIN_STATE, InventoryUIMainState.PACK_TAB));
 				StoreItemUI pack = (StoreItemUI)Visible(panel)[0];
 				GameServer.Player player = host.server.game.players[0];
 
-				Assert.Equal("ITEM_3003", pack.itemName);
+				Assert.Equal("Purse of gems", pack.itemName);
 				Assert.Equal("4,99 EUR", pack.priceUI.priceText.text);
 				Click(pack.buyButton);
 				Assert.Same(information, UIManager.PopupManager.instance.GetCurrentView());
@@ -223,18 +270,23 @@ namespace Prisaro.Tests
 
 				MSDK.PrimaryStore_SetPaid("pack.gems");
 				Click(pack.buyButton);
+				Assert.True(loading.root.activeSelf);
 				Assert.True(host.RunUntil(() => context.GetModel<CurrencyModel>().hardCurrency == 62));
 				Assert.Equal(62, player.hardCurrency);
 				Assert.Equal(0, context.GetModel<InventoryModel>().GetItemQuantity(3003));
+				Assert.False(loading.root.activeSelf);
+				Assert.Same(information, UIManager.PopupManager.instance.GetCurrentView());
+				Assert.Equal(information.translations.SUCCESS_TITLE_TUPLE.key, Text(information, "Title").text);
 			}
 		}
 
 		[Fact]
-		public void TheTimedPackIsCheckedAtTheStartShownInItsPopupAndBought()
+		public void TheTimedPackIsOfferedByTheStartQueueRetriedAfterAnUnpaidPressAndOncePaidGivesWhatItHoldsAndTheQueueGoesOn()
 		{
 			using (GameHost host = new GameHost())
 			{
-				host.CreatePlayer().profile["story_quest_id"] = 1;
+				GameServer.Player player = host.CreatePlayer();
+				player.profile["story_quest_id"] = 1;
 				Product(3004, "pack.timed", 2.5f, "2.50 EUR");
 				MainContext context = host.EnterMap();
 				TimedPackPopup popup = Popup<TimedPackPopup>(PopUpNames.TIMED_PACK);
@@ -242,27 +294,37 @@ namespace Prisaro.Tests
 				{
 					Part(typeof(TimedPackItemUI)).transform.SetParent((Transform)Get(popup, "_timedPackItemUIRoot"));
 				}
-				Popup<InAppPurchasePopup>(PopUpNames.IN_APP_PURCHASE_INFORMATIVE);
+				InAppPurchasePopup information = Popup<InAppPurchasePopup>(PopUpNames.IN_APP_PURCHASE_INFORMATIVE);
+				Popup<StandardPopup>(PopUpNames.LOADING);
 				TimedPackModel timedPacks = context.GetModel<TimedPackModel>();
-				Assert.True(host.RunUntil(() => timedPacks.PeekPlayerTimedPack() != null));
+				new GameObject("Challenges").AddComponent<ChallengeManagerMediator>().challengeHalo = new GameObject("Challenge halo");
+				new GameObject("Puzzle pieces").AddComponent<PuzzlePieceManagerMediator>();
 
-				Assert.True(context.GetModel<StartingApplicationModel>().startEvents.ContainsKey((int)StartEventOrderEnum.CHECK_TIMED_PACK));
-				context.dispatcher.Dispatch(new MVCEvent(StartingApplicationEvent.DEQUEUE_START_EVENT));
 				Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == popup));
 				Assert.Equal("2.50 EUR", ((Text)Get(popup, "_priceText")).text);
 				Assert.Equal("5.00 EUR", ((Text)Get(popup, "_originalPriceText")).text);
 				Assert.Equal("50%", ((Text)Get(popup, "_pourcentageText")).text);
 				Assert.Equal("x 200", popup.packItemUIs[0].amountText.text);
-				Assert.EndsWith("ITEM_1001", popup.packItemUIs[1].nameText.text);
+				Assert.EndsWith("Riding helmet", popup.packItemUIs[1].nameText.text);
 				string time = ((Text)Get(popup, "_packTimerText")).text;
 				Assert.True(host.RunUntil(() => ((Text)Get(popup, "_packTimerText")).text != time));
 
+				Click(popup.validationButton);
+				Assert.Same(information, UIManager.PopupManager.instance.GetCurrentView());
+				Click(information.validationButton);
+				Assert.Same(popup, UIManager.PopupManager.instance.GetCurrentView());
+				Assert.True(popup.cancelButton.interactable);
+
 				MSDK.PrimaryStore_SetPaid("pack.timed");
 				Click(popup.validationButton);
-				GameServer.Player player = host.server.game.players[0];
-				Assert.True(host.RunUntil(() => timedPacks.PeekPlayerTimedPack() == null));
-				Assert.Equal(1, player.items[3004]);
+				Assert.True(host.RunUntil(() => context.GetModel<StartingApplicationModel>().state == Ownion.Model.ModelState.READY));
+				Assert.Same(information, UIManager.PopupManager.instance.GetCurrentView());
+				Assert.Null(timedPacks.PeekPlayerTimedPack());
 				Assert.Equal(0u, player.timedPackId);
+				Assert.Equal(0, player.items[3004]);
+				Assert.Equal(1, player.items[1001]);
+				Assert.Equal(1, context.GetModel<InventoryModel>().GetItemQuantity(1001));
+				Assert.Equal(500, context.GetModel<CurrencyModel>().softCurrency);
 			}
 		}
 
@@ -296,7 +358,7 @@ namespace Prisaro.Tests
 				cut.OnClickOtherItemFromInventory();
 				Assert.Equal(ApplicationState.GIFT_FROM_INVENTORY, application.applicationState);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.RIDER_HAT));
-				Assert.Equal(new[] { "ITEM_1001" }, VisibleNames(inventoryPanel));
+				Assert.Equal(new[] { "Riding helmet" }, VisibleNames(inventoryPanel));
 				Click(((GiftInventoryItemUI)Visible(inventoryPanel)[0]).giftButton);
 				Assert.Same(confirmation, UIManager.PopupManager.instance.GetCurrentView());
 				sendGift.OnPlayerConfirmSendingGiftFromInventory(0);
@@ -366,7 +428,7 @@ namespace Prisaro.Tests
 		{
 			T popup = (T)Part(typeof(T));
 			popup.nameId = id;
-			foreach (string text in new[] { "Title", "ContentText" })
+			foreach (string text in new[] { "Title", "ContentText", "Price" })
 			{
 				Child(popup, new GameObject(text)).AddComponent<Text>();
 			}
@@ -399,6 +461,17 @@ namespace Prisaro.Tests
 			data.shopItems[3001] = new GameServer.ShopItem(3001, 0, null, false);
 			data.shopItems[3002] = new GameServer.ShopItem(3002, 10, null, false);
 			data.shopItems[3003] = new GameServer.ShopItem(3003, 0, "pack.gems", false);
+		}
+
+		// A sub-category's entry of the store's drop-down menu, its sale icon beside it.
+		private static DropDownEntryIconSalesMediator SalesEntry(InventoryUISubState subState)
+		{
+			DropDownEntryIconSalesMediator entry = Mediator<DropDownEntryIconSalesMediator>();
+			Set(entry, "_icon", new GameObject("SaleIcon"));
+			entry.inventoryUISubState = subState;
+			entry.gameObject.SetActive(true);
+			EngineLoop.Frame();
+			return entry;
 		}
 
 		private static ItemUIBase[] Visible(AbstractItemPanelMediator panel)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Avocadow.Type;
 using Ownion.Mediator;
 using Prisaro.Event;
 using Prisaro.Model;
@@ -18,6 +19,7 @@ namespace Prisaro.Mediator.Customization
 
 		private CustomizationModel _customizationModel;
 		private CompositingModel _compositingModel;
+		private InventoryModel _inventoryModel;
 		private UserModel _userModel;
 		private ItemCustomizationHandler _itemCustomizationHandler;
 
@@ -25,14 +27,16 @@ namespace Prisaro.Mediator.Customization
 		{
 			_customizationModel = WaitModel<CustomizationModel>();
 			_compositingModel = GetModel<CompositingModel>();
+			_inventoryModel = GetModel<InventoryModel>();
 			_userModel = GetModel<UserModel>();
-			_itemCustomizationHandler = new ItemCustomizationHandler(this, GetService<LoadAssetService>(), GetModel<ApplicationModel>(), _compositingModel, GetModel<InventoryModel>(), GetModel<PreviewModel>(), GetModel<ShaderModel>(), _userModel);
+			_itemCustomizationHandler = new ItemCustomizationHandler(this, GetService<LoadAssetService>(), GetModel<ApplicationModel>(), _compositingModel, _inventoryModel, GetModel<PreviewModel>(), GetModel<ShaderModel>(), _userModel);
 		}
 
 		public override void ModelsReady()
 		{
 			_customizationModel.instanciateItem.Bind(OnInstanciateItem);
 			_customizationModel.destroyItem.Bind(OnDestroyItem);
+			_inventoryModel.itemEquipped.Bind(OnItemEquipped);
 			SetOwnerId(ownerId, false);
 		}
 
@@ -42,6 +46,7 @@ namespace Prisaro.Mediator.Customization
 			{
 				_customizationModel.instanciateItem.Unbind(OnInstanciateItem);
 				_customizationModel.destroyItem.Unbind(OnDestroyItem);
+				_inventoryModel.itemEquipped.Unbind(OnItemEquipped);
 			}
 		}
 
@@ -49,6 +54,27 @@ namespace Prisaro.Mediator.Customization
 		{
 			ownerId = id;
 			Dispatcher.Dispatch(new CustomizationEvent(CustomizationEvent.START_CUSTOMIZATION, new CustomizationOwner(this, id), 0, force));
+		}
+
+		// What the inventory equips on this owner is put on it, and what it no longer wears is taken off.
+		private void OnItemEquipped(Tuple<uint, uint> equipped)
+		{
+			CustomizationOwner owner = new CustomizationOwner(this, ownerId);
+			Dictionary<uint, LoadingItemAsset> itemAssets = _customizationModel.GetItemAssets(owner);
+			if (equipped.v0 != ownerId || itemAssets == null)
+			{
+				return;
+			}
+			List<uint> equippedItemIds = _inventoryModel.GetEquippedItemIds(ownerId);
+			ItemSubCategoryType subCategory = _inventoryModel.GetItemById(equipped.v1).subCategory;
+			foreach (uint itemId in new List<uint>(itemAssets.Keys))
+			{
+				if (!equippedItemIds.Contains(itemId) && itemAssets[itemId].subCategory != subCategory)
+				{
+					Dispatcher.Dispatch(new CustomizationEvent(CustomizationEvent.UNCUSTOMIZE_ITEM, owner, itemId));
+				}
+			}
+			Dispatcher.Dispatch(new CustomizationEvent(CustomizationEvent.CUSTOMIZE_ITEM, owner, equipped.v1));
 		}
 
 		private void OnInstanciateItem(InstanciateItemParameters parameters)
