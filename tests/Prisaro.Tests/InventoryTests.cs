@@ -78,14 +78,14 @@ namespace Prisaro.Tests
 
 		// The inventory as the customization scene holds it: its tabs, and its item panel whose item views carry
 		// the equip mediator.
-		private static InventoryItemPanelMediator Inventory(MainContext context, GameObject root)
+		private static InventoryItemPanelMediator Inventory(Ownion.Context.AbstractContext context, GameObject root)
 		{
 			Camera camera = new GameObject("PaddockCamera").AddComponent<Camera>();
 			context.GetModel<CameraModel>().RegisterCamera(UniqueCameraId.PADDOCK, camera);
 			InventoryUIMediator inventory = Mediator<InventoryUIMediator>(null);
 			Set(inventory, "_previewContainerGO", new GameObject("Preview"));
 			ItemTabHandlerMediator tabs = Mediator<ItemTabHandlerMediator>(inventory.gameObject, typeof(ToggleGroup));
-			foreach (InventoryUIMainState state in new[] { InventoryUIMainState.RIDER_ITEM_TAB, InventoryUIMainState.HORSE_ITEM_TAB })
+			foreach (InventoryUIMainState state in new[] { InventoryUIMainState.RIDER_ITEM_TAB, InventoryUIMainState.HORSE_ITEM_TAB, InventoryUIMainState.CONSUMABLE_TAB })
 			{
 				ItemTabMediator tab = Mediator<ItemTabMediator>(tabs.gameObject, typeof(Image), typeof(Toggle));
 				tab.mainState = state;
@@ -147,6 +147,13 @@ namespace Prisaro.Tests
 			}
 		}
 
+		private static uint[] Customized(Ownion.Context.AbstractContext context, CustomizationMediator customization, uint ownerId)
+		{
+			List<uint> itemIds = new List<uint>(context.GetModel<Prisaro.Model.Customization.CustomizationModel>().GetItemAssets(new Prisaro.Type.Customization.CustomizationOwner(customization, ownerId)).Keys);
+			itemIds.Sort();
+			return itemIds.ToArray();
+		}
+
 		private static List<ItemUIBase> ItemUIs(AbstractItemPanelMediator panel)
 		{
 			return (List<ItemUIBase>)typeof(AbstractItemPanelMediator).GetField("_itemUIs", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
@@ -163,6 +170,11 @@ namespace Prisaro.Tests
 				}
 			}
 			return names.ToArray();
+		}
+
+		private static void Equip(InventoryItemPanelMediator panel, string name)
+		{
+			((InventoryItemUI)ItemUIs(panel).Find(itemUI => itemUI.gameObject.activeSelf && itemUI.itemName == name)).equipButton.onClick.Invoke();
 		}
 
 		private static void Customize(MainContext context)
@@ -194,7 +206,9 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				WearingHats(host);
+				GameServer.Player player = WearingHats(host);
+				player.items[InventoryModel.TIER_UPGRADE_ID] = 2;
+				player.items[3001] = 0;
 				MainContext context = host.EnterMap();
 				InventoryItemPanelMediator panel = Inventory(context, new GameObject("CustomizationScene"));
 				Assert.False(panel.gameObject.activeSelf);
@@ -205,12 +219,15 @@ namespace Prisaro.Tests
 				Toggle[] tabs = panel.transform.parent.GetComponentsInChildren<Toggle>();
 				Assert.True(tabs[0].isOn);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.RIDER_HAT));
-				Assert.Equal(new[] { "ITEM_4001 equipped", "ITEM_4002" }, Visible(panel));
+				Assert.Equal(new[] { "No hat", "Beret", "Cowboy hat equipped" }, Visible(panel));
 				tabs[1].isOn = true;
 				Assert.Equal(InventoryUIMainState.HORSE_ITEM_TAB, context.GetModel<InventoryUIModel>().inventoryMainState);
 				Assert.False(tabs[0].isOn);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.HORSE_MANE));
-				Assert.Equal(new[] { "ITEM_5001", "ITEM_5002" }, Visible(panel));
+				Assert.Equal(new[] { "Short mane equipped", "Long mane", "Braided mane" }, Visible(panel));
+				tabs[2].isOn = true;
+				Assert.Equal(new[] { "Tier upgrade" }, Visible(panel));
+				Assert.Equal("2", ((InventoryItemUI)ItemUIs(panel)[0]).counterText.text);
 			}
 		}
 
@@ -231,6 +248,8 @@ namespace Prisaro.Tests
 				mane.subCategory = ItemSubCategoryType.MANE;
 				mane.variantRootGO = new GameObject("Variants");
 				mane.gameObject.SetActive(true);
+				CustomizationMediator rider = Mediator<CustomizationMediator>(null);
+				rider.gameObject.SetActive(true);
 				Customize(context);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				EngineLoop.Frame();
@@ -243,22 +262,27 @@ namespace Prisaro.Tests
 				variants.gameObject.SetActive(true);
 				EngineLoop.Frame();
 
-				((InventoryItemUI)ItemUIs(panel)[0]).equipButton.onClick.Invoke();
+				Equip(panel, "Cowboy hat");
 				Toggle[] toggles = variants.GetComponentsInChildren<Toggle>();
 				Assert.True(toggles[0].isOn);
 				toggles[1].isOn = true;
 				Assert.Equal(new uint[] { 4001, 4102 }, inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).ToArray());
-				((InventoryItemUI)ItemUIs(panel)[1]).equipButton.onClick.Invoke();
+				Assert.True(toggles[0].interactable);
+				Assert.Equal(new uint[] { 4001, 4102 }, Customized(context, rider, InventoryModel.RIDER_OWNER_ID));
+				Equip(panel, "Beret");
 				Assert.Equal(new uint[] { 4102, 4002 }, inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).ToArray());
-				Assert.Equal(new[] { "ITEM_4001", "ITEM_4002 equipped" }, Visible(panel));
+				Assert.Equal(new uint[] { 4002, 4102 }, Customized(context, rider, InventoryModel.RIDER_OWNER_ID));
+				Assert.Equal(new[] { "No hat", "Beret equipped", "Cowboy hat" }, Visible(panel));
 
 				mane.OnItemChanged();
-				Assert.Equal(new uint[] { 5002 }, inventory.GetEquippedItemIds(horseId).ToArray());
+				Assert.Equal(new uint[] { 2, 4, 5002 }, inventory.GetEquippedItemIds(horseId).ToArray());
 				mane.OnItemChanged();
-				Assert.Equal(new uint[] { 5001, 5101 }, inventory.GetEquippedItemIds(horseId).ToArray());
+				Assert.Equal(new uint[] { 2, 4, 3 }, inventory.GetEquippedItemIds(horseId).ToArray());
+				mane.OnItemChanged();
+				Assert.Equal(new uint[] { 2, 4, 5001, 5101 }, inventory.GetEquippedItemIds(horseId).ToArray());
 				EngineLoop.Frame();
 				mane.variantRootGO.transform.GetChild(1).GetComponent<Button>().onClick.Invoke();
-				Assert.Equal(new uint[] { 5001, 5102 }, inventory.GetEquippedItemIds(horseId).ToArray());
+				Assert.Equal(new uint[] { 2, 4, 5001, 5102 }, inventory.GetEquippedItemIds(horseId).ToArray());
 			}
 		}
 
@@ -283,7 +307,7 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new MVCEvent<uint>(PlayerEvent.SWITCH_CURRENT_HORSE, 990));
 
 				Assert.Equal(990u, customization.ownerId);
-				Assert.Equal(new uint[] { 5002 }, new List<uint>(context.GetModel<Prisaro.Model.Customization.CustomizationModel>().GetItemAssets(new Prisaro.Type.Customization.CustomizationOwner(customization, 990)).Keys).ToArray());
+				Assert.Equal(new uint[] { 2, 4, 5002 }, Customized(context, customization, 990));
 				Assert.True(host.RunUntil(() => player.activeHorseId == 990));
 			}
 		}
@@ -309,7 +333,7 @@ namespace Prisaro.Tests
 
 				Assert.True(host.RunUntil(() => player.horses[0].items.Contains(5002)));
 				Assert.Equal(new uint[] { 4002 }, player.riderItems.ToArray());
-				Assert.Equal(new uint[] { 5002 }, player.horses[0].items.ToArray());
+				Assert.Equal(new uint[] { 2, 4, 5002 }, player.horses[0].items.ToArray());
 			}
 		}
 
@@ -331,12 +355,12 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STORE));
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				EngineLoop.Frame();
-				Assert.Equal("ITEM_4002", ItemUIs(panel)[0].itemName);
+				Assert.Equal("Beret", ItemUIs(panel)[0].itemName);
 
 				((StoreItemUI)ItemUIs(panel)[0]).wishButton.onClick.Invoke();
 
 				Assert.True(host.RunUntil(() => (uint?)player.profile["item_wished_id"] == 4002));
-				Assert.Equal("ITEM_4002", wishList._wishListTextComponent.text);
+				Assert.Equal("Beret", wishList._wishListTextComponent.text);
 				Assert.True(wishList._wishListTextComponent.gameObject.activeSelf);
 			}
 		}
@@ -395,7 +419,7 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				EngineLoop.Frame();
 
-				((InventoryItemUI)ItemUIs(inventoryPanel)[0]).equipButton.onClick.Invoke();
+				Equip(inventoryPanel, "Cowboy hat");
 				Assert.Equal(4001u, inventory.selectedItemIdWrapper.id);
 				Assert.Equal(new uint[] { 4001 }, inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).ToArray());
 
@@ -453,31 +477,74 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void TheFirstCustomizationChoosesTheGenderStepsSkipsTheRiderAndEnds()
+		public void ASaddleIsEquippedOnAHorseThatWearsNoneInPlaceOfItsDefaultAndTheHorseWearsIt()
 		{
 			using (GameHost host = new GameHost())
 			{
-				CustomizationContext context = EnterFirstCustomization(host);
+				GameServer.Player player = Give(host, 2001);
+				MainContext context = host.EnterMap();
+				InventoryItemPanelMediator panel = Inventory(context, new GameObject("CustomizationScene"));
+				HorseCustomizationMediator horse = Mediator<HorseCustomizationMediator>(null);
+				horse.gameObject.SetActive(true);
+				Customize(context);
+				panel.transform.parent.GetComponentsInChildren<Toggle>()[1].isOn = true;
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.HORSE_SADDLE));
+				EngineLoop.Frame();
+				Assert.Equal(new[] { "No saddle equipped", "Leather saddle" }, Visible(panel));
+
+				Equip(panel, "Leather saddle");
+
+				Assert.Equal(new[] { "No saddle", "Leather saddle equipped" }, Visible(panel));
+				Assert.Equal(new uint[] { 3, 4, 2001 }, Customized(context, horse.GetComponent<CustomizationMediator>(), player.horses[0].id));
+			}
+		}
+
+		[Fact]
+		public void ANewPlayerGoesThroughTheFirstCustomizationItsGenderStepsAndEquipmentAreSavedAndItIsBackOnTheMap()
+		{
+			using (GameHost host = new GameHost())
+			{
+				SceneManager.sceneLoaded += SceneLoadedHandler;
+				host.Start<OpeningScreenContext>();
+				Assert.True(host.RunUntil(() => host.server.game.players.Count == 1));
 				GameServer.Player player = host.server.game.players[0];
+				player.items[5001] = 1;
+				Assert.True(host.RunUntil(() => host.mainContext != null));
+				MainContext map = host.mainContext;
+				new GameObject("Challenges").AddComponent<ChallengeManagerMediator>().challengeHalo = new GameObject("Challenge halo");
+				new GameObject("Puzzle pieces").AddComponent<PuzzlePieceManagerMediator>();
+				Assert.True(host.RunUntil(() => _customizationContext != null));
+				SceneManager.sceneLoaded -= SceneLoadedHandler;
+				CustomizationContext context = _customizationContext;
+				ApplicationModel application = context.GetModel<ApplicationModel>();
 				FirstCustomizationModel steps = context.GetModel<FirstCustomizationModel>();
-				List<bool> skipped = new List<bool>();
-				List<bool> ended = new List<bool>();
-				steps.riderSkipped.Bind(skipped.Add);
-				steps.ended.Bind(ended.Add);
-				steps.riderStepsSubStates.AddRange(new[] { InventoryUISubState.RIDER_FACE, InventoryUISubState.RIDER_HAIR, InventoryUISubState.RIDER_TORSO });
+				Assert.Equal(ApplicationState.SELECT_GENDER, application.applicationState);
+				Assert.True(host.RunUntil(() => context.GetModel<InventoryModel>().state == Ownion.Model.ModelState.AVAILABLE && context.GetService<Prisaro.Service.NetworkService>().paused));
+				Mediator<HorseCustomizationMediator>(null).gameObject.SetActive(true);
+				ChangeCurrentHorseItemUIMediator mane = Mediator<ChangeCurrentHorseItemUIMediator>(null, typeof(Button));
+				mane.subCategory = ItemSubCategoryType.MANE;
+				mane.variantRootGO = new GameObject("Variants");
+				mane.gameObject.SetActive(true);
+				EngineLoop.Frame();
+				EngineLoop.Frame();
 
 				context.dispatcher.Dispatch(new GenderEvent(GenderEvent.CHANGE_GENDER, 1));
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.FIRST_CUSTOMIZATION));
+				Assert.Equal(InventoryUIModel.SUBSTATES[InventoryUIMainState.RIDER_ITEM_TAB], steps.riderStepsSubStates);
 				context.dispatcher.Dispatch(new FirstCustomizationEvent(FirstCustomizationEvent.NEXT_STEP));
 				Assert.Equal(1, steps.currentStepIdx);
 				context.dispatcher.Dispatch(new FirstCustomizationEvent(FirstCustomizationEvent.SKIP_RIDER));
 				context.dispatcher.Dispatch(new FirstCustomizationEvent(FirstCustomizationEvent.RIDER_SKIPPED));
-				Assert.Equal(3, steps.currentStepIdx);
+				Assert.Equal(steps.riderStepsSubStates.Count, steps.currentStepIdx);
+				mane.OnItemChanged();
+				Assert.True(mane.GetComponent<Button>().interactable);
 				context.dispatcher.Dispatch(new FirstCustomizationEvent(FirstCustomizationEvent.ENDED));
 
-				Assert.Equal(new[] { true }, skipped);
-				Assert.Equal(new[] { true }, ended);
-				Assert.True(host.RunUntil(() => (int)player.profile["gender"] == 1));
-				Assert.Equal(ApplicationState.SELECT_GENDER, context.GetModel<ApplicationModel>().applicationState);
+				Assert.True(host.RunUntil(() => host.mainContext != map));
+				Assert.Equal(new uint[] { 1 }, player.riderItems.ToArray());
+				Assert.Equal(new uint[] { 2, 4, 5001, 5101 }, player.horses[0].items.ToArray());
+				Assert.Equal(1, (int)player.profile["gender"]);
+				Assert.Equal(ApplicationState.IN_GAME, application.applicationState);
 			}
 		}
 	}

@@ -51,7 +51,10 @@ namespace Prisaro.Controller
 			bool connected = _userModel.state == ModelState.AVAILABLE;
 			JSON player = json.ToJSON(PLAYER);
 			Timestamp.serverTimestamp = json.ToInt(TIMESTAMP);
-			_userModel.firstConnection = json.ToBoolean(FIRST_CONNECTION);
+			if (!connected)
+			{
+				_userModel.firstConnection = json.ToBoolean(FIRST_CONNECTION);
+			}
 			Dispatcher.Dispatch(new UserInfoEvent(UserInfoEvent.INIT_USER, player));
 			Dispatcher.Dispatch(new MVCEvent<JSON>(InitializationEvent.INIT_HORSES, json));
 			Dispatcher.Dispatch(new MVCEvent<bool>(InitializationEvent.INIT_PLAYER_INVENTORY, false));

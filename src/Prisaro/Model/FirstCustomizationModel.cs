@@ -8,7 +8,7 @@ namespace Prisaro.Model
 	public class FirstCustomizationModel : IModel
 	{
 		private int _currentStepIdx;
-		private List<InventoryUISubState> _riderStepsSubStates = new List<InventoryUISubState>();
+		private List<InventoryUISubState> _riderStepsSubStates = new List<InventoryUISubState>(InventoryUIModel.SUBSTATES[InventoryUIMainState.RIDER_ITEM_TAB]);
 		private Signal<bool> _riderSkipped = new Signal<bool>();
 		private Signal<bool> _skipCancelled = new Signal<bool>();
 		private Signal<bool> _ended = new Signal<bool>();

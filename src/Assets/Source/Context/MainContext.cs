@@ -111,6 +111,7 @@ namespace Prisaro.Context
             BindController<LoadingScreenController>(LoadingScreenEvent.LOADED);
             BindController<LoadingScreenController>(LoadingScreenEvent.LOADING);
             BindController<LoadingScreenController>(LoadingScreenEvent.ALL_LOADED);
+            BindController<StartFirstCustomizationController>(LoadingScreenEvent.ALL_LOADED);
 
             BindController<ForceLoadingScreenController>(ForceLoadingScreenEvent.FORCE_LOADING);
             BindController<ForceLoadingScreenController>(ForceLoadingScreenEvent.FORCE_LOADING_ENDING);

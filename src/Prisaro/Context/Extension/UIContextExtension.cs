@@ -2,6 +2,7 @@ using Ownion.Context;
 using Prisaro.Controller;
 using Prisaro.Event;
 using Prisaro.Model;
+using Prisaro.Service;
 
 namespace Prisaro.Context.Extension
 {
@@ -21,6 +22,11 @@ namespace Prisaro.Context.Extension
 			BindController<SkipFirstCustomizationController>(FirstCustomizationEvent.RIDER_SKIPPED);
 			BindController<SkipFirstCustomizationController>(FirstCustomizationEvent.SKIP_CANCELLED);
 			BindController<EndFirstCustomizationController>(FirstCustomizationEvent.ENDED);
+		}
+
+		public override void BindExtensionServices()
+		{
+			RegisterService(new FirstCustomizationService());
 		}
 	}
 }
