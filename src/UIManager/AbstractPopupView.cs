@@ -124,7 +124,6 @@ namespace UIManager
 
 		private void CancelClickHandler()
 		{
-			_lastCloseSource = CloseSourceEnum.Button;
 			_cancelSignal.Execute(GetId());
 		}
 

@@ -17,6 +17,7 @@ namespace GameServer
 		private uint _nextTrainerId = 1;
 		private uint _nextTrainingId = 1;
 		private List<string> _debugLog = new List<string>();
+		private static readonly int STORY_QUEST_SUCCESS = 2;
 
 		public Game(GameData data)
 		{
@@ -245,6 +246,7 @@ namespace GameServer
 		private JObject PlayerUpdate(Call call)
 		{
 			Player player = PlayerOf(call, 0);
+			bool succeeded = (int)player.profile["story_quest_state"] == STORY_QUEST_SUCCESS;
 			foreach (JProperty arg in call.args.Properties())
 			{
 				if (arg.Name == "active_horse_id")
@@ -279,6 +281,16 @@ namespace GameServer
 				else
 				{
 					player.profile[arg.Name] = text;
+				}
+			}
+			int[] rewards;
+			if (!succeeded && (int)player.profile["story_quest_state"] == STORY_QUEST_SUCCESS && _data.storyQuestRewards.TryGetValue((int)player.profile["story_quest_id"], out rewards))
+			{
+				player.softCurrency += rewards[0];
+				player.hardCurrency += rewards[1];
+				if (rewards[2] >= 0)
+				{
+					player.AddItem((uint)rewards[2], 1);
 				}
 			}
 			return new JObject(new JProperty("player", PlayerJson(player)));
@@ -521,7 +533,14 @@ namespace GameServer
 		{
 			Player player = PlayerOf(call, 0);
 			Challenge challenge = ChallengeOf(call, player);
-			Pay(player, 0, _data.challengeSkipCost);
+			int repeatTime;
+			_data.challengeRepeatTimes.TryGetValue(challenge.id, out repeatTime);
+			int left = challenge.lastPlay + repeatTime - now;
+			if (challenge.lastPlay <= 0 || left <= 0)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "no wait to skip");
+			}
+			Pay(player, 0, SkipCost(left));
 			challenge.lastPlay = 0;
 			return new JObject(new JProperty("hard_currency", player.hardCurrency), new JProperty("challenge", ChallengeJson(challenge)));
 		}
@@ -533,7 +552,7 @@ namespace GameServer
 		private JObject HorseUpdate(Call call)
 		{
 			Horse horse;
-			PlayerOfHorse(call, out horse);
+			Player player = PlayerOfHorse(call, out horse);
 			foreach (JProperty arg in call.args.Properties())
 			{
 				switch (arg.Name)
@@ -541,13 +560,28 @@ namespace GameServer
 					case "name": horse.name = (string)arg.Value; break;
 					case "skillpoints": horse.skillpoints = SkillPoints(call, arg.Name); break;
 					case "tier": horse.tier = ArgInt(call, arg.Name); break;
-					case "stamp_mask": horse.stampMask = ArgInt(call, arg.Name); break;
+					case "stamp_mask": BuyStamps(player, horse, ArgInt(call, arg.Name), Flag(call, "bought")); break;
+					case "bought": break;
 					case "confidence": horse.confidence = ArgInt(call, arg.Name); break;
 					case "in_paddock": horse.inPaddock = Flag(call, arg.Name); break;
 					default: throw new ServerError(HttpStatusCode.BadRequest, "no horse field " + arg.Name);
 				}
 			}
 			return HorseJson(horse);
+		}
+
+		private void BuyStamps(Player player, Horse horse, int stampMask, bool bought)
+		{
+			int cost = 0;
+			foreach (KeyValuePair<int, int> stamp in _data.stampCosts)
+			{
+				if (bought && (stampMask & ~horse.stampMask & stamp.Key) != 0)
+				{
+					cost += stamp.Value;
+				}
+			}
+			Pay(player, cost, 0);
+			horse.stampMask = stampMask;
 		}
 
 		private JObject HorseCustomizationUpdate(Call call)

@@ -1,6 +1,7 @@
 // Stand-in for the game's server (not its code): the game's settings and catalogue as the server knows them. What
 // the client's shipped data holds (prices, costs, durations, packs, competitions, achievements) is read from the
-// same files of src/Resources, embedded in this assembly.
+// same files of src/Resources, embedded in this assembly; so are the challenges' wait times, the story quests' rewards (with
+// what their scenarios' currency nodes give) and the stamps' prices.
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -40,7 +41,9 @@ namespace GameServer
 
 		public Dictionary<int, CompetitionData> competitions = new Dictionary<int, CompetitionData>();
 
-		public int challengeSkipCost;
+		public Dictionary<int, int> challengeRepeatTimes = new Dictionary<int, int>();
+		public Dictionary<int, int[]> storyQuestRewards = new Dictionary<int, int[]>();
+		public Dictionary<int, int> stampCosts = new Dictionary<int, int>();
 
 		public int timedPackUnlockQuest;
 		public List<TimedPackData> timedPacks = new List<TimedPackData>();
@@ -59,6 +62,9 @@ namespace GameServer
 		public int assetBundleVersion;
 		public Dictionary<string, List<AssetBundleData>> assetBundles = new Dictionary<string, List<AssetBundleData>>();
 		public string assetBundleUrl = string.Empty;
+
+		private static readonly string CHALLENGES = "JSON/Quests/Challenges";
+		private static readonly int ADD_CURRENCY_NODE = 97;
 
 		public GameData()
 		{
@@ -106,6 +112,36 @@ namespace GameServer
 			foreach (JToken achievement in Shipped("JSON/Player/Achievements")["achievements"])
 			{
 				achievements[(int)achievement["id"]] = new AchievementData((int)achievement["metric"], achievement["requirements"].ToObject<int[]>(), achievement["rewards"].ToObject<int[]>());
+			}
+			foreach (string name in Assembly.GetExecutingAssembly().GetManifestResourceNames())
+			{
+				if (name.StartsWith(CHALLENGES))
+				{
+					foreach (JToken challenge in Shipped(name)["challenges"])
+					{
+						challengeRepeatTimes[(int)challenge["id"]] = (int)challenge["repeatTime"];
+					}
+				}
+			}
+			foreach (JToken quest in Shipped("JSON/Quests/StoryQuests")["quests"])
+			{
+				int[] rewards = quest["rewards"].ToObject<int[]>();
+				foreach (string scenario in new string[] { "preScenario", "startScenario", "postScenario" })
+				{
+					foreach (JToken node in quest[scenario]["node"])
+					{
+						if ((int)node["type"] == ADD_CURRENCY_NODE)
+						{
+							rewards[0] += (int)node["softCurrency"];
+							rewards[1] += (int)node["hardCurrency"];
+						}
+					}
+				}
+				storyQuestRewards[(int)quest["id"]] = rewards;
+			}
+			foreach (JToken quest in Shipped("JSON/Quests/PersonalityStamps")["personalityStamps"])
+			{
+				stampCosts[(int)quest["stamp"]] = (int)quest["softCost"];
 			}
 		}
 

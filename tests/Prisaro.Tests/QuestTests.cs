@@ -149,20 +149,22 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void WhileATutorialQuestRunsItsMasksLetThroughOnlyWhatTheyMaskAndItsWatcherSeesTheWatchedUIUsed()
+		public void ANewPlayersTutorialIsStartedItsMasksLetThroughOnlyWhatTheyMaskAndItsEndOffersTheQuestsPackAndCrossReward()
 		{
 			using (GameHost host = new GameHost())
 			{
+				GameServer.CrossRewardData crossReward = new GameServer.CrossRewardData();
+				crossReward.duration = 3600;
+				host.server.game.data.crossRewards[0] = crossReward;
 				MainContext context = host.EnterMap();
-				QuestModel quests = context.GetDuplicate<QuestModel>((int)context.sceneId);
-				quests.mainQuestActive = MainQuest(2, QuestState.RUNNING);
+				StoryQuest tutorial = LoadedStoryQuest(context, 0);
+				Assert.True(tutorial.mandatoryQuest);
 
 				TutorialUIMaskMediator masked = View<TutorialUIMaskMediator>("Speed buttons");
-				masked.questId = 3;
+				masked.questId = 0;
 				masked.button = new GameObject("Speed up").AddComponent<Button>();
 				Show(masked);
 				Assert.False(masked.button.interactable);
-
 				CanvasRaycastMaskMediator speedUp = View<CanvasRaycastMaskMediator>("Speed up");
 				speedUp.interactiveId = InteractiveUIEnum.SPEED_UP_BUTTON;
 				speedUp.rectTransform = Rect(speedUp.gameObject, 100f, 100f, 40f);
@@ -175,18 +177,8 @@ namespace Prisaro.Tests
 				Show(canvas);
 				Assert.True(canvas.IsRaycastLocationValid(new Vector2(500f, 500f), null));
 
-				StoryQuest tutorial = MainQuest(3, QuestState.WAITING);
-				LockUIScenarioNode lockUI = new LockUIScenarioNode();
-				lockUI.uiPart = InteractiveUIEnum.SPEED_UP_BUTTON;
-				WatchClickScenarioNode watchClick = new WatchClickScenarioNode();
-				watchClick.uiPart = InteractiveUIEnum.SPEED_UP_BUTTON;
-				Nodable lockNode = new Nodable();
-				lockNode.decorated = lockUI;
-				Nodable watchNode = new Nodable();
-				watchNode.decorated = watchClick;
-				quests.mainQuestActive = tutorial;
-				context.GetServiceById<ScenarioService>(ScenarioService.STORY_QUEST).StartScenario(Scenario(lockNode, watchNode, EndScenarioNode.Create()), tutorial, context.gameObject);
-
+				ShowMainQuest(host);
+				Assert.True(host.RunUntil(() => tutorial.state == QuestState.RUNNING));
 				Assert.True(masked.button.interactable);
 				Assert.True(canvas.IsRaycastLocationValid(new Vector2(125f, 100f), null));
 				Assert.False(canvas.IsRaycastLocationValid(new Vector2(500f, 500f), null));
@@ -197,6 +189,12 @@ namespace Prisaro.Tests
 				EngineLoop.Touch(new Vector2(105f, 95f));
 				Assert.True(host.RunUntil(() => tutorial.state == QuestState.SUCCESS));
 				Assert.True(canvas.IsRaycastLocationValid(new Vector2(500f, 500f), null));
+
+				LoadedStoryQuest(context, 1);
+				GameServer.Player player = host.server.game.players[0];
+				Assert.True(host.RunUntil(() => player.timedPackId != 0 && context.GetModel<TimedPackModel>().currentPlayerTimedPack != null));
+				Assert.Equal(1, (int)player.profile["story_quest_id"]);
+				Assert.True(host.RunUntil(() => context.GetModel<CrossRewardModel>().questIdCrossRewards.ContainsKey(0)));
 			}
 		}
 
@@ -307,24 +305,20 @@ namespace Prisaro.Tests
 			}
 		}
 
-		private static StoryQuest LoadedStoryQuest(MainContext context)
+		private static StoryQuest LoadedStoryQuest(MainContext context, int id)
 		{
 			StoryQuest quest = context.GetDuplicate<QuestModel>((int)context.sceneId).mainQuestActive;
-			Assert.Equal(0, quest.mainQuestId);
+			Assert.Equal(id, quest.mainQuestId);
 			Assert.Equal(QuestState.WAITING, quest.state);
 			return quest;
 		}
 
-		private static StoryQuestPopup TalkToQuestGiver(GameHost host)
+		private static Button ShowMainQuest(GameHost host)
 		{
 			NPCLibrary npcs = new NPCLibrary();
 			NPC agrea = new NPC();
 			agrea.npcPrefabPath = "Prefabs/NPC/Walker";
 			npcs.npcs.Add(agrea);
-			StoryQuestPopup start = Popup<StoryQuestPopup>(PopUpNames.START_QUEST, "Title");
-			start.questRequirementsView = Requirements(start.gameObject);
-			start.trainButton = Part<Button>("Train", start.gameObject);
-			EngineLoop.Frame();
 			Button talk = new GameObject("Talk").AddComponent<Button>();
 			talk.gameObject.SetActive(false);
 			UniqueButtonManager.instance.AddUniqueButton((uint)UniqueButtonId.TALK, talk);
@@ -332,42 +326,64 @@ namespace Prisaro.Tests
 			mediator.npcLibrary = npcs;
 			mediator.exclaMarkTemplate = new GameObject("Exclamation mark");
 			Show(mediator);
-			Assert.True(host.RunUntil(() => talk.gameObject.activeSelf));
+			return talk;
+		}
+
+		private static StoryQuestPopup TalkToQuestGiver(GameHost host, out Button talk)
+		{
+			StoryQuestPopup start = Popup<StoryQuestPopup>(PopUpNames.START_QUEST, "Title");
+			start.questRequirementsView = Requirements(start.gameObject);
+			start.trainButton = Part<Button>("Train", start.gameObject);
+			EngineLoop.Frame();
+			Button shown = talk = ShowMainQuest(host);
+			Assert.True(host.RunUntil(() => shown.gameObject.activeSelf));
 			talk.onClick.Invoke();
 			Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
 			return start;
 		}
 
 		[Fact]
-		public void TheMainQuestsPopupShowsItsRequirementsAndRewardsAndStartingItRunsItsScenario()
+		public void TheMainQuestsPopupCancelledLetsItsGiverBeTalkedToAgainStartingItRunsItsScenarioAndItsRewardsAreKeptTillTheStoryEnds()
 		{
 			using (GameHost host = new GameHost())
 			{
+				GameServer.Player player = host.CreatePlayer();
+				player.profile["story_quest_id"] = 1;
 				MainContext context = host.EnterMap();
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
-				StoryQuest quest = LoadedStoryQuest(context);
+				StoryQuest quest = LoadedStoryQuest(context, 1);
 				StoryQuestPopup end = Popup<StoryQuestPopup>(PopUpNames.FINISH_QUEST, "Title");
 				end.reward = Reward(end.gameObject);
 
-				StoryQuestPopup start = TalkToQuestGiver(host);
+				Button talk;
+				StoryQuestPopup start = TalkToQuestGiver(host, out talk);
 				Assert.Equal("The lost foal", start.GetComponentsInChildren<Text>(true)[0].text);
 				Assert.Equal("0", start.questRequirementsView.jumpValue.text);
 				Assert.True(start.validationButton.gameObject.activeSelf);
 				Assert.False(start.trainButton.gameObject.activeSelf);
+				start.cancelButton.onClick.Invoke();
+				Assert.Null(PopupManager.instance.GetCurrentView());
+				Assert.Equal(QuestState.WAITING, quest.state);
+				Assert.True(host.RunUntil(() => talk.gameObject.activeSelf));
+				talk.onClick.Invoke();
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
 
 				start.validationButton.onClick.Invoke();
 				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == end));
 				Assert.Equal(QuestState.SUCCESS, quest.state);
 				Assert.Equal("50", end.reward.softCurrencyText.text);
 				Assert.Equal("2", end.reward.hardCurrencyText.text);
-				Assert.Equal(350, context.GetModel<CurrencyModel>().softCurrency);
+				Assert.Equal(355, context.GetModel<CurrencyModel>().softCurrency);
 				Assert.Equal(14, context.GetModel<CurrencyModel>().hardCurrency);
-				GameServer.Player player = host.server.game.players[0];
 				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_state"] == (int)QuestState.SUCCESS));
+				Assert.Equal(355, player.softCurrency);
+				Assert.Equal(14, player.hardCurrency);
 
 				end.validationButton.onClick.Invoke();
 				Assert.Null(context.GetDuplicate<QuestModel>((int)context.sceneId).mainQuestActive);
-				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_id"] == 1 && (int)player.profile["story_quest_state"] == (int)QuestState.WAITING));
+				Assert.Equal(ObjectiveType.END_OF_STORY, context.GetModel<NavigationModel>().CurrentObjective().type);
+				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_id"] == 2 && (int)player.profile["story_quest_state"] == (int)QuestState.WAITING));
+				Assert.Equal(355, player.softCurrency);
 			}
 		}
 
@@ -378,7 +394,7 @@ namespace Prisaro.Tests
 			{
 				MainContext context = host.EnterMap();
 				QuestModel quests = context.GetDuplicate<QuestModel>((int)context.sceneId);
-				StoryQuest failed = LoadedStoryQuest(context);
+				StoryQuest failed = LoadedStoryQuest(context, 0);
 				GameServer.Player player = host.server.game.players[0];
 
 				context.dispatcher.Dispatch(new QuestEvent(QuestEvent.START_MAIN_QUEST));
@@ -386,7 +402,7 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new QuestEvent(QuestEvent.FAIL_MAIN_QUEST));
 
 				Assert.NotSame(failed, quests.mainQuestActive);
-				LoadedStoryQuest(context);
+				LoadedStoryQuest(context, 0);
 				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_state"] == (int)QuestState.WAITING && (int)player.profile["story_quest_id"] == 0));
 			}
 		}
@@ -396,12 +412,14 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
+				host.CreatePlayer().profile["story_quest_id"] = 1;
 				MainContext context = host.EnterMap();
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
-				StoryQuest quest = LoadedStoryQuest(context);
+				StoryQuest quest = LoadedStoryQuest(context, 1);
 				quest.requirements = new StatRequirements(0, 3, 0);
 
-				StoryQuestPopup start = TalkToQuestGiver(host);
+				Button talk;
+				StoryQuestPopup start = TalkToQuestGiver(host, out talk);
 				Assert.Equal(StandardPopup.REQUIREMENTS_UNVALIDATE_COLOR, start.questRequirementsView.speedValue.color);
 				Assert.False(start.validationButton.gameObject.activeSelf);
 				Assert.True(start.trainButton.gameObject.activeSelf);
@@ -515,31 +533,13 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void ADialogIsShownLineByLineAndClosed()
+		public void TheShippedDialogIsShownWithItsActorAndTextAndClosed()
 		{
 			using (GameHost host = new GameHost())
 			{
 				MainContext context = host.EnterMap();
 				context.GetModel<UserModel>().playerName = "Ada";
 				DialogModel dialogs = context.GetModel<DialogModel>();
-				DialogActor actor = new DialogActor();
-				actor.id = 1;
-				actor.localizedNameId = "Agrea";
-				actor.facialExpressions.Add(new FacialExpression());
-				dialogs.SetActors(new List<DialogActor>(new[] { actor }));
-				Dialog dialog = new Dialog();
-				dialog.uid = 5;
-				foreach (string text in new[] { "Hello {:playerName}", "Follow me" })
-				{
-					DialogLine line = new DialogLine();
-					line.actorId = 1;
-					line.localizedTextId = text;
-					line.stringVars = new List<string>(new[] { "{:playerName}" });
-					dialog.lines.Add(line);
-				}
-				Dictionary<uint, Dialog> file = new Dictionary<uint, Dialog>();
-				file[dialog.uid] = dialog;
-				dialogs.AddDialogFile("Intro", file);
 
 				DialogUIMediator ui = View<DialogUIMediator>("Dialog");
 				Animator animator = Part<Animator>("Animator", ui.gameObject);
@@ -560,85 +560,115 @@ namespace Prisaro.Tests
 				List<uint> ended = new List<uint>();
 				dialogs.dialogEnded.Bind(ended.Add);
 
-				context.dispatcher.Dispatch(new DialogEvent(DialogEvent.START_DIALOG, "Intro", 5, true));
+				context.dispatcher.Dispatch(new DialogEvent(DialogEvent.START_DIALOG, "Dialogs", 1, true));
 				Show(ui);
 				Assert.True(background.gameObject.activeSelf);
 				Assert.Equal("Agrea", actorText.text);
-				Assert.Equal("Hello Ada", dialogText.text);
+				Assert.Equal("Welcome to the valley, Ada!", dialogText.text);
 				Assert.True(next.interactable);
 
 				next.onClick.Invoke();
-				Assert.Equal("Follow me", dialogText.text);
-				next.onClick.Invoke();
 				EngineLoop.Frame();
 
-				Assert.Equal(new uint[] { 5 }, ended);
+				Assert.Equal(new uint[] { 1 }, ended);
 				Assert.False(background.gameObject.activeSelf);
 			}
 		}
 
+		private static PSPopupView TalkToStampQuestGiver(GameHost host, MainContext context, QuestTool.Quest.PersonalityStamp.PersonalityStampQuest quest)
+		{
+			NPCLibrary npcs = new NPCLibrary();
+			NPC agrea = new NPC();
+			agrea.npcPrefab = new GameObject("Agrea");
+			agrea.npcPrefab.AddComponent<Avocadow.AI.Controller.AgentController>();
+			npcs.npcs.Add(agrea);
+			QuestSpriteLibrary sprites = new QuestSpriteLibrary();
+			PSSprite stampSprite = new PSSprite();
+			stampSprite.traduction = Tuple("Shallow water");
+			sprites.psSprites.Add(stampSprite);
+			PSPopupView start = Popup<PSPopupView>(PopUpNames.PS_START, "Title", "Price");
+			start.fastTravelButton = Part<Button>("Fast travel", start.gameObject);
+			start.buyButton = Part<Button>("Buy", start.gameObject);
+			PSPopupView success = Popup<PSPopupView>(PopUpNames.PS_SUCCESS, "Title", "Price");
+			success.fastTravelButton = Part<Button>("Fast travel", success.gameObject);
+			Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION, "Price");
+			EngineLoop.Frame();
+			Button talk = new GameObject("Talk").AddComponent<Button>();
+			talk.gameObject.SetActive(false);
+			UniqueButtonManager.instance.AddUniqueButton((uint)UniqueButtonId.TALK, talk);
+
+			PersonalityStampQuestMediator mediator = View<PersonalityStampQuestMediator>("Stamp quest");
+			mediator.stampQuest = quest;
+			mediator.npcLibrary = npcs;
+			mediator.questSpriteLibrary = sprites;
+			mediator.exclaMarkTemplate = new GameObject("Exclamation mark");
+			mediator.dialogMarkTemplate = new GameObject("Dialog mark");
+			mediator.activityTranslations = new ActivityTranslations();
+			mediator.buyingConfirmationTranslations = new BuyingConfirmationTranslations();
+			Show(mediator);
+			Transform[] shown = mediator.transform.GetComponentsInChildren<Transform>(false);
+			Assert.Contains(shown, t => t.gameObject.name == "Agrea(Clone)");
+			Assert.Contains(shown, t => t.gameObject.name == "Exclamation mark(Clone)");
+			Assert.DoesNotContain(shown, t => t.gameObject.name == "Dialog mark(Clone)");
+
+			int activity = quest.uid + ActivityVisibilityOffsetEnum.PERSONNALITY_STAMP;
+			GameServer.Player player = host.server.game.players[0];
+			EngineLoop.Frame();
+			Assert.DoesNotContain(activity, context.GetDuplicate<ActivityModel>((int)context.sceneId).visibleActivity);
+			context.GetModel<PlayerModel>().agent.actor.gameObject.transform.position = quest.position + new Vector3(0f, 0f, -10f);
+			Assert.True(host.RunUntil(() => player.visibleActivities.ContainsKey(0) && player.visibleActivities[0].Contains(activity)));
+			Assert.True(host.RunUntil(() => talk.gameObject.activeSelf));
+			talk.onClick.Invoke();
+			Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
+			Assert.Equal("Shallow water", start.GetComponentsInChildren<Text>(true)[0].text);
+			Assert.Equal("10", start.GetComponentsInChildren<Text>(true)[1].text);
+			return start;
+		}
+
 		[Fact]
-		public void ThePersonalityStampQuestShowsItsNPCAndMarkIsStartedAndGivesItsStamp()
+		public void TheLoadedStampQuestsNPCIsMarkedOnceNearAndItsQuestEndedGivesItsStamp()
 		{
 			using (GameHost host = new GameHost())
 			{
 				MainContext context = host.EnterMap();
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
-				QuestTool.Quest.PersonalityStamp.PersonalityStampQuest quest = new QuestTool.Quest.PersonalityStamp.PersonalityStampQuest();
-				quest.uid = 6;
-				quest.stamp = PersonalityStampEnum.SHALLOW_WATER;
-				quest.questGiver = new QuestGiver(NPCEnum.AGREA, NPCStateEnum.WITH_USER);
-				quest.marker = "Markers/Paddock";
-				quest.softCost = 10;
-				quest.preScenario = Scenario(EndScenarioNode.Create());
-				quest.scenario = Scenario();
-				context.GetDuplicate<ActivityModel>((int)context.sceneId).visibleActivity.Add(quest.uid + ActivityVisibilityOffsetEnum.PERSONNALITY_STAMP);
-				NPCLibrary npcs = new NPCLibrary();
-				NPC agrea = new NPC();
-				agrea.npcPrefab = new GameObject("Agrea");
-				agrea.npcPrefab.AddComponent<Avocadow.AI.Controller.AgentController>();
-				npcs.npcs.Add(agrea);
-				QuestSpriteLibrary sprites = new QuestSpriteLibrary();
-				PSSprite stampSprite = new PSSprite();
-				stampSprite.traduction = Tuple("Shallow water");
-				sprites.psSprites.Add(stampSprite);
-				PSPopupView start = Popup<PSPopupView>(PopUpNames.PS_START, "Title", "Price");
-				start.fastTravelButton = Part<Button>("Fast travel", start.gameObject);
-				start.buyButton = Part<Button>("Buy", start.gameObject);
-				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION, "Price");
-				EngineLoop.Frame();
-				Button talk = new GameObject("Talk").AddComponent<Button>();
-				talk.gameObject.SetActive(false);
-				UniqueButtonManager.instance.AddUniqueButton((uint)UniqueButtonId.TALK, talk);
+				QuestTool.Quest.PersonalityStamp.PersonalityStampQuest quest = context.GetDuplicate<QuestModel>((int)context.sceneId).stampQuests[0];
+				Assert.Equal(PersonalityStampEnum.SHALLOW_WATER, quest.stamp);
 				Horse horse = context.GetModel<HorsesModel>().GetCurrentHorse();
 
-				PersonalityStampQuestMediator mediator = View<PersonalityStampQuestMediator>("Stamp quest");
-				mediator.stampQuest = quest;
-				mediator.npcLibrary = npcs;
-				mediator.questSpriteLibrary = sprites;
-				mediator.exclaMarkTemplate = new GameObject("Exclamation mark");
-				mediator.dialogMarkTemplate = new GameObject("Dialog mark");
-				mediator.activityTranslations = new ActivityTranslations();
-				mediator.buyingConfirmationTranslations = new BuyingConfirmationTranslations();
-				Show(mediator);
-				Transform[] shown = mediator.transform.GetComponentsInChildren<Transform>(false);
-				Assert.Contains(shown, t => t.gameObject.name == "Agrea(Clone)");
-				Assert.Contains(shown, t => t.gameObject.name == "Exclamation mark(Clone)");
-				Assert.DoesNotContain(shown, t => t.gameObject.name == "Dialog mark(Clone)");
+				PSPopupView start = TalkToStampQuestGiver(host, context, quest);
+				start.validationButton.onClick.Invoke();
 
-				Assert.True(host.RunUntil(() => talk.gameObject.activeSelf));
-				talk.onClick.Invoke();
-				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
-				Assert.Equal("10", start.GetComponentsInChildren<Text>(true)[1].text);
-				start.buyButton.onClick.Invoke();
-				Assert.Equal(confirmation, PopupManager.instance.GetCurrentView());
-				confirmation.validationButton.onClick.Invoke();
-
-				Assert.Equal(QuestState.RUNNING, quest.state);
-				Assert.Equal(quest, context.GetDuplicate<QuestModel>((int)context.sceneId).stampQuestActive);
-				Assert.True(horse.HasPersonalityStamp((int)PersonalityStampEnum.SHALLOW_WATER));
+				Assert.True(host.RunUntil(() => horse.HasPersonalityStamp((int)PersonalityStampEnum.SHALLOW_WATER)));
+				Assert.Equal(QuestState.WAITING, quest.state);
+				Assert.Equal(300, context.GetModel<CurrencyModel>().softCurrency);
 				GameServer.Player player = host.server.game.players[0];
 				Assert.True(host.RunUntil(() => (player.horses[0].stampMask & (int)PersonalityStampEnum.SHALLOW_WATER) != 0));
+				Assert.Equal(300, player.softCurrency);
+			}
+		}
+
+		[Fact]
+		public void ABoughtStampIsChargedItsPriceAndItsQuestStarted()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
+				QuestTool.Quest.PersonalityStamp.PersonalityStampQuest quest = context.GetDuplicate<QuestModel>((int)context.sceneId).stampQuests[0];
+				Horse horse = context.GetModel<HorsesModel>().GetCurrentHorse();
+
+				PSPopupView start = TalkToStampQuestGiver(host, context, quest);
+				start.buyButton.onClick.Invoke();
+				StandardPopup confirmation = (StandardPopup)PopupManager.instance.GetCurrentView();
+				Assert.Equal((int)PopUpNames.BUYING_CONFIRMATION, confirmation.GetId());
+				confirmation.validationButton.onClick.Invoke();
+
+				Assert.True(horse.HasPersonalityStamp((int)PersonalityStampEnum.SHALLOW_WATER));
+				Assert.Equal(290, context.GetModel<CurrencyModel>().softCurrency);
+				GameServer.Player player = host.server.game.players[0];
+				Assert.True(host.RunUntil(() => (player.horses[0].stampMask & (int)PersonalityStampEnum.SHALLOW_WATER) != 0));
+				Assert.Equal(290, player.softCurrency);
 			}
 		}
 
@@ -654,13 +684,13 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void AChallengeIsStartedFromItsPopupCancelledSkippedWhileWaitingAndEndedWithAScoreTheServerSaves()
+		public void AChallengeIsStartedFromItsPopupCancelledSkippedForItsTimeLeftsPriceAndEndedWithAScoreTheServerSaves()
 		{
 			using (GameHost host = new GameHost())
 			{
 				MainContext context = host.EnterMap();
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
-				host.server.game.players[0].hardCurrency = 50;
+				host.server.game.players[0].hardCurrency = 100;
 				PlayerModel player = context.GetModel<PlayerModel>();
 				QuestModel quests = context.GetDuplicate<QuestModel>((int)context.sceneId);
 				Assert.True(quests.challengeLoaded);
@@ -668,6 +698,7 @@ namespace Prisaro.Tests
 				AbstractChallenge challenge = quests.challengeIdToChallenge[4];
 				Assert.Contains(challenge, quests.challenges);
 				ChallengePopupView start = ChallengePopup(PopUpNames.START_CHALLENGE);
+				start.leaderboardButton = Part<Button>("Leaderboard", start.gameObject);
 				ChallengePopupView success = ChallengePopup(PopUpNames.FINISH_CHALLENGE_SUCCESS);
 				PowerUpsPopup powerUps = Popup<PowerUpsPopup>(PopUpNames.POWER_UP);
 				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION, "Price");
@@ -682,11 +713,15 @@ namespace Prisaro.Tests
 				horse.position = challenge.position;
 				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
 				Assert.Equal("Rabbit chase", start.GetComponentsInChildren<Text>(true)[0].text);
+				start.leaderboardButton.onClick.Invoke();
+				Assert.Equal(LeaderboardModel.CHALLENGE_LEADERBOARD_KEY + 4, context.GetModel<LeaderboardModel>().leaderboardKey);
 				Assert.True(start.validationButton.interactable);
 				start.validationButton.onClick.Invoke();
 				Assert.Equal(powerUps, PopupManager.instance.GetCurrentView());
 				powerUps.validationButton.onClick.Invoke();
 				Assert.Equal(QuestState.RUNNING, challenge.state);
+				Assert.Empty(context.GetModel<LeaderboardModel>().leaderboardKey);
+				Assert.True(Show(View<CancelActivityButtonMediator>("Cancel activity")).GetComponent<Button>().interactable);
 
 				context.dispatcher.Dispatch(new ActivityEvent(ActivityEvent.CANCEL_ACTIVITIES));
 				Assert.Equal(QuestState.WAITING, challenge.state);
@@ -703,6 +738,8 @@ namespace Prisaro.Tests
 				Assert.Equal(confirmation, PopupManager.instance.GetCurrentView());
 				confirmation.validationButton.onClick.Invoke();
 				Assert.True(host.RunUntil(() => challenge.lastPlay == 0 && server.challenges[4].lastPlay == 0));
+				Assert.Equal(40, server.hardCurrency);
+				Assert.Equal(40, context.GetModel<CurrencyModel>().hardCurrency);
 				start.cancelButton.onClick.Invoke();
 				horse.position = Vector3.zero;
 				EngineLoop.Frame();
@@ -715,6 +752,30 @@ namespace Prisaro.Tests
 				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == success));
 				Assert.Equal("10", success.reward.softCurrencyText.text);
 				Assert.True(host.RunUntil(() => server.challenges[4].score == 1));
+			}
+		}
+
+		[Fact]
+		public void AtTheNextStartTheChallengesBestScoreAndWaitAndTheMapsVisibleActivitiesAreReadBack()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = host.CreatePlayer();
+				int lastPlay = GameServer.Game.now - 600;
+				foreach (int id in new[] { 4, 99 })
+				{
+					player.challenges[id] = new GameServer.Challenge(id);
+					player.challenges[id].score = 2;
+					player.challenges[id].lastPlay = lastPlay;
+				}
+				player.visibleActivities[0] = new List<int>(new[] { 4 + ActivityVisibilityOffsetEnum.CHALLENGE, 6 + ActivityVisibilityOffsetEnum.PERSONNALITY_STAMP });
+				player.visibleActivities[1] = new List<int>(new[] { 8 + ActivityVisibilityOffsetEnum.CHALLENGE });
+
+				MainContext context = host.EnterMap();
+				AbstractChallenge challenge = context.GetDuplicate<QuestModel>((int)context.sceneId).challengeIdToChallenge[4];
+				Assert.Equal(2, challenge.currentBestScore);
+				Assert.Equal(lastPlay, challenge.lastPlay);
+				Assert.Equal(new[] { 4 + ActivityVisibilityOffsetEnum.CHALLENGE, 6 + ActivityVisibilityOffsetEnum.PERSONNALITY_STAMP }, context.GetDuplicate<ActivityModel>((int)context.sceneId).visibleActivity);
 			}
 		}
 

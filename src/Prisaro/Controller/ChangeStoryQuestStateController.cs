@@ -34,7 +34,14 @@ namespace Prisaro.Controller
 		{
 			StoryQuest quest = _questModel.mainQuestActive;
 			QuestSyncEnum synchronized = quest != null ? quest.synchronized : QuestSyncEnum.NONE;
-			_sharedQuestModel.storyQuestState = evt.id == QuestEvent.START_MAIN_QUEST ? QuestState.RUNNING : GetEvent<QuestEvent>().questState;
+			if (evt.id == QuestEvent.UPDATE_QUEST_STEP_STATUS)
+			{
+				_sharedQuestModel.storyQuestObjectives = GetEvent<QuestEvent>().mask;
+			}
+			else
+			{
+				_sharedQuestModel.storyQuestState = evt.id == QuestEvent.START_MAIN_QUEST ? QuestState.RUNNING : GetEvent<QuestEvent>().questState;
+			}
 
 			_userModel.storyQuestId = _sharedQuestModel.storyQuestId;
 			_userModel.storyQuestState = (synchronized & QuestSyncEnum.STATE) != 0 ? (int)_sharedQuestModel.storyQuestState : (int)QuestState.WAITING;

@@ -1,3 +1,4 @@
+using Assets.Source.Type.Enum;
 using Json.Parser;
 using Ownion.Controller;
 using Ownion.Event;
@@ -22,6 +23,8 @@ namespace Prisaro.Controller
 		private static readonly string TRAININGS = "trainings";
 		private static readonly string HIDDEN_COLLECTIBLE_TIMERS = "hidden_collectible_timers";
 		private static readonly string HIDDEN_COLLECTIBLE_RESET_TIMESTAMP = "hidden_collectible_reset_timestamp";
+		private static readonly string CHALLENGES = "challenges";
+		private static readonly string VISIBLE_ACTIVITIES = "visible_activities";
 
 		public static readonly object loading = new object();
 
@@ -61,6 +64,12 @@ namespace Prisaro.Controller
 			Dispatcher.Dispatch(new MVCEvent(TrophyEvent.INITIALIZE));
 			Dispatcher.Dispatch(new MVCEvent<JSON[]>(AchievementEvent.INITIALIZE, json.ToArray<JSON>(ACHIEVEMENTS)));
 			Dispatcher.Dispatch(new InitHiddenCollectibleEvent(InitHiddenCollectibleEvent.INIT, json.ToArray<JSON>(HIDDEN_COLLECTIBLE_TIMERS), json.ToInt(HIDDEN_COLLECTIBLE_RESET_TIMESTAMP)));
+			if (ModelExists<SharedQuestDataModel>())
+			{
+				GetModel<SharedQuestDataModel>().challenges = json.ToArray<JSON>(CHALLENGES);
+				GetModel<SharedQuestDataModel>().visibleActivities = json.ToArray<JSON>(VISIBLE_ACTIVITIES);
+				Dispatcher.Dispatch(new QuestEvent(QuestEvent.SYNCHRONIZE_QUEST_DATA, (MapEnum)GetModel<MapModel>().sceneId));
+			}
 			Dispatcher.Dispatch(new LoadingScreenEvent(LoadingScreenEvent.LOADED, loading));
 			Dispatcher.Dispatch(new MVCEvent(ApplicationEvent.COMMON_DATA_ARE_SET));
 			if (!connected)

@@ -1,5 +1,6 @@
 using Json.Parser;
 using Ownion.Controller;
+using Ownion.Event;
 using OwnionLang.Model;
 using Prisaro.Event;
 using Prisaro.Model;
@@ -64,11 +65,21 @@ namespace Prisaro.Controller
 					quest.texts[quest.textIndex[i]] = _langModel.GetText(_langModel.LoadFileFromName(quest.textFiles[i]), quest.textKeys[i]);
 				}
 			}
+			StoryQuest ended = GetDuplicate<QuestModel>((int)questEvent.map).mainQuestActive;
 			GetDuplicate<QuestModel>((int)questEvent.map).mainQuestActive = quest;
 
 			if (questEvent.startQuestId >= 0)
 			{
 				Dispatcher.Dispatch(new QuestEvent(QuestEvent.CHANGE_STORY_QUEST_STATE, _sharedQuestModel.storyQuestState));
+			}
+			if (ended != null && ended.state == QuestState.SUCCESS)
+			{
+				Dispatcher.Dispatch(new MVCEvent<int>(CrossRewardEvent.CHECK_QUEST_CROSS_REWARD, ended.mainQuestId));
+				if (quest != null)
+				{
+					Dispatcher.Dispatch(new MVCEvent<JSON>(TimedPackEvent.TIMED_PACK_INITIALIZATION, null));
+					Dispatcher.Dispatch(new TimedPackEvent(TimedPackEvent.CHECK_QUEST_PACK, quest.mainQuestId));
+				}
 			}
 		}
 	}

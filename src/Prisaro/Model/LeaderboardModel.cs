@@ -7,6 +7,7 @@ namespace Prisaro.Model
 	public class LeaderboardModel : IModel
 	{
 		public static readonly string TROPHY_LEADERBOARD_KEY = "trophies";
+		public static readonly string CHALLENGE_LEADERBOARD_KEY = "challenge_";
 
 		private bool _accessible;
 		private bool _duplicatedItemMode;

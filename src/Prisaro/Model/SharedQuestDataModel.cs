@@ -1,3 +1,4 @@
+using Json.Parser;
 using Ownion.Model;
 using QuestTool.Enum;
 
@@ -8,6 +9,8 @@ namespace Prisaro.Model
 		private int _storyQuestId;
 		private QuestState _storyQuestState;
 		private int _storyQuestObjectives;
+		private JSON[] _challenges = new JSON[0];
+		private JSON[] _visibleActivities = new JSON[0];
 
 		public int storyQuestId
 		{
@@ -25,6 +28,18 @@ namespace Prisaro.Model
 		{
 			get { return _storyQuestObjectives; }
 			set { _storyQuestObjectives = value; }
+		}
+
+		public JSON[] challenges
+		{
+			get { return _challenges; }
+			set { _challenges = value; }
+		}
+
+		public JSON[] visibleActivities
+		{
+			get { return _visibleActivities; }
+			set { _visibleActivities = value; }
 		}
 
 		public void Reset()

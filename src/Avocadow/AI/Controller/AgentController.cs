@@ -13,6 +13,7 @@ namespace Avocadow.AI.Controller
 
 		public float boundingSphereRadius = 1f;
 		public float maxSpeed = 5f;
+		public float activationDistance = 25f;
 
 		private Agent _agent;
 		private Signal<Agent> _agentCreated = new Signal<Agent>();
@@ -46,6 +47,9 @@ namespace Avocadow.AI.Controller
 				_agent.AddModule(new BodyModule(transform.position, transform.rotation, body));
 				_agent.AddModule(new LocomotionModule(_agent.actor));
 				_agent.AddModule(new NavigationModule());
+				Activation activation = new Activation();
+				activation.frustumSize = activationDistance;
+				_agent.AddModule(new ActivationModule(activation));
 			}
 			if (_agent.environment == null && _environment != null)
 			{

@@ -161,6 +161,7 @@ namespace Prisaro.Mediator
 			else
 			{
 				Dispatcher.Dispatch(new NavigationEvent(NavigationEvent.REMOVE_OBJECTIVE, _nextStoryQuestObjective));
+				Dispatcher.Dispatch(new NavigationEvent(NavigationEvent.ADD_OBJECTIVE, new Objective(ObjectiveType.END_OF_STORY), false));
 			}
 		}
 

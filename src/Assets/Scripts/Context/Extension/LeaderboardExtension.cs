@@ -23,6 +23,8 @@ namespace Prisaro.Context.Extension
 			this.BindController<ResetLeaderboardController>( GetScoresEvent.RESET_SCORE );
 			this.BindController<SetLeaderboardDuplicatedItem>( GetScoresEvent.SET_DUPLICATED_MODE );
 			this.BindController<InitializeLeaderboardAccessController>( GetScoresEvent.INITIALIZE_ACCESS );
+			this.BindController<GetChallengeLeaderboardController>( GetChallengeLeaderboardEvent.GET_LEADERBOARD );
+			this.BindController<ResetLeaderboardController>( GetChallengeLeaderboardEvent.RESET_LEADERBOARD );
 		}
 
 		public override void BindExtensionModels ()
