@@ -179,6 +179,8 @@ namespace Prisaro.Tests
 
 				ShowMainQuest(host);
 				Assert.True(host.RunUntil(() => tutorial.state == QuestState.RUNNING));
+				GameServer.Player player = host.server.game.players[0];
+				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_objectives"] == 1 && (int)player.profile["story_quest_state"] == (int)QuestState.RUNNING));
 				Assert.True(masked.button.interactable);
 				Assert.True(canvas.IsRaycastLocationValid(new Vector2(125f, 100f), null));
 				Assert.False(canvas.IsRaycastLocationValid(new Vector2(500f, 500f), null));
@@ -191,7 +193,6 @@ namespace Prisaro.Tests
 				Assert.True(canvas.IsRaycastLocationValid(new Vector2(500f, 500f), null));
 
 				LoadedStoryQuest(context, 1);
-				GameServer.Player player = host.server.game.players[0];
 				Assert.True(host.RunUntil(() => player.timedPackId != 0 && context.GetModel<TimedPackModel>().currentPlayerTimedPack != null));
 				Assert.Equal(1, (int)player.profile["story_quest_id"]);
 				Assert.True(host.RunUntil(() => context.GetModel<CrossRewardModel>().questIdCrossRewards.ContainsKey(0)));
@@ -375,9 +376,7 @@ namespace Prisaro.Tests
 				Assert.Equal("2", end.reward.hardCurrencyText.text);
 				Assert.Equal(355, context.GetModel<CurrencyModel>().softCurrency);
 				Assert.Equal(14, context.GetModel<CurrencyModel>().hardCurrency);
-				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_state"] == (int)QuestState.SUCCESS));
-				Assert.Equal(355, player.softCurrency);
-				Assert.Equal(14, player.hardCurrency);
+				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_state"] == (int)QuestState.SUCCESS && player.softCurrency == 355 && player.hardCurrency == 14));
 
 				end.validationButton.onClick.Invoke();
 				Assert.Null(context.GetDuplicate<QuestModel>((int)context.sceneId).mainQuestActive);
