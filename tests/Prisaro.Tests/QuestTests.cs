@@ -156,8 +156,15 @@ namespace Prisaro.Tests
 				GameServer.CrossRewardData crossReward = new GameServer.CrossRewardData();
 				crossReward.duration = 3600;
 				host.server.game.data.crossRewards[0] = crossReward;
+				StoreTests.Product(3004, "pack.timed", 2.5f, "2.50 EUR");
 				MainContext context = host.EnterMap();
 				StoryQuest tutorial = LoadedStoryQuest(context, 0);
+				TimedPackPopup pack = StoreTests.Popup<TimedPackPopup>(PopUpNames.TIMED_PACK);
+				for (int i = 0; i < 3; i++)
+				{
+					StoreTests.Part(typeof(TimedPackItemUI)).transform.SetParent((Transform)StoreTests.Get(pack, "_timedPackItemUIRoot"));
+				}
+				StoreTests.Popup<InAppPurchasePopup>(PopUpNames.IN_APP_PURCHASE_INFORMATIVE);
 				Assert.True(tutorial.mandatoryQuest);
 
 				TutorialUIMaskMediator masked = View<TutorialUIMaskMediator>("Speed buttons");
@@ -193,7 +200,7 @@ namespace Prisaro.Tests
 				Assert.True(canvas.IsRaycastLocationValid(new Vector2(500f, 500f), null));
 
 				LoadedStoryQuest(context, 1);
-				Assert.True(host.RunUntil(() => player.timedPackId != 0 && context.GetModel<TimedPackModel>().currentPlayerTimedPack != null));
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == pack));
 				Assert.Equal(1, (int)player.profile["story_quest_id"]);
 				Assert.True(host.RunUntil(() => context.GetModel<CrossRewardModel>().questIdCrossRewards.ContainsKey(0)));
 			}

@@ -362,7 +362,7 @@ namespace Prisaro.Tests
 			button.onClick.Invoke();
 		}
 
-		private static T Popup<T>(PopUpNames id) where T : StandardPopup
+		internal static T Popup<T>(PopUpNames id) where T : StandardPopup
 		{
 			T popup = (T)Part(typeof(T));
 			popup.nameId = id;
@@ -379,7 +379,7 @@ namespace Prisaro.Tests
 		}
 
 		// A product of the platform's store, as its console lists it.
-		private static void Product(uint itemId, string identifier, float price, string formattedPrice)
+		internal static void Product(uint itemId, string identifier, float price, string formattedPrice)
 		{
 			MSDK.msdk_PrimaryStoreItem product = new MSDK.msdk_PrimaryStoreItem();
 			product.itemId = itemId;
@@ -452,7 +452,7 @@ namespace Prisaro.Tests
 		}
 
 		// A view part with its own parts (buttons, texts, images, roots) below it, as a prefab holds them.
-		private static Component Part(System.Type type)
+		internal static Component Part(System.Type type)
 		{
 			Component part = new GameObject(type.Name).AddComponent(type);
 			Fill(part, true);
@@ -501,7 +501,7 @@ namespace Prisaro.Tests
 			return child;
 		}
 
-		private static object Get(object target, string name)
+		internal static object Get(object target, string name)
 		{
 			return Field(target, name).GetValue(target);
 		}
