@@ -97,25 +97,6 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void SwitchingTheLanguageReadsTheTextsAgainAndKeepsTheChoice()
-		{
-			using (GameHost host = new GameHost())
-			{
-				OpeningScreenContext context = host.Start<OpeningScreenContext>();
-				host.RunUntil(() => context.GetModel<LangModel>().GetLang() != null);
-				LangModel lang = context.GetModel<LangModel>();
-				int file = lang.LoadFileFromName("UI/VideoReward");
-				Assert.Equal("Free gems", lang.GetText(file, "OFFERWALL"));
-
-				context.dispatcher.Dispatch(new LangEvent(LangEvent.SWITCH_LANG, null, new Language(Language.LangParticles.FR_FR)));
-
-				Assert.Equal("Gemmes gratuites", lang.GetText(file, "OFFERWALL"));
-				Assert.Equal(Language.LangParticles.FR_FR.ToString(), UnityEngine.PlayerPrefs.GetString(OwnionLang.Constants.LangConstants.LANG_PREFERENCE_KEY));
-				UnityEngine.PlayerPrefs.DeleteKey(OwnionLang.Constants.LangConstants.LANG_PREFERENCE_KEY);
-			}
-		}
-
-		[Fact]
 		public void TurningNotificationsOffIsSavedOnTheServer()
 		{
 			using (GameHost host = new GameHost())

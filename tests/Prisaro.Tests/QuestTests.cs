@@ -348,6 +348,9 @@ namespace Prisaro.Tests
 				StoryQuest quest = LoadedStoryQuest(context);
 				StoryQuestPopup end = Popup<StoryQuestPopup>(PopUpNames.FINISH_QUEST, "Title");
 				end.reward = Reward(end.gameObject);
+				end.shareButton = new GameObject("Share").AddComponent<Button>();
+				List<bool> shared = new List<bool>();
+				context.GetService<Prisaro.Service.MSDKSocialShareService>().stopSharing.Bind(delegate(ShareResponse response) { shared.Add(response.success); });
 
 				StoryQuestPopup start = TalkToQuestGiver(host);
 				Assert.Equal("The lost foal", start.GetComponentsInChildren<Text>(true)[0].text);
@@ -365,6 +368,8 @@ namespace Prisaro.Tests
 				GameServer.Player player = host.server.game.players[0];
 				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_state"] == (int)QuestState.SUCCESS));
 
+				end.shareButton.onClick.Invoke();
+				Assert.Equal(new[] { false }, shared);
 				end.validationButton.onClick.Invoke();
 				Assert.Null(context.GetDuplicate<QuestModel>((int)context.sceneId).mainQuestActive);
 				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_id"] == 1 && (int)player.profile["story_quest_state"] == (int)QuestState.WAITING));

@@ -195,6 +195,8 @@ namespace Prisaro.Tests
 				Assert.Equal(2, pagination.transform.GetComponentsInChildren<Image>().Length);
 
 				rows[0].claimButton.onClick.Invoke();
+				Assert.Equal("7/25", rows[0].progressText.text);
+				Assert.False(rows[0].claimButton.interactable);
 				Assert.True(host.RunUntil(() => context.GetModel<CurrencyModel>().hardCurrency == 17));
 				Assert.Equal(0, player.achievementLevels[1]);
 

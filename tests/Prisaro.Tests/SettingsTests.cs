@@ -1,7 +1,12 @@
+using OwnionLang.Constants;
+using OwnionLang.Model;
+using Ownion.Context;
 using Prisaro.Context;
 using Prisaro.Mediator;
 using Prisaro.Model;
 using Prisaro.Type.Enum;
+using Prisaro.View;
+using UIManager;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -58,6 +63,46 @@ namespace Prisaro.Tests
 				Assert.False(user.enableNotification);
 				Assert.False(yes.gameObject.activeSelf);
 				Assert.True(no.gameObject.activeSelf);
+			}
+		}
+	
+		[Fact]
+		public void ChoosingALanguageInTheOptionPopupShowsItsTextsAndKeepsTheChoice()
+		{
+			using (GameHost host = new GameHost())
+			{
+				MainContext context = host.EnterMap();
+				GameObject view = new GameObject("Options popup");
+				view.SetActive(false);
+				OptionPopup popup = view.AddComponent<OptionPopup>();
+				popup.nameId = PopUpNames.OPTIONS;
+				popup.root = new GameObject("Root");
+				Button english = new GameObject("English").AddComponent<Button>();
+				Button french = new GameObject("French").AddComponent<Button>();
+				popup.languageButtons.Add(english);
+				popup.languageButtons.Add(french);
+				view.SetActive(true);
+				OptionButtonMediator options = new GameObject("Options").AddComponent<OptionButtonMediator>();
+				EngineLoop.Frame();
+				LangModel lang = context.GetModel<LangModel>();
+				int file = lang.LoadFileFromName("UI/VideoReward");
+				Assert.Equal("Free gems", lang.GetText(file, "OFFERWALL"));
+
+				options.Activate();
+				english.onClick.Invoke();
+				Assert.Equal("EN_US", PlayerPrefs.GetString(LangConstants.LANG_PREFERENCE_KEY));
+				options.Activate();
+				Assert.Same(popup, PopupManager.instance.GetCurrentView());
+				french.onClick.Invoke();
+
+				Assert.False(popup.root.activeSelf);
+				Assert.Equal("Gemmes gratuites", lang.GetText(file, "OFFERWALL"));
+				ContextHandler.GetInstance().ResetSingletonModel();
+				LangModel next = host.Start<OpeningScreenContext>().GetModel<LangModel>();
+				Assert.True(host.RunUntil(() => next.GetLang() != null));
+				Assert.NotSame(lang, next);
+				Assert.Equal("Gemmes gratuites", next.GetText(next.LoadFileFromName("UI/VideoReward"), "OFFERWALL"));
+				PlayerPrefs.DeleteKey(LangConstants.LANG_PREFERENCE_KEY);
 			}
 		}
 	}

@@ -29,6 +29,8 @@ namespace Prisaro.Controller
 		public override void Execute()
 		{
 			Achievement achievement = GetEvent<MVCEvent<Achievement>>().content;
+			byte level;
+			_achievementModel.achievementToCurrentLevel[achievement.id] = _achievementModel.achievementToCurrentLevel.TryGetValue(achievement.id, out level) ? (byte)(level + 1) : (byte)0;
 			_networkService.SendRequest(NetworkRouteName.PLAYER_ACHIEVEMENT_CLAIM, new object[] { _userModel.playerId, achievement.id }, AchievementClaimedHandler, null, string.Empty);
 		}
 

@@ -24,7 +24,8 @@ namespace Prisaro.Service
 
 		private void Share(ShareType shareType)
 		{
-			GetService<MSDKSocialShareService>().stopSharing.Execute(new ShareResponse(false, shareType));
+			bool connected = MSDK.SocialConnection_IsConnected(MSDK.msdk_NetworkId.Facebook) == MSDK.MSDK_TRUE;
+			GetService<MSDKSocialShareService>().stopSharing.Execute(new ShareResponse(connected, shareType));
 		}
 	}
 }
