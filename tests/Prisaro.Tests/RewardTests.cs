@@ -410,6 +410,65 @@ namespace Prisaro.Tests
 			}
 		}
 
+		private static StandardPopup Popup(Prisaro.Type.Enum.PopUpNames id)
+		{
+			return Put<StandardPopup>(new GameObject(id.ToString()), delegate(StandardPopup view) { view.nameId = id; });
+		}
+
+		[Fact]
+		public void VideosAndTheOfferwallCloseAtOnceAndTheDailyAndShopVideosGiveTheirRewardsTheShopsUpToItsDailyCount()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = host.CreatePlayer();
+				MainContext context = host.EnterMap();
+				CurrencyModel currency = context.GetModel<CurrencyModel>();
+				Popup(Prisaro.Type.Enum.PopUpNames.VIDEO_REWARDED_LOADED);
+				StandardPopup gain = Popup(Prisaro.Type.Enum.PopUpNames.VIDEO_REWARD_GAIN);
+				new GameObject("ContentText").AddComponent<Text>().transform.SetParent(gain.transform);
+				StandardPopup locked = Popup(Prisaro.Type.Enum.PopUpNames.VIDEO_REWARD_LOCKED);
+				DailyVideoRewardedButtonMediator daily = Put<DailyVideoRewardedButtonMediator>(new GameObject("Daily video"));
+				ShopVideoRewardedButtonMediator shop = Put<ShopVideoRewardedButtonMediator>(new GameObject("Shop video"), delegate(ShopVideoRewardedButtonMediator mediator)
+				{
+					OwnionLang.Type.TranslationTuple gems = Field<OwnionLang.Type.TranslationTuple>(mediator, "_gemmsGainTranlsation");
+					gems.file = "UI/VideoReward";
+					gems.key = "SHOP_VIDEO_REWARD_GEMS_GAIN";
+				});
+				Button shopButton = Field<Button>(shop, "_button");
+				EngineLoop.Frame();
+
+				daily.OnClickShowVideo();
+				Assert.True(host.RunUntil(() => player.hardCurrency == 17));
+				Assert.Equal(17, currency.hardCurrency);
+				Assert.False(Field<Button>(daily, "_button").interactable);
+				Assert.Same(gain, UIManager.PopupManager.instance.GetCurrentView());
+				gain.validationButton.onClick.Invoke();
+				for (int i = 1; i <= 3; i++)
+				{
+					shop.OnClickShowVideo();
+					Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == gain));
+					Assert.Equal("You won 2 gems!", gain.GetComponentInChildren<Text>().text);
+					Assert.False(shopButton.interactable);
+					gain.validationButton.onClick.Invoke();
+					Assert.True(shopButton.interactable);
+					Assert.Equal(17 + 2 * i, currency.hardCurrency);
+				}
+				Assert.True(host.RunUntil(() => player.hardCurrency == 23 && player.videoRewardedShown == 3));
+
+				shop.OnClickShowVideo();
+				Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == locked));
+				Assert.Equal(23, currency.hardCurrency);
+
+				StandardPopup offerwallClosed = Popup(Prisaro.Type.Enum.PopUpNames.OFFERWALL_CLOSED);
+				OfferwallButtonMediator offerwall = Put<OfferwallButtonMediator>(new GameObject("Offerwall"));
+				EngineLoop.Frame();
+				offerwall.OnClickShowVideo();
+				Assert.Same(offerwallClosed, UIManager.PopupManager.instance.GetCurrentView());
+				offerwallClosed.validationButton.onClick.Invoke();
+				Assert.True(Field<Button>(offerwall, "_button").interactable);
+			}
+		}
+
 		[Fact]
 		public void OpeningTheAchievementsSavesTheUnsavedMetricsSoThatAnAchievementTheyReachCanBeClaimed()
 		{

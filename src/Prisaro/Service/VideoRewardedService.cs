@@ -18,14 +18,21 @@ namespace Prisaro.Service
 		public void ShowVideoRewarded(Action<bool> onClosed, RewardedVideoEnum type)
 		{
 			_videoRewardedModel.videoRewardedRequested.Execute((int)type);
+			VideoAds.ShowRewardedVideo(type.ToString(), delegate(bool watched)
+			{
+				_videoRewardedModel.videoRewardedClosed.Execute(true);
+				onClosed(watched);
+			});
 		}
 
 		public void ShowOfferwall(Action onClosed)
 		{
+			VideoAds.ShowOfferwall(onClosed);
 		}
 
 		public void CancelShowVideoRewarded()
 		{
+			VideoAds.CancelRewardedVideo();
 		}
 	}
 }
