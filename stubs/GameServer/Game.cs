@@ -1393,7 +1393,7 @@ namespace GameServer
 			return player.scratchTicketTimers;
 		}
 
-		// A silver ticket, paid in soft currency, wins soft currency (a golden one is bought in the store).
+		// A silver ticket, paid in soft currency, wins one of the rewards (a golden one is bought in the store).
 		private JObject ScratchTicketPurchase(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -1404,7 +1404,7 @@ namespace GameServer
 			List<int> winnable = new List<int>();
 			for (int i = 0; i < _data.scratchTicketSoftCurrencyRewards.Length; i++)
 			{
-				if (_data.scratchTicketSoftCurrencyRewards[i] != 0)
+				if (_data.scratchTicketSoftCurrencyRewards[i] != 0 || _data.scratchTicketHardCurrencyRewards[i] != 0)
 				{
 					winnable.Add(i);
 				}
@@ -1413,8 +1413,9 @@ namespace GameServer
 			player.softCurrency -= _data.scratchTicketSilverPrice;
 			player.scratchTicketTimers[SILVER_TICKET] = now;
 			player.scratchTicketSoftCurrency = _data.scratchTicketSoftCurrencyRewards[reward];
+			player.scratchTicketHardCurrency = _data.scratchTicketHardCurrencyRewards[reward];
 			JObject answer = Currencies(player);
-			answer.Add("reward", new JObject(new JProperty("soft_currency", player.scratchTicketSoftCurrency), new JProperty("hard_currency", 0)));
+			answer.Add("reward", new JObject(new JProperty("soft_currency", player.scratchTicketSoftCurrency), new JProperty("hard_currency", player.scratchTicketHardCurrency)));
 			answer.Add("timers", new JArray(player.scratchTicketTimers));
 			return answer;
 		}
@@ -1423,7 +1424,9 @@ namespace GameServer
 		{
 			Player player = PlayerOf(call, 0);
 			player.softCurrency += player.scratchTicketSoftCurrency;
+			player.hardCurrency += player.scratchTicketHardCurrency;
 			player.scratchTicketSoftCurrency = 0;
+			player.scratchTicketHardCurrency = 0;
 			return Currencies(player);
 		}
 

@@ -37,6 +37,7 @@ namespace GameServer
 		public List<uint> puzzlePieces = new List<uint>();
 		public int[] scratchTicketTimers = new int[] { -1, -1 };
 		public int scratchTicketSoftCurrency;
+		public int scratchTicketHardCurrency;
 
 		public Dictionary<uint, int> items = new Dictionary<uint, int>();
 		public List<uint> riderItems = new List<uint>();

@@ -354,13 +354,13 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void ASilverScratchTicketIsBoughtScratchedTileByTileAndItsRewardGiven()
+		public void ASilverScratchTicketIsBoughtScratchedTileByTileAndItsHardCurrencyRewardGiven()
 		{
 			using (GameHost host = new GameHost())
 			{
 				GameServer.GameData data = host.server.game.data;
-				data.scratchTicketSoftCurrencyRewards = new[] { 50, 0 };
-				data.scratchTicketHardCurrencyRewards = new[] { 0, 5 };
+				data.scratchTicketSoftCurrencyRewards = new[] { 0 };
+				data.scratchTicketHardCurrencyRewards = new[] { 5 };
 				data.scratchTicketSilverPrice = 100;
 				data.scratchTicketTimerDuration = 3600;
 				GameServer.Player player = host.CreatePlayer();
@@ -368,7 +368,7 @@ namespace Prisaro.Tests
 				ScratchTicketModel ticket = context.GetModel<ScratchTicketModel>();
 				context.dispatcher.Dispatch(new ScratchTicketEvent(ScratchTicketEvent.INITIALIZE));
 				Assert.True(host.RunUntil(() => ticket.silverTicketSoftCurrencyPrice == 100));
-				Assert.Equal(2, ticket.rewards.Count);
+				Assert.Equal(5, ticket.rewards[0].hardCurrency);
 
 				ScratchTicketTilesMediator tiles = Put<ScratchTicketTilesMediator>(new GameObject("Ticket tiles"), delegate(ScratchTicketTilesMediator mediator)
 				{
@@ -393,7 +393,7 @@ namespace Prisaro.Tests
 
 				context.dispatcher.Dispatch(new ScratchTicketEvent(ScratchTicketEvent.PURCHASE, false));
 				Assert.True(host.RunUntil(() => ticket.reward != null));
-				Assert.Equal(50, ticket.reward.softCurrency);
+				Assert.Equal(5, ticket.reward.hardCurrency);
 				Assert.NotEqual(-1, ticket.timers[1]);
 				tiles.InitializeTiles(false, ScratchTicketModel.REWARD_SYMBOLS_COMBINATIONS[3]);
 
@@ -405,8 +405,9 @@ namespace Prisaro.Tests
 				Assert.Equal(new[] { true, true, true }, controls);
 
 				Assert.True(host.RunUntil(() => scratched.Count == 1));
-				Assert.Equal(250, player.softCurrency);
-				Assert.Equal(250, context.GetModel<CurrencyModel>().softCurrency);
+				Assert.Equal(200, player.softCurrency);
+				Assert.Equal(17, player.hardCurrency);
+				Assert.Equal(17, context.GetModel<CurrencyModel>().hardCurrency);
 			}
 		}
 

@@ -98,6 +98,23 @@ namespace Prisaro.Tests
 			});
 		}
 
+		// The ticket's view as its scene holds it, each price on its button.
+		private static ScratchTicketMediator Ticket()
+		{
+			return Put<ScratchTicketMediator>(new GameObject("Scratch ticket"), delegate(ScratchTicketMediator mediator)
+			{
+				mediator.GetType().GetField("_scratchTicketTilesMediator", FIELDS).SetValue(mediator, Tiles());
+				foreach (string button in new[] { "_purchaseGoldenTicketButton", "_purchaseSilverTicketButton" })
+				{
+					Child(Field<Button>(mediator, button), "Price");
+				}
+				for (int i = 0; i < ScratchTicketModel.REWARD_SYMBOLS_COMBINATIONS.Count; i++)
+				{
+					Put<ScratchTicketRewardView>(new GameObject("Reward " + i), delegate(ScratchTicketRewardView reward) { Field<List<Sprite>>(reward, "_symbolSprites").AddRange(new Sprite[4]); }).transform.SetParent(Field<GameObject>(mediator, "_rewardRootGameObject").transform);
+				}
+			});
+		}
+
 		[Fact]
 		public void TheTicketsTimersEndOrAreSkippedAndTheWonRewardIsShownInTheInformativePopup()
 		{
@@ -118,22 +135,12 @@ namespace Prisaro.Tests
 					popup.nameId = PopUpNames.SCRATCH_TICKET_INFORMATIVE;
 					Child(popup, "CurrencyText");
 				});
-				ScratchTicketMediator ticket = Put<ScratchTicketMediator>(new GameObject("Scratch ticket"), delegate(ScratchTicketMediator mediator)
-				{
-					mediator.GetType().GetField("_scratchTicketTilesMediator", FIELDS).SetValue(mediator, Tiles());
-					foreach (string button in new[] { "_purchaseGoldenTicketButton", "_purchaseSilverTicketButton" })
-					{
-						Child(Field<Button>(mediator, button), "Price");
-					}
-					for (int i = 0; i < ScratchTicketModel.REWARD_SYMBOLS_COMBINATIONS.Count; i++)
-					{
-						Put<ScratchTicketRewardView>(new GameObject("Reward " + i), delegate(ScratchTicketRewardView reward) { Field<List<Sprite>>(reward, "_symbolSprites").AddRange(new Sprite[4]); }).transform.SetParent(Field<GameObject>(mediator, "_rewardRootGameObject").transform);
-					}
-				});
+				ScratchTicketMediator ticket = Ticket();
 				ScratchTicketModel model = context.GetModel<ScratchTicketModel>();
 				ScratchTicketTimerView silver = Field<ScratchTicketTimerView>(ticket, "_silverTimerView");
 				Button buySilver = Field<Button>(ticket, "_purchaseSilverTicketButton");
 				Assert.True(host.RunUntil(() => model.silverTicketSoftCurrencyPrice == 100));
+				Assert.Equal("100", buySilver.transform.GetChild(0).GetComponent<Text>().text);
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.SCRATCH_TICKET_FIRST_STEP));
 				Assert.True(host.RunUntil(() => silver.isRunning));
 				Assert.False(buySilver.gameObject.activeSelf);
@@ -162,6 +169,38 @@ namespace Prisaro.Tests
 				Assert.True(host.RunUntil(() => player.scratchTicketTimers[1] == -1 && !silver.gameObject.activeSelf));
 				Assert.Equal(40, player.hardCurrency);
 				Assert.True(buySilver.gameObject.activeSelf && buySilver.interactable);
+			}
+		}
+	
+		[Fact]
+		public void ASilverTicketRefusedForTooLittleSoftCurrencyLeavesTheTicketsToBuy()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.GameData data = host.server.game.data;
+				data.scratchTicketSoftCurrencyRewards = new[] { 50 };
+				data.scratchTicketHardCurrencyRewards = new[] { 0 };
+				data.scratchTicketTimerDuration = 3600;
+				data.scratchTicketSilverPrice = 400;
+				GameServer.Player player = host.CreatePlayer();
+				MainContext context = host.EnterMap();
+				StandardPopup confirmation = Put<StandardPopup>(new GameObject("Buying confirmation"), delegate(StandardPopup popup) { popup.nameId = PopUpNames.BUYING_CONFIRMATION; });
+				Put<StandardPopup>(new GameObject("Get currency"), delegate(StandardPopup popup) { popup.nameId = PopUpNames.GET_CURRENCY; });
+				ScratchTicketMediator ticket = Ticket();
+				Button buySilver = Field<Button>(ticket, "_purchaseSilverTicketButton");
+				Assert.True(host.RunUntil(() => buySilver.transform.GetChild(0).GetComponent<Text>().text == "400"));
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.SCRATCH_TICKET_FIRST_STEP));
+				Assert.True(buySilver.interactable);
+
+				buySilver.onClick.Invoke();
+				Assert.False(buySilver.interactable);
+				confirmation.validationButton.onClick.Invoke();
+
+				Assert.True(host.RunUntil(() => buySilver.interactable && context.GetService<Prisaro.Service.NetworkService>().paused));
+				Assert.True(Field<ScratchTicketTimerView>(ticket, "_goldenTimerView").skipButton.interactable);
+				Assert.Equal(300, player.softCurrency);
+				Assert.Equal(-1, context.GetModel<ScratchTicketModel>().timers[1]);
+				Assert.True(Field<GameObject>(ticket, "_firstStepRootGameObject").activeSelf);
 			}
 		}
 	}

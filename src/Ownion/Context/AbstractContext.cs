@@ -353,11 +353,11 @@ namespace Ownion.Context
 
 		internal bool IsBound(System.Type type)
 		{
-			foreach (System.Type bound in _models.Keys)
+			foreach (KeyValuePair<System.Type, IModel> bound in _models)
 			{
-				if (type.IsAssignableFrom(bound))
+				if (type.IsAssignableFrom(bound.Key))
 				{
-					return true;
+					return !(bound.Value is IAwaitedModel) || ((IAwaitedModel)bound.Value).ready;
 				}
 			}
 			return false;

@@ -33,6 +33,7 @@ namespace Prisaro.Controller
 			_scratchTicketModel.timerDuration = json.ToInt("timer_duration");
 			int[] timers = json.ToArray<int>("timers");
 			timers.CopyTo(_scratchTicketModel.timers, 0);
+			_scratchTicketModel.ready = true;
 		}
 	}
 }

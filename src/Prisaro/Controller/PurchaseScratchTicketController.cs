@@ -28,7 +28,7 @@ namespace Prisaro.Controller
 		{
 			if (!GetEvent<ScratchTicketEvent>().isInAppPurchase)
 			{
-				_networkService.SendRequest(NetworkRouteName.SCRATCHTICKET_PURCHASE, new object[] { _userModel.playerId }, ScratchTicketPurchasedHandler);
+				_networkService.SendRequest(NetworkRouteName.SCRATCHTICKET_PURCHASE, new object[] { _userModel.playerId }, ScratchTicketPurchasedHandler, PurchaseRefusedHandler);
 			}
 		}
 
@@ -38,6 +38,11 @@ namespace Prisaro.Controller
 			json.ToArray<int>("timers").CopyTo(_scratchTicketModel.timers, 0);
 			_currencyModel.SetSoftCurrency(json.ToInt(CurrencyModel.SOFT_CURRENCY), SourceType.SCRATCH_PURCHASE);
 			_scratchTicketModel.purchased.Execute(false);
+		}
+
+		private void PurchaseRefusedHandler(bool error)
+		{
+			_scratchTicketModel.purchaseRefused.Execute(0);
 		}
 	}
 }

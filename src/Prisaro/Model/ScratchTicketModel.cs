@@ -6,7 +6,7 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	public class ScratchTicketModel : IModel
+	public class ScratchTicketModel : IAwaitedModel
 	{
 		public static readonly string IAP_IDENTIFIER = "scratch_ticket";
 
@@ -23,9 +23,11 @@ namespace Prisaro.Model
 		private int _silverTicketSoftCurrencyPrice;
 		private int _timerDuration;
 		private int[] _timers = new int[] { -1, -1 };
+		private bool _ready;
 		private Signal<bool> _purchased = new Signal<bool>();
 		private Signal<bool> _allScratched = new Signal<bool>();
 		private Signal<bool> _timerSkipped = new Signal<bool>();
+		private Signal<int> _purchaseRefused = new Signal<int>();
 
 		public List<ScratchTicketReward> rewards
 		{
@@ -56,6 +58,12 @@ namespace Prisaro.Model
 			get { return _timers; }
 		}
 
+		public bool ready
+		{
+			get { return _ready; }
+			set { _ready = value; }
+		}
+
 		public Signal<bool> purchased
 		{
 			get { return _purchased; }
@@ -71,6 +79,11 @@ namespace Prisaro.Model
 			get { return _timerSkipped; }
 		}
 
+		public Signal<int> purchaseRefused
+		{
+			get { return _purchaseRefused; }
+		}
+
 		public void Reset()
 		{
 		}
@@ -80,6 +93,7 @@ namespace Prisaro.Model
 			_purchased.Dispose();
 			_allScratched.Dispose();
 			_timerSkipped.Dispose();
+			_purchaseRefused.Dispose();
 		}
 	}
 }

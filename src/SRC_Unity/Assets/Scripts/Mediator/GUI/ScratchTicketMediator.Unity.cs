@@ -147,6 +147,7 @@ namespace Prisaro.Mediator
 			_scratchTicketModel.purchased.Bind(OnScratchTickedPurchased);
 			_scratchTicketModel.allScratched.Bind(OnScratchTicketAllScratched);
 			_scratchTicketModel.timerSkipped.Bind(OnScratchTicketTimerSkipped);
+			_scratchTicketModel.purchaseRefused.Bind(OnCancelled);
 
 			_purchaseGoldenTicketButton.onClick.RemoveListener(OnGoldenTicketPurchased);
 			_purchaseGoldenTicketButton.onClick.AddListener(OnGoldenTicketPurchased);
@@ -676,6 +677,8 @@ namespace Prisaro.Mediator
 				{
 					_scratchTicketModel.timerSkipped.Unbind(OnScratchTicketTimerSkipped);
 				}
+
+				_scratchTicketModel.purchaseRefused.Unbind(OnCancelled);
 			}
 		}
 	}

@@ -1,0 +1,7 @@
+namespace Ownion.Model
+{
+	public interface IAwaitedModel : IModel
+	{
+		bool ready { get; }
+	}
+}
