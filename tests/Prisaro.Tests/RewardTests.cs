@@ -496,8 +496,21 @@ namespace Prisaro.Tests
 			}
 		}
 
+		// The cross rewards' tab as the scene holds it, with its rows.
+		private static List<CrossRewardElementView> CrossRewardRows(out CrossRewardMediator panel)
+		{
+			panel = Put<CrossRewardMediator>(new GameObject("Cross rewards"), delegate(CrossRewardMediator mediator)
+			{
+				Pagination(mediator);
+				Field<OwnionLang.Type.TranslationTuple>(mediator, "_activationCodeTranslation").key = "Code {:activationCode}";
+			});
+			List<CrossRewardElementView> rows = Rows<CrossRewardElementView>(panel, 5);
+			EngineLoop.Frame();
+			return rows;
+		}
+
 		[Fact]
-		public void OnlyTheCrossRewardsWithACodeNotYetExpiredAreListed()
+		public void OnlyTheCrossRewardsWithACodeNotYetExpiredAreListedOnEachMapOfTheRun()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -506,21 +519,24 @@ namespace Prisaro.Tests
 				GameServer.Player player = host.CreatePlayer();
 				player.crossRewards[7] = new GameServer.PlayerCrossReward() { questId = 7, code = "A1", endDate = GameServer.Game.now + 600 };
 				player.crossRewards[8] = new GameServer.PlayerCrossReward() { questId = 8, code = "B2", endDate = GameServer.Game.now - 60 };
-				LoadMapScenes(host);
+				MainContext first = LoadMapScenes(host);
 
-				CrossRewardMediator panel = Put<CrossRewardMediator>(new GameObject("Cross rewards"), delegate(CrossRewardMediator mediator)
-				{
-					Pagination(mediator);
-					Field<OwnionLang.Type.TranslationTuple>(mediator, "_activationCodeTranslation").key = "Code {:activationCode}";
-				});
-				List<CrossRewardElementView> rows = Rows<CrossRewardElementView>(panel, 5);
-				EngineLoop.Frame();
+				CrossRewardMediator panel;
+				List<CrossRewardElementView> rows = CrossRewardRows(out panel);
 
 				Assert.True(rows[0].container.activeSelf);
 				Assert.Equal("Code A1", rows[0].activationCodeText.text);
 				Assert.False(rows[1].container.activeSelf);
 				rows[0].toolTipButton.onClick.Invoke();
 				Assert.Same(rows[0].toolTipAnchor, Field<ToolTipView>(panel, "_toolTipView").anchorGo);
+
+				Put<ResetMediator>(new GameObject("Reload")).ReloadScene();
+				Assert.True(host.RunUntil(() => host.mainContext != first && host.mainContext.GetService<Prisaro.Service.NetworkService>().paused));
+				PutManagers();
+				Assert.True(host.RunUntil(() => host.mainContext.GetModel<StartingApplicationModel>().state == ModelState.READY));
+				rows = CrossRewardRows(out panel);
+				Assert.Equal("Code A1", rows[0].activationCodeText.text);
+				Assert.False(rows[1].container.activeSelf);
 			}
 		}
 

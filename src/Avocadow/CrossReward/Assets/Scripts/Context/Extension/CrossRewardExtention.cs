@@ -26,7 +26,7 @@ namespace Prisaro.Context.Extension
 
 		public override void BindExtensionModels ()
 		{
-			this.BindModel<CrossRewardModel>();
+			this.BindModelAsSingleton<CrossRewardModel>();
 		}
 
 		public override void BindExtensionServices ()
