@@ -79,20 +79,30 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void ResettingTheAccountForgetsThePlayerAndItsSingletonModels()
+		public void ResettingTheAccountForgetsThePlayerAndTheReloadedMapSignsInWithTheDevicesIdAgain()
 		{
 			using (GameHost host = new GameHost())
 			{
-				OpeningScreenContext context = host.SignIn();
-				UserModel user = context.GetModel<UserModel>();
-				bool reset = false;
-				user.accountReset.Bind(delegate(bool value) { reset = value; });
+				MainContext context = host.EnterMap();
+				for (int reset = 1; reset <= 2; reset++)
+				{
+					UserModel user = context.GetModel<UserModel>();
+					bool forgotten = false;
+					user.accountReset.Bind(delegate(bool value) { forgotten = value; });
 
-				context.dispatcher.Dispatch(new MVCEvent(UserEvent.RESET_ACCOUNT));
+					context.dispatcher.Dispatch(new MVCEvent(UserEvent.RESET_ACCOUNT));
 
-				Assert.True(reset);
-				Assert.Equal(-1, user.playerId);
-				Assert.NotSame(context.GetModel<CurrencyModel>(), host.Start<OpeningScreenContext>().GetModel<CurrencyModel>());
+					Assert.True(forgotten);
+					Assert.Equal(-1, user.playerId);
+					MainContext reloaded = context;
+					new GameObject("Reset").AddComponent<Prisaro.Mediator.ResetMediator>().ReloadScene();
+					Assert.True(host.RunUntil(() => host.mainContext != reloaded && host.mainContext.GetModel<UserModel>().playerId > 0));
+					context = host.mainContext;
+					Assert.NotSame(reloaded.GetModel<CurrencyModel>(), context.GetModel<CurrencyModel>());
+					GameServer.Player player = Assert.Single(host.server.game.players);
+					Assert.Equal(MSDK.DeviceId(), context.GetModel<UserModel>().federatedId);
+					Assert.Equal(player.id, context.GetModel<UserModel>().playerId);
+				}
 			}
 		}
 

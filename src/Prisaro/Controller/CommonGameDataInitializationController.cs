@@ -42,8 +42,22 @@ namespace Prisaro.Controller
 			{
 				_userModel.federatedId = userEvent.identificationId;
 			}
+			else if (string.IsNullOrEmpty(_userModel.federatedId))
+			{
+				MSDK.Registration_Register(RegistrationEndedHandler);
+				return;
+			}
 			_parameters[FEDERATED_ID] = _userModel.federatedId;
 			_networkService.SendRequest(NetworkRouteName.GAME_FIRSTCONNECTION, _parameters, ConnectionSucceedHandler);
+		}
+
+		private void RegistrationEndedHandler(MSDK.msdk_Result result, MSDK.msdk_UserInfo userInfo)
+		{
+			if (result.status == MSDK.msdk_Status.MSDK_SUCCESS)
+			{
+				_userModel.tempDeviceFederatedId = userInfo.userId;
+				Dispatcher.Dispatch(new UserEvent(UserEvent.CONNECT, UserEvent.ID_FROM_FEDERATED_ID, userInfo.userId));
+			}
 		}
 
 		private void ConnectionSucceedHandler(JSON json)
