@@ -115,17 +115,23 @@ namespace Prisaro.Tests
 			});
 		}
 
+		// A player on a server whose tickets win 50 soft currency an hour apart.
+		private static GameServer.Player TicketPlayer(GameHost host, int silverPrice)
+		{
+			GameServer.GameData data = host.server.game.data;
+			data.scratchTicketSoftCurrencyRewards = new[] { 50 };
+			data.scratchTicketHardCurrencyRewards = new[] { 0 };
+			data.scratchTicketTimerDuration = 3600;
+			data.scratchTicketSilverPrice = silverPrice;
+			return host.CreatePlayer();
+		}
+
 		[Fact]
 		public void TheTicketsTimersEndOrAreSkippedAndTheWonRewardIsShownInTheInformativePopup()
 		{
 			using (GameHost host = new GameHost())
 			{
-				GameServer.GameData data = host.server.game.data;
-				data.scratchTicketSoftCurrencyRewards = new[] { 50 };
-				data.scratchTicketHardCurrencyRewards = new[] { 0 };
-				data.scratchTicketTimerDuration = 3600;
-				data.scratchTicketSilverPrice = 100;
-				GameServer.Player player = host.CreatePlayer();
+				GameServer.Player player = TicketPlayer(host, 100);
 				player.hardCurrency = 100;
 				MainContext context = host.EnterMap();
 				player.scratchTicketTimers[1] = GameServer.Game.now - 3598;
@@ -171,18 +177,13 @@ namespace Prisaro.Tests
 				Assert.True(buySilver.gameObject.activeSelf && buySilver.interactable);
 			}
 		}
-	
+
 		[Fact]
 		public void ASilverTicketRefusedForTooLittleSoftCurrencyLeavesTheTicketsToBuy()
 		{
 			using (GameHost host = new GameHost())
 			{
-				GameServer.GameData data = host.server.game.data;
-				data.scratchTicketSoftCurrencyRewards = new[] { 50 };
-				data.scratchTicketHardCurrencyRewards = new[] { 0 };
-				data.scratchTicketTimerDuration = 3600;
-				data.scratchTicketSilverPrice = 400;
-				GameServer.Player player = host.CreatePlayer();
+				GameServer.Player player = TicketPlayer(host, 400);
 				MainContext context = host.EnterMap();
 				StandardPopup confirmation = Put<StandardPopup>(new GameObject("Buying confirmation"), delegate(StandardPopup popup) { popup.nameId = PopUpNames.BUYING_CONFIRMATION; });
 				Put<StandardPopup>(new GameObject("Get currency"), delegate(StandardPopup popup) { popup.nameId = PopUpNames.GET_CURRENCY; });

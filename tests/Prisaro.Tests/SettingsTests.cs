@@ -65,7 +65,7 @@ namespace Prisaro.Tests
 				Assert.True(no.gameObject.activeSelf);
 			}
 		}
-	
+
 		[Fact]
 		public void ChoosingALanguageInTheOptionPopupShowsItsTextsAndKeepsTheChoice()
 		{
