@@ -195,6 +195,8 @@ namespace Prisaro.Tests
 				Assert.Equal(2, pagination.transform.GetComponentsInChildren<Image>().Length);
 
 				rows[0].claimButton.onClick.Invoke();
+				Assert.Equal("7/25", rows[0].progressText.text);
+				Assert.False(rows[0].claimButton.interactable);
 				Assert.True(host.RunUntil(() => context.GetModel<CurrencyModel>().hardCurrency == 17));
 				Assert.Equal(0, player.achievementLevels[1]);
 
@@ -352,13 +354,13 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void ASilverScratchTicketIsBoughtScratchedTileByTileAndItsRewardGiven()
+		public void ASilverScratchTicketIsBoughtScratchedTileByTileAndItsHardCurrencyRewardGiven()
 		{
 			using (GameHost host = new GameHost())
 			{
 				GameServer.GameData data = host.server.game.data;
-				data.scratchTicketSoftCurrencyRewards = new[] { 50, 0 };
-				data.scratchTicketHardCurrencyRewards = new[] { 0, 5 };
+				data.scratchTicketSoftCurrencyRewards = new[] { 0 };
+				data.scratchTicketHardCurrencyRewards = new[] { 5 };
 				data.scratchTicketSilverPrice = 100;
 				data.scratchTicketTimerDuration = 3600;
 				GameServer.Player player = host.CreatePlayer();
@@ -366,7 +368,7 @@ namespace Prisaro.Tests
 				ScratchTicketModel ticket = context.GetModel<ScratchTicketModel>();
 				context.dispatcher.Dispatch(new ScratchTicketEvent(ScratchTicketEvent.INITIALIZE));
 				Assert.True(host.RunUntil(() => ticket.silverTicketSoftCurrencyPrice == 100));
-				Assert.Equal(2, ticket.rewards.Count);
+				Assert.Equal(5, ticket.rewards[0].hardCurrency);
 
 				ScratchTicketTilesMediator tiles = Put<ScratchTicketTilesMediator>(new GameObject("Ticket tiles"), delegate(ScratchTicketTilesMediator mediator)
 				{
@@ -391,7 +393,7 @@ namespace Prisaro.Tests
 
 				context.dispatcher.Dispatch(new ScratchTicketEvent(ScratchTicketEvent.PURCHASE, false));
 				Assert.True(host.RunUntil(() => ticket.reward != null));
-				Assert.Equal(50, ticket.reward.softCurrency);
+				Assert.Equal(5, ticket.reward.hardCurrency);
 				Assert.NotEqual(-1, ticket.timers[1]);
 				tiles.InitializeTiles(false, ScratchTicketModel.REWARD_SYMBOLS_COMBINATIONS[3]);
 
@@ -403,8 +405,68 @@ namespace Prisaro.Tests
 				Assert.Equal(new[] { true, true, true }, controls);
 
 				Assert.True(host.RunUntil(() => scratched.Count == 1));
-				Assert.Equal(250, player.softCurrency);
-				Assert.Equal(250, context.GetModel<CurrencyModel>().softCurrency);
+				Assert.Equal(200, player.softCurrency);
+				Assert.Equal(17, player.hardCurrency);
+				Assert.Equal(17, context.GetModel<CurrencyModel>().hardCurrency);
+			}
+		}
+
+		private static StandardPopup Popup(Prisaro.Type.Enum.PopUpNames id)
+		{
+			return Put<StandardPopup>(new GameObject(id.ToString()), delegate(StandardPopup view) { view.nameId = id; });
+		}
+
+		[Fact]
+		public void VideosAndTheOfferwallCloseAtOnceAndTheDailyAndShopVideosGiveTheirRewardsTheShopsUpToItsDailyCount()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = host.CreatePlayer();
+				MainContext context = host.EnterMap();
+				CurrencyModel currency = context.GetModel<CurrencyModel>();
+				Popup(Prisaro.Type.Enum.PopUpNames.VIDEO_REWARDED_LOADED);
+				StandardPopup gain = Popup(Prisaro.Type.Enum.PopUpNames.VIDEO_REWARD_GAIN);
+				new GameObject("ContentText").AddComponent<Text>().transform.SetParent(gain.transform);
+				StandardPopup locked = Popup(Prisaro.Type.Enum.PopUpNames.VIDEO_REWARD_LOCKED);
+				DailyVideoRewardedButtonMediator daily = Put<DailyVideoRewardedButtonMediator>(new GameObject("Daily video"));
+				ShopVideoRewardedButtonMediator shop = Put<ShopVideoRewardedButtonMediator>(new GameObject("Shop video"), delegate(ShopVideoRewardedButtonMediator mediator)
+				{
+					OwnionLang.Type.TranslationTuple gems = Field<OwnionLang.Type.TranslationTuple>(mediator, "_gemmsGainTranlsation");
+					gems.file = "UI/VideoReward";
+					gems.key = "SHOP_VIDEO_REWARD_GEMS_GAIN";
+				});
+				Button shopButton = Field<Button>(shop, "_button");
+				EngineLoop.Frame();
+
+				daily.OnClickShowVideo();
+				Assert.True(host.RunUntil(() => player.hardCurrency == 17));
+				Assert.Equal(17, currency.hardCurrency);
+				Assert.False(Field<Button>(daily, "_button").interactable);
+				Assert.Same(gain, UIManager.PopupManager.instance.GetCurrentView());
+				gain.validationButton.onClick.Invoke();
+				for (int i = 1; i <= 3; i++)
+				{
+					shop.OnClickShowVideo();
+					Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == gain));
+					Assert.Equal("You won 2 gems!", gain.GetComponentInChildren<Text>().text);
+					Assert.False(shopButton.interactable);
+					gain.validationButton.onClick.Invoke();
+					Assert.True(shopButton.interactable);
+					Assert.Equal(17 + 2 * i, currency.hardCurrency);
+				}
+				Assert.True(host.RunUntil(() => player.hardCurrency == 23 && player.videoRewardedShown == 3));
+
+				shop.OnClickShowVideo();
+				Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == locked));
+				Assert.Equal(23, currency.hardCurrency);
+
+				StandardPopup offerwallClosed = Popup(Prisaro.Type.Enum.PopUpNames.OFFERWALL_CLOSED);
+				OfferwallButtonMediator offerwall = Put<OfferwallButtonMediator>(new GameObject("Offerwall"));
+				EngineLoop.Frame();
+				offerwall.OnClickShowVideo();
+				Assert.Same(offerwallClosed, UIManager.PopupManager.instance.GetCurrentView());
+				offerwallClosed.validationButton.onClick.Invoke();
+				Assert.True(Field<Button>(offerwall, "_button").interactable);
 			}
 		}
 
@@ -434,8 +496,21 @@ namespace Prisaro.Tests
 			}
 		}
 
+		// The cross rewards' tab as the scene holds it, with its rows.
+		private static List<CrossRewardElementView> CrossRewardRows(out CrossRewardMediator panel)
+		{
+			panel = Put<CrossRewardMediator>(new GameObject("Cross rewards"), delegate(CrossRewardMediator mediator)
+			{
+				Pagination(mediator);
+				Field<OwnionLang.Type.TranslationTuple>(mediator, "_activationCodeTranslation").key = "Code {:activationCode}";
+			});
+			List<CrossRewardElementView> rows = Rows<CrossRewardElementView>(panel, 5);
+			EngineLoop.Frame();
+			return rows;
+		}
+
 		[Fact]
-		public void OnlyTheCrossRewardsWithACodeNotYetExpiredAreListed()
+		public void OnlyTheCrossRewardsWithACodeNotYetExpiredAreListedOnEachMapOfTheRun()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -444,21 +519,24 @@ namespace Prisaro.Tests
 				GameServer.Player player = host.CreatePlayer();
 				player.crossRewards[7] = new GameServer.PlayerCrossReward() { questId = 7, code = "A1", endDate = GameServer.Game.now + 600 };
 				player.crossRewards[8] = new GameServer.PlayerCrossReward() { questId = 8, code = "B2", endDate = GameServer.Game.now - 60 };
-				LoadMapScenes(host);
+				MainContext first = LoadMapScenes(host);
 
-				CrossRewardMediator panel = Put<CrossRewardMediator>(new GameObject("Cross rewards"), delegate(CrossRewardMediator mediator)
-				{
-					Pagination(mediator);
-					Field<OwnionLang.Type.TranslationTuple>(mediator, "_activationCodeTranslation").key = "Code {:activationCode}";
-				});
-				List<CrossRewardElementView> rows = Rows<CrossRewardElementView>(panel, 5);
-				EngineLoop.Frame();
+				CrossRewardMediator panel;
+				List<CrossRewardElementView> rows = CrossRewardRows(out panel);
 
 				Assert.True(rows[0].container.activeSelf);
 				Assert.Equal("Code A1", rows[0].activationCodeText.text);
 				Assert.False(rows[1].container.activeSelf);
 				rows[0].toolTipButton.onClick.Invoke();
 				Assert.Same(rows[0].toolTipAnchor, Field<ToolTipView>(panel, "_toolTipView").anchorGo);
+
+				Put<ResetMediator>(new GameObject("Reload")).ReloadScene();
+				Assert.True(host.RunUntil(() => host.mainContext != first && host.mainContext.GetService<Prisaro.Service.NetworkService>().paused));
+				PutManagers();
+				Assert.True(host.RunUntil(() => host.mainContext.GetModel<StartingApplicationModel>().state == ModelState.READY));
+				rows = CrossRewardRows(out panel);
+				Assert.Equal("Code A1", rows[0].activationCodeText.text);
+				Assert.False(rows[1].container.activeSelf);
 			}
 		}
 
