@@ -1064,7 +1064,7 @@ namespace GameServer
 			Player player = new Player(_nextPlayerId++, Guid.NewGuid().ToString("N"), federatedId);
 			player.softCurrency = _data.startSoftCurrency;
 			player.hardCurrency = _data.startHardCurrency;
-			Horse horse = new Horse(_nextHorseId++);
+			Horse horse = NewHorse();
 			player.horses.Add(horse);
 			player.activeHorseId = horse.id;
 			for (int i = 0; i < _data.startTrainers; i++)
@@ -1073,6 +1073,19 @@ namespace GameServer
 			}
 			_players.Add(player);
 			return player;
+		}
+
+		private Horse NewHorse()
+		{
+			Horse horse = new Horse(_nextHorseId++);
+			foreach (KeyValuePair<uint, ItemData> item in _data.items)
+			{
+				if (item.Value.defaultItem && item.Value.owner == ItemOwner.HORSE)
+				{
+					horse.items.Add(item.Key);
+				}
+			}
+			return horse;
 		}
 
 		private Player FindByFederatedId(string federatedId)

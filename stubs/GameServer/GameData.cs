@@ -82,6 +82,7 @@ namespace GameServer
 				data.mainCategory = mainCategory;
 				data.softPrice = (int)item["soft_currency"];
 				data.hardPrice = (int)item["hard_currency"];
+				data.defaultItem = item["default"] != null && (bool)item["default"];
 				items[(uint)item["id"]] = data;
 			}
 			foreach (JToken pack in Shipped("JSON/Items/Packs")["packs"])

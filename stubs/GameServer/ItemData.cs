@@ -8,6 +8,7 @@ namespace GameServer
 		public int mainCategory;
 		public int softPrice;
 		public int hardPrice;
+		public bool defaultItem;
 
 		public ItemData(ItemOwner owner, int setId)
 		{

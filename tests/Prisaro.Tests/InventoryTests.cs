@@ -253,12 +253,12 @@ namespace Prisaro.Tests
 				Assert.Equal(new[] { "ITEM_4001", "ITEM_4002 equipped" }, Visible(panel));
 
 				mane.OnItemChanged();
-				Assert.Equal(new uint[] { 5002 }, inventory.GetEquippedItemIds(horseId).ToArray());
+				Assert.Equal(new uint[] { 5301, 5002 }, inventory.GetEquippedItemIds(horseId).ToArray());
 				mane.OnItemChanged();
-				Assert.Equal(new uint[] { 5001, 5101 }, inventory.GetEquippedItemIds(horseId).ToArray());
+				Assert.Equal(new uint[] { 5301, 5001, 5101 }, inventory.GetEquippedItemIds(horseId).ToArray());
 				EngineLoop.Frame();
 				mane.variantRootGO.transform.GetChild(1).GetComponent<Button>().onClick.Invoke();
-				Assert.Equal(new uint[] { 5001, 5102 }, inventory.GetEquippedItemIds(horseId).ToArray());
+				Assert.Equal(new uint[] { 5301, 5001, 5102 }, inventory.GetEquippedItemIds(horseId).ToArray());
 			}
 		}
 
@@ -304,12 +304,12 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_MAIN_STATE, InventoryUIMainState.HORSE_ITEM_TAB));
 				Assert.True(host.RunUntil(() => player.riderItems.Contains(4002)));
 				context.dispatcher.Dispatch(new InventoryEvent(InventoryEvent.EQUIP_ITEM, horseId, 5001, 5002));
-				Assert.Equal(new uint[] { 5001 }, player.horses[0].items.ToArray());
+				Assert.Equal(new uint[] { 5301, 5001 }, player.horses[0].items.ToArray());
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.PADDOCK));
 
 				Assert.True(host.RunUntil(() => player.horses[0].items.Contains(5002)));
 				Assert.Equal(new uint[] { 4002 }, player.riderItems.ToArray());
-				Assert.Equal(new uint[] { 5002 }, player.horses[0].items.ToArray());
+				Assert.Equal(new uint[] { 5301, 5002 }, player.horses[0].items.ToArray());
 			}
 		}
 

@@ -90,7 +90,6 @@ namespace Prisaro.Tests
 					fence.transform.position = player.position + player.direction * 12f;
 					fence.transform.rotation = player.rotation;
 				});
-				player.agent.actor.gameObject.AddComponent<PlayerJumpMediator>();
 				player.hasAutoJump = true;
 				List<bool> jumps = new List<bool>();
 				player.jumpSucceeded.Bind(jumps.Add);
@@ -231,7 +230,6 @@ namespace Prisaro.Tests
 					fence.type = ObstacleType.HARD;
 					fence.transform.position = new Vector3(0f, 0f, 20f);
 				});
-				player.agent.actor.gameObject.AddComponent<PlayerJumpMediator>();
 				List<bool> jumps = new List<bool>();
 				player.jumpSucceeded.Bind(jumps.Add);
 
@@ -275,25 +273,21 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void TheReinsHangFromTheRidersHandsAndTheHorsesNeckAndHeadAndFollowTheHorse()
+		public void TheReinsHangFromTheRidersHandsAndTheHorsesNeckAndHeadFollowTheHorseAndTakeTheirMaterialFromTheData()
 		{
 			using (GameHost host = new GameHost())
 			{
 				MainContext context = host.EnterMap();
 				PlayerModel player = context.GetModel<PlayerModel>();
-				GameObject horse = player.agent.actor.gameObject;
-				string[] bones = new string[] { "BipF L Hand", "BipF R Hand", "Bip_Horse Neck1", "Bip_Horse Neck2", "Bip_Horse Head" };
-				for (int i = 0; i < bones.Length; i++)
-				{
-					GameObject bone = new GameObject(bones[i]);
-					bone.transform.SetParent(horse.transform);
-					bone.transform.localPosition = new Vector3(0f, 1.5f, 0.4f * i);
-				}
-				horse.AddComponent<GPUReinsView>();
-				ReinsMediator reins = horse.AddComponent<ReinsMediator>();
-				typeof(ReinsMediator).GetField("_reinsControlPointPrefab", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(reins, new GameObject("Reins control point"));
-				EngineLoop.Frame();
+				ReinsMediator reins = player.agent.actor.gameObject.GetComponent<ReinsMediator>();
 				Assert.Equal(4, reins.LeftReinsControlPointGOs.Count);
+				InGame(context);
+				GPUReinsView view = reins.GetComponent<GPUReinsView>();
+				System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+				Material material = ((List<Material>)typeof(GPUReinsView).GetField("_reinsMaterials", flags).GetValue(view))[0];
+				Assert.Equal(new Vector2(1f, 8f), material.mainTextureScale);
+				Assert.Equal(new Vector2(0f, 0.5f), material.mainTextureOffset);
+				Assert.Equal(0.03f, (float)typeof(GPUReinsView).GetField("_width", flags).GetValue(view));
 
 				Transform head = GameObject.Find("Bip_Horse Head").transform;
 				Vector3 start = head.position;

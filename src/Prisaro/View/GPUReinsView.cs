@@ -5,7 +5,7 @@ namespace Prisaro.View
 {
 	public class GPUReinsView : MonoBehaviour
 	{
-		public Material reinsMaterial;
+		public Material reinsMaterial = new Material();
 
 		private List<Material> _reinsMaterials = new List<Material>();
 		private float _width;

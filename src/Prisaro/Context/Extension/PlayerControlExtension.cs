@@ -18,6 +18,7 @@ namespace Prisaro.Context.Extension
 {
 	public class PlayerControlExtension : AbstractContextExtension
 	{
+		private static readonly string PLAYER_PREFAB = "Prefabs/Player/Player";
 		private static readonly float ACCELERATION = 6f;
 		private static readonly float ANGULAR_SPEED = 120f;
 		private static readonly float VISION_RADIUS = 40f;
@@ -70,7 +71,7 @@ namespace Prisaro.Context.Extension
 				_playerModel.speedArray[pace.index] = pace.name == PaceNames.IDLE ? pace.speed : pace.speedMax;
 			}
 
-			GameObject horse = new GameObject("Player");
+			GameObject horse = Object.Instantiate(Resources.Load<GameObject>(PLAYER_PREFAB));
 			Actor actor = new Actor(horse, new Engine());
 			actor.engine.acceleration = ACCELERATION;
 			actor.engine.angularSpeed = ANGULAR_SPEED;
@@ -82,7 +83,7 @@ namespace Prisaro.Context.Extension
 
 			LocomotionModule locomotion = new LocomotionModule(actor);
 			locomotion.Drive(_playerModel.speedArray);
-			AnimationModule animation = new AnimationModule(horse.AddComponent<Animator>());
+			AnimationModule animation = new AnimationModule(horse.GetComponent<Animator>());
 			animation.AddTrigger(PlayerModel.ANIMATION_PARAMETERS[PlayerModel.AnimationTriggerEnum.JUMP_LOW], JUMP_LENGTH, delegate { return JumpState(0); });
 			animation.AddTrigger(PlayerModel.ANIMATION_PARAMETERS[PlayerModel.AnimationTriggerEnum.JUMP_MEDIUM], JUMP_LENGTH, delegate { return JumpState(1); });
 			animation.AddTrigger(PlayerModel.ANIMATION_PARAMETERS[PlayerModel.AnimationTriggerEnum.JUMP_HIGH], JUMP_LENGTH, delegate { return JumpState(2); });

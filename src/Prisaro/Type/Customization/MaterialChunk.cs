@@ -4,9 +4,16 @@ namespace Prisaro.Type.Customization
 {
 	public class MaterialChunk
 	{
-		private Vector2 _tiling = Vector2.one;
-		private Vector2 _offset = Vector2.zero;
+		private Vector2 _tiling;
+		private Vector2 _offset;
 		private float _width;
+
+		public MaterialChunk(Vector2 tiling, Vector2 offset, float width)
+		{
+			_tiling = tiling;
+			_offset = offset;
+			_width = width;
+		}
 
 		public Vector2 tiling
 		{
