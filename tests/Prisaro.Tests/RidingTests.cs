@@ -65,8 +65,9 @@ namespace Prisaro.Tests
 				PlayerModel player = context.GetModel<PlayerModel>();
 				InGame(context);
 				SpeedButtonsMediator speedButtons = SpeedButtons();
-				context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.UPDATE_STATS, true));
 				float fullStamina = player.stamina;
+				Assert.Equal(player.maxStamina, fullStamina);
+				Assert.True(fullStamina > 0f);
 
 				speedButtons.OnPressSpeedUp();
 				speedButtons.OnReleaseSpeedUp();
@@ -220,7 +221,6 @@ namespace Prisaro.Tests
 				MainContext context = host.EnterMap();
 				PlayerModel player = context.GetModel<PlayerModel>();
 				InGame(context);
-				context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.UPDATE_STATS, true));
 				for (int i = 0; i < 3; i++)
 				{
 					context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.ACCELERATE, true));

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Json.Parser;
 using Ownion.Controller;
 using Ownion.Event;
+using Prisaro.Event;
 using Prisaro.Model;
 using Prisaro.Parser;
 using Prisaro.Type;
@@ -48,6 +49,7 @@ namespace Prisaro.Controller
 			if (ModelExists<PlayerModel>())
 			{
 				GetModel<PlayerModel>().currentHorse = _horsesModel.GetCurrentHorse();
+				Dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.UPDATE_STATS, true));
 			}
 		}
 	}

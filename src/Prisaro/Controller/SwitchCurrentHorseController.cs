@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Ownion.Controller;
 using Ownion.Event;
+using Prisaro.Event;
 using Prisaro.Model;
 using Prisaro.Service;
 using Prisaro.Type;
@@ -27,6 +28,8 @@ namespace Prisaro.Controller
 		{
 			_horsesModel.currentHorseId = GetEvent<MVCEvent<uint>>().content;
 			_userModel.activeHorseId = (int)_horsesModel.currentHorseId;
+			GetModel<PlayerModel>().currentHorse = _horsesModel.GetCurrentHorse();
+			Dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.UPDATE_STATS, true));
 			_parameters[ACTIVE_HORSE_ID] = _horsesModel.currentHorseId.ToString();
 			_networkService.SendRequest(NetworkRouteName.PLAYER_UPDATE, new object[] { _userModel.playerId }, _parameters);
 		}
