@@ -61,6 +61,7 @@ namespace GameServer
 				case "PLAYER_COMPETITION_START": return PlayerCompetitionStart(call);
 				case "PLAYER_COMPETITION_TIMER_SKIP": return PlayerCompetitionTimerSkip(call);
 				case "PLAYER_ITEM_INDEX": return PlayerItemIndex(call);
+				case "PLAYER_ITEM_CONSUME": return PlayerItemConsume(call);
 				case "PLAYER_COMPLETESETS": return PlayerCompleteSets(call);
 				case "PLAYER_CUSTOMIZATION_UPDATE": return PlayerCustomizationUpdate(call);
 				case "PLAYER_ACTIVITYVISIBILITY_STORE": return PlayerActivityVisibilityStore(call);
@@ -317,6 +318,19 @@ namespace GameServer
 				new JProperty("player_items", items),
 				new JProperty("rider", new JObject(new JProperty("items", new JArray(player.riderItems.ToArray())))),
 				new JProperty("horses", horses));
+		}
+
+		private JObject PlayerItemConsume(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			uint itemId = ParameterUInt(call, 1);
+			int owned;
+			if (!player.items.TryGetValue(itemId, out owned) || owned < 1)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "item " + itemId + " not owned");
+			}
+			player.items[itemId] = owned - 1;
+			return new JObject(new JProperty("quantity", owned - 1));
 		}
 
 		private JObject PlayerAchievementClaim(Call call)

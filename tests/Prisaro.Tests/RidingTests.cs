@@ -176,12 +176,19 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void PowerUpsAreSwitchedActivatedDeactivatedAndRestoredWhileTheirButtonShowsOutsideChallenges()
+		public void ThePowerUpsOwnedAreEquippedAtTheStartTheirButtonBoostsAndSpendsThemOnTheServerAndABoughtOneIsEquipped()
 		{
 			using (GameHost host = new GameHost())
 			{
+				GameServer.Player server = host.CreatePlayer();
+				server.items[PowerUpModel.BOOSTER_ID] = 1;
+				server.items[PowerUpModel.JUMPER_ID] = 1;
+				host.server.game.data.shopItems[PowerUpModel.BOOSTER_ID] = new GameServer.ShopItem(PowerUpModel.BOOSTER_ID, 0, null, false);
 				MainContext context = host.EnterMap();
 				PowerUpModel powerUps = context.GetModel<PowerUpModel>();
+				PlayerModel player = context.GetModel<PlayerModel>();
+				Assert.Equal(PowerUpModel.POWER_UP_TYPE.BOOSTER, powerUps.powerUpOne);
+				Assert.Equal(PowerUpModel.POWER_UP_TYPE.JUMPER, powerUps.powerUpTwo);
 				InGame(context);
 				SpeedButtonsMediator speedButtons = SpeedButtons();
 				SwitchPowerUpButtonMediator switchButton = Put<SwitchPowerUpButtonMediator>("Switch power-ups", delegate(SwitchPowerUpButtonMediator mediator)
@@ -194,11 +201,22 @@ namespace Prisaro.Tests
 				InGame(context);
 				Assert.True(switchButton.image.enabled && switchButton.button.enabled);
 
-				context.dispatcher.Dispatch(new PowerUpEvent(PowerUpEvent.CHANGE_POWER_UPS, new List<PowerUpModel.POWER_UP_TYPE> { PowerUpModel.POWER_UP_TYPE.BOOSTER, PowerUpModel.POWER_UP_TYPE.JUMPER }));
-				Assert.Equal(PowerUpModel.POWER_UP_TYPE.JUMPER, powerUps.powerUpTwo);
-				context.dispatcher.Dispatch(new MVCEvent<PowerUpModel.POWER_UP_TYPE>(PowerUpEvent.ACTIVATE_POWER_UP, PowerUpModel.POWER_UP_TYPE.BOOSTER));
+				speedButtons.OnPressSpeedUp();
+				speedButtons.OnReleaseSpeedUp();
+				float walk = player.speedArray[player.speedIndex];
+				switchButton.button.onClick.Invoke();
 				Assert.False(speedButtons.buttonSpeedUpButton.interactable);
-				Assert.True(host.RunUntil(() => speedButtons.buttonSpeedUpButton.interactable));
+				Assert.True(host.RunUntil(() => player.currentSpeed > walk * 1.1f));
+				Assert.Equal(PowerUpModel.POWER_UP_TYPE.JUMPER, powerUps.powerUpOne);
+				Assert.True(host.RunUntil(() => speedButtons.buttonSpeedUpButton.interactable && player.currentSpeed == walk));
+				switchButton.button.onClick.Invoke();
+				Assert.Equal(PowerUpModel.POWER_UP_TYPE.NONE, powerUps.powerUpOne);
+				Assert.True(host.RunUntil(() => server.items[PowerUpModel.BOOSTER_ID] == 0 && server.items[PowerUpModel.JUMPER_ID] == 0));
+				switchButton.button.onClick.Invoke();
+				Assert.True(speedButtons.buttonSpeedUpButton.interactable);
+
+				context.dispatcher.Dispatch(new PlayerItemEvent(StoreEvent.BUY_ITEM, new List<uint> { PowerUpModel.BOOSTER_ID }, SourceType.SHOP, new List<bool> { false }, 0, false));
+				Assert.True(host.RunUntil(() => powerUps.powerUpOne == PowerUpModel.POWER_UP_TYPE.BOOSTER));
 
 				context.dispatcher.Dispatch(new PowerUpEvent(PowerUpEvent.CHANGE_POWER_UPS_FOR_ACTIVITY, new List<PowerUpModel.POWER_UP_TYPE> { PowerUpModel.POWER_UP_TYPE.STAMINER }));
 				context.dispatcher.Dispatch(new MVCEvent<PowerUpModel.POWER_UP_TYPE>(PowerUpEvent.ACTIVATE_POWER_UP, PowerUpModel.POWER_UP_TYPE.STAMINER));

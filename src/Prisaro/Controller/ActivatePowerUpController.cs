@@ -3,6 +3,8 @@ using Ownion.Event;
 using Ownion.Type;
 using Prisaro.Event;
 using Prisaro.Model;
+using Prisaro.Service;
+using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
@@ -10,11 +12,17 @@ namespace Prisaro.Controller
 	{
 		private PowerUpModel _powerUpModel;
 		private InventoryModel _inventoryModel;
+		private PlayerModel _playerModel;
+		private UserModel _userModel;
+		private NetworkService _networkService;
 
 		public override void CreationComplete()
 		{
 			_powerUpModel = GetModel<PowerUpModel>();
 			_inventoryModel = GetModel<InventoryModel>();
+			_playerModel = GetModel<PlayerModel>();
+			_userModel = GetModel<UserModel>();
+			_networkService = GetService<NetworkService>();
 		}
 
 		public override void Execute()
@@ -25,6 +33,7 @@ namespace Prisaro.Controller
 			if (_inventoryModel.GetItemQuantity(itemId) > 0)
 			{
 				_inventoryModel.RemovePlayerItem(itemId);
+				_networkService.SendRequest(NetworkRouteName.PLAYER_ITEM_CONSUME, new object[] { _userModel.playerId, itemId });
 			}
 
 			if (_powerUpModel.isInActivity)
@@ -35,9 +44,15 @@ namespace Prisaro.Controller
 					_powerUpModel.activityPowerUpQuantities[slot]--;
 				}
 			}
+			else
+			{
+				Dispatcher.Dispatch(new PowerUpEvent(PowerUpEvent.CHANGE_POWER_UPS, null));
+			}
 
 			if (powerUp == PowerUpModel.POWER_UP_TYPE.BOOSTER)
 			{
+				_playerModel.isInBoosterMode = true;
+				_playerModel.targetSpeed = _playerModel.speedArray[_playerModel.speedIndex] * PowerUpModel.BOOSTER_POWER;
 				Timer boosterTimer = new Timer(PowerUpModel.BOOSTER_DURATION, false);
 				boosterTimer.stopped.Bind(BoosterEndedHandler);
 				boosterTimer.Start();

@@ -7,15 +7,22 @@ namespace Prisaro.Controller
 	public class DeactivatePowerUpController : AbstractController
 	{
 		private PowerUpModel _powerUpModel;
+		private PlayerModel _playerModel;
 
 		public override void CreationComplete()
 		{
 			_powerUpModel = GetModel<PowerUpModel>();
+			_playerModel = GetModel<PlayerModel>();
 		}
 
 		public override void Execute()
 		{
 			PowerUpModel.POWER_UP_TYPE powerUp = GetEvent<MVCEvent<PowerUpModel.POWER_UP_TYPE>>().content;
+			if (powerUp == PowerUpModel.POWER_UP_TYPE.BOOSTER)
+			{
+				_playerModel.isInBoosterMode = false;
+				_playerModel.targetSpeed = _playerModel.speedArray[_playerModel.speedIndex];
+			}
 			if (!_powerUpModel.isInActivity)
 			{
 				return;

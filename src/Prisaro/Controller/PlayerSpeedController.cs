@@ -27,7 +27,7 @@ namespace Prisaro.Controller
 			{
 				playerModel.speedIndex--;
 			}
-			playerModel.targetSpeed = playerModel.speedArray[playerModel.speedIndex];
+			playerModel.targetSpeed = playerModel.speedArray[playerModel.speedIndex] * (playerModel.isInBoosterMode ? PowerUpModel.BOOSTER_POWER : 1f);
 			playerModel.speedManuallyChanged.Execute(playerModel.targetSpeed);
 		}
 	}

@@ -113,6 +113,7 @@ namespace Prisaro.Controller {
 			_inventoryModel.InitializeHorsesItems(horsesItems);
 			
 			_inventoryModel.state = ModelState.AVAILABLE;
+			Dispatcher.Dispatch(new PowerUpEvent(PowerUpEvent.INITIALIZE, null));
 		}
 
 		private void OnPlayerCompleteSetRequestSucceed(JSON resultJSON) {

@@ -77,6 +77,7 @@ namespace Prisaro.Controller
 
 				_inventoryModel.AddPlayerItem(_evt.items[i], SourceType.SHOP, 1);
 			}
+			Dispatcher.Dispatch(new PowerUpEvent(PowerUpEvent.CHANGE_POWER_UPS, null));
 
 			// When last pack is bought enable inventory
 			if(_inventoryModel.countOfPackWaitingToBeConsumed == 0) {

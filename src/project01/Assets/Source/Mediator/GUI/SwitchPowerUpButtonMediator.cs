@@ -1,3 +1,5 @@
+using Ownion.Event;
+using Prisaro.Event;
 using Prisaro.Model;
 using Prisaro.View;
 using Ownion.Mediator;
@@ -15,6 +17,7 @@ namespace Prisaro.Mediator {
 
 		private ApplicationModel _applicationModel = null;
 		private NavigationModel _navigationModel = null;
+		private PowerUpModel _powerUpModel = null;
 		
 		private Objective _currentObjective = null;
 
@@ -22,6 +25,8 @@ namespace Prisaro.Mediator {
 
 		public override void Initialize () {
 			_applicationModel = GetModel<ApplicationModel>();
+			_powerUpModel = GetModel<PowerUpModel>();
+			button.onClick.AddListener(ClickHandler);
 
 			if (ModelExists<NavigationModel>() == true)
 			{
@@ -36,6 +41,14 @@ namespace Prisaro.Mediator {
 			}
 			
 		   	_applicationModel.applicationStateChanged.Bind(ApplicationStateChangedHandler);
+		}
+
+		private void ClickHandler()
+		{
+			if (_powerUpModel.powerUpOne != PowerUpModel.POWER_UP_TYPE.NONE)
+			{
+				Dispatcher.Dispatch(new MVCEvent<PowerUpModel.POWER_UP_TYPE>(PowerUpEvent.ACTIVATE_POWER_UP, _powerUpModel.powerUpOne));
+			}
 		}
 
 		private void ObjectiveChangedHandler(Objective objective)
