@@ -1273,7 +1273,18 @@ namespace GameServer
 			}
 			player.softCurrency += pack.softCurrency;
 			player.hardCurrency += pack.hardCurrency;
-			return Currencies(player);
+			JArray horses = new JArray();
+			if (pack.horseId != 0)
+			{
+				Horse horse = NewHorse();
+				player.horses.Add(horse);
+				JObject json = HorseJson(horse);
+				json["items"] = new JArray(horse.items.ToArray());
+				horses.Add(json);
+			}
+			JObject answer = Currencies(player);
+			answer["horses"] = horses;
+			return answer;
 		}
 
 		private static JObject Currencies(Player player)

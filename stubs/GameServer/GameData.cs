@@ -94,6 +94,10 @@ namespace GameServer
 				}
 				data.softCurrency = (int)pack["soft_currency"];
 				data.hardCurrency = (int)pack["hard_currency"];
+				if (pack["horse_id"] != null)
+				{
+					data.horseId = (uint)pack["horse_id"];
+				}
 				itemPacks[(uint)pack["id"]] = data;
 			}
 			foreach (JToken pack in Shipped("JSON/Items/TimedPacks")["timedPacks"])

@@ -8,5 +8,6 @@ namespace GameServer
 		public Dictionary<uint, int> items = new Dictionary<uint, int>();
 		public int softCurrency;
 		public int hardCurrency;
+		public uint horseId;
 	}
 }

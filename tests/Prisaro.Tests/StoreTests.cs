@@ -341,6 +341,50 @@ namespace Prisaro.Tests
 			}
 		}
 
+		[Fact]
+		public void AHorseBoughtInTheStoreIsAddedNamedAndRiddenWithItsStatsButNoneBeyondTheMostHorses()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.server.game.data.shopItems[6001] = new GameServer.ShopItem(6001, 0, null, false);
+				GameServer.Player player = host.CreatePlayer();
+				player.horses[0].skillpoints = new int[] { 500, 500, 500 };
+				for (uint id = 100; id < HorsesModel.MAX_HORSE_COUNT + 98; id++)
+				{
+					GameServer.Horse stabled = new GameServer.Horse(id);
+					stabled.inPaddock = false;
+					player.horses.Add(stabled);
+				}
+				MainContext context = host.EnterMap();
+				PlayerModel rider = context.GetModel<PlayerModel>();
+				HorsesModel horses = context.GetModel<HorsesModel>();
+				Assert.True(rider.maxStamina > 0f);
+				Assert.Equal(rider.maxStamina, rider.stamina);
+				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION);
+				StandardPopup informative = Popup<StandardPopup>(PopUpNames.INFORMATIVE);
+				ChangeHorseNamePopupView naming = Popup<ChangeHorseNamePopupView>(PopUpNames.CHANGE_HORSE_NAME);
+				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_MAIN_STATE, InventoryUIMainState.HORSE_TAB));
+
+				Buy(host, panel, 0, confirmation);
+				Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == naming));
+				Assert.Equal(HorsesModel.MAX_HORSE_COUNT, horses.GetHorsesCount());
+				Assert.Equal(50, player.softCurrency);
+				GameServer.Horse bought = player.horses[HorsesModel.MAX_HORSE_COUNT - 1];
+				naming.nameInputField.text = "Comet";
+				Click(naming.rideButton);
+				Assert.Same(horses.GetHorseById(bought.id), rider.currentHorse);
+				Assert.Equal(0f, rider.maxStamina);
+				Assert.True(host.RunUntil(() => player.activeHorseId == bought.id && bought.name == "Comet"));
+
+				Click(((StoreItemUI)Visible(panel)[0]).buyButton);
+				Assert.Same(informative, UIManager.PopupManager.instance.GetCurrentView());
+				AnsweredAll(host, context);
+				Assert.Equal(HorsesModel.MAX_HORSE_COUNT, player.horses.Count);
+				Assert.Equal(50, player.softCurrency);
+			}
+		}
+
 		// The requests are answered in turn: once one sent now is answered, those sent before are.
 		private static void AnsweredAll(GameHost host, MainContext context)
 		{

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Json.Parser;
 using Ownion.Controller;
+using Ownion.Event;
 using Prisaro.Event;
 using Prisaro.Model;
 using Prisaro.Service;
@@ -12,6 +13,7 @@ namespace Prisaro.Controller
 	public class ConsumeItemPackController : AbstractController
 	{
 		public static readonly string ITEM_PACK_ID = "item_pack_id";
+		private static readonly string HORSES = "horses";
 
 		private NetworkService _networkService;
 		private CurrencyModel _currencyModel;
@@ -50,6 +52,11 @@ namespace Prisaro.Controller
 			for (int i = 0; i < itemPack.itemIds.Count; i++)
 			{
 				_inventoryModel.AddPlayerItem(itemPack.itemIds[i].v0, packEvent.sourceType, itemPack.itemIds[i].v1);
+			}
+			JSON[] horses = json.ToArray<JSON>(HORSES);
+			if (horses.Length > 0)
+			{
+				Dispatcher.Dispatch(new MVCEvent<JSON[]>(HorseEvent.ADD_HORSES, horses));
 			}
 
 			if (_inventoryModel.countOfPackWaitingToBeConsumed > 0)
