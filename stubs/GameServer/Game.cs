@@ -61,6 +61,7 @@ namespace GameServer
 				case "PLAYER_COMPETITION_START": return PlayerCompetitionStart(call);
 				case "PLAYER_COMPETITION_TIMER_SKIP": return PlayerCompetitionTimerSkip(call);
 				case "PLAYER_ITEM_INDEX": return PlayerItemIndex(call);
+				case "PLAYER_ITEM_CONSUME": return PlayerItemConsume(call);
 				case "PLAYER_COMPLETESETS": return PlayerCompleteSets(call);
 				case "PLAYER_CUSTOMIZATION_UPDATE": return PlayerCustomizationUpdate(call);
 				case "PLAYER_ACTIVITYVISIBILITY_STORE": return PlayerActivityVisibilityStore(call);
@@ -317,6 +318,19 @@ namespace GameServer
 				new JProperty("player_items", items),
 				new JProperty("rider", new JObject(new JProperty("items", new JArray(player.riderItems.ToArray())))),
 				new JProperty("horses", horses));
+		}
+
+		private JObject PlayerItemConsume(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			uint itemId = ParameterUInt(call, 1);
+			int owned;
+			if (!player.items.TryGetValue(itemId, out owned) || owned < 1)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "item " + itemId + " not owned");
+			}
+			player.items[itemId] = owned - 1;
+			return new JObject(new JProperty("quantity", owned - 1));
 		}
 
 		private JObject PlayerAchievementClaim(Call call)
@@ -1064,7 +1078,7 @@ namespace GameServer
 			Player player = new Player(_nextPlayerId++, Guid.NewGuid().ToString("N"), federatedId);
 			player.softCurrency = _data.startSoftCurrency;
 			player.hardCurrency = _data.startHardCurrency;
-			Horse horse = new Horse(_nextHorseId++);
+			Horse horse = NewHorse();
 			player.horses.Add(horse);
 			player.activeHorseId = horse.id;
 			for (int i = 0; i < _data.startTrainers; i++)
@@ -1073,6 +1087,19 @@ namespace GameServer
 			}
 			_players.Add(player);
 			return player;
+		}
+
+		private Horse NewHorse()
+		{
+			Horse horse = new Horse(_nextHorseId++);
+			foreach (KeyValuePair<uint, ItemData> item in _data.items)
+			{
+				if (item.Value.defaultItem && item.Value.owner == ItemOwner.HORSE)
+				{
+					horse.items.Add(item.Key);
+				}
+			}
+			return horse;
 		}
 
 		private Player FindByFederatedId(string federatedId)
@@ -1246,7 +1273,18 @@ namespace GameServer
 			}
 			player.softCurrency += pack.softCurrency;
 			player.hardCurrency += pack.hardCurrency;
-			return Currencies(player);
+			JArray horses = new JArray();
+			if (pack.horseId != 0)
+			{
+				Horse horse = NewHorse();
+				player.horses.Add(horse);
+				JObject json = HorseJson(horse);
+				json["items"] = new JArray(horse.items.ToArray());
+				horses.Add(json);
+			}
+			JObject answer = Currencies(player);
+			answer["horses"] = horses;
+			return answer;
 		}
 
 		private static JObject Currencies(Player player)

@@ -82,6 +82,7 @@ namespace GameServer
 				data.mainCategory = mainCategory;
 				data.softPrice = (int)item["soft_currency"];
 				data.hardPrice = (int)item["hard_currency"];
+				data.defaultItem = item["default"] != null && (bool)item["default"];
 				items[(uint)item["id"]] = data;
 			}
 			foreach (JToken pack in Shipped("JSON/Items/Packs")["packs"])
@@ -93,6 +94,10 @@ namespace GameServer
 				}
 				data.softCurrency = (int)pack["soft_currency"];
 				data.hardCurrency = (int)pack["hard_currency"];
+				if (pack["horse_id"] != null)
+				{
+					data.horseId = (uint)pack["horse_id"];
+				}
 				itemPacks[(uint)pack["id"]] = data;
 			}
 			foreach (JToken pack in Shipped("JSON/Items/TimedPacks")["timedPacks"])
