@@ -263,6 +263,30 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
+		public void TheRidersItemButtonCyclesTheRidersItemsOfItsSubCategory()
+		{
+			using (GameHost host = new GameHost())
+			{
+				WearingHats(host);
+				MainContext context = host.EnterMap();
+				InventoryModel inventory = context.GetModel<InventoryModel>();
+				ChangeRiderItemUIMediator hat = Mediator<ChangeRiderItemUIMediator>(null, typeof(Button));
+				hat.subCategory = ItemSubCategoryType.HAT;
+				Button button = hat.GetComponent<Button>();
+				button.onClick.AddListener(hat.OnItemChanged);
+				hat.gameObject.SetActive(true);
+				EngineLoop.Frame();
+				Assert.True(button.interactable);
+
+				button.onClick.Invoke();
+				Assert.Equal(new uint[] { 4002 }, inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).ToArray());
+				Assert.True(host.RunUntil(() => button.interactable));
+				button.onClick.Invoke();
+				Assert.Equal(new uint[] { 4001 }, inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).ToArray());
+			}
+		}
+
+		[Fact]
 		public void TheCurrentHorseChangedIsCustomizedWithItsItems()
 		{
 			using (GameHost host = new GameHost())

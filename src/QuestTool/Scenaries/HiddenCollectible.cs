@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace QuestTool.Scenaries
 {
-	public class HiddenCollectible
+	public class HiddenCollectible : IScenary
 	{
 		public int groupId;
 		public string marker;
@@ -14,6 +14,26 @@ namespace QuestTool.Scenaries
 		public List<int> uid = new List<int>();
 		public List<int> lastCollect = new List<int>();
 		public int numCollected;
+
+		public int NumGrabLeft()
+		{
+			return positions.Count - numCollected;
+		}
+
+		public void GrabOne()
+		{
+			numCollected++;
+		}
+
+		public Vector3 ComputeCenter()
+		{
+			Vector3 center = Vector3.zero;
+			for (int i = 0; i < positions.Count; i++)
+			{
+				center += positions[i];
+			}
+			return positions.Count > 0 ? center / positions.Count : center;
+		}
 
 		public int GetLastCollected()
 		{

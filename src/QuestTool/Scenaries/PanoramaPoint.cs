@@ -12,5 +12,6 @@ namespace QuestTool.Scenaries
 		public string marker;
 		public bool enabled = true;
 		public int cutSceneId = -1;
+		public int stampMask;
 	}
 }

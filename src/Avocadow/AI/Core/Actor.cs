@@ -38,6 +38,11 @@ namespace Avocadow.AI.Core
 			get { return _gameObject; }
 		}
 
+		public Transform transform
+		{
+			get { return _gameObject.transform; }
+		}
+
 		public Engine engine
 		{
 			get { return _engine; }

@@ -9,6 +9,7 @@ namespace Avocadow.AI.Core
 		Vector3 direction { get; }
 		Quaternion orientation { get; set; }
 		GameObject gameObject { get; }
+		Transform transform { get; }
 		Signal<IActor> completeLookAt { get; }
 	}
 }

@@ -476,7 +476,7 @@ namespace Prisaro.Mediator
             else
             {
                 if (_currentMainQuestModel.mainQuestActive != null && _currentMainQuestModel.mainQuestActive.mapId == currentMap.Content.id
-                    && _currentMainQuestModel.mainQuestActive.state == Enum.QuestState.BEGIN
+                    && _currentMainQuestModel.mainQuestActive.state == QuestTool.Enum.QuestState.WAITING
                     && _currentMainQuestModel.mainQuestActive.marker != string.Empty)
                 {
                     GameObject obj = _assetPool.LoadGameObject(_currentMainQuestModel.mainQuestActive.marker);

@@ -9,9 +9,10 @@ using Prisaro.Model.Customization;
 using Prisaro.Type;
 using Prisaro.Type.Customization;
 using Prisaro.Type.Enum;
-using Prisaro.Dialog;
 using Valmetec.Event;
 using Valmetec.Mediator;
+using Ownion.Mediator;
+using Ownion.Event;
 
 namespace Prisaro.Mediator {
     [AddComponentMenu("Scripts/Prisaro/Mediator/UI/ChangeRiderItemUIMediator")]
