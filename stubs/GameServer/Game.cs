@@ -96,6 +96,7 @@ namespace GameServer
 				case "DEBUG_LOG": return DebugLog(call);
 				case "PLAYER_PUZZLEPIECE_COLLECT": return PlayerPuzzlePieceCollect(call);
 				case "PLAYER_PUZZLETREASURE_COLLECT": return PlayerPuzzleTreasureCollect(call);
+				case "PLAYER_MAP": return PlayerMap(call);
 				case "SCRATCHTICKET_INDEX": return ScratchTicketIndex(call);
 				case "SCRATCHTICKET_PURCHASE": return ScratchTicketPurchase(call);
 				case "SCRATCHTICKET_SCRATCHED": return ScratchTicketScratched(call);
@@ -1396,6 +1397,19 @@ namespace GameServer
 			JObject answer = Currencies(player);
 			answer.Add("puzzle_treasure_collected", 1);
 			return answer;
+		}
+
+		#endregion
+
+		#region hidden collectibles and maps
+
+		private JObject PlayerMap(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			int map = (int)ParameterUInt(call, 1);
+			List<int> activities;
+			player.visibleActivities.TryGetValue(map, out activities);
+			return new JObject(new JProperty("map", map), new JProperty("activities", new JArray(activities == null ? new int[0] : activities.ToArray())));
 		}
 
 		#endregion

@@ -28,12 +28,12 @@ namespace Prisaro.Tests
 		private const BindingFlags FIELDS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
 		// A view as the scene holds it: the mediator on an object, each of its unset scene references an object of its own.
-		private static T Put<T>(GameObject view) where T : Component, new()
+		internal static T Put<T>(GameObject view) where T : Component, new()
 		{
 			return Put<T>(view, null);
 		}
 
-		private static T Put<T>(GameObject view, Action<T> setup) where T : Component, new()
+		internal static T Put<T>(GameObject view, Action<T> setup) where T : Component, new()
 		{
 			view.SetActive(false);
 			T mediator = view.AddComponent<T>();
@@ -113,7 +113,7 @@ namespace Prisaro.Tests
 			return (T)target.GetType().GetField(name, FIELDS).GetValue(target);
 		}
 
-		private static void ChangeState(MainContext context, ApplicationState state)
+		internal static void ChangeState(MainContext context, ApplicationState state)
 		{
 			context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, state));
 			EngineLoop.Frame();
@@ -583,7 +583,7 @@ namespace Prisaro.Tests
 				player.hiddenCollectibles[104] = now - 30;
 				player.hiddenCollectibles[102] = now - 2 * 86400;
 				MainContext context = host.EnterMap();
-				context.GetModel<MapModel>().previewSceneId = (int)MapEnum.COAST;
+				context.dispatcher.Dispatch(new MVCEvent<int>(MapEvent.UPDATE_MAP_PREVIEW, (int)MapEnum.COAST));
 
 				HiddenCollectibleInfoMediator info = Put<HiddenCollectibleInfoMediator>(new GameObject("Hidden collectibles"));
 				EngineLoop.Frame();

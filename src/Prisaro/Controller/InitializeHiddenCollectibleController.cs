@@ -4,61 +4,63 @@ using Json.Parser;
 using Ownion.Controller;
 using Prisaro.Event;
 using Prisaro.Model;
+using Prisaro.Service;
+using QuestTool.Parser;
 using QuestTool.Scenaries;
-using UnityEngine;
 
 namespace Prisaro.Controller
 {
 	public class InitializeHiddenCollectibleController : AbstractController
 	{
-		private static readonly string HIDDEN_COLLECTIBLES_JSON = "JSON/Quests/HiddenCollectibles";
+		private static readonly string LOOT_TABLES_JSON = "JSON/LootTables";
 
 		private HiddenCollectibleModel _hiddenCollectibleModel;
+		private LoadAssetService _loadAssetService;
 
 		public override void CreationComplete()
 		{
 			_hiddenCollectibleModel = GetModel<HiddenCollectibleModel>();
+			_loadAssetService = GetService<LoadAssetService>();
 		}
 
 		public override void Execute()
 		{
-			InitHiddenCollectibleEvent initEvent = GetEvent<InitHiddenCollectibleEvent>();
-			Dictionary<int, int> collectTimes = new Dictionary<int, int>();
-			foreach (JSON timer in initEvent.hiddenCollectibleTimers)
+			int map = (int)GetEvent<QuestEvent>().map;
+			JSON json = _loadAssetService.LoadScenaries(map);
+			List<HiddenCollectible> hiddenCollectibles = ScenariesParser.ParseHiddenCollectibles(json);
+			foreach (HiddenCollectible hiddenCollectible in hiddenCollectibles)
 			{
-				collectTimes[timer.ToInt("hidden_collectible_id")] = timer.ToInt("collected_at");
-			}
-
-			JSON json = new JSON() { serialized = Resources.Load<TextAsset>(HIDDEN_COLLECTIBLES_JSON).text };
-			foreach (JSON map in json.ToArray<JSON>("maps"))
-			{
-				List<HiddenCollectible> hiddenCollectibles = new List<HiddenCollectible>();
-				foreach (JSON serialized in map.ToArray<JSON>("collectibles"))
+				for (int i = 0; i < hiddenCollectible.uid.Count; i++)
 				{
-					float[] positions = serialized.ToArray<float>("position");
-					int[] uid = serialized.ToArray<int>("uid");
-					HiddenCollectible hiddenCollectible = new HiddenCollectible();
-					for (int i = 0; i < uid.Length; i++)
+					int collectedAt;
+					if (_hiddenCollectibleModel.collectTimes.TryGetValue(hiddenCollectible.uid[i], out collectedAt))
 					{
-						hiddenCollectible.positions.Add(new Vector3(positions[i * 3], positions[i * 3 + 1], positions[i * 3 + 2]));
-						hiddenCollectible.uid.Add(uid[i]);
-						int collectedAt;
-						collectTimes.TryGetValue(uid[i], out collectedAt);
-						hiddenCollectible.lastCollect.Add(collectedAt);
-						if (collectedAt >= initEvent.hiddenCollectibleResetTimestamp)
+						hiddenCollectible.lastCollect[i] = collectedAt;
+						if (collectedAt >= _hiddenCollectibleModel.hiddenCollectibleResetTimeStamp)
 						{
-							hiddenCollectible.numCollected++;
+							hiddenCollectible.GrabOne();
 						}
 					}
-					hiddenCollectibles.Add(hiddenCollectible);
 				}
-				JSON serializedReward = map.ToJSON("reward");
-				LootReward reward = new LootReward();
-				reward.softCurrency = serializedReward.ToInt("soft_currency");
-				reward.hardCurrency = serializedReward.ToInt("hard_currency");
-				_hiddenCollectibleModel.SetHiddenCollectibles(map.ToInt("map"), hiddenCollectibles, reward);
 			}
-			_hiddenCollectibleModel.hiddenCollectibleResetTimeStamp = initEvent.hiddenCollectibleResetTimestamp;
+			_hiddenCollectibleModel.SetHiddenCollectibles(map, hiddenCollectibles, LootTable(ScenariesParser.ParseHiddenCollectibleCollectAllLootTableId(json)));
+		}
+
+		private LootReward LootTable(int lootTableId)
+		{
+			LootReward reward = new LootReward();
+			JSON json = new JSON();
+			json.serialized = _loadAssetService.LoadGameInfoTextAsset(LOOT_TABLES_JSON).text;
+			foreach (JSON lootTable in json.ToArray<JSON>("lootTables"))
+			{
+				if (lootTable.ToInt("id") == lootTableId)
+				{
+					reward.softCurrency = lootTable.ToInt("soft_currency");
+					reward.hardCurrency = lootTable.ToInt("hard_currency");
+				}
+			}
+			_loadAssetService.DoneWith(LOOT_TABLES_JSON);
+			return reward;
 		}
 	}
 }

@@ -36,6 +36,7 @@ namespace Prisaro.Controller
 				mapGraph.AddNode(new GraphNode<WorldMap>(map));
 			}
 			GetModel<MapModel>().mapGraph = mapGraph;
+			GetModel<MapModel>().terrain = Terrain.activeTerrain;
 		}
 
 		private static Vector3 ToVector(float[] values)

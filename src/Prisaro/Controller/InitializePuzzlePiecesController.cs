@@ -1,39 +1,46 @@
+using Assets.Source.Type.Enum;
 using Json.Parser;
 using Ownion.Controller;
+using Ownion.Model;
 using Prisaro.Event;
 using Prisaro.Model;
+using Prisaro.Service;
+using QuestTool.Parser;
 using QuestTool.Scenaries;
-using UnityEngine;
 
 namespace Prisaro.Controller
 {
 	public class InitializePuzzlePiecesController : AbstractController
 	{
-		private static readonly string PUZZLE_PIECES_JSON = "JSON/Quests/PuzzlePieces";
 		private static readonly string PUZZLE_PIECES = "puzzle_pieces";
 
 		private PuzzlePieceModel _puzzlePieceModel;
+		private LoadAssetService _loadAssetService;
 
 		public override void CreationComplete()
 		{
 			_puzzlePieceModel = GetModel<PuzzlePieceModel>();
+			_loadAssetService = GetService<LoadAssetService>();
 		}
 
 		public override void Execute()
 		{
 			if (_puzzlePieceModel.puzzlePieces.Count == 0)
 			{
-				JSON json = new JSON() { serialized = Resources.Load<TextAsset>(PUZZLE_PIECES_JSON).text };
-				foreach (JSON serialized in json.ToArray<JSON>("puzzles"))
+				foreach (MapEnum map in MapModel.MAP_NAMES.Keys)
 				{
-					PuzzlePiece puzzlePiece = new PuzzlePiece();
-					puzzlePiece.uid = serialized.ToUInt32("uid");
-					puzzlePiece.mapId = serialized.ToInt("mapId");
-					_puzzlePieceModel.puzzlePieces.Add(puzzlePiece);
+					JSON json = _loadAssetService.LoadScenaries((int)map);
+					_puzzlePieceModel.puzzlePieces.AddRange(ScenariesParser.ParsePuzzlePiece(json));
+					PuzzleTreasure treasure = ScenariesParser.ParsePuzzleTreasure(json);
+					if (treasure.prefab != null)
+					{
+						_puzzlePieceModel.treasures[(int)map] = treasure;
+					}
 				}
 			}
 			_puzzlePieceModel.collected.Clear();
 			_puzzlePieceModel.collected.AddRange(GetEvent<UserInfoEvent>().json.ToArray<uint>(PUZZLE_PIECES));
+			_puzzlePieceModel.state = ModelState.READY;
 		}
 	}
 }

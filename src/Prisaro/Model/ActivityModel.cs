@@ -10,6 +10,11 @@ namespace Prisaro.Model
 		private Dictionary<int, int> _activityDone = new Dictionary<int, int>();
 		private Signal<int> _allActivityDoneChanged = new Signal<int>();
 
+		public ActivityModel()
+		{
+			state = ModelState.NOT_READY;
+		}
+
 		public List<int> visibleActivity
 		{
 			get { return _visibleActivity; }

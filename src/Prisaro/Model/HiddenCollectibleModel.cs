@@ -5,16 +5,22 @@ using QuestTool.Scenaries;
 
 namespace Prisaro.Model
 {
-	public class HiddenCollectibleModel : IModel
+	public class HiddenCollectibleModel : AbstractStateModel
 	{
 		private Dictionary<int, List<HiddenCollectible>> _hiddenCollectibles = new Dictionary<int, List<HiddenCollectible>>();
 		private Dictionary<int, LootReward> _collectAllRewards = new Dictionary<int, LootReward>();
+		private Dictionary<int, int> _collectTimes = new Dictionary<int, int>();
 		private int _hiddenCollectibleResetTimeStamp;
 
 		public int hiddenCollectibleResetTimeStamp
 		{
 			get { return _hiddenCollectibleResetTimeStamp; }
 			set { _hiddenCollectibleResetTimeStamp = value; }
+		}
+
+		public Dictionary<int, int> collectTimes
+		{
+			get { return _collectTimes; }
 		}
 
 		public void SetHiddenCollectibles(int mapId, List<HiddenCollectible> hiddenCollectibles, LootReward collectAllReward)
@@ -43,14 +49,11 @@ namespace Prisaro.Model
 			return new LootReward();
 		}
 
-		public void Reset()
+		public override void Reset()
 		{
 			_hiddenCollectibles.Clear();
 			_collectAllRewards.Clear();
-		}
-
-		public void Destroy()
-		{
+			_collectTimes.Clear();
 		}
 	}
 }

@@ -5,15 +5,21 @@ using Signal;
 
 namespace Prisaro.Model
 {
-	public class PuzzlePieceModel : IModel
+	public class PuzzlePieceModel : AbstractStateModel
 	{
 		private List<PuzzlePiece> _puzzlePieces = new List<PuzzlePiece>();
+		private Dictionary<int, PuzzleTreasure> _treasures = new Dictionary<int, PuzzleTreasure>();
 		private List<uint> _collected = new List<uint>();
 		private Signal<PuzzlePiece> _pieceCollected = new Signal<PuzzlePiece>();
 
 		public List<PuzzlePiece> puzzlePieces
 		{
 			get { return _puzzlePieces; }
+		}
+
+		public Dictionary<int, PuzzleTreasure> treasures
+		{
+			get { return _treasures; }
 		}
 
 		public List<uint> collected
@@ -36,14 +42,16 @@ namespace Prisaro.Model
 			return _puzzlePieces.FindAll(delegate(PuzzlePiece piece) { return piece.mapId == mapId && _collected.Contains(piece.uid); }).Count;
 		}
 
-		public void Reset()
+		public override void Reset()
 		{
 			_puzzlePieces.Clear();
+			_treasures.Clear();
 			_collected.Clear();
 		}
 
-		public void Destroy()
+		public override void Destroy()
 		{
+			base.Destroy();
 			_pieceCollected.Dispose();
 		}
 	}

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Assets.Source.Type.Quest;
 using Assets.Source.Type.Quest.Contextual;
 using Ownion.Model;
 using Prisaro.Type.Enum;
@@ -30,6 +31,8 @@ namespace Prisaro.Model
 		private List<AbstractChallenge> _challenges = new List<AbstractChallenge>();
 		private List<PersonalityStampQuest> _stampQuests = new List<PersonalityStampQuest>();
 		private List<PanoramaPoint> _panoramaPoints = new List<PanoramaPoint>();
+		private List<StampGate> _stampGates = new List<StampGate>();
+		private List<QuestDependency> _dependencies = new List<QuestDependency>();
 
 		public StoryQuest mainQuestActive
 		{
@@ -79,6 +82,18 @@ namespace Prisaro.Model
 		public List<PanoramaPoint> panoramaPoints
 		{
 			get { return _panoramaPoints; }
+		}
+
+		public List<StampGate> stampGates
+		{
+			get { return _stampGates; }
+			set { _stampGates = value; }
+		}
+
+		public List<QuestDependency> dependencies
+		{
+			get { return _dependencies; }
+			set { _dependencies = value; }
 		}
 
 		public bool CanDoParallelActivity(ParallelActivityType activityType)

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Assets.Source.Service;
 using Avocadow.Collections;
+using Json.Parser;
 using Ownion.Service;
 using Signal;
 using UnityEngine;
@@ -10,6 +11,7 @@ namespace Prisaro.Service
 	public class LoadAssetService : AbstractService
 	{
 		public static readonly string GAMEINFO_ASSETBUNDLE = "game_info";
+		public static readonly string SCENARIES_JSON = "JSON/Quests/Scenaries";
 
 		private Dictionary<string, Asset<Object>> _assets = new Dictionary<string, Asset<Object>>();
 
@@ -32,6 +34,14 @@ namespace Prisaro.Service
 		public TextAsset LoadGameInfoTextAsset(string assetName)
 		{
 			return LoadTextAsset(GAMEINFO_ASSETBUNDLE, assetName);
+		}
+
+		public JSON LoadScenaries(int map)
+		{
+			JSON json = new JSON();
+			json.serialized = LoadGameInfoTextAsset(SCENARIES_JSON + map).text;
+			DoneWith(SCENARIES_JSON + map);
+			return json;
 		}
 
 		public TextAsset LoadTextAsset(string assetBundleName, string assetName)

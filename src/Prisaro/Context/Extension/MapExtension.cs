@@ -18,11 +18,13 @@ namespace Prisaro.Context.Extension
 
 		public override void BindExtensionControllers()
 		{
-			BindController<InitializeHiddenCollectibleController>(InitHiddenCollectibleEvent.INIT);
+			BindController<InitializeHiddenCollectibleTimersController>(InitHiddenCollectibleEvent.INIT);
+			BindController<InitializeHiddenCollectibleController>(QuestEvent.INIT_HIDDEN_COLLECTIBLES);
 			BindController<InitializePuzzlePiecesController>(UserInfoEvent.INIT_USER);
 			BindController<CollectPuzzlePieceController>(CollectPuzzlePieceEvent.COLLECT_PIECE);
 			BindController<CollectPuzzleTreasureController>(CollectPuzzlePieceEvent.COLLECT_TREASURE);
 			BindController<InitializeMapController>(MapEvent.INITIALIZE);
+			BindController<UpdateMapPreviewController>(MapEvent.UPDATE_MAP_PREVIEW);
 			BindController<MarkerController>(MapEvent.CREATE_MARKER);
 			BindController<MarkerController>(MapEvent.UPDATE_MARKER);
 			BindController<MarkerController>(MapEvent.REMOVE_MARKER);

@@ -51,6 +51,11 @@ namespace Prisaro.Context.Extension
 			this.BindController<SkipCookingTimeController>( QuestEvent.SKIP_COOKING_TIME );
 			this.BindController<EndContextualQuestController>( QuestEvent.END_CONTEXTUAL_QUEST );
 			this.BindController<InitChallengesController>( QuestEvent.INIT_CHALLENGE );
+			this.BindController<InitializeScenariesController>( QuestEvent.INIT_CHALLENGE );
+			this.BindController<InitChallengesController>( QuestEvent.PARSE_QUEST_DATA );
+			this.BindController<InitializeScenariesController>( QuestEvent.PARSE_QUEST_DATA );
+			this.BindController<SynchronizeQuestDataController>( QuestEvent.SYNCHRONIZE_QUEST_DATA );
+			this.BindController<InitializeStampGatesController>( QuestEvent.INIT_STAMP_GATES );
 			this.BindController<InitializeContextualQuestController>( QuestEvent.INIT_QUESTS );
 			this.BindController<InitializeCutSceneController>( QuestEvent.INIT_QUESTS );
 			this.BindController<InitializeStoryQuestController>( QuestEvent.INIT_QUESTS );
@@ -82,6 +87,8 @@ namespace Prisaro.Context.Extension
 		{
 			dispatcher.Dispatch( new QuestEvent(QuestEvent.INIT_CHALLENGE, _sceneId) );
 			dispatcher.Dispatch( new QuestEvent(QuestEvent.INIT_QUESTS, _sceneId, _startQuestId) );
+			dispatcher.Dispatch( new QuestEvent(QuestEvent.INIT_STAMP_GATES, _sceneId) );
+			dispatcher.Dispatch( new QuestEvent(QuestEvent.SYNCHRONIZE_QUEST_DATA, _sceneId) );
 		}
 		#endregion
 	}

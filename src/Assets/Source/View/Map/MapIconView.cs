@@ -13,6 +13,14 @@ namespace Assets.Source.View.Map
 			get { return _mapMode; }
 		}
 
+		protected virtual void Awake()
+		{
+			if (button == null)
+			{
+				button = GetComponent<UnityEngine.UI.Button>();
+			}
+		}
+
 		public void ActiveMapMode()
 		{
 			_mapMode = true;

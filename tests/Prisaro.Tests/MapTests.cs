@@ -1,0 +1,166 @@
+using System.Collections.Generic;
+using Assets.Source.Type.Enum;
+using Assets.Source.View.Map;
+using Ownion.Event;
+using Ownion.Model;
+using Prisaro.Context;
+using Prisaro.Event;
+using Prisaro.Mediator;
+using Prisaro.Model;
+using Prisaro.Type.Enum;
+using Prisaro.View;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Prisaro.Tests
+{
+	[Collection("Engine")]
+	public class MapTests
+	{
+		// The world map as the UI scene holds it: its panel, the map image and the player's cursor on it.
+		private static MapMediator WorldMap()
+		{
+			GameObject view = new GameObject("World map");
+			view.AddComponent<RectTransform>().sizeDelta = new Vector2(600f, 800f);
+			return RewardTests.Put<MapMediator>(view, delegate(MapMediator mediator)
+			{
+				mediator.map.AddComponent<Image>();
+				mediator.map.AddComponent<RectTransform>().sizeDelta = new Vector2(1026f, 1026f);
+				mediator.playerCursor.AddComponent<RectTransform>();
+			});
+		}
+
+		private static List<T> Icons<T>(MapMediator map) where T : MapIconView
+		{
+			List<T> icons = new List<T>();
+			foreach (T icon in map.map.GetComponentsInChildren<T>())
+			{
+				icons.Add(icon);
+			}
+			return icons;
+		}
+
+		[Fact]
+		public void TheMapShowsTheIconsOfThePlacesThePlayerHasSeenAndPreviewsAnotherMap()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = host.CreatePlayer();
+				player.visibleActivities[0] = new List<int> { ActivityVisibilityOffsetEnum.CHALLENGE + 4, ActivityVisibilityOffsetEnum.PANORAMA_POINT + 1,
+					ActivityVisibilityOffsetEnum.PANORAMA_POINT + 2, ActivityVisibilityOffsetEnum.HIDDEN + 2, ActivityVisibilityOffsetEnum.PADDOCK };
+				player.visibleActivities[1] = new List<int> { ActivityVisibilityOffsetEnum.PANORAMA_POINT + 2, ActivityVisibilityOffsetEnum.HIDDEN + 1 };
+				MainContext context = host.EnterMap();
+				MapMediator map = WorldMap();
+				ApplicationStateButtonMediator button = RewardTests.Put<ApplicationStateButtonMediator>(new GameObject("Map button"), delegate(ApplicationStateButtonMediator mediator) { mediator.state = ApplicationState.MAP; });
+				EngineLoop.Frame();
+
+				button.OnClick();
+				EngineLoop.Frame();
+
+				Assert.True(map.background.activeSelf);
+				Assert.Equal(4, Icons<ChallengeMapIconView>(map)[0].challenge.uid);
+				Assert.Equal(new Vector2(120f, 0f), Icons<ChallengeMapIconView>(map)[0].GetComponent<RectTransform>().anchoredPosition);
+				Assert.Equal(2, Icons<PanoramaIconView>(map).Count);
+				Assert.Single(Icons<HiddenIconView>(map));
+				Assert.Equal(new Vector2(40f, 20f), Icons<HiddenIconView>(map)[0].GetComponent<RectTransform>().anchoredPosition);
+				Assert.Single(Icons<CustomPlaceIconView>(map));
+				Assert.NotNull(Icons<CustomPlaceIconView>(map)[0].GetComponent<MarkerButtonMediator>());
+				Assert.True(map.playerCursor.activeSelf);
+				Assert.Equal(0, context.GetModel<MapModel>().previewSceneId);
+
+				RewardTests.ChangeState(context, ApplicationState.WORLD_MAP);
+				Assert.False(map.background.activeSelf);
+				Assert.Empty(Icons<MapIconView>(map));
+				context.dispatcher.Dispatch(new MVCEvent<int>(MapEvent.UPDATE_MAP_PREVIEW, (int)MapEnum.COAST));
+				RewardTests.ChangeState(context, ApplicationState.VISIT_MAP);
+
+				Assert.True(host.RunUntil(() => context.GetDuplicate<ActivityModel>(1).state == ModelState.READY));
+				Assert.Equal(1, context.GetModel<MapModel>().previewSceneId);
+				Assert.Single(Icons<PanoramaIconView>(map));
+				Assert.Single(Icons<HiddenIconView>(map));
+				Assert.Empty(Icons<ChallengeMapIconView>(map));
+				Assert.False(map.playerCursor.activeSelf);
+
+				RewardTests.ChangeState(context, ApplicationState.IN_GAME);
+				Assert.Equal(0, context.GetModel<MapModel>().previewSceneId);
+			}
+		}
+
+		private static T Popup<T>(PopUpNames id) where T : StandardPopup, new()
+		{
+			return RewardTests.Put<T>(new GameObject(id.ToString()), delegate(T popup)
+			{
+				popup.nameId = id;
+				popup.root = popup.gameObject;
+			});
+		}
+
+		[Fact]
+		public void AMapIconGuidesToItsPlaceAndTheChallengePopupsFastTravelTeleportsToTheChallenge()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.CreatePlayer().visibleActivities[0] = new List<int> { ActivityVisibilityOffsetEnum.CHALLENGE + 4, ActivityVisibilityOffsetEnum.PANORAMA_POINT + 1 };
+				MainContext context = host.EnterMap();
+				GuideToCustomPlacePopup guide = Popup<GuideToCustomPlacePopup>(PopUpNames.CUSTOM_PLACE_GUIDE);
+				ChallengePopupView challengePopup = Popup<ChallengePopupView>(PopUpNames.START_CHALLENGE);
+				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION);
+				MapMediator map = WorldMap();
+				EngineLoop.Frame();
+				ApplicationModel application = context.GetModel<ApplicationModel>();
+
+				RewardTests.ChangeState(context, ApplicationState.MAP);
+				Icons<PanoramaIconView>(map)[0].button.onClick.Invoke();
+				Assert.Same(guide, UIManager.PopupManager.instance.GetCurrentView());
+				guide.validationButton.onClick.Invoke();
+				Assert.Equal(ApplicationState.IN_GAME, application.applicationState);
+				Assert.Equal(new[] { new Vector3(140f, 0f, 140f) }, context.GetModel<NavigationModel>().CurrentObjective().destinations);
+
+				RewardTests.ChangeState(context, ApplicationState.MAP);
+				Icons<ChallengeMapIconView>(map)[0].button.onClick.Invoke();
+				Assert.Same(challengePopup, UIManager.PopupManager.instance.GetCurrentView());
+				challengePopup.fastTravelButton.onClick.Invoke();
+				Assert.Same(confirmation, UIManager.PopupManager.instance.GetCurrentView());
+				confirmation.validationButton.onClick.Invoke();
+
+				Assert.Equal(new Vector3(60f, 0f, 10f), context.GetModel<PlayerModel>().position);
+				Assert.Equal(ApplicationState.IN_GAME, application.applicationState);
+				Assert.Null(UIManager.PopupManager.instance.GetCurrentView());
+			}
+		}
+		[Fact]
+		public void EachMapsScenariesAreReadAtTheStartWithWhatTheServerKeepsCollected()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = host.CreatePlayer();
+				int now = GameServer.Game.now;
+				player.hiddenCollectibles[1] = now - 60;
+				player.hiddenCollectibles[4] = now - 2 * 86400;
+				player.hiddenCollectibles[101] = now - 30;
+				player.puzzlePieces.Add(202);
+
+				MainContext context = host.EnterMap();
+
+				QuestModel tutorial = context.GetDuplicate<QuestModel>(0);
+				Assert.Equal("Lookout", tutorial.panoramaPoints[1].name);
+				Assert.Equal(3, tutorial.panoramaPoints[0].cutSceneId);
+				Assert.Equal(new Vector3(20f, 10f, 4f), tutorial.stampGates[0].size);
+				Assert.Equal(3, tutorial.stampGates[1].points.Count);
+				Assert.Equal(QuestTool.Enum.PersonalityStampEnum.VERTIGO, tutorial.stampGates[1].stampMask);
+				Assert.Equal("Prefabs/Scenaries/Bridge", tutorial.dependencies[0].postQuestPrefab);
+				Assert.Equal(InteractiveUIEnum.SPEED_UP_BUTTON, tutorial.dependencies[1].postUI);
+				HiddenCollectibleModel hidden = context.GetModel<HiddenCollectibleModel>();
+				Assert.Equal(new[] { 1, 0 }, hidden.GetAllHiddenCollectible(0).ConvertAll(delegate(QuestTool.Scenaries.HiddenCollectible group) { return group.numCollected; }).ToArray());
+				Assert.Equal(new[] { 1, 0 }, hidden.GetAllHiddenCollectible(1).ConvertAll(delegate(QuestTool.Scenaries.HiddenCollectible group) { return group.numCollected; }).ToArray());
+				Assert.Equal(250, hidden.GetRewardForCollectAllHiddenCollectible(1).softCurrency);
+				PuzzlePieceModel puzzle = context.GetModel<PuzzlePieceModel>();
+				Assert.Equal(4, puzzle.GetNumPieces(0));
+				Assert.Equal(1, puzzle.GetNumCollected(0));
+				Assert.Equal(new Vector3(0f, 0f, 150f), puzzle.treasures[0].position);
+				Assert.Empty(context.GetDuplicate<QuestModel>(1).panoramaPoints);
+			}
+		}
+	}
+}
