@@ -96,6 +96,7 @@ namespace GameServer
 				case "DEBUG_LOG": return DebugLog(call);
 				case "PLAYER_PUZZLEPIECE_COLLECT": return PlayerPuzzlePieceCollect(call);
 				case "PLAYER_PUZZLETREASURE_COLLECT": return PlayerPuzzleTreasureCollect(call);
+				case "PLAYER_HIDDENCOLLECTIBLE_TIMER_UPDATE": return PlayerHiddenCollectibleTimerUpdate(call);
 				case "PLAYER_MAP": return PlayerMap(call);
 				case "SCRATCHTICKET_INDEX": return ScratchTicketIndex(call);
 				case "SCRATCHTICKET_PURCHASE": return ScratchTicketPurchase(call);
@@ -203,7 +204,7 @@ namespace GameServer
 				new JProperty("challenges", challenges),
 				new JProperty("visible_activities", activities),
 				new JProperty("hidden_collectible_timers", hiddenCollectibles),
-				new JProperty("hidden_collectible_reset_timestamp", now - now % 86400),
+				new JProperty("hidden_collectible_reset_timestamp", HiddenCollectibleReset()),
 				new JProperty("timestamp", now));
 		}
 
@@ -1378,10 +1379,11 @@ namespace GameServer
 			{
 				throw new ServerError(HttpStatusCode.NotFound, "no puzzle piece " + pieceId);
 			}
-			if (!player.puzzlePieces.Contains(pieceId))
+			if (player.puzzlePieces.Contains(pieceId))
 			{
-				player.puzzlePieces.Add(pieceId);
+				throw new ServerError(HttpStatusCode.BadRequest, "puzzle piece " + pieceId + " already collected");
 			}
+			player.puzzlePieces.Add(pieceId);
 			return new JObject(new JProperty("puzzle_pieces", new JArray(player.puzzlePieces.ToArray())));
 		}
 
@@ -1393,7 +1395,7 @@ namespace GameServer
 				throw new ServerError(HttpStatusCode.BadRequest, "no puzzle treasure to collect");
 			}
 			player.profile["puzzle_treasure_collected"] = 1;
-			player.softCurrency += _data.puzzleTreasureSoftCurrency;
+			Loot(player, _data.puzzleTreasureLootTable);
 			JObject answer = Currencies(player);
 			answer.Add("puzzle_treasure_collected", 1);
 			return answer;
@@ -1402,6 +1404,54 @@ namespace GameServer
 		#endregion
 
 		#region hidden collectibles and maps
+
+		private static int HiddenCollectibleReset()
+		{
+			return now - now % 86400;
+		}
+
+		private static bool CollectedSinceReset(Player player, int hiddenCollectibleId)
+		{
+			int collectedAt;
+			return player.hiddenCollectibles.TryGetValue(hiddenCollectibleId, out collectedAt) && collectedAt >= HiddenCollectibleReset();
+		}
+
+		private JObject PlayerHiddenCollectibleTimerUpdate(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			int id = (int)ParameterUInt(call, 1);
+			HiddenCollectibleData hiddenCollectible;
+			if (!_data.hiddenCollectibles.TryGetValue(id, out hiddenCollectible))
+			{
+				throw new ServerError(HttpStatusCode.NotFound, "no hidden collectible " + id);
+			}
+			if (CollectedSinceReset(player, id))
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "hidden collectible " + id + " already collected");
+			}
+			player.hiddenCollectibles[id] = now;
+			Loot(player, hiddenCollectible.lootTableId);
+			bool all = true;
+			foreach (KeyValuePair<int, HiddenCollectibleData> other in _data.hiddenCollectibles)
+			{
+				all &= other.Value.map != hiddenCollectible.map || CollectedSinceReset(player, other.Key);
+			}
+			if (all)
+			{
+				Loot(player, _data.collectAllLootTables[hiddenCollectible.map]);
+			}
+			JObject answer = Currencies(player);
+			answer.Add("hidden_collectible_id", id);
+			answer.Add("collected_at", player.hiddenCollectibles[id]);
+			return answer;
+		}
+
+		private void Loot(Player player, int lootTableId)
+		{
+			LootTable lootTable = _data.lootTables[lootTableId];
+			player.softCurrency += lootTable.softCurrency;
+			player.hardCurrency += lootTable.hardCurrency;
+		}
 
 		private JObject PlayerMap(Call call)
 		{

@@ -1,6 +1,6 @@
 // Stand-in for the game's server (not its code): the game's settings and catalogue as the server knows them. What
 // the client's shipped data holds (prices, costs, durations, packs, competitions, achievements) is read from the
-// same files of src/Resources, embedded in this assembly.
+// same files of src/Resources, embedded in this assembly, with each map's puzzle pieces and hidden collectibles.
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -48,8 +48,11 @@ namespace GameServer
 
 		public Dictionary<int, CrossRewardData> crossRewards = new Dictionary<int, CrossRewardData>();
 
+		public Dictionary<int, LootTable> lootTables = new Dictionary<int, LootTable>();
 		public List<uint> puzzlePieces = new List<uint>();
-		public int puzzleTreasureSoftCurrency;
+		public int puzzleTreasureLootTable;
+		public Dictionary<int, HiddenCollectibleData> hiddenCollectibles = new Dictionary<int, HiddenCollectibleData>();
+		public Dictionary<int, int> collectAllLootTables = new Dictionary<int, int>();
 
 		public int[] scratchTicketSoftCurrencyRewards = new int[0];
 		public int[] scratchTicketHardCurrencyRewards = new int[0];
@@ -59,6 +62,8 @@ namespace GameServer
 		public int assetBundleVersion;
 		public Dictionary<string, List<AssetBundleData>> assetBundles = new Dictionary<string, List<AssetBundleData>>();
 		public string assetBundleUrl = string.Empty;
+
+		private const string SCENARIES = "JSON/Quests/Scenaries";
 
 		public GameData()
 		{
@@ -111,6 +116,37 @@ namespace GameServer
 			foreach (JToken achievement in Shipped("JSON/Player/Achievements")["achievements"])
 			{
 				achievements[(int)achievement["id"]] = new AchievementData((int)achievement["metric"], achievement["requirements"].ToObject<int[]>(), achievement["rewards"].ToObject<int[]>());
+			}
+			foreach (JToken lootTable in Shipped("JSON/LootTables")["lootTables"])
+			{
+				lootTables[(int)lootTable["id"]] = new LootTable((int)lootTable["soft_currency"], (int)lootTable["hard_currency"]);
+			}
+			foreach (string name in Assembly.GetExecutingAssembly().GetManifestResourceNames())
+			{
+				if (name.StartsWith(SCENARIES))
+				{
+					ReadScenaries(int.Parse(name.Substring(SCENARIES.Length)), Shipped(name));
+				}
+			}
+		}
+
+		private void ReadScenaries(int map, JObject scenaries)
+		{
+			collectAllLootTables[map] = (int)scenaries["collectAllLootTableId"];
+			foreach (JToken collectible in scenaries["collectibles"])
+			{
+				foreach (JToken uid in collectible["uid"])
+				{
+					hiddenCollectibles[(int)uid] = new HiddenCollectibleData(map, (int)collectible["lootTableId"]);
+				}
+			}
+			foreach (JToken piece in scenaries["puzzles"])
+			{
+				puzzlePieces.Add((uint)piece["uid"]);
+			}
+			if (scenaries["treasure"] != null)
+			{
+				puzzleTreasureLootTable = (int)scenaries["treasure"]["lootTableId"];
 			}
 		}
 

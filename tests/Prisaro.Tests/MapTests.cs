@@ -162,5 +162,109 @@ namespace Prisaro.Tests
 				Assert.Empty(context.GetDuplicate<QuestModel>(1).panoramaPoints);
 			}
 		}
+
+		private static void Reach(GameHost host, MainContext context, Vector3 position)
+		{
+			context.GetModel<PlayerModel>().agent.actor.gameObject.transform.position = position;
+			EngineLoop.Frame();
+			host.RunUntil(() => context.GetService<Prisaro.Service.NetworkService>().paused);
+		}
+
+		private static GameObject Prefab(string name, int parts, params System.Type[] components)
+		{
+			GameObject prefab = new GameObject(name);
+			prefab.AddComponent<Image>();
+			for (int i = 0; i < parts; i++)
+			{
+				GameObject part = new GameObject(name + " " + i);
+				foreach (System.Type component in components)
+				{
+					part.AddComponent(component);
+				}
+				part.transform.SetParent(prefab.transform);
+			}
+			return prefab;
+		}
+
+		[Fact]
+		public void ThePlayerReachingTheLastPuzzlePieceCompletesThePuzzleWhoseTreasureThenStandsOnTheMapToBeCollected()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = host.CreatePlayer();
+				player.puzzlePieces.AddRange(new uint[] { 201, 202, 203 });
+				MainContext context = host.EnterMap();
+				RewardTests.PutManagers();
+				PuzzlePiecePopup popup = RewardTests.Put<PuzzlePiecePopup>(new GameObject("Puzzle popup"), delegate(PuzzlePiecePopup view)
+				{
+					view.nameId = PopUpNames.PUZZLE_PIECE;
+					view.titles = new[] { Prefab("Title", 0) };
+					view.orders = new[] { Prefab("Order", 4, typeof(Text), typeof(Image)) };
+					view.contents = new[] { Prefab("Content", 4, typeof(Animator)) };
+					view.treasures = new[] { Prefab("Treasure", 0) };
+				});
+				popup.root.SetActive(false);
+				popup.treasure.SetActive(false);
+				EngineLoop.Frame();
+
+				Reach(host, context, new Vector3(0f, 0f, 150f));
+				Assert.Equal(0, context.GetModel<UserModel>().puzzleTreasureCollected);
+				Reach(host, context, new Vector3(10f, 0f, -120f));
+
+				Assert.True(popup.treasure.activeSelf);
+				Assert.True(popup.root.activeSelf);
+				Assert.Equal(4, player.puzzlePieces.Count);
+				Assert.Equal(0, popup.currentMapId);
+				Assert.Equal(Color.white, popup.rootOrder.transform.GetChild(0).GetChild(3).GetComponent<Text>().color);
+				Assert.False(popup.buy.gameObject.activeSelf);
+
+				Reach(host, context, new Vector3(0f, 0f, 150f));
+				Assert.Equal(1, context.GetModel<UserModel>().puzzleTreasureCollected);
+				Assert.Equal(800, player.softCurrency);
+				Assert.Equal(800, context.GetModel<CurrencyModel>().softCurrency);
+				Reach(host, context, new Vector3(10f, 0f, -120f));
+				Reach(host, context, new Vector3(0f, 0f, 150f));
+				Assert.Equal(800, player.softCurrency);
+			}
+		}
+
+		[Fact]
+		public void ThePlayerReachingHiddenCollectiblesCollectsEachOnceForItsRewardAndTheLastOneOfTheMapForTheCollectAllReward()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = host.CreatePlayer();
+				int now = GameServer.Game.now;
+				player.hiddenCollectibles[1] = now - 60;
+				player.hiddenCollectibles[2] = now - 50;
+				player.hiddenCollectibles[4] = now - 40;
+				MainContext context = host.EnterMap();
+				RewardTests.PutManagers();
+				StandardPopup popup = Popup<StandardPopup>(PopUpNames.HIDDEN_COLLECTIBLE_INFORMATIVE);
+				Text count = new GameObject("Count").AddComponent<Text>();
+				count.transform.SetParent(popup.transform);
+				popup.RegisterContent();
+				EngineLoop.Frame();
+				CurrencyModel currency = context.GetModel<CurrencyModel>();
+
+				Reach(host, context, new Vector3(-80f, 0f, -90f));
+				Assert.Equal(300, currency.softCurrency);
+				Reach(host, context, new Vector3(120f, 0f, 110f));
+				Assert.Equal(320, currency.softCurrency);
+				Assert.Equal("4/5", count.text);
+				Assert.Contains(ActivityVisibilityOffsetEnum.HIDDEN + 2, context.GetDuplicate<ActivityModel>(0).visibleActivity);
+				Reach(host, context, new Vector3(0f, 0f, 0f));
+				Reach(host, context, new Vector3(120f, 0f, 110f));
+				Assert.Equal(320, player.softCurrency);
+
+				Reach(host, context, new Vector3(90f, 0f, -60f));
+				Assert.Equal(590, player.softCurrency);
+				Assert.Equal(590, currency.softCurrency);
+				Assert.Equal("5/5", count.text);
+				Assert.True(player.hiddenCollectibles[3] >= now);
+				popup.cancelButton.onClick.Invoke();
+				Assert.Null(UIManager.PopupManager.instance.GetCurrentView());
+			}
+		}
 	}
 }

@@ -128,7 +128,7 @@ namespace Prisaro.Tests
 		}
 
 		// The map's scenes hold the challenge and puzzle-piece managers, which end the loading.
-		private static void PutManagers()
+		internal static void PutManagers()
 		{
 			Put<ChallengeManagerMediator>(new GameObject("Challenges"));
 			new GameObject("Puzzle pieces").AddComponent<PuzzlePieceManagerMediator>();
@@ -239,63 +239,6 @@ namespace Prisaro.Tests
 				Assert.True(toolTip.gameObject.activeSelf);
 				Assert.Same(rows[1].toolTipAnchor, toolTip.anchorGo);
 				Assert.Empty(context.GetModel<LeaderboardModel>().scores);
-			}
-		}
-
-		private static GameObject Prefab(string name, int parts, params System.Type[] components)
-		{
-			GameObject prefab = new GameObject(name);
-			prefab.AddComponent<Image>();
-			for (int i = 0; i < parts; i++)
-			{
-				GameObject part = new GameObject(name + " " + i);
-				foreach (System.Type component in components)
-				{
-					part.AddComponent(component);
-				}
-				part.transform.SetParent(prefab.transform);
-			}
-			return prefab;
-		}
-
-		[Fact]
-		public void TheLastPuzzlePieceCollectedShowsThePuzzleWithItsTreasureWhichIsThenCollected()
-		{
-			using (GameHost host = new GameHost())
-			{
-				host.server.game.data.puzzlePieces.AddRange(new uint[] { 201, 202, 203, 204 });
-				host.server.game.data.puzzleTreasureSoftCurrency = 500;
-				GameServer.Player player = host.CreatePlayer();
-				player.puzzlePieces.AddRange(new uint[] { 201, 202, 203 });
-				MainContext context = LoadMapScenes(host);
-				PuzzlePiecePopup popup = Put<PuzzlePiecePopup>(new GameObject("Puzzle popup"), delegate(PuzzlePiecePopup view)
-				{
-					view.nameId = Prisaro.Type.Enum.PopUpNames.PUZZLE_PIECE;
-					view.titles = new[] { Prefab("Title", 0) };
-					view.orders = new[] { Prefab("Order", 4, typeof(Text), typeof(Image)) };
-					view.contents = new[] { Prefab("Content", 4, typeof(Animator)) };
-					view.treasures = new[] { Prefab("Treasure", 0) };
-				});
-				popup.root.SetActive(false);
-				popup.treasure.SetActive(false);
-				EngineLoop.Frame();
-				PuzzlePieceModel puzzle = context.GetModel<PuzzlePieceModel>();
-				Assert.Equal(3, puzzle.GetNumCollected(0));
-
-				context.dispatcher.Dispatch(new CollectPuzzlePieceEvent(CollectPuzzlePieceEvent.COLLECT_PIECE, puzzle.puzzlePieces[3], 1));
-
-				Assert.True(host.RunUntil(() => popup.treasure.activeSelf));
-				Assert.True(popup.root.activeSelf);
-				Assert.Equal(4, player.puzzlePieces.Count);
-				Assert.Equal(0, popup.currentMapId);
-				Assert.Equal(Color.white, popup.rootOrder.transform.GetChild(0).GetChild(3).GetComponent<Text>().color);
-				Assert.False(popup.buy.gameObject.activeSelf);
-
-				context.dispatcher.Dispatch(new CollectPuzzlePieceEvent(CollectPuzzlePieceEvent.COLLECT_TREASURE, null, 1));
-
-				Assert.True(host.RunUntil(() => context.GetModel<UserModel>().puzzleTreasureCollected == 1));
-				Assert.Equal(800, player.softCurrency);
-				Assert.Equal(800, context.GetModel<CurrencyModel>().softCurrency);
 			}
 		}
 

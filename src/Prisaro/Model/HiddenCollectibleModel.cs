@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using EconomicTool.Type;
 using Ownion.Model;
 using QuestTool.Scenaries;
+using Signal;
 
 namespace Prisaro.Model
 {
@@ -10,6 +11,7 @@ namespace Prisaro.Model
 		private Dictionary<int, List<HiddenCollectible>> _hiddenCollectibles = new Dictionary<int, List<HiddenCollectible>>();
 		private Dictionary<int, LootReward> _collectAllRewards = new Dictionary<int, LootReward>();
 		private Dictionary<int, int> _collectTimes = new Dictionary<int, int>();
+		private Signal<HiddenCollectible> _collected = new Signal<HiddenCollectible>();
 		private int _hiddenCollectibleResetTimeStamp;
 
 		public int hiddenCollectibleResetTimeStamp
@@ -21,6 +23,11 @@ namespace Prisaro.Model
 		public Dictionary<int, int> collectTimes
 		{
 			get { return _collectTimes; }
+		}
+
+		public Signal<HiddenCollectible> collected
+		{
+			get { return _collected; }
 		}
 
 		public void SetHiddenCollectibles(int mapId, List<HiddenCollectible> hiddenCollectibles, LootReward collectAllReward)
@@ -39,6 +46,11 @@ namespace Prisaro.Model
 			return new List<HiddenCollectible>();
 		}
 
+		public int NextToGrab(HiddenCollectible hiddenCollectible)
+		{
+			return hiddenCollectible.lastCollect.FindIndex(delegate(int collectedAt) { return collectedAt < _hiddenCollectibleResetTimeStamp; });
+		}
+
 		public LootReward GetRewardForCollectAllHiddenCollectible(int mapId)
 		{
 			LootReward reward;
@@ -54,6 +66,12 @@ namespace Prisaro.Model
 			_hiddenCollectibles.Clear();
 			_collectAllRewards.Clear();
 			_collectTimes.Clear();
+		}
+
+		public override void Destroy()
+		{
+			base.Destroy();
+			_collected.Dispose();
 		}
 	}
 }

@@ -20,6 +20,7 @@ namespace Prisaro.Context.Extension
 		{
 			BindController<InitializeHiddenCollectibleTimersController>(InitHiddenCollectibleEvent.INIT);
 			BindController<InitializeHiddenCollectibleController>(QuestEvent.INIT_HIDDEN_COLLECTIBLES);
+			BindController<CollectHiddenCollectibleController>(CollectHiddenCollectibleEvent.COLLECT);
 			BindController<InitializePuzzlePiecesController>(UserInfoEvent.INIT_USER);
 			BindController<CollectPuzzlePieceController>(CollectPuzzlePieceEvent.COLLECT_PIECE);
 			BindController<CollectPuzzleTreasureController>(CollectPuzzlePieceEvent.COLLECT_TREASURE);
