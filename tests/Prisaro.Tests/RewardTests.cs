@@ -28,12 +28,12 @@ namespace Prisaro.Tests
 		private const BindingFlags FIELDS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
 		// A view as the scene holds it: the mediator on an object, each of its unset scene references an object of its own.
-		private static T Put<T>(GameObject view) where T : Component, new()
+		internal static T Put<T>(GameObject view) where T : Component, new()
 		{
 			return Put<T>(view, null);
 		}
 
-		private static T Put<T>(GameObject view, Action<T> setup) where T : Component, new()
+		internal static T Put<T>(GameObject view, Action<T> setup) where T : Component, new()
 		{
 			view.SetActive(false);
 			T mediator = view.AddComponent<T>();
@@ -113,7 +113,7 @@ namespace Prisaro.Tests
 			return (T)target.GetType().GetField(name, FIELDS).GetValue(target);
 		}
 
-		private static void ChangeState(MainContext context, ApplicationState state)
+		internal static void ChangeState(MainContext context, ApplicationState state)
 		{
 			context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, state));
 			EngineLoop.Frame();
@@ -128,7 +128,7 @@ namespace Prisaro.Tests
 		}
 
 		// The map's scenes hold the challenge and puzzle-piece managers, which end the loading.
-		private static void PutManagers()
+		internal static void PutManagers()
 		{
 			Put<ChallengeManagerMediator>(new GameObject("Challenges"));
 			new GameObject("Puzzle pieces").AddComponent<PuzzlePieceManagerMediator>();
@@ -239,63 +239,6 @@ namespace Prisaro.Tests
 				Assert.True(toolTip.gameObject.activeSelf);
 				Assert.Same(rows[1].toolTipAnchor, toolTip.anchorGo);
 				Assert.Empty(context.GetModel<LeaderboardModel>().scores);
-			}
-		}
-
-		private static GameObject Prefab(string name, int parts, params System.Type[] components)
-		{
-			GameObject prefab = new GameObject(name);
-			prefab.AddComponent<Image>();
-			for (int i = 0; i < parts; i++)
-			{
-				GameObject part = new GameObject(name + " " + i);
-				foreach (System.Type component in components)
-				{
-					part.AddComponent(component);
-				}
-				part.transform.SetParent(prefab.transform);
-			}
-			return prefab;
-		}
-
-		[Fact]
-		public void TheLastPuzzlePieceCollectedShowsThePuzzleWithItsTreasureWhichIsThenCollected()
-		{
-			using (GameHost host = new GameHost())
-			{
-				host.server.game.data.puzzlePieces.AddRange(new uint[] { 201, 202, 203, 204 });
-				host.server.game.data.puzzleTreasureSoftCurrency = 500;
-				GameServer.Player player = host.CreatePlayer();
-				player.puzzlePieces.AddRange(new uint[] { 201, 202, 203 });
-				MainContext context = LoadMapScenes(host);
-				PuzzlePiecePopup popup = Put<PuzzlePiecePopup>(new GameObject("Puzzle popup"), delegate(PuzzlePiecePopup view)
-				{
-					view.nameId = Prisaro.Type.Enum.PopUpNames.PUZZLE_PIECE;
-					view.titles = new[] { Prefab("Title", 0) };
-					view.orders = new[] { Prefab("Order", 4, typeof(Text), typeof(Image)) };
-					view.contents = new[] { Prefab("Content", 4, typeof(Animator)) };
-					view.treasures = new[] { Prefab("Treasure", 0) };
-				});
-				popup.root.SetActive(false);
-				popup.treasure.SetActive(false);
-				EngineLoop.Frame();
-				PuzzlePieceModel puzzle = context.GetModel<PuzzlePieceModel>();
-				Assert.Equal(3, puzzle.GetNumCollected(0));
-
-				context.dispatcher.Dispatch(new CollectPuzzlePieceEvent(CollectPuzzlePieceEvent.COLLECT_PIECE, puzzle.puzzlePieces[3], 1));
-
-				Assert.True(host.RunUntil(() => popup.treasure.activeSelf));
-				Assert.True(popup.root.activeSelf);
-				Assert.Equal(4, player.puzzlePieces.Count);
-				Assert.Equal(0, popup.currentMapId);
-				Assert.Equal(Color.white, popup.rootOrder.transform.GetChild(0).GetChild(3).GetComponent<Text>().color);
-				Assert.False(popup.buy.gameObject.activeSelf);
-
-				context.dispatcher.Dispatch(new CollectPuzzlePieceEvent(CollectPuzzlePieceEvent.COLLECT_TREASURE, null, 1));
-
-				Assert.True(host.RunUntil(() => context.GetModel<UserModel>().puzzleTreasureCollected == 1));
-				Assert.Equal(800, player.softCurrency);
-				Assert.Equal(800, context.GetModel<CurrencyModel>().softCurrency);
 			}
 		}
 
@@ -583,7 +526,7 @@ namespace Prisaro.Tests
 				player.hiddenCollectibles[104] = now - 30;
 				player.hiddenCollectibles[102] = now - 2 * 86400;
 				MainContext context = host.EnterMap();
-				context.GetModel<MapModel>().previewSceneId = (int)MapEnum.COAST;
+				context.dispatcher.Dispatch(new MVCEvent<int>(MapEvent.UPDATE_MAP_PREVIEW, (int)MapEnum.COAST));
 
 				HiddenCollectibleInfoMediator info = Put<HiddenCollectibleInfoMediator>(new GameObject("Hidden collectibles"));
 				EngineLoop.Frame();

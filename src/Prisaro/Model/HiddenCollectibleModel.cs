@@ -2,19 +2,32 @@ using System.Collections.Generic;
 using EconomicTool.Type;
 using Ownion.Model;
 using QuestTool.Scenaries;
+using Signal;
 
 namespace Prisaro.Model
 {
-	public class HiddenCollectibleModel : IModel
+	public class HiddenCollectibleModel : AbstractStateModel
 	{
 		private Dictionary<int, List<HiddenCollectible>> _hiddenCollectibles = new Dictionary<int, List<HiddenCollectible>>();
 		private Dictionary<int, LootReward> _collectAllRewards = new Dictionary<int, LootReward>();
+		private Dictionary<int, int> _collectTimes = new Dictionary<int, int>();
+		private Signal<HiddenCollectible> _collected = new Signal<HiddenCollectible>();
 		private int _hiddenCollectibleResetTimeStamp;
 
 		public int hiddenCollectibleResetTimeStamp
 		{
 			get { return _hiddenCollectibleResetTimeStamp; }
 			set { _hiddenCollectibleResetTimeStamp = value; }
+		}
+
+		public Dictionary<int, int> collectTimes
+		{
+			get { return _collectTimes; }
+		}
+
+		public Signal<HiddenCollectible> collected
+		{
+			get { return _collected; }
 		}
 
 		public void SetHiddenCollectibles(int mapId, List<HiddenCollectible> hiddenCollectibles, LootReward collectAllReward)
@@ -33,6 +46,11 @@ namespace Prisaro.Model
 			return new List<HiddenCollectible>();
 		}
 
+		public int NextToGrab(HiddenCollectible hiddenCollectible)
+		{
+			return hiddenCollectible.lastCollect.FindIndex(delegate(int collectedAt) { return collectedAt < _hiddenCollectibleResetTimeStamp; });
+		}
+
 		public LootReward GetRewardForCollectAllHiddenCollectible(int mapId)
 		{
 			LootReward reward;
@@ -43,14 +61,17 @@ namespace Prisaro.Model
 			return new LootReward();
 		}
 
-		public void Reset()
+		public override void Reset()
 		{
 			_hiddenCollectibles.Clear();
 			_collectAllRewards.Clear();
+			_collectTimes.Clear();
 		}
 
-		public void Destroy()
+		public override void Destroy()
 		{
+			base.Destroy();
+			_collected.Dispose();
 		}
 	}
 }
