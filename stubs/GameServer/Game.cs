@@ -62,6 +62,7 @@ namespace GameServer
 				case "PLAYER_COMPETITION_START": return PlayerCompetitionStart(call);
 				case "PLAYER_COMPETITION_TIMER_SKIP": return PlayerCompetitionTimerSkip(call);
 				case "PLAYER_ITEM_INDEX": return PlayerItemIndex(call);
+				case "PLAYER_ITEM_CONSUME": return PlayerItemConsume(call);
 				case "PLAYER_COMPLETESETS": return PlayerCompleteSets(call);
 				case "PLAYER_CUSTOMIZATION_UPDATE": return PlayerCustomizationUpdate(call);
 				case "PLAYER_ACTIVITYVISIBILITY_STORE": return PlayerActivityVisibilityStore(call);
@@ -96,6 +97,8 @@ namespace GameServer
 				case "DEBUG_LOG": return DebugLog(call);
 				case "PLAYER_PUZZLEPIECE_COLLECT": return PlayerPuzzlePieceCollect(call);
 				case "PLAYER_PUZZLETREASURE_COLLECT": return PlayerPuzzleTreasureCollect(call);
+				case "PLAYER_HIDDENCOLLECTIBLE_TIMER_UPDATE": return PlayerHiddenCollectibleTimerUpdate(call);
+				case "PLAYER_MAP": return PlayerMap(call);
 				case "SCRATCHTICKET_INDEX": return ScratchTicketIndex(call);
 				case "SCRATCHTICKET_PURCHASE": return ScratchTicketPurchase(call);
 				case "SCRATCHTICKET_SCRATCHED": return ScratchTicketScratched(call);
@@ -202,7 +205,7 @@ namespace GameServer
 				new JProperty("challenges", challenges),
 				new JProperty("visible_activities", activities),
 				new JProperty("hidden_collectible_timers", hiddenCollectibles),
-				new JProperty("hidden_collectible_reset_timestamp", now - now % 86400),
+				new JProperty("hidden_collectible_reset_timestamp", HiddenCollectibleReset()),
 				new JProperty("timestamp", now));
 		}
 
@@ -329,6 +332,19 @@ namespace GameServer
 				new JProperty("player_items", items),
 				new JProperty("rider", new JObject(new JProperty("items", new JArray(player.riderItems.ToArray())))),
 				new JProperty("horses", horses));
+		}
+
+		private JObject PlayerItemConsume(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			uint itemId = ParameterUInt(call, 1);
+			int owned;
+			if (!player.items.TryGetValue(itemId, out owned) || owned < 1)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "item " + itemId + " not owned");
+			}
+			player.items[itemId] = owned - 1;
+			return new JObject(new JProperty("quantity", owned - 1));
 		}
 
 		private JObject PlayerAchievementClaim(Call call)
@@ -1098,7 +1114,7 @@ namespace GameServer
 			Player player = new Player(_nextPlayerId++, Guid.NewGuid().ToString("N"), federatedId);
 			player.softCurrency = _data.startSoftCurrency;
 			player.hardCurrency = _data.startHardCurrency;
-			Horse horse = new Horse(_nextHorseId++);
+			Horse horse = NewHorse();
 			player.horses.Add(horse);
 			player.activeHorseId = horse.id;
 			for (int i = 0; i < _data.startTrainers; i++)
@@ -1107,6 +1123,19 @@ namespace GameServer
 			}
 			_players.Add(player);
 			return player;
+		}
+
+		private Horse NewHorse()
+		{
+			Horse horse = new Horse(_nextHorseId++);
+			foreach (KeyValuePair<uint, ItemData> item in _data.items)
+			{
+				if (item.Value.defaultItem && item.Value.owner == ItemOwner.HORSE)
+				{
+					horse.items.Add(item.Key);
+				}
+			}
+			return horse;
 		}
 
 		private Player FindByFederatedId(string federatedId)
@@ -1280,7 +1309,18 @@ namespace GameServer
 			}
 			player.softCurrency += pack.softCurrency;
 			player.hardCurrency += pack.hardCurrency;
-			return Currencies(player);
+			JArray horses = new JArray();
+			if (pack.horseId != 0)
+			{
+				Horse horse = NewHorse();
+				player.horses.Add(horse);
+				JObject json = HorseJson(horse);
+				json["items"] = new JArray(horse.items.ToArray());
+				horses.Add(json);
+			}
+			JObject answer = Currencies(player);
+			answer["horses"] = horses;
+			return answer;
 		}
 
 		private static JObject Currencies(Player player)
@@ -1373,10 +1413,11 @@ namespace GameServer
 			{
 				throw new ServerError(HttpStatusCode.NotFound, "no puzzle piece " + pieceId);
 			}
-			if (!player.puzzlePieces.Contains(pieceId))
+			if (player.puzzlePieces.Contains(pieceId))
 			{
-				player.puzzlePieces.Add(pieceId);
+				throw new ServerError(HttpStatusCode.BadRequest, "puzzle piece " + pieceId + " already collected");
 			}
+			player.puzzlePieces.Add(pieceId);
 			return new JObject(new JProperty("puzzle_pieces", new JArray(player.puzzlePieces.ToArray())));
 		}
 
@@ -1388,10 +1429,71 @@ namespace GameServer
 				throw new ServerError(HttpStatusCode.BadRequest, "no puzzle treasure to collect");
 			}
 			player.profile["puzzle_treasure_collected"] = 1;
-			player.softCurrency += _data.puzzleTreasureSoftCurrency;
+			Loot(player, _data.puzzleTreasureLootTable);
 			JObject answer = Currencies(player);
 			answer.Add("puzzle_treasure_collected", 1);
 			return answer;
+		}
+
+		#endregion
+
+		#region hidden collectibles and maps
+
+		private static int HiddenCollectibleReset()
+		{
+			return now - now % 86400;
+		}
+
+		private static bool CollectedSinceReset(Player player, int hiddenCollectibleId)
+		{
+			int collectedAt;
+			return player.hiddenCollectibles.TryGetValue(hiddenCollectibleId, out collectedAt) && collectedAt >= HiddenCollectibleReset();
+		}
+
+		private JObject PlayerHiddenCollectibleTimerUpdate(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			int id = (int)ParameterUInt(call, 1);
+			HiddenCollectibleData hiddenCollectible;
+			if (!_data.hiddenCollectibles.TryGetValue(id, out hiddenCollectible))
+			{
+				throw new ServerError(HttpStatusCode.NotFound, "no hidden collectible " + id);
+			}
+			if (CollectedSinceReset(player, id))
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "hidden collectible " + id + " already collected");
+			}
+			player.hiddenCollectibles[id] = now;
+			Loot(player, hiddenCollectible.lootTableId);
+			bool all = true;
+			foreach (KeyValuePair<int, HiddenCollectibleData> other in _data.hiddenCollectibles)
+			{
+				all &= other.Value.map != hiddenCollectible.map || CollectedSinceReset(player, other.Key);
+			}
+			if (all)
+			{
+				Loot(player, _data.collectAllLootTables[hiddenCollectible.map]);
+			}
+			JObject answer = Currencies(player);
+			answer.Add("hidden_collectible_id", id);
+			answer.Add("collected_at", player.hiddenCollectibles[id]);
+			return answer;
+		}
+
+		private void Loot(Player player, int lootTableId)
+		{
+			LootTable lootTable = _data.lootTables[lootTableId];
+			player.softCurrency += lootTable.softCurrency;
+			player.hardCurrency += lootTable.hardCurrency;
+		}
+
+		private JObject PlayerMap(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			int map = (int)ParameterUInt(call, 1);
+			List<int> activities;
+			player.visibleActivities.TryGetValue(map, out activities);
+			return new JObject(new JProperty("map", map), new JProperty("activities", new JArray(activities == null ? new int[0] : activities.ToArray())));
 		}
 
 		#endregion
@@ -1427,7 +1529,7 @@ namespace GameServer
 			return player.scratchTicketTimers;
 		}
 
-		// A silver ticket, paid in soft currency, wins soft currency (a golden one is bought in the store).
+		// A silver ticket, paid in soft currency, wins one of the rewards (a golden one is bought in the store).
 		private JObject ScratchTicketPurchase(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -1438,7 +1540,7 @@ namespace GameServer
 			List<int> winnable = new List<int>();
 			for (int i = 0; i < _data.scratchTicketSoftCurrencyRewards.Length; i++)
 			{
-				if (_data.scratchTicketSoftCurrencyRewards[i] != 0)
+				if (_data.scratchTicketSoftCurrencyRewards[i] != 0 || _data.scratchTicketHardCurrencyRewards[i] != 0)
 				{
 					winnable.Add(i);
 				}
@@ -1447,8 +1549,9 @@ namespace GameServer
 			player.softCurrency -= _data.scratchTicketSilverPrice;
 			player.scratchTicketTimers[SILVER_TICKET] = now;
 			player.scratchTicketSoftCurrency = _data.scratchTicketSoftCurrencyRewards[reward];
+			player.scratchTicketHardCurrency = _data.scratchTicketHardCurrencyRewards[reward];
 			JObject answer = Currencies(player);
-			answer.Add("reward", new JObject(new JProperty("soft_currency", player.scratchTicketSoftCurrency), new JProperty("hard_currency", 0)));
+			answer.Add("reward", new JObject(new JProperty("soft_currency", player.scratchTicketSoftCurrency), new JProperty("hard_currency", player.scratchTicketHardCurrency)));
 			answer.Add("timers", new JArray(player.scratchTicketTimers));
 			return answer;
 		}
@@ -1457,7 +1560,9 @@ namespace GameServer
 		{
 			Player player = PlayerOf(call, 0);
 			player.softCurrency += player.scratchTicketSoftCurrency;
+			player.hardCurrency += player.scratchTicketHardCurrency;
 			player.scratchTicketSoftCurrency = 0;
+			player.scratchTicketHardCurrency = 0;
 			return Currencies(player);
 		}
 

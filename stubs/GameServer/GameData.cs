@@ -1,7 +1,8 @@
 // Stand-in for the game's server (not its code): the game's settings and catalogue as the server knows them. What
 // the client's shipped data holds (prices, costs, durations, packs, competitions, achievements) is read from the
-// same files of src/Resources, embedded in this assembly; so are the challenges' wait times, the story quests' rewards (with
-// what their scenarios' currency nodes give) and the stamps' prices.
+// same files of src/Resources, embedded in this assembly, with each map's puzzle pieces and hidden collectibles; so are
+// the challenges' wait times, the story quests' rewards (with what their scenarios' currency nodes give) and the stamps'
+// prices.
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -51,8 +52,11 @@ namespace GameServer
 
 		public Dictionary<int, CrossRewardData> crossRewards = new Dictionary<int, CrossRewardData>();
 
+		public Dictionary<int, LootTable> lootTables = new Dictionary<int, LootTable>();
 		public List<uint> puzzlePieces = new List<uint>();
-		public int puzzleTreasureSoftCurrency;
+		public int puzzleTreasureLootTable;
+		public Dictionary<int, HiddenCollectibleData> hiddenCollectibles = new Dictionary<int, HiddenCollectibleData>();
+		public Dictionary<int, int> collectAllLootTables = new Dictionary<int, int>();
 
 		public int[] scratchTicketSoftCurrencyRewards = new int[0];
 		public int[] scratchTicketHardCurrencyRewards = new int[0];
@@ -63,6 +67,7 @@ namespace GameServer
 		public Dictionary<string, List<AssetBundleData>> assetBundles = new Dictionary<string, List<AssetBundleData>>();
 		public string assetBundleUrl = string.Empty;
 
+		private const string SCENARIES = "JSON/Quests/Scenaries";
 		private static readonly string CHALLENGES = "JSON/Quests/Challenges";
 		private static readonly int ADD_CURRENCY_NODE = 97;
 
@@ -88,6 +93,7 @@ namespace GameServer
 				data.mainCategory = mainCategory;
 				data.softPrice = (int)item["soft_currency"];
 				data.hardPrice = (int)item["hard_currency"];
+				data.defaultItem = item["default"] != null && (bool)item["default"];
 				items[(uint)item["id"]] = data;
 			}
 			foreach (JToken pack in Shipped("JSON/Items/Packs")["packs"])
@@ -99,6 +105,10 @@ namespace GameServer
 				}
 				data.softCurrency = (int)pack["soft_currency"];
 				data.hardCurrency = (int)pack["hard_currency"];
+				if (pack["horse_id"] != null)
+				{
+					data.horseId = (uint)pack["horse_id"];
+				}
 				itemPacks[(uint)pack["id"]] = data;
 			}
 			foreach (JToken pack in Shipped("JSON/Items/TimedPacks")["timedPacks"])
@@ -112,16 +122,6 @@ namespace GameServer
 			foreach (JToken achievement in Shipped("JSON/Player/Achievements")["achievements"])
 			{
 				achievements[(int)achievement["id"]] = new AchievementData((int)achievement["metric"], achievement["requirements"].ToObject<int[]>(), achievement["rewards"].ToObject<int[]>());
-			}
-			foreach (string name in Assembly.GetExecutingAssembly().GetManifestResourceNames())
-			{
-				if (name.StartsWith(CHALLENGES))
-				{
-					foreach (JToken challenge in Shipped(name)["challenges"])
-					{
-						challengeRepeatTimes[(int)challenge["id"]] = (int)challenge["repeatTime"];
-					}
-				}
 			}
 			foreach (JToken quest in Shipped("JSON/Quests/StoryQuests")["quests"])
 			{
@@ -142,6 +142,44 @@ namespace GameServer
 			foreach (JToken quest in Shipped("JSON/Quests/PersonalityStamps")["personalityStamps"])
 			{
 				stampCosts[(int)quest["stamp"]] = (int)quest["softCost"];
+			}
+			foreach (JToken lootTable in Shipped("JSON/LootTables")["lootTables"])
+			{
+				lootTables[(int)lootTable["id"]] = new LootTable((int)lootTable["soft_currency"], (int)lootTable["hard_currency"]);
+			}
+			foreach (string name in Assembly.GetExecutingAssembly().GetManifestResourceNames())
+			{
+				if (name.StartsWith(SCENARIES))
+				{
+					ReadScenaries(int.Parse(name.Substring(SCENARIES.Length)), Shipped(name));
+				}
+				else if (name.StartsWith(CHALLENGES))
+				{
+					foreach (JToken challenge in Shipped(name)["challenges"])
+					{
+						challengeRepeatTimes[(int)challenge["id"]] = (int)challenge["repeatTime"];
+					}
+				}
+			}
+		}
+
+		private void ReadScenaries(int map, JObject scenaries)
+		{
+			collectAllLootTables[map] = (int)scenaries["collectAllLootTableId"];
+			foreach (JToken collectible in scenaries["collectibles"])
+			{
+				foreach (JToken uid in collectible["uid"])
+				{
+					hiddenCollectibles[(int)uid] = new HiddenCollectibleData(map, (int)collectible["lootTableId"]);
+				}
+			}
+			foreach (JToken piece in scenaries["puzzles"])
+			{
+				puzzlePieces.Add((uint)piece["uid"]);
+			}
+			if (scenaries["treasure"] != null)
+			{
+				puzzleTreasureLootTable = (int)scenaries["treasure"]["lootTableId"];
 			}
 		}
 

@@ -362,6 +362,9 @@ namespace Prisaro.Tests
 				StoryQuest quest = LoadedStoryQuest(context, 1);
 				StoryQuestPopup end = Popup<StoryQuestPopup>(PopUpNames.FINISH_QUEST, "Title");
 				end.reward = Reward(end.gameObject);
+				end.shareButton = new GameObject("Share").AddComponent<Button>();
+				List<bool> shared = new List<bool>();
+				context.GetService<Prisaro.Service.MSDKSocialShareService>().stopSharing.Bind(delegate(ShareResponse response) { shared.Add(response.success); });
 
 				Button talk;
 				StoryQuestPopup start = TalkToQuestGiver(host, out talk);
@@ -385,6 +388,8 @@ namespace Prisaro.Tests
 				Assert.Equal(14, context.GetModel<CurrencyModel>().hardCurrency);
 				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_state"] == (int)QuestState.SUCCESS && player.softCurrency == 355 && player.hardCurrency == 14));
 
+				end.shareButton.onClick.Invoke();
+				Assert.Equal(new[] { false }, shared);
 				end.validationButton.onClick.Invoke();
 				Assert.Null(context.GetDuplicate<QuestModel>((int)context.sceneId).mainQuestActive);
 				Assert.Equal(ObjectiveType.END_OF_STORY, context.GetModel<NavigationModel>().CurrentObjective().type);

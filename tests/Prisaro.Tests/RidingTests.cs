@@ -65,8 +65,9 @@ namespace Prisaro.Tests
 				PlayerModel player = context.GetModel<PlayerModel>();
 				InGame(context);
 				SpeedButtonsMediator speedButtons = SpeedButtons();
-				context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.UPDATE_STATS, true));
 				float fullStamina = player.stamina;
+				Assert.Equal(player.maxStamina, fullStamina);
+				Assert.True(fullStamina > 0f);
 
 				speedButtons.OnPressSpeedUp();
 				speedButtons.OnReleaseSpeedUp();
@@ -90,7 +91,6 @@ namespace Prisaro.Tests
 					fence.transform.position = player.position + player.direction * 12f;
 					fence.transform.rotation = player.rotation;
 				});
-				player.agent.actor.gameObject.AddComponent<PlayerJumpMediator>();
 				player.hasAutoJump = true;
 				List<bool> jumps = new List<bool>();
 				player.jumpSucceeded.Bind(jumps.Add);
@@ -176,12 +176,19 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void PowerUpsAreSwitchedActivatedDeactivatedAndRestoredWhileTheirButtonShowsOutsideChallenges()
+		public void ThePowerUpsOwnedAreEquippedAtTheStartTheirButtonBoostsAndSpendsThemOnTheServerAndABoughtOneIsEquipped()
 		{
 			using (GameHost host = new GameHost())
 			{
+				GameServer.Player server = host.CreatePlayer();
+				server.items[PowerUpModel.BOOSTER_ID] = 1;
+				server.items[PowerUpModel.JUMPER_ID] = 1;
+				host.server.game.data.shopItems[PowerUpModel.BOOSTER_ID] = new GameServer.ShopItem(PowerUpModel.BOOSTER_ID, 0, null, false);
 				MainContext context = host.EnterMap();
 				PowerUpModel powerUps = context.GetModel<PowerUpModel>();
+				PlayerModel player = context.GetModel<PlayerModel>();
+				Assert.Equal(PowerUpModel.POWER_UP_TYPE.BOOSTER, powerUps.powerUpOne);
+				Assert.Equal(PowerUpModel.POWER_UP_TYPE.JUMPER, powerUps.powerUpTwo);
 				InGame(context);
 				SpeedButtonsMediator speedButtons = SpeedButtons();
 				SwitchPowerUpButtonMediator switchButton = Put<SwitchPowerUpButtonMediator>("Switch power-ups", delegate(SwitchPowerUpButtonMediator mediator)
@@ -194,11 +201,22 @@ namespace Prisaro.Tests
 				InGame(context);
 				Assert.True(switchButton.image.enabled && switchButton.button.enabled);
 
-				context.dispatcher.Dispatch(new PowerUpEvent(PowerUpEvent.CHANGE_POWER_UPS, new List<PowerUpModel.POWER_UP_TYPE> { PowerUpModel.POWER_UP_TYPE.BOOSTER, PowerUpModel.POWER_UP_TYPE.JUMPER }));
-				Assert.Equal(PowerUpModel.POWER_UP_TYPE.JUMPER, powerUps.powerUpTwo);
-				context.dispatcher.Dispatch(new MVCEvent<PowerUpModel.POWER_UP_TYPE>(PowerUpEvent.ACTIVATE_POWER_UP, PowerUpModel.POWER_UP_TYPE.BOOSTER));
+				speedButtons.OnPressSpeedUp();
+				speedButtons.OnReleaseSpeedUp();
+				float walk = player.speedArray[player.speedIndex];
+				switchButton.button.onClick.Invoke();
 				Assert.False(speedButtons.buttonSpeedUpButton.interactable);
-				Assert.True(host.RunUntil(() => speedButtons.buttonSpeedUpButton.interactable));
+				Assert.True(host.RunUntil(() => player.currentSpeed > walk * 1.1f));
+				Assert.Equal(PowerUpModel.POWER_UP_TYPE.JUMPER, powerUps.powerUpOne);
+				Assert.True(host.RunUntil(() => speedButtons.buttonSpeedUpButton.interactable && player.currentSpeed == walk));
+				switchButton.button.onClick.Invoke();
+				Assert.Equal(PowerUpModel.POWER_UP_TYPE.NONE, powerUps.powerUpOne);
+				Assert.True(host.RunUntil(() => server.items[PowerUpModel.BOOSTER_ID] == 0 && server.items[PowerUpModel.JUMPER_ID] == 0));
+				switchButton.button.onClick.Invoke();
+				Assert.True(speedButtons.buttonSpeedUpButton.interactable);
+
+				context.dispatcher.Dispatch(new PlayerItemEvent(StoreEvent.BUY_ITEM, new List<uint> { PowerUpModel.BOOSTER_ID }, SourceType.SHOP, new List<bool> { false }, 0, false));
+				Assert.True(host.RunUntil(() => powerUps.powerUpOne == PowerUpModel.POWER_UP_TYPE.BOOSTER));
 
 				context.dispatcher.Dispatch(new PowerUpEvent(PowerUpEvent.CHANGE_POWER_UPS_FOR_ACTIVITY, new List<PowerUpModel.POWER_UP_TYPE> { PowerUpModel.POWER_UP_TYPE.STAMINER }));
 				context.dispatcher.Dispatch(new MVCEvent<PowerUpModel.POWER_UP_TYPE>(PowerUpEvent.ACTIVATE_POWER_UP, PowerUpModel.POWER_UP_TYPE.STAMINER));
@@ -221,7 +239,6 @@ namespace Prisaro.Tests
 				MainContext context = host.EnterMap();
 				PlayerModel player = context.GetModel<PlayerModel>();
 				InGame(context);
-				context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.UPDATE_STATS, true));
 				for (int i = 0; i < 3; i++)
 				{
 					context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.ACCELERATE, true));
@@ -231,7 +248,6 @@ namespace Prisaro.Tests
 					fence.type = ObstacleType.HARD;
 					fence.transform.position = new Vector3(0f, 0f, 20f);
 				});
-				player.agent.actor.gameObject.AddComponent<PlayerJumpMediator>();
 				List<bool> jumps = new List<bool>();
 				player.jumpSucceeded.Bind(jumps.Add);
 
@@ -275,25 +291,21 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void TheReinsHangFromTheRidersHandsAndTheHorsesNeckAndHeadAndFollowTheHorse()
+		public void TheReinsHangFromTheRidersHandsAndTheHorsesNeckAndHeadFollowTheHorseAndTakeTheirMaterialFromTheData()
 		{
 			using (GameHost host = new GameHost())
 			{
 				MainContext context = host.EnterMap();
 				PlayerModel player = context.GetModel<PlayerModel>();
-				GameObject horse = player.agent.actor.gameObject;
-				string[] bones = new string[] { "BipF L Hand", "BipF R Hand", "Bip_Horse Neck1", "Bip_Horse Neck2", "Bip_Horse Head" };
-				for (int i = 0; i < bones.Length; i++)
-				{
-					GameObject bone = new GameObject(bones[i]);
-					bone.transform.SetParent(horse.transform);
-					bone.transform.localPosition = new Vector3(0f, 1.5f, 0.4f * i);
-				}
-				horse.AddComponent<GPUReinsView>();
-				ReinsMediator reins = horse.AddComponent<ReinsMediator>();
-				typeof(ReinsMediator).GetField("_reinsControlPointPrefab", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(reins, new GameObject("Reins control point"));
-				EngineLoop.Frame();
+				ReinsMediator reins = player.agent.actor.gameObject.GetComponent<ReinsMediator>();
 				Assert.Equal(4, reins.LeftReinsControlPointGOs.Count);
+				InGame(context);
+				GPUReinsView view = reins.GetComponent<GPUReinsView>();
+				System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+				Material material = ((List<Material>)typeof(GPUReinsView).GetField("_reinsMaterials", flags).GetValue(view))[0];
+				Assert.Equal(new Vector2(1f, 8f), material.mainTextureScale);
+				Assert.Equal(new Vector2(0f, 0.5f), material.mainTextureOffset);
+				Assert.Equal(0.03f, (float)typeof(GPUReinsView).GetField("_width", flags).GetValue(view));
 
 				Transform head = GameObject.Find("Bip_Horse Head").transform;
 				Vector3 start = head.position;

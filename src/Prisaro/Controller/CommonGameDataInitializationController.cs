@@ -24,7 +24,6 @@ namespace Prisaro.Controller
 		private static readonly string HIDDEN_COLLECTIBLE_TIMERS = "hidden_collectible_timers";
 		private static readonly string HIDDEN_COLLECTIBLE_RESET_TIMESTAMP = "hidden_collectible_reset_timestamp";
 		private static readonly string CHALLENGES = "challenges";
-		private static readonly string VISIBLE_ACTIVITIES = "visible_activities";
 
 		public static readonly object loading = new object();
 
@@ -45,8 +44,22 @@ namespace Prisaro.Controller
 			{
 				_userModel.federatedId = userEvent.identificationId;
 			}
+			else if (string.IsNullOrEmpty(_userModel.federatedId))
+			{
+				MSDK.Registration_Register(RegistrationEndedHandler);
+				return;
+			}
 			_parameters[FEDERATED_ID] = _userModel.federatedId;
 			_networkService.SendRequest(NetworkRouteName.GAME_FIRSTCONNECTION, _parameters, ConnectionSucceedHandler);
+		}
+
+		private void RegistrationEndedHandler(MSDK.msdk_Result result, MSDK.msdk_UserInfo userInfo)
+		{
+			if (result.status == MSDK.msdk_Status.MSDK_SUCCESS)
+			{
+				_userModel.tempDeviceFederatedId = userInfo.userId;
+				Dispatcher.Dispatch(new UserEvent(UserEvent.CONNECT, UserEvent.ID_FROM_FEDERATED_ID, userInfo.userId));
+			}
 		}
 
 		private void ConnectionSucceedHandler(JSON json)
@@ -67,7 +80,6 @@ namespace Prisaro.Controller
 			if (ModelExists<SharedQuestDataModel>())
 			{
 				GetModel<SharedQuestDataModel>().challenges = json.ToArray<JSON>(CHALLENGES);
-				GetModel<SharedQuestDataModel>().visibleActivities = json.ToArray<JSON>(VISIBLE_ACTIVITIES);
 				Dispatcher.Dispatch(new QuestEvent(QuestEvent.SYNCHRONIZE_QUEST_DATA, (MapEnum)GetModel<MapModel>().sceneId));
 			}
 			Dispatcher.Dispatch(new LoadingScreenEvent(LoadingScreenEvent.LOADED, loading));

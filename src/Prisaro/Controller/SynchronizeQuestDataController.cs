@@ -1,42 +1,40 @@
+using System.Collections.Generic;
 using Json.Parser;
 using Ownion.Controller;
 using Ownion.Model;
 using Prisaro.Event;
 using Prisaro.Model;
+using Prisaro.Service;
+using Prisaro.Type;
 
 namespace Prisaro.Controller
 {
 	public class SynchronizeQuestDataController : AbstractController
 	{
-		private static readonly string ID = "id";
-		private static readonly string SCORE = "score";
-		private static readonly string LAST_PLAY = "last_play";
-		private static readonly string MAP = "map";
-		private static readonly string ACTIVITIES = "activities";
-
 		public override void Execute()
 		{
-			int map = (int)GetEvent<QuestEvent>().map;
-			SharedQuestDataModel sharedQuestModel = GetModel<SharedQuestDataModel>();
-			QuestModel questModel = GetDuplicate<QuestModel>(map);
-			ActivityModel activityModel = GetDuplicate<ActivityModel>(map);
-			foreach (JSON challenge in sharedQuestModel.challenges)
+			object[] parameters = new object[] { GetModel<UserModel>().playerId, (int)GetEvent<QuestEvent>().map };
+			GetService<NetworkService>().SendRequest(NetworkRouteName.PLAYER_MAP, parameters, MapSynchronizedHandler);
+		}
+
+		private void MapSynchronizedHandler(JSON json)
+		{
+			ActivityModel activityModel = GetDuplicate<ActivityModel>(json.ToInt("map"));
+			QuestModel questModel = GetDuplicate<QuestModel>(json.ToInt("map"));
+			foreach (JSON challenge in GetModel<SharedQuestDataModel>().challenges)
 			{
 				AbstractChallenge loaded;
-				if (questModel.challengeIdToChallenge.TryGetValue(challenge.ToInt(ID), out loaded))
+				if (questModel.challengeIdToChallenge.TryGetValue(challenge.ToInt("id"), out loaded))
 				{
-					loaded.currentBestScore = challenge.ToInt(SCORE);
-					loaded.lastPlay = challenge.ToInt(LAST_PLAY);
+					loaded.currentBestScore = challenge.ToInt("score");
+					loaded.lastPlay = challenge.ToInt("last_play");
 				}
 			}
-			foreach (JSON activities in sharedQuestModel.visibleActivities)
+			foreach (int activity in json.ToArray<int>("activities"))
 			{
-				foreach (int activity in activities.ToArray<int>(ACTIVITIES))
+				if (!activityModel.visibleActivity.Contains(activity))
 				{
-					if (activities.ToInt(MAP) == map && !activityModel.visibleActivity.Contains(activity))
-					{
-						activityModel.visibleActivity.Add(activity);
-					}
+					activityModel.visibleActivity.Add(activity);
 				}
 			}
 			activityModel.state = ModelState.READY;

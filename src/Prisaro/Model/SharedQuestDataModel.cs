@@ -10,7 +10,6 @@ namespace Prisaro.Model
 		private QuestState _storyQuestState;
 		private int _storyQuestObjectives;
 		private JSON[] _challenges = new JSON[0];
-		private JSON[] _visibleActivities = new JSON[0];
 
 		public int storyQuestId
 		{
@@ -34,12 +33,6 @@ namespace Prisaro.Model
 		{
 			get { return _challenges; }
 			set { _challenges = value; }
-		}
-
-		public JSON[] visibleActivities
-		{
-			get { return _visibleActivities; }
-			set { _visibleActivities = value; }
 		}
 
 		public void Reset()
