@@ -20,6 +20,16 @@ namespace Prisaro.Controller
 		private void MapSynchronizedHandler(JSON json)
 		{
 			ActivityModel activityModel = GetDuplicate<ActivityModel>(json.ToInt("map"));
+			QuestModel questModel = GetDuplicate<QuestModel>(json.ToInt("map"));
+			foreach (JSON challenge in GetModel<SharedQuestDataModel>().challenges)
+			{
+				AbstractChallenge loaded;
+				if (questModel.challengeIdToChallenge.TryGetValue(challenge.ToInt("id"), out loaded))
+				{
+					loaded.currentBestScore = challenge.ToInt("score");
+					loaded.lastPlay = challenge.ToInt("last_play");
+				}
+			}
 			foreach (int activity in json.ToArray<int>("activities"))
 			{
 				if (!activityModel.visibleActivity.Contains(activity))
