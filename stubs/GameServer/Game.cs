@@ -17,6 +17,7 @@ namespace GameServer
 		private uint _nextTrainerId = 1;
 		private uint _nextTrainingId = 1;
 		private List<string> _debugLog = new List<string>();
+		private static readonly int STORY_QUEST_SUCCESS = 2;
 
 		public Game(GameData data)
 		{
@@ -61,6 +62,7 @@ namespace GameServer
 				case "PLAYER_COMPETITION_START": return PlayerCompetitionStart(call);
 				case "PLAYER_COMPETITION_TIMER_SKIP": return PlayerCompetitionTimerSkip(call);
 				case "PLAYER_ITEM_INDEX": return PlayerItemIndex(call);
+				case "PLAYER_ITEM_CONSUME": return PlayerItemConsume(call);
 				case "PLAYER_COMPLETESETS": return PlayerCompleteSets(call);
 				case "PLAYER_CUSTOMIZATION_UPDATE": return PlayerCustomizationUpdate(call);
 				case "PLAYER_ACTIVITYVISIBILITY_STORE": return PlayerActivityVisibilityStore(call);
@@ -95,6 +97,8 @@ namespace GameServer
 				case "DEBUG_LOG": return DebugLog(call);
 				case "PLAYER_PUZZLEPIECE_COLLECT": return PlayerPuzzlePieceCollect(call);
 				case "PLAYER_PUZZLETREASURE_COLLECT": return PlayerPuzzleTreasureCollect(call);
+				case "PLAYER_HIDDENCOLLECTIBLE_TIMER_UPDATE": return PlayerHiddenCollectibleTimerUpdate(call);
+				case "PLAYER_MAP": return PlayerMap(call);
 				case "SCRATCHTICKET_INDEX": return ScratchTicketIndex(call);
 				case "SCRATCHTICKET_PURCHASE": return ScratchTicketPurchase(call);
 				case "SCRATCHTICKET_SCRATCHED": return ScratchTicketScratched(call);
@@ -201,7 +205,7 @@ namespace GameServer
 				new JProperty("challenges", challenges),
 				new JProperty("visible_activities", activities),
 				new JProperty("hidden_collectible_timers", hiddenCollectibles),
-				new JProperty("hidden_collectible_reset_timestamp", now - now % 86400),
+				new JProperty("hidden_collectible_reset_timestamp", HiddenCollectibleReset()),
 				new JProperty("timestamp", now));
 		}
 
@@ -245,6 +249,7 @@ namespace GameServer
 		private JObject PlayerUpdate(Call call)
 		{
 			Player player = PlayerOf(call, 0);
+			bool succeeded = (int)player.profile["story_quest_state"] == STORY_QUEST_SUCCESS;
 			foreach (JProperty arg in call.args.Properties())
 			{
 				if (arg.Name == "active_horse_id")
@@ -281,6 +286,16 @@ namespace GameServer
 					player.profile[arg.Name] = text;
 				}
 			}
+			int[] rewards;
+			if (!succeeded && (int)player.profile["story_quest_state"] == STORY_QUEST_SUCCESS && _data.storyQuestRewards.TryGetValue((int)player.profile["story_quest_id"], out rewards))
+			{
+				player.softCurrency += rewards[0];
+				player.hardCurrency += rewards[1];
+				if (rewards[2] >= 0)
+				{
+					player.AddItem((uint)rewards[2], 1);
+				}
+			}
 			return new JObject(new JProperty("player", PlayerJson(player)));
 		}
 
@@ -313,7 +328,7 @@ namespace GameServer
 			}
 			foreach (KeyValuePair<uint, ItemData> item in _data.items)
 			{
-				if (item.Value.isDefault && !player.items.ContainsKey(item.Key))
+				if (item.Value.defaultItem && !player.items.ContainsKey(item.Key))
 				{
 					items.Add(new JObject(new JProperty("item_id", item.Key), new JProperty("quantity", 1)));
 				}
@@ -329,19 +344,38 @@ namespace GameServer
 				new JProperty("horses", horses));
 		}
 
-		// Every player owns the default items, and an owner wears the default item of each category it wears nothing in.
+		// Every player owns the default items; an owner wears the default item of each category it wears nothing else in.
 		private JArray Worn(List<uint> itemIds, ItemOwner owner)
 		{
-			JArray worn = new JArray(itemIds.ToArray());
+			List<uint> worn = itemIds.FindAll(delegate(uint itemId) { return !_data.items[itemId].defaultItem || !Covers(itemIds, itemId, false); });
 			foreach (KeyValuePair<uint, ItemData> item in _data.items)
 			{
-				int subCategory = item.Value.subCategory;
-				if (item.Value.isDefault && item.Value.owner == owner && !itemIds.Exists(delegate(uint itemId) { return _data.items[itemId].subCategory == subCategory; }))
+				if (item.Value.defaultItem && item.Value.owner == owner && !Covers(worn, item.Key, true))
 				{
 					worn.Add(item.Key);
 				}
 			}
-			return worn;
+			return new JArray(worn.ToArray());
+		}
+
+		// Whether one of the items (a default one too, or not) is of the given item's category.
+		private bool Covers(List<uint> itemIds, uint itemId, bool defaults)
+		{
+			int subCategory = _data.items[itemId].subCategory;
+			return itemIds.Exists(delegate(uint other) { return (defaults || !_data.items[other].defaultItem) && _data.items[other].subCategory == subCategory; });
+		}
+
+		private JObject PlayerItemConsume(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			uint itemId = ParameterUInt(call, 1);
+			int owned;
+			if (!player.items.TryGetValue(itemId, out owned) || owned < 1)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "item " + itemId + " not owned");
+			}
+			player.items[itemId] = owned - 1;
+			return new JObject(new JProperty("quantity", owned - 1));
 		}
 
 		private JObject PlayerAchievementClaim(Call call)
@@ -546,7 +580,14 @@ namespace GameServer
 		{
 			Player player = PlayerOf(call, 0);
 			Challenge challenge = ChallengeOf(call, player);
-			Pay(player, 0, _data.challengeSkipCost);
+			int repeatTime;
+			_data.challengeRepeatTimes.TryGetValue(challenge.id, out repeatTime);
+			int left = challenge.lastPlay + repeatTime - now;
+			if (challenge.lastPlay <= 0 || left <= 0)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "no wait to skip");
+			}
+			Pay(player, 0, SkipCost(left));
 			challenge.lastPlay = 0;
 			return new JObject(new JProperty("hard_currency", player.hardCurrency), new JProperty("challenge", ChallengeJson(challenge)));
 		}
@@ -558,7 +599,7 @@ namespace GameServer
 		private JObject HorseUpdate(Call call)
 		{
 			Horse horse;
-			PlayerOfHorse(call, out horse);
+			Player player = PlayerOfHorse(call, out horse);
 			foreach (JProperty arg in call.args.Properties())
 			{
 				switch (arg.Name)
@@ -566,13 +607,28 @@ namespace GameServer
 					case "name": horse.name = (string)arg.Value; break;
 					case "skillpoints": horse.skillpoints = SkillPoints(call, arg.Name); break;
 					case "tier": horse.tier = ArgInt(call, arg.Name); break;
-					case "stamp_mask": horse.stampMask = ArgInt(call, arg.Name); break;
+					case "stamp_mask": BuyStamps(player, horse, ArgInt(call, arg.Name), Flag(call, "bought")); break;
+					case "bought": break;
 					case "confidence": horse.confidence = ArgInt(call, arg.Name); break;
 					case "in_paddock": horse.inPaddock = Flag(call, arg.Name); break;
 					default: throw new ServerError(HttpStatusCode.BadRequest, "no horse field " + arg.Name);
 				}
 			}
 			return HorseJson(horse);
+		}
+
+		private void BuyStamps(Player player, Horse horse, int stampMask, bool bought)
+		{
+			int cost = 0;
+			foreach (KeyValuePair<int, int> stamp in _data.stampCosts)
+			{
+				if (bought && (stampMask & ~horse.stampMask & stamp.Key) != 0)
+				{
+					cost += stamp.Value;
+				}
+			}
+			Pay(player, cost, 0);
+			horse.stampMask = stampMask;
 		}
 
 		private JObject HorseCustomizationUpdate(Call call)
@@ -1089,7 +1145,7 @@ namespace GameServer
 			Player player = new Player(_nextPlayerId++, Guid.NewGuid().ToString("N"), federatedId);
 			player.softCurrency = _data.startSoftCurrency;
 			player.hardCurrency = _data.startHardCurrency;
-			Horse horse = new Horse(_nextHorseId++);
+			Horse horse = NewHorse();
 			player.horses.Add(horse);
 			player.activeHorseId = horse.id;
 			for (int i = 0; i < _data.startTrainers; i++)
@@ -1098,6 +1154,19 @@ namespace GameServer
 			}
 			_players.Add(player);
 			return player;
+		}
+
+		private Horse NewHorse()
+		{
+			Horse horse = new Horse(_nextHorseId++);
+			foreach (KeyValuePair<uint, ItemData> item in _data.items)
+			{
+				if (item.Value.defaultItem && item.Value.owner == ItemOwner.HORSE)
+				{
+					horse.items.Add(item.Key);
+				}
+			}
+			return horse;
 		}
 
 		private Player FindByFederatedId(string federatedId)
@@ -1271,7 +1340,18 @@ namespace GameServer
 			}
 			player.softCurrency += pack.softCurrency;
 			player.hardCurrency += pack.hardCurrency;
-			return Currencies(player);
+			JArray horses = new JArray();
+			if (pack.horseId != 0)
+			{
+				Horse horse = NewHorse();
+				player.horses.Add(horse);
+				JObject json = HorseJson(horse);
+				json["items"] = new JArray(horse.items.ToArray());
+				horses.Add(json);
+			}
+			JObject answer = Currencies(player);
+			answer["horses"] = horses;
+			return answer;
 		}
 
 		private static JObject Currencies(Player player)
@@ -1364,10 +1444,11 @@ namespace GameServer
 			{
 				throw new ServerError(HttpStatusCode.NotFound, "no puzzle piece " + pieceId);
 			}
-			if (!player.puzzlePieces.Contains(pieceId))
+			if (player.puzzlePieces.Contains(pieceId))
 			{
-				player.puzzlePieces.Add(pieceId);
+				throw new ServerError(HttpStatusCode.BadRequest, "puzzle piece " + pieceId + " already collected");
 			}
+			player.puzzlePieces.Add(pieceId);
 			return new JObject(new JProperty("puzzle_pieces", new JArray(player.puzzlePieces.ToArray())));
 		}
 
@@ -1379,10 +1460,71 @@ namespace GameServer
 				throw new ServerError(HttpStatusCode.BadRequest, "no puzzle treasure to collect");
 			}
 			player.profile["puzzle_treasure_collected"] = 1;
-			player.softCurrency += _data.puzzleTreasureSoftCurrency;
+			Loot(player, _data.puzzleTreasureLootTable);
 			JObject answer = Currencies(player);
 			answer.Add("puzzle_treasure_collected", 1);
 			return answer;
+		}
+
+		#endregion
+
+		#region hidden collectibles and maps
+
+		private static int HiddenCollectibleReset()
+		{
+			return now - now % 86400;
+		}
+
+		private static bool CollectedSinceReset(Player player, int hiddenCollectibleId)
+		{
+			int collectedAt;
+			return player.hiddenCollectibles.TryGetValue(hiddenCollectibleId, out collectedAt) && collectedAt >= HiddenCollectibleReset();
+		}
+
+		private JObject PlayerHiddenCollectibleTimerUpdate(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			int id = (int)ParameterUInt(call, 1);
+			HiddenCollectibleData hiddenCollectible;
+			if (!_data.hiddenCollectibles.TryGetValue(id, out hiddenCollectible))
+			{
+				throw new ServerError(HttpStatusCode.NotFound, "no hidden collectible " + id);
+			}
+			if (CollectedSinceReset(player, id))
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "hidden collectible " + id + " already collected");
+			}
+			player.hiddenCollectibles[id] = now;
+			Loot(player, hiddenCollectible.lootTableId);
+			bool all = true;
+			foreach (KeyValuePair<int, HiddenCollectibleData> other in _data.hiddenCollectibles)
+			{
+				all &= other.Value.map != hiddenCollectible.map || CollectedSinceReset(player, other.Key);
+			}
+			if (all)
+			{
+				Loot(player, _data.collectAllLootTables[hiddenCollectible.map]);
+			}
+			JObject answer = Currencies(player);
+			answer.Add("hidden_collectible_id", id);
+			answer.Add("collected_at", player.hiddenCollectibles[id]);
+			return answer;
+		}
+
+		private void Loot(Player player, int lootTableId)
+		{
+			LootTable lootTable = _data.lootTables[lootTableId];
+			player.softCurrency += lootTable.softCurrency;
+			player.hardCurrency += lootTable.hardCurrency;
+		}
+
+		private JObject PlayerMap(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			int map = (int)ParameterUInt(call, 1);
+			List<int> activities;
+			player.visibleActivities.TryGetValue(map, out activities);
+			return new JObject(new JProperty("map", map), new JProperty("activities", new JArray(activities == null ? new int[0] : activities.ToArray())));
 		}
 
 		#endregion
@@ -1418,7 +1560,7 @@ namespace GameServer
 			return player.scratchTicketTimers;
 		}
 
-		// A silver ticket, paid in soft currency, wins soft currency (a golden one is bought in the store).
+		// A silver ticket, paid in soft currency, wins one of the rewards (a golden one is bought in the store).
 		private JObject ScratchTicketPurchase(Call call)
 		{
 			Player player = PlayerOf(call, 0);
@@ -1429,7 +1571,7 @@ namespace GameServer
 			List<int> winnable = new List<int>();
 			for (int i = 0; i < _data.scratchTicketSoftCurrencyRewards.Length; i++)
 			{
-				if (_data.scratchTicketSoftCurrencyRewards[i] != 0)
+				if (_data.scratchTicketSoftCurrencyRewards[i] != 0 || _data.scratchTicketHardCurrencyRewards[i] != 0)
 				{
 					winnable.Add(i);
 				}
@@ -1438,8 +1580,9 @@ namespace GameServer
 			player.softCurrency -= _data.scratchTicketSilverPrice;
 			player.scratchTicketTimers[SILVER_TICKET] = now;
 			player.scratchTicketSoftCurrency = _data.scratchTicketSoftCurrencyRewards[reward];
+			player.scratchTicketHardCurrency = _data.scratchTicketHardCurrencyRewards[reward];
 			JObject answer = Currencies(player);
-			answer.Add("reward", new JObject(new JProperty("soft_currency", player.scratchTicketSoftCurrency), new JProperty("hard_currency", 0)));
+			answer.Add("reward", new JObject(new JProperty("soft_currency", player.scratchTicketSoftCurrency), new JProperty("hard_currency", player.scratchTicketHardCurrency)));
 			answer.Add("timers", new JArray(player.scratchTicketTimers));
 			return answer;
 		}
@@ -1448,7 +1591,9 @@ namespace GameServer
 		{
 			Player player = PlayerOf(call, 0);
 			player.softCurrency += player.scratchTicketSoftCurrency;
+			player.hardCurrency += player.scratchTicketHardCurrency;
 			player.scratchTicketSoftCurrency = 0;
+			player.scratchTicketHardCurrency = 0;
 			return Currencies(player);
 		}
 

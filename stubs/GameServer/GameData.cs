@@ -1,6 +1,8 @@
 // Stand-in for the game's server (not its code): the game's settings and catalogue as the server knows them. What
 // the client's shipped data holds (prices, costs, durations, packs, competitions, achievements) is read from the
-// same files of src/Resources, embedded in this assembly.
+// same files of src/Resources, embedded in this assembly, with each map's puzzle pieces and hidden collectibles; so are
+// the challenges' wait times, the story quests' rewards (with what their scenarios' currency nodes give) and the stamps'
+// prices.
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -40,7 +42,9 @@ namespace GameServer
 
 		public Dictionary<int, CompetitionData> competitions = new Dictionary<int, CompetitionData>();
 
-		public int challengeSkipCost;
+		public Dictionary<int, int> challengeRepeatTimes = new Dictionary<int, int>();
+		public Dictionary<int, int[]> storyQuestRewards = new Dictionary<int, int[]>();
+		public Dictionary<int, int> stampCosts = new Dictionary<int, int>();
 
 		public int timedPackUnlockQuest;
 		public List<TimedPackData> timedPacks = new List<TimedPackData>();
@@ -48,8 +52,11 @@ namespace GameServer
 
 		public Dictionary<int, CrossRewardData> crossRewards = new Dictionary<int, CrossRewardData>();
 
+		public Dictionary<int, LootTable> lootTables = new Dictionary<int, LootTable>();
 		public List<uint> puzzlePieces = new List<uint>();
-		public int puzzleTreasureSoftCurrency;
+		public int puzzleTreasureLootTable;
+		public Dictionary<int, HiddenCollectibleData> hiddenCollectibles = new Dictionary<int, HiddenCollectibleData>();
+		public Dictionary<int, int> collectAllLootTables = new Dictionary<int, int>();
 
 		public int[] scratchTicketSoftCurrencyRewards = new int[0];
 		public int[] scratchTicketHardCurrencyRewards = new int[0];
@@ -59,6 +66,10 @@ namespace GameServer
 		public int assetBundleVersion;
 		public Dictionary<string, List<AssetBundleData>> assetBundles = new Dictionary<string, List<AssetBundleData>>();
 		public string assetBundleUrl = string.Empty;
+
+		private const string SCENARIES = "JSON/Quests/Scenaries";
+		private static readonly string CHALLENGES = "JSON/Quests/Challenges";
+		private static readonly int ADD_CURRENCY_NODE = 97;
 
 		public GameData()
 		{
@@ -81,9 +92,9 @@ namespace GameServer
 				ItemData data = new ItemData(mainCategory == 3 ? ItemOwner.HORSE : mainCategory == 4 ? ItemOwner.RIDER : ItemOwner.NONE, 0);
 				data.mainCategory = mainCategory;
 				data.subCategory = (int)item["sub_category"];
-				data.isDefault = item["default"] != null && (bool)item["default"];
 				data.softPrice = (int)item["soft_currency"];
 				data.hardPrice = (int)item["hard_currency"];
+				data.defaultItem = item["default"] != null && (bool)item["default"];
 				items[(uint)item["id"]] = data;
 			}
 			foreach (JToken pack in Shipped("JSON/Items/Packs")["packs"])
@@ -95,6 +106,10 @@ namespace GameServer
 				}
 				data.softCurrency = (int)pack["soft_currency"];
 				data.hardCurrency = (int)pack["hard_currency"];
+				if (pack["horse_id"] != null)
+				{
+					data.horseId = (uint)pack["horse_id"];
+				}
 				itemPacks[(uint)pack["id"]] = data;
 			}
 			foreach (JToken pack in Shipped("JSON/Items/TimedPacks")["timedPacks"])
@@ -108,6 +123,64 @@ namespace GameServer
 			foreach (JToken achievement in Shipped("JSON/Player/Achievements")["achievements"])
 			{
 				achievements[(int)achievement["id"]] = new AchievementData((int)achievement["metric"], achievement["requirements"].ToObject<int[]>(), achievement["rewards"].ToObject<int[]>());
+			}
+			foreach (JToken quest in Shipped("JSON/Quests/StoryQuests")["quests"])
+			{
+				int[] rewards = quest["rewards"].ToObject<int[]>();
+				foreach (string scenario in new string[] { "preScenario", "startScenario", "postScenario" })
+				{
+					foreach (JToken node in quest[scenario]["node"])
+					{
+						if ((int)node["type"] == ADD_CURRENCY_NODE)
+						{
+							rewards[0] += (int)node["softCurrency"];
+							rewards[1] += (int)node["hardCurrency"];
+						}
+					}
+				}
+				storyQuestRewards[(int)quest["id"]] = rewards;
+			}
+			foreach (JToken quest in Shipped("JSON/Quests/PersonalityStamps")["personalityStamps"])
+			{
+				stampCosts[(int)quest["stamp"]] = (int)quest["softCost"];
+			}
+			foreach (JToken lootTable in Shipped("JSON/LootTables")["lootTables"])
+			{
+				lootTables[(int)lootTable["id"]] = new LootTable((int)lootTable["soft_currency"], (int)lootTable["hard_currency"]);
+			}
+			foreach (string name in Assembly.GetExecutingAssembly().GetManifestResourceNames())
+			{
+				if (name.StartsWith(SCENARIES))
+				{
+					ReadScenaries(int.Parse(name.Substring(SCENARIES.Length)), Shipped(name));
+				}
+				else if (name.StartsWith(CHALLENGES))
+				{
+					foreach (JToken challenge in Shipped(name)["challenges"])
+					{
+						challengeRepeatTimes[(int)challenge["id"]] = (int)challenge["repeatTime"];
+					}
+				}
+			}
+		}
+
+		private void ReadScenaries(int map, JObject scenaries)
+		{
+			collectAllLootTables[map] = (int)scenaries["collectAllLootTableId"];
+			foreach (JToken collectible in scenaries["collectibles"])
+			{
+				foreach (JToken uid in collectible["uid"])
+				{
+					hiddenCollectibles[(int)uid] = new HiddenCollectibleData(map, (int)collectible["lootTableId"]);
+				}
+			}
+			foreach (JToken piece in scenaries["puzzles"])
+			{
+				puzzlePieces.Add((uint)piece["uid"]);
+			}
+			if (scenaries["treasure"] != null)
+			{
+				puzzleTreasureLootTable = (int)scenaries["treasure"]["lootTableId"];
 			}
 		}
 

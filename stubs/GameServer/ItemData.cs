@@ -7,9 +7,9 @@ namespace GameServer
 		public int setId;
 		public int mainCategory;
 		public int subCategory;
-		public bool isDefault;
 		public int softPrice;
 		public int hardPrice;
+		public bool defaultItem;
 
 		public ItemData(ItemOwner owner, int setId)
 		{

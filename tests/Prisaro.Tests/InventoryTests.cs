@@ -275,14 +275,41 @@ namespace Prisaro.Tests
 				Assert.Equal(new[] { "No hat", "Beret equipped", "Cowboy hat" }, Visible(panel));
 
 				mane.OnItemChanged();
-				Assert.Equal(new uint[] { 2, 4, 5002 }, inventory.GetEquippedItemIds(horseId).ToArray());
+				Assert.Equal(new uint[] { 2, 4, 5301, 5002 }, inventory.GetEquippedItemIds(horseId).ToArray());
 				mane.OnItemChanged();
-				Assert.Equal(new uint[] { 2, 4, 3 }, inventory.GetEquippedItemIds(horseId).ToArray());
+				Assert.Equal(new uint[] { 2, 4, 5301, 3 }, inventory.GetEquippedItemIds(horseId).ToArray());
 				mane.OnItemChanged();
-				Assert.Equal(new uint[] { 2, 4, 5001, 5101 }, inventory.GetEquippedItemIds(horseId).ToArray());
+				Assert.Equal(new uint[] { 2, 4, 5301, 5001, 5101 }, inventory.GetEquippedItemIds(horseId).ToArray());
 				EngineLoop.Frame();
 				mane.variantRootGO.transform.GetChild(1).GetComponent<Button>().onClick.Invoke();
-				Assert.Equal(new uint[] { 2, 4, 5001, 5102 }, inventory.GetEquippedItemIds(horseId).ToArray());
+				Assert.Equal(new uint[] { 2, 4, 5301, 5001, 5102 }, inventory.GetEquippedItemIds(horseId).ToArray());
+			}
+		}
+
+		[Fact]
+		public void TheRidersItemButtonCyclesTheRidersItemsOfItsSubCategory()
+		{
+			using (GameHost host = new GameHost())
+			{
+				WearingHats(host);
+				MainContext context = host.EnterMap();
+				InventoryModel inventory = context.GetModel<InventoryModel>();
+				ChangeRiderItemUIMediator hat = Mediator<ChangeRiderItemUIMediator>(null, typeof(Button));
+				hat.subCategory = ItemSubCategoryType.HAT;
+				Button button = hat.GetComponent<Button>();
+				button.onClick.AddListener(hat.OnItemChanged);
+				hat.gameObject.SetActive(true);
+				EngineLoop.Frame();
+				Assert.True(button.interactable);
+
+				button.onClick.Invoke();
+				Assert.Equal(new uint[] { 4002 }, inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).ToArray());
+				Assert.True(host.RunUntil(() => button.interactable));
+				button.onClick.Invoke();
+				Assert.Equal(new uint[] { 1 }, inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).ToArray());
+				Assert.True(host.RunUntil(() => button.interactable));
+				button.onClick.Invoke();
+				Assert.Equal(new uint[] { 4001 }, inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).ToArray());
 			}
 		}
 
@@ -307,7 +334,7 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new MVCEvent<uint>(PlayerEvent.SWITCH_CURRENT_HORSE, 990));
 
 				Assert.Equal(990u, customization.ownerId);
-				Assert.Equal(new uint[] { 2, 4, 5002 }, Customized(context, customization, 990));
+				Assert.Equal(new uint[] { 2, 4, 5002, 5301 }, Customized(context, customization, 990));
 				Assert.True(host.RunUntil(() => player.activeHorseId == 990));
 			}
 		}
@@ -328,12 +355,12 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_MAIN_STATE, InventoryUIMainState.HORSE_ITEM_TAB));
 				Assert.True(host.RunUntil(() => player.riderItems.Contains(4002)));
 				context.dispatcher.Dispatch(new InventoryEvent(InventoryEvent.EQUIP_ITEM, horseId, 5001, 5002));
-				Assert.Equal(new uint[] { 5001 }, player.horses[0].items.ToArray());
+				Assert.Equal(new uint[] { 2, 3, 4, 5301, 5001 }, player.horses[0].items.ToArray());
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.PADDOCK));
 
 				Assert.True(host.RunUntil(() => player.horses[0].items.Contains(5002)));
 				Assert.Equal(new uint[] { 4002 }, player.riderItems.ToArray());
-				Assert.Equal(new uint[] { 2, 4, 5002 }, player.horses[0].items.ToArray());
+				Assert.Equal(new uint[] { 2, 4, 5301, 5002 }, player.horses[0].items.ToArray());
 			}
 		}
 
@@ -495,7 +522,7 @@ namespace Prisaro.Tests
 				Equip(panel, "Leather saddle");
 
 				Assert.Equal(new[] { "No saddle", "Leather saddle equipped" }, Visible(panel));
-				Assert.Equal(new uint[] { 3, 4, 2001 }, Customized(context, horse.GetComponent<CustomizationMediator>(), player.horses[0].id));
+				Assert.Equal(new uint[] { 3, 4, 2001, 5301 }, Customized(context, horse.GetComponent<CustomizationMediator>(), player.horses[0].id));
 			}
 		}
 
@@ -542,7 +569,7 @@ namespace Prisaro.Tests
 
 				Assert.True(host.RunUntil(() => host.mainContext != map));
 				Assert.Equal(new uint[] { 1 }, player.riderItems.ToArray());
-				Assert.Equal(new uint[] { 2, 4, 5001, 5101 }, player.horses[0].items.ToArray());
+				Assert.Equal(new uint[] { 2, 4, 5301, 5001, 5101 }, player.horses[0].items.ToArray());
 				Assert.Equal(1, (int)player.profile["gender"]);
 				Assert.Equal(ApplicationState.IN_GAME, application.applicationState);
 			}

@@ -28,12 +28,12 @@ namespace Prisaro.Tests
 		private const BindingFlags FIELDS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
 		// A view as the scene holds it: the mediator on an object, each of its unset scene references an object of its own.
-		private static T Put<T>(GameObject view) where T : Component, new()
+		internal static T Put<T>(GameObject view) where T : Component, new()
 		{
 			return Put<T>(view, null);
 		}
 
-		private static T Put<T>(GameObject view, Action<T> setup) where T : Component, new()
+		internal static T Put<T>(GameObject view, Action<T> setup) where T : Component, new()
 		{
 			view.SetActive(false);
 			T mediator = view.AddComponent<T>();
@@ -113,7 +113,7 @@ namespace Prisaro.Tests
 			return (T)target.GetType().GetField(name, FIELDS).GetValue(target);
 		}
 
-		private static void ChangeState(MainContext context, ApplicationState state)
+		internal static void ChangeState(MainContext context, ApplicationState state)
 		{
 			context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, state));
 			EngineLoop.Frame();
@@ -128,7 +128,7 @@ namespace Prisaro.Tests
 		}
 
 		// The map's scenes hold the challenge and puzzle-piece managers, which end the loading.
-		private static void PutManagers()
+		internal static void PutManagers()
 		{
 			Put<ChallengeManagerMediator>(new GameObject("Challenges"));
 			new GameObject("Puzzle pieces").AddComponent<PuzzlePieceManagerMediator>();
@@ -195,6 +195,8 @@ namespace Prisaro.Tests
 				Assert.Equal(2, pagination.transform.GetComponentsInChildren<Image>().Length);
 
 				rows[0].claimButton.onClick.Invoke();
+				Assert.Equal("7/25", rows[0].progressText.text);
+				Assert.False(rows[0].claimButton.interactable);
 				Assert.True(host.RunUntil(() => context.GetModel<CurrencyModel>().hardCurrency == 17));
 				Assert.Equal(0, player.achievementLevels[1]);
 
@@ -237,63 +239,6 @@ namespace Prisaro.Tests
 				Assert.True(toolTip.gameObject.activeSelf);
 				Assert.Same(rows[1].toolTipAnchor, toolTip.anchorGo);
 				Assert.Empty(context.GetModel<LeaderboardModel>().scores);
-			}
-		}
-
-		private static GameObject Prefab(string name, int parts, params System.Type[] components)
-		{
-			GameObject prefab = new GameObject(name);
-			prefab.AddComponent<Image>();
-			for (int i = 0; i < parts; i++)
-			{
-				GameObject part = new GameObject(name + " " + i);
-				foreach (System.Type component in components)
-				{
-					part.AddComponent(component);
-				}
-				part.transform.SetParent(prefab.transform);
-			}
-			return prefab;
-		}
-
-		[Fact]
-		public void TheLastPuzzlePieceCollectedShowsThePuzzleWithItsTreasureWhichIsThenCollected()
-		{
-			using (GameHost host = new GameHost())
-			{
-				host.server.game.data.puzzlePieces.AddRange(new uint[] { 201, 202, 203, 204 });
-				host.server.game.data.puzzleTreasureSoftCurrency = 500;
-				GameServer.Player player = host.CreatePlayer();
-				player.puzzlePieces.AddRange(new uint[] { 201, 202, 203 });
-				MainContext context = LoadMapScenes(host);
-				PuzzlePiecePopup popup = Put<PuzzlePiecePopup>(new GameObject("Puzzle popup"), delegate(PuzzlePiecePopup view)
-				{
-					view.nameId = Prisaro.Type.Enum.PopUpNames.PUZZLE_PIECE;
-					view.titles = new[] { Prefab("Title", 0) };
-					view.orders = new[] { Prefab("Order", 4, typeof(Text), typeof(Image)) };
-					view.contents = new[] { Prefab("Content", 4, typeof(Animator)) };
-					view.treasures = new[] { Prefab("Treasure", 0) };
-				});
-				popup.root.SetActive(false);
-				popup.treasure.SetActive(false);
-				EngineLoop.Frame();
-				PuzzlePieceModel puzzle = context.GetModel<PuzzlePieceModel>();
-				Assert.Equal(3, puzzle.GetNumCollected(0));
-
-				context.dispatcher.Dispatch(new CollectPuzzlePieceEvent(CollectPuzzlePieceEvent.COLLECT_PIECE, puzzle.puzzlePieces[3], 1));
-
-				Assert.True(host.RunUntil(() => popup.treasure.activeSelf));
-				Assert.True(popup.root.activeSelf);
-				Assert.Equal(4, player.puzzlePieces.Count);
-				Assert.Equal(0, popup.currentMapId);
-				Assert.Equal(Color.white, popup.rootOrder.transform.GetChild(0).GetChild(3).GetComponent<Text>().color);
-				Assert.False(popup.buy.gameObject.activeSelf);
-
-				context.dispatcher.Dispatch(new CollectPuzzlePieceEvent(CollectPuzzlePieceEvent.COLLECT_TREASURE, null, 1));
-
-				Assert.True(host.RunUntil(() => context.GetModel<UserModel>().puzzleTreasureCollected == 1));
-				Assert.Equal(800, player.softCurrency);
-				Assert.Equal(800, context.GetModel<CurrencyModel>().softCurrency);
 			}
 		}
 
@@ -352,13 +297,13 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void ASilverScratchTicketIsBoughtScratchedTileByTileAndItsRewardGiven()
+		public void ASilverScratchTicketIsBoughtScratchedTileByTileAndItsHardCurrencyRewardGiven()
 		{
 			using (GameHost host = new GameHost())
 			{
 				GameServer.GameData data = host.server.game.data;
-				data.scratchTicketSoftCurrencyRewards = new[] { 50, 0 };
-				data.scratchTicketHardCurrencyRewards = new[] { 0, 5 };
+				data.scratchTicketSoftCurrencyRewards = new[] { 0 };
+				data.scratchTicketHardCurrencyRewards = new[] { 5 };
 				data.scratchTicketSilverPrice = 100;
 				data.scratchTicketTimerDuration = 3600;
 				GameServer.Player player = host.CreatePlayer();
@@ -366,7 +311,7 @@ namespace Prisaro.Tests
 				ScratchTicketModel ticket = context.GetModel<ScratchTicketModel>();
 				context.dispatcher.Dispatch(new ScratchTicketEvent(ScratchTicketEvent.INITIALIZE));
 				Assert.True(host.RunUntil(() => ticket.silverTicketSoftCurrencyPrice == 100));
-				Assert.Equal(2, ticket.rewards.Count);
+				Assert.Equal(5, ticket.rewards[0].hardCurrency);
 
 				ScratchTicketTilesMediator tiles = Put<ScratchTicketTilesMediator>(new GameObject("Ticket tiles"), delegate(ScratchTicketTilesMediator mediator)
 				{
@@ -391,7 +336,7 @@ namespace Prisaro.Tests
 
 				context.dispatcher.Dispatch(new ScratchTicketEvent(ScratchTicketEvent.PURCHASE, false));
 				Assert.True(host.RunUntil(() => ticket.reward != null));
-				Assert.Equal(50, ticket.reward.softCurrency);
+				Assert.Equal(5, ticket.reward.hardCurrency);
 				Assert.NotEqual(-1, ticket.timers[1]);
 				tiles.InitializeTiles(false, ScratchTicketModel.REWARD_SYMBOLS_COMBINATIONS[3]);
 
@@ -403,8 +348,68 @@ namespace Prisaro.Tests
 				Assert.Equal(new[] { true, true, true }, controls);
 
 				Assert.True(host.RunUntil(() => scratched.Count == 1));
-				Assert.Equal(250, player.softCurrency);
-				Assert.Equal(250, context.GetModel<CurrencyModel>().softCurrency);
+				Assert.Equal(200, player.softCurrency);
+				Assert.Equal(17, player.hardCurrency);
+				Assert.Equal(17, context.GetModel<CurrencyModel>().hardCurrency);
+			}
+		}
+
+		private static StandardPopup Popup(Prisaro.Type.Enum.PopUpNames id)
+		{
+			return Put<StandardPopup>(new GameObject(id.ToString()), delegate(StandardPopup view) { view.nameId = id; });
+		}
+
+		[Fact]
+		public void VideosAndTheOfferwallCloseAtOnceAndTheDailyAndShopVideosGiveTheirRewardsTheShopsUpToItsDailyCount()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = host.CreatePlayer();
+				MainContext context = host.EnterMap();
+				CurrencyModel currency = context.GetModel<CurrencyModel>();
+				Popup(Prisaro.Type.Enum.PopUpNames.VIDEO_REWARDED_LOADED);
+				StandardPopup gain = Popup(Prisaro.Type.Enum.PopUpNames.VIDEO_REWARD_GAIN);
+				new GameObject("ContentText").AddComponent<Text>().transform.SetParent(gain.transform);
+				StandardPopup locked = Popup(Prisaro.Type.Enum.PopUpNames.VIDEO_REWARD_LOCKED);
+				DailyVideoRewardedButtonMediator daily = Put<DailyVideoRewardedButtonMediator>(new GameObject("Daily video"));
+				ShopVideoRewardedButtonMediator shop = Put<ShopVideoRewardedButtonMediator>(new GameObject("Shop video"), delegate(ShopVideoRewardedButtonMediator mediator)
+				{
+					OwnionLang.Type.TranslationTuple gems = Field<OwnionLang.Type.TranslationTuple>(mediator, "_gemmsGainTranlsation");
+					gems.file = "UI/VideoReward";
+					gems.key = "SHOP_VIDEO_REWARD_GEMS_GAIN";
+				});
+				Button shopButton = Field<Button>(shop, "_button");
+				EngineLoop.Frame();
+
+				daily.OnClickShowVideo();
+				Assert.True(host.RunUntil(() => player.hardCurrency == 17));
+				Assert.Equal(17, currency.hardCurrency);
+				Assert.False(Field<Button>(daily, "_button").interactable);
+				Assert.Same(gain, UIManager.PopupManager.instance.GetCurrentView());
+				gain.validationButton.onClick.Invoke();
+				for (int i = 1; i <= 3; i++)
+				{
+					shop.OnClickShowVideo();
+					Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == gain));
+					Assert.Equal("You won 2 gems!", gain.GetComponentInChildren<Text>().text);
+					Assert.False(shopButton.interactable);
+					gain.validationButton.onClick.Invoke();
+					Assert.True(shopButton.interactable);
+					Assert.Equal(17 + 2 * i, currency.hardCurrency);
+				}
+				Assert.True(host.RunUntil(() => player.hardCurrency == 23 && player.videoRewardedShown == 3));
+
+				shop.OnClickShowVideo();
+				Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == locked));
+				Assert.Equal(23, currency.hardCurrency);
+
+				StandardPopup offerwallClosed = Popup(Prisaro.Type.Enum.PopUpNames.OFFERWALL_CLOSED);
+				OfferwallButtonMediator offerwall = Put<OfferwallButtonMediator>(new GameObject("Offerwall"));
+				EngineLoop.Frame();
+				offerwall.OnClickShowVideo();
+				Assert.Same(offerwallClosed, UIManager.PopupManager.instance.GetCurrentView());
+				offerwallClosed.validationButton.onClick.Invoke();
+				Assert.True(Field<Button>(offerwall, "_button").interactable);
 			}
 		}
 
@@ -434,8 +439,21 @@ namespace Prisaro.Tests
 			}
 		}
 
+		// The cross rewards' tab as the scene holds it, with its rows.
+		private static List<CrossRewardElementView> CrossRewardRows(out CrossRewardMediator panel)
+		{
+			panel = Put<CrossRewardMediator>(new GameObject("Cross rewards"), delegate(CrossRewardMediator mediator)
+			{
+				Pagination(mediator);
+				Field<OwnionLang.Type.TranslationTuple>(mediator, "_activationCodeTranslation").key = "Code {:activationCode}";
+			});
+			List<CrossRewardElementView> rows = Rows<CrossRewardElementView>(panel, 5);
+			EngineLoop.Frame();
+			return rows;
+		}
+
 		[Fact]
-		public void OnlyTheCrossRewardsWithACodeNotYetExpiredAreListed()
+		public void OnlyTheCrossRewardsWithACodeNotYetExpiredAreListedOnEachMapOfTheRun()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -444,21 +462,24 @@ namespace Prisaro.Tests
 				GameServer.Player player = host.CreatePlayer();
 				player.crossRewards[7] = new GameServer.PlayerCrossReward() { questId = 7, code = "A1", endDate = GameServer.Game.now + 600 };
 				player.crossRewards[8] = new GameServer.PlayerCrossReward() { questId = 8, code = "B2", endDate = GameServer.Game.now - 60 };
-				LoadMapScenes(host);
+				MainContext first = LoadMapScenes(host);
 
-				CrossRewardMediator panel = Put<CrossRewardMediator>(new GameObject("Cross rewards"), delegate(CrossRewardMediator mediator)
-				{
-					Pagination(mediator);
-					Field<OwnionLang.Type.TranslationTuple>(mediator, "_activationCodeTranslation").key = "Code {:activationCode}";
-				});
-				List<CrossRewardElementView> rows = Rows<CrossRewardElementView>(panel, 5);
-				EngineLoop.Frame();
+				CrossRewardMediator panel;
+				List<CrossRewardElementView> rows = CrossRewardRows(out panel);
 
 				Assert.True(rows[0].container.activeSelf);
 				Assert.Equal("Code A1", rows[0].activationCodeText.text);
 				Assert.False(rows[1].container.activeSelf);
 				rows[0].toolTipButton.onClick.Invoke();
 				Assert.Same(rows[0].toolTipAnchor, Field<ToolTipView>(panel, "_toolTipView").anchorGo);
+
+				Put<ResetMediator>(new GameObject("Reload")).ReloadScene();
+				Assert.True(host.RunUntil(() => host.mainContext != first && host.mainContext.GetService<Prisaro.Service.NetworkService>().paused));
+				PutManagers();
+				Assert.True(host.RunUntil(() => host.mainContext.GetModel<StartingApplicationModel>().state == ModelState.READY));
+				rows = CrossRewardRows(out panel);
+				Assert.Equal("Code A1", rows[0].activationCodeText.text);
+				Assert.False(rows[1].container.activeSelf);
 			}
 		}
 
@@ -505,7 +526,7 @@ namespace Prisaro.Tests
 				player.hiddenCollectibles[104] = now - 30;
 				player.hiddenCollectibles[102] = now - 2 * 86400;
 				MainContext context = host.EnterMap();
-				context.GetModel<MapModel>().previewSceneId = (int)MapEnum.COAST;
+				context.dispatcher.Dispatch(new MVCEvent<int>(MapEvent.UPDATE_MAP_PREVIEW, (int)MapEnum.COAST));
 
 				HiddenCollectibleInfoMediator info = Put<HiddenCollectibleInfoMediator>(new GameObject("Hidden collectibles"));
 				EngineLoop.Frame();

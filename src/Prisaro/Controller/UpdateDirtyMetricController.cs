@@ -28,6 +28,7 @@ namespace Prisaro.Controller
 				}
 				_playerMetricModel.dirty = true;
 			}
+			Dispatcher.BroadcastDown(evt);
 		}
 	}
 }
