@@ -67,6 +67,7 @@ namespace GameServer
 				case "PLAYER_CHALLENGE_SCORE_UPDATE": return PlayerChallengeScoreUpdate(call);
 				case "PLAYER_CHALLENGE_TIMER_UPDATE": return PlayerChallengeTimerUpdate(call);
 				case "PLAYER_CHALLENGE_TIMER_SKIP": return PlayerChallengeTimerSkip(call);
+				case "PLAYER_TELEPORT": return PlayerTeleport(call);
 				case "HORSE_UPDATE": return HorseUpdate(call);
 				case "HORSE_CUSTOMIZATION_UPDATE": return HorseCustomizationUpdate(call);
 				case "HORSE_TRAINING": return HorseTraining(call);
@@ -190,9 +191,11 @@ namespace GameServer
 			{
 				hiddenCollectibles.Add(new JObject(new JProperty("hidden_collectible_id", hiddenCollectible.Key), new JProperty("collected_at", hiddenCollectible.Value)));
 			}
+			JObject playerJson = PlayerJson(player);
+			player.resetPosition = false;
 			return new JObject(
 				new JProperty("first_connection", firstConnection),
-				new JProperty("player", PlayerJson(player)),
+				new JProperty("player", playerJson),
 				new JProperty("metrics", metrics),
 				new JProperty("achievements", achievements),
 				new JProperty("horses", horses),
@@ -282,6 +285,13 @@ namespace GameServer
 				}
 			}
 			return new JObject(new JProperty("player", PlayerJson(player)));
+		}
+
+		private JObject PlayerTeleport(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			Pay(player, _data.teleportSoftCurrencyCost, 0);
+			return new JObject(new JProperty("soft_currency", player.softCurrency), new JProperty("hard_currency", player.hardCurrency));
 		}
 
 		private JObject PlayerMetricsUpdate(Call call)
@@ -1179,7 +1189,7 @@ namespace GameServer
 			json["active_horse_id"] = player.activeHorseId;
 			json["video_rewarded_shown"] = VideoRewardedShownToday(player);
 			json["facebookId"] = player.facebookId;
-			json["reset_position"] = false;
+			json["reset_position"] = player.resetPosition;
 			json["soft_currency"] = player.softCurrency;
 			json["hard_currency"] = player.hardCurrency;
 			json["puzzle_pieces"] = new JArray(player.puzzlePieces.ToArray());

@@ -35,6 +35,7 @@ namespace GameServer
 		public float trainingSkillpointDuration;
 		public int trainerPurchaseCost;
 		public int skipSecondsPerHardCurrency;
+		public int teleportSoftCurrencyCost;
 
 		public Dictionary<int, AchievementData> achievements = new Dictionary<int, AchievementData>();
 
@@ -69,6 +70,7 @@ namespace GameServer
 			trainingSkillpointCost = (float)settings["training_skillpoint_cost"];
 			trainingSkillpointDuration = (float)settings["training_skillpoint_duration"];
 			skipSecondsPerHardCurrency = (int)settings["skip_timer_seconds_per_hard_currency"];
+			teleportSoftCurrencyCost = (int)settings["teleport_soft_currency_cost"];
 			timedPackUnlockQuest = (int)settings["timed_pack_unlock_quest"];
 
 			JObject videos = Shipped("JSON/Settings/VideoRewarded");

@@ -14,6 +14,7 @@ namespace GameServer
 		public int softCurrency;
 		public int hardCurrency;
 		public uint activeHorseId;
+		public bool resetPosition;
 		public int videoRewardedShown;
 		public int videoRewardedDay;
 		public int dailyRewardDay = -1;

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using Assets.Source.Type.Enum;
+using Ownion.Context;
 using Ownion.Event;
 using Prisaro.Context;
 using Prisaro.Event;
@@ -33,6 +35,36 @@ namespace Prisaro.Tests
 				Assert.True(context.GetModel<StoreModel>().storeItems.ContainsKey(2001));
 				Assert.Equal(2, context.GetModel<AchievementModel>().achievementToCurrentLevel[1]);
 			}
+		}
+
+		[Fact]
+		public void ThePlayerStartsAtItsMapsSpawnOrAtThePlaceItSavedThereUnlessTheServerResetsIt()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = host.CreatePlayer();
+				player.profile["map"] = (int)MapEnum.COAST;
+				MainContext coast = host.EnterMap();
+				Assert.Equal(MapEnum.COAST, coast.sceneId);
+				Assert.Equal(new Vector3(120f, 0f, -60f), coast.GetModel<PlayerModel>().position);
+				Vector3 saved = new Vector3(200f, 0f, 40f);
+				coast.dispatcher.Dispatch(new LocationEvent(LocationEvent.SAVE_PLAYER_LOCATION, saved, Quaternion.identity, (int)MapEnum.COAST));
+
+				Assert.Equal(saved, Relaunch(host).GetModel<PlayerModel>().position);
+				player.profile["map"] = (int)MapEnum.TUTORIAL;
+				Assert.Equal(Vector3.zero, Relaunch(host).GetModel<PlayerModel>().position);
+				player.profile["map"] = (int)MapEnum.COAST;
+				Assert.Equal(saved, Relaunch(host).GetModel<PlayerModel>().position);
+				player.resetPosition = true;
+				Assert.Equal(new Vector3(120f, 0f, -60f), Relaunch(host).GetModel<PlayerModel>().position);
+				Assert.False(player.resetPosition);
+			}
+		}
+
+		private static MainContext Relaunch(GameHost host)
+		{
+			ContextHandler.GetInstance().ResetSingletonModel();
+			return host.EnterMap();
 		}
 
 		[Fact]

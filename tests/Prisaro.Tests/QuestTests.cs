@@ -264,7 +264,7 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void AtTheMapsStartPlacesGetTheirAgentsOrMarkersAndReachingAnExitLoadsItsMap()
+		public void AtTheMapsStartPlacesGetTheirAgentsOrMarkersAndReachingAnExitLoadsItsMapAtItsEntry()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -278,20 +278,9 @@ namespace Prisaro.Tests
 				lookout.marker = current.spawnMarker;
 				lookout.position = current.spawnPosition + new Vector3(0f, 0f, 60f);
 				current.customPlaces.Add(lookout);
-				QuestTool.Map.Access exit = new QuestTool.Map.Access();
-				exit.map = 1 - map.sceneId;
-				exit.marker = current.spawnMarker;
-				exit.position = current.spawnPosition + new Vector3(200f, 0f, 0f);
-				QuestTool.Map.Access entry = new QuestTool.Map.Access();
-				entry.map = map.sceneId;
-				Avocadow.Collections.GraphNode<QuestTool.Map.WorldMap> next = map.GetMapGraphNodeFromSceneId(exit.map);
-				map.mapGraph.BindNodes(map.CurrentMapGraphNode(), next, 0, new Prisaro.Collection.Graph.MapEdgeConnection(exit, entry));
-				Animator transition = new GameObject("Transition").AddComponent<Animator>();
-				transition.NameState("Play", "Base Layer.TransitionIn");
-				context.GetModel<UIModel>().animatedUICollection[AnimatedUIEnum.TRANSITION_SCREEN] = transition;
 				int agents = player.environment.agents.Count;
 
-				Show(View<AccessManagerMediator>("Access manager"));
+				Show(Gates(context));
 				Assert.Equal(agents + 3, player.environment.agents.Count);
 
 				player.agent.actor.gameObject.transform.position = current.spawnPosition;
@@ -300,11 +289,32 @@ namespace Prisaro.Tests
 				player.agent.actor.gameObject.transform.position = lookout.position;
 				Assert.True(host.RunUntil(() => activities.visibleActivity.Contains(ActivityVisibilityOffsetEnum.CUSTOM_PLACE + map.sceneId * 1000 + 2)));
 
-				MainContext first = host.mainContext;
-				player.agent.actor.gameObject.transform.position = exit.position;
-				Assert.True(host.RunUntil(() => host.mainContext != first));
-				Assert.Equal((MapEnum)exit.map, host.mainContext.sceneId);
+				MainContext coast = Travel(host, MapEnum.COAST);
+				Show(Gates(coast));
+				Travel(host, MapEnum.TUTORIAL);
 			}
+		}
+
+		private static AccessManagerMediator Gates(MainContext context)
+		{
+			Animator transition = new GameObject("Transition").AddComponent<Animator>();
+			transition.NameState("Play", "Base Layer.TransitionIn");
+			context.GetModel<UIModel>().animatedUICollection[AnimatedUIEnum.TRANSITION_SCREEN] = transition;
+			return View<AccessManagerMediator>("Access manager");
+		}
+
+		private static MainContext Travel(GameHost host, MapEnum destination)
+		{
+			MainContext from = host.mainContext;
+			MapModel map = from.GetModel<MapModel>();
+			QuestTool.Map.Access exit = map.CurrentMapGraphNode().Content.access.Find(delegate(QuestTool.Map.Access access) { return access.type == QuestTool.Map.AccessType.EXIT; });
+			Assert.Equal((int)destination, exit.map);
+			QuestTool.Map.Access entry = map.GetMapGraphNodeFromSceneId(exit.map).Content.access.Find(delegate(QuestTool.Map.Access access) { return access.type == QuestTool.Map.AccessType.ENTER && access.map == map.sceneId; });
+			from.GetModel<PlayerModel>().agent.actor.gameObject.transform.position = exit.position;
+			Assert.True(host.RunUntil(() => host.mainContext != from && host.mainContext.GetModel<PlayerModel>().state == Ownion.Model.ModelState.READY));
+			Assert.Equal(destination, host.mainContext.sceneId);
+			Assert.Equal(entry.position, host.mainContext.GetModel<PlayerModel>().position);
+			return host.mainContext;
 		}
 
 		private static StoryQuest LoadedStoryQuest(MainContext context)

@@ -162,10 +162,12 @@ namespace Prisaro.Tests
 				Assert.True(arrow.GetComponent<Renderer>().enabled);
 
 				Put<TeleportButtonMediator>("Teleport", None).Activate();
-				EngineLoop.Frame();
-				Assert.Equal(gate, player.position);
-				Assert.False(cap.activeSelf);
+				Assert.True(host.RunUntil(() => player.position == gate));
+				Assert.True(cap == null);
 				Assert.False(arrow.GetComponent<Renderer>().enabled);
+				Assert.Equal(ObjectiveType.NONE, navigation.CurrentObjective().type);
+				context.dispatcher.Dispatch(new TeleportEvent(TeleportEvent.SET_DESTINATION, CustomPlaceEnum.PADDOCK, paddock, gate, Quaternion.LookRotation(paddock - gate), MapEnum.TUTORIAL, 0));
+				Assert.True(guide.guidePanel.activeSelf);
 				guide.StopGuide();
 				EngineLoop.Frame();
 				Assert.Equal(ObjectiveType.NONE, navigation.CurrentObjective().type);
@@ -317,11 +319,14 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void AMarkerButtonOnTheMapGuidesToItsPlaceAndItsFastTravelTeleportsThere()
+		public void AMarkerButtonOnTheMapGuidesToItsPlaceAndItsFastTravelIsPaidTeleportsThereAndEndsTheGuideButNotWithTooLittle()
 		{
 			using (GameHost host = new GameHost())
 			{
+				GameServer.Player account = host.CreatePlayer();
+				account.softCurrency = 60;
 				MainContext context = host.EnterMap();
+				NavigationModel navigation = context.GetModel<NavigationModel>();
 				PlayerModel player = context.GetModel<PlayerModel>();
 				ApplicationModel application = context.GetModel<ApplicationModel>();
 				GuideToCustomPlacePopup guide = Put<GuideToCustomPlacePopup>("Guide", delegate(GuideToCustomPlacePopup popup)
@@ -330,7 +335,12 @@ namespace Prisaro.Tests
 					popup.fastTravelButton = new GameObject("Fast travel").AddComponent<Button>();
 					popup.teleportButtonMediator = Put<TeleportButtonMediator>("Teleport", None);
 				});
-				StandardPopup confirmation = Put<StandardPopup>("Confirmation", delegate(StandardPopup popup) { PopupParts(popup, PopUpNames.BUYING_CONFIRMATION); });
+				Text price = new GameObject("Price").AddComponent<Text>();
+				StandardPopup confirmation = Put<StandardPopup>("Confirmation", delegate(StandardPopup popup)
+				{
+					PopupParts(popup, PopUpNames.BUYING_CONFIRMATION);
+					price.transform.SetParent(popup.transform);
+				});
 				MarkerButtonMediator marker = Put<MarkerButtonMediator>("Paddock marker", delegate(MarkerButtonMediator mediator)
 				{
 					mediator.activityTranslations = new ActivityTranslations();
@@ -351,10 +361,26 @@ namespace Prisaro.Tests
 				marker.Activate();
 				guide.fastTravelButton.onClick.Invoke();
 				Assert.Same(confirmation, UIManager.PopupManager.instance.GetCurrentView());
+				Assert.Equal("50", price.text);
 				confirmation.validationButton.onClick.Invoke();
-				Assert.Equal(gate, player.position);
+				Assert.True(host.RunUntil(() => player.position == gate));
 				Assert.Equal(ApplicationState.IN_GAME, application.applicationState);
 				Assert.Null(UIManager.PopupManager.instance.GetCurrentView());
+				Assert.Equal(10, context.GetModel<CurrencyModel>().softCurrency);
+				Assert.Equal(10, account.softCurrency);
+				Assert.Equal(ObjectiveType.NONE, navigation.CurrentObjective().type);
+
+				Vector3 lookout = new Vector3(-30f, 0f, 30f);
+				marker.SetCustomPlace(CustomPlaceEnum.PADDOCK, paddock, MapEnum.TUTORIAL, paddock, lookout, Quaternion.identity, 0);
+				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.MAP));
+				marker.Activate();
+				guide.fastTravelButton.onClick.Invoke();
+				confirmation.validationButton.onClick.Invoke();
+				Assert.True(host.RunUntil(() => context.GetService<Prisaro.Service.NetworkService>().paused));
+				Assert.Equal(gate, player.position);
+				Assert.Equal(10, context.GetModel<CurrencyModel>().softCurrency);
+				Assert.Equal(10, account.softCurrency);
+				Assert.Equal(ObjectiveType.GUIDE, navigation.CurrentObjective().type);
 			}
 		}
 	}

@@ -1,6 +1,7 @@
 using Avocadow.Collections;
 using Json.Parser;
 using Ownion.Controller;
+using Prisaro.Collection.Graph;
 using Prisaro.Model;
 using QuestTool.Map;
 using UnityEngine;
@@ -13,7 +14,7 @@ namespace Prisaro.Controller
 
 		public override void Execute()
 		{
-			Graph<WorldMap> mapGraph = new Graph<WorldMap>(false);
+			Graph<WorldMap> mapGraph = new Graph<WorldMap>(true);
 			JSON json = new JSON() { serialized = Resources.Load<TextAsset>(WORLD_MAPS_JSON).text };
 			foreach (JSON serialized in json.ToArray<JSON>("maps"))
 			{
@@ -33,9 +34,31 @@ namespace Prisaro.Controller
 					customPlace.position = ToVector(place.ToArray<float>("position"));
 					map.customPlaces.Add(customPlace);
 				}
+				foreach (JSON place in serialized.ToArray<JSON>("access"))
+				{
+					Access access = new Access();
+					access.type = (AccessType)place.ToInt("type");
+					access.map = place.ToInt("map");
+					access.marker = place.ToString("marker");
+					access.position = ToVector(place.ToArray<float>("position"));
+					map.access.Add(access);
+				}
 				mapGraph.AddNode(new GraphNode<WorldMap>(map));
 			}
-			GetModel<MapModel>().mapGraph = mapGraph;
+			MapModel mapModel = GetModel<MapModel>();
+			mapModel.mapGraph = mapGraph;
+			foreach (GraphNode<WorldMap> node in mapGraph.Nodes)
+			{
+				foreach (Access exit in node.Content.access)
+				{
+					if (exit.type == AccessType.EXIT)
+					{
+						GraphNode<WorldMap> next = mapModel.GetMapGraphNodeFromSceneId(exit.map);
+						Access entry = next.Content.access.Find(delegate(Access access) { return access.type == AccessType.ENTER && access.map == node.Content.id; });
+						mapGraph.BindNodes(node, next, 1f, new MapEdgeConnection(exit, entry));
+					}
+				}
+			}
 		}
 
 		private static Vector3 ToVector(float[] values)

@@ -1,27 +1,58 @@
+using Json.Parser;
 using Ownion.Controller;
 using Prisaro.Event;
 using Prisaro.Model;
+using Prisaro.Service;
+using Prisaro.Type;
+using Prisaro.Type.Enum;
 using UnityEngine;
 
 namespace Prisaro.Controller
 {
 	public class TeleportController : AbstractController
 	{
+		private NavigationModel _navigationModel;
+		private Vector3 _destination;
+		private Quaternion _destinationRotation;
+
+		public override void CreationComplete()
+		{
+			_navigationModel = GetModel<NavigationModel>();
+		}
+
 		public override void Execute()
 		{
 			TeleportEvent teleportEvent = GetEvent<TeleportEvent>();
-			NavigationModel navigationModel = GetModel<NavigationModel>();
-			Transform player = GetModel<PlayerModel>().agent.actor.gameObject.transform;
 			if (evt.id == TeleportEvent.TELEPORT_TO_DESTINATION)
 			{
-				player.position = navigationModel.teleportPosition;
-				player.rotation = navigationModel.teleportRotation;
+				_destination = _navigationModel.teleportPosition;
+				_destinationRotation = _navigationModel.teleportRotation;
+				GetService<NetworkService>().SendRequest(NetworkRouteName.PLAYER_TELEPORT, new object[] { GetModel<UserModel>().playerId }, TeleportPaidHandler);
 			}
 			else
 			{
-				player.position = teleportEvent.position;
-				player.rotation = teleportEvent.teleportRotation;
+				MovePlayer(teleportEvent.position, teleportEvent.teleportRotation);
 			}
+		}
+
+		private void TeleportPaidHandler(JSON json)
+		{
+			CurrencyModel currencyModel = GetModel<CurrencyModel>();
+			currencyModel.SetSoftCurrency(json.ToInt(CurrencyModel.SOFT_CURRENCY), SourceType.TELEPORT);
+			currencyModel.SetHardCurrency(json.ToInt(CurrencyModel.HARD_CURRENCY), SourceType.TELEPORT);
+			MovePlayer(_destination, _destinationRotation);
+			Objective guide = _navigationModel.CurrentObjective();
+			if (guide.type == ObjectiveType.GUIDE || guide.type == ObjectiveType.GUIDE_TELEPORT)
+			{
+				Dispatcher.Dispatch(new NavigationEvent(NavigationEvent.REMOVE_OBJECTIVE, guide));
+			}
+		}
+
+		private void MovePlayer(Vector3 position, Quaternion rotation)
+		{
+			Transform player = GetModel<PlayerModel>().agent.actor.gameObject.transform;
+			player.position = position;
+			player.rotation = rotation;
 		}
 	}
 }

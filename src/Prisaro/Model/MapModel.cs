@@ -23,9 +23,9 @@ namespace Prisaro.Model
 		private Dictionary<int, Vector3> _markerIdToWorldPosition = new Dictionary<int, Vector3>();
 		private Dictionary<int, Agent> _cutScene = new Dictionary<int, Agent>();
 		private Terrain _terrain;
-		private Vector3 _nextLoadingPosition;
-		private Quaternion _nextLoadingRotation = Quaternion.identity;
-		private WorldMap _nextLoadingMap;
+		private static Vector3 _nextLoadingPosition;
+		private static Quaternion _nextLoadingRotation = Quaternion.identity;
+		private static WorldMap _nextLoadingMap;
 
 		public static readonly Dictionary<MapEnum, string> MAP_NAMES = new Dictionary<MapEnum, string>()
 		{
@@ -123,6 +123,21 @@ namespace Prisaro.Model
 		public void ForceNextLoadingMap(WorldMap map)
 		{
 			_nextLoadingMap = map;
+		}
+
+		public Vector3 nextLoadingPosition
+		{
+			get { return _nextLoadingPosition; }
+		}
+
+		public Quaternion nextLoadingRotation
+		{
+			get { return _nextLoadingRotation; }
+		}
+
+		public WorldMap nextLoadingMap
+		{
+			get { return _nextLoadingMap; }
 		}
 	}
 }

@@ -9,7 +9,7 @@ namespace Prisaro.Model
 	{
 		private Stack<Objective> _objectives = new Stack<Objective>();
 		private int _feedbackVisibilityMask = 15;
-		private int _teleportSoftCurrenyCost = 50;
+		private int _teleportSoftCurrenyCost;
 		private Vector3 _teleportPosition;
 		private Quaternion _teleportRotation = Quaternion.identity;
 		private Signal<Objective> _objectiveChanged = new Signal<Objective>();
@@ -28,6 +28,7 @@ namespace Prisaro.Model
 		public int teleportSoftCurrenyCost
 		{
 			get { return _teleportSoftCurrenyCost; }
+			set { _teleportSoftCurrenyCost = value; }
 		}
 
 		public Vector3 teleportPosition

@@ -20,6 +20,7 @@ namespace Prisaro.Parser
 		public static readonly string FIELD_CYCLIC_SHOP_REFRESH_PRICE = "cyclic_shop_refresh_price";
 		public static readonly string FIELD_CYCLIC_SHOP_UNLOCK_PRICE = "cyclic_shop_unlock_price";
 		public static readonly string FIELD_SKIP_TIMER_SECONDS_PER_HARD_CURRENCY = "skip_timer_seconds_per_hard_currency";
+		public static readonly string FIELD_TELEPORT_SOFT_CURRENCY_COST = "teleport_soft_currency_cost";
 		public static readonly string FIELD_TIMED_PACK_UNLOCK_QUEST = "timed_pack_unlock_quest";
 		public static readonly string FIELD_TRAINING_SKILLPOINT_COST = "training_skillpoint_cost";
 		public static readonly string FIELD_TRAINING_SKILLPOINT_DURATION = "training_skillpoint_duration";

@@ -1,6 +1,7 @@
 using Avocadow.AI.Core.Msa;
 using Ownion.Service;
 using Prisaro.Model;
+using Prisaro.Parser;
 using Signal;
 using UnityEngine;
 
@@ -27,6 +28,7 @@ namespace Prisaro.Service
 		{
 			_navigationModel = GetModel<NavigationModel>();
 			_playerModel = GetModel<PlayerModel>();
+			_navigationModel.teleportSoftCurrenyCost = GameSettingsParser.GetInt(GameSettingsParser.FIELD_TELEPORT_SOFT_CURRENCY_COST, GetService<LoadAssetService>());
 			_navigationModel.objectiveChanged.Bind(ObjectiveChangedHandler);
 		}
 
