@@ -42,7 +42,8 @@ namespace Prisaro.Example
 				return 1;
 			}
 			HorsesModel horses = _mainContext.GetModel<HorsesModel>();
-			Console.WriteLine("map " + _mainContext.sceneId + ": " + horses.horses.Count + " horse(s), riding horse " + horses.GetCurrentHorse().id + "; " + _currencyModel.softCurrency + " soft, " + _currencyModel.hardCurrency + " hard currency; application state " + _mainContext.GetModel<ApplicationModel>().applicationState);
+			Vector3 start = _mainContext.GetModel<PlayerModel>().position;
+			Console.WriteLine("map " + _mainContext.sceneId + ": " + horses.horses.Count + " horse(s), riding horse " + horses.GetCurrentHorse().id + " from (" + start.x + ", " + start.y + ", " + start.z + "); " + _currencyModel.softCurrency + " soft, " + _currencyModel.hardCurrency + " hard currency; " + _mainContext.GetModel<CompetitionModel>().competitions.Count + " competition(s); application state " + _mainContext.GetModel<ApplicationModel>().applicationState);
 			Console.WriteLine("start queue done: daily reward day " + _mainContext.GetModel<DailyRewardModel>().dailyRewardCollectedDay + " collected, " + _mainContext.GetModel<CrossRewardModel>().questIdCrossRewards.Count + " cross reward(s), " + _mainContext.GetService<DuplicatedItemsService>().duplicatedItemCount + " duplicated item(s)");
 			return 0;
 		}
@@ -89,6 +90,10 @@ namespace Prisaro.Example
 					}
 				}
 				root.SetActive(true);
+			}
+			else if (scene.name == CompetitionContext.COMPETITION_SCENE)
+			{
+				_mainContext = new GameObject(scene.name).AddComponent<CompetitionContext>();
 			}
 			else if (scene.name == VisitingPaddockController.VISITING_PADDOCK_SCENE)
 			{

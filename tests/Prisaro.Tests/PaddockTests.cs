@@ -222,7 +222,7 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void ACompetitionIsUnlockedStartedAndItsWaitSkippedOnTheServerAndItsObstacleGridFollowsTheCourse()
+		public void ACompetitionIsUnlockedAndStartedOnTheServerItsCourseLaidFromItsDataAndFollowedByTheObstacleGridAndItsWaitSkipped()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -231,28 +231,25 @@ namespace Prisaro.Tests
 				player.competitions[0] = new GameServer.PlayerCompetition();
 				player.competitions[0].lastPlay = 100;
 				MainContext context = host.EnterMap();
-				Dictionary<int, Competition> competitions = context.GetModel<CompetitionModel>().competitions;
-				context.dispatcher.Dispatch(new CompetitionEvent(CompetitionEvent.INITIALIZE, 0, 0));
-				Assert.True(host.RunUntil(() => competitions[0].lastPlay == 100));
-				Competition competition = competitions[1];
-				Assert.False(competition.isUnlocked);
+				CompetitionModel competitions = context.GetModel<CompetitionModel>();
+				Assert.True(host.RunUntil(() => competitions.competitions[0].lastPlay == 100));
+				Assert.False(competitions.competitions[1].isUnlocked);
 
-				context.dispatcher.Dispatch(new CompetitionEvent(CompetitionEvent.UNLOCK, 1, 0));
-				Assert.True(host.RunUntil(() => competition.isUnlocked && player.hardCurrency == 60));
 				context.dispatcher.Dispatch(new CompetitionEvent(CompetitionEvent.START, 1, 0));
-				Assert.True(host.RunUntil(() => competition.lastPlay > 0));
-				context.dispatcher.Dispatch(new CompetitionEvent(CompetitionEvent.SKIP, 1, 0));
-				Assert.True(host.RunUntil(() => competition.lastPlay == 0));
-				Assert.Equal(0, player.hardCurrency);
-				Assert.Equal(0, context.GetModel<CurrencyModel>().hardCurrency);
+				Assert.True(host.RunUntil(() => context.GetService<Prisaro.Service.NetworkService>().paused));
+				EngineLoop.Frame();
+				Assert.Same(context, host.mainContext);
+				Assert.Equal(0, competitions.competitions[1].lastPlay);
+				context.dispatcher.Dispatch(new CompetitionEvent(CompetitionEvent.UNLOCK, 1, 0));
+				Assert.True(host.RunUntil(() => competitions.competitions[1].isUnlocked && player.hardCurrency == 60));
+				MainContext course = Course(host, context, 1);
+				Assert.True(competitions.competitions[1].lastPlay > 0);
+				Assert.False(context.GetModel<MapModel>().IsCurrentMapACompetition());
+				Assert.True(course.GetModel<MapModel>().IsCurrentMapACompetition());
+				List<ObstacleMediator> obstacles = course.GetModel<ObstacleModel>().obstacleMediators;
+				Assert.Equal(new Vector3(30f, 0.5f, 130f), obstacles[2].transform.position);
+				Assert.Equal(2, obstacles[2].level);
 
-				List<ObstacleMediator> obstacles = new List<ObstacleMediator>();
-				for (int i = 0; i < 3; i++)
-				{
-					obstacles.Add(Part<ObstacleMediator>("Obstacle " + i));
-					obstacles[i].transform.position = new Vector3(1000f * (i + 1), 0f, 0f);
-				}
-				context.dispatcher.Dispatch(new ObstacleEvent(ObstacleEvent.ADD, obstacles));
 				GameObject view = new GameObject("Obstacle grid");
 				view.SetActive(false);
 				CompetitionObstacleUIGridMediator grid = view.AddComponent<CompetitionObstacleUIGridMediator>();
@@ -261,23 +258,37 @@ namespace Prisaro.Tests
 				GameHost.SetSerialized(grid, "_obstacleUICellPrefab", Cell());
 				view.SetActive(true);
 				EngineLoop.Frame();
-				Assert.Equal(3, container.transform.childCount);
+				Assert.Equal(4, container.transform.childCount);
 				Assert.Equal("1", CellPart<Text>(container, 0, "_number").text);
 
-				context.dispatcher.Dispatch(new MVCEvent<ObstacleMediator>(ObstacleEvent.SET_CURRENT, obstacles[0]));
-				context.dispatcher.Dispatch(new MVCEvent(ObstacleEvent.DISABLE));
-				context.dispatcher.Dispatch(new MVCEvent<ObstacleMediator>(ObstacleEvent.SET_CURRENT, obstacles[2]));
-				context.dispatcher.Dispatch(new MVCEvent(ObstacleEvent.BREAK));
-				context.dispatcher.Dispatch(new MVCEvent(ObstacleEvent.DISABLE));
+				course.dispatcher.Dispatch(new MVCEvent<ObstacleMediator>(ObstacleEvent.SET_CURRENT, obstacles[0]));
+				course.dispatcher.Dispatch(new MVCEvent(ObstacleEvent.DISABLE));
+				course.dispatcher.Dispatch(new MVCEvent<ObstacleMediator>(ObstacleEvent.SET_CURRENT, obstacles[2]));
+				course.dispatcher.Dispatch(new MVCEvent(ObstacleEvent.BREAK));
+				course.dispatcher.Dispatch(new MVCEvent(ObstacleEvent.DISABLE));
 				Assert.True(CellPart<GameObject>(container, 0, "_succeeded").activeSelf);
 				Assert.True(CellPart<GameObject>(container, 1, "_failed").activeSelf);
 				Assert.Equal("2", CellPart<Text>(container, 1, "_number").text);
 				Assert.True(CellPart<GameObject>(container, 2, "_failed").activeSelf);
+				Assert.Equal("4", CellPart<Text>(container, 3, "_number").text);
+
+				course.dispatcher.Dispatch(new CompetitionEvent(CompetitionEvent.SKIP, 1, 0));
+				Assert.True(host.RunUntil(() => competitions.competitions[1].lastPlay == 0));
+				Assert.Equal(0, player.hardCurrency);
+				Assert.Equal(0, course.GetModel<CurrencyModel>().hardCurrency);
+				Assert.Equal(3, Course(host, course, 0).GetModel<ObstacleModel>().obstacleMediators.Count);
 			}
 		}
 
+		private static MainContext Course(GameHost host, MainContext from, int competitionId)
+		{
+			from.dispatcher.Dispatch(new CompetitionEvent(CompetitionEvent.START, competitionId, 0));
+			Assert.True(host.RunUntil(() => host.mainContext != from && host.mainContext is CompetitionContext && host.mainContext.GetService<Prisaro.Service.NetworkService>().paused));
+			return host.mainContext;
+		}
+
 		[Fact]
-		public void AnotherPlayersPaddockIsVisitedWithItsHorsesFromTheServerSwitchedThenThePlayerGoesBackHome()
+		public void AnotherPlayersPaddockIsVisitedWithItsHorsesStatsFromTheServerSwitchedThenThePlayerGoesBackHomeAsFromAnUnknownPlayers()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -286,20 +297,26 @@ namespace Prisaro.Tests
 				host.server.game.Answer(new GameServer.Call("GAME_FIRSTCONNECTION", new string[0], friendConnection, null));
 				GameServer.Player friend = host.server.game.players[1];
 				friend.horses.Add(new GameServer.Horse(901));
+				friend.horses[1].skillpoints[1] = 400;
 				friend.metrics[(int)MetricEnum.KM] = 42;
 				MainContext home = host.EnterMap();
 				VisitingPaddockContext visit = null;
+				StandardPopup notFound = null;
 				UnityAction<Scene, LoadSceneMode> visitingScene = delegate(Scene scene, LoadSceneMode mode)
 				{
 					if (scene.name == VisitingPaddockController.VISITING_PADDOCK_SCENE)
 					{
 						visit = new GameObject(scene.name).AddComponent<VisitingPaddockContext>();
 					}
+					else if (scene.name == "PopupScene")
+					{
+						notFound = Popup(PopUpNames.INFORMATIVE_NETWORK);
+					}
 				};
 				SceneManager.sceneLoaded += visitingScene;
 
 				home.dispatcher.Dispatch(new VisitingPaddockEvent(VisitingPaddockEvent.VISIT, friend.id));
-				Assert.True(host.RunUntil(() => visit != null && visit.GetModel<VisitingPaddockModel>().state == ModelState.READY));
+				Assert.True(host.RunUntil(() => visit != null && visit.GetModel<ApplicationModel>().applicationState == ApplicationState.PADDOCK));
 				VisitingPaddockModel paddock = visit.GetModel<VisitingPaddockModel>();
 				Assert.Equal(friend.horses[0].id, paddock.GetCurrentPaddockHorse().id);
 				Assert.Equal(2, paddock.GetPaddockHorses().Count);
@@ -308,21 +325,43 @@ namespace Prisaro.Tests
 				GameObject view = new GameObject("Visited paddock UI");
 				view.SetActive(false);
 				HorsePaddockUIMediator paddockUI = PaddockUI(view);
-				paddockUI.isVisiting = true;
 				view.SetActive(true);
 				EngineLoop.Frame();
 				Assert.False(paddockUI.selectButton.gameObject.activeSelf);
 				Assert.Contains(PaddockModel.paddockMapName[0], SceneManager.loadedScenes);
+				Assert.Contains("PaddockScene", SceneManager.loadedScenes);
+				Assert.Equal(2, paddockUI.horseLayout.transform.childCount);
+				Assert.Equal(paddock.GetCurrentPaddockHorse().speed.ToString(), paddockUI._speed.text);
 
 				paddockUI.OnNextHorse();
 				Assert.Equal(901u, paddock.GetCurrentPaddockHorse().id);
+				Assert.Equal(paddock.GetCurrentPaddockHorse().speed.ToString(), paddockUI._speed.text);
+				Assert.NotEqual(paddock.GetHorseById(friend.horses[0].id).speed, paddock.GetCurrentPaddockHorse().speed);
 				Assert.Equal(me.horses[0].id, visit.GetModel<HorsesModel>().GetCurrentHorse().id);
 
 				visit.dispatcher.Dispatch(new LoadingSceneEvent(LoadingSceneEvent.LOAD_CURRENT_MAP_SCENE));
-				Assert.True(host.RunUntil(() => host.mainContext != home && host.mainContext.GetModel<HorsesModel>().state == ModelState.READY));
+				Assert.True(host.RunUntil(() => host.mainContext != home && host.mainContext.GetModel<HorsesModel>().state == ModelState.READY && host.mainContext.GetService<Prisaro.Service.NetworkService>().paused));
 				Assert.False(host.mainContext.ModelExists<VisitingPaddockModel>());
+
+				home = host.mainContext;
+				home.dispatcher.Dispatch(new VisitingPaddockEvent(VisitingPaddockEvent.VISIT, 999));
+				Assert.True(host.RunUntil(() => notFound != null && PopupManager.instance.GetCurrentView() == notFound));
+				Assert.Empty(visit.GetModel<VisitingPaddockModel>().GetPaddockHorses());
+				notFound.validationButton.onClick.Invoke();
+				Assert.True(host.RunUntil(() => host.mainContext != home && host.mainContext.GetModel<HorsesModel>().state == ModelState.READY));
 				SceneManager.sceneLoaded -= visitingScene;
 			}
+		}
+
+		private static StandardPopup Popup(PopUpNames id)
+		{
+			GameObject popupView = new GameObject(id.ToString());
+			StandardPopup popup = popupView.AddComponent<StandardPopup>();
+			popup.nameId = id;
+			popup.root = popupView;
+			popup.validationButton = Part<Button>("Yes");
+			popup.cancelButton = Part<Button>("No");
+			return popup;
 		}
 
 		[Fact]

@@ -53,6 +53,7 @@ namespace Prisaro.Controller
 			Timestamp.serverTimestamp = json.ToInt(TIMESTAMP);
 			_userModel.firstConnection = json.ToBoolean(FIRST_CONNECTION);
 			Dispatcher.Dispatch(new UserInfoEvent(UserInfoEvent.INIT_USER, player));
+			Dispatcher.Dispatch(new CompetitionEvent(CompetitionEvent.INITIALIZE, 0, 0));
 			Dispatcher.Dispatch(new MVCEvent<JSON>(InitializationEvent.INIT_HORSES, json));
 			Dispatcher.Dispatch(new MVCEvent<bool>(InitializationEvent.INIT_PLAYER_INVENTORY, false));
 			Dispatcher.Dispatch(new TrainerEvent(TrainerEvent.CONFIGURE, json.ToArray<JSON>(TRAINERS), json.ToArray<JSON>(TRAININGS), null));

@@ -1,12 +1,14 @@
 using System.Collections.Generic;
 using Json.Parser;
 using Ownion.Controller;
+using Ownion.Event;
 using Prisaro.Event;
 using Prisaro.Model;
 using Prisaro.Parser;
 using Prisaro.Service;
 using Prisaro.Type;
 using Prisaro.Type.Enum;
+using UIManager;
 
 namespace Prisaro.Controller
 {
@@ -34,7 +36,7 @@ namespace Prisaro.Controller
 
 		public override void Execute()
 		{
-			_networkService.SendRequest(NetworkRouteName.PLAYER_PADDOCK, new object[] { _applicationModel.visitedPlayerId }, PaddockReceivedHandler);
+			_networkService.SendRequest(NetworkRouteName.PLAYER_PADDOCK, new object[] { _applicationModel.visitedPlayerId }, PaddockReceivedHandler, PaddockNotFoundHandler);
 		}
 
 		private void PaddockReceivedHandler(JSON json)
@@ -61,6 +63,18 @@ namespace Prisaro.Controller
 			Dispatcher.Dispatch(new MetricEvent(MetricEvent.RECEIVE_VISITING_JSON, json.ToArray<JSON>(METRICS)));
 			Dispatcher.Dispatch(new LoadPaddockTerrainEvent(LoadPaddockTerrainEvent.LOAD_TERRAIN, player.ToInt(MAP)));
 			_visitingPaddockModel.paddockVisited.Execute(_applicationModel.visitedPlayerId);
+			Dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.PADDOCK));
+		}
+
+		private void PaddockNotFoundHandler(bool error)
+		{
+			PopupManager.instance.PushView((int)PopUpNames.INFORMATIVE_NETWORK).validateSignal.Bind(GoHomeHandler);
+		}
+
+		private void GoHomeHandler(int popupId)
+		{
+			PopupManager.instance.PopView();
+			Dispatcher.Dispatch(new LoadingSceneEvent(LoadingSceneEvent.LOAD_CURRENT_MAP_SCENE));
 		}
 	}
 }

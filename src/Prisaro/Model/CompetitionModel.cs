@@ -10,10 +10,17 @@ namespace Prisaro.Model
 		public static readonly string COMPETITIONS_ASSET_NAME = "JSON/Competitions";
 
 		private Dictionary<int, Competition> _competitions = new Dictionary<int, Competition>();
+		private int _currentCompetitionId = -1;
 
 		public Dictionary<int, Competition> competitions
 		{
 			get { return _competitions; }
+		}
+
+		public int currentCompetitionId
+		{
+			get { return _currentCompetitionId; }
+			set { _currentCompetitionId = value; }
 		}
 
 		public void Reset()

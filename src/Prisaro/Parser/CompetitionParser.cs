@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Json.Parser;
 using Prisaro.Type;
 using Prisaro.Type.Enum;
+using QuestTool.Parser;
 
 namespace Prisaro.Parser
 {
@@ -27,6 +28,7 @@ namespace Prisaro.Parser
 				competition.unlockHardCurrency = competitionJSON.ToInt(COMPETITION_UNLOCK_HARD_CURRENCY);
 				competition.starTimes = competitionJSON.ToArray<int>(COMPETITION_STAR_TIMES);
 				competition.itemIdRewards = competitionJSON.ToArray<int>(COMPETITION_ITEM_ID_REWARDS);
+				competition.obstacles = ScenariesParser.ParseObstacle(competitionJSON);
 				competitions.Add(competition);
 			}
 			return competitions;

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using Prisaro.Type.Enum;
+using QuestTool.Scenaries;
 
 namespace Prisaro.Type
 {
@@ -13,6 +15,7 @@ namespace Prisaro.Type
 		public int bestTime;
 		public bool isUnlocked;
 		public int lastPlay;
+		public List<Obstacle> obstacles = new List<Obstacle>();
 
 		public int GetLastScoreStar()
 		{

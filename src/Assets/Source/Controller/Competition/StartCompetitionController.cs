@@ -1,5 +1,6 @@
 using Json.Parser;
 using Ownion.Controller;
+using Prisaro.Context;
 using Prisaro.Event;
 using Prisaro.Model;
 using Prisaro.Service;
@@ -12,7 +13,6 @@ namespace Assets.Source.Controller.Competition
 		private static readonly string LAST_PLAY = "last_play";
 
 		private CompetitionModel _competitionModel;
-		private MapModel _mapModel;
 		private UserModel _userModel;
 		private NetworkService _networkService;
 		private int _competitionId;
@@ -20,7 +20,6 @@ namespace Assets.Source.Controller.Competition
 		public override void CreationComplete()
 		{
 			_competitionModel = GetModel<CompetitionModel>();
-			_mapModel = GetModel<MapModel>();
 			_userModel = GetModel<UserModel>();
 			_networkService = GetService<NetworkService>();
 		}
@@ -34,7 +33,8 @@ namespace Assets.Source.Controller.Competition
 		private void CompetitionStartedHandler(JSON json)
 		{
 			_competitionModel.competitions[_competitionId].lastPlay = json.ToInt(LAST_PLAY);
-			_mapModel.isCompetition = true;
+			_competitionModel.currentCompetitionId = _competitionId;
+			Dispatcher.Dispatch(new LoadingSceneEvent(LoadingSceneEvent.LOAD_SCENE, CompetitionContext.COMPETITION_SCENE));
 		}
 	}
 }
