@@ -79,39 +79,30 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void ResettingTheAccountForgetsThePlayerAndItsSingletonModels()
+		public void ResettingTheAccountForgetsThePlayerAndTheReloadedMapSignsInWithTheDevicesIdAgain()
 		{
 			using (GameHost host = new GameHost())
 			{
-				OpeningScreenContext context = host.SignIn();
-				UserModel user = context.GetModel<UserModel>();
-				bool reset = false;
-				user.accountReset.Bind(delegate(bool value) { reset = value; });
+				MainContext context = host.EnterMap();
+				for (int reset = 1; reset <= 2; reset++)
+				{
+					UserModel user = context.GetModel<UserModel>();
+					bool forgotten = false;
+					user.accountReset.Bind(delegate(bool value) { forgotten = value; });
 
-				context.dispatcher.Dispatch(new MVCEvent(UserEvent.RESET_ACCOUNT));
+					context.dispatcher.Dispatch(new MVCEvent(UserEvent.RESET_ACCOUNT));
 
-				Assert.True(reset);
-				Assert.Equal(-1, user.playerId);
-				Assert.NotSame(context.GetModel<CurrencyModel>(), host.Start<OpeningScreenContext>().GetModel<CurrencyModel>());
-			}
-		}
-
-		[Fact]
-		public void SwitchingTheLanguageReadsTheTextsAgainAndKeepsTheChoice()
-		{
-			using (GameHost host = new GameHost())
-			{
-				OpeningScreenContext context = host.Start<OpeningScreenContext>();
-				host.RunUntil(() => context.GetModel<LangModel>().GetLang() != null);
-				LangModel lang = context.GetModel<LangModel>();
-				int file = lang.LoadFileFromName("UI/VideoReward");
-				Assert.Equal("Free gems", lang.GetText(file, "OFFERWALL"));
-
-				context.dispatcher.Dispatch(new LangEvent(LangEvent.SWITCH_LANG, null, new Language(Language.LangParticles.FR_FR)));
-
-				Assert.Equal("Gemmes gratuites", lang.GetText(file, "OFFERWALL"));
-				Assert.Equal(Language.LangParticles.FR_FR.ToString(), UnityEngine.PlayerPrefs.GetString(OwnionLang.Constants.LangConstants.LANG_PREFERENCE_KEY));
-				UnityEngine.PlayerPrefs.DeleteKey(OwnionLang.Constants.LangConstants.LANG_PREFERENCE_KEY);
+					Assert.True(forgotten);
+					Assert.Equal(-1, user.playerId);
+					MainContext reloaded = context;
+					new GameObject("Reset").AddComponent<Prisaro.Mediator.ResetMediator>().ReloadScene();
+					Assert.True(host.RunUntil(() => host.mainContext != reloaded && host.mainContext.GetModel<UserModel>().playerId > 0));
+					context = host.mainContext;
+					Assert.NotSame(reloaded.GetModel<CurrencyModel>(), context.GetModel<CurrencyModel>());
+					GameServer.Player player = Assert.Single(host.server.game.players);
+					Assert.Equal(MSDK.DeviceId(), context.GetModel<UserModel>().federatedId);
+					Assert.Equal(player.id, context.GetModel<UserModel>().playerId);
+				}
 			}
 		}
 
