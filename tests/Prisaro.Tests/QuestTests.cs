@@ -264,13 +264,14 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void AtTheMapsStartPlacesGetTheirAgentsOrMarkersAndReachingAnExitLoadsItsMapAtItsEntry()
+		public void AtTheMapsStartPlacesGetTheirAgentsOrMarkersAndReachingAnExitLoadsItsMapAtItsEntryUnlessAChallengeIsKept()
 		{
 			using (GameHost host = new GameHost())
 			{
 				MainContext context = host.EnterMap();
 				MapModel map = context.GetModel<MapModel>();
 				PlayerModel player = context.GetModel<PlayerModel>();
+				Transform horse = player.agent.actor.gameObject.transform;
 				ActivityModel activities = context.GetDuplicate<ActivityModel>(map.sceneId);
 				QuestTool.Map.WorldMap current = map.CurrentMapGraphNode().Content;
 				QuestTool.Map.CustomPlace lookout = new QuestTool.Map.CustomPlace();
@@ -283,15 +284,39 @@ namespace Prisaro.Tests
 				Show(Gates(context));
 				Assert.Equal(agents + 3, player.environment.agents.Count);
 
-				player.agent.actor.gameObject.transform.position = current.spawnPosition;
+				horse.position = current.spawnPosition;
 				Assert.True(host.RunUntil(() => activities.visibleActivity.Contains(ActivityVisibilityOffsetEnum.PADDOCK + map.sceneId)));
 				Assert.DoesNotContain(ActivityVisibilityOffsetEnum.CUSTOM_PLACE + map.sceneId * 1000 + 2, activities.visibleActivity);
-				player.agent.actor.gameObject.transform.position = lookout.position;
+				horse.position = lookout.position;
 				Assert.True(host.RunUntil(() => activities.visibleActivity.Contains(ActivityVisibilityOffsetEnum.CUSTOM_PLACE + map.sceneId * 1000 + 2)));
 
-				MainContext coast = Travel(host, MapEnum.COAST);
+				ChallengePopupView start = ChallengePopup(PopUpNames.START_CHALLENGE);
+				PowerUpsPopup powerUps = Popup<PowerUpsPopup>(PopUpNames.POWER_UP);
+				StandardPopup leave = Popup(PopUpNames.LEAVE_ACTIVITIES, "Title");
+				ChallengeManagerMediator manager = View<ChallengeManagerMediator>("Challenges");
+				manager.challengeHalo = new GameObject("Halo");
+				manager.activityTranslations = new ActivityTranslations();
+				manager.buyingConfirmationTranslations = new BuyingConfirmationTranslations();
+				Show(manager);
+				AbstractChallenge challenge = context.GetDuplicate<QuestModel>(map.sceneId).challengeIdToChallenge[4];
+				horse.position = challenge.position;
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
+				start.validationButton.onClick.Invoke();
+				powerUps.validationButton.onClick.Invoke();
+				horse.position = Exit(map).position;
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == leave));
+				leave.cancelButton.onClick.Invoke();
+				Assert.True(host.RunUntil(() => player.position == Entry(map, map.sceneId, MapEnum.COAST).position));
+				Assert.Same(context, host.mainContext);
+				Assert.Equal(QuestState.RUNNING, challenge.state);
+				context.dispatcher.Dispatch(new ActivityEvent(ActivityEvent.CANCEL_ACTIVITIES));
+				EngineLoop.Frame();
+				horse.position = Exit(map).position;
+
+				MainContext coast = Arrive(host, context, MapEnum.COAST);
 				Show(Gates(coast));
-				Travel(host, MapEnum.TUTORIAL);
+				coast.GetModel<PlayerModel>().agent.actor.gameObject.transform.position = Exit(coast.GetModel<MapModel>()).position;
+				Arrive(host, coast, MapEnum.TUTORIAL);
 			}
 		}
 
@@ -300,20 +325,29 @@ namespace Prisaro.Tests
 			Animator transition = new GameObject("Transition").AddComponent<Animator>();
 			transition.NameState("Play", "Base Layer.TransitionIn");
 			context.GetModel<UIModel>().animatedUICollection[AnimatedUIEnum.TRANSITION_SCREEN] = transition;
-			return View<AccessManagerMediator>("Access manager");
+			AccessManagerMediator gates = View<AccessManagerMediator>("Access manager");
+			GameHost.SetSerialized(gates, "_activityTranslations", new ActivityTranslations());
+			GameHost.SetSerialized(gates, "_buyingConfirmationTranslations", new BuyingConfirmationTranslations());
+			return gates;
 		}
 
-		private static MainContext Travel(GameHost host, MapEnum destination)
+		private static QuestTool.Map.Access Exit(MapModel map)
 		{
-			MainContext from = host.mainContext;
+			return map.CurrentMapGraphNode().Content.access.Find(delegate(QuestTool.Map.Access access) { return access.type == QuestTool.Map.AccessType.EXIT; });
+		}
+
+		private static QuestTool.Map.Access Entry(MapModel map, int mapId, MapEnum from)
+		{
+			return map.GetMapGraphNodeFromSceneId(mapId).Content.access.Find(delegate(QuestTool.Map.Access access) { return access.type == QuestTool.Map.AccessType.ENTER && access.map == (int)from; });
+		}
+
+		private static MainContext Arrive(GameHost host, MainContext from, MapEnum destination)
+		{
 			MapModel map = from.GetModel<MapModel>();
-			QuestTool.Map.Access exit = map.CurrentMapGraphNode().Content.access.Find(delegate(QuestTool.Map.Access access) { return access.type == QuestTool.Map.AccessType.EXIT; });
-			Assert.Equal((int)destination, exit.map);
-			QuestTool.Map.Access entry = map.GetMapGraphNodeFromSceneId(exit.map).Content.access.Find(delegate(QuestTool.Map.Access access) { return access.type == QuestTool.Map.AccessType.ENTER && access.map == map.sceneId; });
-			from.GetModel<PlayerModel>().agent.actor.gameObject.transform.position = exit.position;
+			Assert.Equal((int)destination, Exit(map).map);
 			Assert.True(host.RunUntil(() => host.mainContext != from && host.mainContext.GetModel<PlayerModel>().state == Ownion.Model.ModelState.READY));
 			Assert.Equal(destination, host.mainContext.sceneId);
-			Assert.Equal(entry.position, host.mainContext.GetModel<PlayerModel>().position);
+			Assert.Equal(Entry(map, (int)destination, (MapEnum)map.sceneId).position, host.mainContext.GetModel<PlayerModel>().position);
 			return host.mainContext;
 		}
 
