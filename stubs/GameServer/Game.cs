@@ -17,6 +17,7 @@ namespace GameServer
 		private uint _nextTrainerId = 1;
 		private uint _nextTrainingId = 1;
 		private List<string> _debugLog = new List<string>();
+		private static readonly int STORY_QUEST_SUCCESS = 2;
 
 		public Game(GameData data)
 		{
@@ -97,6 +98,8 @@ namespace GameServer
 				case "DEBUG_LOG": return DebugLog(call);
 				case "PLAYER_PUZZLEPIECE_COLLECT": return PlayerPuzzlePieceCollect(call);
 				case "PLAYER_PUZZLETREASURE_COLLECT": return PlayerPuzzleTreasureCollect(call);
+				case "PLAYER_HIDDENCOLLECTIBLE_TIMER_UPDATE": return PlayerHiddenCollectibleTimerUpdate(call);
+				case "PLAYER_MAP": return PlayerMap(call);
 				case "SCRATCHTICKET_INDEX": return ScratchTicketIndex(call);
 				case "SCRATCHTICKET_PURCHASE": return ScratchTicketPurchase(call);
 				case "SCRATCHTICKET_SCRATCHED": return ScratchTicketScratched(call);
@@ -205,7 +208,7 @@ namespace GameServer
 				new JProperty("challenges", challenges),
 				new JProperty("visible_activities", activities),
 				new JProperty("hidden_collectible_timers", hiddenCollectibles),
-				new JProperty("hidden_collectible_reset_timestamp", now - now % 86400),
+				new JProperty("hidden_collectible_reset_timestamp", HiddenCollectibleReset()),
 				new JProperty("timestamp", now));
 		}
 
@@ -249,6 +252,7 @@ namespace GameServer
 		private JObject PlayerUpdate(Call call)
 		{
 			Player player = PlayerOf(call, 0);
+			bool succeeded = (int)player.profile["story_quest_state"] == STORY_QUEST_SUCCESS;
 			foreach (JProperty arg in call.args.Properties())
 			{
 				if (arg.Name == "active_horse_id")
@@ -283,6 +287,16 @@ namespace GameServer
 				else
 				{
 					player.profile[arg.Name] = text;
+				}
+			}
+			int[] rewards;
+			if (!succeeded && (int)player.profile["story_quest_state"] == STORY_QUEST_SUCCESS && _data.storyQuestRewards.TryGetValue((int)player.profile["story_quest_id"], out rewards))
+			{
+				player.softCurrency += rewards[0];
+				player.hardCurrency += rewards[1];
+				if (rewards[2] >= 0)
+				{
+					player.AddItem((uint)rewards[2], 1);
 				}
 			}
 			return new JObject(new JProperty("player", PlayerJson(player)));
@@ -545,7 +559,14 @@ namespace GameServer
 		{
 			Player player = PlayerOf(call, 0);
 			Challenge challenge = ChallengeOf(call, player);
-			Pay(player, 0, _data.challengeSkipCost);
+			int repeatTime;
+			_data.challengeRepeatTimes.TryGetValue(challenge.id, out repeatTime);
+			int left = challenge.lastPlay + repeatTime - now;
+			if (challenge.lastPlay <= 0 || left <= 0)
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "no wait to skip");
+			}
+			Pay(player, 0, SkipCost(left));
 			challenge.lastPlay = 0;
 			return new JObject(new JProperty("hard_currency", player.hardCurrency), new JProperty("challenge", ChallengeJson(challenge)));
 		}
@@ -557,7 +578,7 @@ namespace GameServer
 		private JObject HorseUpdate(Call call)
 		{
 			Horse horse;
-			PlayerOfHorse(call, out horse);
+			Player player = PlayerOfHorse(call, out horse);
 			foreach (JProperty arg in call.args.Properties())
 			{
 				switch (arg.Name)
@@ -565,13 +586,28 @@ namespace GameServer
 					case "name": horse.name = (string)arg.Value; break;
 					case "skillpoints": horse.skillpoints = SkillPoints(call, arg.Name); break;
 					case "tier": horse.tier = ArgInt(call, arg.Name); break;
-					case "stamp_mask": horse.stampMask = ArgInt(call, arg.Name); break;
+					case "stamp_mask": BuyStamps(player, horse, ArgInt(call, arg.Name), Flag(call, "bought")); break;
+					case "bought": break;
 					case "confidence": horse.confidence = ArgInt(call, arg.Name); break;
 					case "in_paddock": horse.inPaddock = Flag(call, arg.Name); break;
 					default: throw new ServerError(HttpStatusCode.BadRequest, "no horse field " + arg.Name);
 				}
 			}
 			return HorseJson(horse);
+		}
+
+		private void BuyStamps(Player player, Horse horse, int stampMask, bool bought)
+		{
+			int cost = 0;
+			foreach (KeyValuePair<int, int> stamp in _data.stampCosts)
+			{
+				if (bought && (stampMask & ~horse.stampMask & stamp.Key) != 0)
+				{
+					cost += stamp.Value;
+				}
+			}
+			Pay(player, cost, 0);
+			horse.stampMask = stampMask;
 		}
 
 		private JObject HorseCustomizationUpdate(Call call)
@@ -1387,10 +1423,11 @@ namespace GameServer
 			{
 				throw new ServerError(HttpStatusCode.NotFound, "no puzzle piece " + pieceId);
 			}
-			if (!player.puzzlePieces.Contains(pieceId))
+			if (player.puzzlePieces.Contains(pieceId))
 			{
-				player.puzzlePieces.Add(pieceId);
+				throw new ServerError(HttpStatusCode.BadRequest, "puzzle piece " + pieceId + " already collected");
 			}
+			player.puzzlePieces.Add(pieceId);
 			return new JObject(new JProperty("puzzle_pieces", new JArray(player.puzzlePieces.ToArray())));
 		}
 
@@ -1402,10 +1439,71 @@ namespace GameServer
 				throw new ServerError(HttpStatusCode.BadRequest, "no puzzle treasure to collect");
 			}
 			player.profile["puzzle_treasure_collected"] = 1;
-			player.softCurrency += _data.puzzleTreasureSoftCurrency;
+			Loot(player, _data.puzzleTreasureLootTable);
 			JObject answer = Currencies(player);
 			answer.Add("puzzle_treasure_collected", 1);
 			return answer;
+		}
+
+		#endregion
+
+		#region hidden collectibles and maps
+
+		private static int HiddenCollectibleReset()
+		{
+			return now - now % 86400;
+		}
+
+		private static bool CollectedSinceReset(Player player, int hiddenCollectibleId)
+		{
+			int collectedAt;
+			return player.hiddenCollectibles.TryGetValue(hiddenCollectibleId, out collectedAt) && collectedAt >= HiddenCollectibleReset();
+		}
+
+		private JObject PlayerHiddenCollectibleTimerUpdate(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			int id = (int)ParameterUInt(call, 1);
+			HiddenCollectibleData hiddenCollectible;
+			if (!_data.hiddenCollectibles.TryGetValue(id, out hiddenCollectible))
+			{
+				throw new ServerError(HttpStatusCode.NotFound, "no hidden collectible " + id);
+			}
+			if (CollectedSinceReset(player, id))
+			{
+				throw new ServerError(HttpStatusCode.BadRequest, "hidden collectible " + id + " already collected");
+			}
+			player.hiddenCollectibles[id] = now;
+			Loot(player, hiddenCollectible.lootTableId);
+			bool all = true;
+			foreach (KeyValuePair<int, HiddenCollectibleData> other in _data.hiddenCollectibles)
+			{
+				all &= other.Value.map != hiddenCollectible.map || CollectedSinceReset(player, other.Key);
+			}
+			if (all)
+			{
+				Loot(player, _data.collectAllLootTables[hiddenCollectible.map]);
+			}
+			JObject answer = Currencies(player);
+			answer.Add("hidden_collectible_id", id);
+			answer.Add("collected_at", player.hiddenCollectibles[id]);
+			return answer;
+		}
+
+		private void Loot(Player player, int lootTableId)
+		{
+			LootTable lootTable = _data.lootTables[lootTableId];
+			player.softCurrency += lootTable.softCurrency;
+			player.hardCurrency += lootTable.hardCurrency;
+		}
+
+		private JObject PlayerMap(Call call)
+		{
+			Player player = PlayerOf(call, 0);
+			int map = (int)ParameterUInt(call, 1);
+			List<int> activities;
+			player.visibleActivities.TryGetValue(map, out activities);
+			return new JObject(new JProperty("map", map), new JProperty("activities", new JArray(activities == null ? new int[0] : activities.ToArray())));
 		}
 
 		#endregion

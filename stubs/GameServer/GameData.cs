@@ -1,6 +1,8 @@
 // Stand-in for the game's server (not its code): the game's settings and catalogue as the server knows them. What
 // the client's shipped data holds (prices, costs, durations, packs, competitions, achievements) is read from the
-// same files of src/Resources, embedded in this assembly.
+// same files of src/Resources, embedded in this assembly, with each map's puzzle pieces and hidden collectibles; so are
+// the challenges' wait times, the story quests' rewards (with what their scenarios' currency nodes give) and the stamps'
+// prices.
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -41,7 +43,9 @@ namespace GameServer
 
 		public Dictionary<int, CompetitionData> competitions = new Dictionary<int, CompetitionData>();
 
-		public int challengeSkipCost;
+		public Dictionary<int, int> challengeRepeatTimes = new Dictionary<int, int>();
+		public Dictionary<int, int[]> storyQuestRewards = new Dictionary<int, int[]>();
+		public Dictionary<int, int> stampCosts = new Dictionary<int, int>();
 
 		public int timedPackUnlockQuest;
 		public List<TimedPackData> timedPacks = new List<TimedPackData>();
@@ -49,8 +53,11 @@ namespace GameServer
 
 		public Dictionary<int, CrossRewardData> crossRewards = new Dictionary<int, CrossRewardData>();
 
+		public Dictionary<int, LootTable> lootTables = new Dictionary<int, LootTable>();
 		public List<uint> puzzlePieces = new List<uint>();
-		public int puzzleTreasureSoftCurrency;
+		public int puzzleTreasureLootTable;
+		public Dictionary<int, HiddenCollectibleData> hiddenCollectibles = new Dictionary<int, HiddenCollectibleData>();
+		public Dictionary<int, int> collectAllLootTables = new Dictionary<int, int>();
 
 		public int[] scratchTicketSoftCurrencyRewards = new int[0];
 		public int[] scratchTicketHardCurrencyRewards = new int[0];
@@ -60,6 +67,10 @@ namespace GameServer
 		public int assetBundleVersion;
 		public Dictionary<string, List<AssetBundleData>> assetBundles = new Dictionary<string, List<AssetBundleData>>();
 		public string assetBundleUrl = string.Empty;
+
+		private const string SCENARIES = "JSON/Quests/Scenaries";
+		private static readonly string CHALLENGES = "JSON/Quests/Challenges";
+		private static readonly int ADD_CURRENCY_NODE = 97;
 
 		public GameData()
 		{
@@ -113,6 +124,64 @@ namespace GameServer
 			foreach (JToken achievement in Shipped("JSON/Player/Achievements")["achievements"])
 			{
 				achievements[(int)achievement["id"]] = new AchievementData((int)achievement["metric"], achievement["requirements"].ToObject<int[]>(), achievement["rewards"].ToObject<int[]>());
+			}
+			foreach (JToken quest in Shipped("JSON/Quests/StoryQuests")["quests"])
+			{
+				int[] rewards = quest["rewards"].ToObject<int[]>();
+				foreach (string scenario in new string[] { "preScenario", "startScenario", "postScenario" })
+				{
+					foreach (JToken node in quest[scenario]["node"])
+					{
+						if ((int)node["type"] == ADD_CURRENCY_NODE)
+						{
+							rewards[0] += (int)node["softCurrency"];
+							rewards[1] += (int)node["hardCurrency"];
+						}
+					}
+				}
+				storyQuestRewards[(int)quest["id"]] = rewards;
+			}
+			foreach (JToken quest in Shipped("JSON/Quests/PersonalityStamps")["personalityStamps"])
+			{
+				stampCosts[(int)quest["stamp"]] = (int)quest["softCost"];
+			}
+			foreach (JToken lootTable in Shipped("JSON/LootTables")["lootTables"])
+			{
+				lootTables[(int)lootTable["id"]] = new LootTable((int)lootTable["soft_currency"], (int)lootTable["hard_currency"]);
+			}
+			foreach (string name in Assembly.GetExecutingAssembly().GetManifestResourceNames())
+			{
+				if (name.StartsWith(SCENARIES))
+				{
+					ReadScenaries(int.Parse(name.Substring(SCENARIES.Length)), Shipped(name));
+				}
+				else if (name.StartsWith(CHALLENGES))
+				{
+					foreach (JToken challenge in Shipped(name)["challenges"])
+					{
+						challengeRepeatTimes[(int)challenge["id"]] = (int)challenge["repeatTime"];
+					}
+				}
+			}
+		}
+
+		private void ReadScenaries(int map, JObject scenaries)
+		{
+			collectAllLootTables[map] = (int)scenaries["collectAllLootTableId"];
+			foreach (JToken collectible in scenaries["collectibles"])
+			{
+				foreach (JToken uid in collectible["uid"])
+				{
+					hiddenCollectibles[(int)uid] = new HiddenCollectibleData(map, (int)collectible["lootTableId"]);
+				}
+			}
+			foreach (JToken piece in scenaries["puzzles"])
+			{
+				puzzlePieces.Add((uint)piece["uid"]);
+			}
+			if (scenaries["treasure"] != null)
+			{
+				puzzleTreasureLootTable = (int)scenaries["treasure"]["lootTableId"];
 			}
 		}
 

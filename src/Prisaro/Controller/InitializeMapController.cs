@@ -47,6 +47,7 @@ namespace Prisaro.Controller
 			}
 			MapModel mapModel = GetModel<MapModel>();
 			mapModel.mapGraph = mapGraph;
+			mapModel.terrain = Terrain.activeTerrain;
 			foreach (GraphNode<WorldMap> node in mapGraph.Nodes)
 			{
 				foreach (Access exit in node.Content.access)

@@ -51,9 +51,18 @@ namespace Prisaro.Context.Extension
 			this.BindController<SkipCookingTimeController>( QuestEvent.SKIP_COOKING_TIME );
 			this.BindController<EndContextualQuestController>( QuestEvent.END_CONTEXTUAL_QUEST );
 			this.BindController<InitChallengesController>( QuestEvent.INIT_CHALLENGE );
+			this.BindController<InitializeScenariesController>( QuestEvent.INIT_CHALLENGE );
+			this.BindController<InitChallengesController>( QuestEvent.PARSE_QUEST_DATA );
+			this.BindController<InitializeScenariesController>( QuestEvent.PARSE_QUEST_DATA );
+			this.BindController<SynchronizeQuestDataController>( QuestEvent.SYNCHRONIZE_QUEST_DATA );
+			this.BindController<InitializeStampGatesController>( QuestEvent.INIT_STAMP_GATES );
 			this.BindController<InitializeContextualQuestController>( QuestEvent.INIT_QUESTS );
 			this.BindController<InitializeCutSceneController>( QuestEvent.INIT_QUESTS );
 			this.BindController<InitializeStoryQuestController>( QuestEvent.INIT_QUESTS );
+			this.BindController<InitializeStampQuestController>( QuestEvent.INIT_QUESTS );
+			this.BindController<SynchronizeQuestDataController>( QuestEvent.SYNCHRONIZE_QUEST_DATA );
+			this.BindController<StartStampQuestController>( QuestEvent.START_STAMP_QUEST );
+			this.BindController<ChangeStoryQuestStateController>( QuestEvent.UPDATE_QUEST_STEP_STATUS );
 			this.BindController<ChangeStoryQuestStateController>( QuestEvent.START_MAIN_QUEST );
 			this.BindController<ChangeStoryQuestStateController>( QuestEvent.CHANGE_STORY_QUEST_STATE );
 			this.BindController<EndStoryQuestController>( QuestEvent.END_MAIN_QUEST );
@@ -82,6 +91,8 @@ namespace Prisaro.Context.Extension
 		{
 			dispatcher.Dispatch( new QuestEvent(QuestEvent.INIT_CHALLENGE, _sceneId) );
 			dispatcher.Dispatch( new QuestEvent(QuestEvent.INIT_QUESTS, _sceneId, _startQuestId) );
+			dispatcher.Dispatch( new QuestEvent(QuestEvent.INIT_STAMP_GATES, _sceneId) );
+			dispatcher.Dispatch( new QuestEvent(QuestEvent.SYNCHRONIZE_QUEST_DATA, _sceneId) );
 		}
 		#endregion
 	}
