@@ -244,6 +244,7 @@ namespace Prisaro.Service
 			{
 				_currentRequest.www.Dispose();
 				_currentRequest = null;
+				TimeoutTimerStop();
 			}
 			if (_requests.Count > 0) 
 			{
