@@ -270,13 +270,14 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void AtTheMapsStartPlacesGetTheirAgentsOrMarkersAndReachingAnExitLoadsItsMap()
+		public void AtTheMapsStartPlacesGetTheirAgentsOrMarkersAndReachingAnExitLoadsItsMapAtItsEntryUnlessAChallengeIsKept()
 		{
 			using (GameHost host = new GameHost())
 			{
 				MainContext context = host.EnterMap();
 				MapModel map = context.GetModel<MapModel>();
 				PlayerModel player = context.GetModel<PlayerModel>();
+				Transform horse = player.agent.actor.gameObject.transform;
 				ActivityModel activities = context.GetDuplicate<ActivityModel>(map.sceneId);
 				QuestTool.Map.WorldMap current = map.CurrentMapGraphNode().Content;
 				QuestTool.Map.CustomPlace lookout = new QuestTool.Map.CustomPlace();
@@ -284,33 +285,76 @@ namespace Prisaro.Tests
 				lookout.marker = current.spawnMarker;
 				lookout.position = current.spawnPosition + new Vector3(0f, 0f, 60f);
 				current.customPlaces.Add(lookout);
-				QuestTool.Map.Access exit = new QuestTool.Map.Access();
-				exit.map = 1 - map.sceneId;
-				exit.marker = current.spawnMarker;
-				exit.position = current.spawnPosition + new Vector3(200f, 0f, 0f);
-				QuestTool.Map.Access entry = new QuestTool.Map.Access();
-				entry.map = map.sceneId;
-				Avocadow.Collections.GraphNode<QuestTool.Map.WorldMap> next = map.GetMapGraphNodeFromSceneId(exit.map);
-				map.mapGraph.BindNodes(map.CurrentMapGraphNode(), next, 0, new Prisaro.Collection.Graph.MapEdgeConnection(exit, entry));
-				Animator transition = new GameObject("Transition").AddComponent<Animator>();
-				transition.NameState("Play", "Base Layer.TransitionIn");
-				context.GetModel<UIModel>().animatedUICollection[AnimatedUIEnum.TRANSITION_SCREEN] = transition;
 				int agents = player.environment.agents.Count;
 
-				Show(View<AccessManagerMediator>("Access manager"));
+				Show(Gates(context));
 				Assert.Equal(agents + 3, player.environment.agents.Count);
 
-				player.agent.actor.gameObject.transform.position = current.spawnPosition;
+				horse.position = current.spawnPosition;
 				Assert.True(host.RunUntil(() => activities.visibleActivity.Contains(ActivityVisibilityOffsetEnum.PADDOCK + map.sceneId)));
 				Assert.DoesNotContain(ActivityVisibilityOffsetEnum.CUSTOM_PLACE + map.sceneId * 1000 + 2, activities.visibleActivity);
-				player.agent.actor.gameObject.transform.position = lookout.position;
+				horse.position = lookout.position;
 				Assert.True(host.RunUntil(() => activities.visibleActivity.Contains(ActivityVisibilityOffsetEnum.CUSTOM_PLACE + map.sceneId * 1000 + 2)));
 
-				MainContext first = host.mainContext;
-				player.agent.actor.gameObject.transform.position = exit.position;
-				Assert.True(host.RunUntil(() => host.mainContext != first));
-				Assert.Equal((MapEnum)exit.map, host.mainContext.sceneId);
+				ChallengePopupView start = ChallengePopup(PopUpNames.START_CHALLENGE);
+				PowerUpsPopup powerUps = Popup<PowerUpsPopup>(PopUpNames.POWER_UP);
+				StandardPopup leave = Popup(PopUpNames.LEAVE_ACTIVITIES, "Title");
+				ChallengeManagerMediator manager = View<ChallengeManagerMediator>("Challenges");
+				manager.challengeHalo = new GameObject("Halo");
+				manager.activityTranslations = new ActivityTranslations();
+				manager.buyingConfirmationTranslations = new BuyingConfirmationTranslations();
+				Show(manager);
+				AbstractChallenge challenge = context.GetDuplicate<QuestModel>(map.sceneId).challengeIdToChallenge[4];
+				horse.position = challenge.position;
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
+				start.validationButton.onClick.Invoke();
+				powerUps.validationButton.onClick.Invoke();
+				horse.position = Exit(map).position;
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == leave));
+				leave.cancelButton.onClick.Invoke();
+				Assert.True(host.RunUntil(() => player.position == Entry(map, map.sceneId, MapEnum.COAST).position));
+				Assert.Same(context, host.mainContext);
+				Assert.Equal(QuestState.RUNNING, challenge.state);
+				context.dispatcher.Dispatch(new ActivityEvent(ActivityEvent.CANCEL_ACTIVITIES));
+				EngineLoop.Frame();
+				horse.position = Exit(map).position;
+
+				MainContext coast = Arrive(host, context, MapEnum.COAST);
+				Show(Gates(coast));
+				coast.GetModel<PlayerModel>().agent.actor.gameObject.transform.position = Exit(coast.GetModel<MapModel>()).position;
+				Arrive(host, coast, MapEnum.TUTORIAL);
 			}
+		}
+
+		private static AccessManagerMediator Gates(MainContext context)
+		{
+			Animator transition = new GameObject("Transition").AddComponent<Animator>();
+			transition.NameState("Play", "Base Layer.TransitionIn");
+			context.GetModel<UIModel>().animatedUICollection[AnimatedUIEnum.TRANSITION_SCREEN] = transition;
+			AccessManagerMediator gates = View<AccessManagerMediator>("Access manager");
+			GameHost.SetSerialized(gates, "_activityTranslations", new ActivityTranslations());
+			GameHost.SetSerialized(gates, "_buyingConfirmationTranslations", new BuyingConfirmationTranslations());
+			return gates;
+		}
+
+		private static QuestTool.Map.Access Exit(MapModel map)
+		{
+			return map.CurrentMapGraphNode().Content.access.Find(delegate(QuestTool.Map.Access access) { return access.type == QuestTool.Map.AccessType.EXIT; });
+		}
+
+		private static QuestTool.Map.Access Entry(MapModel map, int mapId, MapEnum from)
+		{
+			return map.GetMapGraphNodeFromSceneId(mapId).Content.access.Find(delegate(QuestTool.Map.Access access) { return access.type == QuestTool.Map.AccessType.ENTER && access.map == (int)from; });
+		}
+
+		private static MainContext Arrive(GameHost host, MainContext from, MapEnum destination)
+		{
+			MapModel map = from.GetModel<MapModel>();
+			Assert.Equal((int)destination, Exit(map).map);
+			Assert.True(host.RunUntil(() => host.mainContext != from && host.mainContext.GetModel<PlayerModel>().state == Ownion.Model.ModelState.READY));
+			Assert.Equal(destination, host.mainContext.sceneId);
+			Assert.Equal(Entry(map, (int)destination, (MapEnum)map.sceneId).position, host.mainContext.GetModel<PlayerModel>().position);
+			return host.mainContext;
 		}
 
 		private static StoryQuest LoadedStoryQuest(MainContext context, int id)
