@@ -1,13 +1,5 @@
 // Namespaces of the original project that first-commit files import while they use none of their types here.
-namespace Assets.Source.Type.Signal
-{
-}
-
 namespace Assets.Source.Type.Quest.Cookbook
-{
-}
-
-namespace Avocadow.AI.Controller
 {
 }
 
@@ -163,10 +155,6 @@ namespace Assets.Source.Asset.Command.Enum
 {
 }
 
-namespace Assets.Source.View.Button
-{
-}
-
 namespace Ownion.Type.Deferred
 {
 }
@@ -287,14 +275,202 @@ namespace Ownion.Watcher
 {
 }
 
-namespace Popup.Event
-{
-}
-
 namespace Prisaro.Model.Module.Reward
 {
 }
 
 namespace System.Diagnostics.Contracts
+{
+}
+
+namespace Valmetec.Core
+{
+}
+
+namespace Valmetec.Event
+{
+}
+
+namespace Valmetec.Mediator
+{
+}
+
+namespace Prisaro.Interface.CommandHandler
+{
+}
+
+namespace Prisaro.Constants
+{
+}
+
+namespace Prisaro.Event.Signal
+{
+}
+
+namespace Avocadow.Perf
+{
+}
+
+namespace Avocadow.Interp
+{
+}
+
+namespace UIManager.Navigation
+{
+}
+
+namespace Avocadow.Model
+{
+}
+
+namespace QuestTool.Type.FSM
+{
+}
+
+namespace QuestToolEditor.Type
+{
+}
+
+namespace Ownion.Logic.Type
+{
+}
+
+namespace Avocadow.Mathematics.Geometry
+{
+}
+
+namespace Avocadow.Context
+{
+}
+
+namespace Avocadow.AI.Core.Msa.Steering
+{
+}
+
+namespace UnityEngine.UI.ProceduralImage
+{
+}
+
+namespace UnityEngine.UI.Extensions
+{
+}
+
+namespace QuestTool.State
+{
+}
+
+namespace Prisaro.SquadAI.Goals
+{
+}
+
+namespace Prisaro.Spine.Attachment
+{
+}
+
+namespace Ownion.IO
+{
+}
+
+namespace Ownion.Command
+{
+}
+
+namespace NodalEditorPlugin
+{
+}
+
+namespace Avocadow.Pool.Simple
+{
+}
+
+namespace Avocadow.Geometry
+{
+}
+
+namespace Avocadow.Controller
+{
+}
+
+namespace Assets.Source.Event
+{
+}
+
+namespace UIManager.DialogUI
+{
+}
+
+namespace Ownion.Property
+{
+}
+
+namespace Avocadow.AI.Core.Msa.Animation.Type
+{
+}
+
+namespace Assets.Source.Properties
+{
+}
+
+namespace Prisaro.Model.Quest.Contextual
+{
+}
+
+namespace Avocadow.AI.Core.Msa.Message.Body
+{
+}
+
+namespace Ownion.Node
+{
+}
+
+namespace Assets.Source.View.QuestView
+{
+}
+
+namespace QuestTool.QuestView
+{
+}
+
+namespace Avocadow.HFSM
+{
+}
+
+namespace Avocadow.Helper
+{
+}
+
+namespace QuestTool.State.Node
+{
+}
+
+namespace Ownion.Core
+{
+}
+
+namespace Ownion.Type.Enum
+{
+}
+
+namespace Assets.Source.View.Menu
+{
+}
+
+namespace Assets.Source.Type.HUD
+{
+}
+
+namespace Avocadow.AI.Core.Msa.Mock
+{
+}
+
+namespace Avocadow.ExpressionParser
+{
+}
+
+namespace Assets.Source.Type.Scenario.ValueNode
+{
+}
+
+namespace Prisaro.InteractiveUI
 {
 }

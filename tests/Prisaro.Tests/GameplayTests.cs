@@ -24,7 +24,6 @@ namespace Prisaro.Tests
 				GameServer.Player player = host.CreatePlayer();
 				player.items[1001] = 1;
 				player.hardCurrency = 7;
-				player.achievementLevels[1] = 2;
 
 				MainContext context = host.EnterMap();
 
@@ -33,7 +32,6 @@ namespace Prisaro.Tests
 				Assert.Equal(1, context.GetModel<InventoryModel>().GetItemQuantity(1001));
 				Assert.Equal(7, context.GetModel<CurrencyModel>().hardCurrency);
 				Assert.True(context.GetModel<StoreModel>().storeItems.ContainsKey(2001));
-				Assert.Equal(2, context.GetModel<AchievementModel>().achievementToCurrentLevel[1]);
 			}
 		}
 

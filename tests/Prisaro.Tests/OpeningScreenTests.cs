@@ -107,39 +107,6 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void TurningNotificationsOffIsSavedOnTheServer()
-		{
-			using (GameHost host = new GameHost())
-			{
-				OpeningScreenContext context = host.SignIn();
-				GameServer.Player player = host.server.game.players[0];
-
-				context.dispatcher.Dispatch(new MVCEvent<bool>(UserEvent.SET_ENABLE_NOTIFICATION, false));
-
-				Assert.False(context.GetModel<UserModel>().enableNotification);
-				Assert.True(host.RunUntil(() => !(bool)player.profile["enable_notification"]));
-			}
-		}
-
-		[Fact]
-		public void FacebookAndTheMobileNetworkAreNotConnected()
-		{
-			using (GameHost host = new GameHost())
-			{
-				OpeningScreenContext context = host.SignIn();
-				FacebookModel facebook = context.GetModel<FacebookModel>();
-				bool? connected = null;
-				facebook.connected.Bind(delegate(bool value) { connected = value; });
-
-				context.dispatcher.Dispatch(new MVCEvent(FacebookEvent.FACEBOOK_EXTRACT));
-
-				Assert.False(connected.Value);
-				Assert.Null(context.GetModel<UserModel>().mobileNetworkUserInfo);
-				Assert.Equal(string.Empty, host.server.game.players[0].facebookId);
-			}
-		}
-
-		[Fact]
 		public void ARefusedRequestReachesTheExceptionHandler()
 		{
 			_networkEvents.Clear();

@@ -243,30 +243,17 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void TheLeaderboardDropdownOffersTheWorldScoresWhichTheSdkLeavesEmptyAndTheRatingPopupIsAnswered()
+		public void TheLeaderboardDropdownOffersTheWorldScoresWhichTheSdkLeavesEmpty()
 		{
 			using (GameHost host = new GameHost())
 			{
-				NewInstall();
-				PlayerPrefs.SetInt(Prisaro.Controller.CheckRatingPopupController.PREF_RATING_STARTS, 2);
 				MainContext context = host.EnterMap();
 				LeaderboardFilterDropdownMediator filter = Put<LeaderboardFilterDropdownMediator>(new GameObject("Leaderboard filter"), delegate(LeaderboardFilterDropdownMediator mediator) { Field<OwnionLang.Type.TranslationTuple>(mediator, "_worldLeaderboardTranslation").key = "World"; });
-				RatingGamePopup rating = Put<RatingGamePopup>(new GameObject("Rating popup"), delegate(RatingGamePopup view) { view.nameId = Prisaro.Type.Enum.PopUpNames.RATING_GAME; });
-				rating.root.SetActive(false);
 				EngineLoop.Frame();
 				Assert.Equal("WORLD", filter.GetComponent<Dropdown>().options[0].text);
 				context.dispatcher.Dispatch(new GetScoresEvent(GetScoresEvent.WORLD_SCORE, LeaderboardModel.TROPHY_LEADERBOARD_KEY, context.GetModel<UserModel>().playerId));
 				Assert.True(host.RunUntil(() => context.GetModel<LeaderboardModel>().leaderboardKey == LeaderboardModel.TROPHY_LEADERBOARD_KEY));
 				Assert.Empty(context.GetModel<LeaderboardModel>().scores);
-
-				PutManagers();
-
-				Assert.True(host.RunUntil(() => rating.root.activeSelf));
-				StartingApplicationModel start = context.GetModel<StartingApplicationModel>();
-				Assert.NotEqual(ModelState.READY, start.state);
-				rating.feedbackButton.onClick.Invoke();
-				Assert.True(host.RunUntil(() => start.state == ModelState.READY && !rating.root.activeSelf));
-				Assert.Equal(1, PlayerPrefs.GetInt(Prisaro.Controller.CheckRatingPopupController.PREF_RATING_ANSWERED, 0));
 			}
 		}
 

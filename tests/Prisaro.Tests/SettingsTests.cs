@@ -42,11 +42,12 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void TheNotificationButtonSwitchesTheSettingAndItsLabels()
+		public void TheNotificationButtonSwitchesTheSettingItsLabelsAndSavesItOnTheServer()
 		{
 			using (GameHost host = new GameHost())
 			{
 				UserModel user = host.SignIn().GetModel<UserModel>();
+				GameServer.Player player = host.server.game.players[0];
 				GameObject view = new GameObject("Notifications");
 				view.SetActive(false);
 				EnableNotificationButtonMediator mediator = view.AddComponent<EnableNotificationButtonMediator>();
@@ -63,6 +64,7 @@ namespace Prisaro.Tests
 				Assert.False(user.enableNotification);
 				Assert.False(yes.gameObject.activeSelf);
 				Assert.True(no.gameObject.activeSelf);
+				Assert.True(host.RunUntil(() => !(bool)player.profile["enable_notification"]));
 			}
 		}
 

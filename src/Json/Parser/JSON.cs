@@ -60,7 +60,11 @@ namespace Json.Parser
 
 		public T[] ToArray<T>(string key)
 		{
-			object[] values = this[key] as object[] ?? new object[0];
+			object[] values = this[key] as object[];
+			if (values == null)
+			{
+				values = new object[0];
+			}
 			return Array.ConvertAll(values, v => (T)Convert(v, typeof(T)));
 		}
 

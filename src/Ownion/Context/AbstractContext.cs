@@ -169,7 +169,7 @@ namespace Ownion.Context
 				{
 					_awaited.Remove(type);
 				}
-				_models[type] = model ?? new T();
+				_models[type] = model != null ? model : new T();
 			}
 		}
 
@@ -207,7 +207,7 @@ namespace Ownion.Context
 				{
 					awaited.Remove(id);
 				}
-				duplicates[id] = model ?? new T();
+				duplicates[id] = model != null ? model : new T();
 			}
 		}
 

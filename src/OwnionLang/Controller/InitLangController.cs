@@ -16,7 +16,7 @@ namespace OwnionLang.Controller
 			{
 				LangEvent langEvent = GetEvent<LangEvent>();
 				Language storedLang = GetStoredLang();
-				langModel.SetLang(langEvent.translatedFileRoot, storedLang ?? langEvent.language);
+				langModel.SetLang(langEvent.translatedFileRoot, storedLang != null ? storedLang : langEvent.language);
 			}
 		}
 

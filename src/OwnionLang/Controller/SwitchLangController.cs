@@ -10,7 +10,7 @@ namespace OwnionLang.Controller
 		{
 			LangEvent langEvent = GetEvent<LangEvent>();
 			LangModel langModel = GetModel<LangModel>();
-			langModel.SetLang(langEvent.translatedFileRoot ?? langModel.translatedFileRoot, langEvent.language);
+			langModel.SetLang(langEvent.translatedFileRoot != null ? langEvent.translatedFileRoot : langModel.translatedFileRoot, langEvent.language);
 		}
 	}
 }

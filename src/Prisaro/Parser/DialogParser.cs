@@ -33,7 +33,8 @@ namespace Prisaro.Parser
 			{
 				FacialExpression expression = new FacialExpression();
 				expression.type = expressions[i].ToInt(TYPE);
-				expression.thumbnail = expressions[i].ToString(THUMBNAIL) ?? string.Empty;
+				string thumbnail = expressions[i].ToString(THUMBNAIL);
+				expression.thumbnail = thumbnail != null ? thumbnail : string.Empty;
 				actor.facialExpressions.Add(expression);
 			}
 			return actor;

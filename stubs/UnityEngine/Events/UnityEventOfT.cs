@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-	public partial class UnityEvent<T0>
+	public class UnityEvent<T0>
 	{
 		private readonly List<UnityAction<T0>> _listeners = new List<UnityAction<T0>>();
 
@@ -23,6 +23,11 @@ namespace UnityEngine.Events
 			{
 				call(arg0);
 			}
+		}
+
+		public void RemoveListener(UnityAction<T0> call)
+		{
+			_listeners.Remove(call);
 		}
 	}
 }

@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 namespace UnityEngine.UI
 {
 	[RequireComponent(typeof(RectTransform))]
-	public partial class Graphic : UIBehaviour
+	public class Graphic : UIBehaviour
 	{
 		private Color _color = Color.white;
 
@@ -21,6 +21,14 @@ namespace UnityEngine.UI
 
 		public virtual void SetAllDirty()
 		{
+		}
+
+		private Material _material;
+
+		public virtual Material material
+		{
+			get { return _material; }
+			set { _material = value; }
 		}
 	}
 }

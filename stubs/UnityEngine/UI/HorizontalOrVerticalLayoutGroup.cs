@@ -4,13 +4,12 @@ namespace UnityEngine.UI
 {
 	public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
 	{
-		[SerializeField]
-		protected float m_Spacing;
+		private float _spacing;
 
 		public float spacing
 		{
-			get { return m_Spacing; }
-			set { m_Spacing = value; }
+			get { return _spacing; }
+			set { _spacing = value; }
 		}
 	}
 }

@@ -7,13 +7,12 @@ namespace UnityEngine.UI
 	[RequireComponent(typeof(RectTransform))]
 	public abstract class LayoutGroup : UIBehaviour
 	{
-		[SerializeField]
-		protected RectOffset m_Padding = new RectOffset();
+		private RectOffset _padding = new RectOffset();
 
 		public RectOffset padding
 		{
-			get { return m_Padding; }
-			set { m_Padding = value; }
+			get { return _padding; }
+			set { _padding = value; }
 		}
 	}
 }

@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-	public partial class Selectable : UIBehaviour
+	public class Selectable : UIBehaviour
 	{
 		private bool _interactable = true;
 
@@ -17,5 +17,7 @@ namespace UnityEngine.UI
 		{
 			get { return GetComponent<Image>(); }
 		}
+
+		public Graphic targetGraphic;
 	}
 }

@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-	public partial class Text : Graphic
+	public class Text : Graphic
 	{
 		private string _text = string.Empty;
 
@@ -11,6 +11,14 @@ namespace UnityEngine.UI
 		{
 			get { return _text; }
 			set { _text = value; }
+		}
+
+		private bool _supportRichText = true;
+
+		public bool supportRichText
+		{
+			get { return _supportRichText; }
+			set { _supportRichText = value; }
 		}
 	}
 }

@@ -5,12 +5,12 @@
 // animators' update of the frame (after Update), while the animator is enabled and its game object active, its
 // behaviours are told that the state is entered, then left, so that what waits for the end of an animation goes
 // on. The controller holds one behaviour of each type the game asks for (GetBehaviour).
-using System;
 using System.Collections.Generic;
+using System;
 
 namespace UnityEngine
 {
-	public partial class Animator : Behaviour
+	public class Animator : Behaviour
 	{
 		private const string LAYER = "Base Layer.";
 		private const string STATE = "State";
@@ -80,6 +80,27 @@ namespace UnityEngine
 					}
 				}
 			}
+		}
+
+		private float _speed = 1f;
+
+		public float speed
+		{
+			get { return _speed; }
+			set { _speed = value; }
+		}
+
+		private readonly Dictionary<string, string[]> _states = new Dictionary<string, string[]>();
+
+		public void NameState(string trigger, params string[] states)
+		{
+			_states[trigger] = states;
+		}
+
+		private string[] StatesOf(string trigger, string byDefault)
+		{
+			string[] states;
+			return _states.TryGetValue(trigger, out states) ? states : new string[] { byDefault };
 		}
 	}
 }

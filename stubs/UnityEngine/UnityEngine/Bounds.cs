@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (not Unity's code): an axis-aligned box.
+
 namespace UnityEngine
 {
-	public partial struct Bounds
+	public struct Bounds
 	{
 		private Vector3 _center;
 		private Vector3 _size;
@@ -20,6 +21,14 @@ namespace UnityEngine
 		public Vector3 size
 		{
 			get { return _size; }
+		}
+
+		public bool Contains(Vector3 point)
+		{
+			Vector3 extents = _size * 0.5f;
+			return point.x >= _center.x - extents.x && point.x <= _center.x + extents.x
+				&& point.y >= _center.y - extents.y && point.y <= _center.y + extents.y
+				&& point.z >= _center.z - extents.z && point.z <= _center.z + extents.z;
 		}
 	}
 }

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (not Unity's code): an RGBA colour.
+
 namespace UnityEngine
 {
-	public partial struct Color
+	public struct Color
 	{
 		public float r;
 		public float g;
@@ -23,6 +24,26 @@ namespace UnityEngine
 		public static Color white
 		{
 			get { return new Color(1f, 1f, 1f, 1f); }
+		}
+
+		public static Color black
+		{
+			get { return new Color(0f, 0f, 0f, 1f); }
+		}
+
+		public static Color magenta
+		{
+			get { return new Color(1f, 0f, 1f, 1f); }
+		}
+
+		public static Color red
+		{
+			get { return new Color(1f, 0f, 0f, 1f); }
+		}
+
+		public static Color green
+		{
+			get { return new Color(0f, 1f, 0f, 1f); }
 		}
 	}
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public partial class Component : Object
+	public class Component : Object
 	{
 		private GameObject _gameObject;
 
@@ -46,6 +46,23 @@ namespace UnityEngine
 			{
 				AddComponentsInChildren(child, includeInactive, found);
 			}
+		}
+
+		public T[] GetComponentsInChildren<T>() where T : class
+		{
+			return GetComponentsInChildren<T>(false);
+		}
+
+		public T GetComponentInChildren<T>() where T : class
+		{
+			T[] found = GetComponentsInChildren<T>(false);
+			return found.Length > 0 ? found[0] : null;
+		}
+
+		public T GetComponentInChildren<T>(bool includeInactive) where T : class
+		{
+			T[] found = GetComponentsInChildren<T>(includeInactive);
+			return found.Length > 0 ? found[0] : null;
 		}
 	}
 }

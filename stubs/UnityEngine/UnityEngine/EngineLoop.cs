@@ -1,13 +1,13 @@
 // Stand-in for the Unity engine (not Unity's code, and no Unity API): what the player loop does. The example
 // and the tests run frames with Frame(); MonoBehaviour messages are found by name and called as Unity does.
-using System;
-using System.Collections;
 using System.Collections.Generic;
+using System.Collections;
 using System.Reflection;
+using System;
 
 namespace UnityEngine
 {
-	public static partial class EngineLoop
+	public static class EngineLoop
 	{
 		private const BindingFlags FLAGS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 		private static readonly List<MonoBehaviour> _behaviours = new List<MonoBehaviour>();
@@ -129,6 +129,11 @@ namespace UnityEngine
 					return;
 				}
 			}
+		}
+
+		public static void Touch(Vector2 position)
+		{
+			Input.EndTouch(position);
 		}
 	}
 }

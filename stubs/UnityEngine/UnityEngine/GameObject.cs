@@ -1,10 +1,11 @@
 // Stand-in for the Unity engine (not Unity's code): a game object holds components; no rendering.
-using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System;
 
 namespace UnityEngine
 {
-	public sealed partial class GameObject : Object
+	public sealed class GameObject : Object
 	{
 		internal static readonly List<GameObject> all = new List<GameObject>();
 		private readonly List<Component> _components = new List<Component>();
@@ -131,6 +132,73 @@ namespace UnityEngine
 			_transform.SetParent(null);
 			all.Remove(this);
 			destroyed = true;
+		}
+
+		internal bool asset;
+
+		internal static bool IsSerialized(FieldInfo field)
+		{
+			if (field.IsDefined(typeof(NonSerializedAttribute), false))
+			{
+				return false;
+			}
+			return field.IsPublic || field.IsDefined(typeof(SerializeField), false);
+		}
+
+		public Component GetComponent(System.Type type)
+		{
+			foreach (Component component in _components)
+			{
+				if (type.IsInstanceOfType(component))
+				{
+					return component;
+				}
+			}
+			return null;
+		}
+
+		public T GetComponentInChildren<T>() where T : class
+		{
+			return _transform.GetComponentInChildren<T>();
+		}
+
+		public T GetComponentInChildren<T>(bool includeInactive) where T : class
+		{
+			T[] found = _transform.GetComponentsInChildren<T>(includeInactive);
+			return found.Length > 0 ? found[0] : null;
+		}
+
+		public T[] GetComponentsInChildren<T>() where T : class
+		{
+			return _transform.GetComponentsInChildren<T>();
+		}
+
+		public static GameObject Find(string name)
+		{
+			foreach (GameObject gameObject in all)
+			{
+				if (gameObject.name == name && gameObject.activeSelf)
+				{
+					return gameObject;
+				}
+			}
+			return null;
+		}
+
+		private void ReplaceTransform(RectTransform rectTransform)
+		{
+			if (rectTransform == null || _transform == null)
+			{
+				return;
+			}
+			rectTransform.TakePlaceOf(_transform);
+			RemoveComponent(_transform);
+			_transform = rectTransform;
+		}
+
+		public GameObject gameObject
+		{
+			get { return this; }
 		}
 	}
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public partial class Object
+	public class Object
 	{
 		private string _name = string.Empty;
 		internal bool destroyed;
@@ -168,6 +168,15 @@ namespace UnityEngine
 		public override int GetHashCode()
 		{
 			return base.GetHashCode();
+		}
+
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		{
+			Object copy = Instantiate(original);
+			GameObject go = copy as GameObject ?? ((Component)copy).gameObject;
+			go.transform.position = position;
+			go.transform.rotation = rotation;
+			return copy;
 		}
 	}
 }

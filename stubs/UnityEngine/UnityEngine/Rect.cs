@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (not Unity's code): an axis-aligned rectangle from its corner (x, y) and its size.
+
 namespace UnityEngine
 {
-	public partial struct Rect
+	public struct Rect
 	{
 		private float _x;
 		private float _y;
@@ -39,6 +40,11 @@ namespace UnityEngine
 		public bool Contains(Vector2 point)
 		{
 			return point.x >= _x && point.x < _x + _width && point.y >= _y && point.y < _y + _height;
+		}
+
+		public Vector2 size
+		{
+			get { return new Vector2(_width, _height); }
 		}
 	}
 }

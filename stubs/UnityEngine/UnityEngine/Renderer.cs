@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (not Unity's code): the engine draws nothing here; the material is kept.
+
 namespace UnityEngine
 {
-	public partial class Renderer : Component
+	public class Renderer : Component
 	{
 		private Material _material = new Material();
 
@@ -9,6 +10,20 @@ namespace UnityEngine
 		{
 			get { return _material; }
 			set { _material = value; }
+		}
+
+		private bool _enabled = true;
+
+		public bool enabled
+		{
+			get { return _enabled; }
+			set { _enabled = value; }
+		}
+
+		public Material sharedMaterial
+		{
+			get { return material; }
+			set { material = value; }
 		}
 	}
 }

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (not Unity's code): an image's size and filtering.
+
 namespace UnityEngine
 {
-	public partial class Texture : Object
+	public class Texture : Object
 	{
 		protected int _width;
 		protected int _height;
@@ -21,6 +22,14 @@ namespace UnityEngine
 		{
 			get { return _filterMode; }
 			set { _filterMode = value; }
+		}
+
+		private TextureWrapMode _wrapMode;
+
+		public TextureWrapMode wrapMode
+		{
+			get { return _wrapMode; }
+			set { _wrapMode = value; }
 		}
 	}
 }

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (not Unity's code): a 2D vector.
+
 namespace UnityEngine
 {
-	public partial struct Vector2
+	public struct Vector2
 	{
 		public float x;
 		public float y;
@@ -66,6 +67,11 @@ namespace UnityEngine
 		public static implicit operator Vector3(Vector2 v)
 		{
 			return new Vector3(v.x, v.y, 0f);
+		}
+
+		public float sqrMagnitude
+		{
+			get { return x * x + y * y; }
 		}
 	}
 }

@@ -3,16 +3,16 @@
 // PRISARO_SERVER_URL is set (e.g. http://127.0.0.1:5123/), its scheme, host and port replace those of every
 // request's URL, so no run calls an address written in the code; unset, every request fails as an unreachable
 // server does.
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
 using System.Threading;
+using System;
 
 namespace UnityEngine
 {
-	public partial class WWW : IDisposable
+	public class WWW : IDisposable
 	{
 		public static readonly string SERVER_URL_SETTING = "PRISARO_SERVER_URL";
 
@@ -177,6 +177,48 @@ namespace UnityEngine
 				_responseHeaders = headers;
 				_bytes = body.ToArray();
 				_error = error;
+			}
+		}
+
+		private bool _isBundle;
+		private int _bundleVersion;
+		private AssetBundle _assetBundle;
+
+		private WWW(string url, int version)
+		{
+			_url = url;
+			_isBundle = true;
+			_bundleVersion = version;
+			_isDone = true;
+		}
+
+		public static WWW LoadFromCacheOrDownload(string url, int version, uint crc)
+		{
+			if (Caching.IsVersionCached(url, version))
+			{
+				return new WWW(url, version);
+			}
+			WWW www = new WWW(url, null, new Dictionary<string, string>());
+			www._isBundle = true;
+			www._bundleVersion = version;
+			return www;
+		}
+
+		public float progress
+		{
+			get { return _isDone ? 1f : 0f; }
+		}
+
+		public AssetBundle assetBundle
+		{
+			get
+			{
+				if (_assetBundle == null && _isBundle && _isDone && error == null)
+				{
+					Caching.Add(_url, _bundleVersion);
+					_assetBundle = new AssetBundle(_url.Substring(_url.LastIndexOf('/') + 1));
+				}
+				return _assetBundle;
 			}
 		}
 	}

@@ -3,11 +3,16 @@ using System;
 
 namespace UnityEngine
 {
-	public static partial class SystemInfo
+	public static class SystemInfo
 	{
 		public static string deviceModel
 		{
 			get { return Environment.MachineName; }
+		}
+
+		public static string operatingSystem
+		{
+			get { return Environment.OSVersion.ToString(); }
 		}
 	}
 }
