@@ -51,7 +51,7 @@ namespace Prisaro.Controller
 			_inventoryModel.RemovePlayerItem(itemPack.itemPackId);
 			for (int i = 0; i < itemPack.itemIds.Count; i++)
 			{
-				_inventoryModel.AddPlayerItem(itemPack.itemIds[i].v0, packEvent.sourceType, itemPack.itemIds[i].v1);
+				_inventoryModel.AddPlayerItem(itemPack.itemIds[i].v0, packEvent.sourceType, (int)itemPack.itemIds[i].v1);
 			}
 			JSON[] horses = json.ToArray<JSON>(HORSES);
 			if (horses.Length > 0)

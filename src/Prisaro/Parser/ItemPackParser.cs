@@ -24,10 +24,10 @@ namespace Prisaro.Parser
 			List<ItemPack> packs = new List<ItemPack>();
 			foreach (JSON packJSON in json.ToArray<JSON>(PACKS_ROOT))
 			{
-				List<Tuple<uint, int>> itemIds = new List<Tuple<uint, int>>();
+				List<Tuple<uint, uint>> itemIds = new List<Tuple<uint, uint>>();
 				foreach (JSON itemJSON in packJSON.ToArray<JSON>(PACK_ITEMS))
 				{
-					itemIds.Add(new Tuple<uint, int>(itemJSON.ToUInt32(PACK_ITEM_ID), itemJSON.ToInt(PACK_ITEM_QUANTITY)));
+					itemIds.Add(new Tuple<uint, uint>(itemJSON.ToUInt32(PACK_ITEM_ID), itemJSON.ToUInt32(PACK_ITEM_QUANTITY)));
 				}
 				IdentifierWrapper horseIdWrapper = packJSON[PACK_HORSE_ID] != null ? new IdentifierWrapper(packJSON.ToUInt32(PACK_HORSE_ID)) : new IdentifierWrapper();
 				packs.Add(new ItemPack(packJSON.ToUInt32(PACK_ID), itemIds, packJSON.ToInt(PACK_SOFT_CURRENCY), packJSON.ToInt(PACK_HARD_CURRENCY), horseIdWrapper));

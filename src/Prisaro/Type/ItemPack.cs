@@ -7,12 +7,12 @@ namespace Prisaro.Type
 	public class ItemPack
 	{
 		private uint _itemPackId;
-		private List<Tuple<uint, int>> _itemIds = new List<Tuple<uint, int>>();
+		private List<Tuple<uint, uint>> _itemIds = new List<Tuple<uint, uint>>();
 		private int _softCurrency;
 		private int _hardCurrency;
 		private IdentifierWrapper _horseIdWrapper = new IdentifierWrapper();
 
-		public ItemPack(uint itemPackId, List<Tuple<uint, int>> itemIds, int softCurrency, int hardCurrency, IdentifierWrapper horseIdWrapper)
+		public ItemPack(uint itemPackId, List<Tuple<uint, uint>> itemIds, int softCurrency, int hardCurrency, IdentifierWrapper horseIdWrapper)
 		{
 			_itemPackId = itemPackId;
 			_itemIds = itemIds;
@@ -26,7 +26,7 @@ namespace Prisaro.Type
 			get { return _itemPackId; }
 		}
 
-		public List<Tuple<uint, int>> itemIds
+		public List<Tuple<uint, uint>> itemIds
 		{
 			get { return _itemIds; }
 		}

@@ -180,12 +180,12 @@ namespace Prisaro.Controller
 						item.uniqueId == PowerUpModel.STAMINER_ID ||
 						item.uniqueId == PowerUpModel.JUMPER_ID)
 					{
-						packatkP = (uint)_itemPack.itemIds[i].v1;
+						packatkP = _itemPack.itemIds[i].v1;
 						continue;
 					}
 					else if (item.uniqueId == PowerUpModel.SUPER_POWER_ID)
 					{
-						packspeedP = (uint)_itemPack.itemIds[i].v1;
+						packspeedP = _itemPack.itemIds[i].v1;
 						continue;
 					}
 				}
