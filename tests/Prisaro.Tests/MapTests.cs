@@ -124,7 +124,8 @@ namespace Prisaro.Tests
 				Assert.Same(confirmation, UIManager.PopupManager.instance.GetCurrentView());
 				confirmation.validationButton.onClick.Invoke();
 
-				Assert.Equal(new Vector3(60f, 0f, 10f), context.GetModel<PlayerModel>().position);
+				Assert.True(host.RunUntil(() => context.GetModel<PlayerModel>().position == new Vector3(60f, 0f, 10f)));
+				Assert.Equal(250, context.GetModel<CurrencyModel>().softCurrency);
 				Assert.Equal(ApplicationState.IN_GAME, application.applicationState);
 				Assert.Null(UIManager.PopupManager.instance.GetCurrentView());
 			}
