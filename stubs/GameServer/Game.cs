@@ -331,17 +331,48 @@ namespace GameServer
 			JArray items = new JArray();
 			foreach (KeyValuePair<uint, int> item in player.items)
 			{
-				items.Add(new JObject(new JProperty("item_id", item.Key), new JProperty("quantity", item.Value)));
+				if (item.Value > 0)
+				{
+					items.Add(new JObject(new JProperty("item_id", item.Key), new JProperty("quantity", item.Value)));
+				}
+			}
+			foreach (KeyValuePair<uint, ItemData> item in _data.items)
+			{
+				if (item.Value.defaultItem && !player.items.ContainsKey(item.Key))
+				{
+					items.Add(new JObject(new JProperty("item_id", item.Key), new JProperty("quantity", 1)));
+				}
 			}
 			JArray horses = new JArray();
 			foreach (Horse horse in player.horses)
 			{
-				horses.Add(new JObject(new JProperty("id", horse.id), new JProperty("items", new JArray(horse.items.ToArray()))));
+				horses.Add(new JObject(new JProperty("id", horse.id), new JProperty("items", Worn(horse.items, ItemOwner.HORSE))));
 			}
 			return new JObject(
 				new JProperty("player_items", items),
-				new JProperty("rider", new JObject(new JProperty("items", new JArray(player.riderItems.ToArray())))),
+				new JProperty("rider", new JObject(new JProperty("items", Worn(player.riderItems, ItemOwner.RIDER)))),
 				new JProperty("horses", horses));
+		}
+
+		// Every player owns the default items; an owner wears the default item of each category it wears nothing else in.
+		private JArray Worn(List<uint> itemIds, ItemOwner owner)
+		{
+			List<uint> worn = itemIds.FindAll(delegate(uint itemId) { return !_data.items[itemId].defaultItem || !Covers(itemIds, itemId, false); });
+			foreach (KeyValuePair<uint, ItemData> item in _data.items)
+			{
+				if (item.Value.defaultItem && item.Value.owner == owner && !Covers(worn, item.Key, true))
+				{
+					worn.Add(item.Key);
+				}
+			}
+			return new JArray(worn.ToArray());
+		}
+
+		// Whether one of the items (a default one too, or not) is of the given item's category.
+		private bool Covers(List<uint> itemIds, uint itemId, bool defaults)
+		{
+			int subCategory = _data.items[itemId].subCategory;
+			return itemIds.Exists(delegate(uint other) { return (defaults || !_data.items[other].defaultItem) && _data.items[other].subCategory == subCategory; });
 		}
 
 		private JObject PlayerItemConsume(Call call)

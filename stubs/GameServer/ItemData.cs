@@ -6,6 +6,7 @@ namespace GameServer
 		public ItemOwner owner;
 		public int setId;
 		public int mainCategory;
+		public int subCategory;
 		public int softPrice;
 		public int hardPrice;
 		public bool defaultItem;

@@ -353,6 +353,11 @@ namespace Prisaro.Tests
 					PopupParts(popup, PopUpNames.BUYING_CONFIRMATION);
 					price.transform.SetParent(popup.transform);
 				});
+				GetCurrencyPopup getCurrency = Put<GetCurrencyPopup>("Get currency", delegate(GetCurrencyPopup popup)
+				{
+					PopupParts(popup, PopUpNames.GET_CURRENCY);
+					popup.currencyTranslations = new GetCurrencyTranslations();
+				});
 				MarkerButtonMediator marker = Put<MarkerButtonMediator>("Paddock marker", delegate(MarkerButtonMediator mediator)
 				{
 					mediator.activityTranslations = new ActivityTranslations();
@@ -388,11 +393,12 @@ namespace Prisaro.Tests
 				marker.Activate();
 				guide.fastTravelButton.onClick.Invoke();
 				confirmation.validationButton.onClick.Invoke();
+				Assert.Same(getCurrency, UIManager.PopupManager.instance.GetCurrentView());
 				Assert.True(host.RunUntil(() => context.GetService<Prisaro.Service.NetworkService>().paused));
 				Assert.Equal(gate, player.position);
 				Assert.Equal(10, context.GetModel<CurrencyModel>().softCurrency);
 				Assert.Equal(10, account.softCurrency);
-				Assert.Equal(ObjectiveType.GUIDE, navigation.CurrentObjective().type);
+				Assert.Equal(ObjectiveType.NONE, navigation.CurrentObjective().type);
 			}
 		}
 	}

@@ -186,7 +186,7 @@ namespace Prisaro.Tests
 				GameServer.Player player = TicketPlayer(host, 400);
 				MainContext context = host.EnterMap();
 				StandardPopup confirmation = Put<StandardPopup>(new GameObject("Buying confirmation"), delegate(StandardPopup popup) { popup.nameId = PopUpNames.BUYING_CONFIRMATION; });
-				Put<StandardPopup>(new GameObject("Get currency"), delegate(StandardPopup popup) { popup.nameId = PopUpNames.GET_CURRENCY; });
+				GetCurrencyPopup getCurrency = Put<GetCurrencyPopup>(new GameObject("Get currency"), delegate(GetCurrencyPopup popup) { popup.nameId = PopUpNames.GET_CURRENCY; });
 				ScratchTicketMediator ticket = Ticket();
 				Button buySilver = Field<Button>(ticket, "_purchaseSilverTicketButton");
 				Assert.True(host.RunUntil(() => buySilver.transform.GetChild(0).GetComponent<Text>().text == "400"));
@@ -196,6 +196,7 @@ namespace Prisaro.Tests
 				buySilver.onClick.Invoke();
 				Assert.False(buySilver.interactable);
 				confirmation.validationButton.onClick.Invoke();
+				Assert.Same(getCurrency, PopupManager.instance.GetCurrentView());
 
 				Assert.True(host.RunUntil(() => buySilver.interactable && context.GetService<Prisaro.Service.NetworkService>().paused));
 				Assert.True(Field<ScratchTicketTimerView>(ticket, "_goldenTimerView").skipButton.interactable);

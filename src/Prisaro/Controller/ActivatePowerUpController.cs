@@ -57,6 +57,7 @@ namespace Prisaro.Controller
 				boosterTimer.stopped.Bind(BoosterEndedHandler);
 				boosterTimer.Start();
 			}
+			Dispatcher.BroadcastDown(evt);
 		}
 
 		private void BoosterEndedHandler(Timer timer)

@@ -49,6 +49,7 @@ namespace Prisaro.Controller
 				}
 				_networkService.SendRequest(NetworkRouteName.HORSE_UPDATE, new object[] { horse.id }, parameters);
 			}
+			Dispatcher.BroadcastDown(evt);
 		}
 	}
 }

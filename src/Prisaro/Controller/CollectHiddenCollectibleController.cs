@@ -31,6 +31,7 @@ namespace Prisaro.Controller
 				currencyModel.SetHardCurrency(json.ToInt(CurrencyModel.HARD_CURRENCY), SourceType.HIDDEN_COLLECTIBLES);
 				hiddenCollectibleModel.collected.Execute(hiddenCollectible);
 			});
+			Dispatcher.BroadcastDown(evt);
 		}
 	}
 }

@@ -23,6 +23,7 @@ namespace Prisaro.Controller
 				_playerModel.isInBoosterMode = false;
 				_playerModel.targetSpeed = _playerModel.speedArray[_playerModel.speedIndex];
 			}
+			Dispatcher.BroadcastDown(evt);
 			if (!_powerUpModel.isInActivity)
 			{
 				return;

@@ -33,6 +33,7 @@ namespace Prisaro.Controller
 			{
 				MovePlayer(teleportEvent.position, teleportEvent.teleportRotation);
 			}
+			Dispatcher.BroadcastDown(evt);
 		}
 
 		private void TeleportPaidHandler(JSON json)

@@ -1,0 +1,42 @@
+using Ownion.Controller;
+using Ownion.Event;
+using Ownion.Model;
+using Prisaro.Event;
+using Prisaro.Model;
+
+namespace Prisaro.Controller
+{
+	public class StartFirstCustomizationController : AbstractController
+	{
+		private InventoryModel _inventoryModel;
+
+		public override void Execute()
+		{
+			UserModel userModel = GetModel<UserModel>();
+			_inventoryModel = GetModel<InventoryModel>();
+			if (!userModel.firstConnection)
+			{
+				return;
+			}
+			userModel.firstConnection = false;
+			if (_inventoryModel.state == ModelState.AVAILABLE)
+			{
+				InventoryStateChangedHandler(ModelState.AVAILABLE);
+			}
+			else
+			{
+				_inventoryModel.stateChanged.Bind(InventoryStateChangedHandler);
+			}
+		}
+
+		// The first customization dresses the rider and the horse from the inventory: it starts once that is loaded.
+		private void InventoryStateChangedHandler(ModelState state)
+		{
+			if (state == ModelState.AVAILABLE)
+			{
+				_inventoryModel.stateChanged.Unbind(InventoryStateChangedHandler);
+				Dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.FIRST_CUSTOMIZATION));
+			}
+		}
+	}
+}
