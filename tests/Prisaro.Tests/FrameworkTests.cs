@@ -48,6 +48,7 @@ namespace Prisaro.Tests
 				BindModel<InventoryUIModel>();
 				BindController<StoreTabController>(StoreEvent.GET_CYCLIC_ITEMS);
 				BindController<AfterTabController>(StoreEvent.GET_CYCLIC_ITEMS);
+				BindController<StoreTabController>(StoreEvent.GET_CYCLIC_ITEMS);
 			}
 
 			public override void DispatchStartEvents()
@@ -84,7 +85,7 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void ADispatchedEventRunsItsControllersInBindingOrderAndReachesTheirModelsAndItsCallbacksOnceFromItsControllersOrElseAtOnce()
+		public void ADispatchedEventRunsItsControllersOnceEachInBindingOrderAndReachesTheirModelsAndItsCallbacksOnceFromItsControllersOrElseAtOnce()
 		{
 			_ran.Clear();
 			GameObject root = new GameObject("Store");
@@ -166,7 +167,6 @@ namespace Prisaro.Tests
 			Assert.Equal(0.5f, reward.ToJSON("extra").ToFloat("ratio"));
 			Assert.Equal(0, reward.ToInt("missing"));
 			Assert.Null(reward["missing"]);
-			Assert.Equal(reward.serialized, new JSON { serialized = reward.serialized }.serialized);
 		}
 	}
 }

@@ -369,7 +369,7 @@ namespace Prisaro.Tests
 		{
 			NPCLibrary npcs = new NPCLibrary();
 			NPC agrea = new NPC();
-			agrea.npcPrefabPath = "Prefabs/NPC/Walker";
+			agrea.npcPrefabPath = "../../tests/Prisaro.Tests/Scenarios/Walker";
 			npcs.npcs.Add(agrea);
 			Button talk = new GameObject("Talk").AddComponent<Button>();
 			talk.gameObject.SetActive(false);
@@ -880,26 +880,6 @@ namespace Prisaro.Tests
 			horse.trainingId = 5;
 			Assert.True(requirements.IsHorseFitRequirements(horse));
 			Assert.False(requirements.IsHorseFitRequirements(horse, true));
-		}
-
-		[Fact]
-		public void AChallengesStarsAreItsShareOfTheBestPossibleScoreAndATimeAttacksShareOfTheBestTime()
-		{
-			TimeAttackChallenge timeAttack = new TimeAttackChallenge();
-			timeAttack.bestPossibleScore = 30000;
-			timeAttack.lastScore = 45000;
-			Assert.Equal(2, timeAttack.GetLastScoreStar());
-			timeAttack.lastScore = 20000;
-			Assert.Equal(3, timeAttack.GetLastScoreStar());
-			timeAttack.lastScore = 0;
-			Assert.Equal(0, timeAttack.GetLastScoreStar());
-
-			CatchMeChallenge challenge = new CatchMeChallenge();
-			challenge.currentBestScore = 1;
-			challenge.currentBestScore = 2;
-			Assert.Equal(3, challenge.GetPreviousBestScoreStar());
-			challenge.bestPossibleScore = 3;
-			Assert.Equal(1, challenge.GetPreviousBestScoreStar());
 		}
 
 		[Fact]

@@ -25,6 +25,7 @@ namespace Ownion.Context
 		private readonly Dictionary<System.Type, IModel> _models = new Dictionary<System.Type, IModel>();
 		private readonly Dictionary<System.Type, Dictionary<int, IModel>> _duplicates = new Dictionary<System.Type, Dictionary<int, IModel>>();
 		private readonly Dictionary<System.Type, AbstractController> _controllers = new Dictionary<System.Type, AbstractController>();
+		private readonly Dictionary<string, ControllerBinding> _bindings = new Dictionary<string, ControllerBinding>();
 		private readonly List<AbstractService> _services = new List<AbstractService>();
 		private readonly Dictionary<int, AbstractService> _servicesById = new Dictionary<int, AbstractService>();
 
@@ -213,7 +214,13 @@ namespace Ownion.Context
 
 		public ControllerBinding BindController<T>(int eventId) where T : AbstractController, new()
 		{
-			ControllerBinding binding = new ControllerBinding();
+			ControllerBinding binding;
+			if (_bindings.TryGetValue(eventId + typeof(T).FullName, out binding))
+			{
+				return binding;
+			}
+			binding = new ControllerBinding();
+			_bindings[eventId + typeof(T).FullName] = binding;
 			_dispatcher.BindController(eventId, delegate(IEvent evt)
 			{
 				AbstractController controller;

@@ -132,8 +132,6 @@ namespace Prisaro.Context
             BindController<CameraController>(CameraEvent.RESET);
             BindController<CameraController>(CameraEvent.ON_BRIDGE);
             BindController<CameraController>(CameraEvent.OFF_BRIDGE);
-            BindController<CutSceneController>(MapEvent.PLAY_CUTSCENE);
-            BindController<CutSceneController>(MapEvent.FREE_CUTSCENE_CAMERA);
 
             BindController<PlayerSetAgentController>(PlayerEvent.SET_AGENT);
             BindController<PlayerStatsController>(PlayerEvent.UPDATE_STATS);

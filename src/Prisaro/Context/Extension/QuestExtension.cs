@@ -60,8 +60,9 @@ namespace Prisaro.Context.Extension
 			this.BindController<InitializeCutSceneController>( QuestEvent.INIT_QUESTS );
 			this.BindController<InitializeStoryQuestController>( QuestEvent.INIT_QUESTS );
 			this.BindController<InitializeStampQuestController>( QuestEvent.INIT_QUESTS );
-			this.BindController<SynchronizeQuestDataController>( QuestEvent.SYNCHRONIZE_QUEST_DATA );
 			this.BindController<StartStampQuestController>( QuestEvent.START_STAMP_QUEST );
+			this.BindController<CutSceneController>( MapEvent.PLAY_CUTSCENE );
+			this.BindController<CutSceneController>( MapEvent.FREE_CUTSCENE_CAMERA );
 			this.BindController<ChangeStoryQuestStateController>( QuestEvent.UPDATE_QUEST_STEP_STATUS );
 			this.BindController<ChangeStoryQuestStateController>( QuestEvent.START_MAIN_QUEST );
 			this.BindController<ChangeStoryQuestStateController>( QuestEvent.CHANGE_STORY_QUEST_STATE );
