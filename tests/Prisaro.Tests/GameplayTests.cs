@@ -8,6 +8,7 @@ using Prisaro.Model;
 using Prisaro.Type;
 using Prisaro.Type.Enum;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -71,13 +72,16 @@ namespace Prisaro.Tests
 			using (GameHost host = new GameHost())
 			{
 				MainContext context = host.EnterMap();
+				List<string> loaded = new List<string>();
+				UnityAction<Scene, LoadSceneMode> loading = delegate(Scene scene, LoadSceneMode mode) { loaded.Add(scene.name); };
+				SceneManager.sceneLoaded += loading;
 
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STORE));
 				EngineLoop.Frame();
+				SceneManager.sceneLoaded -= loading;
 
 				Assert.Equal(ApplicationState.STORE, context.GetModel<ApplicationModel>().applicationState);
-				Assert.Contains("StoreScene", SceneManager.loadedScenes);
-				Assert.DoesNotContain("StableScene", SceneManager.loadedScenes);
+				Assert.Equal(new[] { "StoreScene" }, loaded);
 			}
 		}
 

@@ -201,20 +201,21 @@ namespace Prisaro.Tests
 				GameServer.Player player = host.CreatePlayer();
 				MSDKGamePreferences.SetInt(MSDKGamePreferences.GROOM_COUNT_KEY + player.horses[0].id, 0);
 				MainContext context = host.EnterMap();
-				GroomingModel grooming = context.GetModel<GroomingModel>();
+				Dictionary<MetricEnum, int> metrics = context.GetModel<PlayerMetricModel>().metrics;
 				for (int zone = 0; zone < GroomingModel.ZONE_COUNT; zone++)
 				{
-					Assert.False(grooming.isFullyCleaned);
+					Assert.False(metrics.ContainsKey(MetricEnum.GROOM_OWNED_HORSES));
 					context.dispatcher.Dispatch(new GroomingEvent(GroomingEvent.CLEANING, zone, GroomingModel.ZONE_CLEANING_TIME));
 				}
-				Assert.True(grooming.isFullyCleaned);
-				Assert.Equal(1, context.GetModel<PlayerMetricModel>().metrics[MetricEnum.GROOM_OWNED_HORSES]);
+				Assert.Equal(1, metrics[MetricEnum.GROOM_OWNED_HORSES]);
+				context.dispatcher.Dispatch(new GroomingEvent(GroomingEvent.CLEANING, 0, GroomingModel.ZONE_CLEANING_TIME));
+				Assert.Equal(1, metrics[MetricEnum.GROOM_OWNED_HORSES]);
 
 				for (int groomed = 1; groomed < Horse.CONFIDENCE_GROOM_THRESHOLD; groomed++)
 				{
 					context.dispatcher.Dispatch(new GroomingEvent(GroomingEvent.RESET, -1, 0f));
-					Assert.False(grooming.isFullyCleaned);
 					context.dispatcher.Dispatch(new GroomingEvent(GroomingEvent.FULLY_CLEAN, -1, 0f));
+					Assert.Equal(groomed + 1, metrics[MetricEnum.GROOM_OWNED_HORSES]);
 				}
 				Assert.True(host.RunUntil(() => player.horses[0].confidence == 1));
 				Assert.Equal(0, MSDKGamePreferences.GetInt(MSDKGamePreferences.GROOM_COUNT_KEY + player.horses[0].id, -1));
@@ -302,8 +303,10 @@ namespace Prisaro.Tests
 				MainContext home = host.EnterMap();
 				VisitingPaddockContext visit = null;
 				StandardPopup notFound = null;
+				List<string> loaded = new List<string>();
 				UnityAction<Scene, LoadSceneMode> visitingScene = delegate(Scene scene, LoadSceneMode mode)
 				{
+					loaded.Add(scene.name);
 					if (scene.name == VisitingPaddockController.VISITING_PADDOCK_SCENE)
 					{
 						visit = new GameObject(scene.name).AddComponent<VisitingPaddockContext>();
@@ -328,8 +331,8 @@ namespace Prisaro.Tests
 				view.SetActive(true);
 				EngineLoop.Frame();
 				Assert.False(paddockUI.selectButton.gameObject.activeSelf);
-				Assert.Contains(PaddockModel.paddockMapName[0], SceneManager.loadedScenes);
-				Assert.Contains("PaddockScene", SceneManager.loadedScenes);
+				Assert.Contains(PaddockModel.paddockMapName[0], loaded);
+				Assert.Contains("PaddockScene", loaded);
 				Assert.Equal(2, paddockUI.horseLayout.transform.childCount);
 				Assert.Equal(paddock.GetCurrentPaddockHorse().speed.ToString(), paddockUI._speed.text);
 

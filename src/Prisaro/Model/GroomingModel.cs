@@ -12,11 +12,6 @@ namespace Prisaro.Model
 		private bool _isFullyCleaned;
 		private Signal<bool> _horseFullyCleaned = new Signal<bool>();
 
-		public bool isFullyCleaned
-		{
-			get { return _isFullyCleaned; }
-		}
-
 		public Signal<bool> horseFullyCleaned
 		{
 			get { return _horseFullyCleaned; }

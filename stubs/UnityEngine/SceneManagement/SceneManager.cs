@@ -33,11 +33,6 @@ namespace UnityEngine.SceneManagement
 			return new Scene(_loaded.Count > 0 ? _loaded[0] : string.Empty);
 		}
 
-		public static List<string> loadedScenes
-		{
-			get { return _loaded; }
-		}
-
 		internal static void CompletePending()
 		{
 			List<KeyValuePair<string, LoadSceneMode>> loads = new List<KeyValuePair<string, LoadSceneMode>>(_pending);
