@@ -32,12 +32,6 @@ namespace UIManager
 			}
 		}
 
-		public void AddUniqueImage(uint id, Image image)
-		{
-			_images[id] = image;
-			_uniqueImageAdded.Execute(id);
-		}
-
 		public bool HasUniqueImage(uint id)
 		{
 			return _images.ContainsKey(id);

@@ -25,10 +25,10 @@ namespace Avocadow.Collections
 
 		public void BindNodes(GraphNode<T> startNode, GraphNode<T> endNode, float cost, object content)
 		{
-			startNode.Edges.Add(new GraphEdge<T>(startNode, endNode, cost, content));
+			startNode.Edges.Add(new GraphEdge<T>(endNode, cost, content));
 			if (!_directed)
 			{
-				endNode.Edges.Add(new GraphEdge<T>(endNode, startNode, cost, content));
+				endNode.Edges.Add(new GraphEdge<T>(startNode, cost, content));
 			}
 		}
 

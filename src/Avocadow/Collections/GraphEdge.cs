@@ -2,22 +2,15 @@ namespace Avocadow.Collections
 {
 	public class GraphEdge<T>
 	{
-		private GraphNode<T> _startNode;
 		private GraphNode<T> _endNode;
 		private float _cost;
 		private object _content;
 
-		public GraphEdge(GraphNode<T> startNode, GraphNode<T> endNode, float cost, object content)
+		public GraphEdge(GraphNode<T> endNode, float cost, object content)
 		{
-			_startNode = startNode;
 			_endNode = endNode;
 			_cost = cost;
 			_content = content;
-		}
-
-		public GraphNode<T> startNode
-		{
-			get { return _startNode; }
 		}
 
 		public GraphNode<T> endNode

@@ -2,10 +2,8 @@ using Ownion.Context;
 using Ownion.EventDispatcher;
 using OwnionLang.Controller;
 using OwnionLang.Event;
-using OwnionLang.Kernel;
 using OwnionLang.Model;
 using OwnionLang.Type.Enum;
-using UnityEngine;
 using LangParticles = OwnionLang.Type.Enum.Language.LangParticles;
 
 namespace OwnionLang.Context
@@ -19,11 +17,6 @@ namespace OwnionLang.Context
 		{
 			_translatedFileRoot = translatedFileRoot;
 			_defaultLang = defaultLang;
-		}
-
-		public static LangParticles GetDefaultLang()
-		{
-			return LanguageParticlesUnityWrapper.GetLangParticle(Application.systemLanguage);
 		}
 
 		public override void BindExtensionModels()

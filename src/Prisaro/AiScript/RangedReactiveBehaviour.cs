@@ -31,11 +31,6 @@ namespace Prisaro.AiScript
 			_circleChanged = circleChanged;
 		}
 
-		public int circleId
-		{
-			get { return _circleId; }
-		}
-
 		public override void Update(Agent owner, Environment environment, float deltaTime)
 		{
 			ComputeRange(owner, false);

@@ -28,10 +28,5 @@ namespace Prisaro.Event
 		{
 			this.subState = subState;
 		}
-
-		public InventoryUIEvent(int eventId, IdentifierWrapper itemIdWrapper) : base(eventId)
-		{
-			this.itemIdWrapper = itemIdWrapper;
-		}
 	}
 }

@@ -21,11 +21,6 @@ namespace Prisaro.Event
 			this.previewType = previewType;
 		}
 
-		public PreviewEvent(int eventId, bool previewState) : base(eventId)
-		{
-			this.previewState = previewState;
-		}
-
 		public PreviewEvent(int eventId, ApplicationState applicationState, bool triggerSignal) : base(eventId)
 		{
 			this.applicationState = applicationState;

@@ -23,10 +23,6 @@ namespace Prisaro.Model
 		private bool _dirty;
 		private Signal<Objective> _changed = new Signal<Objective>();
 
-		public Objective()
-		{
-		}
-
 		public Objective(ObjectiveType type)
 		{
 			_type = type;

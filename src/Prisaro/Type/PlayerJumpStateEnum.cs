@@ -6,7 +6,6 @@ namespace Prisaro.Type
 		IDLE,
 		PREPARE,
 		CLICK,
-		JUMP,
-		GROUND
+		JUMP
 	}
 }

@@ -8,7 +8,6 @@ namespace Prisaro.Type
 		private PaceNames _name;
 		private float _speed;
 		private float _speedMax;
-		private string _animation;
 
 		public PlayerPace(int index, PaceNames name, float speed, float speedMax, string animation)
 		{
@@ -16,7 +15,6 @@ namespace Prisaro.Type
 			_name = name;
 			_speed = speed;
 			_speedMax = speedMax;
-			_animation = animation;
 		}
 
 		public int index
@@ -37,11 +35,6 @@ namespace Prisaro.Type
 		public float speedMax
 		{
 			get { return _speedMax; }
-		}
-
-		public string animation
-		{
-			get { return _animation; }
 		}
 	}
 }

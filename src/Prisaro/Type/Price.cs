@@ -14,16 +14,6 @@ namespace Prisaro.Type
 			_softCurrency = softCurrency;
 		}
 
-		public int hardCurrency
-		{
-			get { return _hardCurrency; }
-		}
-
-		public int softCurrency
-		{
-			get { return _softCurrency; }
-		}
-
 		public int amount
 		{
 			get { return _hardCurrency > 0 ? _hardCurrency : _softCurrency; }

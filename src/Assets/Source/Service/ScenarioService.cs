@@ -68,11 +68,6 @@ namespace Assets.Source.Service
 			get { return _cancel; }
 		}
 
-		public Graph<Nodable> scenario
-		{
-			get { return _scenario; }
-		}
-
 		public GameObject root
 		{
 			get { return _root; }

@@ -8,17 +8,9 @@ namespace Prisaro.Context.Extension
 {
 	public class PaddockExtension : AbstractContextExtension
 	{
-		private int _sceneId;
-
 		#region "Public methods"
 		public PaddockExtension (int sceneId) : base()
 		{
-			_sceneId = sceneId;
-		}
-
-		public int sceneId
-		{
-			get { return _sceneId; }
 		}
 
 		public override void BindExtensionControllers ()

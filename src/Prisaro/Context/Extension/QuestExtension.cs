@@ -25,11 +25,6 @@ namespace Prisaro.Context.Extension
 			_sceneId = sceneId;
 		}
 
-		public MapEnum sceneId
-		{
-			get { return _sceneId; }
-		}
-
 		public override void BindExtensionModels ()
 		{
 			foreach (MapEnum map in System.Enum.GetValues(typeof(MapEnum)))

@@ -6,24 +6,17 @@ namespace Prisaro.Type.Customization
 	public class TextureInfos : IComparable<TextureInfos>
 	{
 		private uint _uId;
-		private string _name;
 		private List<TextureChunk> _textureChunks;
 
 		public TextureInfos(uint uId, string name, List<TextureChunk> textureChunks)
 		{
 			_uId = uId;
-			_name = name;
 			_textureChunks = textureChunks;
 		}
 
 		public uint uId
 		{
 			get { return _uId; }
-		}
-
-		public string name
-		{
-			get { return _name; }
 		}
 
 		public List<TextureChunk> textureChunks

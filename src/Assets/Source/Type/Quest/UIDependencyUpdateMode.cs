@@ -2,7 +2,5 @@ namespace Assets.Source.Type.Quest
 {
 	public enum UIDependencyUpdateMode
 	{
-		ACTIVATE,
-		DEACTIVATE
 	}
 }

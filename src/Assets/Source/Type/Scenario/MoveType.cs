@@ -2,7 +2,6 @@ namespace Assets.Source.Type.Scenario
 {
 	public enum MoveType
 	{
-		TELEPORT,
-		WALK
+		TELEPORT
 	}
 }

@@ -4,7 +4,6 @@ namespace Assets.Source.Type.Scenario
 	{
 		START,
 		STOP,
-		PAUSE,
-		RESUME
+		PAUSE
 	}
 }

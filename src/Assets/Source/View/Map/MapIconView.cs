@@ -6,13 +6,6 @@ namespace Assets.Source.View.Map
 	{
 		public UnityEngine.UI.Button button;
 
-		private bool _mapMode;
-
-		public bool mapMode
-		{
-			get { return _mapMode; }
-		}
-
 		protected virtual void Awake()
 		{
 			if (button == null)
@@ -23,7 +16,6 @@ namespace Assets.Source.View.Map
 
 		public void ActiveMapMode()
 		{
-			_mapMode = true;
 		}
 	}
 }

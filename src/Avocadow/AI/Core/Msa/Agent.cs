@@ -21,12 +21,6 @@ namespace Avocadow.AI.Core.Msa
 			_id = _nextId++;
 		}
 
-		public Agent(IActor actor, Environment environment) : this()
-		{
-			_actor = actor;
-			_environment = environment;
-		}
-
 		public uint id
 		{
 			get { return _id; }

@@ -84,11 +84,6 @@ namespace Avocadow.AI.Core.Msa
 			return team;
 		}
 
-		public void Update()
-		{
-			Update(UnityEngine.Time.deltaTime);
-		}
-
 		public void Update(float deltaTime)
 		{
 			float time = deltaTime * _timeScale;

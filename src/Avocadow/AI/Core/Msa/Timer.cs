@@ -5,14 +5,12 @@ namespace Avocadow.AI.Core.Msa
 	public partial class Timer
 	{
 		private Ownion.Type.Timer _timer;
-		private Environment _environment;
 		private Signal<Timer> _ticked = new Signal<Timer>();
 		private Signal<Timer> _looped = new Signal<Timer>();
 		private Signal<Timer> _stopped = new Signal<Timer>();
 
 		public Timer(float time, bool loop, Environment environment)
 		{
-			_environment = environment;
 			_timer = new Ownion.Type.Timer(time, loop);
 			_timer.ticked.Bind(TickedHandler);
 			_timer.looped.Bind(LoopedHandler);
@@ -21,16 +19,10 @@ namespace Avocadow.AI.Core.Msa
 
 		public Timer(float time, float tickDelay, bool loop, Environment environment)
 		{
-			_environment = environment;
 			_timer = new Ownion.Type.Timer(time, tickDelay, false, loop);
 			_timer.ticked.Bind(TickedHandler);
 			_timer.looped.Bind(LoopedHandler);
 			_timer.stopped.Bind(StoppedHandler);
-		}
-
-		public Environment environment
-		{
-			get { return _environment; }
 		}
 
 		public Signal<Timer> ticked

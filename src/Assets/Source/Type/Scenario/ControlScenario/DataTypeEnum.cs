@@ -2,7 +2,6 @@ namespace Assets.Source.Type.Scenario.ControlScenario
 {
 	public enum DataTypeEnum
 	{
-		INT,
-		FLOAT
+		INT
 	}
 }

@@ -5,7 +5,6 @@ namespace Assets.Source.Type.Scenario.DataScenario
 		INT,
 		FLOAT,
 		STRING,
-		COLOR,
-		VECTOR3
+		COLOR
 	}
 }

@@ -19,16 +19,6 @@ namespace Avocadow.AI.Core.Msa.Module
 			_contact = contact;
 		}
 
-		public Contact contact
-		{
-			get { return _contact; }
-		}
-
-		public bool inClickZone
-		{
-			get { return _inClickZone; }
-		}
-
 		public Signal<TouchModule> enterClickZone
 		{
 			get { return _enterClickZone; }
