@@ -9,12 +9,5 @@ namespace GameServer
 		public uint version;
 		public uint crc;
 		public List<string> dependencies = new List<string>();
-
-		public AssetBundleData(string url, uint version, uint crc)
-		{
-			this.url = url;
-			this.version = version;
-			this.crc = crc;
-		}
 	}
 }

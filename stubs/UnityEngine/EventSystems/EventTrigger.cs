@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not Unity's code): a component calling the entries of an event when the event system
-// (here the host) tells it of a pointer down, up or click on its game object.
+// (here the host) tells it of a click on its game object.
 using System.Collections.Generic;
 using UnityEngine.Events;
 
@@ -18,16 +18,6 @@ namespace UnityEngine.EventSystems
 		}
 
 		public List<Entry> triggers = new List<Entry>();
-
-		public void OnPointerDown(PointerEventData eventData)
-		{
-			Execute(EventTriggerType.PointerDown, eventData);
-		}
-
-		public void OnPointerUp(PointerEventData eventData)
-		{
-			Execute(EventTriggerType.PointerUp, eventData);
-		}
 
 		public void OnPointerClick(PointerEventData eventData)
 		{

@@ -3,8 +3,6 @@ namespace UnityEngine.EventSystems
 {
 	public enum EventTriggerType
 	{
-		PointerEnter,
-		PointerExit,
 		PointerDown,
 		PointerUp,
 		PointerClick

@@ -18,11 +18,6 @@ namespace UnityEngine
 			get { return _center; }
 		}
 
-		public Vector3 size
-		{
-			get { return _size; }
-		}
-
 		public bool Contains(Vector3 point)
 		{
 			Vector3 extents = _size * 0.5f;

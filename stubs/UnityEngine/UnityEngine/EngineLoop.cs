@@ -86,7 +86,6 @@ namespace UnityEngine
 				}
 			}
 			Animator.UpdateAll();
-			Broadcast("LateUpdate");
 			Object.DestroyPending();
 		}
 

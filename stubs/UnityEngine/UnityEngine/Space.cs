@@ -9,9 +9,5 @@ namespace UnityEngine
 		public SpaceAttribute()
 		{
 		}
-
-		public SpaceAttribute(float height)
-		{
-		}
 	}
 }

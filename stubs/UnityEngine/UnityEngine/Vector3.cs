@@ -151,11 +151,6 @@ namespace UnityEngine
 			return new Vector3(-a.x, -a.y, -a.z);
 		}
 
-		public static Vector3 operator *(float d, Vector3 a)
-		{
-			return a * d;
-		}
-
 		public static Vector3 operator /(Vector3 a, float d)
 		{
 			return new Vector3(a.x / d, a.y / d, a.z / d);
