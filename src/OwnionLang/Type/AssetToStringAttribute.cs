@@ -5,11 +5,8 @@ namespace OwnionLang.Type
 	[AttributeUsage(AttributeTargets.Field)]
 	public class AssetToStringAttribute : Attribute
 	{
-		private System.Type _assetType;
-
 		public AssetToStringAttribute(System.Type assetType)
 		{
-			_assetType = assetType;
 		}
 	}
 }

@@ -1,7 +1,6 @@
 using Ownion.Controller;
 using Prisaro.Event;
 using Prisaro.Model;
-using Prisaro.Type.Enum;
 
 namespace Prisaro.Controller
 {
@@ -16,28 +15,9 @@ namespace Prisaro.Controller
 
 		public override void Execute()
 		{
-			int id = evt.id;
-			if (id == CameraEvent.CHANGE_SETTING)
+			if (evt.id == CameraEvent.RESET)
 			{
-				_cameraModel.setting = GetEvent<CameraEvent>().cameraId;
-			}
-			else if (id == CameraEvent.FREEZE)
-			{
-				_cameraModel.frozen = true;
-			}
-			else if (id == CameraEvent.RESET)
-			{
-				_cameraModel.frozen = false;
-				_cameraModel.setting = UniqueCameraId.MAIN;
 				_cameraModel.reset.Execute(true);
-			}
-			else if (id == CameraEvent.ON_BRIDGE)
-			{
-				_cameraModel.onBridge = true;
-			}
-			else if (id == CameraEvent.OFF_BRIDGE)
-			{
-				_cameraModel.onBridge = false;
 			}
 		}
 	}

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Json.Parser;
 using Ownion.Controller;
 using Prisaro.Event;
 using Prisaro.Model;
@@ -10,14 +9,12 @@ namespace Prisaro.Controller
 {
 	public class DiscardGiftController : AbstractController
 	{
-		private GiftBoxModel _giftBoxModel;
 		private UserModel _userModel;
 		private NetworkService _networkService;
 		private Dictionary<string, string> _parameters = new Dictionary<string, string>();
 
 		public override void CreationComplete()
 		{
-			_giftBoxModel = GetModel<GiftBoxModel>();
 			_userModel = GetModel<UserModel>();
 			_networkService = GetService<NetworkService>();
 		}
@@ -25,12 +22,7 @@ namespace Prisaro.Controller
 		public override void Execute()
 		{
 			uint giftId = GetEvent<GiftBoxEvent>().giftId;
-			_networkService.SendRequest(NetworkRouteName.GIFT_DISCARD, new object[] { _userModel.playerId, giftId }, _parameters, GiftDiscardedHandler);
-		}
-
-		private void GiftDiscardedHandler(JSON json)
-		{
-			_giftBoxModel.RemoveGift(GetGiftItemsController.ParseGift(json.ToJSON(GetGiftItemsController.GIFT)).id);
+			_networkService.SendRequest(NetworkRouteName.GIFT_DISCARD, new object[] { _userModel.playerId, giftId }, _parameters);
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Json.Parser;
 using Ownion.Controller;
 using Prisaro.Model;
@@ -9,39 +8,23 @@ namespace Prisaro.Controller
 {
 	public class GetGiftItemsController : AbstractController
 	{
-		public static readonly string GIFTS = "gifts";
 		public static readonly string GIFT = "gift";
-		private static readonly string OPTIONS = "options";
 		private static readonly string ID = "id";
 		private static readonly string SENDER_ID = "sender_id";
 		private static readonly string ITEM_ID = "item_id";
 
-		private GiftBoxModel _giftBoxModel;
 		private UserModel _userModel;
 		private NetworkService _networkService;
 
 		public override void CreationComplete()
 		{
-			_giftBoxModel = GetModel<GiftBoxModel>();
 			_userModel = GetModel<UserModel>();
 			_networkService = GetService<NetworkService>();
 		}
 
 		public override void Execute()
 		{
-			_networkService.SendRequest(NetworkRouteName.GIFT_INDEX, new object[] { _userModel.playerId }, GiftsReceivedHandler);
-		}
-
-		private void GiftsReceivedHandler(JSON json)
-		{
-			JSON[] giftJsons = json.ToArray<JSON>(GIFTS);
-			List<Gift> gifts = new List<Gift>();
-			for (int i = 0; i < giftJsons.Length; i++)
-			{
-				gifts.Add(ParseGift(giftJsons[i]));
-			}
-			_giftBoxModel.options = json.ToInt(OPTIONS);
-			_giftBoxModel.SetGifts(gifts);
+			_networkService.SendRequest(NetworkRouteName.GIFT_INDEX, new object[] { _userModel.playerId });
 		}
 
 		public static Gift ParseGift(JSON json)

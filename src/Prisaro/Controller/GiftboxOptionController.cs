@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Json.Parser;
 using Ownion.Controller;
 using Ownion.Event;
 using Prisaro.Model;
@@ -12,14 +11,12 @@ namespace Prisaro.Controller
 	{
 		private static readonly string OPTIONS = "options";
 
-		private GiftBoxModel _giftBoxModel;
 		private UserModel _userModel;
 		private NetworkService _networkService;
 		private Dictionary<string, string> _parameters = new Dictionary<string, string>();
 
 		public override void CreationComplete()
 		{
-			_giftBoxModel = GetModel<GiftBoxModel>();
 			_userModel = GetModel<UserModel>();
 			_networkService = GetService<NetworkService>();
 		}
@@ -27,12 +24,7 @@ namespace Prisaro.Controller
 		public override void Execute()
 		{
 			_parameters[OPTIONS] = GetEvent<MVCEvent<int>>().content.ToString();
-			_networkService.SendRequest(NetworkRouteName.GIFT_OPTIONS, new object[] { _userModel.playerId }, _parameters, OptionsChangedHandler);
-		}
-
-		private void OptionsChangedHandler(JSON json)
-		{
-			_giftBoxModel.options = json.ToInt(OPTIONS);
+			_networkService.SendRequest(NetworkRouteName.GIFT_OPTIONS, new object[] { _userModel.playerId }, _parameters);
 		}
 	}
 }

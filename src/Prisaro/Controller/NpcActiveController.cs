@@ -1,6 +1,4 @@
 using Ownion.Controller;
-using Ownion.Event;
-using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
@@ -8,7 +6,6 @@ namespace Prisaro.Controller
 	{
 		public override void Execute()
 		{
-			GetModel<NpcModel>().active = GetEvent<MVCEvent<bool>>().content;
 		}
 	}
 }

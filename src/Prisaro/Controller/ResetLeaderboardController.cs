@@ -14,7 +14,6 @@ namespace Prisaro.Controller
 
 		public override void Execute()
 		{
-			_leaderboardModel.duplicatedItemMode = false;
 			_leaderboardModel.ClearScores();
 		}
 	}

@@ -1,7 +1,4 @@
 using Ownion.Controller;
-using OwnionPerf.Type;
-using Prisaro.Model;
-using UnityEngine;
 
 namespace Prisaro.Controller
 {
@@ -9,9 +6,6 @@ namespace Prisaro.Controller
 	{
 		public override void Execute()
 		{
-			SceneRenderingModel sceneRenderingModel = GetModel<SceneRenderingModel>();
-			PerformanceParameterLibrary library = sceneRenderingModel.library;
-			sceneRenderingModel.parameters = library != null ? library.GetParameters(SystemInfo.deviceModel) : new PerformanceParameters();
 		}
 	}
 }

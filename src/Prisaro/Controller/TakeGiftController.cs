@@ -35,7 +35,6 @@ namespace Prisaro.Controller
 		{
 			Gift gift = GetGiftItemsController.ParseGift(json.ToJSON(GetGiftItemsController.GIFT));
 			_inventoryModel.AddPlayerItem(gift.itemId, SourceType.GIFT);
-			_giftBoxModel.RemoveGift(gift.id);
 			GiftResponse response = new GiftResponse();
 			response.giftId = (int)gift.id;
 			response.otherUserId = gift.senderId;

@@ -10,9 +10,6 @@ namespace Prisaro.Model
 	{
 		private Dictionary<UniqueCameraId, Camera> _cameras = new Dictionary<UniqueCameraId, Camera>();
 		private uint _activeCameraId = (uint)UniqueCameraId.MAIN;
-		private UniqueCameraId _setting = UniqueCameraId.MAIN;
-		private bool _frozen;
-		private bool _onBridge;
 		private Signal<bool> _uiHiddenForPicture = new Signal<bool>();
 		private Signal<bool> _reset = new Signal<bool>();
 
@@ -20,24 +17,6 @@ namespace Prisaro.Model
 		{
 			get { return _activeCameraId; }
 			set { _activeCameraId = value; }
-		}
-
-		public UniqueCameraId setting
-		{
-			get { return _setting; }
-			set { _setting = value; }
-		}
-
-		public bool frozen
-		{
-			get { return _frozen; }
-			set { _frozen = value; }
-		}
-
-		public bool onBridge
-		{
-			get { return _onBridge; }
-			set { _onBridge = value; }
 		}
 
 		public Signal<bool> uiHiddenForPicture
@@ -81,9 +60,6 @@ namespace Prisaro.Model
 		{
 			_cameras.Clear();
 			_activeCameraId = (uint)UniqueCameraId.MAIN;
-			_setting = UniqueCameraId.MAIN;
-			_frozen = false;
-			_onBridge = false;
 		}
 
 		public void Destroy()

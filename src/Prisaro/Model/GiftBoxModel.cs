@@ -8,8 +8,6 @@ namespace Prisaro.Model
 {
 	public class GiftBoxModel : IModel
 	{
-		private List<Gift> _gifts = new List<Gift>();
-		private int _options;
 		private PlayerData _giftReceiver;
 		private Item _itemToOffer;
 		private int _slotToOffer = -1;
@@ -26,17 +24,6 @@ namespace Prisaro.Model
 		private Signal<GiftResponse> _takeGiftSucceeded = new Signal<GiftResponse>();
 
 		#region Properties
-		public List<Gift> gifts
-		{
-			get { return _gifts; }
-		}
-
-		public int options
-		{
-			get { return _options; }
-			set { _options = value; }
-		}
-
 		public PlayerData giftReceiver
 		{
 			get { return _giftReceiver; }
@@ -106,16 +93,6 @@ namespace Prisaro.Model
 			get { return _takeGiftSucceeded; }
 		}
 		#endregion
-
-		public void SetGifts(List<Gift> gifts)
-		{
-			_gifts = gifts;
-		}
-
-		public void RemoveGift(uint giftId)
-		{
-			_gifts.RemoveAll(delegate(Gift gift) { return gift.id == giftId; });
-		}
 
 		public void ClearSendGift()
 		{

@@ -10,7 +10,6 @@ namespace Prisaro.Model
 		public static readonly string CHALLENGE_LEADERBOARD_KEY = "challenge_";
 
 		private bool _accessible;
-		private bool _duplicatedItemMode;
 		private string _leaderboardKey = string.Empty;
 		private List<LeaderboardScore> _scores = new List<LeaderboardScore>();
 
@@ -19,12 +18,6 @@ namespace Prisaro.Model
 		{
 			get { return _accessible; }
 			set { _accessible = value; }
-		}
-
-		public bool duplicatedItemMode
-		{
-			get { return _duplicatedItemMode; }
-			set { _duplicatedItemMode = value; }
 		}
 
 		public string leaderboardKey
@@ -59,7 +52,6 @@ namespace Prisaro.Model
 		{
 			_leaderboardKey = string.Empty;
 			_scores = new List<LeaderboardScore>();
-			_duplicatedItemMode = false;
 		}
 
 		public void Destroy()

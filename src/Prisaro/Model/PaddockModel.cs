@@ -6,14 +6,6 @@ namespace Prisaro.Model
 	{
 		public static readonly string[] paddockMapName = { "Paddock_Coast", "Paddock_1", "Paddock_2", "Paddock_3", "Paddock_4" };
 
-		private int _mapId;
-
-		public int mapId
-		{
-			get { return _mapId; }
-			set { _mapId = value; }
-		}
-
 		public void Reset()
 		{
 		}

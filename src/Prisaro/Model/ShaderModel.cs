@@ -32,21 +32,7 @@ namespace Prisaro.Model
 		public static readonly string RIDER_COMPOSITED_RAMPS_SHADER_PARAM = "_RiderCompositedRamps";
 		public static readonly List<string> HORSE_COMPOSITING_SHADER_PARAMS = new List<string> { PRIMARY_COAT_SHADER_PARAM, SECONDARY_COAT_SHADER_PARAM, TERTIARY_COAT_SHADER_PARAM, COAT_PATTERN_SHADER_PARAM, LEGS_PATTERN_SHADER_PARAM };
 
-		private bool _shadersInitialized;
-		private bool _lightProbesSupport;
 		private Dictionary<uint, Material> _compositedMaterials = new Dictionary<uint, Material>();
-
-		public bool shadersInitialized
-		{
-			get { return _shadersInitialized; }
-			set { _shadersInitialized = value; }
-		}
-
-		public bool lightProbesSupport
-		{
-			get { return _lightProbesSupport; }
-			set { _lightProbesSupport = value; }
-		}
 
 		public Material GetCompositedMaterial(uint ownerId)
 		{

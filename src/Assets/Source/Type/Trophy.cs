@@ -4,7 +4,6 @@ namespace Assets.Source.Type
 {
 	public class Trophy
 	{
-		public int id;
 		public int actionCount;
 		public float value;
 		public MetricEnum metric;
@@ -14,7 +13,6 @@ namespace Assets.Source.Type
 
 		public Trophy(int id, int actionCount, float value, MetricEnum metric, string name, string description, string metricName)
 		{
-			this.id = id;
 			this.actionCount = actionCount;
 			this.value = value;
 			this.metric = metric;

@@ -6,11 +6,8 @@ namespace Prisaro.Context.Extension
 {
 	public class ScratchTicketExtension : AbstractContextExtension
 	{
-		private int _sceneId;
-
 		public ScratchTicketExtension(int sceneId) : base()
 		{
-			_sceneId = sceneId;
 		}
 
 		public override void BindExtensionControllers()

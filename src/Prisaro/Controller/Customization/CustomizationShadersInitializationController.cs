@@ -1,5 +1,4 @@
 using Ownion.Controller;
-using Prisaro.Model;
 
 namespace Prisaro.Controller.Customization
 {
@@ -7,7 +6,6 @@ namespace Prisaro.Controller.Customization
 	{
 		public override void Execute()
 		{
-			GetModel<ShaderModel>().shadersInitialized = true;
 		}
 	}
 }
