@@ -57,7 +57,6 @@ namespace GameServer
 				case "PLAYER_PADDOCK": return PlayerPaddock(call);
 				case "PLAYER_METRICS_UPDATE": return PlayerMetricsUpdate(call);
 				case "PLAYER_ACHIEVEMENT_CLAIM": return PlayerAchievementClaim(call);
-				case "PLAYER_COMPETITION_INDEX": return PlayerCompetitionIndex(call);
 				case "PLAYER_COMPETITION_UNLOCK": return PlayerCompetitionUnlock(call);
 				case "PLAYER_COMPETITION_START": return PlayerCompetitionStart(call);
 				case "PLAYER_COMPETITION_TIMER_SKIP": return PlayerCompetitionTimerSkip(call);
@@ -414,20 +413,6 @@ namespace GameServer
 		}
 
 		#region competitions
-
-		private JObject PlayerCompetitionIndex(Call call)
-		{
-			Player player = PlayerOf(call, 0);
-			JArray competitions = new JArray();
-			foreach (KeyValuePair<int, PlayerCompetition> competition in player.competitions)
-			{
-				competitions.Add(new JObject(
-					new JProperty("competition_id", competition.Key),
-					new JProperty("unlocked", competition.Value.unlocked),
-					new JProperty("last_play", competition.Value.lastPlay)));
-			}
-			return new JObject(new JProperty("competitions", competitions));
-		}
 
 		private JObject PlayerCompetitionUnlock(Call call)
 		{

@@ -229,22 +229,20 @@ namespace Prisaro.Tests
 			{
 				GameServer.Player player = host.CreatePlayer();
 				player.hardCurrency = 65;
-				player.competitions[0] = new GameServer.PlayerCompetition();
-				player.competitions[0].lastPlay = 100;
 				MainContext context = host.EnterMap();
 				CompetitionModel competitions = context.GetModel<CompetitionModel>();
-				Assert.True(host.RunUntil(() => competitions.competitions[0].lastPlay == 100));
-				Assert.False(competitions.competitions[1].isUnlocked);
+				Assert.Equal(2, competitions.competitions.Count);
 
 				context.dispatcher.Dispatch(new CompetitionEvent(CompetitionEvent.START, 1, 0));
 				Assert.True(host.RunUntil(() => context.GetService<Prisaro.Service.NetworkService>().paused));
 				EngineLoop.Frame();
 				Assert.Same(context, host.mainContext);
-				Assert.Equal(0, competitions.competitions[1].lastPlay);
+				Assert.False(player.competitions.ContainsKey(1) && player.competitions[1].lastPlay > 0);
 				context.dispatcher.Dispatch(new CompetitionEvent(CompetitionEvent.UNLOCK, 1, 0));
-				Assert.True(host.RunUntil(() => competitions.competitions[1].isUnlocked && player.hardCurrency == 60));
+				Assert.True(host.RunUntil(() => context.GetModel<CurrencyModel>().hardCurrency == 60));
+				Assert.True(player.competitions[1].unlocked);
 				MainContext course = Course(host, context, 1);
-				Assert.True(competitions.competitions[1].lastPlay > 0);
+				Assert.True(player.competitions[1].lastPlay > 0);
 				Assert.False(context.GetModel<MapModel>().IsCurrentMapACompetition());
 				Assert.True(course.GetModel<MapModel>().IsCurrentMapACompetition());
 				List<ObstacleMediator> obstacles = course.GetModel<ObstacleModel>().obstacleMediators;
@@ -274,7 +272,8 @@ namespace Prisaro.Tests
 				Assert.Equal("4", CellPart<Text>(container, 3, "_number").text);
 
 				course.dispatcher.Dispatch(new CompetitionEvent(CompetitionEvent.SKIP, 1, 0));
-				Assert.True(host.RunUntil(() => competitions.competitions[1].lastPlay == 0));
+				Assert.True(host.RunUntil(() => course.GetModel<CurrencyModel>().hardCurrency == 0));
+				Assert.Equal(0, player.competitions[1].lastPlay);
 				Assert.Equal(0, player.hardCurrency);
 				Assert.Equal(0, course.GetModel<CurrencyModel>().hardCurrency);
 				Assert.Equal(3, Course(host, course, 0).GetModel<ObstacleModel>().obstacleMediators.Count);

@@ -13,8 +13,6 @@ namespace Prisaro.Type
 		public int[] itemIdRewards = new int[0];
 		public int lastTime;
 		public int bestTime;
-		public bool isUnlocked;
-		public int lastPlay;
 		public List<Obstacle> obstacles = new List<Obstacle>();
 
 		public int GetLastScoreStar()

@@ -10,7 +10,6 @@ namespace Assets.Source.Controller.Competition
 {
 	public class SkipCompetitionTimerController : AbstractController
 	{
-		private CompetitionModel _competitionModel;
 		private CurrencyModel _currencyModel;
 		private UserModel _userModel;
 		private NetworkService _networkService;
@@ -18,7 +17,6 @@ namespace Assets.Source.Controller.Competition
 
 		public override void CreationComplete()
 		{
-			_competitionModel = GetModel<CompetitionModel>();
 			_currencyModel = GetModel<CurrencyModel>();
 			_userModel = GetModel<UserModel>();
 			_networkService = GetService<NetworkService>();
@@ -32,7 +30,6 @@ namespace Assets.Source.Controller.Competition
 
 		private void TimerSkippedHandler(JSON json)
 		{
-			_competitionModel.competitions[_competitionId].lastPlay = 0;
 			_currencyModel.SetHardCurrency(json.ToInt(CurrencyModel.HARD_CURRENCY), SourceType.COMPETITION_SKIP_TIMER);
 		}
 	}

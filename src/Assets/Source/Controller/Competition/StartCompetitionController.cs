@@ -10,7 +10,6 @@ namespace Assets.Source.Controller.Competition
 {
 	public class StartCompetitionController : AbstractController
 	{
-		private static readonly string LAST_PLAY = "last_play";
 
 		private CompetitionModel _competitionModel;
 		private UserModel _userModel;
@@ -32,7 +31,6 @@ namespace Assets.Source.Controller.Competition
 
 		private void CompetitionStartedHandler(JSON json)
 		{
-			_competitionModel.competitions[_competitionId].lastPlay = json.ToInt(LAST_PLAY);
 			_competitionModel.currentCompetitionId = _competitionId;
 			Dispatcher.Dispatch(new LoadingSceneEvent(LoadingSceneEvent.LOAD_SCENE, CompetitionContext.COMPETITION_SCENE));
 		}
