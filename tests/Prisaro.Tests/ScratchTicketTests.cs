@@ -10,6 +10,7 @@ using Prisaro.Model;
 using Prisaro.Type.Enum;
 using Prisaro.View;
 using UIManager;
+using UIManager.InputSystem;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -77,14 +78,43 @@ namespace Prisaro.Tests
 			new GameObject(name).AddComponent<Text>().transform.SetParent(parent.transform);
 		}
 
+		private static Texture2D Texture(int size, Color color)
+		{
+			Texture2D texture = new Texture2D(size, size, TextureFormat.ARGB32, false);
+			Color[] pixels = new Color[size * size];
+			for (int i = 0; i < pixels.Length; i++)
+			{
+				pixels[i] = color;
+			}
+			texture.SetPixels(pixels);
+			return texture;
+		}
+
+		// A finger rubbing a tile of the ticket (three tiles of 100 x 100 from the ticket's corner) row by row.
+		private static void Rub(int tile)
+		{
+			InputEngine.instance.Press(new Vector2(tile * 100 + 10, 10));
+			for (int y = 10; y < 100; y += 10)
+			{
+				for (int x = 10; x < 100; x += 10)
+				{
+					InputEngine.instance.Move(new Vector2(tile * 100 + x, y));
+				}
+			}
+			InputEngine.instance.Release(new Vector2(tile * 100 + 90, 90));
+		}
+
 		private static ScratchTicketTilesMediator Tiles()
 		{
 			return Put<ScratchTicketTilesMediator>(new GameObject("Ticket tiles"), delegate(ScratchTicketTilesMediator tiles)
 			{
-				tiles.GetType().GetField("_ticketImagesLayout", FIELDS).SetValue(tiles, new GameObject("Ticket images").AddComponent<HorizontalLayoutGroup>());
-				tiles.GetType().GetField("_scratchKernel", FIELDS).SetValue(tiles, new Texture2D(8, 8, TextureFormat.ARGB32, false));
+				HorizontalLayoutGroup layout = new GameObject("Ticket images").AddComponent<HorizontalLayoutGroup>();
+				((RectTransform)layout.transform).sizeDelta = new Vector2(300f, 100f);
+				((RectTransform)layout.transform).pivot = Vector2.zero;
+				tiles.GetType().GetField("_ticketImagesLayout", FIELDS).SetValue(tiles, layout);
+				tiles.GetType().GetField("_scratchKernel", FIELDS).SetValue(tiles, Texture(8, Color.white));
 				Sprite symbol = new Sprite();
-				symbol.texture = new Texture2D(256, 256, TextureFormat.ARGB32, false);
+				symbol.texture = Texture(256, Color.white);
 				foreach (string sprite in new[] { "_horseSaphirMaskSprite", "_horseGoldenMaskSprite", "_horseWoodMaskSprite", "_horseShoeSprite" })
 				{
 					tiles.GetType().GetField(sprite, FIELDS).SetValue(tiles, symbol);
@@ -93,7 +123,7 @@ namespace Prisaro.Tests
 				{
 					Field<List<Image>>(tiles, "_ticketImages").Add(new GameObject("Tile " + i).AddComponent<Image>());
 					Field<List<Material>>(tiles, "_ticketMaterials").Add(new Material());
-					Field<List<Texture2D>>(tiles, "_silverScratchableBackgroundTextures").Add(new Texture2D(8, 8, TextureFormat.ARGB32, false));
+					Field<List<Texture2D>>(tiles, "_silverScratchableBackgroundTextures").Add(Texture(8, Color.white));
 				}
 			});
 		}
@@ -115,19 +145,19 @@ namespace Prisaro.Tests
 			});
 		}
 
-		// A player on a server whose tickets win 50 soft currency an hour apart.
+		// A player on a server whose tickets win 50 soft and 5 hard currency an hour apart.
 		private static GameServer.Player TicketPlayer(GameHost host, int silverPrice)
 		{
 			GameServer.GameData data = host.server.game.data;
 			data.scratchTicketSoftCurrencyRewards = new[] { 50 };
-			data.scratchTicketHardCurrencyRewards = new[] { 0 };
+			data.scratchTicketHardCurrencyRewards = new[] { 5 };
 			data.scratchTicketTimerDuration = 3600;
 			data.scratchTicketSilverPrice = silverPrice;
 			return host.CreatePlayer();
 		}
 
 		[Fact]
-		public void TheTicketsTimersEndOrAreSkippedAndTheWonRewardIsShownInTheInformativePopup()
+		public void TheTicketsTimersEndOrAreSkippedAndABoughtTicketScratchedTileByTileGivesItsRewardShownInTheInformativePopup()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -160,10 +190,16 @@ namespace Prisaro.Tests
 				confirmation.validationButton.onClick.Invoke();
 				Assert.True(host.RunUntil(() => Field<GameObject>(ticket, "_secondStepRootGameObject").activeSelf));
 				Assert.Equal("50", Field<Text>(Field<GameObject>(ticket, "_rewardRootGameObject").transform.GetChild(0).GetComponent<ScratchTicketRewardView>(), "_currencyText").text);
-				context.dispatcher.Dispatch(new ScratchTicketEvent(ScratchTicketEvent.SCRATCHED));
+				ScratchTicketTilesMediator tiles = Field<ScratchTicketTilesMediator>(ticket, "_scratchTicketTilesMediator");
+				bool[] controls = Field<bool[]>(tiles, "_controlScratched");
+				Rub(0);
+				Assert.Equal(new[] { true, false, false }, controls);
+				Rub(1);
+				Rub(2);
 				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == congratulation));
-				Assert.Equal("50", congratulation.transform.GetChild(0).GetComponent<Text>().text);
+				Assert.Equal("5", congratulation.transform.GetChild(0).GetComponent<Text>().text);
 				Assert.Equal(250, player.softCurrency);
+				Assert.Equal(105, player.hardCurrency);
 				congratulation.validationButton.onClick.Invoke();
 				Assert.True(Field<GameObject>(ticket, "_firstStepRootGameObject").activeSelf);
 				Assert.True(silver.isRunning);
@@ -173,7 +209,7 @@ namespace Prisaro.Tests
 				Assert.Same(confirmation, PopupManager.instance.GetCurrentView());
 				confirmation.validationButton.onClick.Invoke();
 				Assert.True(host.RunUntil(() => player.scratchTicketTimers[1] == -1 && !silver.gameObject.activeSelf));
-				Assert.Equal(40, player.hardCurrency);
+				Assert.Equal(45, player.hardCurrency);
 				Assert.True(buySilver.gameObject.activeSelf && buySilver.interactable);
 			}
 		}
