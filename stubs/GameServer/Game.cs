@@ -886,13 +886,13 @@ namespace GameServer
 				{
 					throw new ServerError(HttpStatusCode.BadRequest, "item " + itemId + " not sold for currency");
 				}
-				Pay(player, item.Cost(_data.items[item.itemId].softPrice), item.Cost(_data.items[item.itemId].hardPrice));
+				Pay(player, item);
 			}
 			else if (source == "cyclic")
 			{
 				CyclicSlot slot = CyclicSlotOf(call, player);
 				ShopItem item = _data.shopItems[slot.itemId];
-				Pay(player, item.Cost(_data.items[item.itemId].softPrice), item.Cost(_data.items[item.itemId].hardPrice));
+				Pay(player, item);
 				slot.available = false;
 			}
 			else
@@ -1022,7 +1022,7 @@ namespace GameServer
 			}
 			CyclicSlot slot = player.cyclicSlots[index];
 			ShopItem item = _data.shopItems[slot.itemId];
-			Pay(player, item.Cost(_data.items[item.itemId].softPrice), item.Cost(_data.items[item.itemId].hardPrice));
+			Pay(player, item);
 			player.AddItem(slot.itemId, 1);
 			slot.available = false;
 			return Currencies(player);
@@ -1236,6 +1236,11 @@ namespace GameServer
 			}
 			player.softCurrency -= soft;
 			player.hardCurrency -= hard;
+		}
+
+		private void Pay(Player player, ShopItem item)
+		{
+			Pay(player, item.Cost(_data.items[item.itemId].softPrice), item.Cost(_data.items[item.itemId].hardPrice));
 		}
 
 		private int SkipCost(int secondsLeft)
