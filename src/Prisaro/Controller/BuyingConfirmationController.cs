@@ -8,7 +8,6 @@ using Prisaro.Model;
 using Prisaro.Type.Enum;
 using Prisaro.View;
 using UIManager;
-using UnityEngine;
 
 namespace Prisaro.Controller
 {
@@ -52,7 +51,7 @@ namespace Prisaro.Controller
 				return SkipTimer.GetPrice((int)(_confirmationEvent.timer.time - _confirmationEvent.timer.totalTime));
 			}
 			uint discount = _confirmationEvent.storeItem != null ? _confirmationEvent.storeItem.discount : 0;
-			return Mathf.FloorToInt(_confirmationEvent.price.amount * (100f - discount) / 100f);
+			return _confirmationEvent.price.Discounted(discount);
 		}
 
 		private void ValidateHandler(int popupId)

@@ -19,6 +19,11 @@ namespace Prisaro.Type
 			get { return _hardCurrency > 0 ? _hardCurrency : _softCurrency; }
 		}
 
+		public int Discounted(uint discount)
+		{
+			return (int)System.Math.Floor(amount * (100f - discount) / 100f);
+		}
+
 		public bool isHardCurrency
 		{
 			get { return _hardCurrency > 0; }

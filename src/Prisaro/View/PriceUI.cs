@@ -21,7 +21,7 @@ namespace Prisaro.View
 			}
 			else
 			{
-				priceText.text = StringFormatter.FormatPrice(Mathf.FloorToInt(price.amount * (100f - discount) / 100f));
+				priceText.text = StringFormatter.FormatPrice(price.Discounted(discount));
 			}
 		}
 	}
