@@ -1,5 +1,5 @@
 // Stand-in for the maker's mobile SDK (not its code): written from the game's calls. The SDK's C-style entry
-// points are static methods of MSDK: analytics, the device and its registration as a guest, the leaderboard,
+// points are static methods of MSDK: analytics, the device and its registration as a guest,
 // notifications, the store and the social networks.
 using System;
 using System.Collections.Generic;
@@ -77,23 +77,6 @@ public static class MSDK
 		msdk_UserInfo guest = new msdk_UserInfo();
 		guest.userId = DeviceId();
 		callback(new msdk_Result(msdk_Status.MSDK_SUCCESS), guest);
-	}
-
-	public class msdk_LeaderboardScore
-	{
-		public int rank;
-	}
-
-	public delegate void msdk_LeaderboardCallback(string leaderboardKey, msdk_Result result, msdk_LeaderboardScore[] scores);
-
-	public static int Leaderboard_IsAvailable()
-	{
-		return MSDK_TRUE;
-	}
-
-	public static void Leaderboard_GetScores(string leaderboardKey, msdk_LeaderboardCallback callback)
-	{
-		callback(leaderboardKey, new msdk_Result(msdk_Status.MSDK_SUCCESS), new msdk_LeaderboardScore[0]);
 	}
 
 	public delegate void msdk_NotificationCallback(string notification, int index);

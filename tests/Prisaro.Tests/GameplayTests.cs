@@ -94,11 +94,11 @@ namespace Prisaro.Tests
 				List<bool> focus = new List<bool>();
 				context.GetModel<ApplicationModel>().applicationFocusChanged.Bind(focus.Add);
 
-				EngineLoop.Focus(false);
+				context.OnApplicationFocus(false);
 
 				Assert.Equal(new[] { false }, focus);
 				Assert.True(context.GetService<Prisaro.Service.LoadAssetService>().paused);
-				EngineLoop.Focus(true);
+				context.OnApplicationFocus(true);
 				Assert.False(context.GetService<Prisaro.Service.LoadAssetService>().paused);
 			}
 		}

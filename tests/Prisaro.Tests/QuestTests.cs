@@ -753,7 +753,6 @@ namespace Prisaro.Tests
 				AbstractChallenge challenge = quests.challengeIdToChallenge[4];
 				Assert.Contains(challenge, quests.challenges);
 				ChallengePopupView start = ChallengePopup(PopUpNames.START_CHALLENGE);
-				start.leaderboardButton = Part<Button>("Leaderboard", start.gameObject);
 				ChallengePopupView success = ChallengePopup(PopUpNames.FINISH_CHALLENGE_SUCCESS);
 				PowerUpsPopup powerUps = Popup<PowerUpsPopup>(PopUpNames.POWER_UP);
 				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION, "Price");
@@ -768,14 +767,11 @@ namespace Prisaro.Tests
 				horse.position = challenge.position;
 				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
 				Assert.Equal("Rabbit chase", start.GetComponentsInChildren<Text>(true)[0].text);
-				start.leaderboardButton.onClick.Invoke();
-				Assert.Equal(LeaderboardModel.CHALLENGE_LEADERBOARD_KEY + 4, context.GetModel<LeaderboardModel>().leaderboardKey);
 				Assert.True(start.validationButton.interactable);
 				start.validationButton.onClick.Invoke();
 				Assert.Equal(powerUps, PopupManager.instance.GetCurrentView());
 				powerUps.validationButton.onClick.Invoke();
 				Assert.Equal(QuestState.RUNNING, challenge.state);
-				Assert.Empty(context.GetModel<LeaderboardModel>().leaderboardKey);
 				Assert.True(Show(View<CancelActivityButtonMediator>("Cancel activity")).GetComponent<Button>().interactable);
 
 				context.dispatcher.Dispatch(new ActivityEvent(ActivityEvent.CANCEL_ACTIVITIES));

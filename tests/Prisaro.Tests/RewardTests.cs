@@ -238,12 +238,11 @@ namespace Prisaro.Tests
 				ToolTipView toolTip = Field<ToolTipView>(panel, "_trophyToolTipView");
 				Assert.True(toolTip.gameObject.activeSelf);
 				Assert.Same(rows[1].toolTipAnchor, toolTip.anchorGo);
-				Assert.Empty(context.GetModel<LeaderboardModel>().scores);
 			}
 		}
 
 		[Fact]
-		public void TheLeaderboardDropdownOffersTheWorldScoresWhichTheSdkLeavesEmpty()
+		public void TheLeaderboardDropdownOffersTheWorldScores()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -251,9 +250,6 @@ namespace Prisaro.Tests
 				LeaderboardFilterDropdownMediator filter = Put<LeaderboardFilterDropdownMediator>(new GameObject("Leaderboard filter"), delegate(LeaderboardFilterDropdownMediator mediator) { Field<OwnionLang.Type.TranslationTuple>(mediator, "_worldLeaderboardTranslation").key = "World"; });
 				EngineLoop.Frame();
 				Assert.Equal("WORLD", filter.GetComponent<Dropdown>().options[0].text);
-				context.dispatcher.Dispatch(new GetScoresEvent(GetScoresEvent.WORLD_SCORE, LeaderboardModel.TROPHY_LEADERBOARD_KEY, context.GetModel<UserModel>().playerId));
-				Assert.True(host.RunUntil(() => context.GetModel<LeaderboardModel>().leaderboardKey == LeaderboardModel.TROPHY_LEADERBOARD_KEY));
-				Assert.Empty(context.GetModel<LeaderboardModel>().scores);
 			}
 		}
 

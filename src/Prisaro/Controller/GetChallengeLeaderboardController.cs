@@ -1,6 +1,4 @@
 using Ownion.Controller;
-using Prisaro.Event;
-using Prisaro.Model;
 
 namespace Prisaro.Controller
 {
@@ -8,8 +6,6 @@ namespace Prisaro.Controller
 	{
 		public override void Execute()
 		{
-			int challengeId = GetEvent<GetChallengeLeaderboardEvent>().challengeId;
-			Dispatcher.Dispatch(new GetScoresEvent(GetScoresEvent.WORLD_SCORE, LeaderboardModel.CHALLENGE_LEADERBOARD_KEY + challengeId, GetModel<UserModel>().playerId));
 		}
 	}
 }

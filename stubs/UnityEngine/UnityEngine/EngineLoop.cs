@@ -89,23 +89,18 @@ namespace UnityEngine
 			Object.DestroyPending();
 		}
 
-		public static void Focus(bool focus)
-		{
-			Broadcast("OnApplicationFocus", focus);
-		}
-
 		private static List<MonoBehaviour> Live()
 		{
 			return _behaviours.FindAll(b => b.enabled && b.gameObject.activeSelf);
 		}
 
-		private static void Broadcast(string message, params object[] args)
+		private static void Broadcast(string message)
 		{
 			foreach (MonoBehaviour behaviour in Live())
 			{
-				if (_behaviours.Contains(behaviour) && (behaviour.started || args.Length > 0))
+				if (_behaviours.Contains(behaviour) && behaviour.started)
 				{
-					Send(behaviour, message, args);
+					Send(behaviour, message);
 				}
 			}
 		}

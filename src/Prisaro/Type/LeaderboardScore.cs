@@ -1,7 +1,0 @@
-namespace Prisaro.Type
-{
-	public class LeaderboardScore
-	{
-		public int rank;
-	}
-}
