@@ -174,7 +174,7 @@ namespace Prisaro.Tests
 
 		private static void Equip(InventoryItemPanelMediator panel, string name)
 		{
-			((InventoryItemUI)ItemUIs(panel).Find(itemUI => itemUI.gameObject.activeSelf && itemUI.itemName == name)).equipButton.onClick.Invoke();
+			EngineLoop.Press(((InventoryItemUI)ItemUIs(panel).Find(itemUI => itemUI.gameObject.activeSelf && itemUI.itemName == name)).equipButton.gameObject);
 		}
 
 		private static void Customize(MainContext context)
@@ -281,7 +281,7 @@ namespace Prisaro.Tests
 				mane.OnItemChanged();
 				Assert.Equal(new uint[] { 2, 4, 5301, 5001, 5101 }, inventory.GetEquippedItemIds(horseId).ToArray());
 				EngineLoop.Frame();
-				mane.variantRootGO.transform.GetChild(1).GetComponent<Button>().onClick.Invoke();
+				EngineLoop.Press(mane.variantRootGO.transform.GetChild(1).GetComponent<Button>().gameObject);
 				Assert.Equal(new uint[] { 2, 4, 5301, 5001, 5102 }, inventory.GetEquippedItemIds(horseId).ToArray());
 			}
 		}
@@ -302,13 +302,13 @@ namespace Prisaro.Tests
 				EngineLoop.Frame();
 				Assert.True(button.interactable);
 
-				button.onClick.Invoke();
+				EngineLoop.Press(button.gameObject);
 				Assert.Equal(new uint[] { 4002 }, inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).ToArray());
 				Assert.True(host.RunUntil(() => button.interactable));
-				button.onClick.Invoke();
+				EngineLoop.Press(button.gameObject);
 				Assert.Equal(new uint[] { 1 }, inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).ToArray());
 				Assert.True(host.RunUntil(() => button.interactable));
-				button.onClick.Invoke();
+				EngineLoop.Press(button.gameObject);
 				Assert.Equal(new uint[] { 4001 }, inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).ToArray());
 			}
 		}
@@ -384,7 +384,7 @@ namespace Prisaro.Tests
 				EngineLoop.Frame();
 				Assert.Equal("Beret", ItemUIs(panel)[0].itemName);
 
-				((StoreItemUI)ItemUIs(panel)[0]).wishButton.onClick.Invoke();
+				EngineLoop.Press(((StoreItemUI)ItemUIs(panel)[0]).wishButton.gameObject);
 
 				Assert.True(host.RunUntil(() => (uint?)player.profile["item_wished_id"] == 4002));
 				Assert.Equal("Beret", wishList._wishListTextComponent.text);
@@ -457,10 +457,10 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				EngineLoop.Frame();
 				Button wish = ((StoreItemUI)ItemUIs(storePanel)[0]).wishButton;
-				wish.onClick.Invoke();
+				EngineLoop.Press(wish.gameObject);
 				Assert.True(host.RunUntil(() => (uint?)player.profile["item_wished_id"] == 4002));
 				player.profile["item_wished_id"] = null;
-				wish.onClick.Invoke();
+				EngineLoop.Press(wish.gameObject);
 				context.dispatcher.Dispatch(new GenderEvent(GenderEvent.CHANGE_GENDER, 1));
 				Assert.True(host.RunUntil(() => (int)player.profile["gender"] == 1));
 				Assert.Equal(JTokenType.Null, player.profile["item_wished_id"].Type);

@@ -111,18 +111,18 @@ namespace Prisaro.Tests
 				ApplicationModel application = context.GetModel<ApplicationModel>();
 
 				RewardTests.ChangeState(context, ApplicationState.MAP);
-				Icons<PanoramaIconView>(map)[0].button.onClick.Invoke();
+				EngineLoop.Press(Icons<PanoramaIconView>(map)[0].button.gameObject);
 				Assert.Same(guide, UIManager.PopupManager.instance.GetCurrentView());
-				guide.validationButton.onClick.Invoke();
+				EngineLoop.Press(guide.validationButton.gameObject);
 				Assert.Equal(ApplicationState.IN_GAME, application.applicationState);
 				Assert.Equal(new[] { new Vector3(140f, 0f, 140f) }, context.GetModel<NavigationModel>().CurrentObjective().destinations);
 
 				RewardTests.ChangeState(context, ApplicationState.MAP);
-				Icons<ChallengeMapIconView>(map)[0].button.onClick.Invoke();
+				EngineLoop.Press(Icons<ChallengeMapIconView>(map)[0].button.gameObject);
 				Assert.Same(challengePopup, UIManager.PopupManager.instance.GetCurrentView());
-				challengePopup.fastTravelButton.onClick.Invoke();
+				EngineLoop.Press(challengePopup.fastTravelButton.gameObject);
 				Assert.Same(confirmation, UIManager.PopupManager.instance.GetCurrentView());
-				confirmation.validationButton.onClick.Invoke();
+				EngineLoop.Press(confirmation.validationButton.gameObject);
 
 				Assert.True(host.RunUntil(() => context.GetModel<PlayerModel>().position == new Vector3(60f, 0f, 10f)));
 				Assert.Equal(250, context.GetModel<CurrencyModel>().softCurrency);
@@ -263,7 +263,7 @@ namespace Prisaro.Tests
 				Assert.Equal(590, currency.softCurrency);
 				Assert.Equal("5/5", count.text);
 				Assert.True(player.hiddenCollectibles[3] >= now);
-				popup.cancelButton.onClick.Invoke();
+				EngineLoop.Press(popup.cancelButton.gameObject);
 				Assert.Null(UIManager.PopupManager.instance.GetCurrentView());
 			}
 		}

@@ -349,7 +349,7 @@ namespace Prisaro.Tests
 				home.dispatcher.Dispatch(new VisitingPaddockEvent(VisitingPaddockEvent.VISIT, 999));
 				Assert.True(host.RunUntil(() => notFound != null && PopupManager.instance.GetCurrentView() == notFound));
 				Assert.Empty(visit.GetModel<VisitingPaddockModel>().GetPaddockHorses());
-				notFound.validationButton.onClick.Invoke();
+				EngineLoop.Press(notFound.validationButton.gameObject);
 				Assert.True(host.RunUntil(() => host.mainContext != home && host.mainContext.GetModel<HorsesModel>().state == ModelState.READY));
 				SceneManager.sceneLoaded -= visitingScene;
 			}
@@ -401,12 +401,12 @@ namespace Prisaro.Tests
 				paddock.OnSelectHorse();
 				Assert.Same(popup, PopupManager.instance.GetCurrentView());
 				Assert.Equal("LEAVE THE CHALLENGE?", popup.GetComponentInChildren<Text>().text);
-				popup.cancelButton.onClick.Invoke();
+				EngineLoop.Press(popup.cancelButton.gameObject);
 				Assert.Null(PopupManager.instance.GetCurrentView());
 				Assert.Equal(ridden, horses.GetCurrentHorse().id);
 
 				paddock.OnSelectHorse();
-				popup.validationButton.onClick.Invoke();
+				EngineLoop.Press(popup.validationButton.gameObject);
 				Assert.Null(PopupManager.instance.GetCurrentView());
 				Assert.Equal(900u, horses.GetCurrentHorse().id);
 			}

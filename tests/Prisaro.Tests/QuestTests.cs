@@ -237,9 +237,9 @@ namespace Prisaro.Tests
 				Button button = Show(cancel).GetComponent<Button>();
 				Assert.True(button.interactable);
 
-				button.onClick.Invoke();
+				EngineLoop.Press(button.gameObject);
 				Assert.Equal("LEAVE THE QUEST", leave.GetComponentsInChildren<Text>(true)[0].text);
-				leave.validationButton.onClick.Invoke();
+				EngineLoop.Press(leave.validationButton.gameObject);
 
 				Assert.Equal(QuestState.CANCEL, quest.state);
 				Assert.Null(PopupManager.instance.GetCurrentView());
@@ -307,11 +307,11 @@ namespace Prisaro.Tests
 				AbstractChallenge challenge = context.GetDuplicate<QuestModel>(map.sceneId).challengeIdToChallenge[4];
 				horse.position = challenge.position;
 				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
-				start.validationButton.onClick.Invoke();
-				powerUps.validationButton.onClick.Invoke();
+				EngineLoop.Press(start.validationButton.gameObject);
+				EngineLoop.Press(powerUps.validationButton.gameObject);
 				horse.position = Exit(map).position;
 				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == leave));
-				leave.cancelButton.onClick.Invoke();
+				EngineLoop.Press(leave.cancelButton.gameObject);
 				Assert.True(host.RunUntil(() => player.position == Entry(map, map.sceneId, MapEnum.COAST).position));
 				Assert.Same(context, host.mainContext);
 				Assert.Equal(QuestState.RUNNING, challenge.state);
@@ -389,7 +389,7 @@ namespace Prisaro.Tests
 			EngineLoop.Frame();
 			Button shown = talk = ShowMainQuest(host);
 			Assert.True(host.RunUntil(() => shown.gameObject.activeSelf));
-			talk.onClick.Invoke();
+			EngineLoop.Press(talk.gameObject);
 			Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
 			return start;
 		}
@@ -416,14 +416,14 @@ namespace Prisaro.Tests
 				Assert.Equal("0", start.questRequirementsView.jumpValue.text);
 				Assert.True(start.validationButton.gameObject.activeSelf);
 				Assert.False(start.trainButton.gameObject.activeSelf);
-				start.cancelButton.onClick.Invoke();
+				EngineLoop.Press(start.cancelButton.gameObject);
 				Assert.Null(PopupManager.instance.GetCurrentView());
 				Assert.Equal(QuestState.WAITING, quest.state);
 				Assert.True(host.RunUntil(() => talk.gameObject.activeSelf));
-				talk.onClick.Invoke();
+				EngineLoop.Press(talk.gameObject);
 				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
 
-				start.validationButton.onClick.Invoke();
+				EngineLoop.Press(start.validationButton.gameObject);
 				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == end));
 				Assert.Equal(QuestState.SUCCESS, quest.state);
 				Assert.Equal("50", end.reward.softCurrencyText.text);
@@ -432,9 +432,9 @@ namespace Prisaro.Tests
 				Assert.Equal(14, context.GetModel<CurrencyModel>().hardCurrency);
 				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_state"] == (int)QuestState.SUCCESS && player.softCurrency == 355 && player.hardCurrency == 14));
 
-				end.shareButton.onClick.Invoke();
+				EngineLoop.Press(end.shareButton.gameObject);
 				Assert.Equal(new[] { false }, shared);
-				end.validationButton.onClick.Invoke();
+				EngineLoop.Press(end.validationButton.gameObject);
 				Assert.Null(context.GetDuplicate<QuestModel>((int)context.sceneId).mainQuestActive);
 				Assert.Equal(ObjectiveType.END_OF_STORY, context.GetModel<NavigationModel>().CurrentObjective().type);
 				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_id"] == 2 && (int)player.profile["story_quest_state"] == (int)QuestState.WAITING));
@@ -479,7 +479,7 @@ namespace Prisaro.Tests
 				Assert.False(start.validationButton.gameObject.activeSelf);
 				Assert.True(start.trainButton.gameObject.activeSelf);
 
-				start.trainButton.onClick.Invoke();
+				EngineLoop.Press(start.trainButton.gameObject);
 				Assert.Equal(QuestState.WAITING, quest.state);
 				Assert.Equal(ApplicationState.TRAINER_CHOICE, context.GetModel<ApplicationModel>().applicationState);
 			}
@@ -622,7 +622,7 @@ namespace Prisaro.Tests
 				Assert.Equal("Welcome to the valley, Ada!", dialogText.text);
 				Assert.True(next.interactable);
 
-				next.onClick.Invoke();
+				EngineLoop.Press(next.gameObject);
 				EngineLoop.Frame();
 
 				Assert.Equal(new uint[] { 1 }, ended);
@@ -673,7 +673,7 @@ namespace Prisaro.Tests
 			context.GetModel<PlayerModel>().agent.actor.gameObject.transform.position = quest.position + new Vector3(0f, 0f, -10f);
 			Assert.True(host.RunUntil(() => player.visibleActivities.ContainsKey(0) && player.visibleActivities[0].Contains(activity)));
 			Assert.True(host.RunUntil(() => talk.gameObject.activeSelf));
-			talk.onClick.Invoke();
+			EngineLoop.Press(talk.gameObject);
 			Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
 			Assert.Equal("Shallow water", start.GetComponentsInChildren<Text>(true)[0].text);
 			Assert.Equal("10", start.GetComponentsInChildren<Text>(true)[1].text);
@@ -692,7 +692,7 @@ namespace Prisaro.Tests
 				Horse horse = context.GetModel<HorsesModel>().GetCurrentHorse();
 
 				PSPopupView start = TalkToStampQuestGiver(host, context, quest);
-				start.validationButton.onClick.Invoke();
+				EngineLoop.Press(start.validationButton.gameObject);
 
 				Assert.True(host.RunUntil(() => horse.HasPersonalityStamp((int)PersonalityStampEnum.SHALLOW_WATER)));
 				Assert.Equal(QuestState.WAITING, quest.state);
@@ -714,10 +714,10 @@ namespace Prisaro.Tests
 				Horse horse = context.GetModel<HorsesModel>().GetCurrentHorse();
 
 				PSPopupView start = TalkToStampQuestGiver(host, context, quest);
-				start.buyButton.onClick.Invoke();
+				EngineLoop.Press(start.buyButton.gameObject);
 				StandardPopup confirmation = (StandardPopup)PopupManager.instance.GetCurrentView();
 				Assert.Equal((int)PopUpNames.BUYING_CONFIRMATION, confirmation.GetId());
-				confirmation.validationButton.onClick.Invoke();
+				EngineLoop.Press(confirmation.validationButton.gameObject);
 
 				Assert.True(horse.HasPersonalityStamp((int)PersonalityStampEnum.SHALLOW_WATER));
 				Assert.Equal(290, context.GetModel<CurrencyModel>().softCurrency);
@@ -768,9 +768,9 @@ namespace Prisaro.Tests
 				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
 				Assert.Equal("Rabbit chase", start.GetComponentsInChildren<Text>(true)[0].text);
 				Assert.True(start.validationButton.interactable);
-				start.validationButton.onClick.Invoke();
+				EngineLoop.Press(start.validationButton.gameObject);
 				Assert.Equal(powerUps, PopupManager.instance.GetCurrentView());
-				powerUps.validationButton.onClick.Invoke();
+				EngineLoop.Press(powerUps.validationButton.gameObject);
 				Assert.Equal(QuestState.RUNNING, challenge.state);
 				Assert.True(Show(View<CancelActivityButtonMediator>("Cancel activity")).GetComponent<Button>().interactable);
 
@@ -785,20 +785,20 @@ namespace Prisaro.Tests
 				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
 				Assert.True(start.skipButton.gameObject.activeSelf);
 				Assert.False(start.validationButton.interactable);
-				start.skipButton.button.onClick.Invoke();
+				EngineLoop.Press(start.skipButton.button.gameObject);
 				Assert.Equal(confirmation, PopupManager.instance.GetCurrentView());
-				confirmation.validationButton.onClick.Invoke();
+				EngineLoop.Press(confirmation.validationButton.gameObject);
 				Assert.True(host.RunUntil(() => challenge.lastPlay == 0 && server.challenges[4].lastPlay == 0));
 				Assert.Equal(40, server.hardCurrency);
 				Assert.Equal(40, context.GetModel<CurrencyModel>().hardCurrency);
-				start.cancelButton.onClick.Invoke();
+				EngineLoop.Press(start.cancelButton.gameObject);
 				horse.position = Vector3.zero;
 				EngineLoop.Frame();
 				horse.position = challenge.position;
 				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start && start.validationButton.interactable));
 
-				start.validationButton.onClick.Invoke();
-				powerUps.validationButton.onClick.Invoke();
+				EngineLoop.Press(start.validationButton.gameObject);
+				EngineLoop.Press(powerUps.validationButton.gameObject);
 
 				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == success));
 				Assert.Equal("10", success.reward.softCurrencyText.text);

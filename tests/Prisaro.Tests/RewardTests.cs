@@ -194,7 +194,7 @@ namespace Prisaro.Tests
 				PaginationBulletLayout pagination = Field<PaginationBulletLayout>(achievements, "_paginationBulletLayout");
 				Assert.Equal(2, pagination.transform.GetComponentsInChildren<Image>().Length);
 
-				rows[0].claimButton.onClick.Invoke();
+				EngineLoop.Press(rows[0].claimButton.gameObject);
 				Assert.Equal("7/25", rows[0].progressText.text);
 				Assert.False(rows[0].claimButton.interactable);
 				Assert.True(host.RunUntil(() => context.GetModel<CurrencyModel>().hardCurrency == 17));
@@ -234,7 +234,7 @@ namespace Prisaro.Tests
 				Assert.Equal("4", rows[1].scoreText.text);
 				Assert.Equal("0", rows[2].scoreText.text);
 				Assert.False(rows[3].container.activeSelf);
-				rows[1].toolTipButton.onClick.Invoke();
+				EngineLoop.Press(rows[1].toolTipButton.gameObject);
 				ToolTipView toolTip = Field<ToolTipView>(panel, "_trophyToolTipView");
 				Assert.True(toolTip.gameObject.activeSelf);
 				Assert.Same(rows[1].toolTipAnchor, toolTip.anchorGo);
@@ -285,14 +285,14 @@ namespace Prisaro.Tests
 				Assert.Equal(17, currency.hardCurrency);
 				Assert.False(Field<Button>(daily, "_button").interactable);
 				Assert.Same(gain, UIManager.PopupManager.instance.GetCurrentView());
-				gain.validationButton.onClick.Invoke();
+				EngineLoop.Press(gain.validationButton.gameObject);
 				for (int i = 1; i <= 3; i++)
 				{
 					shop.OnClickShowVideo();
 					Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == gain));
 					Assert.Equal("You won 2 gems!", gain.GetComponentInChildren<Text>().text);
 					Assert.False(shopButton.interactable);
-					gain.validationButton.onClick.Invoke();
+					EngineLoop.Press(gain.validationButton.gameObject);
 					Assert.True(shopButton.interactable);
 					Assert.Equal(17 + 2 * i, currency.hardCurrency);
 				}
@@ -307,7 +307,7 @@ namespace Prisaro.Tests
 				EngineLoop.Frame();
 				offerwall.OnClickShowVideo();
 				Assert.Same(offerwallClosed, UIManager.PopupManager.instance.GetCurrentView());
-				offerwallClosed.validationButton.onClick.Invoke();
+				EngineLoop.Press(offerwallClosed.validationButton.gameObject);
 				Assert.True(Field<Button>(offerwall, "_button").interactable);
 			}
 		}
@@ -333,7 +333,7 @@ namespace Prisaro.Tests
 				Assert.Equal("5/5", rows[0].progressText.text);
 				Assert.True(rows[0].claimButton.interactable);
 				Assert.True(host.RunUntil(() => player.metrics[0] == 5));
-				rows[0].claimButton.onClick.Invoke();
+				EngineLoop.Press(rows[0].claimButton.gameObject);
 				Assert.True(host.RunUntil(() => player.achievementLevels.ContainsKey(1)));
 			}
 		}
@@ -369,7 +369,7 @@ namespace Prisaro.Tests
 				Assert.True(rows[0].container.activeSelf);
 				Assert.Equal("Code A1", rows[0].activationCodeText.text);
 				Assert.False(rows[1].container.activeSelf);
-				rows[0].toolTipButton.onClick.Invoke();
+				EngineLoop.Press(rows[0].toolTipButton.gameObject);
 				Assert.Same(rows[0].toolTipAnchor, Field<ToolTipView>(panel, "_toolTipView").anchorGo);
 
 				Put<ResetMediator>(new GameObject("Reload")).ReloadScene();
@@ -397,7 +397,7 @@ namespace Prisaro.Tests
 				bool asked = rating.root.activeSelf;
 				if (asked)
 				{
-					answer(rating).onClick.Invoke();
+					EngineLoop.Press(answer(rating).gameObject);
 					Assert.True(host.RunUntil(() => start.state == ModelState.READY));
 				}
 				return asked;

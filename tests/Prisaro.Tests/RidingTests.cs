@@ -206,15 +206,15 @@ namespace Prisaro.Tests
 				speedButtons.OnPressSpeedUp();
 				speedButtons.OnReleaseSpeedUp();
 				float walk = player.speedArray[player.speedIndex];
-				switchButton.button.onClick.Invoke();
+				EngineLoop.Press(switchButton.button.gameObject);
 				Assert.False(speedButtons.buttonSpeedUpButton.interactable);
 				Assert.True(host.RunUntil(() => player.currentSpeed > walk * 1.1f));
 				Assert.Equal(PowerUpModel.POWER_UP_TYPE.JUMPER, powerUps.powerUpOne);
 				Assert.True(host.RunUntil(() => speedButtons.buttonSpeedUpButton.interactable && player.currentSpeed == walk));
-				switchButton.button.onClick.Invoke();
+				EngineLoop.Press(switchButton.button.gameObject);
 				Assert.Equal(PowerUpModel.POWER_UP_TYPE.NONE, powerUps.powerUpOne);
 				Assert.True(host.RunUntil(() => server.items[PowerUpModel.BOOSTER_ID] == 0 && server.items[PowerUpModel.JUMPER_ID] == 0));
-				switchButton.button.onClick.Invoke();
+				EngineLoop.Press(switchButton.button.gameObject);
 				Assert.True(speedButtons.buttonSpeedUpButton.interactable);
 
 				context.dispatcher.Dispatch(new PlayerItemEvent(StoreEvent.BUY_ITEM, new List<uint> { PowerUpModel.BOOSTER_ID }, SourceType.SHOP, new List<bool> { false }, 0, false));
@@ -370,16 +370,16 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.MAP));
 				marker.Activate();
 				Assert.Same(guide, UIManager.PopupManager.instance.GetCurrentView());
-				guide.validationButton.onClick.Invoke();
+				EngineLoop.Press(guide.validationButton.gameObject);
 				Assert.Equal(ApplicationState.IN_GAME, application.applicationState);
 				Assert.Equal(new[] { paddock }, context.GetModel<NavigationModel>().CurrentObjective().destinations);
 
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.MAP));
 				marker.Activate();
-				guide.fastTravelButton.onClick.Invoke();
+				EngineLoop.Press(guide.fastTravelButton.gameObject);
 				Assert.Same(confirmation, UIManager.PopupManager.instance.GetCurrentView());
 				Assert.Equal("50", price.text);
-				confirmation.validationButton.onClick.Invoke();
+				EngineLoop.Press(confirmation.validationButton.gameObject);
 				Assert.True(host.RunUntil(() => player.position == gate));
 				Assert.Equal(ApplicationState.IN_GAME, application.applicationState);
 				Assert.Null(UIManager.PopupManager.instance.GetCurrentView());
@@ -391,8 +391,8 @@ namespace Prisaro.Tests
 				marker.SetCustomPlace(CustomPlaceEnum.PADDOCK, paddock, MapEnum.TUTORIAL, paddock, lookout, Quaternion.identity, 0);
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.MAP));
 				marker.Activate();
-				guide.fastTravelButton.onClick.Invoke();
-				confirmation.validationButton.onClick.Invoke();
+				EngineLoop.Press(guide.fastTravelButton.gameObject);
+				EngineLoop.Press(confirmation.validationButton.gameObject);
 				Assert.Same(getCurrency, UIManager.PopupManager.instance.GetCurrentView());
 				Assert.True(host.RunUntil(() => context.GetService<Prisaro.Service.NetworkService>().paused));
 				Assert.Equal(gate, player.position);

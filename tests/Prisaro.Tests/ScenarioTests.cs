@@ -159,7 +159,7 @@ namespace Prisaro.Tests
 				Assert.True(popup.root.activeSelf);
 				Assert.Empty(ends);
 
-				popup.validationButton.onClick.Invoke();
+				EngineLoop.Press(popup.validationButton.gameObject);
 
 				Assert.Equal(new[] { true }, ends);
 				Assert.False(popup.root.activeSelf);

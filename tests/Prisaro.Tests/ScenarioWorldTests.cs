@@ -136,7 +136,7 @@ namespace Prisaro.Tests
 
 				EventTrigger button = new GameObject("SpeedUp").AddComponent<EventTrigger>();
 				context.GetModel<UIModel>().RegisterUIPart(InteractiveUIEnum.SPEED_UP_BUTTON, button.gameObject.AddComponent<RectTransform>());
-				button.OnPointerClick(new PointerEventData());
+				EngineLoop.Press(button.gameObject);
 				InputEngine.instance.RegisterInputZone(900, new RectShape(0f, 0f, 100f, 100f));
 				context.GetModel<InputModel>().RegisterInputZone(InputZoneEnum.CAMERA, 900);
 				InputEngine.instance.Press(new Vector2(10f, 10f));

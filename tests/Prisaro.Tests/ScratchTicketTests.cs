@@ -185,9 +185,9 @@ namespace Prisaro.Tests
 				Assert.True(buySilver.gameObject.activeSelf);
 				Assert.True(host.RunUntil(() => player.scratchTicketTimers[1] + 3600 <= GameServer.Game.now));
 
-				buySilver.onClick.Invoke();
+				EngineLoop.Press(buySilver.gameObject);
 				Assert.Same(confirmation, PopupManager.instance.GetCurrentView());
-				confirmation.validationButton.onClick.Invoke();
+				EngineLoop.Press(confirmation.validationButton.gameObject);
 				Assert.True(host.RunUntil(() => Field<GameObject>(ticket, "_secondStepRootGameObject").activeSelf));
 				Assert.Equal("50", Field<Text>(Field<GameObject>(ticket, "_rewardRootGameObject").transform.GetChild(0).GetComponent<ScratchTicketRewardView>(), "_currencyText").text);
 				ScratchTicketTilesMediator tiles = Field<ScratchTicketTilesMediator>(ticket, "_scratchTicketTilesMediator");
@@ -200,14 +200,14 @@ namespace Prisaro.Tests
 				Assert.Equal("5", congratulation.transform.GetChild(0).GetComponent<Text>().text);
 				Assert.Equal(250, player.softCurrency);
 				Assert.Equal(105, player.hardCurrency);
-				congratulation.validationButton.onClick.Invoke();
+				EngineLoop.Press(congratulation.validationButton.gameObject);
 				Assert.True(Field<GameObject>(ticket, "_firstStepRootGameObject").activeSelf);
 				Assert.True(silver.isRunning);
 				Assert.False(buySilver.gameObject.activeSelf);
 
-				silver.skipButton.onClick.Invoke();
+				EngineLoop.Press(silver.skipButton.gameObject);
 				Assert.Same(confirmation, PopupManager.instance.GetCurrentView());
-				confirmation.validationButton.onClick.Invoke();
+				EngineLoop.Press(confirmation.validationButton.gameObject);
 				Assert.True(host.RunUntil(() => player.scratchTicketTimers[1] == -1 && !silver.gameObject.activeSelf));
 				Assert.Equal(45, player.hardCurrency);
 				Assert.True(buySilver.gameObject.activeSelf && buySilver.interactable);
@@ -229,9 +229,9 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.SCRATCH_TICKET_FIRST_STEP));
 				Assert.True(buySilver.interactable);
 
-				buySilver.onClick.Invoke();
+				EngineLoop.Press(buySilver.gameObject);
 				Assert.False(buySilver.interactable);
-				confirmation.validationButton.onClick.Invoke();
+				EngineLoop.Press(confirmation.validationButton.gameObject);
 				Assert.Same(getCurrency, PopupManager.instance.GetCurrentView());
 
 				Assert.True(host.RunUntil(() => buySilver.interactable && context.GetService<Prisaro.Service.NetworkService>().paused));

@@ -33,7 +33,7 @@ namespace Prisaro.Tests
 				Assert.Equal(1f, slider.value);
 
 				slider.value = 0.25f;
-				mediator.OnPointerUp(new PointerEventData());
+				EngineLoop.Press(mediator.gameObject);
 
 				Assert.Equal(0.25f, MSDKGamePreferences.GetFloat(MSDKGamePreferences.PREF_MUSIC_VOLUME, 1f));
 				Assert.Equal(1f, MSDKGamePreferences.GetFloat(MSDKGamePreferences.PREF_SFX_VOLUME, 1f));
@@ -59,7 +59,7 @@ namespace Prisaro.Tests
 				EngineLoop.Frame();
 				Assert.True(yes.gameObject.activeSelf);
 
-				view.GetComponent<Button>().onClick.Invoke();
+				EngineLoop.Press(view.GetComponent<Button>().gameObject);
 
 				Assert.False(user.enableNotification);
 				Assert.False(yes.gameObject.activeSelf);
@@ -91,11 +91,11 @@ namespace Prisaro.Tests
 				Assert.Equal("Free gems", lang.GetText(file, "OFFERWALL"));
 
 				options.Activate();
-				english.onClick.Invoke();
+				EngineLoop.Press(english.gameObject);
 				Assert.Equal("EN_US", PlayerPrefs.GetString(LangConstants.LANG_PREFERENCE_KEY));
 				options.Activate();
 				Assert.Same(popup, PopupManager.instance.GetCurrentView());
-				french.onClick.Invoke();
+				EngineLoop.Press(french.gameObject);
 
 				Assert.False(popup.root.activeSelf);
 				Assert.Equal("Gemmes gratuites", lang.GetText(file, "OFFERWALL"));

@@ -465,7 +465,7 @@ namespace Prisaro.Tests
 		private static void Click(Button button)
 		{
 			Assert.True(button.interactable);
-			button.onClick.Invoke();
+			EngineLoop.Press(button.gameObject);
 		}
 
 		internal static T Popup<T>(PopUpNames id) where T : StandardPopup

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not Unity's code): a component calling the entries of an event when the event system
-// (here the host) tells it of a click on its game object.
+// (here EngineLoop.Press) tells it of a click on its game object.
 using System.Collections.Generic;
 using UnityEngine.Events;
 

@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine (not Unity's code): a button; a click (onClick.Invoke) calls its listeners.
+// Stand-in for the Unity engine (not Unity's code): a button; a click on it, when interactable, calls its listeners.
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
@@ -14,6 +15,14 @@ namespace UnityEngine.UI
 		public ButtonClickedEvent onClick
 		{
 			get { return _onClick; }
+		}
+
+		public void OnPointerClick(PointerEventData eventData)
+		{
+			if (interactable)
+			{
+				_onClick.Invoke();
+			}
 		}
 	}
 }

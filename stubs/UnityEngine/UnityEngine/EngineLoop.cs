@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (not Unity's code, and no Unity API): what the player loop does. The example
-// and the tests run frames with Frame(); MonoBehaviour messages are found by name and called as Unity does.
+// and the tests run frames with Frame(), and a test's player presses an object with Press() or touches the
+// screen with Touch(); MonoBehaviour messages are found by name and called as Unity does.
 using System.Collections.Generic;
 using System.Collections;
 using System.Reflection;
@@ -122,6 +123,16 @@ namespace UnityEngine
 					}
 					return;
 				}
+			}
+		}
+
+		public static void Press(GameObject target)
+		{
+			EventSystems.PointerEventData pointer = new EventSystems.PointerEventData();
+			foreach (MonoBehaviour behaviour in Live().FindAll(b => b.gameObject == target))
+			{
+				Send(behaviour, "OnPointerUp", pointer);
+				Send(behaviour, "OnPointerClick", pointer);
 			}
 		}
 
