@@ -371,9 +371,7 @@ namespace Prisaro.Tests
 			NPC agrea = new NPC();
 			agrea.npcPrefabPath = "../../tests/Prisaro.Tests/Scenarios/Walker";
 			npcs.npcs.Add(agrea);
-			Button talk = new GameObject("Talk").AddComponent<Button>();
-			talk.gameObject.SetActive(false);
-			UniqueButtonManager.instance.AddUniqueButton((uint)UniqueButtonId.TALK, talk);
+			Button talk = GameHost.Unique<Button>("Talk", (uint)UniqueButtonId.TALK);
 			MainQuestMediator mediator = View<MainQuestMediator>("Main quest");
 			mediator.npcLibrary = npcs;
 			mediator.exclaMarkTemplate = new GameObject("Exclamation mark");
@@ -648,9 +646,7 @@ namespace Prisaro.Tests
 			success.fastTravelButton = Part<Button>("Fast travel", success.gameObject);
 			Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION, "Price");
 			EngineLoop.Frame();
-			Button talk = new GameObject("Talk").AddComponent<Button>();
-			talk.gameObject.SetActive(false);
-			UniqueButtonManager.instance.AddUniqueButton((uint)UniqueButtonId.TALK, talk);
+			Button talk = GameHost.Unique<Button>("Talk", (uint)UniqueButtonId.TALK);
 
 			PersonalityStampQuestMediator mediator = View<PersonalityStampQuestMediator>("Stamp quest");
 			mediator.stampQuest = quest;

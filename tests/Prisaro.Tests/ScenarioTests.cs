@@ -123,8 +123,6 @@ namespace Prisaro.Tests
 			{
 				MainContext context = host.EnterMap();
 				UIModel uiModel = context.GetModel<UIModel>();
-				Text text = new GameObject("Timer").AddComponent<Text>();
-				text.gameObject.SetActive(false);
 				InputZone itemPanelZone = InputEngine.instance.RegisterInputZone(9001, null);
 				context.GetModel<InputModel>().itemPanelActiveZoneIds.Add(9001);
 				GameObject popupObject = new GameObject("Choice");
@@ -137,7 +135,7 @@ namespace Prisaro.Tests
 				EngineLoop.Frame();
 
 				List<bool> ends = Run(context, "UI", new ContextualQuest());
-				UniqueTextManager.instance.AddUniqueText((uint)UniqueTextId.TIMER, text);
+				Text text = GameHost.Unique<Text>("Timer", (uint)UniqueTextId.TIMER);
 
 				Assert.True(text.gameObject.activeSelf);
 				Assert.Equal("Information", text.text);
@@ -145,9 +143,7 @@ namespace Prisaro.Tests
 
 				RectTransform speedUp = new GameObject("SpeedUp").AddComponent<RectTransform>();
 				speedUp.SetParent(new GameObject("Canvas").AddComponent<RectTransform>());
-				RectTransform halo = new GameObject("Halo").AddComponent<RectTransform>();
-				halo.gameObject.SetActive(false);
-				UniqueUIPartManager.instance.AddUniqueRectTransform((uint)UniqueRectTransformsUIPart.HALO, halo);
+				RectTransform halo = GameHost.Unique<RectTransform>("Halo", (uint)UniqueRectTransformsUIPart.HALO);
 				uiModel.RegisterUIPart(InteractiveUIEnum.SPEED_UP_BUTTON, speedUp);
 
 				Assert.Same(speedUp, halo.parent);
