@@ -11,7 +11,7 @@ using System.Collections.Generic;
 
 namespace Prisaro.Controller
 {
-	public class CommonGameDataInitializationController : AbstractController
+	public class CommonGameDataInitializationController : MSDKDeviceRegistrationController
 	{
 		private static readonly string FEDERATED_ID = "federated_id";
 		private static readonly string FIRST_CONNECTION = "first_connection";
@@ -33,6 +33,7 @@ namespace Prisaro.Controller
 
 		public override void CreationComplete()
 		{
+			base.CreationComplete();
 			_networkService = GetService<NetworkService>();
 			_userModel = GetModel<UserModel>();
 		}
@@ -46,20 +47,11 @@ namespace Prisaro.Controller
 			}
 			else if (string.IsNullOrEmpty(_userModel.federatedId))
 			{
-				MSDK.Registration_Register(RegistrationEndedHandler);
+				base.Execute();
 				return;
 			}
 			_parameters[FEDERATED_ID] = _userModel.federatedId;
 			_networkService.SendRequest(NetworkRouteName.GAME_FIRSTCONNECTION, _parameters, ConnectionSucceedHandler);
-		}
-
-		private void RegistrationEndedHandler(MSDK.msdk_Result result, MSDK.msdk_UserInfo userInfo)
-		{
-			if (result.status == MSDK.msdk_Status.MSDK_SUCCESS)
-			{
-				_userModel.tempDeviceFederatedId = userInfo.userId;
-				Dispatcher.Dispatch(new UserEvent(UserEvent.CONNECT, UserEvent.ID_FROM_FEDERATED_ID, userInfo.userId));
-			}
 		}
 
 		private void ConnectionSucceedHandler(JSON json)
