@@ -63,9 +63,12 @@ namespace Prisaro.Tests
 					}
 					else if (typeof(Component).IsAssignableFrom(fieldType) && !fieldType.IsAbstract && fieldType != typeof(Transform) && depth > 0)
 					{
-						Component made = new GameObject(field.Name).AddComponent(fieldType);
-						Fill(made, depth - 1);
-						field.SetValue(part, made);
+						GameObject made = new GameObject(field.Name);
+						made.SetActive(false);
+						Component madePart = made.AddComponent(fieldType);
+						Fill(madePart, depth - 1);
+						made.SetActive(true);
+						field.SetValue(part, madePart);
 					}
 					else if ((typeof(ScriptableObject).IsAssignableFrom(fieldType) || fieldType.IsSerializable) && fieldType.IsClass && !fieldType.IsAbstract && fieldType.GetConstructor(System.Type.EmptyTypes) != null)
 					{

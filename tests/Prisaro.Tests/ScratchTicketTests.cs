@@ -22,52 +22,6 @@ namespace Prisaro.Tests
 	{
 		private const BindingFlags FIELDS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
-		// A part as the scene holds it: each of its unset scene references a part of its own (mediators aside).
-		private static T Put<T>(GameObject view, Action<T> setup) where T : Component, new()
-		{
-			view.SetActive(false);
-			T part = view.AddComponent<T>();
-			Fill(part);
-			if (setup != null)
-			{
-				setup(part);
-			}
-			view.SetActive(true);
-			return part;
-		}
-
-		private static void Fill(Component part)
-		{
-			for (System.Type type = part.GetType(); type != typeof(MonoBehaviour) && type != typeof(Component); type = type.BaseType)
-			{
-				foreach (FieldInfo field in type.GetFields(FIELDS | BindingFlags.DeclaredOnly))
-				{
-					System.Type fieldType = field.FieldType;
-					if (field.GetValue(part) != null || !(field.IsPublic || field.IsDefined(typeof(SerializeField), false)))
-					{
-						continue;
-					}
-					if (fieldType == typeof(GameObject))
-					{
-						field.SetValue(part, new GameObject(field.Name));
-					}
-					else if (typeof(Component).IsAssignableFrom(fieldType) && !fieldType.IsAbstract && fieldType != typeof(Transform) && !typeof(Ownion.Mediator.AbstractMediator).IsAssignableFrom(fieldType) && fieldType != typeof(Animator))
-					{
-						GameObject made = new GameObject(field.Name);
-						made.SetActive(false);
-						Component madePart = made.AddComponent(fieldType);
-						Fill(madePart);
-						made.SetActive(true);
-						field.SetValue(part, madePart);
-					}
-					else if ((typeof(ScriptableObject).IsAssignableFrom(fieldType) || fieldType.IsSerializable) && fieldType.IsClass && fieldType.GetConstructor(System.Type.EmptyTypes) != null)
-					{
-						field.SetValue(part, Activator.CreateInstance(fieldType));
-					}
-				}
-			}
-		}
-
 		private static T Field<T>(object target, string name)
 		{
 			return (T)target.GetType().GetField(name, FIELDS).GetValue(target);
@@ -106,7 +60,7 @@ namespace Prisaro.Tests
 
 		private static ScratchTicketTilesMediator Tiles()
 		{
-			return Put<ScratchTicketTilesMediator>(new GameObject("Ticket tiles"), delegate(ScratchTicketTilesMediator tiles)
+			return RewardTests.Put<ScratchTicketTilesMediator>(new GameObject("Ticket tiles"), delegate(ScratchTicketTilesMediator tiles)
 			{
 				HorizontalLayoutGroup layout = new GameObject("Ticket images").AddComponent<HorizontalLayoutGroup>();
 				((RectTransform)layout.transform).sizeDelta = new Vector2(300f, 100f);
@@ -131,7 +85,7 @@ namespace Prisaro.Tests
 		// The ticket's view as its scene holds it, each price on its button.
 		private static ScratchTicketMediator Ticket()
 		{
-			return Put<ScratchTicketMediator>(new GameObject("Scratch ticket"), delegate(ScratchTicketMediator mediator)
+			return RewardTests.Put<ScratchTicketMediator>(new GameObject("Scratch ticket"), delegate(ScratchTicketMediator mediator)
 			{
 				mediator.GetType().GetField("_scratchTicketTilesMediator", FIELDS).SetValue(mediator, Tiles());
 				foreach (string button in new[] { "_purchaseGoldenTicketButton", "_purchaseSilverTicketButton" })
@@ -140,7 +94,7 @@ namespace Prisaro.Tests
 				}
 				for (int i = 0; i < ScratchTicketModel.REWARD_SYMBOLS_COMBINATIONS.Count; i++)
 				{
-					Put<ScratchTicketRewardView>(new GameObject("Reward " + i), delegate(ScratchTicketRewardView reward) { Field<List<Sprite>>(reward, "_symbolSprites").AddRange(new Sprite[4]); }).transform.SetParent(Field<GameObject>(mediator, "_rewardRootGameObject").transform);
+					RewardTests.Put<ScratchTicketRewardView>(new GameObject("Reward " + i), delegate(ScratchTicketRewardView reward) { Field<List<Sprite>>(reward, "_symbolSprites").AddRange(new Sprite[4]); }).transform.SetParent(Field<GameObject>(mediator, "_rewardRootGameObject").transform);
 				}
 			});
 		}
@@ -165,8 +119,8 @@ namespace Prisaro.Tests
 				player.hardCurrency = 100;
 				MainContext context = host.EnterMap();
 				player.scratchTicketTimers[1] = GameServer.Game.now - 3598;
-				StandardPopup confirmation = Put<StandardPopup>(new GameObject("Buying confirmation"), delegate(StandardPopup popup) { popup.nameId = PopUpNames.BUYING_CONFIRMATION; });
-				ScratchTicketInformativePopup congratulation = Put<ScratchTicketInformativePopup>(new GameObject("Congratulation"), delegate(ScratchTicketInformativePopup popup)
+				StandardPopup confirmation = RewardTests.Put<StandardPopup>(new GameObject("Buying confirmation"), delegate(StandardPopup popup) { popup.nameId = PopUpNames.BUYING_CONFIRMATION; });
+				ScratchTicketInformativePopup congratulation = RewardTests.Put<ScratchTicketInformativePopup>(new GameObject("Congratulation"), delegate(ScratchTicketInformativePopup popup)
 				{
 					popup.nameId = PopUpNames.SCRATCH_TICKET_INFORMATIVE;
 					Child(popup, "CurrencyText");
@@ -221,8 +175,8 @@ namespace Prisaro.Tests
 			{
 				GameServer.Player player = TicketPlayer(host, 400);
 				MainContext context = host.EnterMap();
-				StandardPopup confirmation = Put<StandardPopup>(new GameObject("Buying confirmation"), delegate(StandardPopup popup) { popup.nameId = PopUpNames.BUYING_CONFIRMATION; });
-				GetCurrencyPopup getCurrency = Put<GetCurrencyPopup>(new GameObject("Get currency"), delegate(GetCurrencyPopup popup) { popup.nameId = PopUpNames.GET_CURRENCY; });
+				StandardPopup confirmation = RewardTests.Put<StandardPopup>(new GameObject("Buying confirmation"), delegate(StandardPopup popup) { popup.nameId = PopUpNames.BUYING_CONFIRMATION; });
+				GetCurrencyPopup getCurrency = RewardTests.Put<GetCurrencyPopup>(new GameObject("Get currency"), delegate(GetCurrencyPopup popup) { popup.nameId = PopUpNames.GET_CURRENCY; });
 				ScratchTicketMediator ticket = Ticket();
 				Button buySilver = Field<Button>(ticket, "_purchaseSilverTicketButton");
 				Assert.True(host.RunUntil(() => buySilver.transform.GetChild(0).GetComponent<Text>().text == "400"));
