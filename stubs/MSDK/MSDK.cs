@@ -63,7 +63,7 @@ public static class MSDK
 		return RegionInfo.CurrentRegion.TwoLetterISORegionName;
 	}
 
-	public static string DeviceId()
+	private static string DeviceId()
 	{
 		if (_deviceId == null)
 		{

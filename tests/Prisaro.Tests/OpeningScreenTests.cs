@@ -43,7 +43,7 @@ namespace Prisaro.Tests
 				Assert.True(host.RunUntil(() => scenes.Contains(MapModel.MAP_NAMES[Assets.Source.Type.Enum.MapEnum.TUTORIAL])));
 
 				GameServer.Player player = Assert.Single(host.server.game.players);
-				Assert.Equal(MSDK.DeviceId(), player.federatedId);
+				Assert.Equal(GameHost.DeviceId(), player.federatedId);
 				Assert.Equal(player.id, user.playerId);
 				Assert.True(user.firstConnection);
 			}
@@ -100,7 +100,7 @@ namespace Prisaro.Tests
 					context = host.mainContext;
 					Assert.NotSame(reloaded.GetModel<CurrencyModel>(), context.GetModel<CurrencyModel>());
 					GameServer.Player player = Assert.Single(host.server.game.players);
-					Assert.Equal(MSDK.DeviceId(), context.GetModel<UserModel>().federatedId);
+					Assert.Equal(GameHost.DeviceId(), context.GetModel<UserModel>().federatedId);
 					Assert.Equal(player.id, context.GetModel<UserModel>().playerId);
 				}
 			}
