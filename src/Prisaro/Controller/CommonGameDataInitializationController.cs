@@ -28,14 +28,12 @@ namespace Prisaro.Controller
 		public static readonly object loading = new object();
 
 		private NetworkService _networkService;
-		private UserModel _userModel;
 		private Dictionary<string, string> _parameters = new Dictionary<string, string>();
 
 		public override void CreationComplete()
 		{
 			base.CreationComplete();
 			_networkService = GetService<NetworkService>();
-			_userModel = GetModel<UserModel>();
 		}
 
 		public override void Execute()

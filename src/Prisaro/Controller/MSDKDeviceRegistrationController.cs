@@ -6,7 +6,7 @@ namespace Prisaro.Controller
 {
 	public class MSDKDeviceRegistrationController : AbstractController
 	{
-		private UserModel _userModel;
+		protected UserModel _userModel;
 
 		public override void CreationComplete()
 		{
