@@ -305,7 +305,7 @@ namespace GameServer
 		{
 			Player player = PlayerOf(call, 0);
 			Pay(player, _data.teleportSoftCurrencyCost, 0);
-			return new JObject(new JProperty("soft_currency", player.softCurrency), new JProperty("hard_currency", player.hardCurrency));
+			return Currencies(player);
 		}
 
 		private JObject PlayerMetricsUpdate(Call call)
