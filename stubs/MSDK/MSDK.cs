@@ -79,6 +79,11 @@ public static class MSDK
 		callback(new msdk_Result(msdk_Status.MSDK_SUCCESS), guest);
 	}
 
+	public static void Registration_Unregister()
+	{
+		_deviceId = null;
+	}
+
 	public delegate void msdk_NotificationCallback(string notification, int index);
 
 	public static void Notification_RegisterCallback(msdk_NotificationCallback callback)

@@ -79,7 +79,7 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void ResettingTheAccountForgetsThePlayerAndTheReloadedMapSignsInWithTheDevicesIdAgain()
+		public void ResettingTheAccountForgetsThePlayerAndTheReloadedMapSignsInAsANewGuest()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -87,6 +87,7 @@ namespace Prisaro.Tests
 				for (int reset = 1; reset <= 2; reset++)
 				{
 					UserModel user = context.GetModel<UserModel>();
+					string federatedId = user.federatedId;
 					bool forgotten = false;
 					user.accountReset.Bind(delegate(bool value) { forgotten = value; });
 
@@ -99,9 +100,12 @@ namespace Prisaro.Tests
 					Assert.True(host.RunUntil(() => host.mainContext != reloaded && host.mainContext.GetModel<UserModel>().playerId > 0));
 					context = host.mainContext;
 					Assert.NotSame(reloaded.GetModel<CurrencyModel>(), context.GetModel<CurrencyModel>());
-					GameServer.Player player = Assert.Single(host.server.game.players);
+					GameServer.Player player = host.server.game.players[reset];
+					Assert.Equal(reset + 1, host.server.game.players.Count);
+					Assert.NotEqual(federatedId, player.federatedId);
 					Assert.Equal(GameHost.DeviceId(), context.GetModel<UserModel>().federatedId);
 					Assert.Equal(player.id, context.GetModel<UserModel>().playerId);
+					Assert.True(context.GetModel<UserModel>().firstConnection);
 				}
 			}
 		}

@@ -23,8 +23,14 @@ namespace Prisaro.Controller
 			if (result.status == MSDK.msdk_Status.MSDK_SUCCESS)
 			{
 				_userModel.tempDeviceFederatedId = userInfo.userId;
+				_userModel.accountReset.Bind(AccountResetHandler);
 				Dispatcher.Dispatch(new UserEvent(UserEvent.CONNECT, UserEvent.ID_FROM_FEDERATED_ID, userInfo.userId));
 			}
+		}
+
+		private void AccountResetHandler(bool reset)
+		{
+			MSDK.Registration_Unregister();
 		}
 	}
 }
