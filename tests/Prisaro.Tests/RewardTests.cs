@@ -292,7 +292,7 @@ namespace Prisaro.Tests
 				for (int i = 1; i <= 3; i++)
 				{
 					shop.OnClickShowVideo();
-					Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == gain));
+					Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == gain && player.videoRewardedShown == i));
 					Assert.Equal("You won 2 gems!", gain.GetComponentInChildren<Text>().text);
 					Assert.False(shopButton.interactable);
 					EngineLoop.Press(gain.validationButton.gameObject);
