@@ -35,10 +35,7 @@ namespace Prisaro.Controller
 			foreach (JSON data in json.ToArray<JSON>(STAMP_QUESTS))
 			{
 				PersonalityStampQuest quest = QuestParser.ParsePersonalityStamp(data);
-				for (int i = 0; i < quest.textKeys.Count; i++)
-				{
-					quest.texts[quest.textIndex[i]] = _langModel.GetText(_langModel.LoadFileFromName(quest.textFiles[i]), quest.textKeys[i]);
-				}
+				InitializeStoryQuestController.Translate(quest, _langModel);
 				GetDuplicate<QuestModel>((int)questEvent.map).stampQuests.Add(quest);
 			}
 			_loadAssetService.DoneWith(STAMP_QUESTS_JSON);

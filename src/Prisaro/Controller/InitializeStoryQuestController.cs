@@ -60,10 +60,7 @@ namespace Prisaro.Controller
 				{
 					quest.itemRewards.Add(itemId >= 0 ? _inventoryModel.GetItemById((uint)itemId) : null);
 				}
-				for (int i = 0; i < quest.textKeys.Count; i++)
-				{
-					quest.texts[quest.textIndex[i]] = _langModel.GetText(_langModel.LoadFileFromName(quest.textFiles[i]), quest.textKeys[i]);
-				}
+				Translate(quest, _langModel);
 			}
 			StoryQuest ended = GetDuplicate<QuestModel>((int)questEvent.map).mainQuestActive;
 			GetDuplicate<QuestModel>((int)questEvent.map).mainQuestActive = quest;
@@ -80,6 +77,14 @@ namespace Prisaro.Controller
 					Dispatcher.Dispatch(new MVCEvent<JSON>(TimedPackEvent.TIMED_PACK_INITIALIZATION, null));
 					Dispatcher.Dispatch(new TimedPackEvent(TimedPackEvent.CHECK_QUEST_PACK, quest.mainQuestId));
 				}
+			}
+		}
+
+		public static void Translate(AbstractQuest quest, LangModel langModel)
+		{
+			for (int i = 0; i < quest.textKeys.Count; i++)
+			{
+				quest.texts[quest.textIndex[i]] = langModel.GetText(langModel.LoadFileFromName(quest.textFiles[i]), quest.textKeys[i]);
 			}
 		}
 	}
