@@ -106,12 +106,12 @@ namespace Prisaro.Tests
 			InputEngine.instance.Release(new Vector2(10f, 100f + deltaY));
 		}
 
-		private static void SetField(object target, string name, object value)
+		internal static void SetField(object target, string name, object value)
 		{
 			target.GetType().GetField(name, FIELDS).SetValue(target, value);
 		}
 
-		private static T Field<T>(object target, string name)
+		internal static T Field<T>(object target, string name)
 		{
 			return (T)target.GetType().GetField(name, FIELDS).GetValue(target);
 		}
