@@ -329,7 +329,7 @@ namespace Prisaro.Tests
 		private static AccessManagerMediator Gates(MainContext context)
 		{
 			Animator transition = new GameObject("Transition").AddComponent<Animator>();
-			transition.NameState("Play", "Base Layer.TransitionIn");
+			RewardTests.Field<Dictionary<string, string[]>>(transition, "_states")["Play"] = new[] { "Base Layer.TransitionIn" };
 			context.GetModel<UIModel>().animatedUICollection[AnimatedUIEnum.TRANSITION_SCREEN] = transition;
 			AccessManagerMediator gates = View<AccessManagerMediator>("Access manager");
 			GameHost.SetSerialized(gates, "_activityTranslations", new ActivityTranslations());

@@ -252,7 +252,7 @@ namespace Prisaro.Tests
 				MainContext context = host.EnterMap();
 				LeaderboardFilterDropdownMediator filter = Put<LeaderboardFilterDropdownMediator>(new GameObject("Leaderboard filter"), delegate(LeaderboardFilterDropdownMediator mediator) { Field<OwnionLang.Type.TranslationTuple>(mediator, "_worldLeaderboardTranslation").key = "World"; });
 				EngineLoop.Frame();
-				Assert.Equal("WORLD", filter.GetComponent<Dropdown>().options[0].text);
+				Assert.Equal(new[] { "WORLD" }, Field<List<string>>(filter.GetComponent<Dropdown>(), "_options"));
 			}
 		}
 

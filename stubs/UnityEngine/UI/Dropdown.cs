@@ -6,22 +6,7 @@ namespace UnityEngine.UI
 {
 	public class Dropdown : Selectable
 	{
-		public class OptionData
-		{
-			public string text;
-
-			public OptionData(string text)
-			{
-				this.text = text;
-			}
-		}
-
-		private List<OptionData> _options = new List<OptionData>();
-
-		public List<OptionData> options
-		{
-			get { return _options; }
-		}
+		private readonly List<string> _options = new List<string>();
 
 		public int value
 		{
@@ -35,10 +20,7 @@ namespace UnityEngine.UI
 
 		public void AddOptions(List<string> options)
 		{
-			for (int i = 0; i < options.Count; i++)
-			{
-				_options.Add(new OptionData(options[i]));
-			}
+			_options.AddRange(options);
 		}
 	}
 }

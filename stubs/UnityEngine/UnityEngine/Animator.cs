@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (not Unity's code): an animation state machine; nothing is animated here.
 // The states of its controller are not written: a trigger takes the animator into the state named after it,
 // "Base Layer.<trigger>State" (Show: Base Layer.ShowState, Hide: Base Layer.HideState), or through the states that
-// its controller would name for it (NameState), and with no animation to play each state ends at once: at the
+// its controller asset would name for it (_states), and with no animation to play each state ends at once: at the
 // animators' update of the frame (after Update), while the animator is enabled and its game object active, its
 // behaviours are told that the state is entered, then left, so that what waits for the end of an animation goes
 // on. The controller holds one behaviour of each type the game asks for (GetBehaviour).
@@ -91,11 +91,6 @@ namespace UnityEngine
 		}
 
 		private readonly Dictionary<string, string[]> _states = new Dictionary<string, string[]>();
-
-		public void NameState(string trigger, params string[] states)
-		{
-			_states[trigger] = states;
-		}
 
 		private string[] StatesOf(string trigger, string byDefault)
 		{
