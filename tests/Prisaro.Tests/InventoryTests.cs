@@ -41,19 +41,6 @@ namespace Prisaro.Tests
 			return player;
 		}
 
-		private static void Set(object target, string field, object value)
-		{
-			for (System.Type type = target.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (info != null)
-				{
-					info.SetValue(target, value);
-					return;
-				}
-			}
-		}
-
 		private static T Part<T>(GameObject parent, string name) where T : Component, new()
 		{
 			GameObject go = new GameObject(name);
@@ -83,7 +70,7 @@ namespace Prisaro.Tests
 			Camera camera = new GameObject("PaddockCamera").AddComponent<Camera>();
 			context.GetModel<CameraModel>().RegisterCamera(UniqueCameraId.PADDOCK, camera);
 			InventoryUIMediator inventory = Mediator<InventoryUIMediator>(null);
-			Set(inventory, "_previewContainerGO", new GameObject("Preview"));
+			GameHost.SetSerialized(inventory, "_previewContainerGO", new GameObject("Preview"));
 			ItemTabHandlerMediator tabs = Mediator<ItemTabHandlerMediator>(inventory.gameObject, typeof(ToggleGroup));
 			foreach (InventoryUIMainState state in new[] { InventoryUIMainState.RIDER_ITEM_TAB, InventoryUIMainState.HORSE_ITEM_TAB, InventoryUIMainState.CONSUMABLE_TAB })
 			{
@@ -94,7 +81,7 @@ namespace Prisaro.Tests
 			}
 			GameObject prefab = Prefab(typeof(InventoryItemUI));
 			prefab.AddComponent<EquipItemMediator>();
-			Panel(Mediator<InventoryItemPanelMediator>(inventory.gameObject), prefab);
+			Panel(Mediator<InventoryItemPanelMediator>(inventory.gameObject), prefab, 6);
 			inventory.transform.SetParent(root.transform);
 			inventory.gameObject.SetActive(true);
 			EngineLoop.Frame();
@@ -102,18 +89,18 @@ namespace Prisaro.Tests
 		}
 
 		// An item panel's serialized parts as the scene holds them: its item prefab, its page prefab and roots.
-		private static void Panel(AbstractItemPanelMediator panel, GameObject prefab)
+		internal static void Panel(AbstractItemPanelMediator panel, GameObject prefab, int itemMaxCount)
 		{
 			GameObject page = new GameObject("Page");
 			page.AddComponent<Toggle>();
 			page.SetActive(false);
-			Set(panel, "_itemMaxCount", 6);
-			Set(panel, "_itemPrefabGO", prefab);
-			Set(panel, "_pagePrefabGO", page);
-			Set(panel, "_itemRootGO", new GameObject("Items"));
+			GameHost.SetSerialized(panel, "_itemMaxCount", itemMaxCount);
+			GameHost.SetSerialized(panel, "_itemPrefabGO", prefab);
+			GameHost.SetSerialized(panel, "_pagePrefabGO", page);
+			GameHost.SetSerialized(panel, "_itemRootGO", new GameObject("Items"));
 			GameObject pages = new GameObject("Pages");
 			pages.AddComponent<ToggleGroup>();
-			Set(panel, "_pageRootGO", pages);
+			GameHost.SetSerialized(panel, "_pageRootGO", pages);
 		}
 
 		// A view's prefab: the view, and below it a game object for each of its public parts, filled the same way.
@@ -156,7 +143,7 @@ namespace Prisaro.Tests
 
 		private static List<ItemUIBase> ItemUIs(AbstractItemPanelMediator panel)
 		{
-			return (List<ItemUIBase>)typeof(AbstractItemPanelMediator).GetField("_itemUIs", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+			return GameHost.Field<List<ItemUIBase>>(panel, "_itemUIs");
 		}
 
 		private static string[] Visible(InventoryItemPanelMediator panel)
@@ -377,7 +364,7 @@ namespace Prisaro.Tests
 				wishList._imagebackground = Part<Image>(wishList.gameObject, "Background");
 				wishList.gameObject.SetActive(true);
 				StoreItemPanelMediator panel = Mediator<StoreItemPanelMediator>(null);
-				Panel(panel, Prefab(typeof(StoreItemUI)));
+				Panel(panel, Prefab(typeof(StoreItemUI)), 6);
 				panel.gameObject.SetActive(true);
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STORE));
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
@@ -414,7 +401,7 @@ namespace Prisaro.Tests
 				player.horses[0].items.AddRange(new uint[] { 5201, 5202 });
 				CustomizationContext context = EnterFirstCustomization(host);
 				HorseCustomizationMediator horse = Mediator<HorseCustomizationMediator>(null);
-				Set(horse, "_enableCompositing", true);
+				GameHost.SetSerialized(horse, "_enableCompositing", true);
 				Renderer body = Part<Renderer>(horse.gameObject, "Body");
 				horse.gameObject.SetActive(true);
 
@@ -451,7 +438,7 @@ namespace Prisaro.Tests
 				Assert.Equal(new uint[] { 4001 }, inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).ToArray());
 
 				StoreItemPanelMediator storePanel = Mediator<StoreItemPanelMediator>(null);
-				Panel(storePanel, Prefab(typeof(StoreItemUI)));
+				Panel(storePanel, Prefab(typeof(StoreItemUI)), 6);
 				storePanel.gameObject.SetActive(true);
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STORE));
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using Assets.Source.View.Layout;
 using Newtonsoft.Json.Linq;
 using Ownion.Event;
@@ -431,7 +430,7 @@ namespace Prisaro.Tests
 		private static T CellPart<T>(GameObject container, int index, string field)
 		{
 			CompetitionObstacleUICellView cell = container.transform.GetChild(index).GetComponent<CompetitionObstacleUICellView>();
-			return (T)cell.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(cell);
+			return GameHost.Field<T>(cell, field);
 		}
 	}
 }

@@ -162,7 +162,7 @@ namespace Prisaro.Tests
 				TimedPackPopup pack = StoreTests.Popup<TimedPackPopup>(PopUpNames.TIMED_PACK);
 				for (int i = 0; i < 3; i++)
 				{
-					StoreTests.Part(typeof(TimedPackItemUI)).transform.SetParent((Transform)StoreTests.Get(pack, "_timedPackItemUIRoot"));
+					StoreTests.Part(typeof(TimedPackItemUI)).transform.SetParent(GameHost.Field<Transform>(pack, "_timedPackItemUIRoot"));
 				}
 				StoreTests.Popup<InAppPurchasePopup>(PopUpNames.IN_APP_PURCHASE_INFORMATIVE);
 				Assert.True(tutorial.mandatoryQuest);
@@ -329,7 +329,7 @@ namespace Prisaro.Tests
 		private static AccessManagerMediator Gates(MainContext context)
 		{
 			Animator transition = new GameObject("Transition").AddComponent<Animator>();
-			RewardTests.Field<Dictionary<string, string[]>>(transition, "_states")["Play"] = new[] { "Base Layer.TransitionIn" };
+			GameHost.Field<Dictionary<string, string[]>>(transition, "_states")["Play"] = new[] { "Base Layer.TransitionIn" };
 			context.GetModel<UIModel>().animatedUICollection[AnimatedUIEnum.TRANSITION_SCREEN] = transition;
 			AccessManagerMediator gates = View<AccessManagerMediator>("Access manager");
 			GameHost.SetSerialized(gates, "_activityTranslations", new ActivityTranslations());

@@ -25,7 +25,7 @@ namespace Prisaro.Tests
 	[Collection("Engine")]
 	public class RewardTests
 	{
-		private const BindingFlags FIELDS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+		private const BindingFlags FIELDS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
 		// A view as the scene holds it: the mediator on an object, each of its unset scene references an object of its own.
 		internal static T Put<T>(GameObject view) where T : Component, new()
@@ -50,7 +50,7 @@ namespace Prisaro.Tests
 		{
 			for (System.Type type = part.GetType(); type != typeof(MonoBehaviour) && type != typeof(Component); type = type.BaseType)
 			{
-				foreach (FieldInfo field in type.GetFields(FIELDS | BindingFlags.DeclaredOnly))
+				foreach (FieldInfo field in type.GetFields(FIELDS))
 				{
 					System.Type fieldType = field.FieldType;
 					if (field.GetValue(part) != null || field.IsInitOnly || !(field.IsPublic || field.IsDefined(typeof(SerializeField), false)))
@@ -93,7 +93,7 @@ namespace Prisaro.Tests
 
 		private static PaginationBulletLayout Pagination(object mediator)
 		{
-			PaginationBulletLayout pagination = Field<PaginationBulletLayout>(mediator, "_paginationBulletLayout");
+			PaginationBulletLayout pagination = GameHost.Field<PaginationBulletLayout>(mediator, "_paginationBulletLayout");
 			pagination.bulletPrefab = new GameObject("Bullet");
 			pagination.bulletPrefab.AddComponent<Image>();
 			return pagination;
@@ -104,16 +104,6 @@ namespace Prisaro.Tests
 			InputEngine.instance.Press(new Vector2(10f, 100f));
 			InputEngine.instance.Move(new Vector2(10f, 100f + deltaY));
 			InputEngine.instance.Release(new Vector2(10f, 100f + deltaY));
-		}
-
-		internal static void SetField(object target, string name, object value)
-		{
-			target.GetType().GetField(name, FIELDS).SetValue(target, value);
-		}
-
-		internal static T Field<T>(object target, string name)
-		{
-			return (T)target.GetType().GetField(name, FIELDS).GetValue(target);
 		}
 
 		internal static void ChangeState(MainContext context, ApplicationState state)
@@ -194,7 +184,7 @@ namespace Prisaro.Tests
 				Assert.True(rows[0].claimButton.interactable);
 				Assert.Equal("3/10", rows[1].progressText.text);
 				Assert.False(rows[1].claimButton.interactable);
-				PaginationBulletLayout pagination = Field<PaginationBulletLayout>(achievements, "_paginationBulletLayout");
+				PaginationBulletLayout pagination = GameHost.Field<PaginationBulletLayout>(achievements, "_paginationBulletLayout");
 				Assert.Equal(2, pagination.transform.GetComponentsInChildren<Image>().Length);
 
 				EngineLoop.Press(rows[0].claimButton.gameObject);
@@ -232,13 +222,13 @@ namespace Prisaro.Tests
 
 				Assert.Same(popup, UIManager.PopupManager.instance.GetCurrentView());
 				Assert.True(popup.root.activeSelf);
-				Assert.Equal("6", Field<Text>(panel, "_totalTrophyText").text);
+				Assert.Equal("6", GameHost.Field<Text>(panel, "_totalTrophyText").text);
 				Assert.Equal("2", rows[0].scoreText.text);
 				Assert.Equal("4", rows[1].scoreText.text);
 				Assert.Equal("0", rows[2].scoreText.text);
 				Assert.False(rows[3].container.activeSelf);
 				EngineLoop.Press(rows[1].toolTipButton.gameObject);
-				ToolTipView toolTip = Field<ToolTipView>(panel, "_trophyToolTipView");
+				ToolTipView toolTip = GameHost.Field<ToolTipView>(panel, "_trophyToolTipView");
 				Assert.True(toolTip.gameObject.activeSelf);
 				Assert.Same(rows[1].toolTipAnchor, toolTip.anchorGo);
 			}
@@ -250,9 +240,9 @@ namespace Prisaro.Tests
 			using (GameHost host = new GameHost())
 			{
 				MainContext context = host.EnterMap();
-				LeaderboardFilterDropdownMediator filter = Put<LeaderboardFilterDropdownMediator>(new GameObject("Leaderboard filter"), delegate(LeaderboardFilterDropdownMediator mediator) { Field<OwnionLang.Type.TranslationTuple>(mediator, "_worldLeaderboardTranslation").key = "World"; });
+				LeaderboardFilterDropdownMediator filter = Put<LeaderboardFilterDropdownMediator>(new GameObject("Leaderboard filter"), delegate(LeaderboardFilterDropdownMediator mediator) { GameHost.Field<OwnionLang.Type.TranslationTuple>(mediator, "_worldLeaderboardTranslation").key = "World"; });
 				EngineLoop.Frame();
-				Assert.Equal(new[] { "WORLD" }, Field<List<string>>(filter.GetComponent<Dropdown>(), "_options"));
+				Assert.Equal(new[] { "WORLD" }, GameHost.Field<List<string>>(filter.GetComponent<Dropdown>(), "_options"));
 			}
 		}
 
@@ -276,17 +266,17 @@ namespace Prisaro.Tests
 				DailyVideoRewardedButtonMediator daily = Put<DailyVideoRewardedButtonMediator>(new GameObject("Daily video"));
 				ShopVideoRewardedButtonMediator shop = Put<ShopVideoRewardedButtonMediator>(new GameObject("Shop video"), delegate(ShopVideoRewardedButtonMediator mediator)
 				{
-					OwnionLang.Type.TranslationTuple gems = Field<OwnionLang.Type.TranslationTuple>(mediator, "_gemmsGainTranlsation");
+					OwnionLang.Type.TranslationTuple gems = GameHost.Field<OwnionLang.Type.TranslationTuple>(mediator, "_gemmsGainTranlsation");
 					gems.file = "UI/VideoReward";
 					gems.key = "SHOP_VIDEO_REWARD_GEMS_GAIN";
 				});
-				Button shopButton = Field<Button>(shop, "_button");
+				Button shopButton = GameHost.Field<Button>(shop, "_button");
 				EngineLoop.Frame();
 
 				daily.OnClickShowVideo();
 				Assert.True(host.RunUntil(() => player.hardCurrency == 17));
 				Assert.Equal(17, currency.hardCurrency);
-				Assert.False(Field<Button>(daily, "_button").interactable);
+				Assert.False(GameHost.Field<Button>(daily, "_button").interactable);
 				Assert.Same(gain, UIManager.PopupManager.instance.GetCurrentView());
 				EngineLoop.Press(gain.validationButton.gameObject);
 				for (int i = 1; i <= 3; i++)
@@ -311,7 +301,7 @@ namespace Prisaro.Tests
 				offerwall.OnClickShowVideo();
 				Assert.Same(offerwallClosed, UIManager.PopupManager.instance.GetCurrentView());
 				EngineLoop.Press(offerwallClosed.validationButton.gameObject);
-				Assert.True(Field<Button>(offerwall, "_button").interactable);
+				Assert.True(GameHost.Field<Button>(offerwall, "_button").interactable);
 			}
 		}
 
@@ -347,7 +337,7 @@ namespace Prisaro.Tests
 			panel = Put<CrossRewardMediator>(new GameObject("Cross rewards"), delegate(CrossRewardMediator mediator)
 			{
 				Pagination(mediator);
-				Field<OwnionLang.Type.TranslationTuple>(mediator, "_activationCodeTranslation").key = "Code {:activationCode}";
+				GameHost.Field<OwnionLang.Type.TranslationTuple>(mediator, "_activationCodeTranslation").key = "Code {:activationCode}";
 			});
 			List<CrossRewardElementView> rows = Rows<CrossRewardElementView>(panel, 5);
 			EngineLoop.Frame();
@@ -373,7 +363,7 @@ namespace Prisaro.Tests
 				Assert.Equal("Code A1", rows[0].activationCodeText.text);
 				Assert.False(rows[1].container.activeSelf);
 				EngineLoop.Press(rows[0].toolTipButton.gameObject);
-				Assert.Same(rows[0].toolTipAnchor, Field<ToolTipView>(panel, "_toolTipView").anchorGo);
+				Assert.Same(rows[0].toolTipAnchor, GameHost.Field<ToolTipView>(panel, "_toolTipView").anchorGo);
 
 				Put<ResetMediator>(new GameObject("Reload")).ReloadScene();
 				Assert.True(host.RunUntil(() => host.mainContext != first && host.mainContext.GetService<Prisaro.Service.NetworkService>().paused));
@@ -434,19 +424,19 @@ namespace Prisaro.Tests
 				EngineLoop.Frame();
 				ChangeState(context, ApplicationState.MAP);
 
-				Assert.Equal("2", Field<Text>(info, "_collectCountCurrentText").text);
-				Assert.Equal("/5", Field<Text>(info, "_collectCountTotalText").text);
-				Assert.Equal("x250", Field<Text>(info, "_rewardText").text);
+				Assert.Equal("2", GameHost.Field<Text>(info, "_collectCountCurrentText").text);
+				Assert.Equal("/5", GameHost.Field<Text>(info, "_collectCountTotalText").text);
+				Assert.Equal("x250", GameHost.Field<Text>(info, "_rewardText").text);
 				int left = now - now % 86400 + 86400 - Timestamp.now;
-				Assert.Equal(UIManager.StringFormatter.GetHMFormatedTime(left), Field<Text>(info, "_timeLeftText").text);
-				Assert.True(Field<GameObject>(info, "_timeLeftLabel").activeSelf);
+				Assert.Equal(UIManager.StringFormatter.GetHMFormatedTime(left), GameHost.Field<Text>(info, "_timeLeftText").text);
+				Assert.True(GameHost.Field<GameObject>(info, "_timeLeftLabel").activeSelf);
 
 				GameObject prefab = new GameObject("Hidden collectibles of a map");
 				Put<HiddenCollectibleInfoWorldMapView>(prefab);
 				HiddenCollectibleInfoWorldMapMediator worldMap = Put<HiddenCollectibleInfoWorldMapMediator>(new GameObject("Coast on the world map"), delegate(HiddenCollectibleInfoWorldMapMediator mediator)
 				{
-					SetField(mediator, "_mapEnum", MapEnum.COAST);
-					SetField(mediator, "_hiddenCollectibleInfoWorldMapPrefab", prefab);
+					GameHost.SetSerialized(mediator, "_mapEnum", MapEnum.COAST);
+					GameHost.SetSerialized(mediator, "_hiddenCollectibleInfoWorldMapPrefab", prefab);
 				});
 				EngineLoop.Frame();
 				ChangeState(context, ApplicationState.WORLD_MAP);
@@ -458,7 +448,7 @@ namespace Prisaro.Tests
 				// a day gone by since the reset that the model knows: what was collected before counts for nothing
 				context.GetModel<HiddenCollectibleModel>().hiddenCollectibleResetTimeStamp -= 86400 + 60;
 				ChangeState(context, ApplicationState.MAP);
-				Assert.Equal("0", Field<Text>(info, "_collectCountCurrentText").text);
+				Assert.Equal("0", GameHost.Field<Text>(info, "_collectCountCurrentText").text);
 			}
 		}
 	}

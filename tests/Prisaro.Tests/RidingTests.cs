@@ -303,11 +303,10 @@ namespace Prisaro.Tests
 				Assert.Equal(4, reins.LeftReinsControlPointGOs.Count);
 				InGame(context);
 				GPUReinsView view = reins.GetComponent<GPUReinsView>();
-				System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
-				Material material = ((List<Material>)typeof(GPUReinsView).GetField("_reinsMaterials", flags).GetValue(view))[0];
+				Material material = GameHost.Field<List<Material>>(view, "_reinsMaterials")[0];
 				Assert.Equal(new Vector2(1f, 8f), material.mainTextureScale);
 				Assert.Equal(new Vector2(0f, 0.5f), material.mainTextureOffset);
-				Assert.Equal(0.03f, (float)typeof(GPUReinsView).GetField("_width", flags).GetValue(view));
+				Assert.Equal(0.03f, GameHost.Field<float>(view, "_width"));
 
 				Transform head = GameObject.Find("Bip_Horse Head").transform;
 				Vector3 start = head.position;

@@ -88,7 +88,7 @@ namespace Prisaro.Tests
 				MainContext context = host.EnterMap();
 				UIModel ui = context.GetModel<UIModel>();
 				Animator transition = new GameObject("Transition").AddComponent<Animator>();
-				RewardTests.Field<Dictionary<string, string[]>>(transition, "_states")["Play"] = new[] { "Base Layer.TransitionIn", "Base Layer.TransitionOut" };
+				GameHost.Field<Dictionary<string, string[]>>(transition, "_states")["Play"] = new[] { "Base Layer.TransitionIn", "Base Layer.TransitionOut" };
 				ui.animatedUICollection[AnimatedUIEnum.TRANSITION_SCREEN] = transition;
 				Camera camera = new GameObject("Visibility").AddComponent<Camera>();
 				camera.transform.position = new Vector3(0f, 0f, -10f);

@@ -57,19 +57,19 @@ namespace Prisaro.Tests
 				HorizontalLayoutGroup layout = new GameObject("Ticket images").AddComponent<HorizontalLayoutGroup>();
 				((RectTransform)layout.transform).sizeDelta = new Vector2(300f, 100f);
 				((RectTransform)layout.transform).pivot = Vector2.zero;
-				RewardTests.SetField(tiles, "_ticketImagesLayout", layout);
-				RewardTests.SetField(tiles, "_scratchKernel", Texture(8, Color.white));
+				GameHost.SetSerialized(tiles, "_ticketImagesLayout", layout);
+				GameHost.SetSerialized(tiles, "_scratchKernel", Texture(8, Color.white));
 				Sprite symbol = new Sprite();
 				symbol.texture = Texture(256, Color.white);
 				foreach (string sprite in new[] { "_horseSaphirMaskSprite", "_horseGoldenMaskSprite", "_horseWoodMaskSprite", "_horseShoeSprite" })
 				{
-					RewardTests.SetField(tiles, sprite, symbol);
+					GameHost.SetSerialized(tiles, sprite, symbol);
 				}
 				for (int i = 0; i < 3; i++)
 				{
-					RewardTests.Field<List<Image>>(tiles, "_ticketImages").Add(new GameObject("Tile " + i).AddComponent<Image>());
-					RewardTests.Field<List<Material>>(tiles, "_ticketMaterials").Add(new Material());
-					RewardTests.Field<List<Texture2D>>(tiles, "_silverScratchableBackgroundTextures").Add(Texture(8, Color.white));
+					GameHost.Field<List<Image>>(tiles, "_ticketImages").Add(new GameObject("Tile " + i).AddComponent<Image>());
+					GameHost.Field<List<Material>>(tiles, "_ticketMaterials").Add(new Material());
+					GameHost.Field<List<Texture2D>>(tiles, "_silverScratchableBackgroundTextures").Add(Texture(8, Color.white));
 				}
 			});
 		}
@@ -79,14 +79,14 @@ namespace Prisaro.Tests
 		{
 			return RewardTests.Put<ScratchTicketMediator>(new GameObject("Scratch ticket"), delegate(ScratchTicketMediator mediator)
 			{
-				RewardTests.SetField(mediator, "_scratchTicketTilesMediator", Tiles());
+				GameHost.SetSerialized(mediator, "_scratchTicketTilesMediator", Tiles());
 				foreach (string button in new[] { "_purchaseGoldenTicketButton", "_purchaseSilverTicketButton" })
 				{
-					Child(RewardTests.Field<Button>(mediator, button), "Price");
+					Child(GameHost.Field<Button>(mediator, button), "Price");
 				}
 				for (int i = 0; i < ScratchTicketModel.REWARD_SYMBOLS_COMBINATIONS.Count; i++)
 				{
-					RewardTests.Put<ScratchTicketRewardView>(new GameObject("Reward " + i), delegate(ScratchTicketRewardView reward) { RewardTests.Field<List<Sprite>>(reward, "_symbolSprites").AddRange(new Sprite[4]); }).transform.SetParent(RewardTests.Field<GameObject>(mediator, "_rewardRootGameObject").transform);
+					RewardTests.Put<ScratchTicketRewardView>(new GameObject("Reward " + i), delegate(ScratchTicketRewardView reward) { GameHost.Field<List<Sprite>>(reward, "_symbolSprites").AddRange(new Sprite[4]); }).transform.SetParent(GameHost.Field<GameObject>(mediator, "_rewardRootGameObject").transform);
 				}
 			});
 		}
@@ -119,8 +119,8 @@ namespace Prisaro.Tests
 				});
 				ScratchTicketMediator ticket = Ticket();
 				ScratchTicketModel model = context.GetModel<ScratchTicketModel>();
-				ScratchTicketTimerView silver = RewardTests.Field<ScratchTicketTimerView>(ticket, "_silverTimerView");
-				Button buySilver = RewardTests.Field<Button>(ticket, "_purchaseSilverTicketButton");
+				ScratchTicketTimerView silver = GameHost.Field<ScratchTicketTimerView>(ticket, "_silverTimerView");
+				Button buySilver = GameHost.Field<Button>(ticket, "_purchaseSilverTicketButton");
 				Assert.True(host.RunUntil(() => model.silverTicketSoftCurrencyPrice == 100));
 				Assert.Equal("100", buySilver.transform.GetChild(0).GetComponent<Text>().text);
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.SCRATCH_TICKET_FIRST_STEP));
@@ -134,10 +134,10 @@ namespace Prisaro.Tests
 				EngineLoop.Press(buySilver.gameObject);
 				Assert.Same(confirmation, PopupManager.instance.GetCurrentView());
 				EngineLoop.Press(confirmation.validationButton.gameObject);
-				Assert.True(host.RunUntil(() => RewardTests.Field<GameObject>(ticket, "_secondStepRootGameObject").activeSelf));
-				Assert.Equal("50", RewardTests.Field<Text>(RewardTests.Field<GameObject>(ticket, "_rewardRootGameObject").transform.GetChild(0).GetComponent<ScratchTicketRewardView>(), "_currencyText").text);
-				ScratchTicketTilesMediator tiles = RewardTests.Field<ScratchTicketTilesMediator>(ticket, "_scratchTicketTilesMediator");
-				bool[] controls = RewardTests.Field<bool[]>(tiles, "_controlScratched");
+				Assert.True(host.RunUntil(() => GameHost.Field<GameObject>(ticket, "_secondStepRootGameObject").activeSelf));
+				Assert.Equal("50", GameHost.Field<Text>(GameHost.Field<GameObject>(ticket, "_rewardRootGameObject").transform.GetChild(0).GetComponent<ScratchTicketRewardView>(), "_currencyText").text);
+				ScratchTicketTilesMediator tiles = GameHost.Field<ScratchTicketTilesMediator>(ticket, "_scratchTicketTilesMediator");
+				bool[] controls = GameHost.Field<bool[]>(tiles, "_controlScratched");
 				Rub(0);
 				Assert.Equal(new[] { true, false, false }, controls);
 				Rub(1);
@@ -147,7 +147,7 @@ namespace Prisaro.Tests
 				Assert.Equal(250, player.softCurrency);
 				Assert.Equal(105, player.hardCurrency);
 				EngineLoop.Press(congratulation.validationButton.gameObject);
-				Assert.True(RewardTests.Field<GameObject>(ticket, "_firstStepRootGameObject").activeSelf);
+				Assert.True(GameHost.Field<GameObject>(ticket, "_firstStepRootGameObject").activeSelf);
 				Assert.True(silver.isRunning);
 				Assert.False(buySilver.gameObject.activeSelf);
 
@@ -170,7 +170,7 @@ namespace Prisaro.Tests
 				StandardPopup confirmation = RewardTests.Put<StandardPopup>(new GameObject("Buying confirmation"), delegate(StandardPopup popup) { popup.nameId = PopUpNames.BUYING_CONFIRMATION; });
 				GetCurrencyPopup getCurrency = RewardTests.Put<GetCurrencyPopup>(new GameObject("Get currency"), delegate(GetCurrencyPopup popup) { popup.nameId = PopUpNames.GET_CURRENCY; });
 				ScratchTicketMediator ticket = Ticket();
-				Button buySilver = RewardTests.Field<Button>(ticket, "_purchaseSilverTicketButton");
+				Button buySilver = GameHost.Field<Button>(ticket, "_purchaseSilverTicketButton");
 				Assert.True(host.RunUntil(() => buySilver.transform.GetChild(0).GetComponent<Text>().text == "400"));
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.SCRATCH_TICKET_FIRST_STEP));
 				Assert.True(buySilver.interactable);
@@ -181,10 +181,10 @@ namespace Prisaro.Tests
 				Assert.Same(getCurrency, PopupManager.instance.GetCurrentView());
 
 				Assert.True(host.RunUntil(() => buySilver.interactable && context.GetService<Prisaro.Service.NetworkService>().paused));
-				Assert.True(RewardTests.Field<ScratchTicketTimerView>(ticket, "_goldenTimerView").skipButton.interactable);
+				Assert.True(GameHost.Field<ScratchTicketTimerView>(ticket, "_goldenTimerView").skipButton.interactable);
 				Assert.Equal(300, player.softCurrency);
 				Assert.Equal(-1, context.GetModel<ScratchTicketModel>().timers[1]);
-				Assert.True(RewardTests.Field<GameObject>(ticket, "_firstStepRootGameObject").activeSelf);
+				Assert.True(GameHost.Field<GameObject>(ticket, "_firstStepRootGameObject").activeSelf);
 			}
 		}
 	}

@@ -32,10 +32,10 @@ namespace Prisaro.Tests
 				StoreUIMediator storeUI = Mediator<StoreUIMediator>();
 				GameObject content = Child(storeUI, new GameObject("Content"));
 				content.SetActive(false);
-				Set(storeUI, "_previewContainerGO", new GameObject("Preview"));
+				GameHost.SetSerialized(storeUI, "_previewContainerGO", new GameObject("Preview"));
 				storeUI.gameObject.SetActive(true);
 				StoreButtonSalesIconMediator salesIcon = Mediator<StoreButtonSalesIconMediator>(typeof(Button));
-				Set(salesIcon, "_salesIcon", new GameObject("SalesIcon"));
+				GameHost.SetSerialized(salesIcon, "_salesIcon", new GameObject("SalesIcon"));
 				salesIcon.gameObject.SetActive(true);
 				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
 				DropDownEntryIconSalesMediator hatSales = SalesEntry(InventoryUISubState.RIDER_HAT);
@@ -44,12 +44,12 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STORE));
 				EngineLoop.Frame();
 
-				Assert.True(((GameObject)Get(hatSales, "_icon")).activeSelf);
-				Assert.False(((GameObject)Get(saddleSales, "_icon")).activeSelf);
+				Assert.True(GameHost.Field<GameObject>(hatSales, "_icon").activeSelf);
+				Assert.False(GameHost.Field<GameObject>(saddleSales, "_icon").activeSelf);
 				Assert.True(content.activeSelf);
 				Assert.True(camera.enabled);
-				Assert.Equal(camera.transform.position, ((GameObject)Get(storeUI, "_previewContainerGO")).transform.position);
-				Assert.True(((GameObject)Get(salesIcon, "_salesIcon")).activeSelf);
+				Assert.Equal(camera.transform.position, GameHost.Field<GameObject>(storeUI, "_previewContainerGO").transform.position);
+				Assert.True(GameHost.Field<GameObject>(salesIcon, "_salesIcon").activeSelf);
 				Assert.Equal(new[] { "Straw hat", "Riding helmet", "Top hat" }, VisibleNames(panel));
 				Assert.Equal(new[] { "90", "150", "5" }, Array.ConvertAll(Visible(panel), ui => ((StoreItemUI)ui).priceUI.priceText.text));
 				Assert.True(((StoreItemUI)Visible(panel)[0]).discountText.gameObject.activeSelf);
@@ -164,7 +164,7 @@ namespace Prisaro.Tests
 				MainContext context = host.EnterMap();
 				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context, 2);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
-				Toggle[] pages = ((GameObject)Get(panel, "_pageRootGO")).transform.GetComponentsInChildren<Toggle>(true);
+				Toggle[] pages = GameHost.Field<GameObject>(panel, "_pageRootGO").transform.GetComponentsInChildren<Toggle>(true);
 				Assert.Equal(new[] { "Straw hat", "Riding helmet" }, VisibleNames(panel));
 				Assert.Equal(2, pages.Length);
 
@@ -178,7 +178,7 @@ namespace Prisaro.Tests
 				panel.gameObject.SetActive(false);
 				panel.gameObject.SetActive(true);
 				EngineLoop.Frame();
-				Assert.Equal(2, ((GameObject)Get(panel, "_pageRootGO")).transform.childCount);
+				Assert.Equal(2, GameHost.Field<GameObject>(panel, "_pageRootGO").transform.childCount);
 			}
 		}
 
@@ -208,7 +208,7 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_MAIN_STATE, InventoryUIMainState.CYCLIC_SHOP_TAB));
 				StoreModel store = context.GetModel<StoreModel>();
 
-				Assert.True(((GameObject)Get(root, "_cyclicShopTimerRoot")).activeSelf);
+				Assert.True(GameHost.Field<GameObject>(root, "_cyclicShopTimerRoot").activeSelf);
 				Assert.Equal(new[] { "Riding helmet", "Leather saddle", "Straw hat" }, VisibleNames(panel));
 				StoreItemUI bought = (StoreItemUI)Visible(panel)[0];
 				StoreItemUI unlockable = (StoreItemUI)Visible(panel)[1];
@@ -237,7 +237,7 @@ namespace Prisaro.Tests
 				Assert.Equal(1, player.cyclicUnlocked);
 				Assert.Equal(15, player.hardCurrency);
 
-				Text timerText = (Text)Get(timer, "_timerText");
+				Text timerText = GameHost.Field<Text>(timer, "_timerText");
 				string time = timerText.text;
 				Assert.True(host.RunUntil(() => timerText.text != time));
 			}
@@ -292,7 +292,7 @@ namespace Prisaro.Tests
 				TimedPackPopup popup = Popup<TimedPackPopup>(PopUpNames.TIMED_PACK);
 				for (int i = 0; i < 3; i++)
 				{
-					Part(typeof(TimedPackItemUI)).transform.SetParent((Transform)Get(popup, "_timedPackItemUIRoot"));
+					Part(typeof(TimedPackItemUI)).transform.SetParent(GameHost.Field<Transform>(popup, "_timedPackItemUIRoot"));
 				}
 				InAppPurchasePopup information = Popup<InAppPurchasePopup>(PopUpNames.IN_APP_PURCHASE_INFORMATIVE);
 				Popup<StandardPopup>(PopUpNames.LOADING);
@@ -301,13 +301,13 @@ namespace Prisaro.Tests
 				new GameObject("Puzzle pieces").AddComponent<PuzzlePieceManagerMediator>();
 
 				Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == popup));
-				Assert.Equal("2.50 EUR", ((Text)Get(popup, "_priceText")).text);
-				Assert.Equal("5.00 EUR", ((Text)Get(popup, "_originalPriceText")).text);
-				Assert.Equal("50%", ((Text)Get(popup, "_pourcentageText")).text);
+				Assert.Equal("2.50 EUR", GameHost.Field<Text>(popup, "_priceText").text);
+				Assert.Equal("5.00 EUR", GameHost.Field<Text>(popup, "_originalPriceText").text);
+				Assert.Equal("50%", GameHost.Field<Text>(popup, "_pourcentageText").text);
 				Assert.Equal("x 200", popup.packItemUIs[0].amountText.text);
 				Assert.EndsWith("Riding helmet", popup.packItemUIs[1].nameText.text);
-				string time = ((Text)Get(popup, "_packTimerText")).text;
-				Assert.True(host.RunUntil(() => ((Text)Get(popup, "_packTimerText")).text != time));
+				string time = GameHost.Field<Text>(popup, "_packTimerText").text;
+				Assert.True(host.RunUntil(() => GameHost.Field<Text>(popup, "_packTimerText").text != time));
 
 				Click(popup.validationButton);
 				Assert.Same(information, UIManager.PopupManager.instance.GetCurrentView());
@@ -511,7 +511,7 @@ namespace Prisaro.Tests
 		private static DropDownEntryIconSalesMediator SalesEntry(InventoryUISubState subState)
 		{
 			DropDownEntryIconSalesMediator entry = Mediator<DropDownEntryIconSalesMediator>();
-			Set(entry, "_icon", new GameObject("SaleIcon"));
+			GameHost.SetSerialized(entry, "_icon", new GameObject("SaleIcon"));
 			entry.inventoryUISubState = subState;
 			entry.gameObject.SetActive(true);
 			EngineLoop.Frame();
@@ -520,7 +520,7 @@ namespace Prisaro.Tests
 
 		private static ItemUIBase[] Visible(AbstractItemPanelMediator panel)
 		{
-			return ((System.Collections.Generic.List<ItemUIBase>)Get(panel, "_itemUIs")).FindAll(ui => ui.gameObject.activeSelf).ToArray();
+			return GameHost.Field<System.Collections.Generic.List<ItemUIBase>>(panel, "_itemUIs").FindAll(ui => ui.gameObject.activeSelf).ToArray();
 		}
 
 		private static string[] VisibleNames(AbstractItemPanelMediator panel)
@@ -537,17 +537,8 @@ namespace Prisaro.Tests
 		{
 			GameObject prefab = Part(typeof(TItemUI)).gameObject;
 			prefab.SetActive(false);
-			GameObject page = new GameObject("Page");
-			page.AddComponent<Toggle>();
-			page.SetActive(false);
 			TPanel panel = Mediator<TPanel>();
-			Set(panel, "_itemMaxCount", itemMaxCount);
-			Set(panel, "_itemPrefabGO", prefab);
-			Set(panel, "_pagePrefabGO", page);
-			Set(panel, "_itemRootGO", new GameObject("Items"));
-			GameObject pages = new GameObject("Pages");
-			pages.AddComponent<ToggleGroup>();
-			Set(panel, "_pageRootGO", pages);
+			InventoryTests.Panel(panel, prefab, itemMaxCount);
 			panel.gameObject.SetActive(true);
 			EngineLoop.Frame();
 			return panel;
@@ -616,29 +607,6 @@ namespace Prisaro.Tests
 		{
 			child.transform.SetParent(parent.transform);
 			return child;
-		}
-
-		internal static object Get(object target, string name)
-		{
-			return Field(target, name).GetValue(target);
-		}
-
-		private static void Set(object target, string name, object value)
-		{
-			Field(target, name).SetValue(target, value);
-		}
-
-		private static FieldInfo Field(object target, string name)
-		{
-			for (System.Type type = target.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo field = type.GetField(name, FIELDS);
-				if (field != null)
-				{
-					return field;
-				}
-			}
-			throw new ArgumentException(name);
 		}
 	}
 }
