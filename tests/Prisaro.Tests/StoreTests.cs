@@ -363,7 +363,7 @@ namespace Prisaro.Tests
 				Assert.Same(confirmation, UIManager.PopupManager.instance.GetCurrentView());
 				sendGift.OnPlayerConfirmSendingGiftFromInventory(0);
 				Assert.True(host.RunUntil(() => context.GetModel<InventoryModel>().GetItemQuantity(1001) == 0));
-				Assert.Equal(1, friend.gifts.Count);
+				Assert.Single(friend.gifts);
 				Assert.Equal(0, player.items[1001]);
 				Assert.Null(UIManager.PopupManager.instance.GetCurrentView());
 
