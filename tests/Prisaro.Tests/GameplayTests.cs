@@ -67,7 +67,7 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void ChangingTheApplicationStateLoadsItsScene()
+		public void ChangingTheApplicationStateLoadsItsSceneOnce()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -76,12 +76,15 @@ namespace Prisaro.Tests
 				UnityAction<Scene, LoadSceneMode> loading = delegate(Scene scene, LoadSceneMode mode) { loaded.Add(scene.name); };
 				SceneManager.sceneLoaded += loading;
 
-				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STORE));
-				EngineLoop.Frame();
+				foreach (ApplicationState state in new[] { ApplicationState.STORE, ApplicationState.IN_GAME, ApplicationState.STORE, ApplicationState.STABLE })
+				{
+					context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, state));
+					EngineLoop.Frame();
+				}
 				SceneManager.sceneLoaded -= loading;
 
-				Assert.Equal(ApplicationState.STORE, context.GetModel<ApplicationModel>().applicationState);
-				Assert.Equal(new[] { "StoreScene" }, loaded);
+				Assert.Equal(ApplicationState.STABLE, context.GetModel<ApplicationModel>().applicationState);
+				Assert.Equal(new[] { "StoreScene", "StableScene" }, loaded);
 			}
 		}
 

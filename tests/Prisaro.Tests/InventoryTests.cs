@@ -22,6 +22,7 @@ namespace Prisaro.Tests
 	public class InventoryTests
 	{
 		private CustomizationContext _customizationContext;
+		private readonly List<string> _loaded = new List<string>();
 
 		private static GameServer.Player Give(GameHost host, params uint[] itemIds)
 		{
@@ -67,8 +68,7 @@ namespace Prisaro.Tests
 		// the equip mediator.
 		private static InventoryItemPanelMediator Inventory(Ownion.Context.AbstractContext context, GameObject root)
 		{
-			Camera camera = new GameObject("PaddockCamera").AddComponent<Camera>();
-			context.GetModel<CameraModel>().RegisterCamera(UniqueCameraId.PADDOCK, camera);
+			GameHost.Unique<Camera, UniqueCameraMediator>("PaddockCamera", UniqueCameraId.PADDOCK);
 			InventoryUIMediator inventory = Mediator<InventoryUIMediator>(null);
 			GameHost.SetSerialized(inventory, "_previewContainerGO", new GameObject("Preview"));
 			ItemTabHandlerMediator tabs = Mediator<ItemTabHandlerMediator>(inventory.gameObject, typeof(ToggleGroup));
@@ -172,6 +172,7 @@ namespace Prisaro.Tests
 
 		private void SceneLoadedHandler(Scene scene, LoadSceneMode mode)
 		{
+			_loaded.Add(scene.name);
 			if (scene.name == "FirstCustomizationScene")
 			{
 				_customizationContext = new GameObject(scene.name).AddComponent<CustomizationContext>();
@@ -528,7 +529,6 @@ namespace Prisaro.Tests
 				new GameObject("Challenges").AddComponent<ChallengeManagerMediator>().challengeHalo = new GameObject("Challenge halo");
 				new GameObject("Puzzle pieces").AddComponent<PuzzlePieceManagerMediator>();
 				Assert.True(host.RunUntil(() => _customizationContext != null));
-				SceneManager.sceneLoaded -= SceneLoadedHandler;
 				CustomizationContext context = _customizationContext;
 				ApplicationModel application = context.GetModel<ApplicationModel>();
 				FirstCustomizationModel steps = context.GetModel<FirstCustomizationModel>();
@@ -559,6 +559,8 @@ namespace Prisaro.Tests
 				Assert.Equal(new uint[] { 2, 4, 5301, 5001, 5101 }, player.horses[0].items.ToArray());
 				Assert.Equal(1, (int)player.profile["gender"]);
 				Assert.Equal(ApplicationState.IN_GAME, application.applicationState);
+				SceneManager.sceneLoaded -= SceneLoadedHandler;
+				Assert.Single(_loaded.FindAll(name => name == "Paddock_Coast"));
 			}
 		}
 	}

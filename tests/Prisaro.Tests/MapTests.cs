@@ -53,6 +53,10 @@ namespace Prisaro.Tests
 				MainContext context = host.EnterMap();
 				MapMediator map = WorldMap();
 				ApplicationStateButtonMediator button = RewardTests.Put<ApplicationStateButtonMediator>(new GameObject("Map button"), delegate(ApplicationStateButtonMediator mediator) { mediator.state = ApplicationState.MAP; });
+				Button worldMap = new GameObject("World map button").AddComponent<Button>();
+				worldMap.onClick.AddListener(map.DisplayWorldMap);
+				Animator transition = GameHost.Unique<Animator, UIManager.AnimatedUIElement>("Menu transition", AnimatedUIEnum.TRANSITION_MENU_TO_MENU);
+				GameHost.Field<Dictionary<string, string[]>>(transition, "_states")["Play"] = new[] { "Base Layer.TransitionIn" };
 				EngineLoop.Frame();
 
 				button.OnClick();
@@ -69,7 +73,8 @@ namespace Prisaro.Tests
 				Assert.True(map.playerCursor.activeSelf);
 				Assert.Equal(0, context.GetModel<MapModel>().previewSceneId);
 
-				RewardTests.ChangeState(context, ApplicationState.WORLD_MAP);
+				EngineLoop.Press(worldMap.gameObject);
+				Assert.True(host.RunUntil(() => context.GetModel<ApplicationModel>().applicationState == ApplicationState.WORLD_MAP));
 				Assert.False(map.background.activeSelf);
 				Assert.Empty(Icons<MapIconView>(map));
 				context.dispatcher.Dispatch(new MVCEvent<int>(MapEvent.UPDATE_MAP_PREVIEW, (int)MapEnum.COAST));

@@ -328,9 +328,8 @@ namespace Prisaro.Tests
 
 		private static AccessManagerMediator Gates(MainContext context)
 		{
-			Animator transition = new GameObject("Transition").AddComponent<Animator>();
+			Animator transition = GameHost.Unique<Animator, AnimatedUIElement>("Transition", AnimatedUIEnum.TRANSITION_SCREEN);
 			GameHost.Field<Dictionary<string, string[]>>(transition, "_states")["Play"] = new[] { "Base Layer.TransitionIn" };
-			context.GetModel<UIModel>().animatedUICollection[AnimatedUIEnum.TRANSITION_SCREEN] = transition;
 			AccessManagerMediator gates = View<AccessManagerMediator>("Access manager");
 			GameHost.SetSerialized(gates, "_activityTranslations", new ActivityTranslations());
 			GameHost.SetSerialized(gates, "_buyingConfirmationTranslations", new BuyingConfirmationTranslations());
@@ -399,9 +398,10 @@ namespace Prisaro.Tests
 			{
 				GameServer.Player player = host.CreatePlayer();
 				player.profile["story_quest_id"] = 1;
-				MainContext context = host.EnterMap();
-				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
+				MainContext context = host.EnterGame();
 				StoryQuest quest = LoadedStoryQuest(context, 1);
+				QuestModel quests = context.GetDuplicate<QuestModel>((int)context.sceneId);
+				Assets.Source.Type.Quest.Contextual.ContextualQuest contextual = quests.contextualQuest[0];
 				StoryQuestPopup end = Popup<StoryQuestPopup>(PopUpNames.FINISH_QUEST, "Title");
 				end.reward = Reward(end.gameObject);
 				end.shareButton = new GameObject("Share").AddComponent<Button>();
@@ -433,7 +433,8 @@ namespace Prisaro.Tests
 				EngineLoop.Press(end.shareButton.gameObject);
 				Assert.Equal(new[] { false }, shared);
 				EngineLoop.Press(end.validationButton.gameObject);
-				Assert.Null(context.GetDuplicate<QuestModel>((int)context.sceneId).mainQuestActive);
+				Assert.Null(quests.mainQuestActive);
+				Assert.Same(contextual, quests.contextualQuest[0]);
 				Assert.Equal(ObjectiveType.END_OF_STORY, context.GetModel<NavigationModel>().CurrentObjective().type);
 				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_id"] == 2 && (int)player.profile["story_quest_state"] == (int)QuestState.WAITING));
 				Assert.Equal(355, player.softCurrency);
@@ -466,8 +467,7 @@ namespace Prisaro.Tests
 			using (GameHost host = new GameHost())
 			{
 				host.CreatePlayer().profile["story_quest_id"] = 1;
-				MainContext context = host.EnterMap();
-				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
+				MainContext context = host.EnterGame();
 				StoryQuest quest = LoadedStoryQuest(context, 1);
 				quest.requirements = new StatRequirements(0, 3, 0);
 
@@ -488,8 +488,8 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				MainContext context = host.EnterMap();
-				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
+				host.CreatePlayer();
+				MainContext context = host.EnterGame();
 				QuestSpriteLibrary sprites = new QuestSpriteLibrary();
 				ChallengeSprite challengeSprite = new ChallengeSprite();
 				challengeSprite.challengeType = QuestType.NONE;
@@ -586,7 +586,7 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void TheShippedDialogIsShownWithItsActorAndTextAndClosed()
+		public void TheShippedDialogIsShownWithItsActorAndTextAndClosedAnUnknownOneIsNotAndTheirSceneLoadsOnce()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -612,7 +612,13 @@ namespace Prisaro.Tests
 				next.onClick.AddListener(ui.OnNextTouched);
 				List<uint> ended = new List<uint>();
 				dialogs.dialogEnded.Bind(ended.Add);
+				List<string> loaded = new List<string>();
+				UnityEngine.Events.UnityAction<Scene, LoadSceneMode> loading = delegate(Scene scene, LoadSceneMode mode) { loaded.Add(scene.name); };
+				SceneManager.sceneLoaded += loading;
 
+				context.dispatcher.Dispatch(new DialogEvent(DialogEvent.START_DIALOG, "Dialogs", 99, true));
+				EngineLoop.Frame();
+				Assert.Null(dialogs.currentDialog);
 				context.dispatcher.Dispatch(new DialogEvent(DialogEvent.START_DIALOG, "Dialogs", 1, true));
 				Show(ui);
 				Assert.True(background.gameObject.activeSelf);
@@ -625,6 +631,11 @@ namespace Prisaro.Tests
 
 				Assert.Equal(new uint[] { 1 }, ended);
 				Assert.False(background.gameObject.activeSelf);
+				context.dispatcher.Dispatch(new DialogEvent(DialogEvent.START_DIALOG, "Dialogs", 1, true));
+				EngineLoop.Frame();
+				SceneManager.sceneLoaded -= loading;
+				Assert.True(background.gameObject.activeSelf);
+				Assert.Equal(new[] { "DialogScene" }, loaded);
 			}
 		}
 
@@ -681,8 +692,8 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				MainContext context = host.EnterMap();
-				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
+				host.CreatePlayer();
+				MainContext context = host.EnterGame();
 				QuestTool.Quest.PersonalityStamp.PersonalityStampQuest quest = context.GetDuplicate<QuestModel>((int)context.sceneId).stampQuests[0];
 				Assert.Equal(PersonalityStampEnum.SHALLOW_WATER, quest.stamp);
 				Horse horse = context.GetModel<HorsesModel>().GetCurrentHorse();
@@ -704,8 +715,8 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				MainContext context = host.EnterMap();
-				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
+				host.CreatePlayer();
+				MainContext context = host.EnterGame();
 				QuestTool.Quest.PersonalityStamp.PersonalityStampQuest quest = context.GetDuplicate<QuestModel>((int)context.sceneId).stampQuests[0];
 				Horse horse = context.GetModel<HorsesModel>().GetCurrentHorse();
 
@@ -741,7 +752,6 @@ namespace Prisaro.Tests
 			{
 				host.CreatePlayer().hardCurrency = 100;
 				MainContext context = host.EnterMap();
-				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
 				PlayerModel player = context.GetModel<PlayerModel>();
 				QuestModel quests = context.GetDuplicate<QuestModel>((int)context.sceneId);
 				Assert.True(quests.challengeLoaded);
@@ -758,6 +768,8 @@ namespace Prisaro.Tests
 				manager.activityTranslations = new ActivityTranslations();
 				manager.buyingConfirmationTranslations = new BuyingConfirmationTranslations();
 				Show(manager);
+				new GameObject("Puzzle pieces").AddComponent<PuzzlePieceManagerMediator>();
+				Assert.True(host.RunUntil(() => context.GetModel<ApplicationModel>().applicationState == ApplicationState.IN_GAME));
 				Transform horse = player.agent.actor.gameObject.transform;
 
 				horse.position = challenge.position;

@@ -375,12 +375,15 @@ namespace Prisaro.Tests
 			}
 		}
 
-		// One start of the game with the rating popup in its scene; tells whether the popup asked, answered by the given button.
+		// One start of a returning player with the rating popup in its scene; tells whether the popup asked, answered by
+		// the given button. The player is in game once the start queue has run, not while the popup asks.
 		private static bool StartAnswering(Func<RatingGamePopup, Button> answer)
 		{
 			using (GameHost host = new GameHost())
 			{
+				host.CreatePlayer();
 				MainContext context = host.EnterMap();
+				ApplicationModel application = context.GetModel<ApplicationModel>();
 				RatingGamePopup rating = Put<RatingGamePopup>(new GameObject("Rating popup"), delegate(RatingGamePopup view) { view.nameId = Prisaro.Type.Enum.PopUpNames.RATING_GAME; });
 				rating.root.SetActive(false);
 				EngineLoop.Frame();
@@ -390,9 +393,11 @@ namespace Prisaro.Tests
 				bool asked = rating.root.activeSelf;
 				if (asked)
 				{
+					Assert.Equal(ApplicationState.PRELOADING, application.applicationState);
 					EngineLoop.Press(answer(rating).gameObject);
 					Assert.True(host.RunUntil(() => start.state == ModelState.READY));
 				}
+				Assert.Equal(ApplicationState.IN_GAME, application.applicationState);
 				return asked;
 			}
 		}

@@ -38,12 +38,6 @@ namespace Prisaro.Tests
 		{
 		}
 
-		private static void InGame(MainContext context)
-		{
-			context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
-			EngineLoop.Frame();
-		}
-
 		private static SpeedButtonsMediator SpeedButtons()
 		{
 			return Put<SpeedButtonsMediator>("Speed buttons", delegate(SpeedButtonsMediator speedButtons)
@@ -61,9 +55,8 @@ namespace Prisaro.Tests
 			using (GameHost host = new GameHost())
 			{
 				host.CreatePlayer().horses[0].skillpoints = new int[] { 500, 500, 500 };
-				MainContext context = host.EnterMap();
+				MainContext context = host.EnterGame();
 				PlayerModel player = context.GetModel<PlayerModel>();
-				InGame(context);
 				SpeedButtonsMediator speedButtons = SpeedButtons();
 				float fullStamina = player.stamina;
 				Assert.Equal(player.maxStamina, fullStamina);
@@ -116,12 +109,11 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				MainContext context = host.EnterMap();
+				host.CreatePlayer();
+				MainContext context = host.EnterGame();
 				PlayerModel player = context.GetModel<PlayerModel>();
 				NavigationModel navigation = context.GetModel<NavigationModel>();
-				InGame(context);
-				Camera camera = new GameObject("Main camera").AddComponent<Camera>();
-				context.dispatcher.Dispatch(new CameraEvent(CameraEvent.REGISTER_CAMERA, UniqueCameraId.MAIN, camera));
+				Camera camera = GameHost.Unique<Camera, UniqueCameraMediator>("Main camera", UniqueCameraId.MAIN);
 				NavigationArrowMediator arrow = Put<NavigationArrowMediator>("Arrow", None);
 				NavigationCapsMediator caps = Put<NavigationCapsMediator>("Caps", delegate(NavigationCapsMediator mediator)
 				{
@@ -186,12 +178,11 @@ namespace Prisaro.Tests
 				server.items[PowerUpModel.BOOSTER_ID] = 1;
 				server.items[PowerUpModel.JUMPER_ID] = 1;
 				host.server.game.data.shopItems[PowerUpModel.BOOSTER_ID] = new GameServer.ShopItem(PowerUpModel.BOOSTER_ID, 0, null, false);
-				MainContext context = host.EnterMap();
+				MainContext context = host.EnterGame();
 				PowerUpModel powerUps = context.GetModel<PowerUpModel>();
 				PlayerModel player = context.GetModel<PlayerModel>();
 				Assert.Equal(PowerUpModel.POWER_UP_TYPE.BOOSTER, powerUps.powerUpOne);
 				Assert.Equal(PowerUpModel.POWER_UP_TYPE.JUMPER, powerUps.powerUpTwo);
-				InGame(context);
 				SpeedButtonsMediator speedButtons = SpeedButtons();
 				SwitchPowerUpButtonMediator switchButton = Put<SwitchPowerUpButtonMediator>("Switch power-ups", delegate(SwitchPowerUpButtonMediator mediator)
 				{
@@ -200,7 +191,7 @@ namespace Prisaro.Tests
 				});
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.MAP));
 				Assert.False(switchButton.button.enabled);
-				InGame(context);
+				RewardTests.ChangeState(context, ApplicationState.IN_GAME);
 				Assert.True(switchButton.image.enabled && switchButton.button.enabled);
 
 				speedButtons.OnPressSpeedUp();
@@ -238,9 +229,8 @@ namespace Prisaro.Tests
 			using (GameHost host = new GameHost())
 			{
 				host.CreatePlayer().horses[0].skillpoints = new int[] { 500, 500, 500 };
-				MainContext context = host.EnterMap();
+				MainContext context = host.EnterGame();
 				PlayerModel player = context.GetModel<PlayerModel>();
-				InGame(context);
 				for (int i = 0; i < 3; i++)
 				{
 					context.dispatcher.Dispatch(new MVCEvent<bool>(PlayerEvent.ACCELERATE, true));
@@ -297,11 +287,11 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				MainContext context = host.EnterMap();
+				host.CreatePlayer();
+				MainContext context = host.EnterGame();
 				PlayerModel player = context.GetModel<PlayerModel>();
 				ReinsMediator reins = player.agent.actor.gameObject.GetComponent<ReinsMediator>();
 				Assert.Equal(4, reins.LeftReinsControlPointGOs.Count);
-				InGame(context);
 				GPUReinsView view = reins.GetComponent<GPUReinsView>();
 				Material material = GameHost.Field<List<Material>>(view, "_reinsMaterials")[0];
 				Assert.Equal(new Vector2(1f, 8f), material.mainTextureScale);

@@ -87,12 +87,11 @@ namespace Prisaro.Tests
 			{
 				MainContext context = host.EnterMap();
 				UIModel ui = context.GetModel<UIModel>();
-				Animator transition = new GameObject("Transition").AddComponent<Animator>();
+				Animator transition = GameHost.Unique<Animator, AnimatedUIElement>("Transition", AnimatedUIEnum.TRANSITION_SCREEN);
 				GameHost.Field<Dictionary<string, string[]>>(transition, "_states")["Play"] = new[] { "Base Layer.TransitionIn", "Base Layer.TransitionOut" };
-				ui.animatedUICollection[AnimatedUIEnum.TRANSITION_SCREEN] = transition;
-				Camera camera = new GameObject("Visibility").AddComponent<Camera>();
+				Camera camera = GameHost.Unique<Camera, Prisaro.Mediator.UniqueCameraMediator>("Visibility", UniqueCameraId.VISIBILITY);
 				camera.transform.position = new Vector3(0f, 0f, -10f);
-				context.dispatcher.Dispatch(new CameraEvent(CameraEvent.REGISTER_CAMERA, UniqueCameraId.VISIBILITY, camera));
+				EngineLoop.Frame();
 				List<bool> hidden = new List<bool>();
 				context.GetModel<CameraModel>().uiHiddenForPicture.Bind(hidden.Add);
 				ScenarioService service = context.GetServiceById<ScenarioService>(ScenarioService.CONTEXTUAL);

@@ -26,9 +26,8 @@ namespace Prisaro.Tests
 			{
 				Sell(host);
 				MainContext context = host.EnterMap();
-				Camera camera = new GameObject("StoreCamera").AddComponent<Camera>();
+				Camera camera = GameHost.Unique<Camera, UniqueCameraMediator>("StoreCamera", UniqueCameraId.STORE);
 				camera.transform.position = new Vector3(1f, 2f, 3f);
-				context.dispatcher.Dispatch(new CameraEvent(CameraEvent.REGISTER_CAMERA, UniqueCameraId.STORE, camera));
 				StoreUIMediator storeUI = Mediator<StoreUIMediator>();
 				GameObject content = Child(storeUI, new GameObject("Content"));
 				content.SetActive(false);

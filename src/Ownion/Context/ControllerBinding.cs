@@ -23,7 +23,7 @@ namespace Ownion.Context
 		{
 			for (int i = 0; i < _scenes.Count; i++)
 			{
-				if (_conditions[i] == null || _conditions[i](evt))
+				if ((_conditions[i] == null || _conditions[i](evt)) && !SceneManager.GetSceneByName(_scenes[i]).isLoaded)
 				{
 					SceneManager.LoadScene(_scenes[i], _additive[i] ? LoadSceneMode.Additive : LoadSceneMode.Single);
 				}

@@ -9,6 +9,7 @@ namespace Prisaro.Controller
 	public class StartFirstCustomizationController : AbstractController
 	{
 		private InventoryModel _inventoryModel;
+		private StartingApplicationModel _startingApplicationModel;
 
 		public override void Execute()
 		{
@@ -16,6 +17,9 @@ namespace Prisaro.Controller
 			_inventoryModel = GetModel<InventoryModel>();
 			if (!userModel.firstConnection)
 			{
+				_startingApplicationModel = GetModel<StartingApplicationModel>();
+				_startingApplicationModel.stateChanged.Bind(StartQueueStateChangedHandler);
+				StartQueueStateChangedHandler(_startingApplicationModel.state);
 				return;
 			}
 			userModel.firstConnection = false;
@@ -36,6 +40,16 @@ namespace Prisaro.Controller
 			{
 				_inventoryModel.stateChanged.Unbind(InventoryStateChangedHandler);
 				Dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.FIRST_CUSTOMIZATION));
+			}
+		}
+
+		// A returning player is in game once the start queue has run.
+		private void StartQueueStateChangedHandler(ModelState state)
+		{
+			if (state == ModelState.READY)
+			{
+				_startingApplicationModel.stateChanged.Unbind(StartQueueStateChangedHandler);
+				Dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
 			}
 		}
 	}

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not Unity's code): a loaded scene, known by its name.
+// Stand-in for the Unity engine (not Unity's code): a scene, known by its name; loaded while the scene manager holds it.
 namespace UnityEngine.SceneManagement
 {
 	public struct Scene
@@ -13,6 +13,11 @@ namespace UnityEngine.SceneManagement
 		public string name
 		{
 			get { return _name; }
+		}
+
+		public bool isLoaded
+		{
+			get { return SceneManager.IsLoaded(_name); }
 		}
 	}
 }

@@ -33,6 +33,16 @@ namespace UnityEngine.SceneManagement
 			return new Scene(_loaded.Count > 0 ? _loaded[0] : string.Empty);
 		}
 
+		public static Scene GetSceneByName(string name)
+		{
+			return new Scene(name);
+		}
+
+		internal static bool IsLoaded(string name)
+		{
+			return _loaded.Contains(name);
+		}
+
 		internal static void CompletePending()
 		{
 			List<KeyValuePair<string, LoadSceneMode>> loads = new List<KeyValuePair<string, LoadSceneMode>>(_pending);

@@ -34,7 +34,7 @@ namespace Assets.Source.Controller.Quest.Contextual
 			UnityEngine.TextAsset textContextualQuest = null;
 
 			// Already initialized, cancel loading file
-			if (_questModel.state == Ownion.Model.ModelState.READY)
+			if (_questModel.state == Ownion.Model.ModelState.READY || _questModel.contextualQuestLoaded)
 			{
 				return;
 			}
