@@ -48,7 +48,8 @@ namespace Prisaro.Tests
 			{
 				GameServer.Player player = host.CreatePlayer();
 				player.visibleActivities[0] = new List<int> { ActivityVisibilityOffsetEnum.CHALLENGE + 4, ActivityVisibilityOffsetEnum.PANORAMA_POINT + 1,
-					ActivityVisibilityOffsetEnum.PANORAMA_POINT + 2, ActivityVisibilityOffsetEnum.HIDDEN + 2, ActivityVisibilityOffsetEnum.PADDOCK };
+					ActivityVisibilityOffsetEnum.PANORAMA_POINT + 2, ActivityVisibilityOffsetEnum.HIDDEN + 2, ActivityVisibilityOffsetEnum.PADDOCK,
+					ActivityVisibilityOffsetEnum.PERSONNALITY_STAMP + 6 };
 				player.visibleActivities[1] = new List<int> { ActivityVisibilityOffsetEnum.PANORAMA_POINT + 2, ActivityVisibilityOffsetEnum.HIDDEN + 1 };
 				MainContext context = host.EnterMap();
 				MapMediator map = WorldMap();
@@ -64,6 +65,7 @@ namespace Prisaro.Tests
 				Assert.Equal(2, Icons<PanoramaIconView>(map).Count);
 				Assert.Single(Icons<HiddenIconView>(map));
 				Assert.Equal(new Vector2(40f, 20f), Icons<HiddenIconView>(map)[0].GetComponent<RectTransform>().anchoredPosition);
+				Assert.Equal(new Vector2(0f, 240f), Icons<TrainerIconView>(map)[0].GetComponent<RectTransform>().anchoredPosition);
 				Assert.Single(Icons<CustomPlaceIconView>(map));
 				Assert.NotNull(Icons<CustomPlaceIconView>(map)[0].GetComponent<MarkerButtonMediator>());
 				Assert.True(map.playerCursor.activeSelf);
@@ -80,6 +82,7 @@ namespace Prisaro.Tests
 				Assert.Single(Icons<PanoramaIconView>(map));
 				Assert.Single(Icons<HiddenIconView>(map));
 				Assert.Empty(Icons<ChallengeMapIconView>(map));
+				Assert.Empty(Icons<TrainerIconView>(map));
 				Assert.False(map.playerCursor.activeSelf);
 
 				RewardTests.ChangeState(context, ApplicationState.IN_GAME);
@@ -111,6 +114,7 @@ namespace Prisaro.Tests
 				ApplicationModel application = context.GetModel<ApplicationModel>();
 
 				RewardTests.ChangeState(context, ApplicationState.MAP);
+				Assert.Empty(Icons<TrainerIconView>(map));
 				EngineLoop.Press(Icons<PanoramaIconView>(map)[0].button.gameObject);
 				Assert.Same(guide, UIManager.PopupManager.instance.GetCurrentView());
 				EngineLoop.Press(guide.validationButton.gameObject);
