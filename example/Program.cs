@@ -103,6 +103,13 @@ namespace Prisaro.Example
 			{
 				ChallengeManagerMediator challenges = new GameObject("Challenges").AddComponent<ChallengeManagerMediator>();
 				challenges.challengeHalo = new GameObject("Challenge halo");
+				challenges.exclaMarkTemplate = new GameObject("Exclamation mark");
+				challenges.dialogMarkTemplate = new GameObject("Dialog mark");
+				Assets.Source.Asset.NPC agrea = new Assets.Source.Asset.NPC();
+				agrea.npcPrefabPath = "Prefabs/NPC/Agrea";
+				agrea.npcPrefab = Resources.Load<GameObject>(agrea.npcPrefabPath);
+				challenges.npcLibrary = new Assets.Source.Asset.NPCLibrary();
+				challenges.npcLibrary.npcs.Add(agrea);
 				new GameObject("Puzzle pieces").AddComponent<PuzzlePieceManagerMediator>();
 			}
 		}

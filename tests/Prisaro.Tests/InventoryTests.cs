@@ -525,8 +525,7 @@ namespace Prisaro.Tests
 				player.items[5001] = 1;
 				Assert.True(host.RunUntil(() => host.mainContext != null));
 				MainContext map = host.mainContext;
-				new GameObject("Challenges").AddComponent<ChallengeManagerMediator>().challengeHalo = new GameObject("Challenge halo");
-				new GameObject("Puzzle pieces").AddComponent<PuzzlePieceManagerMediator>();
+				RewardTests.PutManagers();
 				Assert.True(host.RunUntil(() => _customizationContext != null));
 				SceneManager.sceneLoaded -= SceneLoadedHandler;
 				CustomizationContext context = _customizationContext;

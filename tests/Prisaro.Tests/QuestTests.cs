@@ -299,11 +299,7 @@ namespace Prisaro.Tests
 				ChallengePopupView start = ChallengePopup(PopUpNames.START_CHALLENGE);
 				PowerUpsPopup powerUps = Popup<PowerUpsPopup>(PopUpNames.POWER_UP);
 				StandardPopup leave = Popup(PopUpNames.LEAVE_ACTIVITIES, "Title");
-				ChallengeManagerMediator manager = View<ChallengeManagerMediator>("Challenges");
-				manager.challengeHalo = new GameObject("Halo");
-				manager.activityTranslations = new ActivityTranslations();
-				manager.buyingConfirmationTranslations = new BuyingConfirmationTranslations();
-				Show(manager);
+				Challenges();
 				AbstractChallenge challenge = context.GetDuplicate<QuestModel>(map.sceneId).challengeIdToChallenge[4];
 				horse.position = challenge.position;
 				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
@@ -321,6 +317,10 @@ namespace Prisaro.Tests
 
 				MainContext coast = Arrive(host, context, MapEnum.COAST);
 				Show(Gates(coast));
+				ChallengeManagerMediator coastQuests = Challenges();
+				EngineLoop.Frame();
+				Assert.Equal(0, coast.GetDuplicate<QuestModel>((int)MapEnum.COAST).stampQuests[0].mapId);
+				Assert.Null(coastQuests.GetComponentInChildren<PersonalityStampQuestMediator>());
 				coast.GetModel<PlayerModel>().agent.actor.gameObject.transform.position = Exit(coast.GetModel<MapModel>()).position;
 				Arrive(host, coast, MapEnum.TUTORIAL);
 			}
@@ -365,15 +365,34 @@ namespace Prisaro.Tests
 			return quest;
 		}
 
-		private static Button ShowMainQuest(GameHost host)
+		// The NPC library asset: Agrea, the quest givers' prefab
+		private static NPCLibrary Npcs()
 		{
 			NPCLibrary npcs = new NPCLibrary();
 			NPC agrea = new NPC();
-			agrea.npcPrefabPath = "../../tests/Prisaro.Tests/Scenarios/Walker";
+			agrea.npcPrefabPath = "Prefabs/NPC/Agrea";
+			agrea.npcPrefab = Resources.Load<GameObject>(agrea.npcPrefabPath);
 			npcs.npcs.Add(agrea);
+			return npcs;
+		}
+
+		// The challenge manager as the UI scene holds it
+		internal static ChallengeManagerMediator Challenges()
+		{
+			return RewardTests.Put<ChallengeManagerMediator>(new GameObject("Challenges"), delegate(ChallengeManagerMediator manager)
+			{
+				manager.npcLibrary = Npcs();
+				PSSprite stampSprite = new PSSprite();
+				stampSprite.traduction = Tuple("Shallow water");
+				manager.questSpriteLibrary.psSprites.Add(stampSprite);
+			});
+		}
+
+		private static Button ShowMainQuest(GameHost host)
+		{
 			Button talk = GameHost.Unique<Button>("Talk", (uint)UniqueButtonId.TALK);
 			MainQuestMediator mediator = View<MainQuestMediator>("Main quest");
-			mediator.npcLibrary = npcs;
+			mediator.npcLibrary = Npcs();
 			mediator.exclaMarkTemplate = new GameObject("Exclamation mark");
 			Show(mediator);
 			return talk;
@@ -630,15 +649,6 @@ namespace Prisaro.Tests
 
 		private static PSPopupView TalkToStampQuestGiver(GameHost host, MainContext context, QuestTool.Quest.PersonalityStamp.PersonalityStampQuest quest)
 		{
-			NPCLibrary npcs = new NPCLibrary();
-			NPC agrea = new NPC();
-			agrea.npcPrefab = new GameObject("Agrea");
-			agrea.npcPrefab.AddComponent<Avocadow.AI.Controller.AgentController>();
-			npcs.npcs.Add(agrea);
-			QuestSpriteLibrary sprites = new QuestSpriteLibrary();
-			PSSprite stampSprite = new PSSprite();
-			stampSprite.traduction = Tuple("Shallow water");
-			sprites.psSprites.Add(stampSprite);
 			PSPopupView start = Popup<PSPopupView>(PopUpNames.PS_START, "Title", "Price");
 			start.fastTravelButton = Part<Button>("Fast travel", start.gameObject);
 			start.buyButton = Part<Button>("Buy", start.gameObject);
@@ -648,19 +658,11 @@ namespace Prisaro.Tests
 			EngineLoop.Frame();
 			Button talk = GameHost.Unique<Button>("Talk", (uint)UniqueButtonId.TALK);
 
-			PersonalityStampQuestMediator mediator = View<PersonalityStampQuestMediator>("Stamp quest");
-			mediator.stampQuest = quest;
-			mediator.npcLibrary = npcs;
-			mediator.questSpriteLibrary = sprites;
-			mediator.exclaMarkTemplate = new GameObject("Exclamation mark");
-			mediator.dialogMarkTemplate = new GameObject("Dialog mark");
-			mediator.activityTranslations = new ActivityTranslations();
-			mediator.buyingConfirmationTranslations = new BuyingConfirmationTranslations();
-			Show(mediator);
-			Transform[] shown = mediator.transform.GetComponentsInChildren<Transform>(false);
-			Assert.Contains(shown, t => t.gameObject.name == "Agrea(Clone)");
-			Assert.Contains(shown, t => t.gameObject.name == "Exclamation mark(Clone)");
-			Assert.DoesNotContain(shown, t => t.gameObject.name == "Dialog mark(Clone)");
+			ChallengeManagerMediator manager = Challenges();
+			Transform[] shown = null;
+			Assert.True(host.RunUntil(() => System.Array.Exists(shown = manager.GetComponentsInChildren<Transform>(false), t => t.gameObject.name == "Agrea(Clone)")));
+			Assert.Contains(shown, t => t.gameObject.name == "exclaMarkTemplate(Clone)");
+			Assert.DoesNotContain(shown, t => t.gameObject.name == "dialogMarkTemplate(Clone)");
 
 			int activity = quest.uid + ActivityVisibilityOffsetEnum.PERSONNALITY_STAMP;
 			GameServer.Player player = host.server.game.players[0];
@@ -753,11 +755,7 @@ namespace Prisaro.Tests
 				PowerUpsPopup powerUps = Popup<PowerUpsPopup>(PopUpNames.POWER_UP);
 				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION, "Price");
 				EngineLoop.Frame();
-				ChallengeManagerMediator manager = View<ChallengeManagerMediator>("Challenges");
-				manager.challengeHalo = new GameObject("Halo");
-				manager.activityTranslations = new ActivityTranslations();
-				manager.buyingConfirmationTranslations = new BuyingConfirmationTranslations();
-				Show(manager);
+				Challenges();
 				Transform horse = player.agent.actor.gameObject.transform;
 
 				horse.position = challenge.position;

@@ -123,7 +123,7 @@ namespace Prisaro.Tests
 		// The map's scenes hold the challenge and puzzle-piece managers, which end the loading.
 		internal static void PutManagers()
 		{
-			Put<ChallengeManagerMediator>(new GameObject("Challenges"));
+			QuestTests.Challenges();
 			new GameObject("Puzzle pieces").AddComponent<PuzzlePieceManagerMediator>();
 		}
 

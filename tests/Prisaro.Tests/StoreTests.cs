@@ -297,8 +297,7 @@ namespace Prisaro.Tests
 				InAppPurchasePopup information = Popup<InAppPurchasePopup>(PopUpNames.IN_APP_PURCHASE_INFORMATIVE);
 				Popup<StandardPopup>(PopUpNames.LOADING);
 				TimedPackModel timedPacks = context.GetModel<TimedPackModel>();
-				new GameObject("Challenges").AddComponent<ChallengeManagerMediator>().challengeHalo = new GameObject("Challenge halo");
-				new GameObject("Puzzle pieces").AddComponent<PuzzlePieceManagerMediator>();
+				RewardTests.PutManagers();
 
 				Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == popup));
 				Assert.Equal("2.50 EUR", GameHost.Field<Text>(popup, "_priceText").text);

@@ -6,7 +6,9 @@ using Ownion.Type;
 using Prisaro.Event;
 using Prisaro.Model;
 using Prisaro.Asset;
+using QuestTool.Quest.PersonalityStamp;
 using QuestTool.Type;
+using Assets.Source.Asset;
 using UIManager;
 using UnityEngine;
 
@@ -21,6 +23,10 @@ namespace Prisaro.Mediator
         public ActivityTranslations activityTranslations;
         public BuyingConfirmationTranslations buyingConfirmationTranslations;
         public GameObject challengeHalo;
+        public NPCLibrary npcLibrary;
+        public QuestSpriteLibrary questSpriteLibrary;
+        public GameObject exclaMarkTemplate;
+        public GameObject dialogMarkTemplate;
 
         public ChallengeManagerMediator() { }
 
@@ -45,6 +51,19 @@ namespace Prisaro.Mediator
                 challengeGameObject.transform.position = challenge.position;
 
                 this.AttachMediator(challengeGameObject, challenge, halo);
+            }
+
+            foreach (PersonalityStampQuest stampQuest in _questModel.stampQuests.FindAll(quest => quest.mapId == _mapModel.sceneId))
+            {
+                PersonalityStampQuestMediator mediator = new GameObject(stampQuest.stamp.ToString()).AddComponent<PersonalityStampQuestMediator>();
+                mediator.transform.SetParent(transform);
+                mediator.activityTranslations = activityTranslations;
+                mediator.buyingConfirmationTranslations = buyingConfirmationTranslations;
+                mediator.npcLibrary = npcLibrary;
+                mediator.questSpriteLibrary = questSpriteLibrary;
+                mediator.exclaMarkTemplate = exclaMarkTemplate;
+                mediator.dialogMarkTemplate = dialogMarkTemplate;
+                mediator.stampQuest = stampQuest;
             }
 
             this.Dispatcher.Dispatch(new LoadingScreenEvent(LoadingScreenEvent.LOADED, externalLoading));
