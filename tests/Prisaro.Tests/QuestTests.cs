@@ -669,9 +669,8 @@ namespace Prisaro.Tests
 			EngineLoop.Frame();
 			Button talk = GameHost.Unique<Button>("Talk", (uint)UniqueButtonId.TALK);
 
-			ChallengeManagerMediator manager = Challenges();
-			Transform[] shown = null;
-			Assert.True(host.RunUntil(() => System.Array.Exists(shown = manager.GetComponentsInChildren<Transform>(false), t => t.gameObject.name == "Agrea(Clone)")));
+			Transform[] shown = GameObject.Find("Challenges").GetComponentsInChildren<Transform>();
+			Assert.Contains(shown, t => t.gameObject.name == "Agrea(Clone)");
 			Assert.Contains(shown, t => t.gameObject.name == "exclaMarkTemplate(Clone)");
 			Assert.DoesNotContain(shown, t => t.gameObject.name == "dialogMarkTemplate(Clone)");
 
