@@ -523,6 +523,7 @@ namespace Prisaro.Tests
 				Assert.True(host.RunUntil(() => host.server.game.players.Count == 1));
 				GameServer.Player player = host.server.game.players[0];
 				player.items[5001] = 1;
+				player.items[4002] = 1;
 				Assert.True(host.RunUntil(() => host.mainContext != null));
 				MainContext map = host.mainContext;
 				new GameObject("Challenges").AddComponent<ChallengeManagerMediator>().challengeHalo = new GameObject("Challenge halo");
@@ -535,6 +536,9 @@ namespace Prisaro.Tests
 				Assert.Equal(ApplicationState.SELECT_GENDER, application.applicationState);
 				Assert.True(host.RunUntil(() => context.GetModel<InventoryModel>().state == Ownion.Model.ModelState.AVAILABLE && context.GetService<Prisaro.Service.NetworkService>().paused));
 				Mediator<HorseCustomizationMediator>(null).gameObject.SetActive(true);
+				CustomizationMediator rider = Mediator<CustomizationMediator>(null);
+				rider.gameObject.SetActive(true);
+				InventoryItemPanelMediator panel = Inventory(context, new GameObject("FirstCustomizationScene"));
 				ChangeCurrentHorseItemUIMediator mane = Mediator<ChangeCurrentHorseItemUIMediator>(null, typeof(Button));
 				mane.subCategory = ItemSubCategoryType.MANE;
 				mane.variantRootGO = new GameObject("Variants");
@@ -547,6 +551,14 @@ namespace Prisaro.Tests
 				Assert.Equal(InventoryUIModel.SUBSTATES[InventoryUIMainState.RIDER_ITEM_TAB], steps.riderStepsSubStates);
 				context.dispatcher.Dispatch(new FirstCustomizationEvent(FirstCustomizationEvent.NEXT_STEP));
 				Assert.Equal(1, steps.currentStepIdx);
+				context.dispatcher.Dispatch(new FirstCustomizationEvent(FirstCustomizationEvent.NEXT_STEP));
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, steps.riderStepsSubStates[steps.currentStepIdx]));
+				EngineLoop.Frame();
+				Assert.Equal(new[] { "No hat equipped", "Beret" }, Visible(panel));
+				EngineLoop.Frame();
+				Equip(panel, "Beret");
+				Assert.Equal(new[] { "No hat", "Beret equipped" }, Visible(panel));
+				Assert.Equal(new uint[] { 4002, 4102 }, Customized(context, rider, InventoryModel.RIDER_OWNER_ID));
 				context.dispatcher.Dispatch(new FirstCustomizationEvent(FirstCustomizationEvent.SKIP_RIDER));
 				context.dispatcher.Dispatch(new FirstCustomizationEvent(FirstCustomizationEvent.RIDER_SKIPPED));
 				Assert.Equal(steps.riderStepsSubStates.Count, steps.currentStepIdx);
@@ -555,7 +567,7 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new FirstCustomizationEvent(FirstCustomizationEvent.ENDED));
 
 				Assert.True(host.RunUntil(() => host.mainContext != map));
-				Assert.Equal(new uint[] { 1 }, player.riderItems.ToArray());
+				Assert.Equal(new uint[] { 4002, 4102 }, player.riderItems.ToArray());
 				Assert.Equal(new uint[] { 2, 4, 5301, 5001, 5101 }, player.horses[0].items.ToArray());
 				Assert.Equal(1, (int)player.profile["gender"]);
 				Assert.Equal(ApplicationState.IN_GAME, application.applicationState);

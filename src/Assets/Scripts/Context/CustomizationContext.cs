@@ -37,6 +37,7 @@ namespace Prisaro.Context
 			
 			this.BindModel<CompositingModel>();
 			this.BindModel<EnvironmentFxModel>();
+			this.BindModel<InputModel>();
 			this.BindModel<InventoryUIModel>();
 			this.BindModel<PreviewModel>();
 			this.BindModel<LoadingModel>();
