@@ -79,10 +79,26 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void ResettingTheAccountForgetsThePlayerAndTheReloadedMapSignsInAsANewGuest()
+		public void ResettingTheAccountForgetsThePlayerAndTheReloadedMapSignsInANewGuestWhoChoosesAGender()
 		{
+			_networkEvents.Clear();
 			using (GameHost host = new GameHost())
 			{
+				CustomizationContext customization = null;
+				UnityEngine.Events.UnityAction<Scene, LoadSceneMode> loaded = delegate(Scene scene, LoadSceneMode mode)
+				{
+					if (scene.name == "UIScene")
+					{
+						host.mainContext.BindController<NetworkEventController>(NetworkEvent.REMOVE_REQUEST);
+						new GameObject("Challenges").AddComponent<Prisaro.Mediator.ChallengeManagerMediator>().challengeHalo = new GameObject("Challenge halo");
+						new GameObject("Puzzle pieces").AddComponent<Prisaro.Mediator.PuzzlePieceManagerMediator>();
+					}
+					else if (scene.name == "FirstCustomizationScene")
+					{
+						customization = new GameObject(scene.name).AddComponent<CustomizationContext>();
+					}
+				};
+				SceneManager.sceneLoaded += loaded;
 				MainContext context = host.EnterMap();
 				for (int reset = 1; reset <= 2; reset++)
 				{
@@ -96,8 +112,9 @@ namespace Prisaro.Tests
 					Assert.True(forgotten);
 					Assert.Equal(-1, user.playerId);
 					MainContext reloaded = context;
+					customization = null;
 					new GameObject("Reset").AddComponent<Prisaro.Mediator.ResetMediator>().ReloadScene();
-					Assert.True(host.RunUntil(() => host.mainContext != reloaded && host.mainContext.GetModel<UserModel>().playerId > 0));
+					Assert.True(host.RunUntil(() => customization != null && customization.GetModel<ApplicationModel>().applicationState == ApplicationState.SELECT_GENDER));
 					context = host.mainContext;
 					Assert.NotSame(reloaded.GetModel<CurrencyModel>(), context.GetModel<CurrencyModel>());
 					GameServer.Player player = host.server.game.players[reset];
@@ -105,8 +122,11 @@ namespace Prisaro.Tests
 					Assert.NotEqual(federatedId, player.federatedId);
 					Assert.Equal(GameHost.DeviceId(), context.GetModel<UserModel>().federatedId);
 					Assert.Equal(player.id, context.GetModel<UserModel>().playerId);
-					Assert.True(context.GetModel<UserModel>().firstConnection);
+					customization.dispatcher.Dispatch(new GenderEvent(GenderEvent.CHANGE_GENDER, reset));
+					Assert.True(host.RunUntil(() => (int)player.profile["gender"] == reset));
+					Assert.Empty(_networkEvents);
 				}
+				SceneManager.sceneLoaded -= loaded;
 			}
 		}
 

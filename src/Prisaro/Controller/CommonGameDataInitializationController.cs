@@ -75,6 +75,7 @@ namespace Prisaro.Controller
 			{
 				GetModel<SharedQuestDataModel>().challenges = json.ToArray<JSON>(CHALLENGES);
 				Dispatcher.Dispatch(new QuestEvent(QuestEvent.SYNCHRONIZE_QUEST_DATA, (MapEnum)GetModel<MapModel>().sceneId));
+				Dispatcher.Dispatch(new MVCEvent(TimedPackEvent.GET_CURRENT_ITEM_PACK));
 			}
 			Dispatcher.Dispatch(new LoadingScreenEvent(LoadingScreenEvent.LOADED, loading));
 			Dispatcher.Dispatch(new MVCEvent(ApplicationEvent.COMMON_DATA_ARE_SET));

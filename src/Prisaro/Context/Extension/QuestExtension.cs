@@ -88,7 +88,6 @@ namespace Prisaro.Context.Extension
 			dispatcher.Dispatch( new QuestEvent(QuestEvent.INIT_CHALLENGE, _sceneId) );
 			dispatcher.Dispatch( new QuestEvent(QuestEvent.INIT_QUESTS, _sceneId, _startQuestId) );
 			dispatcher.Dispatch( new QuestEvent(QuestEvent.INIT_STAMP_GATES, _sceneId) );
-			dispatcher.Dispatch( new QuestEvent(QuestEvent.SYNCHRONIZE_QUEST_DATA, _sceneId) );
 		}
 		#endregion
 	}

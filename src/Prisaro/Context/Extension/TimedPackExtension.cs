@@ -32,7 +32,6 @@ namespace Prisaro.Context.Extension
 		public override void DispatchStartEvents(Dispatcher dispatcher)
 		{
 			dispatcher.Dispatch(new MVCEvent<JSON>(TimedPackEvent.TIMED_PACK_INITIALIZATION, null));
-			dispatcher.Dispatch(new MVCEvent(TimedPackEvent.GET_CURRENT_ITEM_PACK));
 			dispatcher.Dispatch(new StartingApplicationEvent(StartingApplicationEvent.ENQUEUE_START_EVENT, new TimedPackEvent(TimedPackEvent.CHECK_TIMED_PACK, TimedPackModel.TimedPackOrigin.START), StartEventOrderEnum.CHECK_TIMED_PACK));
 		}
 	}

@@ -193,6 +193,7 @@ namespace Prisaro.Model
 		public void InitializeItems(List<Item> items)
 		{
 			_items.Clear();
+			_defaultItemsSortedByItemSubCategory.Clear();
 
 			Item item = null;
 			for (int i = 0, l = items.Count; i < l; ++i)
