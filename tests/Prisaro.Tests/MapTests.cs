@@ -42,7 +42,7 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void TheMapShowsTheIconsOfThePlacesThePlayerHasSeenAndPreviewsAnotherMap()
+		public void TheMapShowsTheIconsOfThePlacesThePlayerHasSeenAndPreviewsAnotherMapWhereAFastTravelArrives()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -52,6 +52,8 @@ namespace Prisaro.Tests
 				player.visibleActivities[1] = new List<int> { ActivityVisibilityOffsetEnum.PANORAMA_POINT + 2, ActivityVisibilityOffsetEnum.HIDDEN + 1 };
 				MainContext context = host.EnterMap();
 				MapMediator map = WorldMap();
+				GuideToCustomPlacePopup guide = Popup<GuideToCustomPlacePopup>(PopUpNames.CUSTOM_PLACE_GUIDE);
+				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION);
 				ApplicationStateButtonMediator button = RewardTests.Put<ApplicationStateButtonMediator>(new GameObject("Map button"), delegate(ApplicationStateButtonMediator mediator) { mediator.state = ApplicationState.MAP; });
 				EngineLoop.Frame();
 
@@ -82,7 +84,13 @@ namespace Prisaro.Tests
 				Assert.Empty(Icons<ChallengeMapIconView>(map));
 				Assert.False(map.playerCursor.activeSelf);
 
-				RewardTests.ChangeState(context, ApplicationState.IN_GAME);
+				EngineLoop.Press(Icons<PanoramaIconView>(map)[0].button.gameObject);
+				EngineLoop.Press(guide.fastTravelButton.gameObject);
+				EngineLoop.Press(confirmation.validationButton.gameObject);
+				Assert.True(host.RunUntil(() => host.mainContext != context && host.mainContext.GetModel<PlayerModel>().state == ModelState.READY));
+				Assert.Equal(MapEnum.COAST, host.mainContext.sceneId);
+				Assert.Equal(new Vector3(-220f, 0f, 100f), host.mainContext.GetModel<PlayerModel>().position);
+				Assert.Equal(250, player.softCurrency);
 				Assert.Equal(0, context.GetModel<MapModel>().previewSceneId);
 			}
 		}

@@ -1,3 +1,4 @@
+using Assets.Source.Type.Enum;
 using Json.Parser;
 using Ownion.Controller;
 using Prisaro.Event;
@@ -5,7 +6,9 @@ using Prisaro.Model;
 using Prisaro.Service;
 using Prisaro.Type;
 using Prisaro.Type.Enum;
+using QuestTool.Map;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 namespace Prisaro.Controller
 {
@@ -14,6 +17,7 @@ namespace Prisaro.Controller
 		private NavigationModel _navigationModel;
 		private Vector3 _destination;
 		private Quaternion _destinationRotation;
+		private MapEnum _destinationMap;
 
 		public override void CreationComplete()
 		{
@@ -27,6 +31,7 @@ namespace Prisaro.Controller
 			{
 				_destination = _navigationModel.teleportPosition;
 				_destinationRotation = _navigationModel.teleportRotation;
+				_destinationMap = _navigationModel.CurrentObjective().targetMap;
 				GetService<NetworkService>().SendRequest(NetworkRouteName.PLAYER_TELEPORT, new object[] { GetModel<UserModel>().playerId }, TeleportPaidHandler);
 			}
 			else
@@ -41,7 +46,18 @@ namespace Prisaro.Controller
 			CurrencyModel currencyModel = GetModel<CurrencyModel>();
 			currencyModel.SetSoftCurrency(json.ToInt(CurrencyModel.SOFT_CURRENCY), SourceType.TELEPORT);
 			currencyModel.SetHardCurrency(json.ToInt(CurrencyModel.HARD_CURRENCY), SourceType.TELEPORT);
-			MovePlayer(_destination, _destinationRotation);
+			MapModel mapModel = GetModel<MapModel>();
+			if ((int)_destinationMap != mapModel.sceneId)
+			{
+				WorldMap map = mapModel.GetMapGraphNodeFromSceneId((int)_destinationMap).Content;
+				mapModel.ForceNextLoadingLocation(_destination, _destinationRotation);
+				mapModel.ForceNextLoadingMap(map);
+				SceneManager.LoadScene(map.sceneName);
+			}
+			else
+			{
+				MovePlayer(_destination, _destinationRotation);
+			}
 			Objective guide = _navigationModel.CurrentObjective();
 			if (guide.type == ObjectiveType.GUIDE || guide.type == ObjectiveType.GUIDE_TELEPORT)
 			{
