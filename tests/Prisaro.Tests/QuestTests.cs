@@ -803,6 +803,40 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
+		public void TheNextStartAtTheChallengeWhosePopupOpenedThereShowsThePopupFilled()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.CreatePlayer();
+				ChallengePopupView start = null;
+				UnityEngine.Events.UnityAction<Scene, LoadSceneMode> loaded = delegate(Scene scene, LoadSceneMode mode)
+				{
+					if (scene.name == "UIScene")
+					{
+						start = ChallengePopup(PopUpNames.START_CHALLENGE);
+						ChallengeManagerMediator manager = View<ChallengeManagerMediator>("Challenges");
+						manager.challengeHalo = new GameObject("Halo");
+						manager.gameObject.SetActive(true);
+					}
+				};
+				SceneManager.sceneLoaded += loaded;
+				MainContext context = host.EnterMap();
+				AbstractChallenge challenge = context.GetDuplicate<QuestModel>((int)context.sceneId).challengeIdToChallenge[4];
+				context.GetModel<PlayerModel>().agent.actor.gameObject.transform.position = challenge.position;
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
+				EngineLoop.Press(start.cancelButton.gameObject);
+				Ownion.Context.ContextHandler.GetInstance().ResetSingletonModel();
+				context = host.EnterMap();
+
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
+				Assert.Equal(challenge.position, context.GetModel<PlayerModel>().position);
+				Assert.Equal("Rabbit chase", start.GetComponentsInChildren<Text>(true)[0].text);
+				Assert.True(start.validationButton.interactable);
+				SceneManager.sceneLoaded -= loaded;
+			}
+		}
+
+		[Fact]
 		public void AtTheNextStartTheChallengesBestScoreAndWaitAndTheMapsVisibleActivitiesAreReadBack()
 		{
 			using (GameHost host = new GameHost())

@@ -141,9 +141,23 @@ namespace Prisaro.Mediator
 			}
 			_timer = new Timer(_abstractChallenge.duration[0], 1f, false, _playerModel.environment);
 
-			CreateChallengeAgent();
+			if (_playerModel.currentHorse != null)
+			{
+				CreateChallengeAgent();
+			}
+			else
+			{
+				_playerModel.currentHorseChanged.Bind(CurrentHorseChangedHandler);
+			}
 
 			_questModel.challengeActiveChanged.Bind(ActiveChallengeChangedHandler);
+		}
+
+		// The challenge's popup shows the current horse: the challenge looks for the player once the horse is set.
+		private void CurrentHorseChangedHandler(Prisaro.Type.Horse horse)
+		{
+			_playerModel.currentHorseChanged.Unbind(CurrentHorseChangedHandler);
+			CreateChallengeAgent();
 		}
 
 		private void CreateChallengeAgent()
