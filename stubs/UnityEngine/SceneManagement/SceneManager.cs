@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not Unity's code): scenes are not written, so a load completes at the next
-// frame with an empty scene. A single load first destroys every root object; then
+// frame with an empty scene. A single load first destroys every root object but the loaded assets; then
 // sceneLoaded is raised, where the host (the example, a test) puts the scene's context.
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -43,7 +43,7 @@ namespace UnityEngine.SceneManagement
 				{
 					foreach (GameObject go in GameObject.all.ToArray())
 					{
-						if (go.transform.parent == null)
+						if (go.transform.parent == null && !go.asset)
 						{
 							Object.DestroyNow(go);
 						}

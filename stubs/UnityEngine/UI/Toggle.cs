@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine (not Unity's code): a toggle; setting a new isOn tells onValueChanged, and a
-// toggle turned on in an enabled group turns the group's other toggles off.
+// toggle turned on in an enabled group turns the group's other toggles off. A click on it, when interactable,
+// turns it over, but for the toggle that is on in a group, which stays on.
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
@@ -51,6 +53,14 @@ namespace UnityEngine.UI
 		public ToggleEvent onValueChanged
 		{
 			get { return _onValueChanged; }
+		}
+
+		public void OnPointerClick(PointerEventData eventData)
+		{
+			if (interactable && (!_isOn || _group == null))
+			{
+				isOn = !isOn;
+			}
 		}
 	}
 }

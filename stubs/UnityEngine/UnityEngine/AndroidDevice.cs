@@ -60,7 +60,7 @@ namespace UnityEngine
 			_messages.Clear();
 			foreach (string[] message in messages)
 			{
-				GameObject target = GameObject.all.Find(go => go.name == message[0] && go.activeSelf);
+				GameObject target = GameObject.all.Find(go => go.name == message[0] && go.activeInHierarchy);
 				if (target == null)
 				{
 					Debug.LogWarning("UnitySendMessage: no game object " + message[0] + " for " + message[1]);

@@ -53,10 +53,17 @@ namespace UnityEngine
 				{
 					_triggered.Remove(animator);
 				}
-				else if (animator.enabled && animator.gameObject.activeSelf)
+				else if (animator.enabled && animator.gameObject.activeInHierarchy)
 				{
 					_triggered.Remove(animator);
-					animator.RunTriggers();
+					try
+					{
+						animator.RunTriggers();
+					}
+					catch (Exception e)
+					{
+						Debug.LogError(e);
+					}
 				}
 			}
 		}

@@ -32,7 +32,7 @@ namespace UnityEngine
 			{
 				foreach (GameObject gameObject in GameObject.all)
 				{
-					Camera camera = gameObject.activeSelf ? gameObject.GetComponent<Camera>() : null;
+					Camera camera = gameObject.activeInHierarchy ? gameObject.GetComponent<Camera>() : null;
 					if (camera != null && camera.enabled)
 					{
 						return camera;

@@ -17,7 +17,7 @@ namespace UnityEngine
 		internal static void Register(MonoBehaviour behaviour)
 		{
 			_behaviours.Add(behaviour);
-			if (behaviour.gameObject.activeSelf)
+			if (behaviour.gameObject.activeInHierarchy)
 			{
 				Activate(behaviour);
 			}
@@ -41,7 +41,7 @@ namespace UnityEngine
 			if (behaviour != null && _behaviours.Remove(behaviour) && behaviour.awoken)
 			{
 				StopCoroutines(behaviour);
-				if (behaviour.enabled && behaviour.gameObject.activeSelf)
+				if (behaviour.enabled && behaviour.gameObject.activeInHierarchy)
 				{
 					Send(behaviour, "OnDisable");
 				}
@@ -52,11 +52,25 @@ namespace UnityEngine
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			Coroutine coroutine = new Coroutine(owner, routine);
-			if (coroutine.Step())
+			if (Step(coroutine))
 			{
 				_coroutines.Add(coroutine);
 			}
 			return coroutine;
+		}
+
+		// As in Unity, an error in a coroutine is logged and ends that coroutine only.
+		private static bool Step(Coroutine coroutine)
+		{
+			try
+			{
+				return coroutine.Step();
+			}
+			catch (Exception e)
+			{
+				Debug.LogError(e);
+				return false;
+			}
 		}
 
 		internal static void StopCoroutines(MonoBehaviour owner)
@@ -81,7 +95,7 @@ namespace UnityEngine
 			Broadcast("Update");
 			foreach (Coroutine coroutine in _coroutines.ToArray())
 			{
-				if (!coroutine.Step())
+				if (!Step(coroutine))
 				{
 					_coroutines.Remove(coroutine);
 				}
@@ -92,7 +106,7 @@ namespace UnityEngine
 
 		private static List<MonoBehaviour> Live()
 		{
-			return _behaviours.FindAll(b => b.enabled && b.gameObject.activeSelf);
+			return _behaviours.FindAll(b => b.enabled && b.gameObject.activeInHierarchy);
 		}
 
 		private static void Broadcast(string message)

@@ -33,13 +33,30 @@ namespace UnityEngine
 			get { return _active; }
 		}
 
+		internal bool activeInHierarchy
+		{
+			get { return _active && (_transform.parent == null || _transform.parent.gameObject.activeInHierarchy); }
+		}
+
 		public void SetActive(bool value)
 		{
-			if (_active == value)
-			{
-				return;
-			}
+			bool active = activeInHierarchy;
 			_active = value;
+			HierarchyChanged(active);
+		}
+
+		// As in Unity, the behaviours beneath an object that becomes active or inactive in the hierarchy are told
+		// of it, but for those under an object that is inactive itself.
+		internal void HierarchyChanged(bool wasActive)
+		{
+			if (activeInHierarchy != wasActive)
+			{
+				Propagate(!wasActive);
+			}
+		}
+
+		private void Propagate(bool value)
+		{
 			foreach (Component component in _components.ToArray())
 			{
 				MonoBehaviour behaviour = component as MonoBehaviour;
@@ -54,6 +71,13 @@ namespace UnityEngine
 				else if (behaviour.awoken && behaviour.enabled)
 				{
 					EngineLoop.Send(behaviour, "OnDisable");
+				}
+			}
+			foreach (Transform child in _transform.children.ToArray())
+			{
+				if (child.gameObject._active)
+				{
+					child.gameObject.Propagate(value);
 				}
 			}
 		}
@@ -177,7 +201,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject gameObject in all)
 			{
-				if (gameObject.name == name && gameObject.activeSelf)
+				if (gameObject.name == name && gameObject.activeInHierarchy)
 				{
 					return gameObject;
 				}

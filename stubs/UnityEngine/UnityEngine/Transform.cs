@@ -46,6 +46,7 @@ namespace UnityEngine
 
 		private void Reparent(Transform newParent)
 		{
+			bool active = gameObject.transform == this && gameObject.activeInHierarchy;
 			if (_parent != null)
 			{
 				_parent.children.Remove(this);
@@ -54,6 +55,10 @@ namespace UnityEngine
 			if (newParent != null)
 			{
 				newParent.children.Add(this);
+			}
+			if (gameObject.transform == this)
+			{
+				gameObject.HierarchyChanged(active);
 			}
 		}
 
