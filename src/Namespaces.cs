@@ -1,4 +1,4 @@
-// Namespaces of the original project that first-commit files import while they use none of their types here.
+// Namespaces that the game's files import while none of the types they use stands in them.
 namespace Assets.Source.Type.Quest.Cookbook
 {
 }

@@ -118,9 +118,12 @@ namespace GameServer
 		private JObject AssetBundleIndex(Call call)
 		{
 			List<AssetBundleData> bundles;
-			_data.assetBundles.TryGetValue(call.parameters[0], out bundles);
+			if (!_data.assetBundles.TryGetValue(call.parameters[0], out bundles))
+			{
+				bundles = new List<AssetBundleData>();
+			}
 			JArray list = new JArray();
-			foreach (AssetBundleData bundle in bundles ?? new List<AssetBundleData>())
+			foreach (AssetBundleData bundle in bundles)
 			{
 				list.Add(new JObject(
 					new JProperty("url", bundle.url),
@@ -215,7 +218,15 @@ namespace GameServer
 		{
 			string facebookId = Arg(call, "facebook_id");
 			string deviceFederatedId = Arg(call, "device_federated_id");
-			Player player = FindByFederatedId(OptionalArg(call, "selected_federated_id")) ?? FindByFederatedId(deviceFederatedId) ?? CreatePlayer(deviceFederatedId);
+			Player player = FindByFederatedId(OptionalArg(call, "selected_federated_id"));
+			if (player == null)
+			{
+				player = FindByFederatedId(deviceFederatedId);
+			}
+			if (player == null)
+			{
+				player = CreatePlayer(deviceFederatedId);
+			}
 			foreach (Player other in _players)
 			{
 				if (other.facebookId == facebookId)

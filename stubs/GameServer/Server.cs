@@ -136,7 +136,7 @@ namespace GameServer
 
 		private Call Read(HttpListenerRequest request)
 		{
-			string verb = request.Headers[METHOD_HEADER] ?? request.HttpMethod;
+			string verb = request.Headers[METHOD_HEADER] != null ? request.Headers[METHOD_HEADER] : request.HttpMethod;
 			string path = request.Url.AbsolutePath.TrimStart('/');
 			foreach (Route route in _routes)
 			{

@@ -24,7 +24,7 @@ namespace Avocadow.Collections
 
 		public GraphEdge<T> GetEdgeTo(GraphNode<T> node)
 		{
-			return _edges.Find(delegate(GraphEdge<T> edge) { return edge.endNode == node; });
+			return _edges.Find(edge => edge.endNode == node);
 		}
 	}
 }

@@ -221,7 +221,7 @@ namespace Ownion.Context
 			}
 			binding = new ControllerBinding();
 			_bindings[eventId + typeof(T).FullName] = binding;
-			_dispatcher.BindController(eventId, delegate(IEvent evt)
+			_dispatcher.BindController(eventId, evt =>
 			{
 				AbstractController controller;
 				if (!_controllers.TryGetValue(typeof(T), out controller))

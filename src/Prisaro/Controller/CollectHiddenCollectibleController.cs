@@ -24,7 +24,7 @@ namespace Prisaro.Controller
 			hiddenCollectible.lastCollect[index] = Timestamp.now;
 			hiddenCollectible.GrabOne();
 			object[] parameters = new object[] { GetModel<UserModel>().playerId, hiddenCollectible.uid[index] };
-			GetService<NetworkService>().SendRequest(NetworkRouteName.PLAYER_HIDDENCOLLECTIBLE_TIMER_UPDATE, parameters, delegate(JSON json)
+			GetService<NetworkService>().SendRequest(NetworkRouteName.PLAYER_HIDDENCOLLECTIBLE_TIMER_UPDATE, parameters, json =>
 			{
 				hiddenCollectible.lastCollect[index] = json.ToInt("collected_at");
 				currencyModel.SetSoftCurrency(json.ToInt(CurrencyModel.SOFT_CURRENCY), SourceType.HIDDEN_COLLECTIBLES);

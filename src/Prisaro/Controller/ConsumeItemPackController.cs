@@ -40,7 +40,7 @@ namespace Prisaro.Controller
 			parameters[ITEM_PACK_ID] = packEvent.itemPack.itemPackId.ToString();
 
 			_networkService.SendRequest(NetworkRouteName.SHOPITEM_CONSUMEPACK, new object[] { _userModel.playerId }, parameters,
-				delegate(JSON json) { ItemPackConsumedHandler(packEvent, json); }, null, string.Empty);
+				json => ItemPackConsumedHandler(packEvent, json), null, string.Empty);
 		}
 
 		private void ItemPackConsumedHandler(ConsumeItemPackEvent packEvent, JSON json)

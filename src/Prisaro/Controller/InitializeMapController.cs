@@ -55,7 +55,7 @@ namespace Prisaro.Controller
 					if (exit.type == AccessType.EXIT)
 					{
 						GraphNode<WorldMap> next = mapModel.GetMapGraphNodeFromSceneId(exit.map);
-						Access entry = next.Content.access.Find(delegate(Access access) { return access.type == AccessType.ENTER && access.map == node.Content.id; });
+						Access entry = next.Content.access.Find(access => access.type == AccessType.ENTER && access.map == node.Content.id);
 						mapGraph.BindNodes(node, next, 1f, new MapEdgeConnection(exit, entry));
 					}
 				}

@@ -28,7 +28,7 @@ namespace Prisaro.Controller
 			{
 				Item newItem = _inventoryModel.GetItemById(inventoryEvent.newItemId);
 				itemIds.Remove(inventoryEvent.previousItemId);
-				itemIds.RemoveAll(delegate(uint itemId) { return _inventoryModel.GetItemById(itemId).subCategory == newItem.subCategory; });
+				itemIds.RemoveAll(itemId => _inventoryModel.GetItemById(itemId).subCategory == newItem.subCategory);
 				itemIds.Add(newItem.uniqueId);
 			}
 

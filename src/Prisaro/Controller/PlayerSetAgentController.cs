@@ -20,7 +20,7 @@ namespace Prisaro.Controller
 			Environment environment = agent.environment;
 			environment.GetTeamByName(TouchModule.TOUCHER_TEAM).Add(agent);
 			ActivationModule activation = agent.GetModule<ActivationModule>();
-			GetService<UpdateService>().updated.Bind(delegate { activation.Update(environment); });
+			GetService<UpdateService>().updated.Bind(deltaTime => activation.Update(environment));
 			if (AgentController.environment != environment)
 			{
 				AgentController.environment = environment;

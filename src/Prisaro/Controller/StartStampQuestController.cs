@@ -13,7 +13,7 @@ namespace Prisaro.Controller
 		{
 			PersonalityStampQuest quest = GetEvent<QuestEvent>().quest as PersonalityStampQuest;
 			Horse horse = GetModel<HorsesModel>().GetCurrentHorse();
-			quest.stateChanged.Bind(delegate(QuestState state)
+			quest.stateChanged.Bind(state =>
 			{
 				if (state == QuestState.SUCCESS)
 				{

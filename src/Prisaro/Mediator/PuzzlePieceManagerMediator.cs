@@ -75,7 +75,7 @@ namespace Prisaro.Mediator
 
 		private void PlacePiece(PuzzlePiece piece)
 		{
-			Place(piece.prefab, piece.position, delegate
+			Place(piece.prefab, piece.position, () =>
 			{
 				Dispatcher.Dispatch(new CollectPuzzlePieceEvent(CollectPuzzlePieceEvent.COLLECT_PIECE, piece, (uint)_mapModel.sceneId));
 			});
@@ -85,9 +85,9 @@ namespace Prisaro.Mediator
 		{
 			PuzzleTreasure treasure;
 			if (_userModel.puzzleTreasureCollected == 0 && _puzzlePieceModel.treasures.TryGetValue(_mapModel.sceneId, out treasure) &&
-				_puzzlePieceModel.puzzlePieces.TrueForAll(delegate(PuzzlePiece piece) { return _puzzlePieceModel.collected.Contains(piece.uid); }))
+				_puzzlePieceModel.puzzlePieces.TrueForAll(piece => _puzzlePieceModel.collected.Contains(piece.uid)))
 			{
-				Place(treasure.prefab, treasure.position, delegate
+				Place(treasure.prefab, treasure.position, () =>
 				{
 					Dispatcher.Dispatch(new CollectPuzzlePieceEvent(CollectPuzzlePieceEvent.COLLECT_TREASURE, null, (uint)_mapModel.sceneId));
 				});
@@ -101,7 +101,7 @@ namespace Prisaro.Mediator
 			{
 				return;
 			}
-			Place(hiddenCollectible.prefab, hiddenCollectible.positions[index], delegate
+			Place(hiddenCollectible.prefab, hiddenCollectible.positions[index], () =>
 			{
 				int activity = hiddenCollectible.groupId + ActivityVisibilityOffsetEnum.HIDDEN;
 				if (!_activityModel.visibleActivity.Contains(activity))
@@ -124,7 +124,7 @@ namespace Prisaro.Mediator
 			Agent agent = new Agent();
 			agent.AddModule<BodyModule>(new BodyModule(position, Quaternion.identity, new Body()));
 			agent.AddModule<VisionModule>(new VisionModule(vision));
-			agent.GetModule<VisionModule>().BindOnSight(_playerModel.agent.id, delegate(Agent player)
+			agent.GetModule<VisionModule>().BindOnSight(_playerModel.agent.id, player =>
 			{
 				_playerModel.environment.RemoveAgent(agent);
 				_assetPoolService.DestroyAsset(prefab, collectible);

@@ -48,7 +48,7 @@ namespace Prisaro.Model
 
 		public int NextToGrab(HiddenCollectible hiddenCollectible)
 		{
-			return hiddenCollectible.lastCollect.FindIndex(delegate(int collectedAt) { return collectedAt < _hiddenCollectibleResetTimeStamp; });
+			return hiddenCollectible.lastCollect.FindIndex(collectedAt => collectedAt < _hiddenCollectibleResetTimeStamp);
 		}
 
 		public LootReward GetRewardForCollectAllHiddenCollectible(int mapId)

@@ -73,7 +73,7 @@ namespace Prisaro.Model
 
 		public GraphNode<WorldMap> GetMapGraphNodeFromSceneId(int sceneId)
 		{
-			return _mapGraph.SearchNode(delegate(GraphNode<WorldMap> node) { return node.Content.id == sceneId; });
+			return _mapGraph.SearchNode(node => node.Content.id == sceneId);
 		}
 
 		public GraphNode<WorldMap> CurrentMapGraphNode()

@@ -34,12 +34,12 @@ namespace Prisaro.Model
 
 		public int GetNumPieces(int mapId)
 		{
-			return _puzzlePieces.FindAll(delegate(PuzzlePiece piece) { return piece.mapId == mapId; }).Count;
+			return _puzzlePieces.FindAll(piece => piece.mapId == mapId).Count;
 		}
 
 		public int GetNumCollected(int mapId)
 		{
-			return _puzzlePieces.FindAll(delegate(PuzzlePiece piece) { return piece.mapId == mapId && _collected.Contains(piece.uid); }).Count;
+			return _puzzlePieces.FindAll(piece => piece.mapId == mapId && _collected.Contains(piece.uid)).Count;
 		}
 
 		public override void Reset()

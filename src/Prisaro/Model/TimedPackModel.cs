@@ -75,7 +75,7 @@ namespace Prisaro.Model
 
 		public void AddPlayerTimedPack(uint timedPackId, int endDate)
 		{
-			PlayerTimedPack playerTimedPack = _playerTimedPacks.Find(delegate(PlayerTimedPack p) { return p.timedPackId == timedPackId; });
+			PlayerTimedPack playerTimedPack = _playerTimedPacks.Find(p => p.timedPackId == timedPackId);
 			if (playerTimedPack == null)
 			{
 				playerTimedPack = new PlayerTimedPack();
@@ -92,7 +92,7 @@ namespace Prisaro.Model
 
 		public void RemovePlayerTimedPackByTimedPackId(uint timedPackId)
 		{
-			_playerTimedPacks.RemoveAll(delegate(PlayerTimedPack p) { return p.timedPackId == timedPackId; });
+			_playerTimedPacks.RemoveAll(p => p.timedPackId == timedPackId);
 			if (_currentPlayerTimedPack != null && _currentPlayerTimedPack.timedPackId == timedPackId)
 			{
 				_currentPlayerTimedPack = null;

@@ -60,7 +60,7 @@ namespace Prisaro.Model
 
 		public HorseTraining GetUnsyncTrainingByTrainerId(uint trainerId)
 		{
-			HorseTraining training = _unSyncTrainings.Find(delegate(HorseTraining t) { return t.trainerId == trainerId; });
+			HorseTraining training = _unSyncTrainings.Find(t => t.trainerId == trainerId);
 			_unSyncTrainings.Remove(training);
 			return training;
 		}

@@ -120,7 +120,7 @@ namespace Prisaro.Service
 
 			if (IsUniqueItem(item))
 			{
-				_duplicatedItemIds.RemoveAll(delegate(uint itemId) { return itemId == item.uniqueId; });
+				_duplicatedItemIds.RemoveAll(itemId => itemId == item.uniqueId);
 				AddDuplicates(new List<uint> { item.uniqueId });
 			}
 		}

@@ -80,7 +80,7 @@ namespace Prisaro.Service
 			parameters[PRICE] = transaction.price.ToString();
 			parameters[CURRENCY] = transaction.currency;
 			_networkService.SendRequest(NetworkRouteName.SHOPITEM_PURCHASEINAPP, new object[] { _userModel.playerId }, parameters,
-				delegate(JSON json) { StoreItemPurchasedHandler(itemId); }, null, string.Empty);
+				json => StoreItemPurchasedHandler(itemId), null, string.Empty);
 		}
 
 		private void StoreItemPurchasedHandler(uint itemId)

@@ -50,7 +50,7 @@ namespace Prisaro.Service
 			_releaseInventoryTransaction = releaseInventoryTransaction;
 			_cancelInventoryTransaction = cancelInventoryTransaction;
 
-			MSDK.PrimaryStore_Initialize(delegate(MSDK.msdk_Result result)
+			MSDK.PrimaryStore_Initialize(result =>
 			{
 				if (onInitialized != null)
 				{

@@ -18,7 +18,7 @@ namespace Prisaro.Service
 		public void ShowVideoRewarded(Action<bool> onClosed, RewardedVideoEnum type)
 		{
 			_videoRewardedModel.videoRewardedRequested.Execute((int)type);
-			VideoAds.ShowRewardedVideo(type.ToString(), delegate(bool watched)
+			VideoAds.ShowRewardedVideo(type.ToString(), watched =>
 			{
 				_videoRewardedModel.videoRewardedClosed.Execute(true);
 				onClosed(watched);

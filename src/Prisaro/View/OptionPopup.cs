@@ -24,7 +24,7 @@ namespace Prisaro.View
 			for (int i = 0; i < languageButtons.Count; i++)
 			{
 				Language language = new Language(PrisaroLangModel.LANGS[i]);
-				languageButtons[i].onClick.AddListener(delegate { _newLanguageSelected.Execute(language); });
+				languageButtons[i].onClick.AddListener(() => _newLanguageSelected.Execute(language));
 			}
 		}
 

@@ -57,7 +57,7 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
+			GameObject source = original is GameObject ? (GameObject)(Object)original : ((Component)(Object)original).gameObject;
 			Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
 			GameObject copy = CopyHierarchy(source, copies);
 			copy.name = source.name + "(Clone)";
@@ -173,7 +173,7 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			Object copy = Instantiate(original);
-			GameObject go = copy as GameObject ?? ((Component)copy).gameObject;
+			GameObject go = copy is GameObject ? (GameObject)copy : ((Component)copy).gameObject;
 			go.transform.position = position;
 			go.transform.rotation = rotation;
 			return copy;

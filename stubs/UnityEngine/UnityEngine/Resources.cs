@@ -64,9 +64,15 @@ namespace UnityEngine
 					_root = Environment.GetEnvironmentVariable(ROOT_VARIABLE);
 					if (string.IsNullOrEmpty(_root))
 					{
-						_root = FindRoot(AppDomain.CurrentDomain.BaseDirectory)
-							?? FindRoot(Path.GetDirectoryName(typeof(Resources).Assembly.Location))
-							?? Path.Combine("src", "Resources");
+						_root = FindRoot(AppDomain.CurrentDomain.BaseDirectory);
+					}
+					if (_root == null)
+					{
+						_root = FindRoot(Path.GetDirectoryName(typeof(Resources).Assembly.Location));
+					}
+					if (_root == null)
+					{
+						_root = Path.Combine("src", "Resources");
 					}
 				}
 				return _root;

@@ -121,7 +121,7 @@ namespace Assets.Source.Service
 				node.assignColorValue.Bind(AssignColorValueHandler);
 			}
 
-			Run(delegate
+			Run(() =>
 			{
 				for (int i = 0; i < _nodes.Count && _scenario == scenario; i++)
 				{
@@ -240,7 +240,7 @@ namespace Assets.Source.Service
 
 		private void ActionTerminateHandler(Tuple<int, int> exit)
 		{
-			Run(delegate { Terminated(exit); });
+			Run(() => Terminated(exit));
 		}
 
 		private void Terminated(Tuple<int, int> exit)
@@ -294,7 +294,7 @@ namespace Assets.Source.Service
 
 		private void Assign<T>(Tuple<int, int, T> value, Action<ScenarioNode, int, T> set)
 		{
-			Run(delegate
+			Run(() =>
 			{
 				Graph<Nodable> scenario = _scenario;
 				foreach (KeyValuePair<int, NodeConnection> linked in LinkedEntries(value.v0, value.v1))
@@ -310,27 +310,27 @@ namespace Assets.Source.Service
 
 		private void AssignIntValueHandler(Tuple<int, int, int> value)
 		{
-			Assign(value, delegate(ScenarioNode node, int entryId, int v) { node.SetInt(entryId, v); });
+			Assign(value, (node, entryId, v) => node.SetInt(entryId, v));
 		}
 
 		private void AssignFloatValueHandler(Tuple<int, int, float> value)
 		{
-			Assign(value, delegate(ScenarioNode node, int entryId, float v) { node.SetFloat(entryId, v); });
+			Assign(value, (node, entryId, v) => node.SetFloat(entryId, v));
 		}
 
 		private void AssignVector3ValueHandler(Tuple<int, int, Vector3> value)
 		{
-			Assign(value, delegate(ScenarioNode node, int entryId, Vector3 v) { node.SetVector3(entryId, v); });
+			Assign(value, (node, entryId, v) => node.SetVector3(entryId, v));
 		}
 
 		private void AssignStringValueHandler(Tuple<int, int, string> value)
 		{
-			Assign(value, delegate(ScenarioNode node, int entryId, string v) { node.SetString(entryId, v); });
+			Assign(value, (node, entryId, v) => node.SetString(entryId, v));
 		}
 
 		private void AssignColorValueHandler(Tuple<int, int, Color> value)
 		{
-			Assign(value, delegate(ScenarioNode node, int entryId, Color v) { node.SetColor(entryId, v); });
+			Assign(value, (node, entryId, v) => node.SetColor(entryId, v));
 		}
 
 		public override void Destroy()

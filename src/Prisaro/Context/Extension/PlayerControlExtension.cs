@@ -84,9 +84,9 @@ namespace Prisaro.Context.Extension
 			LocomotionModule locomotion = new LocomotionModule(actor);
 			locomotion.Drive(_playerModel.speedArray);
 			AnimationModule animation = new AnimationModule(horse.GetComponent<Animator>());
-			animation.AddTrigger(PlayerModel.ANIMATION_PARAMETERS[PlayerModel.AnimationTriggerEnum.JUMP_LOW], JUMP_LENGTH, delegate { return JumpState(0); });
-			animation.AddTrigger(PlayerModel.ANIMATION_PARAMETERS[PlayerModel.AnimationTriggerEnum.JUMP_MEDIUM], JUMP_LENGTH, delegate { return JumpState(1); });
-			animation.AddTrigger(PlayerModel.ANIMATION_PARAMETERS[PlayerModel.AnimationTriggerEnum.JUMP_HIGH], JUMP_LENGTH, delegate { return JumpState(2); });
+			animation.AddTrigger(PlayerModel.ANIMATION_PARAMETERS[PlayerModel.AnimationTriggerEnum.JUMP_LOW], JUMP_LENGTH, () => JumpState(0));
+			animation.AddTrigger(PlayerModel.ANIMATION_PARAMETERS[PlayerModel.AnimationTriggerEnum.JUMP_MEDIUM], JUMP_LENGTH, () => JumpState(1));
+			animation.AddTrigger(PlayerModel.ANIMATION_PARAMETERS[PlayerModel.AnimationTriggerEnum.JUMP_HIGH], JUMP_LENGTH, () => JumpState(2));
 			animation.AddTrigger(PlayerModel.ANIMATION_PARAMETERS[PlayerModel.AnimationTriggerEnum.BRAKE], BRAKE_LENGTH, BrakeState);
 
 			Agent agent = new Agent();
