@@ -783,7 +783,12 @@ namespace GameServer
 		private JObject DailyVideoShown(Call call)
 		{
 			Player player = PlayerOf(call, 0);
-			player.hardCurrency += _data.dailyVideoHardCurrency;
+			int today = now / 86400;
+			if (player.dailyVideoDay != today)
+			{
+				player.dailyVideoDay = today;
+				player.hardCurrency += _data.dailyVideoHardCurrency;
+			}
 			return Currencies(player);
 		}
 

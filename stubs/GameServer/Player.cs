@@ -17,6 +17,7 @@ namespace GameServer
 		public bool resetPosition;
 		public int videoRewardedShown;
 		public int videoRewardedDay;
+		public int dailyVideoDay = -1;
 		public int dailyRewardDay = -1;
 		public int dailyRewardCycleDay = -1;
 

@@ -294,6 +294,13 @@ namespace Prisaro.Tests
 				shop.OnClickShowVideo();
 				Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == locked));
 				Assert.Equal(23, currency.hardCurrency);
+				daily = Put<DailyVideoRewardedButtonMediator>(new GameObject("Daily video, the same day"));
+				EngineLoop.Frame();
+				daily.OnClickShowVideo();
+				Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == gain));
+				StoreTests.AnsweredAll(host, context);
+				Assert.Equal(23, player.hardCurrency);
+				EngineLoop.Press(gain.validationButton.gameObject);
 
 				StandardPopup offerwallClosed = Popup(Prisaro.Type.Enum.PopUpNames.OFFERWALL_CLOSED);
 				OfferwallButtonMediator offerwall = Put<OfferwallButtonMediator>(new GameObject("Offerwall"));

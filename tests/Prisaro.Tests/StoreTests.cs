@@ -448,7 +448,7 @@ namespace Prisaro.Tests
 		}
 
 		// The requests are answered in turn: once one sent now is answered, those sent before are.
-		private static void AnsweredAll(GameHost host, MainContext context)
+		internal static void AnsweredAll(GameHost host, MainContext context)
 		{
 			bool answered = false;
 			context.GetService<Prisaro.Service.NetworkService>().SendRequest(NetworkRouteName.SHOP_INDEX, new object[] { context.GetModel<UserModel>().playerId }, delegate { answered = true; });
