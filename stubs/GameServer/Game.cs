@@ -887,7 +887,7 @@ namespace GameServer
 			else if (source == "store")
 			{
 				ShopItem item;
-				if (!_data.shopItems.TryGetValue(itemId, out item) || item.cyclic || !string.IsNullOrEmpty(item.identifier))
+				if (!_data.shopItems.TryGetValue(itemId, out item) || !string.IsNullOrEmpty(item.identifier))
 				{
 					throw new ServerError(HttpStatusCode.BadRequest, "item " + itemId + " not sold for currency");
 				}
@@ -999,7 +999,7 @@ namespace GameServer
 			foreach (uint itemId in itemIds)
 			{
 				ShopItem item;
-				if (!_data.shopItems.TryGetValue(itemId, out item) || item.cyclic || !string.IsNullOrEmpty(item.identifier))
+				if (!_data.shopItems.TryGetValue(itemId, out item) || !string.IsNullOrEmpty(item.identifier))
 				{
 					throw new ServerError(HttpStatusCode.BadRequest, "item " + itemId + " not sold for currency");
 				}
@@ -1159,6 +1159,7 @@ namespace GameServer
 		private Horse NewHorse()
 		{
 			Horse horse = new Horse(_nextHorseId++);
+			horse.skillpoints = (int[])_data.startSkillpoints.Clone();
 			foreach (KeyValuePair<uint, ItemData> item in _data.items)
 			{
 				if (item.Value.defaultItem && item.Value.owner == ItemOwner.HORSE)

@@ -2,7 +2,8 @@
 // the client's shipped data holds (prices, costs, durations, packs, competitions, achievements) is read from the
 // same files of src/Resources, embedded in this assembly, with each map's puzzle pieces and hidden collectibles; so are
 // the challenges' wait times, the story quests' rewards (with what their scenarios' currency nodes give) and the stamps'
-// prices.
+// prices. What only the server holds (its store, start currencies, trainers and skill points, daily, cross and scratch
+// ticket rewards) is read from its own data file, GameData.json beside this one.
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -15,6 +16,7 @@ namespace GameServer
 		public int startSoftCurrency;
 		public int startHardCurrency;
 		public int startTrainers;
+		public int[] startSkillpoints = new int[3];
 
 		public Dictionary<uint, ItemData> items = new Dictionary<uint, ItemData>();
 
@@ -74,6 +76,33 @@ namespace GameServer
 
 		public GameData()
 		{
+			JObject server = Shipped("GameData");
+			startSoftCurrency = (int)server["start_soft_currency"];
+			startHardCurrency = (int)server["start_hard_currency"];
+			startTrainers = (int)server["start_trainers"];
+			startSkillpoints = server["start_skillpoints"].ToObject<int[]>();
+			foreach (JToken item in server["shop_items"])
+			{
+				shopItems[(uint)item["item_id"]] = new ShopItem((uint)item["item_id"], (uint)item["discount"], (string)item["identifier"], item["cyclic"] != null && (bool)item["cyclic"]);
+			}
+			salesEndDate = Game.now + (int)server["sales_duration"];
+			cyclicShopSlots = (int)server["cyclic_shop_slots"];
+			cyclicShopDuration = (int)server["cyclic_shop_duration"];
+			dailyRewardSoftCurrency = server["daily_reward_soft_currency"].ToObject<int[]>();
+			dailyRewardHardCurrency = server["daily_reward_hard_currency"].ToObject<int[]>();
+			foreach (JToken reward in server["cross_rewards"])
+			{
+				CrossRewardData data = new CrossRewardData();
+				data.nameFile = (string)reward["name_file"];
+				data.nameKey = (string)reward["name_key"];
+				data.duration = (int)reward["duration"];
+				crossRewards[(int)reward["quest_id"]] = data;
+			}
+			scratchTicketSoftCurrencyRewards = server["scratch_ticket_soft_currency_rewards"].ToObject<int[]>();
+			scratchTicketHardCurrencyRewards = server["scratch_ticket_hard_currency_rewards"].ToObject<int[]>();
+			scratchTicketSilverPrice = (int)server["scratch_ticket_silver_price"];
+			scratchTicketTimerDuration = (int)server["scratch_ticket_timer_duration"];
+
 			JObject settings = Shipped("JSON/GameSettings");
 			cyclicShopRefreshCost = (int)settings["cyclic_shop_refresh_price"];
 			cyclicShopUnlockCost = (int)settings["cyclic_shop_unlock_price"];

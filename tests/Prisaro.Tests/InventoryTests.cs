@@ -356,7 +356,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				host.server.game.data.shopItems[4002] = new GameServer.ShopItem(4002, 0, null, false);
 				GameServer.Player player = Give(host);
 				MainContext context = host.EnterMap();
 				WishListUIMediator wishList = Mediator<WishListUIMediator>(null);
@@ -369,12 +368,12 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STORE));
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				EngineLoop.Frame();
-				Assert.Equal("Beret", ItemUIs(panel)[0].itemName);
+				Assert.Equal("Straw hat", ItemUIs(panel)[0].itemName);
 
 				EngineLoop.Press(((StoreItemUI)ItemUIs(panel)[0]).wishButton.gameObject);
 
-				Assert.True(host.RunUntil(() => (uint?)player.profile["item_wished_id"] == 4002));
-				Assert.Equal("Beret", wishList._wishListTextComponent.text);
+				Assert.True(host.RunUntil(() => (uint?)player.profile["item_wished_id"] == 3002));
+				Assert.Equal("Straw hat", wishList._wishListTextComponent.text);
 				Assert.True(wishList._wishListTextComponent.gameObject.activeSelf);
 			}
 		}
@@ -423,7 +422,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				host.server.game.data.shopItems[4002] = new GameServer.ShopItem(4002, 0, null, false);
 				GameServer.Player player = Give(host, 4001);
 				player.riderItems.Add(4001);
 				MainContext context = host.EnterMap();
@@ -445,7 +443,7 @@ namespace Prisaro.Tests
 				EngineLoop.Frame();
 				Button wish = ((StoreItemUI)ItemUIs(storePanel)[0]).wishButton;
 				EngineLoop.Press(wish.gameObject);
-				Assert.True(host.RunUntil(() => (uint?)player.profile["item_wished_id"] == 4002));
+				Assert.True(host.RunUntil(() => (uint?)player.profile["item_wished_id"] == 3002));
 				player.profile["item_wished_id"] = null;
 				EngineLoop.Press(wish.gameObject);
 				context.dispatcher.Dispatch(new GenderEvent(GenderEvent.CHANGE_GENDER, 1));

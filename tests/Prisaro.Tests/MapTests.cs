@@ -221,11 +221,11 @@ namespace Prisaro.Tests
 
 				Reach(host, context, new Vector3(0f, 0f, 150f));
 				Assert.Equal(1, context.GetModel<UserModel>().puzzleTreasureCollected);
-				Assert.Equal(800, player.softCurrency);
-				Assert.Equal(800, context.GetModel<CurrencyModel>().softCurrency);
+				Assert.Equal(840, player.softCurrency);
+				Assert.Equal(840, context.GetModel<CurrencyModel>().softCurrency);
 				Reach(host, context, new Vector3(10f, 0f, -120f));
 				Reach(host, context, new Vector3(0f, 0f, 150f));
-				Assert.Equal(800, player.softCurrency);
+				Assert.Equal(840, player.softCurrency);
 			}
 		}
 
@@ -249,18 +249,18 @@ namespace Prisaro.Tests
 				CurrencyModel currency = context.GetModel<CurrencyModel>();
 
 				Reach(host, context, new Vector3(-80f, 0f, -90f));
-				Assert.Equal(300, currency.softCurrency);
+				Assert.Equal(340, currency.softCurrency);
 				Reach(host, context, new Vector3(120f, 0f, 110f));
-				Assert.Equal(320, currency.softCurrency);
+				Assert.Equal(360, currency.softCurrency);
 				Assert.Equal("4/5", count.text);
 				Assert.Contains(ActivityVisibilityOffsetEnum.HIDDEN + 2, context.GetDuplicate<ActivityModel>(0).visibleActivity);
 				Reach(host, context, new Vector3(0f, 0f, 0f));
 				Reach(host, context, new Vector3(120f, 0f, 110f));
-				Assert.Equal(320, player.softCurrency);
+				Assert.Equal(360, player.softCurrency);
 
 				Reach(host, context, new Vector3(90f, 0f, -60f));
-				Assert.Equal(590, player.softCurrency);
-				Assert.Equal(590, currency.softCurrency);
+				Assert.Equal(630, player.softCurrency);
+				Assert.Equal(630, currency.softCurrency);
 				Assert.Equal("5/5", count.text);
 				Assert.True(player.hiddenCollectibles[3] >= now);
 				EngineLoop.Press(popup.cancelButton.gameObject);

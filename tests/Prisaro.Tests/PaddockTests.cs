@@ -164,14 +164,13 @@ namespace Prisaro.Tests
 			using (GameHost host = new GameHost())
 			{
 				GameServer.Player player = host.CreatePlayer();
-				player.trainers.Add(new GameServer.Trainer(50, 0));
 				player.horses.Add(new GameServer.Horse(900));
 				MainContext context = host.EnterMap();
 				TrainersModel trainers = context.GetModel<TrainersModel>();
 				HorsesModel horses = context.GetModel<HorsesModel>();
 				Horse trained = horses.GetCurrentPaddockHorse();
 				Assert.Equal(ModelState.AVAILABLE, trainers.state);
-				Trainer trainer = trainers.GetTrainerById(50);
+				Trainer trainer = trainers.GetTrainerById(player.trainers[0].id);
 
 				context.GetModel<PassiveTrainingModel>().currentSelectedTrainerId = trainer.id;
 				context.dispatcher.Dispatch(new TrainingEvent(TrainingEvent.UI_SELECT_TRAINING, HorseStatEnum.SPEED));
@@ -186,7 +185,7 @@ namespace Prisaro.Tests
 
 				context.dispatcher.Dispatch(new TrainingEvent(TrainingEvent.END, trainer));
 				Assert.True(host.RunUntil(() => !trained.isInTraining));
-				Assert.Equal(training.skillpoints, trained.speedSkillPoint);
+				Assert.Equal(10 + training.skillpoints, trained.speedSkillPoint);
 				Assert.Empty(player.trainings);
 				Assert.True(context.GetModel<PlayerMetricModel>().metrics[MetricEnum.PASSIVE_TRAINING_DURATION_SECONDS] > 0);
 			}

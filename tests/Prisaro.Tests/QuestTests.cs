@@ -153,9 +153,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				GameServer.CrossRewardData crossReward = new GameServer.CrossRewardData();
-				crossReward.duration = 3600;
-				host.server.game.data.crossRewards[0] = crossReward;
 				StoreTests.Product(3004, "pack.timed", 2.5f, "2.50 EUR");
 				MainContext context = host.EnterMap();
 				StoryQuest tutorial = LoadedStoryQuest(context, 0);

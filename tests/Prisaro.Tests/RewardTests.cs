@@ -141,10 +141,8 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				host.server.game.data.dailyRewardSoftCurrency[0] = 40;
-				host.server.game.data.crossRewards[7] = new GameServer.CrossRewardData();
 				GameServer.Player player = host.CreatePlayer();
-				player.crossRewards[7] = new GameServer.PlayerCrossReward() { questId = 7, code = "A1", endDate = GameServer.Game.now + 3600 };
+				player.crossRewards[0] = new GameServer.PlayerCrossReward() { questId = 0, code = "A1", endDate = GameServer.Game.now + 3600 };
 				player.items[2001] = 3;
 
 				MainContext context = LoadMapScenes(host);
@@ -152,7 +150,7 @@ namespace Prisaro.Tests
 				Assert.Equal(340, player.softCurrency);
 				Assert.Equal(340, context.GetModel<CurrencyModel>().softCurrency);
 				Assert.Equal(0, context.GetModel<DailyRewardModel>().dailyRewardCollectedDay);
-				Assert.Equal("A1", context.GetModel<CrossRewardModel>().questIdCrossRewards[7].code);
+				Assert.Equal("A1", context.GetModel<CrossRewardModel>().questIdCrossRewards[0].code);
 				Assert.Equal(2, context.GetService<Prisaro.Service.DuplicatedItemsService>().duplicatedItemCount);
 			}
 		}
@@ -356,11 +354,9 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				host.server.game.data.crossRewards[7] = new GameServer.CrossRewardData();
-				host.server.game.data.crossRewards[8] = new GameServer.CrossRewardData();
 				GameServer.Player player = host.CreatePlayer();
-				player.crossRewards[7] = new GameServer.PlayerCrossReward() { questId = 7, code = "A1", endDate = GameServer.Game.now + 600 };
-				player.crossRewards[8] = new GameServer.PlayerCrossReward() { questId = 8, code = "B2", endDate = GameServer.Game.now - 60 };
+				player.crossRewards[0] = new GameServer.PlayerCrossReward() { questId = 0, code = "A1", endDate = GameServer.Game.now + 600 };
+				player.crossRewards[1] = new GameServer.PlayerCrossReward() { questId = 1, code = "B2", endDate = GameServer.Game.now - 60 };
 				MainContext first = LoadMapScenes(host);
 
 				CrossRewardMediator panel;

@@ -60,7 +60,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				host.CreatePlayer().horses[0].skillpoints = new int[] { 500, 500, 500 };
 				MainContext context = host.EnterMap();
 				PlayerModel player = context.GetModel<PlayerModel>();
 				InGame(context);
@@ -185,7 +184,6 @@ namespace Prisaro.Tests
 				GameServer.Player server = host.CreatePlayer();
 				server.items[PowerUpModel.BOOSTER_ID] = 1;
 				server.items[PowerUpModel.JUMPER_ID] = 1;
-				host.server.game.data.shopItems[PowerUpModel.BOOSTER_ID] = new GameServer.ShopItem(PowerUpModel.BOOSTER_ID, 0, null, false);
 				MainContext context = host.EnterMap();
 				PowerUpModel powerUps = context.GetModel<PowerUpModel>();
 				PlayerModel player = context.GetModel<PlayerModel>();

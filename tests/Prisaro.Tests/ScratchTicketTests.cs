@@ -91,23 +91,12 @@ namespace Prisaro.Tests
 			});
 		}
 
-		// A player on a server whose tickets win 50 soft and 5 hard currency an hour apart.
-		private static GameServer.Player TicketPlayer(GameHost host, int silverPrice)
-		{
-			GameServer.GameData data = host.server.game.data;
-			data.scratchTicketSoftCurrencyRewards = new[] { 50 };
-			data.scratchTicketHardCurrencyRewards = new[] { 5 };
-			data.scratchTicketTimerDuration = 3600;
-			data.scratchTicketSilverPrice = silverPrice;
-			return host.CreatePlayer();
-		}
-
 		[Fact]
 		public void TheTicketsTimersEndOrAreSkippedAndABoughtTicketScratchedTileByTileGivesItsRewardShownInTheInformativePopup()
 		{
 			using (GameHost host = new GameHost())
 			{
-				GameServer.Player player = TicketPlayer(host, 100);
+				GameServer.Player player = host.CreatePlayer();
 				player.hardCurrency = 100;
 				MainContext context = host.EnterMap();
 				player.scratchTicketTimers[1] = GameServer.Game.now - 3598;
@@ -135,7 +124,9 @@ namespace Prisaro.Tests
 				Assert.Same(confirmation, PopupManager.instance.GetCurrentView());
 				EngineLoop.Press(confirmation.validationButton.gameObject);
 				Assert.True(host.RunUntil(() => GameHost.Field<GameObject>(ticket, "_secondStepRootGameObject").activeSelf));
-				Assert.Equal("50", GameHost.Field<Text>(GameHost.Field<GameObject>(ticket, "_rewardRootGameObject").transform.GetChild(0).GetComponent<ScratchTicketRewardView>(), "_currencyText").text);
+				Assert.Equal("500", GameHost.Field<Text>(GameHost.Field<GameObject>(ticket, "_rewardRootGameObject").transform.GetChild(0).GetComponent<ScratchTicketRewardView>(), "_currencyText").text);
+				Prisaro.Type.ScratchTicketReward won = model.reward;
+				Assert.Contains(model.rewards, reward => reward.softCurrency == won.softCurrency && reward.hardCurrency == won.hardCurrency);
 				ScratchTicketTilesMediator tiles = GameHost.Field<ScratchTicketTilesMediator>(ticket, "_scratchTicketTilesMediator");
 				bool[] controls = GameHost.Field<bool[]>(tiles, "_controlScratched");
 				Rub(0);
@@ -143,9 +134,9 @@ namespace Prisaro.Tests
 				Rub(1);
 				Rub(2);
 				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == congratulation));
-				Assert.Equal("5", congratulation.transform.GetChild(0).GetComponent<Text>().text);
-				Assert.Equal(250, player.softCurrency);
-				Assert.Equal(105, player.hardCurrency);
+				Assert.Equal(won.hardCurrency.ToString(), congratulation.transform.GetChild(0).GetComponent<Text>().text);
+				Assert.Equal(200 + won.softCurrency, player.softCurrency);
+				Assert.Equal(100 + won.hardCurrency, player.hardCurrency);
 				EngineLoop.Press(congratulation.validationButton.gameObject);
 				Assert.True(GameHost.Field<GameObject>(ticket, "_firstStepRootGameObject").activeSelf);
 				Assert.True(silver.isRunning);
@@ -155,7 +146,7 @@ namespace Prisaro.Tests
 				Assert.Same(confirmation, PopupManager.instance.GetCurrentView());
 				EngineLoop.Press(confirmation.validationButton.gameObject);
 				Assert.True(host.RunUntil(() => player.scratchTicketTimers[1] == -1 && !silver.gameObject.activeSelf));
-				Assert.Equal(45, player.hardCurrency);
+				Assert.Equal(40 + won.hardCurrency, player.hardCurrency);
 				Assert.True(buySilver.gameObject.activeSelf && buySilver.interactable);
 			}
 		}
@@ -165,13 +156,14 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				GameServer.Player player = TicketPlayer(host, 400);
+				GameServer.Player player = host.CreatePlayer();
+				player.softCurrency = 90;
 				MainContext context = host.EnterMap();
 				StandardPopup confirmation = RewardTests.Put<StandardPopup>(new GameObject("Buying confirmation"), delegate(StandardPopup popup) { popup.nameId = PopUpNames.BUYING_CONFIRMATION; });
 				GetCurrencyPopup getCurrency = RewardTests.Put<GetCurrencyPopup>(new GameObject("Get currency"), delegate(GetCurrencyPopup popup) { popup.nameId = PopUpNames.GET_CURRENCY; });
 				ScratchTicketMediator ticket = Ticket();
 				Button buySilver = GameHost.Field<Button>(ticket, "_purchaseSilverTicketButton");
-				Assert.True(host.RunUntil(() => buySilver.transform.GetChild(0).GetComponent<Text>().text == "400"));
+				Assert.True(host.RunUntil(() => buySilver.transform.GetChild(0).GetComponent<Text>().text == "100"));
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.SCRATCH_TICKET_FIRST_STEP));
 				Assert.True(buySilver.interactable);
 
@@ -182,7 +174,7 @@ namespace Prisaro.Tests
 
 				Assert.True(host.RunUntil(() => buySilver.interactable && context.GetService<Prisaro.Service.NetworkService>().paused));
 				Assert.True(GameHost.Field<ScratchTicketTimerView>(ticket, "_goldenTimerView").skipButton.interactable);
-				Assert.Equal(300, player.softCurrency);
+				Assert.Equal(90, player.softCurrency);
 				Assert.Equal(-1, context.GetModel<ScratchTicketModel>().timers[1]);
 				Assert.True(GameHost.Field<GameObject>(ticket, "_firstStepRootGameObject").activeSelf);
 			}

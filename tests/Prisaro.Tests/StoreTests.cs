@@ -24,7 +24,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				Sell(host);
 				MainContext context = host.EnterMap();
 				Camera camera = new GameObject("StoreCamera").AddComponent<Camera>();
 				camera.transform.position = new Vector3(1f, 2f, 3f);
@@ -68,7 +67,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				Sell(host);
 				GameServer.Player player = host.CreatePlayer();
 				player.hardCurrency = 6;
 				MainContext context = host.EnterMap();
@@ -113,6 +111,7 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
+				host.CreatePlayer().hardCurrency = 0;
 				MainContext context = host.EnterMap();
 				System.Collections.Generic.List<bool> alerts = new System.Collections.Generic.List<bool>();
 				context.dispatcher.BindCallback(NetworkEvent.TIMEOUT_ALERT, evt => alerts.Add(((NetworkEvent)evt).reset));
@@ -140,7 +139,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				Sell(host);
 				MainContext context = host.EnterMap();
 				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION);
 				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
@@ -160,7 +158,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				Sell(host);
 				MainContext context = host.EnterMap();
 				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context, 2);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
@@ -187,12 +184,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				GameServer.GameData data = host.server.game.data;
-				data.cyclicShopSlots = 3;
-				foreach (uint itemId in new uint[] { 1001, 2001, 3002, 5202 })
-				{
-					data.shopItems[itemId] = new GameServer.ShopItem(itemId, 0, null, true);
-				}
 				GameServer.Player player = host.CreatePlayer();
 				player.hardCurrency = 30;
 				MainContext context = host.EnterMap();
@@ -209,7 +200,7 @@ namespace Prisaro.Tests
 				StoreModel store = context.GetModel<StoreModel>();
 
 				Assert.True(GameHost.Field<GameObject>(root, "_cyclicShopTimerRoot").activeSelf);
-				Assert.Equal(new[] { "Riding helmet", "Leather saddle", "Straw hat" }, VisibleNames(panel));
+				Assert.Equal(new[] { "Jumping potion", "Long mane", "Bay coat" }, VisibleNames(panel));
 				StoreItemUI bought = (StoreItemUI)Visible(panel)[0];
 				StoreItemUI unlockable = (StoreItemUI)Visible(panel)[1];
 				Assert.True(bought.genericRoot.activeSelf);
@@ -219,7 +210,7 @@ namespace Prisaro.Tests
 				timer.RefreshCyclicStore();
 				Click(confirmation.validationButton);
 				Assert.True(host.RunUntil(() => store.cyclicStoreItems[0].itemId == 5202));
-				Assert.Equal(new[] { "White markings", "Riding helmet", "Leather saddle" }, VisibleNames(panel));
+				Assert.Equal(new[] { "White markings", "Jumping potion", "Long mane" }, VisibleNames(panel));
 				Assert.Equal(20, player.hardCurrency);
 
 				Click(bought.buyButton);
@@ -248,7 +239,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				Sell(host);
 				Product(3003, "pack.gems", 4.99f, "4,99 EUR");
 				MainContext context = host.EnterMap();
 				InAppPurchasePopup information = Popup<InAppPurchasePopup>(PopUpNames.IN_APP_PURCHASE_INFORMATIVE);
@@ -324,7 +314,7 @@ namespace Prisaro.Tests
 				Assert.Equal(0, player.items[3004]);
 				Assert.Equal(1, player.items[1001]);
 				Assert.Equal(1, context.GetModel<InventoryModel>().GetItemQuantity(1001));
-				Assert.Equal(500, context.GetModel<CurrencyModel>().softCurrency);
+				Assert.Equal(540, context.GetModel<CurrencyModel>().softCurrency);
 			}
 		}
 
@@ -333,7 +323,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				Sell(host);
 				GameServer.Player player = host.CreatePlayer();
 				player.items[1001] = 1;
 				player.hardCurrency = 3;
@@ -408,7 +397,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				host.server.game.data.shopItems[6001] = new GameServer.ShopItem(6001, 0, null, false);
 				GameServer.Player player = host.CreatePlayer();
 				player.horses[0].skillpoints = new int[] { 500, 500, 500 };
 				for (uint id = 100; id < HorsesModel.MAX_HORSE_COUNT + 98; id++)
@@ -436,7 +424,7 @@ namespace Prisaro.Tests
 				naming.nameInputField.text = "Comet";
 				Click(naming.rideButton);
 				Assert.Same(horses.GetHorseById(bought.id), rider.currentHorse);
-				Assert.Equal(0f, rider.maxStamina);
+				Assert.Equal(10f, rider.maxStamina);
 				Assert.True(host.RunUntil(() => player.activeHorseId == bought.id && bought.name == "Comet"));
 
 				Click(((StoreItemUI)Visible(panel)[0]).buyButton);
@@ -495,16 +483,6 @@ namespace Prisaro.Tests
 			product.storePack.m_formattedPrice = formattedPrice;
 			product.storePack.m_currencyCode = "EUR";
 			MSDK.PrimaryStore_AddItem(product);
-		}
-
-		private static void Sell(GameHost host)
-		{
-			GameServer.GameData data = host.server.game.data;
-			data.salesEndDate = GameServer.Game.now + 3600;
-			data.shopItems[1001] = new GameServer.ShopItem(1001, 0, null, false);
-			data.shopItems[3001] = new GameServer.ShopItem(3001, 0, null, false);
-			data.shopItems[3002] = new GameServer.ShopItem(3002, 10, null, false);
-			data.shopItems[3003] = new GameServer.ShopItem(3003, 0, "pack.gems", false);
 		}
 
 		// A sub-category's entry of the store's drop-down menu, its sale icon beside it.
