@@ -73,12 +73,14 @@ namespace Prisaro.Tests
 				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION);
 				GetCurrencyPopup getCurrency = Popup<GetCurrencyPopup>(PopUpNames.GET_CURRENCY);
 				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
+				CategoryTexts(panel, "RIDER_HAT");
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				CurrencyModel currency = context.GetModel<CurrencyModel>();
 				InventoryModel inventory = context.GetModel<InventoryModel>();
 
 				Click(((StoreItemUI)Visible(panel)[0]).buyButton);
 				Assert.Equal("90", Text(confirmation, "Price").text);
+				Assert.Equal("Straw hat (Hats)", Text(confirmation, "Title").text);
 				Click(confirmation.validationButton);
 				Assert.True(host.RunUntil(() => inventory.GetItemQuantity(3002) == 1));
 				Assert.Equal(210, currency.softCurrency);
@@ -213,7 +215,9 @@ namespace Prisaro.Tests
 				Assert.Equal(new[] { "White markings", "Jumping potion", "Long mane" }, VisibleNames(panel));
 				Assert.Equal(20, player.hardCurrency);
 
+				CategoryTexts(panel, "HORSE_COAT");
 				Click(bought.buyButton);
+				Assert.Equal("White markings (Coats)", Text(confirmation, "Title").text);
 				Click(confirmation.validationButton);
 				Assert.True(host.RunUntil(() => context.GetModel<InventoryModel>().GetItemQuantity(5202) == 1));
 				Assert.True(bought.unavailableRoot.activeSelf);
@@ -470,6 +474,15 @@ namespace Prisaro.Tests
 		private static Text Text(Component popup, string name)
 		{
 			return Array.Find(popup.GetComponentsInChildren<Text>(true), text => text.gameObject.name == name);
+		}
+
+		// The translation assets of a store panel as the scene holds them: the buying confirmation names the item and a category.
+		private static void CategoryTexts(StoreItemPanelMediator panel, string category)
+		{
+			OwnionLang.Type.TranslationTuple tuple = GameHost.Field<OwnionLang.Type.TranslationTuple>(GameHost.Field<Prisaro.Asset.ItemSubCategoryTranslations>(panel, "_itemTranslations"), category + "_TUPLE");
+			tuple.file = "Items";
+			tuple.key = category;
+			GameHost.Field<Prisaro.Asset.BuyingConfirmationTranslations>(panel, "_buyingConfirmationTranslations").BUYING_CONFIRMATION_CONTENT_TUPLE.key = "{:itemName} ({:itemCategory})";
 		}
 
 		// A product of the platform's store, as its console lists it.
