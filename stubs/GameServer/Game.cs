@@ -794,7 +794,12 @@ namespace GameServer
 		private JObject DailyVideoShown(Call call)
 		{
 			Player player = PlayerOf(call, 0);
-			player.hardCurrency += _data.dailyVideoHardCurrency;
+			int today = now / 86400;
+			if (player.dailyVideoDay != today)
+			{
+				player.dailyVideoDay = today;
+				player.hardCurrency += _data.dailyVideoHardCurrency;
+			}
 			return Currencies(player);
 		}
 
@@ -893,7 +898,7 @@ namespace GameServer
 			else if (source == "store")
 			{
 				ShopItem item;
-				if (!_data.shopItems.TryGetValue(itemId, out item) || item.cyclic || !string.IsNullOrEmpty(item.identifier))
+				if (!_data.shopItems.TryGetValue(itemId, out item) || !string.IsNullOrEmpty(item.identifier))
 				{
 					throw new ServerError(HttpStatusCode.BadRequest, "item " + itemId + " not sold for currency");
 				}
@@ -1005,7 +1010,7 @@ namespace GameServer
 			foreach (uint itemId in itemIds)
 			{
 				ShopItem item;
-				if (!_data.shopItems.TryGetValue(itemId, out item) || item.cyclic || !string.IsNullOrEmpty(item.identifier))
+				if (!_data.shopItems.TryGetValue(itemId, out item) || !string.IsNullOrEmpty(item.identifier))
 				{
 					throw new ServerError(HttpStatusCode.BadRequest, "item " + itemId + " not sold for currency");
 				}
@@ -1165,6 +1170,7 @@ namespace GameServer
 		private Horse NewHorse()
 		{
 			Horse horse = new Horse(_nextHorseId++);
+			horse.skillpoints = (int[])_data.startSkillpoints.Clone();
 			foreach (KeyValuePair<uint, ItemData> item in _data.items)
 			{
 				if (item.Value.defaultItem && item.Value.owner == ItemOwner.HORSE)

@@ -153,9 +153,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				GameServer.CrossRewardData crossReward = new GameServer.CrossRewardData();
-				crossReward.duration = 3600;
-				host.server.game.data.crossRewards[0] = crossReward;
 				StoreTests.Product(3004, "pack.timed", 2.5f, "2.50 EUR");
 				MainContext context = host.EnterMap();
 				StoryQuest tutorial = LoadedStoryQuest(context, 0);
@@ -445,9 +442,9 @@ namespace Prisaro.Tests
 				Assert.Equal(QuestState.SUCCESS, quest.state);
 				Assert.Equal("50", end.reward.softCurrencyText.text);
 				Assert.Equal("2", end.reward.hardCurrencyText.text);
-				Assert.Equal(355, context.GetModel<CurrencyModel>().softCurrency);
+				Assert.Equal(395, context.GetModel<CurrencyModel>().softCurrency);
 				Assert.Equal(14, context.GetModel<CurrencyModel>().hardCurrency);
-				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_state"] == (int)QuestState.SUCCESS && player.softCurrency == 355 && player.hardCurrency == 14));
+				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_state"] == (int)QuestState.SUCCESS && player.softCurrency == 395 && player.hardCurrency == 14));
 
 				EngineLoop.Press(end.shareButton.gameObject);
 				Assert.Equal(new[] { false }, shared);
@@ -456,7 +453,7 @@ namespace Prisaro.Tests
 				Assert.Same(contextual, quests.contextualQuest[0]);
 				Assert.Equal(ObjectiveType.END_OF_STORY, context.GetModel<NavigationModel>().CurrentObjective().type);
 				Assert.True(host.RunUntil(() => (int)player.profile["story_quest_id"] == 2 && (int)player.profile["story_quest_state"] == (int)QuestState.WAITING));
-				Assert.Equal(355, player.softCurrency);
+				Assert.Equal(395, player.softCurrency);
 			}
 		}
 
@@ -704,10 +701,10 @@ namespace Prisaro.Tests
 
 				Assert.True(host.RunUntil(() => horse.HasPersonalityStamp((int)PersonalityStampEnum.SHALLOW_WATER)));
 				Assert.Equal(QuestState.WAITING, quest.state);
-				Assert.Equal(300, context.GetModel<CurrencyModel>().softCurrency);
+				Assert.Equal(340, context.GetModel<CurrencyModel>().softCurrency);
 				GameServer.Player player = host.server.game.players[0];
 				Assert.True(host.RunUntil(() => (player.horses[0].stampMask & (int)PersonalityStampEnum.SHALLOW_WATER) != 0));
-				Assert.Equal(300, player.softCurrency);
+				Assert.Equal(340, player.softCurrency);
 			}
 		}
 
@@ -728,10 +725,10 @@ namespace Prisaro.Tests
 				EngineLoop.Press(confirmation.validationButton.gameObject);
 
 				Assert.True(horse.HasPersonalityStamp((int)PersonalityStampEnum.SHALLOW_WATER));
-				Assert.Equal(290, context.GetModel<CurrencyModel>().softCurrency);
+				Assert.Equal(330, context.GetModel<CurrencyModel>().softCurrency);
 				GameServer.Player player = host.server.game.players[0];
 				Assert.True(host.RunUntil(() => (player.horses[0].stampMask & (int)PersonalityStampEnum.SHALLOW_WATER) != 0));
-				Assert.Equal(290, player.softCurrency);
+				Assert.Equal(330, player.softCurrency);
 			}
 		}
 

@@ -54,7 +54,7 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				host.CreatePlayer().horses[0].skillpoints = new int[] { 500, 500, 500 };
+				host.CreatePlayer();
 				MainContext context = host.EnterGame();
 				PlayerModel player = context.GetModel<PlayerModel>();
 				SpeedButtonsMediator speedButtons = SpeedButtons();
@@ -177,7 +177,6 @@ namespace Prisaro.Tests
 				GameServer.Player server = host.CreatePlayer();
 				server.items[PowerUpModel.BOOSTER_ID] = 1;
 				server.items[PowerUpModel.JUMPER_ID] = 1;
-				host.server.game.data.shopItems[PowerUpModel.BOOSTER_ID] = new GameServer.ShopItem(PowerUpModel.BOOSTER_ID, 0, null, false);
 				MainContext context = host.EnterGame();
 				PowerUpModel powerUps = context.GetModel<PowerUpModel>();
 				PlayerModel player = context.GetModel<PlayerModel>();

@@ -24,7 +24,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				Sell(host);
 				MainContext context = host.EnterMap();
 				Camera camera = GameHost.Unique<Camera, UniqueCameraMediator>("StoreCamera", UniqueCameraId.STORE);
 				camera.transform.position = new Vector3(1f, 2f, 3f);
@@ -67,19 +66,20 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				Sell(host);
 				GameServer.Player player = host.CreatePlayer();
 				player.hardCurrency = 6;
 				MainContext context = host.EnterMap();
 				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION);
 				GetCurrencyPopup getCurrency = Popup<GetCurrencyPopup>(PopUpNames.GET_CURRENCY);
 				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
+				CategoryTexts(panel, "RIDER_HAT");
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				CurrencyModel currency = context.GetModel<CurrencyModel>();
 				InventoryModel inventory = context.GetModel<InventoryModel>();
 
 				Click(((StoreItemUI)Visible(panel)[0]).buyButton);
 				Assert.Equal("90", Text(confirmation, "Price").text);
+				Assert.Equal("Straw hat (Hats)", Text(confirmation, "Title").text);
 				Click(confirmation.validationButton);
 				Assert.True(host.RunUntil(() => inventory.GetItemQuantity(3002) == 1));
 				Assert.Equal(210, currency.softCurrency);
@@ -112,6 +112,7 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
+				host.CreatePlayer().hardCurrency = 0;
 				MainContext context = host.EnterMap();
 				System.Collections.Generic.List<bool> alerts = new System.Collections.Generic.List<bool>();
 				context.dispatcher.BindCallback(NetworkEvent.TIMEOUT_ALERT, evt => alerts.Add(((NetworkEvent)evt).reset));
@@ -139,7 +140,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				Sell(host);
 				MainContext context = host.EnterMap();
 				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION);
 				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
@@ -159,7 +159,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				Sell(host);
 				MainContext context = host.EnterMap();
 				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context, 2);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
@@ -186,12 +185,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				GameServer.GameData data = host.server.game.data;
-				data.cyclicShopSlots = 3;
-				foreach (uint itemId in new uint[] { 1001, 2001, 3002, 5202 })
-				{
-					data.shopItems[itemId] = new GameServer.ShopItem(itemId, 0, null, true);
-				}
 				GameServer.Player player = host.CreatePlayer();
 				player.hardCurrency = 30;
 				MainContext context = host.EnterMap();
@@ -208,7 +201,7 @@ namespace Prisaro.Tests
 				StoreModel store = context.GetModel<StoreModel>();
 
 				Assert.True(GameHost.Field<GameObject>(root, "_cyclicShopTimerRoot").activeSelf);
-				Assert.Equal(new[] { "Riding helmet", "Leather saddle", "Straw hat" }, VisibleNames(panel));
+				Assert.Equal(new[] { "Jumping potion", "Long mane", "Bay coat" }, VisibleNames(panel));
 				StoreItemUI bought = (StoreItemUI)Visible(panel)[0];
 				StoreItemUI unlockable = (StoreItemUI)Visible(panel)[1];
 				Assert.True(bought.genericRoot.activeSelf);
@@ -218,10 +211,12 @@ namespace Prisaro.Tests
 				timer.RefreshCyclicStore();
 				Click(confirmation.validationButton);
 				Assert.True(host.RunUntil(() => store.cyclicStoreItems[0].itemId == 5202));
-				Assert.Equal(new[] { "White markings", "Riding helmet", "Leather saddle" }, VisibleNames(panel));
+				Assert.Equal(new[] { "White markings", "Jumping potion", "Long mane" }, VisibleNames(panel));
 				Assert.Equal(20, player.hardCurrency);
 
+				CategoryTexts(panel, "HORSE_COAT");
 				Click(bought.buyButton);
+				Assert.Equal("White markings (Coats)", Text(confirmation, "Title").text);
 				Click(confirmation.validationButton);
 				Assert.True(host.RunUntil(() => context.GetModel<InventoryModel>().GetItemQuantity(5202) == 1));
 				Assert.True(bought.unavailableRoot.activeSelf);
@@ -247,7 +242,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				Sell(host);
 				Product(3003, "pack.gems", 4.99f, "4,99 EUR");
 				MainContext context = host.EnterMap();
 				InAppPurchasePopup information = Popup<InAppPurchasePopup>(PopUpNames.IN_APP_PURCHASE_INFORMATIVE);
@@ -322,7 +316,7 @@ namespace Prisaro.Tests
 				Assert.Equal(0, player.items[3004]);
 				Assert.Equal(1, player.items[1001]);
 				Assert.Equal(1, context.GetModel<InventoryModel>().GetItemQuantity(1001));
-				Assert.Equal(500, context.GetModel<CurrencyModel>().softCurrency);
+				Assert.Equal(540, context.GetModel<CurrencyModel>().softCurrency);
 			}
 		}
 
@@ -331,7 +325,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				Sell(host);
 				GameServer.Player player = host.CreatePlayer();
 				player.items[1001] = 1;
 				player.hardCurrency = 3;
@@ -406,7 +399,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				host.server.game.data.shopItems[6001] = new GameServer.ShopItem(6001, 0, null, false);
 				GameServer.Player player = host.CreatePlayer();
 				player.horses[0].skillpoints = new int[] { 500, 500, 500 };
 				for (uint id = 100; id < HorsesModel.MAX_HORSE_COUNT + 98; id++)
@@ -434,7 +426,7 @@ namespace Prisaro.Tests
 				naming.nameInputField.text = "Comet";
 				Click(naming.rideButton);
 				Assert.Same(horses.GetHorseById(bought.id), rider.currentHorse);
-				Assert.Equal(0f, rider.maxStamina);
+				Assert.Equal(10f, rider.maxStamina);
 				Assert.True(host.RunUntil(() => player.activeHorseId == bought.id && bought.name == "Comet"));
 
 				Click(((StoreItemUI)Visible(panel)[0]).buyButton);
@@ -446,7 +438,7 @@ namespace Prisaro.Tests
 		}
 
 		// The requests are answered in turn: once one sent now is answered, those sent before are.
-		private static void AnsweredAll(GameHost host, MainContext context)
+		internal static void AnsweredAll(GameHost host, MainContext context)
 		{
 			bool answered = false;
 			context.GetService<Prisaro.Service.NetworkService>().SendRequest(NetworkRouteName.SHOP_INDEX, new object[] { context.GetModel<UserModel>().playerId }, delegate { answered = true; });
@@ -482,6 +474,15 @@ namespace Prisaro.Tests
 			return Array.Find(popup.GetComponentsInChildren<Text>(true), text => text.gameObject.name == name);
 		}
 
+		// The translation assets of a store panel as the scene holds them: the buying confirmation names the item and a category.
+		private static void CategoryTexts(StoreItemPanelMediator panel, string category)
+		{
+			OwnionLang.Type.TranslationTuple tuple = GameHost.Field<OwnionLang.Type.TranslationTuple>(GameHost.Field<Prisaro.Asset.ItemSubCategoryTranslations>(panel, "_itemTranslations"), category + "_TUPLE");
+			tuple.file = "Items";
+			tuple.key = category;
+			GameHost.Field<Prisaro.Asset.BuyingConfirmationTranslations>(panel, "_buyingConfirmationTranslations").BUYING_CONFIRMATION_CONTENT_TUPLE.key = "{:itemName} ({:itemCategory})";
+		}
+
 		// A product of the platform's store, as its console lists it.
 		internal static void Product(uint itemId, string identifier, float price, string formattedPrice)
 		{
@@ -493,16 +494,6 @@ namespace Prisaro.Tests
 			product.storePack.m_formattedPrice = formattedPrice;
 			product.storePack.m_currencyCode = "EUR";
 			MSDK.PrimaryStore_AddItem(product);
-		}
-
-		private static void Sell(GameHost host)
-		{
-			GameServer.GameData data = host.server.game.data;
-			data.salesEndDate = GameServer.Game.now + 3600;
-			data.shopItems[1001] = new GameServer.ShopItem(1001, 0, null, false);
-			data.shopItems[3001] = new GameServer.ShopItem(3001, 0, null, false);
-			data.shopItems[3002] = new GameServer.ShopItem(3002, 10, null, false);
-			data.shopItems[3003] = new GameServer.ShopItem(3003, 0, "pack.gems", false);
 		}
 
 		// A sub-category's entry of the store's drop-down menu, its sale icon beside it.
