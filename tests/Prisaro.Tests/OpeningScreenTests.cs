@@ -90,8 +90,7 @@ namespace Prisaro.Tests
 					if (scene.name == "UIScene")
 					{
 						host.mainContext.BindController<NetworkEventController>(NetworkEvent.REMOVE_REQUEST);
-						new GameObject("Challenges").AddComponent<Prisaro.Mediator.ChallengeManagerMediator>().challengeHalo = new GameObject("Challenge halo");
-						new GameObject("Puzzle pieces").AddComponent<Prisaro.Mediator.PuzzlePieceManagerMediator>();
+						RewardTests.PutManagers();
 					}
 					else if (scene.name == "FirstCustomizationScene")
 					{
