@@ -208,12 +208,12 @@ namespace Prisaro.Tests
 				Assert.True(tabs[0].isOn);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				Assert.Equal(new[] { "No hat", "Beret", "Cowboy hat equipped" }, Visible(panel));
-				tabs[1].isOn = true;
+				EngineLoop.Press(tabs[1].gameObject);
 				Assert.Equal(InventoryUIMainState.HORSE_ITEM_TAB, context.GetModel<InventoryUIModel>().inventoryMainState);
 				Assert.False(tabs[0].isOn);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.HORSE_MANE));
 				Assert.Equal(new[] { "Short mane equipped", "Long mane", "Braided mane" }, Visible(panel));
-				tabs[2].isOn = true;
+				EngineLoop.Press(tabs[2].gameObject);
 				Assert.Equal(new[] { "Tier upgrade" }, Visible(panel));
 				Assert.Equal("2", ((InventoryItemUI)ItemUIs(panel)[0]).counterText.text);
 			}
@@ -235,6 +235,7 @@ namespace Prisaro.Tests
 				ChangeCurrentHorseItemUIMediator mane = Mediator<ChangeCurrentHorseItemUIMediator>(null, typeof(Button));
 				mane.subCategory = ItemSubCategoryType.MANE;
 				mane.variantRootGO = new GameObject("Variants");
+				GameHost.Wire(mane.GetComponent<Button>(), mane.OnItemChanged);
 				mane.gameObject.SetActive(true);
 				CustomizationMediator rider = Mediator<CustomizationMediator>(null);
 				rider.gameObject.SetActive(true);
@@ -253,7 +254,7 @@ namespace Prisaro.Tests
 				Equip(panel, "Cowboy hat");
 				Toggle[] toggles = variants.GetComponentsInChildren<Toggle>();
 				Assert.True(toggles[0].isOn);
-				toggles[1].isOn = true;
+				EngineLoop.Press(toggles[1].gameObject);
 				Assert.Equal(new uint[] { 4001, 4102 }, inventory.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID).ToArray());
 				Assert.True(toggles[0].interactable);
 				Assert.Equal(new uint[] { 4001, 4102 }, Customized(context, rider, InventoryModel.RIDER_OWNER_ID));
@@ -262,11 +263,11 @@ namespace Prisaro.Tests
 				Assert.Equal(new uint[] { 4002, 4102 }, Customized(context, rider, InventoryModel.RIDER_OWNER_ID));
 				Assert.Equal(new[] { "No hat", "Beret equipped", "Cowboy hat" }, Visible(panel));
 
-				mane.OnItemChanged();
+				EngineLoop.Press(mane.gameObject);
 				Assert.Equal(new uint[] { 2, 4, 5301, 5002 }, inventory.GetEquippedItemIds(horseId).ToArray());
-				mane.OnItemChanged();
+				EngineLoop.Press(mane.gameObject);
 				Assert.Equal(new uint[] { 2, 4, 5301, 3 }, inventory.GetEquippedItemIds(horseId).ToArray());
-				mane.OnItemChanged();
+				EngineLoop.Press(mane.gameObject);
 				Assert.Equal(new uint[] { 2, 4, 5301, 5001, 5101 }, inventory.GetEquippedItemIds(horseId).ToArray());
 				EngineLoop.Frame();
 				EngineLoop.Press(mane.variantRootGO.transform.GetChild(1).GetComponent<Button>().gameObject);
@@ -502,7 +503,7 @@ namespace Prisaro.Tests
 				HorseCustomizationMediator horse = Mediator<HorseCustomizationMediator>(null);
 				horse.gameObject.SetActive(true);
 				Customize(context);
-				panel.transform.parent.GetComponentsInChildren<Toggle>()[1].isOn = true;
+				EngineLoop.Press(panel.transform.parent.GetComponentsInChildren<Toggle>()[1].gameObject);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.HORSE_SADDLE));
 				EngineLoop.Frame();
 				Assert.Equal(new[] { "No saddle equipped", "Leather saddle" }, Visible(panel));

@@ -56,13 +56,14 @@ namespace Prisaro.Tests
 				GuideToCustomPlacePopup guide = Popup<GuideToCustomPlacePopup>(PopUpNames.CUSTOM_PLACE_GUIDE);
 				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION);
 				ApplicationStateButtonMediator button = RewardTests.Put<ApplicationStateButtonMediator>(new GameObject("Map button"), delegate(ApplicationStateButtonMediator mediator) { mediator.state = ApplicationState.MAP; });
+				GameHost.Wire(button.gameObject.AddComponent<Button>(), button.OnClick);
 				Button worldMap = new GameObject("World map button").AddComponent<Button>();
 				worldMap.onClick.AddListener(map.DisplayWorldMap);
 				Animator transition = GameHost.Unique<Animator, UIManager.AnimatedUIElement>("Menu transition", AnimatedUIEnum.TRANSITION_MENU_TO_MENU);
 				GameHost.Field<Dictionary<string, string[]>>(transition, "_states")["Play"] = new[] { "Base Layer.TransitionIn" };
 				EngineLoop.Frame();
 
-				button.OnClick();
+				EngineLoop.Press(button.gameObject);
 				EngineLoop.Frame();
 
 				Assert.True(map.background.activeSelf);

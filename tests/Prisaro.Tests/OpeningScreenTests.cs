@@ -113,7 +113,8 @@ namespace Prisaro.Tests
 					Assert.Equal(-1, user.playerId);
 					MainContext reloaded = context;
 					customization = null;
-					new GameObject("Reset").AddComponent<Prisaro.Mediator.ResetMediator>().ReloadScene();
+					Prisaro.Mediator.ResetMediator reload = new GameObject("Reset").AddComponent<Prisaro.Mediator.ResetMediator>();
+					EngineLoop.Press(GameHost.Wire(reload.gameObject.AddComponent<UnityEngine.UI.Button>(), reload.ReloadScene));
 					Assert.True(host.RunUntil(() => customization != null && customization.GetModel<ApplicationModel>().applicationState == ApplicationState.SELECT_GENDER));
 					context = host.mainContext;
 					Assert.NotSame(reloaded.GetModel<CurrencyModel>(), context.GetModel<CurrencyModel>());
@@ -131,37 +132,28 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void ARefusedRequestReachesTheExceptionHandler()
+		public void ARefusedRequestReachesTheExceptionHandlerAndWithNoServerSettingARequestFailsAsAnUnreachableServer()
 		{
 			_networkEvents.Clear();
 			using (GameHost host = new GameHost())
 			{
 				OpeningScreenContext context = host.SignIn();
 				context.BindController<NetworkEventController>(NetworkEvent.REMOVE_REQUEST);
+				context.BindController<NetworkEventController>(NetworkEvent.SAVE_REQUEST);
 				Dictionary<string, string> unknownField = new Dictionary<string, string>();
 				unknownField["no_such_field"] = "1";
+				object[] player = new object[] { context.GetModel<UserModel>().playerId };
 
-				context.GetService<Prisaro.Service.NetworkService>().SendRequest(NetworkRouteName.PLAYER_UPDATE, new object[] { context.GetModel<UserModel>().playerId }, unknownField);
+				context.GetService<Prisaro.Service.NetworkService>().SendRequest(NetworkRouteName.PLAYER_UPDATE, player, unknownField);
 
 				Assert.True(host.RunUntil(() => _networkEvents.Count > 0));
 				Assert.Equal(HttpStatusCode.BadRequest, _networkEvents[0].status);
-			}
-		}
-
-		[Fact]
-		public void WithNoServerSettingARequestFailsAsAnUnreachableServer()
-		{
-			_networkEvents.Clear();
-			using (GameHost host = new GameHost())
-			{
-				OpeningScreenContext context = host.SignIn();
-				context.BindController<NetworkEventController>(NetworkEvent.SAVE_REQUEST);
 				System.Environment.SetEnvironmentVariable("PRISARO_SERVER_URL", null);
 
-				context.GetService<Prisaro.Service.NetworkService>().SendRequest(NetworkRouteName.PLAYER_UPDATE, new object[] { context.GetModel<UserModel>().playerId }, new Dictionary<string, string>());
+				context.GetService<Prisaro.Service.NetworkService>().SendRequest(NetworkRouteName.PLAYER_UPDATE, player, new Dictionary<string, string>());
 
-				Assert.True(host.RunUntil(() => _networkEvents.Count > 0));
-				Assert.Equal(HttpStatusCode.RequestTimeout, _networkEvents[0].status);
+				Assert.True(host.RunUntil(() => _networkEvents.Count > 1));
+				Assert.Equal(HttpStatusCode.RequestTimeout, _networkEvents[1].status);
 			}
 		}
 	}

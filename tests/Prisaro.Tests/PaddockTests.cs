@@ -29,6 +29,7 @@ namespace Prisaro.Tests
 			return new GameObject(name).AddComponent<T>();
 		}
 
+		// The paddock's UI as the scene holds it, its select button and next-horse arrow wired to it
 		private static HorsePaddockUIMediator PaddockUI(GameObject view)
 		{
 			HorsePaddockUIMediator paddock = view.AddComponent<HorsePaddockUIMediator>();
@@ -44,6 +45,8 @@ namespace Prisaro.Tests
 			paddock.horseLayout = Part<PaginationBulletLayout>("Horses");
 			paddock.horseLayout.bulletPrefab = Part<Image>("Bullet").gameObject;
 			paddock.selectButton = Part<Button>("Select");
+			GameHost.Wire(paddock.selectButton, paddock.OnSelectHorse);
+			GameHost.Wire(Part<Button>("Next"), paddock.OnNextHorse).transform.SetParent(view.transform);
 			paddock.trainingImage = new GameObject("Training");
 			foreach (string button in new string[] { "_leftMenuInventoryButton", "_leftMenuStableButton", "_leftMenuGroomingButton", "_leftMenuAchievmentButton" })
 			{
@@ -89,12 +92,12 @@ namespace Prisaro.Tests
 				Assert.False(paddock.selectButton.interactable);
 				Assert.True(confidence[0].gameObject.activeSelf);
 
-				paddock.OnNextHorse();
+				EngineLoop.Press(paddock.GetComponentInChildren<Button>().gameObject);
 				Assert.Equal(900u, horses.GetCurrentPaddockHorse().id);
 				Assert.Equal(horses.GetCurrentPaddockHorse().jump.ToString(), paddock._jump.text);
 				Assert.True(paddock.selectButton.interactable);
 
-				paddock.OnSelectHorse();
+				EngineLoop.Press(paddock.selectButton.gameObject);
 				Assert.Equal(900u, horses.GetCurrentHorse().id);
 				Assert.False(paddock.selectButton.interactable);
 				context.dispatcher.Dispatch(new MVCEvent<bool>(HorseEvent.UPDATE_CONFIDENCE, true));
@@ -114,6 +117,7 @@ namespace Prisaro.Tests
 				GameObject view = new GameObject("Customization mode");
 				view.SetActive(false);
 				CustoModeButtonMediator mode = view.AddComponent<CustoModeButtonMediator>();
+				GameHost.Wire(view.GetComponent<Button>(), mode.SwitchMode);
 				Text label = Part<Text>("Label");
 				label.transform.SetParent(view.transform);
 				view.SetActive(true);
@@ -124,10 +128,10 @@ namespace Prisaro.Tests
 				Assert.True(view.GetComponent<Image>().enabled);
 				Assert.Equal("Customization", label.text);
 
-				mode.SwitchMode();
+				EngineLoop.Press(view);
 				Assert.Equal(ApplicationState.CUSTOMIZATION, application.applicationState);
 				Assert.Equal("Back", label.text);
-				mode.SwitchMode();
+				EngineLoop.Press(view);
 				Assert.Equal(ApplicationState.PADDOCK, application.applicationState);
 			}
 		}
@@ -334,7 +338,7 @@ namespace Prisaro.Tests
 				Assert.Equal(2, paddockUI.horseLayout.transform.childCount);
 				Assert.Equal(paddock.GetCurrentPaddockHorse().speed.ToString(), paddockUI._speed.text);
 
-				paddockUI.OnNextHorse();
+				EngineLoop.Press(paddockUI.GetComponentInChildren<Button>().gameObject);
 				Assert.Equal(901u, paddock.GetCurrentPaddockHorse().id);
 				Assert.Equal(paddock.GetCurrentPaddockHorse().speed.ToString(), paddockUI._speed.text);
 				Assert.NotEqual(paddock.GetHorseById(friend.horses[0].id).speed, paddock.GetCurrentPaddockHorse().speed);
@@ -395,16 +399,16 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.PADDOCK));
 				context.GetModel<NavigationModel>().AddObjective(new Objective(ObjectiveType.STORY_QUEST), false);
 				context.GetModel<NavigationModel>().AddObjective(new Objective(ObjectiveType.CHALLENGE), false);
-				paddock.OnNextHorse();
+				EngineLoop.Press(paddock.GetComponentInChildren<Button>().gameObject);
 
-				paddock.OnSelectHorse();
+				EngineLoop.Press(paddock.selectButton.gameObject);
 				Assert.Same(popup, PopupManager.instance.GetCurrentView());
 				Assert.Equal("LEAVE THE CHALLENGE?", popup.GetComponentInChildren<Text>().text);
 				EngineLoop.Press(popup.cancelButton.gameObject);
 				Assert.Null(PopupManager.instance.GetCurrentView());
 				Assert.Equal(ridden, horses.GetCurrentHorse().id);
 
-				paddock.OnSelectHorse();
+				EngineLoop.Press(paddock.selectButton.gameObject);
 				EngineLoop.Press(popup.validationButton.gameObject);
 				Assert.Null(PopupManager.instance.GetCurrentView());
 				Assert.Equal(900u, horses.GetCurrentHorse().id);

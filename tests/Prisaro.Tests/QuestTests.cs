@@ -598,7 +598,7 @@ namespace Prisaro.Tests
 
 				ResetMediator reset = Show(View<ResetMediator>("Reset"));
 				MainContext first = host.mainContext;
-				reset.ReloadScene();
+				EngineLoop.Press(GameHost.Wire(reset.gameObject.AddComponent<Button>(), reset.ReloadScene));
 				Assert.True(host.RunUntil(() => host.mainContext != first));
 				Assert.Equal(first.gameObject.name, host.mainContext.gameObject.name);
 			}

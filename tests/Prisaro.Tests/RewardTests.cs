@@ -212,13 +212,16 @@ namespace Prisaro.Tests
 				MainContext context = host.EnterMap();
 				context.GetModel<UserModel>().playerName = "Ada";
 				TrophyPopup popup = Put<TrophyPopup>(new GameObject("Trophy popup"), delegate(TrophyPopup view) { view.nameId = Prisaro.Type.Enum.PopUpNames.TROPHY; });
-				GameObject panelView = popup._trophyPannelRoot;
-				TrophyPanel panel = Put<TrophyPanel>(panelView, delegate(TrophyPanel mediator) { Pagination(mediator); });
+				popup.root.SetActive(false);
+				popup._trophyPannelRoot.transform.SetParent(popup.root.transform);
+				TrophyPanel panel = Put<TrophyPanel>(popup._trophyPannelRoot, delegate(TrophyPanel mediator) { Pagination(mediator); });
 				List<TrophyElementView> rows = Rows<TrophyElementView>(panel, 5);
 				TrophyButtonMediator button = Put<TrophyButtonMediator>(new GameObject("Trophy button"));
 				EngineLoop.Frame();
+				Assert.Equal("", GameHost.Field<Text>(panel, "_totalTrophyText").text);
 
-				button.OnClick();
+				EngineLoop.Press(GameHost.Wire(button.gameObject.AddComponent<Button>(), button.OnClick));
+				EngineLoop.Frame();
 
 				Assert.Same(popup, UIManager.PopupManager.instance.GetCurrentView());
 				Assert.True(popup.root.activeSelf);
@@ -271,9 +274,10 @@ namespace Prisaro.Tests
 					gems.key = "SHOP_VIDEO_REWARD_GEMS_GAIN";
 				});
 				Button shopButton = GameHost.Field<Button>(shop, "_button");
+				GameHost.Wire(shopButton, shop.OnClickShowVideo);
 				EngineLoop.Frame();
 
-				daily.OnClickShowVideo();
+				EngineLoop.Press(GameHost.Wire(GameHost.Field<Button>(daily, "_button"), daily.OnClickShowVideo));
 				Assert.True(host.RunUntil(() => player.hardCurrency == 17));
 				Assert.Equal(17, currency.hardCurrency);
 				Assert.False(GameHost.Field<Button>(daily, "_button").interactable);
@@ -281,7 +285,7 @@ namespace Prisaro.Tests
 				EngineLoop.Press(gain.validationButton.gameObject);
 				for (int i = 1; i <= 3; i++)
 				{
-					shop.OnClickShowVideo();
+					EngineLoop.Press(shopButton.gameObject);
 					Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == gain && player.videoRewardedShown == i));
 					Assert.Equal("You won 2 gems!", gain.GetComponentInChildren<Text>().text);
 					Assert.False(shopButton.interactable);
@@ -291,14 +295,14 @@ namespace Prisaro.Tests
 				}
 				Assert.True(host.RunUntil(() => player.hardCurrency == 23 && player.videoRewardedShown == 3));
 
-				shop.OnClickShowVideo();
+				EngineLoop.Press(shopButton.gameObject);
 				Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == locked));
 				Assert.Equal(23, currency.hardCurrency);
 
 				StandardPopup offerwallClosed = Popup(Prisaro.Type.Enum.PopUpNames.OFFERWALL_CLOSED);
 				OfferwallButtonMediator offerwall = Put<OfferwallButtonMediator>(new GameObject("Offerwall"));
 				EngineLoop.Frame();
-				offerwall.OnClickShowVideo();
+				EngineLoop.Press(GameHost.Wire(GameHost.Field<Button>(offerwall, "_button"), offerwall.OnClickShowVideo));
 				Assert.Same(offerwallClosed, UIManager.PopupManager.instance.GetCurrentView());
 				EngineLoop.Press(offerwallClosed.validationButton.gameObject);
 				Assert.True(GameHost.Field<Button>(offerwall, "_button").interactable);
@@ -365,7 +369,8 @@ namespace Prisaro.Tests
 				EngineLoop.Press(rows[0].toolTipButton.gameObject);
 				Assert.Same(rows[0].toolTipAnchor, GameHost.Field<ToolTipView>(panel, "_toolTipView").anchorGo);
 
-				Put<ResetMediator>(new GameObject("Reload")).ReloadScene();
+				ResetMediator reload = Put<ResetMediator>(new GameObject("Reload"));
+				EngineLoop.Press(GameHost.Wire(reload.gameObject.AddComponent<Button>(), reload.ReloadScene));
 				Assert.True(host.RunUntil(() => host.mainContext != first && host.mainContext.GetService<Prisaro.Service.NetworkService>().paused));
 				PutManagers();
 				Assert.True(host.RunUntil(() => host.mainContext.GetModel<StartingApplicationModel>().state == ModelState.READY));

@@ -123,8 +123,9 @@ namespace Prisaro.Tests
 				NavigationGuidePanelMediator guide = Put<NavigationGuidePanelMediator>("Guide", delegate(NavigationGuidePanelMediator mediator)
 				{
 					mediator.guidePanel = new GameObject("Guide panel");
-					mediator._arrowOnButton = new GameObject("Arrow on").AddComponent<Button>();
-					mediator._arrowOffButton = new GameObject("Arrow off").AddComponent<Button>();
+					GameHost.Wire(mediator._arrowOnButton = new GameObject("Arrow on").AddComponent<Button>(), mediator.ArrowOnHandler);
+					GameHost.Wire(mediator._arrowOffButton = new GameObject("Arrow off").AddComponent<Button>(), mediator.ArrowOffHandler);
+					GameHost.Wire(new GameObject("Stop").AddComponent<Button>(), mediator.StopGuide).transform.SetParent(mediator.guidePanel.transform);
 				});
 				UILineRenderer path = Put<PathRendererMediator>("Path", delegate(PathRendererMediator mediator) { mediator.gameObject.AddComponent<UILineRenderer>(); }).GetComponent<UILineRenderer>();
 				Vector3 paddock = new Vector3(-40f, 0f, 0f);
@@ -147,20 +148,21 @@ namespace Prisaro.Tests
 				Assert.True(cap.transform.parent == caps.transform);
 				Assert.Equal(90f, cap.GetComponent<RectTransform>().localRotation.eulerAngles.z, 1);
 
-				guide.ArrowOffHandler();
+				EngineLoop.Press(guide._arrowOffButton.gameObject);
 				Assert.False(arrow.GetComponent<Renderer>().enabled);
 				Assert.True(guide._arrowOnButton.gameObject.activeSelf);
-				guide.ArrowOnHandler();
+				EngineLoop.Press(guide._arrowOnButton.gameObject);
 				Assert.True(arrow.GetComponent<Renderer>().enabled);
 
-				Put<TeleportButtonMediator>("Teleport", None).Activate();
+				TeleportButtonMediator teleport = Put<TeleportButtonMediator>("Teleport", None);
+				EngineLoop.Press(GameHost.Wire(teleport.gameObject.AddComponent<Button>(), teleport.Activate));
 				Assert.True(host.RunUntil(() => player.position == gate));
 				Assert.True(cap == null);
 				Assert.False(arrow.GetComponent<Renderer>().enabled);
 				Assert.Equal(ObjectiveType.NONE, navigation.CurrentObjective().type);
 				context.dispatcher.Dispatch(new TeleportEvent(TeleportEvent.SET_DESTINATION, CustomPlaceEnum.PADDOCK, paddock, gate, Quaternion.LookRotation(paddock - gate), MapEnum.TUTORIAL, 0));
 				Assert.True(guide.guidePanel.activeSelf);
-				guide.StopGuide();
+				EngineLoop.Press(guide.guidePanel.GetComponentInChildren<Button>().gameObject);
 				EngineLoop.Frame();
 				Assert.Equal(ObjectiveType.NONE, navigation.CurrentObjective().type);
 				Assert.False(guide.guidePanel.activeSelf);
@@ -352,19 +354,20 @@ namespace Prisaro.Tests
 					mediator.activityTranslations = new ActivityTranslations();
 					mediator.buyingConfirmationTranslations = new BuyingConfirmationTranslations();
 				});
+				GameHost.Wire(marker.gameObject.AddComponent<Button>(), marker.Activate);
 				Vector3 paddock = new Vector3(-40f, 0f, 0f);
 				Vector3 gate = new Vector3(-30f, 0f, 0f);
 				marker.SetCustomPlace(CustomPlaceEnum.PADDOCK, paddock, MapEnum.TUTORIAL, paddock, gate, Quaternion.LookRotation(paddock - gate), 0);
 
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.MAP));
-				marker.Activate();
+				EngineLoop.Press(marker.gameObject);
 				Assert.Same(guide, UIManager.PopupManager.instance.GetCurrentView());
 				EngineLoop.Press(guide.validationButton.gameObject);
 				Assert.Equal(ApplicationState.IN_GAME, application.applicationState);
 				Assert.Equal(new[] { paddock }, context.GetModel<NavigationModel>().CurrentObjective().destinations);
 
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.MAP));
-				marker.Activate();
+				EngineLoop.Press(marker.gameObject);
 				EngineLoop.Press(guide.fastTravelButton.gameObject);
 				Assert.Same(confirmation, UIManager.PopupManager.instance.GetCurrentView());
 				Assert.Equal("50", price.text);
@@ -379,7 +382,7 @@ namespace Prisaro.Tests
 				Vector3 lookout = new Vector3(-30f, 0f, 30f);
 				marker.SetCustomPlace(CustomPlaceEnum.PADDOCK, paddock, MapEnum.TUTORIAL, paddock, lookout, Quaternion.identity, 0);
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.MAP));
-				marker.Activate();
+				EngineLoop.Press(marker.gameObject);
 				EngineLoop.Press(guide.fastTravelButton.gameObject);
 				EngineLoop.Press(confirmation.validationButton.gameObject);
 				Assert.Same(getCurrency, UIManager.PopupManager.instance.GetCurrentView());

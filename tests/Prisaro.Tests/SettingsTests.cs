@@ -85,15 +85,16 @@ namespace Prisaro.Tests
 				popup.languageButtons.Add(french);
 				view.SetActive(true);
 				OptionButtonMediator options = new GameObject("Options").AddComponent<OptionButtonMediator>();
+				GameHost.Wire(options.gameObject.AddComponent<Button>(), options.Activate);
 				EngineLoop.Frame();
 				LangModel lang = context.GetModel<LangModel>();
 				int file = lang.LoadFileFromName("UI/VideoReward");
 				Assert.Equal("Free gems", lang.GetText(file, "OFFERWALL"));
 
-				options.Activate();
+				EngineLoop.Press(options.gameObject);
 				EngineLoop.Press(english.gameObject);
 				Assert.Equal("EN_US", PlayerPrefs.GetString(LangConstants.LANG_PREFERENCE_KEY));
-				options.Activate();
+				EngineLoop.Press(options.gameObject);
 				Assert.Same(popup, PopupManager.instance.GetCurrentView());
 				EngineLoop.Press(french.gameObject);
 

@@ -202,6 +202,7 @@ namespace Prisaro.Tests
 				CyclicStoreTimerMediator timer = Mediator<CyclicStoreTimerMediator>();
 				Fill(timer, true);
 				timer.gameObject.SetActive(true);
+				Button refresh = Wired(timer.gameObject, timer.RefreshCyclicStore);
 				StoreItemPanelMediator panel = StorePanel<StoreItemPanelMediator, StoreItemUI>(context);
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STORE));
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_MAIN_STATE, InventoryUIMainState.CYCLIC_SHOP_TAB));
@@ -215,7 +216,7 @@ namespace Prisaro.Tests
 				Assert.True(unlockable.unlockRoot.activeSelf);
 				Assert.Equal("5", unlockable.unlockPriceText.text);
 
-				timer.RefreshCyclicStore();
+				Click(refresh);
 				Click(confirmation.validationButton);
 				Assert.True(host.RunUntil(() => store.cyclicStoreItems[0].itemId == 5202));
 				Assert.Equal(new[] { "White markings", "Riding helmet", "Leather saddle" }, VisibleNames(panel));
@@ -350,38 +351,42 @@ namespace Prisaro.Tests
 				receiver.playerId = friend.id;
 				receiver.name = "Friend";
 				ApplicationModel application = context.GetModel<ApplicationModel>();
+				Button otherFromInventory = Wired(cut.root, cut.OnClickOtherItemFromInventory);
+				Button otherFromStore = Wired(cut.root, cut.OnClickOtherItemFromStore);
+				Button give = Wired(confirmation.root, () => sendGift.OnPlayerConfirmSendingGiftFromInventory(0));
+				Button buy = Wired(confirmation.root, () => sendGift.OnPlayerConfirmSendingGiftFromStore(0));
 
 				context.dispatcher.Dispatch(new OpenSendGiftPopupEvent(OpenSendGiftPopupEvent.OPEN_POPUP, receiver));
 				Assert.Same(cut, UIManager.PopupManager.instance.GetCurrentView());
-				cut.OnClickOtherItemFromInventory();
+				Click(otherFromInventory);
 				Assert.Equal(ApplicationState.GIFT_FROM_INVENTORY, application.applicationState);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				Assert.Equal(new[] { "Riding helmet" }, VisibleNames(inventoryPanel));
 				Click(((GiftInventoryItemUI)Visible(inventoryPanel)[0]).giftButton);
 				Assert.Same(confirmation, UIManager.PopupManager.instance.GetCurrentView());
-				sendGift.OnPlayerConfirmSendingGiftFromInventory(0);
+				Click(give);
 				Assert.True(host.RunUntil(() => context.GetModel<InventoryModel>().GetItemQuantity(1001) == 0));
 				Assert.Single(friend.gifts);
 				Assert.Equal(0, player.items[1001]);
 				Assert.Null(UIManager.PopupManager.instance.GetCurrentView());
 
 				context.dispatcher.Dispatch(new OpenSendGiftPopupEvent(OpenSendGiftPopupEvent.OPEN_POPUP, receiver));
-				cut.OnClickOtherItemFromStore();
+				Click(otherFromStore);
 				Assert.Equal(ApplicationState.GIFT_FROM_STORE, application.applicationState);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				Click(((GiftStoreItemUI)Visible(storePanel)[0]).buyButton);
 				Assert.Equal("90", confirmation.priceUI.priceText.text);
-				sendGift.OnPlayerConfirmSendingGiftFromStore(0);
+				Click(buy);
 				Assert.True(host.RunUntil(() => context.GetModel<CurrencyModel>().softCurrency == 210));
 				Assert.Equal(2, friend.gifts.Count);
 				Assert.Equal(210, player.softCurrency);
 
 				host.server.game.data.giftBoxCapacity = 2;
 				context.dispatcher.Dispatch(new OpenSendGiftPopupEvent(OpenSendGiftPopupEvent.OPEN_POPUP, receiver));
-				cut.OnClickOtherItemFromStore();
+				Click(otherFromStore);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				Click(((GiftStoreItemUI)Visible(storePanel)[0]).buyButton);
-				sendGift.OnPlayerConfirmSendingGiftFromStore(0);
+				Click(buy);
 				Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == boxFull));
 				Click(boxFull.validationButton);
 				Assert.Same(confirmation, UIManager.PopupManager.instance.GetCurrentView());
@@ -390,10 +395,10 @@ namespace Prisaro.Tests
 				Assert.Equal(210, player.softCurrency);
 
 				context.dispatcher.Dispatch(new OpenSendGiftPopupEvent(OpenSendGiftPopupEvent.OPEN_POPUP, receiver));
-				cut.OnClickOtherItemFromStore();
+				Click(otherFromStore);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				Click(((GiftStoreItemUI)Visible(storePanel)[2]).buyButton);
-				sendGift.OnPlayerConfirmSendingGiftFromStore(0);
+				Click(buy);
 				Assert.Same(getCurrency, UIManager.PopupManager.instance.GetCurrentView());
 				AnsweredAll(host, context);
 				Assert.Equal(2, friend.gifts.Count);
@@ -464,6 +469,15 @@ namespace Prisaro.Tests
 		{
 			Assert.True(button.interactable);
 			EngineLoop.Press(button.gameObject);
+		}
+
+		// A button under a view that the scene wires to a handler
+		private static Button Wired(GameObject view, UnityEngine.Events.UnityAction handler)
+		{
+			Button button = new GameObject("Button").AddComponent<Button>();
+			button.transform.SetParent(view.transform);
+			GameHost.Wire(button, handler);
+			return button;
 		}
 
 		internal static T Popup<T>(PopUpNames id) where T : StandardPopup
