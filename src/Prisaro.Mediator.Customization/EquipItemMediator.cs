@@ -130,6 +130,7 @@ namespace Prisaro.Mediator.Customization
                 // Si aucune variante n'est équipée
                 if (equippedVariant == null)
                 {
+                    _inventoryModel.itemEquipped.Bind(OnItemEquipped);
                     Dispatcher.Dispatch(new InventoryEvent(InventoryEvent.EQUIP_VARIANT,
                         ItemSubCategoryTypeHelper.RIDER_SUBCATEGORIES.Contains(equippedItem.subCategory) ? InventoryModel.RIDER_OWNER_ID : _horsesModel.currentPaddockHorseId, 0,
                         equippedItem.colorVariants[0].itemId));

@@ -540,6 +540,7 @@ namespace Prisaro.Tests
 				ChangeCurrentHorseItemUIMediator mane = Mediator<ChangeCurrentHorseItemUIMediator>(null, typeof(Button));
 				mane.subCategory = ItemSubCategoryType.MANE;
 				mane.variantRootGO = new GameObject("Variants");
+				GameHost.Wire(mane.GetComponent<Button>(), mane.OnItemChanged);
 				mane.gameObject.SetActive(true);
 				EngineLoop.Frame();
 				EngineLoop.Frame();
@@ -560,7 +561,7 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new FirstCustomizationEvent(FirstCustomizationEvent.SKIP_RIDER));
 				context.dispatcher.Dispatch(new FirstCustomizationEvent(FirstCustomizationEvent.RIDER_SKIPPED));
 				Assert.Equal(steps.riderStepsSubStates.Count, steps.currentStepIdx);
-				mane.OnItemChanged();
+				EngineLoop.Press(mane.gameObject);
 				Assert.True(mane.GetComponent<Button>().interactable);
 				context.dispatcher.Dispatch(new FirstCustomizationEvent(FirstCustomizationEvent.ENDED));
 
