@@ -298,7 +298,7 @@ namespace Prisaro.Tests
 				Assert.Equal(23, currency.hardCurrency);
 				daily = Put<DailyVideoRewardedButtonMediator>(new GameObject("Daily video, the same day"));
 				EngineLoop.Frame();
-				daily.OnClickShowVideo();
+				EngineLoop.Press(GameHost.Wire(GameHost.Field<Button>(daily, "_button"), daily.OnClickShowVideo));
 				Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == gain));
 				StoreTests.AnsweredAll(host, context);
 				Assert.Equal(23, player.hardCurrency);
