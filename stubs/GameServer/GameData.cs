@@ -2,8 +2,8 @@
 // the client's shipped data holds (prices, costs, durations, packs, competitions, achievements) is read from the
 // same files of src/Resources, embedded in this assembly, with each map's puzzle pieces and hidden collectibles; so are
 // the challenges' wait times, the story quests' rewards (with what their scenarios' currency nodes give) and the stamps'
-// prices. What only the server holds (its store, start currencies, trainers and skill points, daily, cross and scratch
-// ticket rewards) is read from its own data file, GameData.json beside this one.
+// prices. What only the server holds (its store, start currencies, trainers and skill points, gift box capacity, daily,
+// cross and scratch ticket rewards) is read from its own data file, GameData.json beside this one.
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -88,6 +88,7 @@ namespace GameServer
 			salesEndDate = Game.now + (int)server["sales_duration"];
 			cyclicShopSlots = (int)server["cyclic_shop_slots"];
 			cyclicShopDuration = (int)server["cyclic_shop_duration"];
+			giftBoxCapacity = (int)server["gift_box_capacity"];
 			dailyRewardSoftCurrency = server["daily_reward_soft_currency"].ToObject<int[]>();
 			dailyRewardHardCurrency = server["daily_reward_hard_currency"].ToObject<int[]>();
 			foreach (JToken reward in server["cross_rewards"])
