@@ -41,7 +41,7 @@ namespace GameServer
 
 		public Player GetPlayer(int id)
 		{
-			return _players.Find(delegate(Player p) { return p.id == id; });
+			return _players.Find(p => p.id == id);
 		}
 
 		public JObject Answer(Call call)
@@ -367,7 +367,7 @@ namespace GameServer
 		// Every player owns the default items; an owner wears the default item of each category it wears nothing else in.
 		private JArray Worn(List<uint> itemIds, ItemOwner owner)
 		{
-			List<uint> worn = itemIds.FindAll(delegate(uint itemId) { return !_data.items[itemId].defaultItem || !Covers(itemIds, itemId, false); });
+			List<uint> worn = itemIds.FindAll(itemId => !_data.items[itemId].defaultItem || !Covers(itemIds, itemId, false));
 			foreach (KeyValuePair<uint, ItemData> item in _data.items)
 			{
 				if (item.Value.defaultItem && item.Value.owner == owner && !Covers(worn, item.Key, true))
@@ -382,7 +382,7 @@ namespace GameServer
 		private bool Covers(List<uint> itemIds, uint itemId, bool defaults)
 		{
 			int subCategory = _data.items[itemId].subCategory;
-			return itemIds.Exists(delegate(uint other) { return (defaults || !_data.items[other].defaultItem) && _data.items[other].subCategory == subCategory; });
+			return itemIds.Exists(other => (defaults || !_data.items[other].defaultItem) && _data.items[other].subCategory == subCategory);
 		}
 
 		private JObject PlayerItemConsume(Call call)
@@ -650,11 +650,11 @@ namespace GameServer
 			Horse horse;
 			Player player = PlayerOfHorse(call, out horse);
 			uint trainerId = ParameterUInt(call, 1);
-			if (player.trainers.Find(delegate(Trainer t) { return t.id == trainerId; }) == null)
+			if (player.trainers.Find(t => t.id == trainerId) == null)
 			{
 				throw new ServerError(HttpStatusCode.NotFound, "no such trainer");
 			}
-			if (player.trainings.Exists(delegate(Training t) { return t.trainerId == trainerId || t.horseId == horse.id; }))
+			if (player.trainings.Exists(t => t.trainerId == trainerId || t.horseId == horse.id))
 			{
 				throw new ServerError(HttpStatusCode.BadRequest, "trainer or horse already training");
 			}
@@ -679,7 +679,7 @@ namespace GameServer
 
 			if (player.activeHorseId == horse.id)
 			{
-				Horse free = player.horses.Find(delegate(Horse h) { return !player.trainings.Exists(delegate(Training t) { return t.horseId == h.id; }); });
+				Horse free = player.horses.Find(h => !player.trainings.Exists(t => t.horseId == h.id));
 				if (free != null)
 				{
 					player.activeHorseId = free.id;
@@ -697,7 +697,7 @@ namespace GameServer
 			Horse horse;
 			Player player = PlayerOfHorse(call, out horse);
 			uint trainingId = ParameterUInt(call, 1);
-			Training training = player.trainings.Find(delegate(Training t) { return t.id == trainingId && t.horseId == horse.id; });
+			Training training = player.trainings.Find(t => t.id == trainingId && t.horseId == horse.id);
 			if (training == null)
 			{
 				throw new ServerError(HttpStatusCode.NotFound, "no such training");
@@ -726,7 +726,7 @@ namespace GameServer
 		{
 			Player player = PlayerOf(call, 0);
 			int index = ArgInt(call, "trainer_index");
-			if (player.trainers.Exists(delegate(Trainer t) { return t.index == index; }))
+			if (player.trainers.Exists(t => t.index == index))
 			{
 				throw new ServerError(HttpStatusCode.BadRequest, "trainer already bought");
 			}
@@ -940,7 +940,7 @@ namespace GameServer
 		private static Gift GiftOf(Call call, Player player)
 		{
 			int giftId = (int)ParameterUInt(call, 1);
-			Gift gift = player.gifts.Find(delegate(Gift g) { return g.id == giftId; });
+			Gift gift = player.gifts.Find(g => g.id == giftId);
 			if (gift == null)
 			{
 				throw new ServerError(HttpStatusCode.NotFound, "no such gift");
@@ -1053,7 +1053,7 @@ namespace GameServer
 			{
 				throw new ServerError(HttpStatusCode.BadRequest, "timed pack " + timedPackId + " not offered");
 			}
-			TimedPackData pack = _data.timedPacks.Find(delegate(TimedPackData p) { return p.id == timedPackId; });
+			TimedPackData pack = _data.timedPacks.Find(p => p.id == timedPackId);
 			player.AddItem(pack.itemPackId, 1);
 			player.timedPackId = 0;
 			return new JObject(
@@ -1069,7 +1069,7 @@ namespace GameServer
 			{
 				player.timedPackId = 0;
 				int storyQuestId = (int)player.profile["story_quest_id"];
-				TimedPackData pack = _data.timedPacks.Find(delegate(TimedPackData p) { return storyQuestId >= _data.timedPackUnlockQuest && !player.timedPacksOffered.Contains(p.id); });
+				TimedPackData pack = _data.timedPacks.Find(p => storyQuestId >= _data.timedPackUnlockQuest && !player.timedPacksOffered.Contains(p.id));
 				if (pack != null)
 				{
 					player.timedPackId = pack.id;
@@ -1187,7 +1187,7 @@ namespace GameServer
 			{
 				return null;
 			}
-			return _players.Find(delegate(Player p) { return p.federatedId == federatedId; });
+			return _players.Find(p => p.federatedId == federatedId);
 		}
 
 		private Player PlayerOf(Call call, int index)
@@ -1472,7 +1472,7 @@ namespace GameServer
 		private JObject PlayerPuzzleTreasureCollect(Call call)
 		{
 			Player player = PlayerOf(call, 0);
-			if ((int)player.profile["puzzle_treasure_collected"] != 0 || _data.puzzlePieces.Exists(delegate(uint piece) { return !player.puzzlePieces.Contains(piece); }))
+			if ((int)player.profile["puzzle_treasure_collected"] != 0 || _data.puzzlePieces.Exists(piece => !player.puzzlePieces.Contains(piece)))
 			{
 				throw new ServerError(HttpStatusCode.BadRequest, "no puzzle treasure to collect");
 			}

@@ -73,7 +73,7 @@ namespace GameServer
 
 		public Horse GetHorse(uint horseId)
 		{
-			return horses.Find(delegate(Horse h) { return h.id == horseId; });
+			return horses.Find(h => h.id == horseId);
 		}
 
 		public void AddItem(uint itemId, int quantity)

@@ -34,7 +34,7 @@ namespace UnityEngine
 				_isDone = true;
 				return;
 			}
-			Thread thread = new Thread(delegate() { Run(postData, headers); });
+			Thread thread = new Thread(() => Run(postData, headers));
 			thread.IsBackground = true;
 			thread.Start();
 		}
