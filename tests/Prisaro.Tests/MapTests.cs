@@ -55,15 +55,14 @@ namespace Prisaro.Tests
 				MapMediator map = WorldMap();
 				GuideToCustomPlacePopup guide = Popup<GuideToCustomPlacePopup>(PopUpNames.CUSTOM_PLACE_GUIDE);
 				StandardPopup confirmation = Popup<StandardPopup>(PopUpNames.BUYING_CONFIRMATION);
-				ApplicationStateButtonMediator button = RewardTests.Put<ApplicationStateButtonMediator>(new GameObject("Map button"), delegate(ApplicationStateButtonMediator mediator) { mediator.state = ApplicationState.MAP; });
-				GameHost.Wire(button.gameObject.AddComponent<Button>(), button.OnClick);
+				GameObject button = RewardTests.StateButton<ApplicationStateButtonMediator>(ApplicationState.MAP);
 				Button worldMap = new GameObject("World map button").AddComponent<Button>();
 				worldMap.onClick.AddListener(map.DisplayWorldMap);
 				Animator transition = GameHost.Unique<Animator, UIManager.AnimatedUIElement>("Menu transition", AnimatedUIEnum.TRANSITION_MENU_TO_MENU);
 				GameHost.Field<Dictionary<string, string[]>>(transition, "_states")["Play"] = new[] { "Base Layer.TransitionIn" };
 				EngineLoop.Frame();
 
-				EngineLoop.Press(button.gameObject);
+				EngineLoop.Press(button);
 				EngineLoop.Frame();
 
 				Assert.True(map.background.activeSelf);
@@ -101,6 +100,16 @@ namespace Prisaro.Tests
 				Assert.Equal(new Vector3(-220f, 0f, 100f), host.mainContext.GetModel<PlayerModel>().position);
 				Assert.Equal(250, player.softCurrency);
 				Assert.Equal(0, context.GetModel<MapModel>().previewSceneId);
+
+				map = WorldMap();
+				button = RewardTests.StateButton<ApplicationStateButtonMediator>(ApplicationState.MAP);
+				Assert.True(host.RunUntil(() => host.mainContext.GetDuplicate<ActivityModel>(1).state == ModelState.READY));
+				EngineLoop.Frame();
+				EngineLoop.Press(button);
+				EngineLoop.Frame();
+				Assert.True(map.background.activeSelf);
+				Assert.Single(Icons<PanoramaIconView>(map));
+				Assert.Single(Icons<HiddenIconView>(map));
 			}
 		}
 

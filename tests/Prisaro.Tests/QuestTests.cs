@@ -686,12 +686,16 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void TheLoadedStampQuestsNPCIsMarkedOnceNearAndItsQuestEndedGivesItsStamp()
+		public void TheLoadedStampQuestsNPCIsMarkedOnceNearAndItsQuestEndedGivesItsStampAfterTheMapsReloadToo()
 		{
 			using (GameHost host = new GameHost())
 			{
 				host.CreatePlayer();
-				MainContext context = host.EnterGame();
+				MainContext first = host.EnterGame();
+				ResetMediator reset = new GameObject("Reset").AddComponent<ResetMediator>();
+				EngineLoop.Press(GameHost.Wire(reset.gameObject.AddComponent<Button>(), reset.ReloadScene));
+				Assert.True(host.RunUntil(() => host.mainContext != first && host.mainContext.GetModel<StartingApplicationModel>().state == Ownion.Model.ModelState.READY));
+				MainContext context = host.mainContext;
 				QuestTool.Quest.PersonalityStamp.PersonalityStampQuest quest = context.GetDuplicate<QuestModel>((int)context.sceneId).stampQuests[0];
 				Assert.Equal(PersonalityStampEnum.SHALLOW_WATER, quest.stamp);
 				Horse horse = context.GetModel<HorsesModel>().GetCurrentHorse();
@@ -701,6 +705,9 @@ namespace Prisaro.Tests
 
 				Assert.True(host.RunUntil(() => horse.HasPersonalityStamp((int)PersonalityStampEnum.SHALLOW_WATER)));
 				Assert.Equal(QuestState.WAITING, quest.state);
+				Transform[] shown = GameObject.Find("Challenges").GetComponentsInChildren<Transform>();
+				Assert.Contains(shown, t => t.gameObject.name == "dialogMarkTemplate(Clone)");
+				Assert.DoesNotContain(shown, t => t.gameObject.name == "exclaMarkTemplate(Clone)");
 				Assert.Equal(340, context.GetModel<CurrencyModel>().softCurrency);
 				GameServer.Player player = host.server.game.players[0];
 				Assert.True(host.RunUntil(() => (player.horses[0].stampMask & (int)PersonalityStampEnum.SHALLOW_WATER) != 0));
@@ -722,6 +729,11 @@ namespace Prisaro.Tests
 				EngineLoop.Press(start.buyButton.gameObject);
 				StandardPopup confirmation = (StandardPopup)PopupManager.instance.GetCurrentView();
 				Assert.Equal((int)PopUpNames.BUYING_CONFIRMATION, confirmation.GetId());
+				EngineLoop.Press(confirmation.cancelButton.gameObject);
+				Assert.False(horse.HasPersonalityStamp((int)PersonalityStampEnum.SHALLOW_WATER));
+				Assert.Equal(340, context.GetModel<CurrencyModel>().softCurrency);
+				Assert.Same(start, PopupManager.instance.GetCurrentView());
+				EngineLoop.Press(start.buyButton.gameObject);
 				EngineLoop.Press(confirmation.validationButton.gameObject);
 
 				Assert.True(horse.HasPersonalityStamp((int)PersonalityStampEnum.SHALLOW_WATER));
@@ -808,11 +820,11 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void TheNextStartAtTheChallengeWhosePopupOpenedThereShowsThePopupFilled()
+		public void TheNextStartAtTheChallengeWhosePopupOpenedThereShowsThePopupFilledWithItsBestScoreAndWait()
 		{
 			using (GameHost host = new GameHost())
 			{
-				host.CreatePlayer();
+				GameServer.Player player = host.CreatePlayer();
 				ChallengePopupView start = null;
 				UnityEngine.Events.UnityAction<Scene, LoadSceneMode> loaded = delegate(Scene scene, LoadSceneMode mode)
 				{
@@ -829,14 +841,21 @@ namespace Prisaro.Tests
 				AbstractChallenge challenge = context.GetDuplicate<QuestModel>((int)context.sceneId).challengeIdToChallenge[4];
 				context.GetModel<PlayerModel>().agent.actor.gameObject.transform.position = challenge.position;
 				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
+				Assert.Equal("0", start.GetComponentsInChildren<Text>(true)[2].text);
+				Assert.True(start.validationButton.interactable);
 				EngineLoop.Press(start.cancelButton.gameObject);
+				player.challenges[4] = new GameServer.Challenge(4);
+				player.challenges[4].score = 2;
+				player.challenges[4].lastPlay = GameServer.Game.now - 600;
 				Ownion.Context.ContextHandler.GetInstance().ResetSingletonModel();
 				context = host.EnterMap();
 
 				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
 				Assert.Equal(challenge.position, context.GetModel<PlayerModel>().position);
 				Assert.Equal("Rabbit chase", start.GetComponentsInChildren<Text>(true)[0].text);
-				Assert.True(start.validationButton.interactable);
+				Assert.Equal("2", start.GetComponentsInChildren<Text>(true)[2].text);
+				Assert.False(start.validationButton.interactable);
+				Assert.True(start.skipButton.gameObject.activeSelf);
 				SceneManager.sceneLoaded -= loaded;
 			}
 		}
@@ -879,17 +898,30 @@ namespace Prisaro.Tests
 				List<bool> ends = new List<bool>();
 				service.terminate.Bind(ends.Add);
 				Show(View<Assets.Source.Mediator.Quest.Contextual.ContextualQuestMediator>("Contextual quests"));
+				foreach (AnimatedUIEnum transition in new[] { AnimatedUIEnum.TRANSITION_INGAME_TO_MENU, AnimatedUIEnum.TRANSITION_MENU_TO_MENU })
+				{
+					Animator animator = GameHost.Unique<Animator, AnimatedUIElement>(transition.ToString(), transition);
+					GameHost.Field<Dictionary<string, string[]>>(animator, "_states")["Play"] = new[] { "Base Layer.TransitionIn", "Base Layer.TransitionOut" };
+				}
+				GameObject store = RewardTests.StateButton<Assets.Source.Mediator.GUI.Application.AnimatedStoreStateButtonMediator>(ApplicationState.STORE);
+				GameObject stable = RewardTests.StateButton<AnimatedApplicationStateButtonMediator>(ApplicationState.STABLE);
+				GameObject game = RewardTests.StateButton<AnimatedApplicationStateButtonMediator>(ApplicationState.IN_GAME);
+				EngineLoop.Frame();
 
-				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STORE));
+				EngineLoop.Press(store);
+				Assert.True(host.RunUntil(() => context.GetModel<ApplicationModel>().applicationState == ApplicationState.STORE));
 				Assert.Empty(ends);
-				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STABLE));
+				EngineLoop.Press(stable);
+				Assert.True(host.RunUntil(() => ends.Count == 1));
 				Assert.Equal(new[] { true }, ends);
 				Assert.Equal(QuestState.SUCCESS, quest.state);
 				GameServer.Player player = host.server.game.players[0];
 				Assert.True(host.RunUntil(() => (int)player.profile["contextual_quests"] == 1 << 3));
 
-				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.IN_GAME));
-				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.STABLE));
+				EngineLoop.Press(game);
+				Assert.True(host.RunUntil(() => context.GetModel<ApplicationModel>().applicationState == ApplicationState.IN_GAME));
+				EngineLoop.Press(stable);
+				Assert.True(host.RunUntil(() => context.GetModel<ApplicationModel>().applicationState == ApplicationState.STABLE));
 				Assert.Single(ends);
 			}
 		}

@@ -112,6 +112,13 @@ namespace Prisaro.Tests
 			EngineLoop.Frame();
 		}
 
+		// A HUD button that changes the application state, as the UI scene holds it; the player presses the object returned
+		internal static GameObject StateButton<T>(ApplicationState state) where T : ApplicationStateButtonMediator, new()
+		{
+			T button = Put<T>(new GameObject(state + " button"), mediator => mediator.state = state);
+			return GameHost.Wire(button.gameObject.AddComponent<Button>(), button.OnClick);
+		}
+
 		// Each host is a new install of the game: the cross rewards not yet checked, no rating asked.
 		private static void NewInstall()
 		{

@@ -122,6 +122,7 @@ namespace Prisaro.Mediator
 			_questModel = WaitDuplicate<QuestModel>(_applicationModel.sceneId);
 			
 			_horsesModel.currentHorseChanged.Bind(CurrentHorseChangedHandler);
+			_playerModel.currentHorseChanged.Bind(CurrentHorseChangedHandler);
 		}
 		
 		override public void ModelsReady()

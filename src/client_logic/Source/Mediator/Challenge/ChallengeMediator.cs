@@ -141,23 +141,28 @@ namespace Prisaro.Mediator
 			}
 			_timer = new Timer(_abstractChallenge.duration[0], 1f, false, _playerModel.environment);
 
-			if (_playerModel.currentHorse != null)
-			{
-				CreateChallengeAgent();
-			}
-			else
-			{
-				_playerModel.currentHorseChanged.Bind(CurrentHorseChangedHandler);
-			}
+			_playerModel.currentHorseChanged.Bind(CurrentHorseChangedHandler);
+			_activityModel.stateChanged.Bind(ActivityModelStateChangedHandler);
+			CurrentHorseChangedHandler(_playerModel.currentHorse);
 
 			_questModel.challengeActiveChanged.Bind(ActiveChallengeChangedHandler);
 		}
 
-		// The challenge's popup shows the current horse: the challenge looks for the player once the horse is set.
+		// The challenge's popup shows the current horse and the best score and last play that the map's synchronization
+		// reads back with its visible activities: the challenge looks for the player once both are there.
 		private void CurrentHorseChangedHandler(Prisaro.Type.Horse horse)
 		{
-			_playerModel.currentHorseChanged.Unbind(CurrentHorseChangedHandler);
-			CreateChallengeAgent();
+			if (_playerModel.currentHorse != null && _activityModel.state == Ownion.Model.ModelState.READY)
+			{
+				_playerModel.currentHorseChanged.Unbind(CurrentHorseChangedHandler);
+				_activityModel.stateChanged.Unbind(ActivityModelStateChangedHandler);
+				CreateChallengeAgent();
+			}
+		}
+
+		private void ActivityModelStateChangedHandler(Ownion.Model.ModelState state)
+		{
+			CurrentHorseChangedHandler(_playerModel.currentHorse);
 		}
 
 		private void CreateChallengeAgent()
