@@ -1,9 +1,12 @@
 // Stand-in for the maker's mobile SDK (not its code): written from the game's calls. The SDK's C-style entry
-// points are static methods of MSDK: analytics, the device and its registration as a guest,
-// notifications, the store and the social networks.
+// points are static methods of MSDK: analytics, the device and its registration as a guest, notifications, the
+// store (its products read from its own data file, Products.json beside this one) and the social networks.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
+using System.Reflection;
+using Newtonsoft.Json.Linq;
 
 public static class MSDK
 {
@@ -124,6 +127,24 @@ public static class MSDK
 	public static void PrimaryStore_Initialize(msdk_PrimaryStoreCallback callback, msdk_TransactionCallback transactionCallback)
 	{
 		_transactionCallback = transactionCallback;
+		JObject store;
+		using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("Products"))
+		using (StreamReader reader = new StreamReader(stream))
+		{
+			store = JObject.Parse(reader.ReadToEnd());
+		}
+		_primaryStoreItems.Clear();
+		foreach (JToken product in store["products"])
+		{
+			msdk_PrimaryStoreItem item = new msdk_PrimaryStoreItem();
+			item.itemId = product.Value<uint>("item_id");
+			item.storePack = new msdk_StorePack();
+			item.storePack.m_productIdentifier = (string)product["identifier"];
+			item.storePack.m_price = (float)product["price"];
+			item.storePack.m_currencyCode = (string)store["currency"];
+			item.storePack.m_formattedPrice = item.storePack.m_price.ToString("0.00", CultureInfo.InvariantCulture) + " " + item.storePack.m_currencyCode;
+			_primaryStoreItems[item.storePack.m_productIdentifier] = item;
+		}
 		callback(new msdk_Result(msdk_Status.MSDK_SUCCESS));
 	}
 
@@ -146,11 +167,6 @@ public static class MSDK
 		transaction.product = item.storePack;
 		_transactionCallback(transaction);
 		return MSDK_TRUE;
-	}
-
-	public static void PrimaryStore_AddItem(msdk_PrimaryStoreItem item)
-	{
-		_primaryStoreItems[item.storePack.m_productIdentifier] = item;
 	}
 
 	public static void PrimaryStore_SetPaid(string productIdentifier)

@@ -153,7 +153,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				StoreTests.Product(3004, "pack.timed", 2.5f, "2.50 EUR");
 				MainContext context = host.EnterMap();
 				StoryQuest tutorial = LoadedStoryQuest(context, 0);
 				TimedPackPopup pack = StoreTests.Popup<TimedPackPopup>(PopUpNames.TIMED_PACK);

@@ -152,7 +152,7 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void ASilverTicketRefusedForTooLittleSoftCurrencyLeavesTheTicketsToBuy()
+		public void AGoldenTicketLeftUnpaidAndASilverTicketRefusedForTooLittleSoftCurrencyLeaveTheTicketsToBuy()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -161,11 +161,24 @@ namespace Prisaro.Tests
 				MainContext context = host.EnterMap();
 				StandardPopup confirmation = RewardTests.Put<StandardPopup>(new GameObject("Buying confirmation"), delegate(StandardPopup popup) { popup.nameId = PopUpNames.BUYING_CONFIRMATION; });
 				GetCurrencyPopup getCurrency = RewardTests.Put<GetCurrencyPopup>(new GameObject("Get currency"), delegate(GetCurrencyPopup popup) { popup.nameId = PopUpNames.GET_CURRENCY; });
+				InAppPurchasePopup information = StoreTests.Popup<InAppPurchasePopup>(PopUpNames.IN_APP_PURCHASE_INFORMATIVE);
+				StoreTests.Popup<StandardPopup>(PopUpNames.LOADING);
 				ScratchTicketMediator ticket = Ticket();
 				Button buySilver = GameHost.Field<Button>(ticket, "_purchaseSilverTicketButton");
+				Button buyGolden = GameHost.Field<Button>(ticket, "_purchaseGoldenTicketButton");
 				Assert.True(host.RunUntil(() => buySilver.transform.GetChild(0).GetComponent<Text>().text == "100"));
 				context.dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, ApplicationState.SCRATCH_TICKET_FIRST_STEP));
 				Assert.True(buySilver.interactable);
+				Assert.True(buyGolden.interactable);
+				Assert.Equal("1.99 EUR", buyGolden.transform.GetChild(0).GetComponent<Text>().text);
+
+				EngineLoop.Press(buyGolden.gameObject);
+				Assert.False(buyGolden.interactable);
+				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == information));
+				Assert.True(buyGolden.interactable && buySilver.interactable);
+				EngineLoop.Press(information.validationButton.gameObject);
+				Assert.Null(PopupManager.instance.GetCurrentView());
+				Assert.Equal(12, player.hardCurrency);
 
 				EngineLoop.Press(buySilver.gameObject);
 				Assert.False(buySilver.interactable);

@@ -243,7 +243,6 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				Product(3003, "pack.gems", 4.99f, "4,99 EUR");
 				MainContext context = host.EnterMap();
 				InAppPurchasePopup information = Popup<InAppPurchasePopup>(PopUpNames.IN_APP_PURCHASE_INFORMATIVE);
 				StandardPopup loading = Popup<StandardPopup>(PopUpNames.LOADING);
@@ -253,7 +252,7 @@ namespace Prisaro.Tests
 				GameServer.Player player = host.server.game.players[0];
 
 				Assert.Equal("Purse of gems", pack.itemName);
-				Assert.Equal("4,99 EUR", pack.priceUI.priceText.text);
+				Assert.Equal("4.99 EUR", pack.priceUI.priceText.text);
 				Click(pack.buyButton);
 				Assert.Same(information, UIManager.PopupManager.instance.GetCurrentView());
 				Assert.Equal(information.translations.CANCEL_TITLE_TUPLE.key, Text(information, "Title").text);
@@ -275,24 +274,22 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void TheTimedPackIsOfferedByTheStartQueueRetriedAfterAnUnpaidPressAndOncePaidGivesWhatItHoldsAndTheQueueGoesOn()
+		public void TheTimedPackIsOfferedAtEachStartAfterTheRatingLeftUnpaidOrClosedTheQueueEndsAndOncePaidItGivesWhatItHolds()
 		{
 			using (GameHost host = new GameHost())
 			{
 				GameServer.Player player = host.CreatePlayer();
 				player.profile["story_quest_id"] = 1;
-				Product(3004, "pack.timed", 2.5f, "2.50 EUR");
+				PlayerPrefs.SetInt(Prisaro.Controller.CheckRatingPopupController.PREF_RATING_STARTS, 2);
+				PlayerPrefs.SetInt(Prisaro.Controller.CheckRatingPopupController.PREF_RATING_ANSWERED, 0);
 				MainContext context = host.EnterMap();
-				TimedPackPopup popup = Popup<TimedPackPopup>(PopUpNames.TIMED_PACK);
-				for (int i = 0; i < 3; i++)
-				{
-					Part(typeof(TimedPackItemUI)).transform.SetParent(GameHost.Field<Transform>(popup, "_timedPackItemUIRoot"));
-				}
-				InAppPurchasePopup information = Popup<InAppPurchasePopup>(PopUpNames.IN_APP_PURCHASE_INFORMATIVE);
-				Popup<StandardPopup>(PopUpNames.LOADING);
-				TimedPackModel timedPacks = context.GetModel<TimedPackModel>();
+				RatingGamePopup rating = Popup<RatingGamePopup>(PopUpNames.RATING_GAME);
+				TimedPackPopup popup = TimedPackPopups();
+				InAppPurchasePopup information = (InAppPurchasePopup)UIManager.PopupManager.instance.GetView((int)PopUpNames.IN_APP_PURCHASE_INFORMATIVE);
 				RewardTests.PutManagers();
 
+				Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == rating));
+				Click(rating.blockPopupButton);
 				Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == popup));
 				Assert.Equal("2.50 EUR", GameHost.Field<Text>(popup, "_priceText").text);
 				Assert.Equal("5.00 EUR", GameHost.Field<Text>(popup, "_originalPriceText").text);
@@ -306,13 +303,24 @@ namespace Prisaro.Tests
 				Assert.Same(information, UIManager.PopupManager.instance.GetCurrentView());
 				Click(information.validationButton);
 				Assert.Same(popup, UIManager.PopupManager.instance.GetCurrentView());
-				Assert.True(popup.cancelButton.interactable);
+				Click(popup.cancelButton);
+				Assert.True(host.RunUntil(() => context.GetModel<ApplicationModel>().applicationState == ApplicationState.IN_GAME));
+				Assert.Null(UIManager.PopupManager.instance.GetCurrentView());
+				Assert.False(popup.root.activeSelf);
+				Assert.Equal(1u, player.timedPackId);
 
+				// the game's next run
+				Ownion.Context.ContextHandler.GetInstance().ResetSingletonModel();
+				context = host.EnterMap();
+				popup = TimedPackPopups();
+				information = (InAppPurchasePopup)UIManager.PopupManager.instance.GetView((int)PopUpNames.IN_APP_PURCHASE_INFORMATIVE);
+				RewardTests.PutManagers();
+				Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == popup));
 				MSDK.PrimaryStore_SetPaid("pack.timed");
 				Click(popup.validationButton);
-				Assert.True(host.RunUntil(() => context.GetModel<StartingApplicationModel>().state == Ownion.Model.ModelState.READY));
+				Assert.True(host.RunUntil(() => context.GetModel<ApplicationModel>().applicationState == ApplicationState.IN_GAME));
 				Assert.Same(information, UIManager.PopupManager.instance.GetCurrentView());
-				Assert.Null(timedPacks.PeekPlayerTimedPack());
+				Assert.Null(context.GetModel<TimedPackModel>().PeekPlayerTimedPack());
 				Assert.Equal(0u, player.timedPackId);
 				Assert.Equal(0, player.items[3004]);
 				Assert.Equal(1, player.items[1001]);
@@ -483,6 +491,19 @@ namespace Prisaro.Tests
 			return popup;
 		}
 
+		// The popups that a timed pack's offer opens, as the UI scene holds them
+		private static TimedPackPopup TimedPackPopups()
+		{
+			TimedPackPopup popup = Popup<TimedPackPopup>(PopUpNames.TIMED_PACK);
+			for (int i = 0; i < 3; i++)
+			{
+				Part(typeof(TimedPackItemUI)).transform.SetParent(GameHost.Field<Transform>(popup, "_timedPackItemUIRoot"));
+			}
+			Popup<InAppPurchasePopup>(PopUpNames.IN_APP_PURCHASE_INFORMATIVE);
+			Popup<StandardPopup>(PopUpNames.LOADING);
+			return popup;
+		}
+
 		private static Text Text(Component popup, string name)
 		{
 			return Array.Find(popup.GetComponentsInChildren<Text>(true), text => text.gameObject.name == name);
@@ -495,19 +516,6 @@ namespace Prisaro.Tests
 			tuple.file = "Items";
 			tuple.key = category;
 			GameHost.Field<Prisaro.Asset.BuyingConfirmationTranslations>(panel, "_buyingConfirmationTranslations").BUYING_CONFIRMATION_CONTENT_TUPLE.key = "{:itemName} ({:itemCategory})";
-		}
-
-		// A product of the platform's store, as its console lists it.
-		internal static void Product(uint itemId, string identifier, float price, string formattedPrice)
-		{
-			MSDK.msdk_PrimaryStoreItem product = new MSDK.msdk_PrimaryStoreItem();
-			product.itemId = itemId;
-			product.storePack = new MSDK.msdk_StorePack();
-			product.storePack.m_productIdentifier = identifier;
-			product.storePack.m_price = price;
-			product.storePack.m_formattedPrice = formattedPrice;
-			product.storePack.m_currencyCode = "EUR";
-			MSDK.PrimaryStore_AddItem(product);
 		}
 
 		// A sub-category's entry of the store's drop-down menu, its sale icon beside it.
