@@ -244,29 +244,6 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void CutScenesAreInitializedAtTheMapsStartAndPlayedThroughTheirContainer()
-		{
-			using (GameHost host = new GameHost())
-			{
-				MainContext context = host.EnterMap();
-				MapModel map = context.GetModel<MapModel>();
-				ApplicationModel application = context.GetModel<ApplicationModel>();
-				Assert.True(map.cutSceneLoaded);
-
-				Assert.Equal(3u, map.cutSceneRawData[0].uid);
-				Assert.Equal(2, map.cutSceneRawData[0].cutScene.cutSceneKeys.Count);
-				CutSceneContainerMediator container = View<CutSceneContainerMediator>("Cut scenes");
-				container._cameraTemplate = new GameObject("Camera");
-				Show(container);
-				Assert.Equal("Waterfall", container.transform.GetComponentsInChildren<Transform>(true)[1].gameObject.name);
-
-				context.dispatcher.Dispatch(new MapEvent(MapEvent.PLAY_CUTSCENE, 3, false));
-				Assert.Equal(ApplicationState.CUT_SCENE, application.applicationState);
-				Assert.True(host.RunUntil(() => application.applicationState == ApplicationState.IN_GAME));
-			}
-		}
-
-		[Fact]
 		public void AtTheMapsStartPlacesGetTheirAgentsOrMarkersAndReachingAnExitLoadsItsMapAtItsEntryUnlessAChallengeIsKept()
 		{
 			using (GameHost host = new GameHost())
@@ -407,15 +384,61 @@ namespace Prisaro.Tests
 			return start;
 		}
 
+		// The dialog scene's UI: its box's background, actor and text, and its next button wired as the scene wires it
+		private static DialogUIMediator DialogUI(out Image background, out Text actorText, out Text dialogText, out Button next)
+		{
+			DialogUIMediator ui = View<DialogUIMediator>("Dialog");
+			Animator animator = Part<Animator>("Animator", ui.gameObject);
+			background = Part<Image>("Background", animator.gameObject);
+			actorText = Part<Text>("Actor", background.gameObject);
+			dialogText = Part<Text>("Text", background.gameObject);
+			next = Part<Button>("Next", background.gameObject);
+			GameHost.SetSerialized(ui, "_npcLibrary", new NPCLibrary());
+			GameHost.SetSerialized(ui, "_dialogAnimator", animator);
+			GameHost.SetSerialized(ui, "_characterImage", Part<Image>("Character", animator.gameObject));
+			GameHost.SetSerialized(ui, "_dialogBoxBackground", background);
+			GameHost.SetSerialized(ui, "_dialogBoxVerticalLayout", background.gameObject.AddComponent<VerticalLayoutGroup>());
+			GameHost.SetSerialized(ui, "_actorTextRoot", actorText.gameObject);
+			GameHost.SetSerialized(ui, "_dialogTextRoot", dialogText.gameObject);
+			GameHost.SetSerialized(ui, "_nextButton", next);
+			GameHost.SetSerialized(ui, "_dialogCanvas", ui.gameObject.AddComponent<Canvas>());
+			next.onClick.AddListener(ui.OnNextTouched);
+			return ui;
+		}
+
 		[Fact]
-		public void TheMainQuestsPopupCancelledLetsItsGiverBeTalkedToAgainStartingItRunsItsScenarioAndItsRewardsAreKeptTillTheStoryEnds()
+		public void TheMainQuestsPopupCancelledLetsItsGiverBeTalkedToAgainStartingItShowsItsDialogPlaysItsCutSceneAndItsRewardsAreKeptTillTheStoryEndsAndAnUnknownDialogOrCutSceneIsIgnored()
 		{
 			using (GameHost host = new GameHost())
 			{
 				GameServer.Player player = host.CreatePlayer();
 				player.profile["story_quest_id"] = 1;
+				player.profile["name"] = "Ada";
 				MainContext context = host.EnterGame();
 				StoryQuest quest = LoadedStoryQuest(context, 1);
+				MapModel map = context.GetModel<MapModel>();
+				ApplicationModel application = context.GetModel<ApplicationModel>();
+				DialogModel dialogs = context.GetModel<DialogModel>();
+				Assert.True(map.cutSceneLoaded);
+				Assert.Equal(3u, map.cutSceneRawData[0].uid);
+				Assert.Equal(2, map.cutSceneRawData[0].cutScene.cutSceneKeys.Count);
+				CutSceneContainerMediator container = View<CutSceneContainerMediator>("Cut scenes");
+				container._cameraTemplate = new GameObject("Camera");
+				Show(container);
+				GameObject camera = container.transform.GetComponentsInChildren<Transform>(true)[1].gameObject;
+				Assert.Equal("Waterfall", camera.name);
+				Assert.Equal(new Vector3(0f, 2f, 0f), camera.transform.position);
+				List<uint> ended = new List<uint>();
+				dialogs.dialogEnded.Bind(ended.Add);
+				List<string> loaded = new List<string>();
+				UnityEngine.Events.UnityAction<Scene, LoadSceneMode> loading = delegate(Scene scene, LoadSceneMode mode) { loaded.Add(scene.name); };
+				SceneManager.sceneLoaded += loading;
+
+				context.dispatcher.Dispatch(new DialogEvent(DialogEvent.START_DIALOG, "Dialogs", 99, true));
+				context.dispatcher.Dispatch(new MapEvent(MapEvent.PLAY_CUTSCENE, 99, false));
+				EngineLoop.Frame();
+				Assert.Null(dialogs.currentDialog);
+				Assert.Equal(ApplicationState.IN_GAME, application.applicationState);
 				QuestModel quests = context.GetDuplicate<QuestModel>((int)context.sceneId);
 				Assets.Source.Type.Quest.Contextual.ContextualQuest contextual = quests.contextualQuest[0];
 				StoryQuestPopup end = Popup<StoryQuestPopup>(PopUpNames.FINISH_QUEST, "Title");
@@ -438,6 +461,28 @@ namespace Prisaro.Tests
 				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
 
 				EngineLoop.Press(start.validationButton.gameObject);
+				Image background;
+				Text actorText;
+				Text dialogText;
+				Button next;
+				Show(DialogUI(out background, out actorText, out dialogText, out next));
+				Assert.True(background.gameObject.activeSelf);
+				Assert.Equal("Agrea", actorText.text);
+				Assert.Equal("Welcome to the valley, Ada!", dialogText.text);
+				Assert.True(next.interactable);
+				Assert.Equal(QuestState.RUNNING, quest.state);
+				Assert.Equal(340, context.GetModel<CurrencyModel>().softCurrency);
+
+				EngineLoop.Press(next.gameObject);
+				EngineLoop.Frame();
+				SceneManager.sceneLoaded -= loading;
+				Assert.Equal(new uint[] { 1 }, ended);
+				Assert.False(background.gameObject.activeSelf);
+				Assert.Equal(new[] { "DialogScene" }, loaded);
+				Assert.Equal(ApplicationState.CUT_SCENE, application.applicationState);
+				Assert.Equal(QuestState.RUNNING, quest.state);
+				Assert.True(host.RunUntil(() => application.applicationState == ApplicationState.IN_GAME));
+				Assert.Equal(new Vector3(0.5f, 2f, 0f), camera.transform.position);
 				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == end));
 				Assert.Equal(QuestState.SUCCESS, quest.state);
 				Assert.Equal("50", end.reward.softCurrencyText.text);
@@ -598,60 +643,6 @@ namespace Prisaro.Tests
 				EngineLoop.Press(GameHost.Wire(reset.gameObject.AddComponent<Button>(), reset.ReloadScene));
 				Assert.True(host.RunUntil(() => host.mainContext != first));
 				Assert.Equal(first.gameObject.name, host.mainContext.gameObject.name);
-			}
-		}
-
-		[Fact]
-		public void TheShippedDialogIsShownWithItsActorAndTextAndClosedAnUnknownOneIsNotAndTheirSceneLoadsOnce()
-		{
-			using (GameHost host = new GameHost())
-			{
-				MainContext context = host.EnterMap();
-				context.GetModel<UserModel>().playerName = "Ada";
-				DialogModel dialogs = context.GetModel<DialogModel>();
-
-				DialogUIMediator ui = View<DialogUIMediator>("Dialog");
-				Animator animator = Part<Animator>("Animator", ui.gameObject);
-				Image background = Part<Image>("Background", animator.gameObject);
-				Text actorText = Part<Text>("Actor", background.gameObject);
-				Text dialogText = Part<Text>("Text", background.gameObject);
-				Button next = Part<Button>("Next", background.gameObject);
-				GameHost.SetSerialized(ui, "_npcLibrary", new NPCLibrary());
-				GameHost.SetSerialized(ui, "_dialogAnimator", animator);
-				GameHost.SetSerialized(ui, "_characterImage", Part<Image>("Character", animator.gameObject));
-				GameHost.SetSerialized(ui, "_dialogBoxBackground", background);
-				GameHost.SetSerialized(ui, "_dialogBoxVerticalLayout", background.gameObject.AddComponent<VerticalLayoutGroup>());
-				GameHost.SetSerialized(ui, "_actorTextRoot", actorText.gameObject);
-				GameHost.SetSerialized(ui, "_dialogTextRoot", dialogText.gameObject);
-				GameHost.SetSerialized(ui, "_nextButton", next);
-				GameHost.SetSerialized(ui, "_dialogCanvas", ui.gameObject.AddComponent<Canvas>());
-				next.onClick.AddListener(ui.OnNextTouched);
-				List<uint> ended = new List<uint>();
-				dialogs.dialogEnded.Bind(ended.Add);
-				List<string> loaded = new List<string>();
-				UnityEngine.Events.UnityAction<Scene, LoadSceneMode> loading = delegate(Scene scene, LoadSceneMode mode) { loaded.Add(scene.name); };
-				SceneManager.sceneLoaded += loading;
-
-				context.dispatcher.Dispatch(new DialogEvent(DialogEvent.START_DIALOG, "Dialogs", 99, true));
-				EngineLoop.Frame();
-				Assert.Null(dialogs.currentDialog);
-				context.dispatcher.Dispatch(new DialogEvent(DialogEvent.START_DIALOG, "Dialogs", 1, true));
-				Show(ui);
-				Assert.True(background.gameObject.activeSelf);
-				Assert.Equal("Agrea", actorText.text);
-				Assert.Equal("Welcome to the valley, Ada!", dialogText.text);
-				Assert.True(next.interactable);
-
-				EngineLoop.Press(next.gameObject);
-				EngineLoop.Frame();
-
-				Assert.Equal(new uint[] { 1 }, ended);
-				Assert.False(background.gameObject.activeSelf);
-				context.dispatcher.Dispatch(new DialogEvent(DialogEvent.START_DIALOG, "Dialogs", 1, true));
-				EngineLoop.Frame();
-				SceneManager.sceneLoaded -= loading;
-				Assert.True(background.gameObject.activeSelf);
-				Assert.Equal(new[] { "DialogScene" }, loaded);
 			}
 		}
 
