@@ -1548,6 +1548,7 @@ namespace GameServer
 
 		#region scratch tickets
 
+		private const int GOLDEN_TICKET = 0;
 		private const int SILVER_TICKET = 1;
 
 		private JObject ScratchTicketIndex(Call call)
@@ -1577,11 +1578,14 @@ namespace GameServer
 			return player.scratchTicketTimers;
 		}
 
-		// A silver ticket, paid in soft currency, wins one of the rewards (a golden one is bought in the store).
+		// A ticket wins one of the rewards: a silver one paid in soft currency, a golden one with the platform store's
+		// transaction that paid it.
 		private JObject ScratchTicketPurchase(Call call)
 		{
 			Player player = PlayerOf(call, 0);
-			if (ScratchTicketTimers(player)[SILVER_TICKET] != -1 || player.softCurrency < _data.scratchTicketSilverPrice)
+			int ticket = OptionalArg(call, "transaction_id") == null ? SILVER_TICKET : GOLDEN_TICKET;
+			int price = ticket == SILVER_TICKET ? _data.scratchTicketSilverPrice : 0;
+			if (ScratchTicketTimers(player)[ticket] != -1 || player.softCurrency < price)
 			{
 				throw new ServerError(HttpStatusCode.BadRequest, "no scratch ticket to buy");
 			}
@@ -1594,8 +1598,8 @@ namespace GameServer
 				}
 			}
 			int reward = winnable[new Random().Next(winnable.Count)];
-			player.softCurrency -= _data.scratchTicketSilverPrice;
-			player.scratchTicketTimers[SILVER_TICKET] = now;
+			player.softCurrency -= price;
+			player.scratchTicketTimers[ticket] = now;
 			player.scratchTicketSoftCurrency = _data.scratchTicketSoftCurrencyRewards[reward];
 			player.scratchTicketHardCurrency = _data.scratchTicketHardCurrencyRewards[reward];
 			JObject answer = Currencies(player);

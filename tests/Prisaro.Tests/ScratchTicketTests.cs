@@ -70,6 +70,7 @@ namespace Prisaro.Tests
 					GameHost.Field<List<Image>>(tiles, "_ticketImages").Add(new GameObject("Tile " + i).AddComponent<Image>());
 					GameHost.Field<List<Material>>(tiles, "_ticketMaterials").Add(new Material());
 					GameHost.Field<List<Texture2D>>(tiles, "_silverScratchableBackgroundTextures").Add(Texture(8, Color.white));
+					GameHost.Field<List<Texture2D>>(tiles, "_goldenScratchableBackgroundTextures").Add(Texture(8, Color.white));
 				}
 			});
 		}
@@ -152,7 +153,7 @@ namespace Prisaro.Tests
 		}
 
 		[Fact]
-		public void AGoldenTicketLeftUnpaidAndASilverTicketRefusedForTooLittleSoftCurrencyLeaveTheTicketsToBuy()
+		public void AGoldenTicketLeftUnpaidAndASilverTicketRefusedForTooLittleSoftCurrencyLeaveTheTicketsToBuyAndAPaidGoldenTicketIsBought()
 		{
 			using (GameHost host = new GameHost())
 			{
@@ -190,6 +191,15 @@ namespace Prisaro.Tests
 				Assert.Equal(90, player.softCurrency);
 				Assert.Equal(-1, context.GetModel<ScratchTicketModel>().timers[1]);
 				Assert.True(GameHost.Field<GameObject>(ticket, "_firstStepRootGameObject").activeSelf);
+
+				MSDK.PrimaryStore_SetPaid(ScratchTicketModel.IAP_IDENTIFIER);
+				EngineLoop.Press(buyGolden.gameObject);
+				Assert.True(host.RunUntil(() => GameHost.Field<GameObject>(ticket, "_secondStepRootGameObject").activeSelf));
+				Assert.Same(information, PopupManager.instance.GetCurrentView());
+				EngineLoop.Press(information.validationButton.gameObject);
+				Assert.NotEqual(-1, player.scratchTicketTimers[0]);
+				Assert.Equal(player.scratchTicketHardCurrency, context.GetModel<ScratchTicketModel>().reward.hardCurrency);
+				Assert.Equal(90, player.softCurrency);
 			}
 		}
 	}

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Json.Parser;
 using Ownion.Controller;
 using Prisaro.Event;
@@ -11,6 +12,10 @@ namespace Prisaro.Controller
 {
 	public class PurchaseScratchTicketController : AbstractController
 	{
+		private static readonly string TRANSACTION_ID = "transaction_id";
+		private static readonly string PRICE = "price";
+		private static readonly string CURRENCY = "currency";
+
 		private ScratchTicketModel _scratchTicketModel;
 		private CurrencyModel _currencyModel;
 		private UserModel _userModel;
@@ -26,18 +31,31 @@ namespace Prisaro.Controller
 
 		public override void Execute()
 		{
-			if (!GetEvent<ScratchTicketEvent>().isInAppPurchase)
+			ScratchTicketEvent purchase = GetEvent<ScratchTicketEvent>();
+			if (!purchase.isInAppPurchase)
 			{
-				_networkService.SendRequest(NetworkRouteName.SCRATCHTICKET_PURCHASE, new object[] { _userModel.playerId }, ScratchTicketPurchasedHandler, PurchaseRefusedHandler);
+				_networkService.SendRequest(NetworkRouteName.SCRATCHTICKET_PURCHASE, new object[] { _userModel.playerId }, json => ScratchTicketPurchasedHandler(json, false), PurchaseRefusedHandler);
+			}
+			else
+			{
+				Dictionary<string, string> parameters = new Dictionary<string, string>();
+				parameters[TRANSACTION_ID] = purchase.transaction.id;
+				parameters[PRICE] = purchase.transaction.price.ToString();
+				parameters[CURRENCY] = purchase.transaction.currency;
+				_networkService.SendRequest(NetworkRouteName.SCRATCHTICKET_PURCHASE, new object[] { _userModel.playerId }, parameters, json => ScratchTicketPurchasedHandler(json, true), PurchaseRefusedHandler);
 			}
 		}
 
-		private void ScratchTicketPurchasedHandler(JSON json)
+		private void ScratchTicketPurchasedHandler(JSON json, bool isGolden)
 		{
 			_scratchTicketModel.reward = ScratchTicketRewardParser.Parse(json.ToJSON("reward"));
 			json.ToArray<int>("timers").CopyTo(_scratchTicketModel.timers, 0);
 			_currencyModel.SetSoftCurrency(json.ToInt(CurrencyModel.SOFT_CURRENCY), SourceType.SCRATCH_PURCHASE);
-			_scratchTicketModel.purchased.Execute(false);
+			_scratchTicketModel.purchased.Execute(isGolden);
+			if (isGolden)
+			{
+				GetService<MSDKPrimaryStoreService>().ConsumeTransaction();
+			}
 		}
 
 		private void PurchaseRefusedHandler(bool error)

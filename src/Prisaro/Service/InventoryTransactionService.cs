@@ -48,6 +48,10 @@ namespace Prisaro.Service
 				_timedPackModel.purchased.Bind(TimedPackPurchasedHandler);
 				Dispatcher.Dispatch(new TimedPackEvent(TimedPackEvent.PURCHASE, transaction));
 			}
+			else if (identifier == ScratchTicketModel.IAP_IDENTIFIER)
+			{
+				Dispatcher.Dispatch(new ScratchTicketEvent(ScratchTicketEvent.PURCHASE, true, false, transaction));
+			}
 			else
 			{
 				foreach (StoreItem storeItem in _storeModel.storeItems.Values)
