@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Json.Parser;
 using Ownion.Controller;
 using Prisaro.Event;
@@ -12,10 +11,6 @@ namespace Prisaro.Controller
 {
 	public class PurchaseScratchTicketController : AbstractController
 	{
-		private static readonly string TRANSACTION_ID = "transaction_id";
-		private static readonly string PRICE = "price";
-		private static readonly string CURRENCY = "currency";
-
 		private ScratchTicketModel _scratchTicketModel;
 		private CurrencyModel _currencyModel;
 		private UserModel _userModel;
@@ -38,11 +33,7 @@ namespace Prisaro.Controller
 			}
 			else
 			{
-				Dictionary<string, string> parameters = new Dictionary<string, string>();
-				parameters[TRANSACTION_ID] = purchase.transaction.id;
-				parameters[PRICE] = purchase.transaction.price.ToString();
-				parameters[CURRENCY] = purchase.transaction.currency;
-				_networkService.SendRequest(NetworkRouteName.SCRATCHTICKET_PURCHASE, new object[] { _userModel.playerId }, parameters, json => ScratchTicketPurchasedHandler(json, true), PurchaseRefusedHandler);
+				_networkService.SendRequest(NetworkRouteName.SCRATCHTICKET_PURCHASE, new object[] { _userModel.playerId }, InventoryTransactionService.Parameters(purchase.transaction), json => ScratchTicketPurchasedHandler(json, true), PurchaseRefusedHandler);
 			}
 		}
 

@@ -76,13 +76,20 @@ namespace Prisaro.Service
 			Dispatcher.Dispatch(new InAppPurchaseEvent(InAppPurchaseEvent.SHOW_IAP_INFORMATION, false, canceled));
 		}
 
-		private void PurchaseStoreItem(uint itemId, InventoryTransaction transaction)
+		// What the server is told of a paid transaction, with what it buys.
+		public static Dictionary<string, string> Parameters(InventoryTransaction transaction)
 		{
 			Dictionary<string, string> parameters = new Dictionary<string, string>();
-			parameters[ITEM_ID] = itemId.ToString();
 			parameters[TRANSACTION_ID] = transaction.id;
 			parameters[PRICE] = transaction.price.ToString();
 			parameters[CURRENCY] = transaction.currency;
+			return parameters;
+		}
+
+		private void PurchaseStoreItem(uint itemId, InventoryTransaction transaction)
+		{
+			Dictionary<string, string> parameters = Parameters(transaction);
+			parameters[ITEM_ID] = itemId.ToString();
 			_networkService.SendRequest(NetworkRouteName.SHOPITEM_PURCHASEINAPP, new object[] { _userModel.playerId }, parameters,
 				json => StoreItemPurchasedHandler(itemId), null, string.Empty);
 		}
