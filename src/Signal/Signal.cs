@@ -26,6 +26,13 @@ namespace Signal
 		{
 			foreach (Action<T> callback in _callbacks.ToArray())
 			{
+				// A destroyed engine object (a mediator gone with its scene) no longer hears the models that outlive it.
+				UnityEngine.Object owner = callback.Target as UnityEngine.Object;
+				if (!ReferenceEquals(owner, null) && owner == null)
+				{
+					_callbacks.Remove(callback);
+					continue;
+				}
 				callback(value);
 			}
 		}

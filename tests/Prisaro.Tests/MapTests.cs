@@ -113,6 +113,66 @@ namespace Prisaro.Tests
 			}
 		}
 
+		[Fact]
+		public void AfterARideThroughAnExitTheMapScreenOpensWithThatMapsIconsAndClosesToTheRideWhereTheStoreReturnsAndSpeedingUpMovesTheHorse()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameServer.Player player = host.CreatePlayer();
+				player.visibleActivities[0] = new List<int> { ActivityVisibilityOffsetEnum.PANORAMA_POINT + 1, ActivityVisibilityOffsetEnum.PANORAMA_POINT + 2 };
+				player.visibleActivities[1] = new List<int> { ActivityVisibilityOffsetEnum.PANORAMA_POINT + 2, ActivityVisibilityOffsetEnum.HIDDEN + 1 };
+				PlayerPrefs.SetInt(Prisaro.Controller.CheckRatingPopupController.PREF_RATING_ANSWERED, 1);
+				List<string> errors = new List<string>();
+				Application.LogCallback logged = (message, stack, type) => { if (type == LogType.Error) errors.Add(message); };
+				Application.logMessageReceived += logged;
+				MainContext context = host.EnterGame();
+				SpeedButtonsMediator speedButtons = RidingTests.SpeedButtons();
+				GameObject speedUp = GameHost.Wire(speedButtons.buttonSpeedUpButton, speedButtons.SpeedUp);
+				foreach (MapEnum destination in new[] { MapEnum.COAST, MapEnum.TUTORIAL })
+				{
+					QuestTests.Show(QuestTests.Gates(context));
+					PlayerModel horse = context.GetModel<PlayerModel>();
+					horse.agent.actor.gameObject.transform.position = QuestTests.Exit(context.GetModel<MapModel>()).position - new Vector3(0f, 0f, 12f);
+					horse.agent.actor.gameObject.transform.rotation = Quaternion.identity;
+					EngineLoop.Press(speedUp);
+					context = QuestTests.Arrive(host, context, destination);
+
+					MapMediator map = WorldMap();
+					Popup<PSPopupView>(PopUpNames.PS_START);
+					speedButtons = RidingTests.SpeedButtons();
+					speedUp = GameHost.Wire(speedButtons.buttonSpeedUpButton, speedButtons.SpeedUp);
+					GameObject mapButton = RewardTests.StateButton<ApplicationStateButtonMediator>(ApplicationState.MAP);
+					GameObject storeButton = RewardTests.StateButton<ApplicationStateButtonMediator>(ApplicationState.STORE);
+					GameObject gameButton = RewardTests.StateButton<ApplicationStateButtonMediator>(ApplicationState.IN_GAME);
+					ApplicationModel application = context.GetModel<ApplicationModel>();
+					Assert.True(host.RunUntil(() => context.GetDuplicate<ActivityModel>((int)destination).state == ModelState.READY && application.applicationState == ApplicationState.IN_GAME));
+					EngineLoop.Press(mapButton);
+					EngineLoop.Frame();
+					Assert.True(map.background.activeSelf);
+					Assert.Equal(destination == MapEnum.COAST ? 1 : 2, Icons<PanoramaIconView>(map).Count);
+					Assert.Equal(destination == MapEnum.COAST ? 1 : 0, Icons<HiddenIconView>(map).Count);
+
+					EngineLoop.Press(gameButton);
+					Assert.True(host.RunUntil(() => application.applicationState == ApplicationState.IN_GAME));
+					Assert.False(map.background.activeSelf);
+					Assert.True(speedButtons.gameObject.activeSelf);
+					EngineLoop.Press(storeButton);
+					Assert.True(host.RunUntil(() => application.applicationState == ApplicationState.STORE));
+					Assert.False(speedButtons.gameObject.activeSelf);
+					EngineLoop.Press(gameButton);
+					Assert.True(host.RunUntil(() => application.applicationState == ApplicationState.IN_GAME));
+					Assert.True(speedButtons.gameObject.activeSelf);
+
+					horse = context.GetModel<PlayerModel>();
+					Vector3 arrival = horse.position;
+					EngineLoop.Press(speedUp);
+					Assert.True(host.RunUntil(() => Vector3.Distance(horse.position, arrival) > 1f));
+					Assert.Empty(errors);
+				}
+				Application.logMessageReceived -= logged;
+			}
+		}
+
 		private static T Popup<T>(PopUpNames id) where T : StandardPopup, new()
 		{
 			return RewardTests.Put<T>(new GameObject(id.ToString()), delegate(T popup)

@@ -78,7 +78,7 @@ namespace Prisaro.Tests
 			return view.AddComponent<T>();
 		}
 
-		private static T Show<T>(T mediator) where T : Component
+		internal static T Show<T>(T mediator) where T : Component
 		{
 			mediator.gameObject.SetActive(true);
 			EngineLoop.Frame();
@@ -299,7 +299,7 @@ namespace Prisaro.Tests
 			}
 		}
 
-		private static AccessManagerMediator Gates(MainContext context)
+		internal static AccessManagerMediator Gates(MainContext context)
 		{
 			Animator transition = GameHost.Unique<Animator, AnimatedUIElement>("Transition", AnimatedUIEnum.TRANSITION_SCREEN);
 			GameHost.Field<Dictionary<string, string[]>>(transition, "_states")["Play"] = new[] { "Base Layer.TransitionIn" };
@@ -309,7 +309,7 @@ namespace Prisaro.Tests
 			return gates;
 		}
 
-		private static QuestTool.Map.Access Exit(MapModel map)
+		internal static QuestTool.Map.Access Exit(MapModel map)
 		{
 			return map.CurrentMapGraphNode().Content.access.Find(delegate(QuestTool.Map.Access access) { return access.type == QuestTool.Map.AccessType.EXIT; });
 		}
@@ -319,7 +319,7 @@ namespace Prisaro.Tests
 			return map.GetMapGraphNodeFromSceneId(mapId).Content.access.Find(delegate(QuestTool.Map.Access access) { return access.type == QuestTool.Map.AccessType.ENTER && access.map == (int)from; });
 		}
 
-		private static MainContext Arrive(GameHost host, MainContext from, MapEnum destination)
+		internal static MainContext Arrive(GameHost host, MainContext from, MapEnum destination)
 		{
 			MapModel map = from.GetModel<MapModel>();
 			Assert.Equal((int)destination, Exit(map).map);

@@ -38,7 +38,7 @@ namespace Prisaro.Tests
 		{
 		}
 
-		private static SpeedButtonsMediator SpeedButtons()
+		internal static SpeedButtonsMediator SpeedButtons()
 		{
 			return Put<SpeedButtonsMediator>("Speed buttons", delegate(SpeedButtonsMediator speedButtons)
 			{
