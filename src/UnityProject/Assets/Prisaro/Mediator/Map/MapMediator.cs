@@ -545,8 +545,6 @@ namespace Prisaro.Mediator
 
         protected override void OnDestroy () 
         {
-            if (_applicationModel != null && _applicationModel.applicationStateChanged.HasCallback(ToggleMap))
-                _applicationModel.applicationStateChanged.Unbind(ToggleMap);
             if(_inputZoneId != -1) {
                 InputZone zone = InputEngine.instance.GetInputZone(_inputZoneId);
                 if(zone != null) {
