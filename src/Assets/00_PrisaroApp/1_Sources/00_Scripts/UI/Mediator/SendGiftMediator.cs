@@ -270,6 +270,7 @@ namespace Prisaro.Mediator
         {
             PopupManager.instance.PopView();
             ConfirmSendGiftPopup confirmSendGiftPopup = (ConfirmSendGiftPopup)PopupManager.instance.PushView(22);
+            confirmSendGiftPopup.cancelSignal.Bind(OnCancelConfirmation);
             TranslationTuple itemTranslationTuple = (_giftBoxModel.itemToOffer.subCategory == ItemSubCategoryType.NONE) ? GetTranslationTuppleFromMainCategory(_giftBoxModel.itemToOffer.mainCategory) : GetTranslationTuppleFromSubCategory(_giftBoxModel.itemToOffer.subCategory);
             string text = _langModel.GetText(_langModel.LoadFileFromName(_giftBoxModel.itemToOffer.translationFile), _giftBoxModel.itemToOffer.localizedNameId);
             string text2 = _langModel.GetText(_langModel.LoadFileFromName(itemTranslationTuple.file), itemTranslationTuple.key);
@@ -312,10 +313,12 @@ namespace Prisaro.Mediator
                     _waitForConfirmationFromStore = true;
                 }
                 confirmSendGiftPopup.FillPopupFromStore(text3, text4, _giftBoxModel.itemToOffer.price, num, text6, _loadAssetService);
+                confirmSendGiftPopup.validateSignal.Bind(OnPlayerConfirmSendingGiftFromStore);
             }
             else
             {
                 confirmSendGiftPopup.FillPopupFromInventory(text3, text4, text6, _loadAssetService);
+                confirmSendGiftPopup.validateSignal.Bind(OnPlayerConfirmSendingGiftFromInventory);
             }
         }
 
