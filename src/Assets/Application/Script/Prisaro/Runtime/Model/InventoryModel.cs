@@ -234,21 +234,6 @@ namespace Prisaro.Model
 			{
 				item = GetItemById(playerItems [i].itemId);
 				AddItem (item, playerItems[i].quantity);
-
-				if(ItemSubCategoryTypeHelper.RIDER_SUBCATEGORIES.Contains(item.subCategory))
-				{
-					if (!_playerInventory.riderItemsSortedByItemSubCategory.ContainsKey (item.subCategory)) {
-						_playerInventory.riderItemsSortedByItemSubCategory.Add (item.subCategory, new HashSet<uint> ());
-					}
-					_playerInventory.riderItemsSortedByItemSubCategory [item.subCategory].Add (item.uniqueId);
-				} 
-				else if (ItemSubCategoryTypeHelper.HORSE_SUBCATEGORIES.Contains(item.subCategory)) 
-				{
-					if (!_playerInventory.horseItemsSortedByItemSubCategory.ContainsKey (item.subCategory)) {
-						_playerInventory.horseItemsSortedByItemSubCategory.Add (item.subCategory, new HashSet<uint> ());
-					}
-					_playerInventory.horseItemsSortedByItemSubCategory [item.subCategory].Add (item.uniqueId);
-				}
 			}
 
 			for (int i = 0, l = playerItems.Count; i < l; ++i)
@@ -354,6 +339,21 @@ namespace Prisaro.Model
 					_playerInventory.riderItems.Add(item.uniqueId);
 				}
 			}
+
+			if(ItemSubCategoryTypeHelper.RIDER_SUBCATEGORIES.Contains(item.subCategory))
+			{
+				if (!_playerInventory.riderItemsSortedByItemSubCategory.ContainsKey (item.subCategory)) {
+					_playerInventory.riderItemsSortedByItemSubCategory.Add (item.subCategory, new HashSet<uint> ());
+				}
+				_playerInventory.riderItemsSortedByItemSubCategory [item.subCategory].Add (item.uniqueId);
+			} 
+			else if (ItemSubCategoryTypeHelper.HORSE_SUBCATEGORIES.Contains(item.subCategory)) 
+			{
+				if (!_playerInventory.horseItemsSortedByItemSubCategory.ContainsKey (item.subCategory)) {
+					_playerInventory.horseItemsSortedByItemSubCategory.Add (item.subCategory, new HashSet<uint> ());
+				}
+				_playerInventory.horseItemsSortedByItemSubCategory [item.subCategory].Add (item.uniqueId);
+			}
 		}
 
 		public void RemovePlayerItem(uint itemId)
@@ -383,6 +383,13 @@ namespace Prisaro.Model
 
 			if(!decreaseQuantity)
 			{
+				if (_playerInventory.riderItemsSortedByItemSubCategory.ContainsKey (item.subCategory)) {
+					_playerInventory.riderItemsSortedByItemSubCategory [item.subCategory].Remove (item.uniqueId);
+				}
+				if (_playerInventory.horseItemsSortedByItemSubCategory.ContainsKey (item.subCategory)) {
+					_playerInventory.horseItemsSortedByItemSubCategory [item.subCategory].Remove (item.uniqueId);
+				}
+
 				if (item.mainCategory == ItemMainCategoryType.CONSUMABLE)
 				{
 					_playerInventory.consummableItems.Remove(item.uniqueId);
@@ -395,7 +402,7 @@ namespace Prisaro.Model
 					{
 						foreach(KeyValuePair<uint, Dictionary<ItemSubCategoryType, uint>> pair in _playerInventory.equippedHorsesItems)
 						{
-							if(pair.Value[item.subCategory] == item.uniqueId)
+							if(pair.Value.ContainsKey(item.subCategory) && pair.Value[item.subCategory] == item.uniqueId)
 							{
 								Item defaultItem = GetItemById(_defaultItemsSortedByItemSubCategory[item.subCategory]);
 								pair.Value[item.subCategory] = defaultItem.uniqueId;
@@ -416,7 +423,7 @@ namespace Prisaro.Model
 				{
 					_playerInventory.riderItems.Remove(item.uniqueId);
 
-					if(_defaultItemsSortedByItemSubCategory.ContainsKey(item.subCategory) && _playerInventory.equippedRiderItems[item.subCategory] == item.uniqueId)
+					if(_defaultItemsSortedByItemSubCategory.ContainsKey(item.subCategory) && _playerInventory.equippedRiderItems.ContainsKey(item.subCategory) && _playerInventory.equippedRiderItems[item.subCategory] == item.uniqueId)
 					{
 						Item defaultItem = GetItemById(_defaultItemsSortedByItemSubCategory[item.subCategory]);
 						_playerInventory.equippedRiderItems[item.subCategory] = defaultItem.uniqueId;
