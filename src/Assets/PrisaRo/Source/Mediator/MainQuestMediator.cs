@@ -625,6 +625,12 @@ namespace Prisaro.Mediator
 				}
 				else
 				{
+					int pendingSummary = MSDKGamePreferences.GetInt(MSDKGamePreferences.PENDING_END_QUEST, 1000);
+					if (_currentQuest.mainQuestId != pendingSummary)
+					{
+						Dispatcher.Dispatch(new QuestEvent(QuestEvent.END_MAIN_QUEST));
+						GiveRewards();
+					}
 					CloseEndQuestView(0);
 				}
 			}
