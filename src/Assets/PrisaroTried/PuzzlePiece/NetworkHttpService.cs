@@ -206,6 +206,7 @@ namespace Prisaro.Service {
 			{
 				Debug.Log ("Send Request E");
 				Debug.Log (e.Message);
+				cbError (string.Format("Network Error - {0}", e.Message));
 			}
 		}
 		
@@ -235,6 +236,17 @@ namespace Prisaro.Service {
 				Debug.Log ("\nResponseHandler Exception raised!");
 				Debug.Log("\nMessage: "+e.Message);
 				Debug.Log("\nStatus: "+e.Status);
+				if (e.Response != null)
+				{
+					e.Response.Close();
+				}
+				NetworkTransaction transaction = (NetworkTransaction)result.AsyncState;
+				transaction.response = new JSON();
+				transaction.response.serialized = "{}";
+				lock (_responses)
+				{
+					_responses.Add(new NetworkResponse(transaction));
+				}
 			}
 		}
 		
