@@ -401,6 +401,7 @@ namespace Prisaro.Mediator
 
 		private void ValidateLeaveActivitiesHandler(int popupId)
 		{
+			PopupManager.instance.PopView();
 			Dispatcher.Dispatch(new ActivityEvent(ActivityEvent.CANCEL_ACTIVITIES));
 			StartPersonalityStampQuest();
 		}
@@ -607,6 +608,35 @@ namespace Prisaro.Mediator
 			if(_applicationModel != null && _applicationModel.applicationStateChanged.HasCallback(ApplicationStateChangedHandler)) 
 			{
 				_applicationModel.applicationStateChanged.Unbind(ApplicationStateChangedHandler);
+			}
+			
+			if(_horsesModel != null && _horsesModel.currentHorseChanged.HasCallback(CurrentHorseChangedHandler))
+			{
+				_horsesModel.currentHorseChanged.Unbind(CurrentHorseChangedHandler);
+			}
+			if(_playerModel != null && _playerModel.currentHorseChanged.HasCallback(CurrentHorseChangedHandler))
+			{
+				_playerModel.currentHorseChanged.Unbind(CurrentHorseChangedHandler);
+			}
+			if(_currentHorse != null && _currentHorse.stampMaskChanged.HasCallback(HorseStampMaskChangedHandler))
+			{
+				_currentHorse.stampMaskChanged.Unbind(HorseStampMaskChangedHandler);
+			}
+			if(_questModel != null && _questModel.challengeActiveChanged.HasCallback(ChallengeStatusChangedHandler))
+			{
+				_questModel.challengeActiveChanged.Unbind(ChallengeStatusChangedHandler);
+			}
+			if(_touchModule != null && _touchModule.enterClickZone.HasCallback(EnterClickZoneHandler))
+			{
+				_touchModule.enterClickZone.Unbind(EnterClickZoneHandler);
+			}
+			if(_touchModule != null && _touchModule.exitClickZone.HasCallback(ExitClickZoneHandler))
+			{
+				_touchModule.exitClickZone.Unbind(ExitClickZoneHandler);
+			}
+			if(_updateService != null && _updateService.updated.HasCallback(UpdateServiceHandler))
+			{
+				_updateService.updated.Unbind(UpdateServiceHandler);
 			}
 			
 			base.Destroy();
