@@ -29,6 +29,8 @@ namespace Assets.Source.Type.Scenario
 		private float			_deccelerationFactor = 1f;
 		private float			_stopFactor = 1f;
 		private float			_angularSpeed = 1f;
+		private float			_maxSpeed = 1f;
+		private float			_acceleration = 1f;
 
 		public FollowAgentScenarioNode() : base()
 		{
@@ -95,6 +97,8 @@ namespace Assets.Source.Type.Scenario
 			_deccelerationFactor = followerLocomotionModule.engine.deccelerationFactor;
 			_stopFactor = followerLocomotionModule.engine.stopFactor;
 			_angularSpeed = followerLocomotionModule.engine.angularSpeed;
+			_maxSpeed = followerLocomotionModule.engine.maxSpeed;
+			_acceleration = followerLocomotionModule.engine.acceleration;
 			
 			followerLocomotionModule.engine.accelerationFactor = followedLocomotionModule.engine.accelerationFactor;
 			followerLocomotionModule.engine.deccelerationFactor = followedLocomotionModule.engine.deccelerationFactor;
@@ -145,6 +149,8 @@ namespace Assets.Source.Type.Scenario
 				_followerEngine.accelerationFactor = _accelerationFactor;
 				_followerEngine.deccelerationFactor = _deccelerationFactor;
 				_followerEngine.stopFactor = _stopFactor;
+				_followerEngine.maxSpeed = _maxSpeed;
+				_followerEngine.acceleration = _acceleration;
 				_followerEngine = null;
 				
 				if (_behaviourModule != null)
