@@ -75,6 +75,14 @@ namespace Prisaro.Mediator
 			_feebackTimer.Start();
 		}
 		
+		protected override void OnDestroy()
+		{
+			if( _playerModel != null )
+			{
+				_playerModel.jumpButtonActiveChanged.Unbind( JumpButtonActiveHandler );
+			}
+		}
+		
 		public void JumpButtonActiveHandler( bool isActive )
 		{
 			if( isActive == true )
