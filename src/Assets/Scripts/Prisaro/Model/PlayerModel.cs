@@ -240,7 +240,7 @@ namespace Prisaro.Model
     public List<Horse> horses { get { return _horses; } }
     public Horse paddockHorse { get { return _paddockHorse; } set { _paddockHorse = value; _paddockHorseChanged.Execute(_paddockHorse); } }
     public Horse currentHorse { get { return _currentHorse; } set { _currentHorse = value; _currentHorseChanged.Execute(_currentHorse); } }
-    public bool hasInfiniteStamina { get { return true; } set { _hasInfiniteStamina = value; _hasInfiniteStaminaChanged.Execute( value ); } }
+    public bool hasInfiniteStamina { get { return _hasInfiniteStamina; } set { _hasInfiniteStamina = value; _hasInfiniteStaminaChanged.Execute( value ); } }
 
      // DYNAMIC SPEED PROPERTIES
 
