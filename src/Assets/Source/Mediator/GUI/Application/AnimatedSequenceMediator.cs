@@ -87,7 +87,13 @@ namespace Prisaro.Mediator
 			if (state == ApplicationState.ANIMATED_SEQUENCE)
 			{
 				AnimationStartedHandler(true);
+				_pressCount = 0;
 				InputZone inputZone = InputEngine.instance.GetInputZone(_inputZoneId);
+				if (inputZone == null)
+				{
+					InputEngine.instance.RegisterInputZone(_inputZoneId, new RectShape(0, 0, Screen.width, Screen.height), 0, true);
+					inputZone = InputEngine.instance.GetInputZone(_inputZoneId);
+				}
 				inputZone.inputPressed.Bind(InputPressedHandler);
 			}
 		}
