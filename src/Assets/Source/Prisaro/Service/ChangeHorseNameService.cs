@@ -132,6 +132,7 @@ namespace Prisaro.Service
 			ManagePopupButtons(false);
 			UIManager.PopupManager.instance.popupHidden.Unbind(PopupHiddenHandler);
 			UIManager.PopupManager.instance.PopView();
+			_newHorse = null;
 		}
 
 		private void ManageNewHorse(bool forceCurrentHorseSwitch = false)
@@ -152,6 +153,7 @@ namespace Prisaro.Service
 				}
 
 				UIManager.PopupManager.instance.PopView();
+				_newHorse = null;
 			}
 		}
 
