@@ -182,6 +182,7 @@ public class TrackingHorseService : AbstractService
             if(_applicationState == ApplicationState.IN_GAME)
             {
                 _confidenceTimeProgression += (int) (Time.time - _gameStateTime);
+                _gameStateTime = 0;
             }
             
             SyncConfidence();
@@ -193,6 +194,11 @@ public class TrackingHorseService : AbstractService
 
     public override void Resumed()
     {
+        if(_applicationState == ApplicationState.IN_GAME && _gameStateTime == 0)
+        {
+            _gameStateTime = Time.time;
+        }
+
         base.Resumed();
     }
 
