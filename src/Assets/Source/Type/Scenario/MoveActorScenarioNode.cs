@@ -52,6 +52,7 @@ namespace Assets.Source.Type.Scenario
 			Agent agent = service.GetModel<PlayerModel>().environment.GetAgentById((uint)_agentId);
 			if (agent == null)
 			{
+				actionTerminate.Execute(new Tuple<int, int>(0, nodeId));
 				return;
 			}
 			if (moveType == MoveType.TELEPORT)
