@@ -82,6 +82,7 @@ namespace Assets.Source.Type.Scenario
         {
             if (this._animatedSequenceModel != null)
             {
+                this._animatedSequenceModel.started.Unbind(this.AnimatedSequenceStartedHandler);
                 this._animatedSequenceModel.ended.Unbind(this.AnimatedSequenceEndedHandler);
                 this._animatedSequenceModel = null;
             }
