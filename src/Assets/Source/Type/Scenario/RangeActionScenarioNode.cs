@@ -273,7 +273,7 @@ namespace Assets.Source.Type.Scenario
 
             if (circleId == exitDistance.Count)
             {
-                _leaveTimer = new Msa.Timer(leaveTime, false, _originAgent.environment);
+                _leaveTimer = new Msa.Timer(leaveTime, false, _originAgent != null ? _originAgent.environment : _distantAgent.environment);
                 _leaveTimer.stopped.Bind(LeaveMaxRangeHandler);
                 _leaveTimer.Start();
             }
