@@ -50,9 +50,9 @@ namespace Assets.Source.Type.Scenario {
 
         public override void Execute(ScenarioService service, int nodeId, AbstractQuest quest, bool fromTerminate = false) {
             if (_intOperation) {
-                assignIntValue.Execute(new Tuple<int, int, int>(0, nodeId, _value0 -_value1));
+                assignIntValue.Execute(new Avocadow.Type.Tuple<int, int, int>(0, nodeId, _value0 -_value1));
             } else {
-                assignFloatValue.Execute(new Tuple<int, int, float>(0, nodeId, _valuef0 - _valuef1));
+                assignFloatValue.Execute(new Avocadow.Type.Tuple<int, int, float>(0, nodeId, _valuef0 - _valuef1));
             }
         }
 
