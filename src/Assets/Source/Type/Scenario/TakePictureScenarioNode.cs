@@ -97,7 +97,7 @@ namespace Assets.Source.Type.Scenario
                 _agent = _playerModel.environment.GetAgentById( (uint)_agentId );
             }
             else
-            if( actorKey != string.Empty && _service.keyToAgent.ContainsKey( actorKey ) == true )
+            if( !string.IsNullOrEmpty( actorKey ) && _service.keyToAgent.ContainsKey( actorKey ) == true )
             {
                 _agent = _service.keyToAgent[actorKey];
             }
@@ -130,7 +130,7 @@ namespace Assets.Source.Type.Scenario
 
         private void ApplicationStateChangeHandler( ApplicationState state )
         {
-            if( state == ApplicationState.PHOTO_CAMERA && _cameraAgent == null )
+            if( state == ApplicationState.PHOTO_CAMERA && _cameraAgent == null && _agent != null && _visibilityModule != null )
             {
                 _cameraAgent = new Avocadow.AI.Core.Msa.Agent();
                 _updateService = _service.GetService<UpdateService>();
@@ -203,9 +203,9 @@ namespace Assets.Source.Type.Scenario
 		{
             if( _agent != null && _addVisibilityModule == true )
             {
-                if( _agent.GetModule<TouchModule>() != null)
+                if( _agent.GetModule<VisibilityModule>() != null)
                 {
-                    _agent.RemoveModule<TouchModule>();
+                    _agent.RemoveModule<VisibilityModule>();
                 }
             }
             if( _applicationModel != null && _applicationModel.applicationStateChanged.HasCallback( ApplicationStateChangeHandler ) == true )
