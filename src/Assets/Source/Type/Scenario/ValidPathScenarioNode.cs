@@ -118,6 +118,7 @@ namespace Assets.Source.Type.Scenario
 			}
 			else
 			{
+				_destinations = new List<Vector3>();
 				for(int i = 0; i < _graph.Nodes.Count; i++)
 				{
 					_destinations.Add(_graph.Nodes[i].Content);
