@@ -88,6 +88,7 @@ namespace Assets.Source.Type.Scenario
         {
             _quest = quest;
             _nodeId = nodeId;
+            _cleaned = false;
             _service = service;
             _playerModel = _service.GetModel<PlayerModel>();
 
@@ -141,6 +142,7 @@ namespace Assets.Source.Type.Scenario
                 new List<float> { minDistance, maxDistance },
                 new List<float> { minDistance, maxDistance },
                 position, _circleChanged));
+            _reactiveModule.behaviourRemoved.Bind(BehaviourRemovedHandler);
 
             _playerModel.agent.AddModule(_reactiveModule);
         }
