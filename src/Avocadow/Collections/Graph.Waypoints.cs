@@ -9,19 +9,21 @@ namespace Avocadow.Collections
 		public void FillFromList(List<T> contents, bool loop = false)
 		{
 			GraphNode<T> previous = null;
+			GraphNode<T> first = null;
 			foreach (T content in contents)
 			{
 				GraphNode<T> node = new GraphNode<T>(content);
 				AddNode(node);
+				if (first == null) first = node;
 				if (previous != null)
 				{
 					BindNodes(previous, node, 1f, null);
 				}
 				previous = node;
 			}
-			if (loop && _nodes.Count > 1)
+			if (loop && first != previous)
 			{
-				BindNodes(previous, _nodes[0], 1f, null);
+				BindNodes(previous, first, 1f, null);
 			}
 		}
 
