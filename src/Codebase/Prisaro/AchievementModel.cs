@@ -73,7 +73,7 @@ namespace Prisaro.Model {
 			{
 				return false;
 			}
-			if (metricCount > achievement.requirements[nextLevel])
+			if (metricCount >= achievement.requirements[nextLevel])
 			{
 				return true;
 			}
