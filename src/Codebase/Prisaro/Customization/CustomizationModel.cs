@@ -279,6 +279,18 @@ namespace Prisaro.Model.Customization {
 					_destroyItem.Execute(new DestroyItemParameters(owner, previousLoadingItemAsset, tmpMeshDestroy, tmpTextureDestroy, tmpMaterialDestroy));
 				}
 			}
+
+			if (ownerItems.AreAllItemsCustomized()) {
+				if (!IsCustomized(owner)) {
+					_customizedOwners.Add(owner);
+				}
+				if (owner.uniqueId == InventoryModel.RIDER_OWNER_ID) {
+					_riderCustomized.Execute(owner);
+				}
+				else {
+					_horseCustomized.Execute(owner);
+				}
+			}
 		}
 
 		public void OnItemCustomized(CustomizationOwner owner, uint itemId) {
