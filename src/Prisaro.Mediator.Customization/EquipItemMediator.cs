@@ -62,7 +62,11 @@ namespace Prisaro.Mediator.Customization
             {
                 equippedVariantItem =
                     GetEquippedItem(ItemSubCategoryTypeHelper.GetVariantCategoryType(_category));
-                if (itemToEquip.colorVariants != null && itemToEquip.colorVariants.Count > 0)
+                if (equippedVariantItem == null)
+                {
+                    // Aucune variante équipée : rien à déséquiper
+                }
+                else if (itemToEquip.colorVariants != null && itemToEquip.colorVariants.Count > 0)
                 {
                     // Si l'item à équiper a la même couleur de variante que celle équipée d'avant
                     // pas besoin de reselectionner la variante
