@@ -183,9 +183,22 @@ namespace Prisaro.Mediator.Customization
                     {
                         parentBone = parent.parent.transform;
                     }
-                    else
+                    else if (parent.bones.ContainsKey(meshChunk.rootName))
                     {
                         parentBone = parent.bones[meshChunk.rootName];
+                    }
+                    else
+                    {
+                        parentBone = null;
+                        foreach (Transform rootTransform in parent.parent.transform)
+                        {
+                            if (rootTransform.name.CompareTo(meshChunk.rootName) == 0)
+                            {
+                                parentBone = rootTransform;
+                                break;
+                            }
+                        }
+                        if (parentBone == null) continue;
                     }
 
                     foreach (Transform childTransform in parentBone)
