@@ -33,5 +33,14 @@ namespace Prisaro.Asset
 			translationKeysByItemCategory.Add(ItemMainCategoryType.RIDER_ITEM, RIDER_ITEM_TUPLE);
 			translationKeysByItemCategory.Add(ItemMainCategoryType.TREASURE, TREASURE_TUPLE);
 		}
+
+		private void OnEnable()
+		{
+			translationKeysByItemCategory[ItemMainCategoryType.CONSUMABLE] = CONSUMABLE_TUPLE;
+			translationKeysByItemCategory[ItemMainCategoryType.HORSE] = HORSE_TUPLE;
+			translationKeysByItemCategory[ItemMainCategoryType.HORSE_ITEM] = HORSE_ITEM_TUPLE;
+			translationKeysByItemCategory[ItemMainCategoryType.RIDER_ITEM] = RIDER_ITEM_TUPLE;
+			translationKeysByItemCategory[ItemMainCategoryType.TREASURE] = TREASURE_TUPLE;
+		}
 	}
 }
