@@ -30,7 +30,7 @@ namespace Prisaro.Model
 			{
 				if (_compositingQuadRenderer == null)
 				{
-					_compositingQuadRenderer = new GameObject("CompositingQuad").AddComponent<Renderer>();
+					_compositingQuadRenderer = new GameObject("CompositingQuad").AddComponent<MeshRenderer>();
 					_compositingQuadRenderer.transform.parent = compositingCamera.transform;
 				}
 				return _compositingQuadRenderer;
