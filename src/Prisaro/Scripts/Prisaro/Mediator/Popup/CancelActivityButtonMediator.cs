@@ -63,7 +63,7 @@ namespace Prisaro.Mediator {
 
         private void ObjectiveChanged (Objective objective) {
             if (objective != null) {
-                _cancelActivityButton.interactable = (_questService.currentQuest != null && _questService.currentQuest.state == QuestTool.Enum.QuestState.RUNNING)
+                _cancelActivityButton.interactable = (_questService != null && _questService.currentQuest != null && _questService.currentQuest.state == QuestTool.Enum.QuestState.RUNNING)
                     || objective.type == ObjectiveType.CHALLENGE
                     || objective.type == ObjectiveType.PERSONNALITY_STAMPS
                     || objective.type == ObjectiveType.STORY_QUEST;
