@@ -513,7 +513,8 @@ namespace Prisaro.Service
 		private void CurrentHorseChangedHandler(Horse horse)
 		{
 			SendRiddenHorseEvent(horse);
-			SendRodeHorseEvent(_currentHorse);
+			if (_currentHorse != null)
+				SendRodeHorseEvent(_currentHorse);
 			_currentHorse = horse;
 			_horseSessionInitialDistance = (int)_currentHorse.ranDistance;
 		}
@@ -653,7 +654,7 @@ namespace Prisaro.Service
 			AddParameter(trackingId, TrackingConstants.KEY_PLAYER_ID, _userModel.playerId);
 			AddParameter(trackingId, TrackingConstants.KEY_ZONE_ID, _applicationModel.sceneId);
 			AddParameter(trackingId, TrackingConstants.KEY_QUEST_ID, _userModel.storyQuestId);
-			AddParameter(trackingId, TrackingConstants.KEY_USER_LOCAL_TIME, DateTime.UtcNow.ToString ("yyyy-MM-ddTHH\\:mm\\:sszzz"));
+			AddParameter(trackingId, TrackingConstants.KEY_USER_LOCAL_TIME, DateTime.Now.ToString ("yyyy-MM-ddTHH\\:mm\\:sszzz"));
 		}
 
 		private void UserModelInitialized(bool initialized)
@@ -732,7 +733,7 @@ namespace Prisaro.Service
 			int objectId = -1;
 			
 			AddParameter(TrackingConstants.ID_IAP, TrackingConstants.KEY_CONNECTION_TYPE_ID, connectionType);
-			AddParameter(TrackingConstants.ID_IAP, TrackingConstants.KEY_CURRENT_PHASE_ID, (int)_navigationModel.CurrentObjective().type);
+			AddParameter(TrackingConstants.ID_IAP, TrackingConstants.KEY_CURRENT_PHASE_ID, _navigationModel.CurrentObjective() != null ? (int)_navigationModel.CurrentObjective().type : -1);
 			AddParameter(TrackingConstants.ID_IAP, TrackingConstants.KEY_CURRENT_APPLICATION_STATE_ID, (int)_applicationModel.applicationState);
 			
 			if (inventoryTransaction.product != null)
