@@ -130,6 +130,20 @@ namespace Prisaro.Asset
         
         public ItemSubCategoryTranslations()
         {
+            BuildMaps();
+        }
+
+        private void OnEnable()
+        {
+            translationKeysByInventorySubState.Clear();
+            singularTranslationKeysByInventorySubState.Clear();
+            translationKeysByItemCategory.Clear();
+            singualrTranslationKeysByItemCategory.Clear();
+            BuildMaps();
+        }
+
+        private void BuildMaps()
+        {
             translationKeysByInventorySubState.Add( InventoryUISubState.HORSE_COAT , HORSE_COAT_TUPLE);
             translationKeysByInventorySubState.Add( InventoryUISubState.HORSE_COAT_PATTERN , HORSE_COAT_PATTERN_TUPLE);
             
