@@ -41,5 +41,10 @@ namespace Prisaro.Asset
             _translationList.Add(MOUNTAIN_TUPLE);
             _translationList.Add(TUTORIAL_TUPLE);
         }
+
+        private void OnEnable()
+        {
+            _translationList = new List<TranslationTuple> { COAST_TUPLE, PLAIN_TUPLE, CANYON_TUPLE, FOREST_TUPLE, MOUNTAIN_TUPLE, TUTORIAL_TUPLE };
+        }
     }
 }
