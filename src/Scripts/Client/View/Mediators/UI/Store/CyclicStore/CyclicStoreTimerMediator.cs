@@ -96,12 +96,13 @@ namespace Prisaro.Mediator
 		{
 			DateTime dateTomorrow = Timestamp.date.AddDays(1).Date;
 			_timeRemaining = (int)(dateTomorrow - Timestamp.date).TotalSeconds;
-			if(_timer == null)
+			if(_timer != null)
 			{
-				_timer = new Timer(_timeRemaining, 1, true);
-				_timer.ticked.Bind(TimerTickedHandler);
-				_timer.Start();
+				_timer.Stop();
 			}
+			_timer = new Timer(_timeRemaining, 1, true);
+			_timer.ticked.Bind(TimerTickedHandler);
+			_timer.Start();
 			
 			_timer.Reset(false);
 			_timerText.text = StringFormatter.GetFormatedTime(_timeRemaining, true, false);
