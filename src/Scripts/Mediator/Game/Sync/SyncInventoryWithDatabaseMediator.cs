@@ -126,7 +126,7 @@ namespace Zentetro.Mediator
 		{
 			List<uint> before = _customizations[InventoryModel.RIDER_OWNER_ID];
 			List<uint> after = _inventoryModel.GetEquippedItemIds(InventoryModel.RIDER_OWNER_ID);
-			bool isEquivalent = true;
+			bool isEquivalent = before.Count == after.Count;
 			for (int i = 0; i < after.Count; ++i)
 			{
 				if (before.IndexOf(after[i]) == -1)
@@ -147,7 +147,7 @@ namespace Zentetro.Mediator
 		{
 			List<uint> before = _customizations[horseId];
 			List<uint> after = _inventoryModel.GetEquippedItemIds(horseId);
-			bool isEquivalent = true;
+			bool isEquivalent = before.Count == after.Count;
 			for (int i = 0; i < after.Count; ++i)
 			{
 				if (before.IndexOf(after[i]) == -1)
