@@ -166,6 +166,7 @@ namespace Prisaro.Mediator
 
         private void OnCloseInformativePopup(int popupId)
         {
+            _waitForConfirmation = false;
             PopupManager.instance.PopView();
             Dispatcher.Dispatch(new InventoryEvent(InventoryEvent.ENABLE_ITEM_TRADING));
         }
