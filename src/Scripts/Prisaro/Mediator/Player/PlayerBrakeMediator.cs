@@ -60,8 +60,8 @@ namespace Prisaro.Mediator
 
 		private void PrancingBackHandler(Tuple<Animator, int> info)
 		{
-			if (_playerModel.animationModule.animatorStateChanged.HasCallback(PrancingHandler)) {
-				_playerModel.animationModule.animatorStateChanged.Unbind(PrancingHandler);
+			if (_playerModel.animationModule.animatorStateChanged.HasCallback(PrancingBackHandler)) {
+				_playerModel.animationModule.animatorStateChanged.Unbind(PrancingBackHandler);
 			}
 			Dispatcher.Dispatch(new MVCEvent(PlayerEvent.END_PRANCING_BACK));
 		}
