@@ -28,7 +28,7 @@ namespace Prisaro.Mediator
                 questTitle.text = currentObjective.relatedActivity.texts["Objective"];
             }
 
-            AbstractChallenge quest = (currentObjective.relatedActivity as AbstractChallenge);
+            AbstractChallenge quest = currentObjective != null ? (currentObjective.relatedActivity as AbstractChallenge) : null;
 
             if (quest != null)
             {
