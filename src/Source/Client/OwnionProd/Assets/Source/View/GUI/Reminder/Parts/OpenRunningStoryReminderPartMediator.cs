@@ -39,6 +39,7 @@ namespace Prisaro.Mediator
                 && currentObjective.type == ObjectiveType.STORY_QUEST )
             {
                 ClearObjectivesList();
+                UnbindHandlers();
                 _currentObjective = currentObjective;
                 _abstractQuest = _currentObjective.relatedActivity;
                 if(_abstractQuest.texts!= null && _abstractQuest.texts.ContainsKey("Title"))
@@ -133,9 +134,23 @@ namespace Prisaro.Mediator
         }
 
 
+        private void UnbindHandlers()
+        {
+            if (_currentObjective != null)
+            {
+                _currentObjective.changed.Unbind(CurrentObjectiveChangedHandler);
+            }
+            if (_abstractQuest != null)
+            {
+                _abstractQuest.changed.Unbind(RelatedQuestChangedHandler);
+            }
+        }
+
         public override void Destroy()
         {
+            UnbindHandlers();
             objectivesListContainer = null;
+            base.Destroy();
         }
     }
 }
