@@ -28,7 +28,7 @@ namespace Prisaro.Mediator
                 questTitle.text = currentObjective.relatedActivity.texts["Objective"];
             }
 
-            PersonalityStampQuest quest = (currentObjective.relatedActivity as PersonalityStampQuest);
+            PersonalityStampQuest quest = currentObjective != null ? (currentObjective.relatedActivity as PersonalityStampQuest) : null;
 
             if (quest != null)
             {
