@@ -119,7 +119,7 @@ namespace Assets.Source.Type.Scenario.DataScenario
             {
                 if (fx > 0 && fz > 0 && fx < gridWidth - 1 && fz < gridHeight - 1)
                 { // In the middle
-                    for (int i = previousDirection + 6; i < previousDirection + 6 + 4; i++)
+                    for (int i = previousDirection + 6; i < previousDirection + 6 + 5; i++)
                     {
                         available.Add(i % 8);
                     }
@@ -128,7 +128,7 @@ namespace Assets.Source.Type.Scenario.DataScenario
                 { // Left or right
                     if (fx == 0)
                     {
-                        for (int i = previousDirection + 6; i < previousDirection + 6 + 4; i++)
+                        for (int i = previousDirection + 6; i < previousDirection + 6 + 5; i++)
                         {
                             if (i % 8 <= 4)
                             {
@@ -138,7 +138,7 @@ namespace Assets.Source.Type.Scenario.DataScenario
                     }
                     else
                     {
-                        for (int i = previousDirection + 6; i < previousDirection + 6 + 4; i++)
+                        for (int i = previousDirection + 6; i < previousDirection + 6 + 5; i++)
                         {
                             if (i % 8 >= 4 || i % 8 == 0)
                             {
@@ -151,7 +151,7 @@ namespace Assets.Source.Type.Scenario.DataScenario
                 { // Up or down
                     if (fz == 0)
                     {
-                        for (int i = previousDirection + 6; i < previousDirection + 6 + 4; i++)
+                        for (int i = previousDirection + 6; i < previousDirection + 6 + 5; i++)
                         {
                             if (i % 8 <= 2 || i % 8 >= 6)
                             {
@@ -161,7 +161,7 @@ namespace Assets.Source.Type.Scenario.DataScenario
                     }
                     else
                     {
-                        for (int i = previousDirection + 6; i < previousDirection + 6 + 4; i++)
+                        for (int i = previousDirection + 6; i < previousDirection + 6 + 5; i++)
                         {
                             if (i % 8 >= 2 && i % 8 <= 6)
                             {
