@@ -92,11 +92,12 @@ namespace Assets.Source.Type.Scenario
                 actionTerminate.Execute(new Tuple<int, int>(0, _nodeId));
             }
 
-            if (triggerOnce)
+            if (triggerOnce && !_clickTrigger)
+            {
                 _clickTrigger = true;
-            if (triggerOnce)
                 if (++_numEvent == 3)
                     this.Clean(_quest);
+            }
         }
 
         private void OnPointerUpHandler(BaseEventData a)
@@ -106,11 +107,12 @@ namespace Assets.Source.Type.Scenario
                 actionTerminate.Execute(new Tuple<int, int>(1, _nodeId));
             }
 
-            if (triggerOnce)
+            if (triggerOnce && !_pointerUpTrigger)
+            {
                 _pointerUpTrigger = true;
-            if (triggerOnce)
                 if (++_numEvent == 3)
                     this.Clean(_quest);
+            }
 
         }
 
@@ -121,11 +123,12 @@ namespace Assets.Source.Type.Scenario
                 actionTerminate.Execute(new Tuple<int, int>(2, _nodeId));
             }
 
-            if (triggerOnce)
+            if (triggerOnce && !_pointerDownTrigger)
+            {
                 _pointerDownTrigger = true;
-            if (triggerOnce)
                 if (++_numEvent == 3)
                     this.Clean(_quest);
+            }
         }
 
         private void BindOnClick()
