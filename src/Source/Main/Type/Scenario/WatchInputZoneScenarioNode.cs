@@ -129,6 +129,10 @@ namespace Assets.Source.Type.Scenario
                 _inputzone.inputPressed.Unbind(InputPressedHandler);
                 _inputzone.inputReleased.Unbind(InputReleasedHandler);
             }
+            if (_inputModel != null)
+            {
+                _inputModel.inputZoneIdAdded.Unbind(InputZoneIdAddedHandler);
+            }
         }
         #endregion
 
