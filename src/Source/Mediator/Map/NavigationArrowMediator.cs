@@ -81,8 +81,12 @@ namespace Prisaro.Mediator
                 ObjectiveChangedHandler(_currentObjective);
             }
 
-            else if(_isActive && state != ApplicationState.IN_GAME)
+            else if(state != ApplicationState.IN_GAME)
             {
+                if (_updateService.updated.HasCallback(this.CheckFadeDistance))
+                {
+                    _updateService.updated.Unbind(this.CheckFadeDistance);
+                }
                 ActiveArrow(false);
             }
         }
@@ -136,6 +140,10 @@ namespace Prisaro.Mediator
 
         public void CheckFadeDistance(float deltaTime)
         {
+            if (_currentObjective.destinations.Count == 0)
+            {
+                return;
+            }
 
             if (Vector3.SqrMagnitude(_playerModel.agent.actor.position - _currentObjective.destinations[0]) < _currentObjective.fadeDistance * _currentObjective.fadeDistance)
             {
