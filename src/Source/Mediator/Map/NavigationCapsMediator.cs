@@ -46,6 +46,16 @@ namespace Assets.Source.Mediator.Map
         {
             if (objective == null)
             {
+                foreach (GameObject capsInstance in _currentCapsInstances)
+                {
+                    Destroy(capsInstance);
+                }
+                _currentCapsInstances.Clear();
+                _currentCapsTransform.Clear();
+                if (_updateService.updated.HasCallback(UpdateCapsPosition))
+                {
+                    _updateService.updated.Unbind(UpdateCapsPosition);
+                }
                 return;
             }
 
