@@ -51,6 +51,10 @@ namespace Prisaro.Mediator
 
         public override void Destroy()
         {
+            if (_applicationModel != null)
+            {
+                _applicationModel.applicationStateChanged.Unbind(ApplicationStateChangedHandler);
+            }
             if (_wishListModel != null)
             {
                 if (_wishListModel.itemWished.HasCallback(this.OnItemWished))
