@@ -49,7 +49,10 @@ namespace Prisaro.Mediator
         private void OpenTrophyPopup()
         {
             TrophyPopup tPopup = (TrophyPopup)PopupManager.instance.PushView(24);
-            tPopup.cancelSignal.Bind(CancelPopupHandler);
+            if (!tPopup.cancelSignal.HasCallback(CancelPopupHandler))
+            {
+                tPopup.cancelSignal.Bind(CancelPopupHandler);
+            }
 
             if (ContextHandler.GetInstance().CurrentContext is MainContext)
             {
