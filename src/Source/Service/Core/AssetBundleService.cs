@@ -143,12 +143,7 @@ namespace Prisaro.Service
 
             foreach (AssetBundleRef assetBundleRef in _assetBundleRefs.Values)
             {
-                context.StartCoroutine(LoadAssetBundle(assetBundleRef, counter));
-
-                while (assetBundleRef.assetBundle == null)
-                {
-                    yield return null;
-                }
+                yield return context.StartCoroutine(LoadAssetBundle(assetBundleRef, counter));
                 ++counter;
             }
 
