@@ -44,7 +44,7 @@ namespace QuestTool.Scenario
             }
             set
             {
-                _numPreviousNode = 0;
+                _numPreviousNode = value;
             }
         }
 
