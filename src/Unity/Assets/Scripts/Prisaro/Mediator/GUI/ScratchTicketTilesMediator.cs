@@ -367,10 +367,10 @@ namespace Prisaro.Mediator {
 				int kernelY0 = 0;
 
 				if (texX <= offset) {
-					w = offset + texX + 1;
+					w = _scratchKernel.width - (offset - texX);
 					x0 = 0;
 
-					kernelX0 = offset - 1;
+					kernelX0 = offset - texX;
 				} else if (texX >= CONTROL_TEXTURE_SIZE - offset) {
 					w = offset + (CONTROL_TEXTURE_SIZE - texX);
 					x0 = CONTROL_TEXTURE_SIZE - w;
@@ -379,10 +379,10 @@ namespace Prisaro.Mediator {
 				}
 
 				if (texY <= offset) {
-					h = offset + texY + 1;
+					h = _scratchKernel.height - (offset - texY);
 					y0 = 0;
 
-					kernelY0 = offset - 1;
+					kernelY0 = offset - texY;
 				} else if (texY >= CONTROL_TEXTURE_SIZE - offset) {
 					h = offset + (CONTROL_TEXTURE_SIZE - texY);
 					y0 = CONTROL_TEXTURE_SIZE - h;
