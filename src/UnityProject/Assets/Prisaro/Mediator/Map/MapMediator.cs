@@ -189,7 +189,7 @@ namespace Prisaro.Mediator
                 _currentIcons.Clear();
                 _markers.Clear();
                 background.SetActive(false);
-                Dispatcher.Dispatch(new MVCEvent<int>(MapEvent.UPDATE_MAP_PREVIEW, _mapModel.sceneId));
+                if (_mapModel != null) Dispatcher.Dispatch(new MVCEvent<int>(MapEvent.UPDATE_MAP_PREVIEW, _mapModel.sceneId));
             }
         }
 
