@@ -81,6 +81,7 @@ namespace Assets.Source.Mediator.Quest.Contextual
 
 		public override void Destroy ()
 		{
+			_applicationModel.applicationStateChanged.Unbind (ApplicationStateChangedHandler);
 			if (PopupManager.instance.popupShown.HasCallback(PopupShownHandler)) {
 				PopupManager.instance.popupShown.Unbind (PopupShownHandler);
 			}
