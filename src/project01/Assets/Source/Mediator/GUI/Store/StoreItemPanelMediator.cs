@@ -498,6 +498,9 @@ namespace Prisaro.Mediator
 				_preSortedItems[InventoryUIMainState.CYCLIC_SHOP_TAB].Add(findItem);
 			}
 			
+			if (_inventoryUIModel.storeMainState != InventoryUIMainState.CYCLIC_SHOP_TAB)
+				return;
+			
 			List<Type.Item> sortedItems = _preSortedItems[InventoryUIMainState.CYCLIC_SHOP_TAB];
 			
 			SetSortedItems(sortedItems);
