@@ -354,8 +354,6 @@ namespace Prisaro.Tests
 				ApplicationModel application = context.GetModel<ApplicationModel>();
 				Button otherFromInventory = Wired(cut.root, cut.OnClickOtherItemFromInventory);
 				Button otherFromStore = Wired(cut.root, cut.OnClickOtherItemFromStore);
-				Button give = Wired(confirmation.root, () => sendGift.OnPlayerConfirmSendingGiftFromInventory(0));
-				Button buy = Wired(confirmation.root, () => sendGift.OnPlayerConfirmSendingGiftFromStore(0));
 
 				context.dispatcher.Dispatch(new OpenSendGiftPopupEvent(OpenSendGiftPopupEvent.OPEN_POPUP, receiver));
 				Assert.Same(cut, UIManager.PopupManager.instance.GetCurrentView());
@@ -365,7 +363,11 @@ namespace Prisaro.Tests
 				Assert.Equal(new[] { "Riding helmet" }, VisibleNames(inventoryPanel));
 				Click(((GiftInventoryItemUI)Visible(inventoryPanel)[0]).giftButton);
 				Assert.Same(confirmation, UIManager.PopupManager.instance.GetCurrentView());
-				Click(give);
+				Click(confirmation.cancelButton);
+				Assert.Null(UIManager.PopupManager.instance.GetCurrentView());
+				Assert.Equal(ApplicationState.GIFT_FROM_INVENTORY, application.applicationState);
+				Click(((GiftInventoryItemUI)Visible(inventoryPanel)[0]).giftButton);
+				Click(confirmation.validationButton);
 				Assert.True(host.RunUntil(() => context.GetModel<InventoryModel>().GetItemQuantity(1001) == 0));
 				Assert.Single(friend.gifts);
 				Assert.Equal(0, player.items[1001]);
@@ -377,7 +379,7 @@ namespace Prisaro.Tests
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				Click(((GiftStoreItemUI)Visible(storePanel)[0]).buyButton);
 				Assert.Equal("90", confirmation.priceUI.priceText.text);
-				Click(buy);
+				Click(confirmation.validationButton);
 				Assert.True(host.RunUntil(() => context.GetModel<CurrencyModel>().softCurrency == 210));
 				Assert.Equal(2, friend.gifts.Count);
 				Assert.Equal(210, player.softCurrency);
@@ -387,7 +389,7 @@ namespace Prisaro.Tests
 				Click(otherFromStore);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				Click(((GiftStoreItemUI)Visible(storePanel)[0]).buyButton);
-				Click(buy);
+				Click(confirmation.validationButton);
 				Assert.True(host.RunUntil(() => UIManager.PopupManager.instance.GetCurrentView() == boxFull));
 				Click(boxFull.validationButton);
 				Assert.Same(confirmation, UIManager.PopupManager.instance.GetCurrentView());
@@ -399,7 +401,7 @@ namespace Prisaro.Tests
 				Click(otherFromStore);
 				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_STORE_SUB_STATE, InventoryUISubState.RIDER_HAT));
 				Click(((GiftStoreItemUI)Visible(storePanel)[2]).buyButton);
-				Click(buy);
+				Click(confirmation.validationButton);
 				Assert.Same(getCurrency, UIManager.PopupManager.instance.GetCurrentView());
 				AnsweredAll(host, context);
 				Assert.Equal(2, friend.gifts.Count);
