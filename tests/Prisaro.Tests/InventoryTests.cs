@@ -350,6 +350,12 @@ namespace Prisaro.Tests
 				Assert.True(host.RunUntil(() => player.horses[0].items.Contains(5002)));
 				Assert.Equal(new uint[] { 4002 }, player.riderItems.ToArray());
 				Assert.Equal(new uint[] { 2, 4, 5301, 5002 }, player.horses[0].items.ToArray());
+
+				Customize(context);
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_MAIN_STATE, InventoryUIMainState.RIDER_ITEM_TAB));
+				context.dispatcher.Dispatch(new InventoryEvent(InventoryEvent.UNEQUIP_ITEM, InventoryModel.RIDER_OWNER_ID, 4002));
+				context.dispatcher.Dispatch(new InventoryUIEvent(InventoryUIEvent.CHANGE_INVENTORY_MAIN_STATE, InventoryUIMainState.HORSE_ITEM_TAB));
+				Assert.True(host.RunUntil(() => player.riderItems.Count == 0));
 			}
 		}
 
