@@ -104,6 +104,12 @@ namespace Prisaro.Tests
 				Buy(host, panel, 0, confirmation);
 				Assert.True(host.RunUntil(() => inventory.GetItemQuantity(3002) == 2));
 				Assert.Equal(10, player.softCurrency);
+
+				ChangeRiderItemUIMediator hat = Mediator<ChangeRiderItemUIMediator>(typeof(Button));
+				hat.subCategory = ItemSubCategoryType.HAT;
+				hat.gameObject.SetActive(true);
+				EngineLoop.Frame();
+				Assert.True(hat.GetComponent<Button>().interactable);
 			}
 		}
 
