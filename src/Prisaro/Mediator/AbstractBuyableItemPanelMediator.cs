@@ -119,7 +119,7 @@ namespace Prisaro.Mediator
 
                 if (item.mainCategory == ItemMainCategoryType.HORSE && _horsesModel.HasReachMaximumHorseCount())
                 {
-                    AbstractPopupView popup = PopupManager.instance.PushView(0);
+                    AbstractPopupView popup = PopupManager.instance.PushView((int)PopUpNames.INFORMATIVE);
                     popup.UpdateText(InformativePopupTranslations.TITLE, _langModel.GetText(_langModel.LoadFileFromName(_informativePopupTranslation.REACH_HORSES_COUNT_LIMIT_TITLE_TUPLE.file), _informativePopupTranslation.REACH_HORSES_COUNT_LIMIT_TITLE_TUPLE.key).ToUpper());
                     popup.UpdateText(InformativePopupTranslations.CONTENT, _langModel.GetText(_langModel.LoadFileFromName(_informativePopupTranslation.REACH_HORSES_COUNT_LIMIT_CONTENT_TUPLE.file), _informativePopupTranslation.REACH_HORSES_COUNT_LIMIT_CONTENT_TUPLE.key));
                     popup.validateSignal.Bind(OnCloseInformativePopup);

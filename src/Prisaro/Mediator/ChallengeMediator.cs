@@ -229,7 +229,7 @@ namespace Prisaro.Mediator
 		{
 			_musicService.PlaySfx(SfxSoundEnum.TRIGGER);
 
-			_popup = UIManager.PopupManager.instance.PushView(5) as ChallengePopupView;
+			_popup = UIManager.PopupManager.instance.PushView((int)PopUpNames.START_CHALLENGE) as ChallengePopupView;
 			_popup.FillChallengePopup(challenge, _playerModel.currentHorse, _langModel, _navigationModel, _userModel, _loadAssetService);
 			_popup.cancelSignal.Bind(CancelChallengeHandler);
 			_popup.validateSignal.Bind(ValidateChallengeHandler);
@@ -303,7 +303,7 @@ namespace Prisaro.Mediator
 
 		void ShowChoicePopup ()
 		{
-			AbstractPopupView popup = PopupManager.instance.PushView (27);
+			AbstractPopupView popup = PopupManager.instance.PushView ((int)PopUpNames.LEAVE_ACTIVITIES);
 			StringBuilder title = new StringBuilder ();
 			title.Append (_langModel.GetText (_langModel.LoadFileFromName (buyingConfirmationTranslations.LEAVE_ACTIVITY_TITLE_TUPLE.file),
 				buyingConfirmationTranslations.LEAVE_ACTIVITY_TITLE_TUPLE.key));
@@ -318,7 +318,7 @@ namespace Prisaro.Mediator
 		void ShowPowerUpPopup ()
 		{
 			PopupManager.instance.PopView ();
-			PowerUpsPopup ventePrivee = PopupManager.instance.PushView (17) as PowerUpsPopup;
+			PowerUpsPopup ventePrivee = PopupManager.instance.PushView ((int)PopUpNames.POWER_UP) as PowerUpsPopup;
 			ventePrivee.isInActivity = true;
 			ventePrivee.validateSignal.Bind (ValidatePowerupHandler);
 			ventePrivee.cancelSignal.Bind (CancelPowerupHandler);
@@ -349,7 +349,7 @@ namespace Prisaro.Mediator
 
 		void ValidatePowerupHandler(int popupId)
 		{
-			PowerUpsPopup ventePrivee = PopupManager.instance.GetView(17) as PowerUpsPopup;
+			PowerUpsPopup ventePrivee = PopupManager.instance.GetView((int)PopUpNames.POWER_UP) as PowerUpsPopup;
 			ventePrivee.powerUpsValidateSignal.Execute (true);
 			PopupManager.instance.PopView();
 			Dispatcher.Dispatch(new MVCEvent (PlayerEvent.START_BRAKE_FULL));
@@ -410,7 +410,7 @@ namespace Prisaro.Mediator
 
 		public void ChallengeSuccessHandler()
 		{
-			AbstractPopupView abstractPopup = PopupManager.instance.PushView(6);
+			AbstractPopupView abstractPopup = PopupManager.instance.PushView((int)PopUpNames.FINISH_CHALLENGE_SUCCESS);
 			_popup = abstractPopup as ChallengePopupView;
 			_popup.shareSignal.Bind(ShareSucceed);
 			_popup.FillChallengePopup(challenge, playerModel.currentHorse, _langModel, _navigationModel, _userModel, _loadAssetService);
@@ -467,7 +467,7 @@ namespace Prisaro.Mediator
 
 		public void ChallengeFailHandler()
 		{
-			AbstractPopupView abstractPopup = PopupManager.instance.PushView(7);
+			AbstractPopupView abstractPopup = PopupManager.instance.PushView((int)PopUpNames.FINISH_CHALLENGE_FAILURE);
 			_popup = abstractPopup as ChallengePopupView;
 			_popup.FillChallengePopup(challenge, playerModel.currentHorse, _langModel, _navigationModel, _userModel, _loadAssetService);
 			_popup.skipButton.clicked.Bind(SkipCookingTimeHandler);
@@ -480,7 +480,7 @@ namespace Prisaro.Mediator
 		private void CloseSuccessPopupHandler(int a)
 		{
 			int popupId = PopupManager.instance.GetCurrentView().GetId();
-			if (popupId == 6 || popupId == 32)
+			if (popupId == (int)PopUpNames.FINISH_CHALLENGE_SUCCESS || popupId == (int)PopUpNames.FINISH_COMPETITION_FAILURE)
 				_itemDuplicationService.FinishChallengeSuccessPopupClosed();
 			
 			RestoreData();

@@ -5,6 +5,7 @@ using OwnionLang.Model;
 using OwnionLang.Type;
 using UIManager;
 using UnityEngine.UI;
+using Prisaro.Type.Enum;
 
 namespace Prisaro.Mediator
 {
@@ -57,7 +58,7 @@ namespace Prisaro.Mediator
 
         public void VideoRewardClosed()
         {
-            AbstractPopupView APV = PopupManager.instance.PushView(36);
+            AbstractPopupView APV = PopupManager.instance.PushView((int)PopUpNames.OFFERWALL_CLOSED);
             APV.validateSignal.Bind(ValidatePopup);
         }
 

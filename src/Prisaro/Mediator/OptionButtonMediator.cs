@@ -11,6 +11,7 @@ using Prisaro.Event;
 using OwnionLang.Event;
 using OwnionLang.Type.Enum;
 using UIManager;
+using Prisaro.Type.Enum;
 
 namespace Prisaro.Mediator
 {
@@ -73,7 +74,7 @@ namespace Prisaro.Mediator
 		{
 			if (!_popupVisible)
 			{
-				OptionPopup popup = UIManager.PopupManager.instance.PushView(20) as OptionPopup;
+				OptionPopup popup = UIManager.PopupManager.instance.PushView((int)PopUpNames.OPTIONS) as OptionPopup;
 
 				popup.FillFromData(_applicationModel);
 

@@ -299,7 +299,7 @@ namespace Prisaro.Mediator
 		
 		private void ShowValidationPopup()
 		{
-			AbstractPopupView popup =  PopupManager.instance.PushView(12);
+			AbstractPopupView popup =  PopupManager.instance.PushView((int)PopUpNames.PS_START);
 			PSPopupView psPopup = popup as PSPopupView;
 			psPopup.FillPSQuestPopup(_stampQuest, _horsesModel.GetCurrentHorse(), _langModel, _navigationModel);
 			psPopup.UpdateBuyButton(_currencyModel.softCurrency);
@@ -329,7 +329,7 @@ namespace Prisaro.Mediator
 		{
 			if(applicationState == ApplicationState.STORE)
 			{
-				AbstractPopupView popup = PopupManager.instance.GetView(12);
+				AbstractPopupView popup = PopupManager.instance.GetView((int)PopUpNames.PS_START);
 				if(popup.root.activeSelf && _touchClickHandler)
 				{
 					CancelQuestHandler(0);
@@ -390,7 +390,7 @@ namespace Prisaro.Mediator
 
 		private void ShowLeaveActivitiesPopup()
 		{
-			AbstractPopupView popup = PopupManager.instance.PushView(27);
+			AbstractPopupView popup = PopupManager.instance.PushView((int)PopUpNames.LEAVE_ACTIVITIES);
 			StringBuilder msg = new StringBuilder();
 			msg.Append(_langModel.GetText(_langModel.LoadFileFromName(_buyingConfirmationTranslations.LEAVE_ACTIVITY_TITLE_TUPLE.file), _buyingConfirmationTranslations.LEAVE_ACTIVITY_TITLE_TUPLE.key));
 			msg = msg.Replace(ActivityTranslations.ACTIVITY_VAR, _langModel.GetText(_langModel.LoadFileFromName(_activityTranslations.BRAVERY_SEAL_TUPLE.file), _activityTranslations.BRAVERY_SEAL_TUPLE.key));
@@ -414,7 +414,7 @@ namespace Prisaro.Mediator
 
 		private void ShowUnavailableSlotPopup()
 		{
-			StandardPopup popup = (StandardPopup) PopupManager.instance.PushView(44);
+			StandardPopup popup = (StandardPopup) PopupManager.instance.PushView((int)PopUpNames.PS_UNAVAILABLE_SLOT);
 			popup.validateSignal.Bind(ValidateUnavailableSlotHandler);
 		}
 
@@ -474,11 +474,11 @@ namespace Prisaro.Mediator
 			AbstractPopupView popup = null;
 			if(state == QuestTool.Enum.QuestState.SUCCESS)
 			{
-				popup = PopupManager.instance.PushView(15);
+				popup = PopupManager.instance.PushView((int)PopUpNames.PS_SUCCESS);
 			}
 			else if(state == QuestTool.Enum.QuestState.FAILURE)
 			{
-				popup = PopupManager.instance.PushView(14);
+				popup = PopupManager.instance.PushView((int)PopUpNames.PS_FAIL);
 			}
 			PSPopupView psPopup = popup as PSPopupView;
 			if(psPopup != null)
@@ -554,7 +554,7 @@ namespace Prisaro.Mediator
 				if(Vector3.Dot(zDirection, _playerModel.agent.actor.direction) < 0.1f && !_playerModel.lockLookAt)
 				{
 					_updateService.updated.Unbind(UpdateServiceHandler);
-					AbstractPopupView popup = PopupManager.instance.PushView(27);
+					AbstractPopupView popup = PopupManager.instance.PushView((int)PopUpNames.LEAVE_ACTIVITIES);
 					StringBuilder msg = new StringBuilder();
 					msg.Append(_langModel.GetText(_langModel.LoadFileFromName(_buyingConfirmationTranslations.LEAVE_ACTIVITY_TITLE_TUPLE.file), _buyingConfirmationTranslations.LEAVE_ACTIVITY_TITLE_TUPLE.key));
 					msg = msg.Replace(ActivityTranslations.ACTIVITY_VAR, _langModel.GetText(_langModel.LoadFileFromName(_activityTranslations.BRAVERY_SEAL_TUPLE.file), _activityTranslations.BRAVERY_SEAL_TUPLE.key));

@@ -155,7 +155,7 @@ namespace Prisaro.Mediator
 
         private void FillFullPopup()
         {
-            GiftBoxSendGiftFullView giftBoxSendGiftFullView = (GiftBoxSendGiftFullView)PopupManager.instance.PushView(21);
+            GiftBoxSendGiftFullView giftBoxSendGiftFullView = (GiftBoxSendGiftFullView)PopupManager.instance.PushView((int)PopUpNames.SEND_GIFT);
             TranslationTuple itemTranslationTuple = (_giftBoxModel.itemToOffer.subCategory == ItemSubCategoryType.NONE) ? GetTranslationTuppleFromMainCategory(_giftBoxModel.itemToOffer.mainCategory) : GetTranslationTuppleFromSubCategory(_giftBoxModel.itemToOffer.subCategory);
             string text = _langModel.GetText(_langModel.LoadFileFromName(_giftBoxModel.itemToOffer.translationFile), _giftBoxModel.itemToOffer.localizedNameId);
             string text2 = _langModel.GetText(_langModel.LoadFileFromName(itemTranslationTuple.file), itemTranslationTuple.key);
@@ -180,7 +180,7 @@ namespace Prisaro.Mediator
 
         private void FillCutPopup()
         {
-            GiftBoxSendGiftCutView giftBoxSendGiftCutView = (GiftBoxSendGiftCutView)PopupManager.instance.PushView(42);
+            GiftBoxSendGiftCutView giftBoxSendGiftCutView = (GiftBoxSendGiftCutView)PopupManager.instance.PushView((int)PopUpNames.SEND_GIFT_CUT);
             string text = "<color=#" + ColorUtility.ToHtmlStringRGB(_highLightColor) + "><b>" + _giftBoxModel.giftReceiver.name + "</b></color>";
             string text2 = _langModel.GetText(_langModel.LoadFileFromName(_sendOtherItemToOtherPlayer.file), _sendOtherItemToOtherPlayer.key);
             text2 = text2.Replace(OTHER_PLAYER_NAME, text);
@@ -191,7 +191,7 @@ namespace Prisaro.Mediator
 
         private void FillPreselectedGiftPopup()
         {
-            ConfirmPreselectedGiftPopup confirmPreselectedGiftPopup = (ConfirmPreselectedGiftPopup)PopupManager.instance.PushView(48);
+            ConfirmPreselectedGiftPopup confirmPreselectedGiftPopup = (ConfirmPreselectedGiftPopup)PopupManager.instance.PushView((int)PopUpNames.CONFIRM_GIFT_PRESELECTED_ITEM);
             TranslationTuple itemTranslationTuple = (_giftBoxModel.itemToOffer.subCategory == ItemSubCategoryType.NONE) ? GetTranslationTuppleFromMainCategory(_giftBoxModel.itemToOffer.mainCategory) : GetTranslationTuppleFromSubCategory(_giftBoxModel.itemToOffer.subCategory);
             string text = _langModel.GetText(_langModel.LoadFileFromName(_giftBoxModel.itemToOffer.translationFile), _giftBoxModel.itemToOffer.localizedNameId);
             string text2 = _langModel.GetText(_langModel.LoadFileFromName(itemTranslationTuple.file), itemTranslationTuple.key);
@@ -269,7 +269,7 @@ namespace Prisaro.Mediator
         public void OnPlayerChooseGiftToOffer(bool isFromStore)
         {
             PopupManager.instance.PopView();
-            ConfirmSendGiftPopup confirmSendGiftPopup = (ConfirmSendGiftPopup)PopupManager.instance.PushView(22);
+            ConfirmSendGiftPopup confirmSendGiftPopup = (ConfirmSendGiftPopup)PopupManager.instance.PushView((int)PopUpNames.CONFIRM_SEND_GIFT);
             confirmSendGiftPopup.cancelSignal.Bind(OnCancelConfirmation);
             TranslationTuple itemTranslationTuple = (_giftBoxModel.itemToOffer.subCategory == ItemSubCategoryType.NONE) ? GetTranslationTuppleFromMainCategory(_giftBoxModel.itemToOffer.mainCategory) : GetTranslationTuppleFromSubCategory(_giftBoxModel.itemToOffer.subCategory);
             string text = _langModel.GetText(_langModel.LoadFileFromName(_giftBoxModel.itemToOffer.translationFile), _giftBoxModel.itemToOffer.localizedNameId);
@@ -367,7 +367,7 @@ namespace Prisaro.Mediator
 
         private void ShowNotEnoughtCurrencyPopup()
         {
-            GetCurrencyPopup getCurrencyPopup = (GetCurrencyPopup)PopupManager.instance.PushView(45);
+            GetCurrencyPopup getCurrencyPopup = (GetCurrencyPopup)PopupManager.instance.PushView((int)PopUpNames.GET_CURRENCY);
             string text = _langModel.GetText(_langModel.LoadFileFromName(getCurrencyPopup.currencyTranslations.GET_CURRENCY_TITLE_TUPLE.file), getCurrencyPopup.currencyTranslations.GET_CURRENCY_TITLE_TUPLE.key);
             string text2 = _langModel.GetText(_langModel.LoadFileFromName(getCurrencyPopup.currencyTranslations.GET_CURRENCY_CONTENT_TUPLE.file), getCurrencyPopup.currencyTranslations.GET_CURRENCY_CONTENT_TUPLE.key);
             string text3 = (!_giftBoxModel.itemToOffer.price.isHardCurrency) ? _langModel.GetText(_langModel.LoadFileFromName(getCurrencyPopup.currencyTranslations.SOFT_CURRENCY_TUPLE.file), getCurrencyPopup.currencyTranslations.SOFT_CURRENCY_TUPLE.key) : _langModel.GetText(_langModel.LoadFileFromName(getCurrencyPopup.currencyTranslations.HARD_CURRENCY_TUPLE.file), getCurrencyPopup.currencyTranslations.HARD_CURRENCY_TUPLE.key);
@@ -379,8 +379,8 @@ namespace Prisaro.Mediator
 
         private void ShowNotEnoughtCurrencyInformativePopup()
         {
-            InformativePopup informativePopup = (InformativePopup)PopupManager.instance.PushView(0);
-            GetCurrencyPopup getCurrencyPopup = (GetCurrencyPopup)PopupManager.instance.GetView(45);
+            InformativePopup informativePopup = (InformativePopup)PopupManager.instance.PushView((int)PopUpNames.INFORMATIVE);
+            GetCurrencyPopup getCurrencyPopup = (GetCurrencyPopup)PopupManager.instance.GetView((int)PopUpNames.GET_CURRENCY);
             string text = _langModel.GetText(_langModel.LoadFileFromName(informativePopup.informativePopupTranslation.INFORMATIVE_DEFAULT_TITLE.file), informativePopup.informativePopupTranslation.INFORMATIVE_DEFAULT_TITLE.key);
             string text2 = _langModel.GetText(_langModel.LoadFileFromName(getCurrencyPopup.currencyTranslations.GET_CURRENCY_CONTENT_TUPLE.file), getCurrencyPopup.currencyTranslations.GET_CURRENCY_CONTENT_TUPLE.key);
             string text3 = (!_giftBoxModel.itemToOffer.price.isHardCurrency) ? _langModel.GetText(_langModel.LoadFileFromName(getCurrencyPopup.currencyTranslations.SOFT_CURRENCY_TUPLE.file), getCurrencyPopup.currencyTranslations.SOFT_CURRENCY_TUPLE.key) : _langModel.GetText(_langModel.LoadFileFromName(getCurrencyPopup.currencyTranslations.HARD_CURRENCY_TUPLE.file), getCurrencyPopup.currencyTranslations.HARD_CURRENCY_TUPLE.key);
@@ -438,7 +438,7 @@ namespace Prisaro.Mediator
                 {
                     PopupManager.instance.PopView();
                 }
-                StandardPopup standardPopup = (StandardPopup)PopupManager.instance.PushView(0);
+                StandardPopup standardPopup = (StandardPopup)PopupManager.instance.PushView((int)PopUpNames.INFORMATIVE);
                 standardPopup.validateSignal.Bind(CloseBoxFullPopup);
                 standardPopup.UpdateText("Title", _langModel.GetText(_langModel.LoadFileFromName(_boxFullTitle.file), _boxFullTitle.key).ToUpper());
                 switch (sendGiftError)
@@ -500,7 +500,7 @@ namespace Prisaro.Mediator
         private void UpdateFullPopupPrice()
         {
             AbstractPopupView currentView = PopupManager.instance.GetCurrentView();
-            if (!(currentView == null) && currentView.GetId() == 21)
+            if (!(currentView == null) && currentView.GetId() == (int)PopUpNames.SEND_GIFT)
             {
                 GiftBoxSendGiftFullView giftBoxSendGiftFullView = (GiftBoxSendGiftFullView)currentView;
                 giftBoxSendGiftFullView.FillPopupPrice(_giftBoxModel.itemToOffer.price, _storeModel.storeItems[_giftBoxModel.itemToOffer.uniqueId].discount);
@@ -510,7 +510,7 @@ namespace Prisaro.Mediator
         private void UpdateConfirmationPopup()
         {
             AbstractPopupView currentView = PopupManager.instance.GetCurrentView();
-            if (!(currentView == null) && currentView.GetId() == 22)
+            if (!(currentView == null) && currentView.GetId() == (int)PopUpNames.CONFIRM_SEND_GIFT)
             {
                 ConfirmSendGiftPopup confirmSendGiftPopup = (ConfirmSendGiftPopup)currentView;
                 confirmSendGiftPopup.FillPopupPrice(_giftBoxModel.itemToOffer.price, _storeModel.storeItems[_giftBoxModel.itemToOffer.uniqueId].discount);
@@ -574,12 +574,12 @@ namespace Prisaro.Mediator
 
         private void PopupHiddenHandler(int popupId)
         {
-            if (popupId == 21)
+            if (popupId == (int)PopUpNames.SEND_GIFT)
             {
                 GiftBoxSendGiftFullView giftBoxSendGiftFullView = (GiftBoxSendGiftFullView)PopupManager.instance.GetView(popupId);
                 giftBoxSendGiftFullView.CleanResources();
             }
-            else if (popupId == 22)
+            else if (popupId == (int)PopUpNames.CONFIRM_SEND_GIFT)
             {
                 ConfirmSendGiftPopup confirmSendGiftPopup = (ConfirmSendGiftPopup)PopupManager.instance.GetView(popupId);
                 confirmSendGiftPopup.CleanResources();

@@ -67,13 +67,13 @@ namespace Prisaro.Mediator
         {
             if(authorized)
             {
-                AbstractPopupView APV = PopupManager.instance.PushView(51);
+                AbstractPopupView APV = PopupManager.instance.PushView((int)PopUpNames.VIDEO_REWARDED_LOADED);
                 APV.cancelSignal.Bind(CancelVideoRewardedLoadedPopupHandler);
 
                 this._videoRewardService.ShowVideoRewarded(VideoRewardClosed, RewardedVideoEnum.SHOP);
             } else
             {
-                AbstractPopupView APV = PopupManager.instance.PushView(35);
+                AbstractPopupView APV = PopupManager.instance.PushView((int)PopUpNames.VIDEO_REWARD_LOCKED);
                 APV.validateSignal.Bind(ValidatePopup);
             }
         }
@@ -95,7 +95,7 @@ namespace Prisaro.Mediator
         {
             PopupManager.instance.PopView();
 
-            AbstractPopupView APV = PopupManager.instance.PushView(34);
+            AbstractPopupView APV = PopupManager.instance.PushView((int)PopUpNames.VIDEO_REWARD_GAIN);
             string text = this._langModel.GetText(this._langModel.LoadFileFromName(_gemmsGainTranlsation.file), _gemmsGainTranlsation.key);
             text = text.Replace(NUMBER_TRANSLATION_VAR, this._videoRewardModel.shopHardCurrencyGain.ToString());
 

@@ -9,6 +9,7 @@ using Prisaro.Service;
 using Ownion.Context;
 using Ownion.Event;
 using Prisaro.Model.Module.Reward;
+using Prisaro.Type.Enum;
 
 namespace Prisaro.Mediator
 {
@@ -48,7 +49,7 @@ namespace Prisaro.Mediator
 
         private void OpenTrophyPopup()
         {
-            TrophyPopup tPopup = (TrophyPopup)PopupManager.instance.PushView(24);
+            TrophyPopup tPopup = (TrophyPopup)PopupManager.instance.PushView((int)PopUpNames.TROPHY);
             if (!tPopup.cancelSignal.HasCallback(CancelPopupHandler))
             {
                 tPopup.cancelSignal.Bind(CancelPopupHandler);
@@ -71,7 +72,7 @@ namespace Prisaro.Mediator
 
         private void ReOpenTrophyPopup(bool showLeaderboard)
         {
-            if (!PopupManager.instance.GetView(24).root.activeSelf)
+            if (!PopupManager.instance.GetView((int)PopUpNames.TROPHY).root.activeSelf)
             {
                 OpenTrophyPopup();
             }
@@ -79,12 +80,12 @@ namespace Prisaro.Mediator
 
         private void OpenTrophyLeaderboardForDuplicateItem(bool showLeaderboard)
         {
-            if (PopupManager.instance.GetCurrentView() == null || PopupManager.instance.GetCurrentView().GetId() != 24)
+            if (PopupManager.instance.GetCurrentView() == null || PopupManager.instance.GetCurrentView().GetId() != (int)PopUpNames.TROPHY)
             {
                 this.OpenTrophyPopup();
             }
 
-            TrophyPopup tPopup = (TrophyPopup)PopupManager.instance.GetView(24);
+            TrophyPopup tPopup = (TrophyPopup)PopupManager.instance.GetView((int)PopUpNames.TROPHY);
             tPopup.SelectLeaderboardPannel(true);
 
             tPopup.trophyToggle.onValueChanged.RemoveAllListeners();

@@ -15,6 +15,7 @@ using Ownion.Model;
 using OwnionLang.Model;
 using Avocadow.Debug;
 using Avocadow.Bind;
+using Prisaro.Type.Enum;
 
 namespace Prisaro.Service
 {
@@ -90,7 +91,7 @@ namespace Prisaro.Service
 
 		private void OpenPopup()
 		{
-			ChangeHorseNamePopupView popupView = (ChangeHorseNamePopupView) UIManager.PopupManager.instance.PushView(54);
+			ChangeHorseNamePopupView popupView = (ChangeHorseNamePopupView) UIManager.PopupManager.instance.PushView((int)PopUpNames.CHANGE_HORSE_NAME);
 
 			popupView.nameInputField.text = String.Empty;
 			popupView.rideButton.interactable = false;
@@ -105,7 +106,7 @@ namespace Prisaro.Service
 
 		private void ManagePopupButtons(bool interactable)
 		{
-			_changeHorseNamePopupView = (ChangeHorseNamePopupView) UIManager.PopupManager.instance.GetView(54);
+			_changeHorseNamePopupView = (ChangeHorseNamePopupView) UIManager.PopupManager.instance.GetView((int)PopUpNames.CHANGE_HORSE_NAME);
 
 			_changeHorseNamePopupView.rideButton.interactable = interactable;
 			_changeHorseNamePopupView.customizeButton.interactable = interactable;
@@ -202,7 +203,7 @@ namespace Prisaro.Service
 
 		private void ChangeName()
 		{
-			_changeHorseNamePopupView = (ChangeHorseNamePopupView) UIManager.PopupManager.instance.GetView(54);
+			_changeHorseNamePopupView = (ChangeHorseNamePopupView) UIManager.PopupManager.instance.GetView((int)PopUpNames.CHANGE_HORSE_NAME);
 			string horseName = _changeHorseNamePopupView.nameInputField.text.Trim();
 			Dispatcher.Dispatch(new HorseEvent(HorseEvent.SET_HORSE_NAME, _newHorse, horseName));
 		}
@@ -240,7 +241,7 @@ namespace Prisaro.Service
 
 		private void PopupHiddenHandler(int popupId)
 		{
-			if(popupId == 54)
+			if(popupId == (int)PopUpNames.CHANGE_HORSE_NAME)
 			{
 				UIManager.PopupManager.instance.popupHidden.Unbind(PopupHiddenHandler);
 				Dispatcher.Dispatch(new MVCEvent<ApplicationState>(ApplicationEvent.CHANGE_STATE, _nextApplicationState));

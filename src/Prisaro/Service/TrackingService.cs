@@ -931,7 +931,7 @@ namespace Prisaro.Service
 
 		private void PopupShownHandler(int popupId)
 		{
-			if (popupId == 40 && _applicationModel.applicationState == ApplicationState.STORE)
+			if (popupId == (int)PopUpNames.BUYING_CONFIRMATION && _applicationModel.applicationState == ApplicationState.STORE)
 			{
 				_buyConfirmationShownCount++;
 			}
@@ -1035,7 +1035,7 @@ namespace Prisaro.Service
 
 		private void PopupHiddenHandler(int popupId)
 		{
-			if (popupId == 20)
+			if (popupId == (int)PopUpNames.OPTIONS)
 			{
 				AddParameter(TrackingConstants.ID_SETTINGS, TrackingConstants.KEY_MUSIC_VOLUME, MSDKGamePreferences.GetFloat(MSDKGamePreferences.PREF_MUSIC_VOLUME, 1f));
 				AddParameter(TrackingConstants.ID_SETTINGS, TrackingConstants.KEY_SFX_VOLUME, MSDKGamePreferences.GetFloat(MSDKGamePreferences.PREF_SFX_VOLUME, 1f));
