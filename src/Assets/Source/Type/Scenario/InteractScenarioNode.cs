@@ -151,7 +151,7 @@ namespace Assets.Source.Type.Scenario
 			{
 				_agentToInteract = model.environment.GetAgentById((uint)_agentIdToInteract);
 			}
-			else if (actorKey != string.Empty && service.keyToAgent.ContainsKey(actorKey))
+			else if (!string.IsNullOrEmpty(actorKey) && service.keyToAgent.ContainsKey(actorKey))
 			{
 				_agentToInteract = service.keyToAgent[actorKey];
 			}
