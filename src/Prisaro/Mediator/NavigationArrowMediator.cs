@@ -83,11 +83,7 @@ namespace Prisaro.Mediator
 
             else if(state != ApplicationState.IN_GAME)
             {
-                if (_updateService.updated.HasCallback(this.CheckFadeDistance))
-                {
-                    _updateService.updated.Unbind(this.CheckFadeDistance);
-                }
-                ActiveArrow(false);
+                ObjectiveChangedHandler(_currentObjective);
             }
         }
 

@@ -44,22 +44,7 @@ namespace Assets.Source.Mediator.Map
 
         private void CurrentObjectiveChangedHandler(Objective objective)
         {
-            if (objective == null)
-            {
-                foreach (GameObject capsInstance in _currentCapsInstances)
-                {
-                    Destroy(capsInstance);
-                }
-                _currentCapsInstances.Clear();
-                _currentCapsTransform.Clear();
-                if (_updateService.updated.HasCallback(UpdateCapsPosition))
-                {
-                    _updateService.updated.Unbind(UpdateCapsPosition);
-                }
-                return;
-            }
-
-            int currentActiveCapsCounter = objective.activeCapsIds.Count;
+            int currentActiveCapsCounter = objective != null ? objective.activeCapsIds.Count : 0;
             while (currentActiveCapsCounter > _currentCapsInstances.Count)
             {
                 GameObject instance = Instantiate(capsPrefab);
