@@ -27,20 +27,22 @@ namespace Prisaro.Asset
 
 		public ItemMainCategoryTranslations()
 		{
+			BuildMap();
+		}
+
+		private void OnEnable()
+		{
+			translationKeysByItemCategory.Clear();
+			BuildMap();
+		}
+
+		private void BuildMap()
+		{
 			translationKeysByItemCategory.Add(ItemMainCategoryType.CONSUMABLE, CONSUMABLE_TUPLE);
 			translationKeysByItemCategory.Add(ItemMainCategoryType.HORSE, HORSE_TUPLE);
 			translationKeysByItemCategory.Add(ItemMainCategoryType.HORSE_ITEM, HORSE_ITEM_TUPLE);
 			translationKeysByItemCategory.Add(ItemMainCategoryType.RIDER_ITEM, RIDER_ITEM_TUPLE);
 			translationKeysByItemCategory.Add(ItemMainCategoryType.TREASURE, TREASURE_TUPLE);
-		}
-
-		private void OnEnable()
-		{
-			translationKeysByItemCategory[ItemMainCategoryType.CONSUMABLE] = CONSUMABLE_TUPLE;
-			translationKeysByItemCategory[ItemMainCategoryType.HORSE] = HORSE_TUPLE;
-			translationKeysByItemCategory[ItemMainCategoryType.HORSE_ITEM] = HORSE_ITEM_TUPLE;
-			translationKeysByItemCategory[ItemMainCategoryType.RIDER_ITEM] = RIDER_ITEM_TUPLE;
-			translationKeysByItemCategory[ItemMainCategoryType.TREASURE] = TREASURE_TUPLE;
 		}
 	}
 }

@@ -34,17 +34,23 @@ namespace Prisaro.Asset
           
         public MapTranslations()
         {
+            BuildList();
+        }
+
+        private void OnEnable()
+        {
+            _translationList.Clear();
+            BuildList();
+        }
+
+        private void BuildList()
+        {
             _translationList.Add(COAST_TUPLE);
             _translationList.Add(PLAIN_TUPLE);
             _translationList.Add(CANYON_TUPLE);
             _translationList.Add(FOREST_TUPLE);
             _translationList.Add(MOUNTAIN_TUPLE);
             _translationList.Add(TUTORIAL_TUPLE);
-        }
-
-        private void OnEnable()
-        {
-            _translationList = new List<TranslationTuple> { COAST_TUPLE, PLAIN_TUPLE, CANYON_TUPLE, FOREST_TUPLE, MOUNTAIN_TUPLE, TUTORIAL_TUPLE };
         }
     }
 }
