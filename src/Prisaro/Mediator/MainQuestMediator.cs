@@ -616,21 +616,11 @@ namespace Prisaro.Mediator
 					popup.cancelSignal.Bind(CloseEndQuestView);
 					popup.shareSignal.Bind(ShareSucceed);
 
-					int pendingSummary = MSDKGamePreferences.GetInt(MSDKGamePreferences.PENDING_END_QUEST, 1000);
-					if (_currentQuest.mainQuestId != pendingSummary)
-					{
-						Dispatcher.Dispatch(new QuestEvent(QuestEvent.END_MAIN_QUEST));
-						GiveRewards();
-					}
+					EndMainQuest();
 				}
 				else
 				{
-					int pendingSummary = MSDKGamePreferences.GetInt(MSDKGamePreferences.PENDING_END_QUEST, 1000);
-					if (_currentQuest.mainQuestId != pendingSummary)
-					{
-						Dispatcher.Dispatch(new QuestEvent(QuestEvent.END_MAIN_QUEST));
-						GiveRewards();
-					}
+					EndMainQuest();
 					CloseEndQuestView(0);
 				}
 			}
@@ -655,6 +645,16 @@ namespace Prisaro.Mediator
 			else if (state == QuestState.CANCEL)
 			{
 				CloseFailQuestPopup(0);
+			}
+		}
+
+		private void EndMainQuest()
+		{
+			int pendingSummary = MSDKGamePreferences.GetInt(MSDKGamePreferences.PENDING_END_QUEST, 1000);
+			if (_currentQuest.mainQuestId != pendingSummary)
+			{
+				Dispatcher.Dispatch(new QuestEvent(QuestEvent.END_MAIN_QUEST));
+				GiveRewards();
 			}
 		}
 

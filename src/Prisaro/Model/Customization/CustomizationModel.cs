@@ -280,6 +280,22 @@ namespace Prisaro.Model.Customization {
 				}
 			}
 
+			OwnerItemsChanged(owner, ownerItems);
+		}
+
+		public void OnItemCustomized(CustomizationOwner owner, uint itemId) {
+			OwnerItems ownerItems;
+			foreach (KeyValuePair<CustomizationOwner, OwnerItems> pair in _owners) {
+				if (pair.Key.uniqueId == owner.uniqueId && pair.Key.source == owner.source) {
+					ownerItems = pair.Value;
+					ownerItems.itemCustomized[itemId] = true;
+					OwnerItemsChanged(owner, ownerItems);
+					break;
+				}
+			}
+		}
+
+		private void OwnerItemsChanged(CustomizationOwner owner, OwnerItems ownerItems) {
 			if (ownerItems.AreAllItemsCustomized()) {
 				if (!IsCustomized(owner)) {
 					_customizedOwners.Add(owner);
@@ -289,28 +305,6 @@ namespace Prisaro.Model.Customization {
 				}
 				else {
 					_horseCustomized.Execute(owner);
-				}
-			}
-		}
-
-		public void OnItemCustomized(CustomizationOwner owner, uint itemId) {
-			OwnerItems ownerItems;
-			foreach (KeyValuePair<CustomizationOwner, OwnerItems> pair in _owners) {
-				if (pair.Key.uniqueId == owner.uniqueId && pair.Key.source == owner.source) {
-					ownerItems = pair.Value;
-					ownerItems.itemCustomized[itemId] = true;
-					if (ownerItems.AreAllItemsCustomized()) {
-						if (!IsCustomized(owner)) {
-							_customizedOwners.Add(owner);
-						}
-						if (owner.uniqueId == InventoryModel.RIDER_OWNER_ID) {
-							_riderCustomized.Execute(owner);
-						}
-						else {
-							_horseCustomized.Execute(owner);
-						}
-					}
-					break;
 				}
 			}
 		}
