@@ -241,6 +241,15 @@ namespace Prisaro.Tests
 				Text timerText = GameHost.Field<Text>(timer, "_timerText");
 				string time = timerText.text;
 				Assert.True(host.RunUntil(() => timerText.text != time));
+
+				// an unlock that the server refuses leaves the store's buttons usable
+				player.hardCurrency = 0;
+				Click(((StoreItemUI)Visible(panel)[2]).unlockButton);
+				Click(confirmation.validationButton);
+				AnsweredAll(host, context);
+				Assert.False(store.cyclicStoreItems[2].isUnlocked);
+				Buy(host, panel, 1, confirmation);
+				Assert.True(host.RunUntil(() => player.items.ContainsKey(store.cyclicStoreItems[1].itemId)));
 			}
 		}
 

@@ -35,7 +35,7 @@ namespace Prisaro.Controller
 		{
 			_storeModel.areStoreItemsLocked = true;
 
-			_networkService.SendRequest(Type.NetworkRouteName.SHOP_CYCLIC_INDEX, new object[] { _userModel.playerId }, OnGetCyclicItemsRequestSucceed, null, string.Empty);
+			_networkService.SendRequest(Type.NetworkRouteName.SHOP_CYCLIC_INDEX, new object[] { _userModel.playerId }, OnGetCyclicItemsRequestSucceed, OnGetCyclicItemsRequestFailed, string.Empty);
 		}
 
 		private void OnGetCyclicItemsRequestSucceed(JSON resultJSON)
@@ -43,6 +43,11 @@ namespace Prisaro.Controller
 			_storeModel.cyclicStoreItems = CyclicStoreItemParser.Parse(resultJSON);
 			_storeModel.areStoreItemsLocked = false;
 			Dispatcher.BroadcastDown(evt);
+		}
+
+		private void OnGetCyclicItemsRequestFailed(bool error)
+		{
+			_storeModel.areStoreItemsLocked = false;
 		}
 	}
 }

@@ -43,7 +43,7 @@ namespace Prisaro.Controller
 		{
 			_storeModel.areStoreItemsLocked = true;
 
-			_networkService.SendRequest(NetworkRouteName.SHOPITEM_UNLOCK, new object[] { _userModel.playerId }, _parameters, UnlockItemSuccessHandler, null, string.Empty);
+			_networkService.SendRequest(NetworkRouteName.SHOPITEM_UNLOCK, new object[] { _userModel.playerId }, _parameters, UnlockItemSuccessHandler, UnlockItemErrorHandler, string.Empty);
 		}
 
 		private void UnlockItemSuccessHandler(JSON resultJSON)
@@ -66,6 +66,11 @@ namespace Prisaro.Controller
 			}
 
 			Dispatcher.BroadcastDown(evt);
+			_storeModel.areStoreItemsLocked = false;
+		}
+
+		private void UnlockItemErrorHandler(bool error)
+		{
 			_storeModel.areStoreItemsLocked = false;
 		}
 	}

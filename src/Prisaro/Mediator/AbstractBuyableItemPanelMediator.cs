@@ -160,6 +160,10 @@ namespace Prisaro.Mediator
                     _inventoryTransactionService.PrepareInventoryTransaction();
                     _MSDKPrimaryStoreService.BuyItem(storeItem.identifier);
                 }
+                else
+                {
+                    Dispatcher.Dispatch(new InventoryEvent(InventoryEvent.ENABLE_ITEM_TRADING));
+                }
             }
 
         }
