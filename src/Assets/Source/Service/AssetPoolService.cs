@@ -51,9 +51,9 @@ namespace Assets.Source.Service
 			{
 				if (!destroy)
 				{
-					_gameObjectsAssets[path].pool.Add(gameObject);
 					if(gameObject != null)
 					{
+						_gameObjectsAssets[path].pool.Add(gameObject);
 						gameObject.SetActive(false);
 					}
 				}
