@@ -33,6 +33,15 @@ namespace Assets.Source
 
         }
 
+        public override void Destroy()
+        {
+            if (this.canvasGroup != null)
+            {
+                PopupManager.instance.popupAppeared.Unbind(PopupShownHandler);
+                PopupManager.instance.popupHidden.Unbind(PopupHiddenHandler);
+            }
+        }
+
         private void PopupShownHandler(int viewId)
         {
             if (!this.ignoreBigPopup)

@@ -31,6 +31,15 @@ namespace Prisaro.Mediator
             ApplicationStateChangedHandler(_applicationModel.applicationState);
         }
 
+        public override void Destroy()
+        {
+            if (_horsesModel != null)
+            {
+                _horsesModel.UnbindPaddockHorseChangedCallback(PaddockHorseChangedHandler);
+                _applicationModel.applicationStateChanged.Unbind(ApplicationStateChangedHandler);
+            }
+        }
+
         private void PaddockHorseChangedHandler(Horse horse)
         {
             SetFeedback();

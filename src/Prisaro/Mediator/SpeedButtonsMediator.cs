@@ -7,6 +7,7 @@ using Assets.Source.View.Button.SpeedButton;
 using Avocadow.AI.Core.Msa;
 using Prisaro.Event;
 using Ownion;
+using Ownion.Context;
 using Ownion.Event;
 using Ownion.Mediator;
 using UnityEngine;
@@ -281,7 +282,18 @@ public class SpeedButtonsMediator : AbstractMediator {
 
     public override void Destroy() {
         if (_playerModel != null) {
+            _applicationModel.controlModeChanged.Unbind(ControlModeChangedHandler);
+            _applicationModel.applicationStateChanged.Unbind(ApplicationStateChangedHandler);
+            _playerModel.isBlockedChanged.Unbind(IsBlockedChangedHandler);
+            _playerModel.jumpButtonActiveChanged.Unbind(JumpButtonActiveChangedHandler);
             _playerModel.speedIndexChanged.Unbind(SpeedIndexChangedHandler);
+            _playerModel.speedManuallyChanged.Unbind(SpeedManuallyChangedHandler);
+            _playerModel.isUTurningChanged.Unbind(IsUTurningChangedHandler);
+            _playerModel.playerJumpStateChanged.Unbind(IsJumpingChangedHandler);
+        }
+        if (AbstractContext.current != null) {
+            Dispatcher.UnbindCallback(PowerUpEvent.ACTIVATE_POWER_UP, PowerUpActivatedHandler);
+            Dispatcher.UnbindCallback(PowerUpEvent.DEACTIVATE_POWER_UP, PowerUpDeactivatedHandler);
         }
     }
 
