@@ -95,7 +95,7 @@ namespace Prisaro.Tests
 				EngineLoop.Press(Icons<PanoramaIconView>(map)[0].button.gameObject);
 				EngineLoop.Press(guide.fastTravelButton.gameObject);
 				EngineLoop.Press(confirmation.validationButton.gameObject);
-				Assert.True(host.RunUntil(() => host.mainContext != context && host.mainContext.GetModel<PlayerModel>().state == ModelState.READY));
+				Assert.True(host.RunUntil(() => host.mainContext != context && host.mainContext.GetModel<PlayerModel>().state == ModelState.INITIALIZED));
 				Assert.Equal(MapEnum.COAST, host.mainContext.sceneId);
 				Assert.Equal(new Vector3(-220f, 0f, 100f), host.mainContext.GetModel<PlayerModel>().position);
 				Assert.Equal(250, player.softCurrency);
@@ -169,6 +169,11 @@ namespace Prisaro.Tests
 					Assert.True(host.RunUntil(() => Vector3.Distance(horse.position, arrival) > 1f));
 					Assert.Empty(errors);
 				}
+				// the exits found on the way are counted once the game leaves the screen
+				context.OnApplicationFocus(false);
+				context.OnApplicationFocus(true);
+				Assert.True(host.RunUntil(() => player.metrics.ContainsKey((int)MetricEnum.PLAIN_INTEREST_POINTS)));
+				Assert.Equal(2, player.metrics[(int)MetricEnum.BEACH_INTEREST_POINTS]);
 				Application.logMessageReceived -= logged;
 			}
 		}

@@ -323,7 +323,7 @@ namespace Prisaro.Tests
 		{
 			MapModel map = from.GetModel<MapModel>();
 			Assert.Equal((int)destination, Exit(map).map);
-			Assert.True(host.RunUntil(() => host.mainContext != from && host.mainContext.GetModel<PlayerModel>().state == Ownion.Model.ModelState.READY));
+			Assert.True(host.RunUntil(() => host.mainContext != from && host.mainContext.GetModel<PlayerModel>().state == Ownion.Model.ModelState.INITIALIZED));
 			Assert.Equal(destination, host.mainContext.sceneId);
 			Assert.Equal(Entry(map, (int)destination, (MapEnum)map.sceneId).position, host.mainContext.GetModel<PlayerModel>().position);
 			return host.mainContext;
@@ -750,7 +750,7 @@ namespace Prisaro.Tests
 		{
 			using (GameHost host = new GameHost())
 			{
-				host.CreatePlayer().hardCurrency = 100;
+				host.CreatePlayer().hardCurrency = 160;
 				MainContext context = host.EnterMap();
 				PlayerModel player = context.GetModel<PlayerModel>();
 				QuestModel quests = context.GetDuplicate<QuestModel>((int)context.sceneId);
@@ -782,30 +782,37 @@ namespace Prisaro.Tests
 				GameServer.Player server = host.server.game.players[0];
 				Assert.True(host.RunUntil(() => server.challenges.ContainsKey(4) && server.challenges[4].lastPlay > 0));
 
-				horse.position = Vector3.zero;
-				EngineLoop.Frame();
-				horse.position = challenge.position;
-				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
-				Assert.True(start.skipButton.gameObject.activeSelf);
-				Assert.False(start.validationButton.interactable);
-				EngineLoop.Press(start.skipButton.button.gameObject);
-				Assert.Equal(confirmation, PopupManager.instance.GetCurrentView());
-				EngineLoop.Press(confirmation.validationButton.gameObject);
-				Assert.True(host.RunUntil(() => challenge.lastPlay == 0 && server.challenges[4].lastPlay == 0));
-				Assert.Equal(40, server.hardCurrency);
-				Assert.Equal(40, context.GetModel<CurrencyModel>().hardCurrency);
-				EngineLoop.Press(start.cancelButton.gameObject);
-				horse.position = Vector3.zero;
-				EngineLoop.Frame();
-				horse.position = challenge.position;
-				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start && start.validationButton.interactable));
+				// played twice for the same stars: they count once
+				Dictionary<MetricEnum, int> metrics = context.GetModel<PlayerMetricModel>().metrics;
+				foreach (int hardCurrency in new[] { 100, 40 })
+				{
+					horse.position = Vector3.zero;
+					EngineLoop.Frame();
+					horse.position = challenge.position;
+					Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start));
+					Assert.True(start.skipButton.gameObject.activeSelf);
+					Assert.False(start.validationButton.interactable);
+					EngineLoop.Press(start.skipButton.button.gameObject);
+					Assert.Equal(confirmation, PopupManager.instance.GetCurrentView());
+					EngineLoop.Press(confirmation.validationButton.gameObject);
+					Assert.True(host.RunUntil(() => challenge.lastPlay == 0 && server.challenges[4].lastPlay == 0));
+					Assert.Equal(hardCurrency, server.hardCurrency);
+					Assert.Equal(hardCurrency, context.GetModel<CurrencyModel>().hardCurrency);
+					EngineLoop.Press(start.cancelButton.gameObject);
+					horse.position = Vector3.zero;
+					EngineLoop.Frame();
+					horse.position = challenge.position;
+					Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == start && start.validationButton.interactable));
 
-				EngineLoop.Press(start.validationButton.gameObject);
-				EngineLoop.Press(powerUps.validationButton.gameObject);
+					EngineLoop.Press(start.validationButton.gameObject);
+					EngineLoop.Press(powerUps.validationButton.gameObject);
 
-				Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == success));
-				Assert.Equal("10", success.reward.softCurrencyText.text);
-				Assert.True(host.RunUntil(() => server.challenges[4].score == 1));
+					Assert.True(host.RunUntil(() => PopupManager.instance.GetCurrentView() == success));
+					Assert.Equal("10", success.reward.softCurrencyText.text);
+					Assert.True(host.RunUntil(() => server.challenges[4].score == 1));
+					Assert.Equal(1, metrics[MetricEnum.CHALLENGE_UNIQUE_STARS]);
+					EngineLoop.Press(success.validationButton.gameObject);
+				}
 			}
 		}
 

@@ -22,13 +22,26 @@ namespace Prisaro.Controller
 
 		public override void Execute()
 		{
-			Dictionary<MetricEnum, int> metrics = evt.id == MetricEvent.RECEIVE_VISITING_JSON ? GetModel<VisitingPaddockModel>().metrics : _playerMetricModel.metrics;
-			metrics.Clear();
+			bool visiting = evt.id == MetricEvent.RECEIVE_VISITING_JSON;
+			Dictionary<MetricEnum, int> metrics = visiting ? GetModel<VisitingPaddockModel>().metrics : _playerMetricModel.metrics;
+			// The player's metrics counted since the last save are newer than the server's.
+			List<MetricEnum> unsaved = visiting ? new List<MetricEnum>() : _playerMetricModel.dirtyMetrics;
+			foreach (MetricEnum metric in new List<MetricEnum>(metrics.Keys))
+			{
+				if (!unsaved.Contains(metric))
+				{
+					metrics.Remove(metric);
+				}
+			}
 			foreach (JSON metric in GetEvent<MetricEvent>().metricJson)
 			{
-				metrics[(MetricEnum)metric.ToInt(METRIC)] = metric.ToInt(COUNT);
+				MetricEnum id = (MetricEnum)metric.ToInt(METRIC);
+				if (!unsaved.Contains(id))
+				{
+					metrics[id] = metric.ToInt(COUNT);
+				}
 			}
-			_playerMetricModel.state = ModelState.READY;
+			_playerMetricModel.state = ModelState.INITIALIZED;
 		}
 	}
 }

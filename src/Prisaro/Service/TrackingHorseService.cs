@@ -81,13 +81,13 @@ public class TrackingHorseService : AbstractService
 
         if(_playerModel != null)
         {
-            if(_playerModel.state != ModelState.READY)
+            if(_playerModel.state != ModelState.INITIALIZED)
             {
                 _playerModel.stateChanged.Bind(PlayerModelStateChanged);
             }
             else
             {
-                PlayerModelStateChanged(ModelState.READY);
+                PlayerModelStateChanged(ModelState.INITIALIZED);
             }
         }
 
@@ -139,7 +139,7 @@ public class TrackingHorseService : AbstractService
 
     private void PlayerModelStateChanged(ModelState state)
     {
-        if(state == ModelState.READY)
+        if(state == ModelState.INITIALIZED)
         {
             ParseConfiguration();
 

@@ -132,7 +132,7 @@ namespace Prisaro.Service {
 			AbstractChallenge challenge = (AbstractChallenge)((QuestEvent)evt).quest;
 			int score = challenge.GetLastScoreStar();
 			Dispatcher.Dispatch(new UpdateMetricEvent(UpdateMetricEvent.ADD, score, (MetricEnum)(5 + (int)challenge.difficulty)));
-			Dispatcher.Dispatch(new UpdateMetricEvent(UpdateMetricEvent.ADD, score, MetricEnum.CHALLENGE_UNIQUE_STARS ));
+			Dispatcher.Dispatch(new UpdateMetricEvent(UpdateMetricEvent.ADD, System.Math.Max(0, score - challenge.GetPreviousBestScoreStar()), MetricEnum.CHALLENGE_UNIQUE_STARS ));
 		}
 
 		private void CompetitionSucceedHandler(IEvent evt) {

@@ -4,7 +4,6 @@ using Avocadow.AI.Core.Msa.Module;
 using Avocadow.Type;
 using Ownion.Context;
 using Ownion.Event;
-using Ownion.Model;
 using Ownion.EventDispatcher;
 using Prisaro.Controller;
 using Prisaro.Event;
@@ -100,7 +99,6 @@ namespace Prisaro.Context.Extension
 			new Environment().AddAgent(agent);
 
 			dispatcher.Dispatch(new MVCEvent<Agent>(PlayerEvent.SET_AGENT, agent));
-			_playerModel.state = ModelState.READY;
 		}
 
 		private string JumpState(int height)
